@@ -1,0 +1,34 @@
+using Fendezo.Klevas.Core;
+using Fendezo.Klevas.Core.Controls;
+using Fendezo.Klevas.Core.Controls.UiExtensions;
+using Fendezo.Klevas.Core.Executive;
+using Fendezo.Muitine.Basic.Insurance;
+using Fendezo.Muitine.Core.UserDB.Controls;
+
+
+namespace Fendezo.Muitine.Basic.UserDB
+{
+    /// <summary>
+    /// Left column of the organisation form, holding codes, name, address, contacts and account
+    /// fields.
+    /// </summary>
+    public class OrgalieEditLeftUiModelDescriptor : OrgaEditUiModelDescriptor
+    {
+        public OrgalieEditLeftUiModelDescriptor(IUiModelController controller) : base(controller as OrgaUiModelController)
+        {
+        }
+
+        protected override void InitializeComponents()
+        {
+            base.InitializeComponents();
+
+            // Fields appear top to bottom in the order these calls run.
+            AddCodesComponents();
+            AddNameComponents();
+            AddAddressComponents();
+            AddContactsComponents();
+            AddAccountComponents();
+
+        }
+    }
+}

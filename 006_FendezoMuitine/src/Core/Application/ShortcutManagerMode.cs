@@ -1,0 +1,40 @@
+using Fendezo.Tax.Utilities;
+using Fendezo.Muitine.Core.Utilities;
+using Fendezo.Muitine.Core.IO;
+using Fendezo.Muitine.Core.Application.CT;
+using Fendezo.Muitine.Core.Application.Tasks;
+using Fendezo.Klevas.Core.Application;
+using Fendezo.Klevas.Core.Controls;
+using Fendezo.Klevas.Core.IO;
+using Fendezo.Klevas.Core.Application.Commands;
+using Fendezo.Muitine.Core.Messages;
+
+namespace Fendezo.Muitine.Core.Application
+{
+	/// <summary>
+	/// Naudojama nuorodoms kurti
+	/// </summary>
+	public enum ShortcutManagerMode
+	{
+		/// <summary>
+		/// Kurti
+		/// </summary>
+		Create,
+		/// <summary>
+		/// Po nusiskaitymo
+		/// </summary>
+		AfterUpdate,
+		/// <summary>
+		/// Shortcut creation started by the user.
+		/// </summary>
+		UserCreate,
+		/// <summary>
+		/// Kurti tik darbalaukyje esančias nuorodas
+		/// </summary>
+		DesktopOnly,
+		/// <summary>
+		/// Kurti tik būsenos eilutėje esančias nuorodas
+		/// </summary>
+		TaskbarOnly
+	}
+}

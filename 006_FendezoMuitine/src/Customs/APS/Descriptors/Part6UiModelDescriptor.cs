@@ -1,0 +1,31 @@
+using Fendezo.Muitine.Core.Document;
+using Fendezo.Klevas.Core.Controls;
+using Fendezo.Klevas.Lang;
+using Fendezo.Klevas.Core;
+using System.Drawing;
+
+namespace Fendezo.Muitine.Customs.APS.Descriptors
+{
+    /// <summary>
+    /// Eiga 6-4-1
+    /// </summary>
+    public class Part6UiModelDescriptor : MuitineDocumentUiModelDescriptor<ApsDocumentUiModelController>
+    {
+        public Part6UiModelDescriptor(ApsDocumentUiModelController controller) : base(controller) {
+        }
+
+        public Part6UiModelDescriptor() : base() { }
+
+        /// <summary>
+        /// The signing section holds only two captions, both starting at y 5. The second one is
+        /// indented to x 25, so the two overlap unless the extra numbers move its text.
+        /// </summary>
+        protected override void InitializeComponents()
+        {
+            base.InitializeComponents();
+
+            Add(controller.GetDocumentCaption(Lang.GetString("IsipareigojimaiPasirasant")), new Rectangle(5, 5, 550, 20));
+            Add(controller.GetDocumentCaption(Lang.GetString("PardavejasPatvirtina"), 8, 0), new Rectangle(25, 5, 550, 20));
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using Fendezo.Klevas.Core.Controls;
+using Fendezo.Klevas.Core.Orm;
+using Fendezo.Klevas.Core.Parameters;
+using Fendezo.Klevas.Core.Query;
+using Fendezo.Muitine.Core.Controls.Forms;
+
+namespace Fendezo.Muitine.Dtar
+{
+    /// <summary>
+    /// Shared base for detail lists. It reapplies default filters on every load and opens rows
+    /// through DtarDetailUiModelController.
+    /// </summary>
+    public abstract class DtarDetailListUiModelDescriptorBase : MuitineUiModelListDescriptor
+    {
+        public DtarDetailListUiModelDescriptorBase(QueryTemplateCore template) : base(template) {}
+
+        protected override IUiGridHeaderControl GetGridHeaderControl()
+        {
+            // No header by default. Subclasses supply their own.
+            return null;
+        }
+
+        public override void PerformListDataLoad()
+        {
+            // Default filters are rebuilt before every load, with null parameters.
+            DefineDefaultFilter(null);
+            base.PerformListDataLoad();
+        }
+
+        protected override IUiModelController GetController(IOrmDataRow dataSource)
+        {
+            (dataSource as DtarDetail).IsInteractiveMode = true;
+            // The row is switched to interactive mode before the controller gets it. A source that
+            // is not a DtarDetail throws here.
+            return new DtarDetailUiModelController(Factory, dataSource);
+        }
+
+
+    }
+}

@@ -1,0 +1,27 @@
+using Fendezo.Muitine.SVS.Data;
+using Fendezo.Muitine.SVS.Licenses;
+using Fendezo.Muitine.SVS.Messages;
+using Fendezo.Muitine.SVS.UIModels.Controllers;
+using Fendezo.Klevas.Core.Controls;
+using Fendezo.Klevas.Core.Controls.Grid;
+using Fendezo.Klevas.Core.Orm;
+using Fendezo.Klevas.Html;
+using Fendezo.Muitine.Itims.Messages;
+
+namespace Fendezo.Muitine.SVS;
+
+/// <summary>
+/// Item-record pick dialog; the ticked rows are written to SvsData.PickedDetails before the choose
+/// event reaches the base form.
+/// </summary>
+public class SVSDetailListUiModelForm : SVSListUiModelForm<SvsDataDetailView>
+{
+    public SVSDetailListUiModelForm(SvsDataView svsData) : base(svsData) { }
+    protected override SVSUiModelListDescriptor<SvsDataDetailView> GetSvsUiModelListDescriptor()
+        => new SvsDetailUiModelListDescriptor(SvsData.DetailList);
+
+    /// <summary>
+    /// PickedDetails is set to null when no descriptor of the SVS type is attached.
+    /// </summary>
+    protected override void StorePickedData() => SvsData.PickedDetails = SVSListDescriptor?.PickedRecords;
+}

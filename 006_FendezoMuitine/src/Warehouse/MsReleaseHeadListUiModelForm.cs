@@ -1,0 +1,30 @@
+using Fendezo.Klevas.Core.Controls;
+using Fendezo.Klevas.Core.Document;
+using Fendezo.Klevas.Lang;
+using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Customs.BD;
+using Fendezo.Muitine.Warehouse.Helpers;
+
+using System.Net.Http;
+
+namespace Fendezo.Muitine.Warehouse
+{
+    public class MsReleaseHeadListUiModelForm : WarehouseListUiModelForm<MsReleaseHead>
+    {
+        /// <summary>
+        /// Rows open a storage list built on a new MsReleaseDetail, and the list uses the archive
+        /// descriptor.
+        /// </summary>
+        public MsReleaseHeadListUiModelForm()
+            : base(args => new MsStorageListUiModelForm<MsReleaseHead>(new MsReleaseDetail()),
+                  (formGetter) => new MsReleaseHeadArchiveListUiModelDescriptor(formGetter))
+        {
+            SetFormCaption();
+        }
+
+        protected override void SetFormCaption()
+        {
+            Text = Lang.GetString("IsvezimoVaztarasciai");
+        }
+    }
+}
