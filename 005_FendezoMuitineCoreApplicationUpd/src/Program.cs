@@ -7,6 +7,8 @@ using System.Threading.Tasks;
 
 namespace Fendezo.Muitine.Core.Application.Update
 {
+	using Application = System.Windows.Forms.Application;
+
 	static class Program
 	{
 		/// <summary>

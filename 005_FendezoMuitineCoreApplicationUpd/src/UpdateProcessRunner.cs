@@ -65,8 +65,8 @@ namespace Fendezo.Muitine.Core.Application.Update
 			var assemblyPath = Assembly.GetExecutingAssembly().CodeBase.ToString();
 			var assemblyFolder = Path.GetDirectoryName(assemblyPath);
 			
-			var uri = new Uri(assemblyFolder);
-			var dir = uri.LocalPath;
+			var uri = new Uri(assemblyPath);
+			var dir = Path.GetDirectoryName(uri.LocalPath);
 			
 			var assemblyDirectory = Path.GetFileNameWithoutExtension(dir).ToUpper();
 			if (assemblyDirectory == "BIN")

@@ -45,7 +45,7 @@ namespace Resources.HorizontalTree.NodeParts {
             RenderBackground(pevent.Graphics);
         }
 
-        internal event Resources.HorizontalTree.DelegateEnum.DelegateStateChanged StateChanged;        
+        internal event DelegateEnum.DelegateStateChanged StateChanged;        
         private DelegateEnum.ControlPartStates state = DelegateEnum.ControlPartStates.Normal;
         [System.ComponentModel.Browsable(false)]
         internal DelegateEnum.ControlPartStates State {
@@ -136,7 +136,7 @@ namespace Resources.HorizontalTree.NodeParts {
             PartClicked();
         }
         
-        internal event Resources.HorizontalTree.DelegateEnum.DelegatePartClicked PartClicked;
+        internal event DelegateEnum.DelegatePartClicked PartClicked;
 
         /// <summary>
         /// In selection mode hovering shows the pressed look instead of hot, so the part looks held

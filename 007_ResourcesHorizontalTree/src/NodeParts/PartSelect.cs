@@ -38,13 +38,13 @@ namespace Resources.HorizontalTree.NodeParts {
             Image img = null;
             // HotSelect gives null here, which the paint step then tries to draw.
             switch (this.State) {
-                case Resources.HorizontalTree.DelegateEnum.ControlPartStates.Hot:
+                case DelegateEnum.ControlPartStates.Hot:
                     img = dropImage;
                     break;
-                case Resources.HorizontalTree.DelegateEnum.ControlPartStates.Normal:
+                case DelegateEnum.ControlPartStates.Normal:
                     img = dropImage;
                     break;
-                case Resources.HorizontalTree.DelegateEnum.ControlPartStates.Pressed:
+                case DelegateEnum.ControlPartStates.Pressed:
                     img = dropedImage;
                     break;
             }

@@ -34,7 +34,7 @@ namespace Resources.HorizontalTree.NodeParts {
             using(Graphics g = Graphics.FromHwnd(Handle)) {
                 Size size = g.MeasureString(Text, Font).ToSize();
                 size += new Size(Configuration.Margin, 0);
-                size.Height = Resources.HorizontalTree.AddressBar.MinimumSize.Height;
+                size.Height = AddressBar.MinimumSize.Height;
                 SetFixedSize(false);
                 Size = size;
                 SetFixedSize(true);

@@ -9,7 +9,7 @@ namespace Resources.HorizontalTree.Nodes {
     /// Base of tree items; it keeps child nodes and reports count changes.
     /// </summary>
     public class NodeBase {
-        internal event Resources.HorizontalTree.DelegateEnum.DelegateNodesCountChanged NodesCountChanged;
+        internal event DelegateEnum.DelegateNodesCountChanged NodesCountChanged;
 
         /// <summary>
         /// Between Suspend and Resume changes are not reported; Resume always reports once even if

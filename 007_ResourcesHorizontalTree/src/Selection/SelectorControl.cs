@@ -204,7 +204,7 @@ namespace Resources.HorizontalTree.Selection {
             this.SelectedIndex = -1;
         }
 
-        internal event Resources.HorizontalTree.DelegateEnum.DelegateSelectorSelected Selected;
-        internal event Resources.HorizontalTree.DelegateEnum.DelegateSelectorCanceled Canceled;
+        internal event DelegateEnum.DelegateSelectorSelected Selected;
+        internal event DelegateEnum.DelegateSelectorCanceled Canceled;
     }
 }

@@ -106,7 +106,7 @@ namespace muitine.server.Shared.Enums.CloudHasp
             return Enum.GetValues(typeof(Signatures)).Cast<Signatures>().Where(item => item != Signatures.None && source.HasFlag(item));
         }
 
-        public static Signatures ListToFlags(IEnumerable<Signatures> source)
+        public static Signatures ListToFlags(this IEnumerable<Signatures> source)
         {
             Signatures result = Signatures.None;
             foreach (Signatures var in source)

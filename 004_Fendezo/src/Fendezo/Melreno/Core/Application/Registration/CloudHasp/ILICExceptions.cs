@@ -1,5 +1,6 @@
 using System;
-using Fendezo.Melreno.Core.Application.Server.CloudHasp;
+using Fendezo.Muitine.Core.Application.Registration.CloudHasp;
+using Fendezo.Muitine.Core.Application.Server.CloudHasp;
 
 namespace Fendezo.Melreno.Core.Application.Registration.CloudHasp
 {

@@ -1,5 +1,6 @@
 using System;
-using melreno.server.Shared.Enums.CloudHasp;
+using Fendezo.Muitine.Core.Application.Server.CloudHasp;
+using muitine.server.Shared.Enums.CloudHasp;
 
 namespace Fendezo.Melreno.Core.Application.Server.CloudHasp
 {

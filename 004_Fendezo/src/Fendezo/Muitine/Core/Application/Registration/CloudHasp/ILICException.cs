@@ -1,4 +1,5 @@
 using System;
+using Fendezo.Melreno.Core.Application.Registration.CloudHasp;
 using Fendezo.Muitine.Core.Application.Server.CloudHasp;
 
 namespace Fendezo.Muitine.Core.Application.Registration.CloudHasp

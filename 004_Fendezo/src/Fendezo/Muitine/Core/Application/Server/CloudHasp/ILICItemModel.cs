@@ -1,3 +1,4 @@
+using Fendezo.Melreno.Core.Application.Server.CloudHasp;
 using Fendezo.Muitine.Server.Core.Attributes;
 using muitine.server.Shared.Enums.CloudHasp;
 using muitine.server.Shared.Services.CloudHasp;

@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Core.Application.Server.CloudHasp
+{
+    public enum OperationMode
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace muitine.server.Shared.Enums.AWF
+{
+    public enum AwfWorkItemState
+    {
+        Todo,
+        InProgress
+    }
+}

@@ -1,0 +1,9 @@
+namespace muitine.server.Shared.Enums.AWF
+{
+    public enum AwfWorkItemType
+    {
+        Task,
+        UserStory,
+        BacklogItem
+    }
+}

@@ -1,0 +1,6 @@
+namespace muitine.server.Shared.Enums.CloudHasp
+{
+    public enum DataTableType
+    {
+    }
+}
