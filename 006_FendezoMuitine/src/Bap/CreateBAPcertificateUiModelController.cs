@@ -3,7 +3,6 @@ using Fendezo.Framework.Core.Controls;
 using Fendezo.Framework.Core.Utilities;
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Utils;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Customs.Messages;
 using Fendezo.Muitine.Mdas;

@@ -1,13 +1,12 @@
-using Fendezo.Muitine.Core.Installation;
 using Fendezo.Muitine.Core.Parameters;
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Parameters;
-using Fendezo.Klevas.Core.Shared;
 using System;
 using System.Drawing;
 using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Customs.Module;
 using Fendezo.Muitine.Customs.Bd.Configure;
 
 namespace Fendezo.Muitine.Customs

@@ -5,6 +5,7 @@ namespace Fendezo.Muitine.Customs
    using Fendezo.Klevas.Core.Parameters;
    using Fendezo.Muitine.Core.Application;
    using Fendezo.Muitine.Core.Parameters;
+   using Fendezo.Muitine.Customs.Module;
    using Fendezo.Muitine.Customs.Bd.Configure;
    using System;
    using System.Drawing;

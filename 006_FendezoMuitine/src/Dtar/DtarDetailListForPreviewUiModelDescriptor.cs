@@ -1,14 +1,10 @@
 using System;
 using Fendezo.Framework;
-using Fendezo.Framework.Controls;
-using Fendezo.Klevas.Controls;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Controls.Grid;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas.Core.Parameters;
 using Fendezo.Klevas.Core.Query;
-using Fendezo.Klevas.Resources;
-using Fendezo.Muitine.Controls;
 using Fendezo.Muitine.Core.Reports;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Resources;

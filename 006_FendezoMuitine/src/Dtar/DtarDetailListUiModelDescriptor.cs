@@ -1,17 +1,14 @@
+using BitmapResources = Fendezo.Framework.Resources.BitmapResources;
 using System;
 using System.Collections.Generic;
 using Fendezo.Framework;
 using Fendezo.Framework.Core.Application;
-using Fendezo.Framework.Controls;
 using Fendezo.Framework.Resources;
 using Fendezo.Klevas;
-using Fendezo.Klevas.Controls;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Controls.Grid;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas.Core.Query;
-using Fendezo.Klevas.Resources;
-using Fendezo.Muitine.Controls.Forms;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Archive;
 using Fendezo.Muitine.Core.Reports;
@@ -21,7 +18,6 @@ using Fendezo.Muitine.Resources;
 using System.Linq;
 using System.Drawing;
 using Fendezo.Klevas.Core.Parameters;
-using Fendezo.Klevas.Core.Query.ExcelQueryPivot;
 
 namespace Fendezo.Muitine.Dtar
 {

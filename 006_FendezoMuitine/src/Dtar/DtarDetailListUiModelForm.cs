@@ -1,7 +1,5 @@
-using Fendezo.Framework.Controls;
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Resources;
 
 namespace Fendezo.Muitine.Dtar
 {

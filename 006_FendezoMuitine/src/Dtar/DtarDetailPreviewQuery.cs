@@ -1,6 +1,5 @@
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Query;
-using Fendezo.Klevas.Resources;
 
 namespace Fendezo.Muitine.Dtar
 {

@@ -1,6 +1,5 @@
 using Fendezo.Framework.Core.Application;
 using Fendezo.Framework.Core.Documents;
-using Fendezo.Framework.Core.Environment;
 using Fendezo.Framework.Resources;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;

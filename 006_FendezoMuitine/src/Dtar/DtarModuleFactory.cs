@@ -8,7 +8,6 @@ using Fendezo.Muitine.Core.Archive;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.Module;
-using Fendezo.Muitine.Dtar.ExternalImport;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;

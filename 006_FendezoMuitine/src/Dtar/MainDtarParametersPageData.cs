@@ -4,7 +4,7 @@ using Fendezo.Klevas.Core.Parameters;
 using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Parameters;
-using Fendezo.Muitine.Warehouse.Helpers;
+using Fendezo.Muitine.Warehouse;
 using System;
 
 namespace Fendezo.Muitine.Dtar
@@ -31,7 +31,7 @@ namespace Fendezo.Muitine.Dtar
                     // Looks up a currency by its "kodas" column and binds its result to this
                     // page's "Value" member.
                     valiutaRecord = new DocumentReferenceItem<string>(
-                        typeof(ValiutuKursai.valiuta),
+                        typeof(Basic.Classification.ValiutuKursai.valiuta),
                         "kodas", null, "", this, "Value", null);
 
                     // Limited to 3 characters, the same limit the picker's text box applies.

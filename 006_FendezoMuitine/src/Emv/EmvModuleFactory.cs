@@ -17,20 +17,15 @@ using System.Text;
 using Fendezo.Muitine.Core.Messages;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.Header;
-using Fendezo.Muitine.Customs.HX;
 using Fendezo.Klevas.Core.Utilities;
 using Fendezo.Muitine.Mdas.Messages;
 using Fendezo.Muitine.Customs.Module;
 using Fendezo.Muitine.Mdas;
-using Fendezo.Framework.Core.Exceptions;
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Parameters;
 using Fendezo.Muitine.Emv.Messages;
-using Fendezo.Muitine.Emv.Exceptions;
 using System.Reflection.Emit;
-using Toolbar = Fendezo.Muitine.Core.Controls.Toolbar;
 using System.Drawing.Text;
-using Fendezo.Framework.Core.Diagnostics;
 
 namespace Fendezo.Muitine.Emv
 {

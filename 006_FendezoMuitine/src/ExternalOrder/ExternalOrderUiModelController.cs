@@ -4,25 +4,19 @@ using System.Linq;
 using System.Text;
 using System.Diagnostics;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Messages;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Muitine.Customs.Orm.Models;
 using Fendezo.Muitine.Customs.Messages;
 using Fendezo.Muitine.Core.Messages;
-using Fendezo.Muitine.Core.Messages.Emv;
 using System.IO;
 using Fendezo.Muitine.Core.Orm;
 using System.Xml;
 using Fendezo.Klevas.Core.Application;
-using Fendezo.Muitine.Core.EmvModule;
-using Fendezo.Muitine.Core.Orm.Models;
 using System.Drawing;
 using Fendezo.Klevas.Core.Parameters;
 using Fendezo.Muitine.Core;
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core;
 using Fendezo.Muitine.Core.Application;
-using Fendezo.Muitine.Core.Orm.Extensions;
 using Fendezo.Framework.Core.Application;
 
 namespace Fendezo.Muitine.ExternalOrder

@@ -1,3 +1,4 @@
+using BitmapResources = Fendezo.Muitine.Resources.BitmapResources;
 using System.Windows.Forms;
 using Fendezo.Framework.Resources;
 using Fendezo.Klevas;
@@ -10,7 +11,6 @@ using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Messages;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.Messages;
-using Fendezo.Muitine.ExternalOrder.Engine;
 using Fendezo.Muitine.Mdas.Messages;
 using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.TraderRegister;

@@ -1,16 +1,11 @@
 using System;
 using System.Text;
 using Fendezo.Klevas.Core.Application;
-using Fendezo.Klevas.Core.CommandLineArguments;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.DataExchange.Transport;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Klevas.Core.Orm.Validation;
-using Fendezo.Klevas.Core.Security;
 using Fendezo.Muitine.Core;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Core.Validation;
 using System.Drawing;
 
 namespace Fendezo.Muitine.ExternalOrder

@@ -1,9 +1,5 @@
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.DataTransferObjects;
-using Fendezo.Muitine.Framework.Common;
 using Fendezo.Muitine.IMdas.Hx;
-using Resources;
-using Framework_WinApp.Controls.Lists;
 using Fendezo.Framework.Resources;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;

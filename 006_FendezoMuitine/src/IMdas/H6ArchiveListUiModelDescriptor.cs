@@ -14,15 +14,10 @@ using Fendezo.Muitine.Emv;
 using Fendezo.Muitine.Core.Messages;
 using Fendezo.Muitine.Customs.BD;
 using System.Data;
-using System.Windows.Controls;
 using System.Text;
-using Fendezo.Muitine.Core.Print.Html.Css;
-using Fendezo.Muitine.Core.Print.Html.Css.Styles;
-using Fendezo.Framework.Core.Utilities.Extensions;
 using System.Linq;
 using Fendezo.Muitine.Core.Reports.QueryReport;
 using Fendezo.Framework.Resources;
-using Fendezo.Muitine.Resources.Languages.Trader.Reports;
 using Fendezo.Klevas.Core.Application;
 
 namespace Fendezo.Muitine.IMdas

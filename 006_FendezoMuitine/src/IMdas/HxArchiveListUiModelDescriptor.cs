@@ -19,28 +19,16 @@ using Fendezo.Muitine.Core.Messages;
 using Fendezo.Muitine.Customs.BD;
 using System.Data;
 using System.Collections.Generic;
-using System.Windows.Controls;
 using System.Text;
-using Fendezo.Muitine.Core.Print.Html.Css;
-using Fendezo.Muitine.Core.Print.Html.Css.Styles;
-using Fendezo.Framework.Core.Utilities.Extensions;
 using System.Linq;
 using Fendezo.Muitine.IMdas.List;
 using Fendezo.Muitine.Core.Print;
 using Fendezo.Muitine.Customs.Module;
 using System.IO;
 using Fendezo.Muitine.Core.Reports.QueryReport;
-using Fendezo.Muitine.Core.Member.Declarant;
-using Fendezo.Muitine.Core.UI;
 using Fendezo.Framework.Core.Application;
 using Fendezo.Framework.Resources;
-using Fendezo.Muitine.Resources.Languages.Trader.Reports;
-using Fendezo.Svaka.Client.Application;
 using Fendezo.Muitine.Core.Module;
-using Fendezo.Klevas.Core.Messaging;
-using Fendezo.Muitine.Core.Utilities;
-using Fendezo.Muitine.PIVOhtml;
-using Fendezo.Muitine.IMdasDynamics;
 
 namespace Fendezo.Muitine.IMdas
 {

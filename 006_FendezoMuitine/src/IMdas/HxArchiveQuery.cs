@@ -4,8 +4,6 @@ using Fendezo.Muitine.Mdas.Messages;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Controls.ComboBoxControl;
 using Fendezo.Klevas.Core.Controls.Grid;
-using Fendezo.Klevas.Core.Controls.Renderers;
-using Fendezo.Klevas.Core.API;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Query;
 using Fendezo.Klevas.Core.Utilities;

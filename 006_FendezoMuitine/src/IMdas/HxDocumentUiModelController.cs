@@ -1,7 +1,6 @@
 using System;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Controls;
-using Fendezo.Muitine.Core.Controls.UiModel;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Customs.BD.Header;
@@ -17,8 +16,6 @@ using System.Data;
 using System.Drawing;
 using System.Threading.Tasks;
 using Fendezo.Muitine.Basic.Classification;
-using Fendezo.Muitine.Core.Environment;
-using MdasUtils.Utils;
 using Fendezo.Muitine.Emv;
 
 namespace Fendezo.Muitine.IMdas

@@ -4,7 +4,6 @@ using Fendezo.Klevas.Core.Controls.Grid;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.IMdas.Hx;
-using Fendezo.Framework.Core.Domain;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

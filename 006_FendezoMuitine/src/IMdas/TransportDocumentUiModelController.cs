@@ -1,7 +1,6 @@
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.IMdas.Hx;
-using Fendezo.Framework.Core.Domain;
 using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Core.Document;
 using System;

@@ -1,15 +1,9 @@
 using Fendezo.Klevas.Core;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.DataExchange.Transport;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Klevas.Core.Orm.Validation;
 using Fendezo.Klevas.Core.Reports.Office;
-using Fendezo.Muitine.Core.Orm.Exceptions;
 using Fendezo.Muitine.Customs.BD;
-using Fendezo.Muitine.Customs.BD.Reports;
-using Fendezo.Muitine.Customs.ReportCommands;
-using Fendezo.Muitine.Customs.ReportCommands.Signdocs;
 using Fendezo.Muitine.Mdas.Messages;
 using System;
 using System.IO;

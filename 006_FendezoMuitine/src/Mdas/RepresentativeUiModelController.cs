@@ -3,11 +3,8 @@ using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Basic.Classification;
-using Fendezo.Muitine.Controls.FilePicker;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Customs.Bd;
-using Fendezo.Muitine.Document;
-using Fendezo.Muitine.Emv.Exceptions;
 using Fendezo.Muitine.Mdas.Messages;
 using Fendezo.MDAS;
 using System;
@@ -17,12 +14,7 @@ using System.Threading.Tasks;
 using System.ComponentModel;
 using System.Data.Linq.Mapping;
 using Fendezo.Klevas.Core;
-using Fendezo.Klevas.Core.Controls.Core;
 using Fendezo.Muitine.Core.Application;
-using Fendezo.Muitine.Customs.Common;
-using Fendezo.Muitine.Customs.Core;
-using Fendezo.Muitine.Core.Controls.Core;
-using Fendezo.Muitine.Customs.Apps;
 
 namespace Fendezo.Muitine.Mdas
 {

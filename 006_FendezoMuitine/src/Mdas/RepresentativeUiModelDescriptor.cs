@@ -1,10 +1,7 @@
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Muitine.Customs.Apps;
 using Fendezo.Muitine.Customs.Bd;
-using Fendezo.Muitine.Customs.Common;
-using Fendezo.Muitine.Document;
 
 namespace Fendezo.Muitine.Mdas
 {

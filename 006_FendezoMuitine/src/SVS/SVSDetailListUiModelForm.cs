@@ -1,12 +1,7 @@
 using Fendezo.Muitine.SVS.Data;
-using Fendezo.Muitine.SVS.Licenses;
-using Fendezo.Muitine.SVS.Messages;
-using Fendezo.Muitine.SVS.UIModels.Controllers;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Controls.Grid;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Klevas.Html;
-using Fendezo.Muitine.Itims.Messages;
 
 namespace Fendezo.Muitine.SVS;
 

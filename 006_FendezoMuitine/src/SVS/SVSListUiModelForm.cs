@@ -2,12 +2,8 @@ using System;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Controls.Grid;
-using Fendezo.Klevas.Core.Log;
-using Fendezo.Klevas.Core.Orm.Schema;
-using Fendezo.Muitine.Core.Lang;
 using Fendezo.Muitine.Core.Orm;
 using Fendezo.Muitine.SVS.Data;
-using Fendezo.Muitine.SVS.Reporting;
 
 namespace Fendezo.Muitine.SVS;
 

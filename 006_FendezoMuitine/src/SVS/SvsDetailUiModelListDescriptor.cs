@@ -4,19 +4,9 @@ using System.Drawing.Design;
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Controls.Grid;
-using Fendezo.Klevas.Core.Log;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Klevas.Core.Orm.Schema;
-using Fendezo.Klevas.Editors.Bindings;
-using Fendezo.Klevas.Editors.Editor;
-using Fendezo.Klevas.Editors.Editor.Controllers;
-using Fendezo.Klevas.Forms;
-using Fendezo.Klevas.Interfaces;
-using Fendezo.Klevas.Tools;
 
 using Fendezo.Muitine.SVS.Data;
-using Fendezo.Muitine.SVS.Licenses;
-using Fendezo.Muitine.SVS.Messages;
 
 namespace Fendezo.Muitine.SVS;
 

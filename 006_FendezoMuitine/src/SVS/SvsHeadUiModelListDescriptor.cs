@@ -1,12 +1,10 @@
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Orm.Schema;
 using System.Drawing;
 
 using Fendezo.Muitine.SVS.Data;
 
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Klevas.Editors.Editor.Controllers;
 
 namespace Fendezo.Muitine.SVS;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Controls.Grid;
-using Fendezo.Klevas.Core.Log;
 using Fendezo.Klevas.Core.Orm;
 
 namespace Fendezo.Muitine.SVS;

@@ -1,5 +1,4 @@
 using Fendezo.Klevas;
-using Fendezo.Klevas.Core.Documents;
 using Fendezo.Klevas.Core.Menu;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas.Core.Parameters;
@@ -9,9 +8,7 @@ using Fendezo.Muitine.Core.Module;
 using Fendezo.Muitine.Core.Reports.QueryReport;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.Module;
-using Fendezo.Muitine.Warehouse.MsSettings;
 using Fendezo.Muitine.Warehouse.Print.Circulation;
-using Fendezo.Muitine.WarehouseApp.Customs.Module;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -21,26 +18,15 @@ using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Query;
 using Fendezo.Klevas.Core.Reports;
 using Fendezo.Klevas.Core.Reports.QueryReport;
-using Fendezo.Klevas.Core.Table.Selector;
 using Fendezo.Muitine.Core.Reports;
 using Fendezo.Muitine.Mdas;
-using Fendezo.Muitine.Mdas.Batch;
 using Fendezo.Muitine.Mdas.Messages;
-using Fendezo.Muitine.Mdas.Messages.MdasMessages;
 using Fendezo.Muitine.Ncts.IELB20LT;
-using Fendezo.Muitine.UI.Settings;
 using Fendezo.Muitine.Warehouse;
-using Fendezo.Muitine.MuitineApplication.Reports.MuitineQueryReport;
 using Fendezo.Muitine.Warehouse.Print;
 using Fendezo.Muitine.Core.Application;
 using Alranix.Muitine.Core.Application;
 using Fendezo.Muitine.Customs;
-using Fendezo.Muitine.Customs.BD.Templates;
-using Fendezo.Muitine.Warehouse.MsSettings.Parameters;
-using Fendezo.Muitine.Warehouse.MsSettings.Nomenclatures;
-using Fendezo.Muitine.Warehouse.Templates;
-using Fendezo.Muitine.Warehouse.Templates.ReleaseOfConsignmentBySector;
-using Fendezo.Muitine.WarehouseApp;
 
 namespace Fendezo.Muitine.TraderRegister
 {

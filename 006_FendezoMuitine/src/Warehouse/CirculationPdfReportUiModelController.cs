@@ -8,7 +8,6 @@ using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Controls.ComboBoxControl;
 using Fendezo.Klevas.Core.Utilities;
-using Fendezo.Klevas.Core.Controls.Xml;
 using Fendezo.Klevas;
 
 using Fendezo.Muitine.Core.Application;

@@ -4,7 +4,6 @@ using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas;
 
 using Fendezo.Muitine.Core.Controls.Forms;
-using Fendezo.Klevas.Core.Controls.Forms;
 using System.Threading.Tasks;
 using Fendezo.Muitine.Core.Application;
 using System.Drawing;

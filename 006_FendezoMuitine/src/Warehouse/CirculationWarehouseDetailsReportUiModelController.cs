@@ -10,10 +10,8 @@ using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas.Core.Utilities;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Orm;
-using Fendezo.Muitine.Warehouse.Helpers;
 using Fendezo.Muitine.Warehouse.Print;
 using Fendezo.Muitine.Warehouse.Runners;
-using Fendezo.Muitine.Warehouse.StructureItems;
 
 namespace Fendezo.Muitine.Warehouse
 {

@@ -3,10 +3,7 @@ using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Muitine.Core.Application.Processes;
-using Fendezo.Muitine.Core.Controls.Design;
 using Fendezo.Muitine.Core.Controls.Forms;
-using Fendezo.Muitine.Core.Dialogs;
 using System;
 using System.Threading.Tasks;
 

@@ -2,7 +2,6 @@ using System.Text;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Markup;
-using Fendezo.Muitine.Warehouse.Guarantee;
 using Microsoft.Extensions.Logging;
 
 namespace Fendezo.Muitine.Warehouse

@@ -1,7 +1,6 @@
 using System;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Orm;
-using Fendezo.Muitine.Warehouse.Guarantee;
 
 namespace Fendezo.Muitine.Warehouse
 {

@@ -12,7 +12,6 @@ using Fendezo.Klevas.Core.Controls;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Core.Markup;
-using Fendezo.Muitine.Warehouse.Guarantee;
 using Fendezo.Muitine.Warehouse.Print;
 
 namespace Fendezo.Muitine.Warehouse

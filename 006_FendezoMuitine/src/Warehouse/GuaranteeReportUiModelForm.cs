@@ -5,7 +5,6 @@ using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Controls.Forms;
-using Fendezo.Muitine.Warehouse.Controllers;
 
 namespace Fendezo.Muitine.Warehouse
 {

@@ -2,7 +2,6 @@ using System;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Customs.Bd;
-using Fendezo.Muitine.Warehouse.Helpers;
 using Microsoft.Extensions.Logging;
 
 namespace Fendezo.Muitine.Warehouse;

@@ -1,7 +1,5 @@
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Utilities;
-using Fendezo.Klevas.Debugging;
-using Fendezo.Muitine.Core.Configuration;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Core.Controls.Forms;
 using Fendezo.Muitine.Customs.BD;

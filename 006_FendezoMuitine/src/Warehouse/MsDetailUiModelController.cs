@@ -8,17 +8,13 @@ using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Basic.UserDB;
 using Fendezo.Muitine.Basic.UserDB.Organizacijos;
-using Fendezo.Muitine.Basic.UserDB.Organizacijos.DataSets;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Orm;
 using Fendezo.Muitine.Customs.Bd;
 using Fendezo.Muitine.Customs.BD.Goods;
-using Fendezo.Muitine.Customs.Db;
 using Fendezo.Muitine.Warehouse;
-using Fendezo.Muitine.Warehouse.Data;
-using Fendezo.Muitine.Warehouse.Data.StructureItems;
 
 namespace Fendezo.Muitine.Warehouse
 {

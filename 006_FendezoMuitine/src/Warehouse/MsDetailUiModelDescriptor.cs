@@ -1,7 +1,6 @@
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Utilities;
 using Fendezo.Muitine.Core.Application;
-using Fendezo.Muitine.Warehouse.Helpers;
 
 namespace Fendezo.Muitine.Warehouse
 {

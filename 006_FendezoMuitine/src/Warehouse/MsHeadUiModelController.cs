@@ -6,27 +6,13 @@ using Fendezo.Muitine.Core.Orm;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.Bd;
 using Fendezo.Muitine.Customs.Messages;
-using Fendezo.Muitine.Customs.PropertiesV2;
-using Fendezo.Muitine.Warehouse.Data;
-using Fendezo.Muitine.Warehouse.Data.Log;
-using Fendezo.Muitine.Warehouse.Data.StructureItems;
-using Fendezo.Muitine.Warehouse.Helpers;
-using Fendezo.Muitine.Warehouse.Warehouse.Messages;
 using System;
 using System.Text;
-using Srt = Fendezo.Klevas.Core.Text.StringTools;
 using Lsys = Fendezo.Klevas.LangSys;
-using Fendezo.Klevas.Lang;
+using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Text;
 using System.Drawing;
 using System.Windows.Forms;
-using fendezo.muitine;
-using Fendezo.Muitine.Customs.Choices;
-using CheckBox = Fendezo.Klevas.Core.Controls.CheckBox;
-using Fendezo.Muitine.Warehouse.Documents;
-using Fendezo.Muitine.Warehouse.Controls;
-using Fendezo.Muitine.Warehouse.Filter;
 namespace Fendezo.Muitine.Warehouse
 {
         public class MsHeadUiModelController<T> : MuitineUiModelController<T>, IMsHeadUiModelControllerBase

@@ -1,11 +1,7 @@
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Controls.ComboBoxControl;
-using Fendezo.Klevas.Core.Controls.CommandButtons;
-using Fendezo.Klevas.Core.Controls.TextBoxControl;
-using Fendezo.Klevas.Core.Utilities.Templates.ReferenceTable;
-using Fendezo.Klevas.Lang;
+using Fendezo.Klevas;
 using Fendezo.Muitine.Core.Controls;
-using Fendezo.Muitine.Warehouse.Controls.Picker;
 using System.Text;
 
 namespace Fendezo.Muitine.Warehouse

@@ -13,7 +13,6 @@ using Fendezo.Muitine.Core.Reports.QueryReport;
 using Fendezo.Muitine.Customs;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Warehouse.Lists;
-using Fendezo.Muitine.Warehouse.PPMExport;
 
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using Fendezo.Framework.Core.Layout.ApplicationTemplate;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Application;

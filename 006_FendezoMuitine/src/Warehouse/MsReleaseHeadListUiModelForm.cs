@@ -1,9 +1,7 @@
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Document;
-using Fendezo.Klevas.Lang;
+using Fendezo.Klevas;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
-using Fendezo.Muitine.Warehouse.Helpers;
 
 using System.Net.Http;
 

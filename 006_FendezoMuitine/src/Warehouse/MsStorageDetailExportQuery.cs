@@ -1,16 +1,11 @@
 using System.Xml.Linq;
 using System.Collections.Generic;
-using Fendezo.Framework.Core.Controls.Office;
 using Fendezo.Framework.Resources;
 using Fendezo.Klevas.Core.Query;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Orm;
 using Fendezo.Muitine.TraderRegister;
-using Fendezo.Muitine.Onix;
-using Fendezo.Klevas.Core.Controls.Office;
-using Fendezo.Framework.Core.Structures;
-using Fendezo.Muitine.Core.Units;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Core;
 using Fendezo.Muitine.Customs.BD;

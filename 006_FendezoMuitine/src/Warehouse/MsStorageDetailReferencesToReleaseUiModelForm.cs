@@ -3,25 +3,16 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using Fendezo.Klevas;
-using Fendezo.Klevas.Core.AppEvents;
-using Fendezo.Klevas.Core.AppEvents.Lists;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Controls.AppContainers;
 using Fendezo.Klevas.Core.Controls.Grid;
-using Fendezo.Klevas.Core.Controls.ToolowsExtras.AgGrid;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas.Core.Parameters;
 using Fendezo.Klevas.Core.Query;
-using Fendezo.Muitine.Core.AppEvents.Grids;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Controls;
-using Fendezo.Muitine.Core.Controls.CustomEditor;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Orm;
 using Fendezo.Muitine.Core.Parameters;
-using Fendezo.Muitine.Core.Search;
-using Fendezo.Muitine.Core.UI.Linked;
-using Fendezo.Muitine.Tax.System.Controls;
 using Fendezo.Muitine.Warehouse.Lists;
 
 namespace Fendezo.Muitine.Warehouse

@@ -2,9 +2,7 @@ using System;
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Muitine.Core.Orm;
-using Fendezo.Muitine.Core.Orm.Linked;
 using Fendezo.Muitine.Customs;
-using Fendezo.Muitine.Warehouse.Uses;
 
 namespace Fendezo.Muitine.Warehouse
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Data.Linq;
 using System.Windows.Forms;
-using Fendezo.Klevas.AppPlatform;
 using Fendezo.Klevas.Core;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Controls.Grid;
@@ -10,9 +9,7 @@ using Fendezo.Klevas.Core.Query;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Orm;
 using Fendezo.Muitine.Customs;
-using Fendezo.Muitine.Tax.System.Controls;
 using Fendezo.Muitine.Warehouse.Lists;
-using Fendezo.Muitine.Warehouse.Uses;
 
 namespace Fendezo.Muitine.Warehouse
 {

@@ -3,13 +3,11 @@ using System.Data.Linq;
 using System.Text;
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.OriginCustoms;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas.Core.Query;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Orm;
-using Fendezo.Muitine.Tax.System.Controls;
 
 namespace Fendezo.Muitine.Warehouse
 {

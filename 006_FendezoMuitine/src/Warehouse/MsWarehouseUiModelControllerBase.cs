@@ -11,15 +11,10 @@ using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Customs.Bd;
 using Fendezo.Klevas;
 
-using Fendezo.Muitine.Basic.Company;
-using Fendezo.Muitine.Basic.Crud;
 
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Klevas.Core.Controls.Utilities;
 using Fendezo.Muitine.Basic.UserDB;
 using Fendezo.Muitine.Basic.UserDB.Organizacijos;
-using Fendezo.Muitine.Warehouse.Data.StructureItems;
-using Fendezo.Muitine.Warehouse.Helpers;
 using System.Text;
 
 namespace Fendezo.Muitine.Warehouse

@@ -9,8 +9,6 @@ using Fendezo.Muitine.Core.Controls.Forms;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD.BdBisListForm;
 using Fendezo.Muitine.Customs.BD.Goods;
-using Fendezo.Muitine.Warehouse.Data;
-using Fendezo.Muitine.Warehouse.StructureItems;
 using System;
 using System.Collections.Generic;
 using System.Data;

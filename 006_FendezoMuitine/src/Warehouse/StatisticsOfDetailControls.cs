@@ -1,22 +1,10 @@
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Structure;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Warehouse.StructureItems;
-using Fendezo.Muitine.Warehouse.Laboratory;
-using Fendezo.Muitine.Warehouse.Laboratory.EDoc;
 using System;
-using Fendezo.Erp.Message.MsPerformerTracking;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Muitine.Core.Document.Authorization;
 using Fendezo.Muitine.Basic.Classification;
-using Fendezo.Muitine.Taxes.System;
-using Fendezo.Muitine.Taxes.System.TaxesStructure;
-using Fendezo.Erp.Message.MsPerformerTracking.Foreignpart;
-using Fendezo.Erp.Message.Pdff;
-using Fendezo.Erp.Message;
-using Fendezo.Muitine.Taxes.System.TaxesStructure.Preferences;
 
 namespace Fendezo.Muitine.Warehouse
 {

@@ -1,11 +1,8 @@
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Document;
-using Fendezo.Klevas.Lang;
+using Fendezo.Klevas;
 using Fendezo.Muitine.Core.Application;
-using Fendezo.Muitine.Core.Configuration;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Warehouse.UiController;
 using System;
 
 namespace Fendezo.Muitine.Warehouse

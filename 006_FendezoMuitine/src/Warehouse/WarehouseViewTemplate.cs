@@ -1,12 +1,10 @@
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Controls.Grid;
-using Fendezo.Klevas.Core.Exceptions;
 using Fendezo.Muitine.Core.Orm;
 using Fendezo.Klevas.Core.Query;
 using Fendezo.Klevas.Core.Utilities;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Query;
-using Fendezo.Muitine.Warehouse.Helpers;
 using System;
 using System.Linq;
 

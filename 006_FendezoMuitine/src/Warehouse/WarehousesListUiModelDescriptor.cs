@@ -3,7 +3,6 @@ using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas.Core.Query;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Basic.Classification;
-using Fendezo.Muitine.Warehouse.Helpers;
 
 namespace Fendezo.Muitine.Warehouse;
 

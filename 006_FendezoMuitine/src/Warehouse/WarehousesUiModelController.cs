@@ -3,7 +3,6 @@ using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Controls;
-using Fendezo.Muitine.Warehouse.Helpers;
 
 namespace Fendezo.Muitine.Warehouse;
 

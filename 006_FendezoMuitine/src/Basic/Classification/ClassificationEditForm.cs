@@ -1,6 +1,5 @@
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Muitine.Core.Controls.Forms;
-using Fendezo.Muitine.Core.Controls.Forms.Tabs;
 using System;
 
 namespace Fendezo.Muitine.Basic.Classification

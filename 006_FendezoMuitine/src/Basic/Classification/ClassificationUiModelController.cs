@@ -1,11 +1,7 @@
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Elements;
-using Fendezo.Klevas.Core.Forms;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas.Core.Query;
 using Fendezo.Muitine.Core.Controls;
-using Fendezo.Muitine.Core.Controls.UI.Toolbars;
-using Fendezo.Muitine.Core.Models;
 using Fendezo.Muitine.Core.Orm;
 
 namespace Fendezo.Muitine.Basic.Classification

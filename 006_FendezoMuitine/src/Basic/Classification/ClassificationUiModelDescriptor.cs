@@ -1,6 +1,4 @@
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Cryptography;
-using Fendezo.Klevas.Core.Forms;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Controls;
 using System.Windows;

@@ -1,16 +1,11 @@
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Controls.Elements;
 using Fendezo.Klevas.Core.Controls.Grid;
-using Fendezo.Klevas.Core.Controls.Ribbon;
-using Fendezo.Klevas.Core.Controls.UI;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas.Core.Query;
 using Fendezo.Muitine.Basic.Classification.ValiutuKursai;
-using Fendezo.Muitine.Basic.Settings;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Core.Controls.Forms;
-using Fendezo.Muitine.Core.Controls.Grid;
 using Fendezo.Muitine.Core.Orm;
 using Fendezo.Muitine.Resources;
 using System.Collections.Generic;

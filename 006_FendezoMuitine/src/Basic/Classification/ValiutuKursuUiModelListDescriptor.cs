@@ -5,8 +5,6 @@ using Fendezo.Klevas.Core.Controls.Grid;
 using Fendezo.Klevas.Core.Query;
 using Fendezo.Muitine.Basic.Classification.ValiutuKursai;
 using Fendezo.Muitine.Core.Controls.Forms;
-using Fendezo.Muitine.Core.Controls.Grid;
-using Fendezo.Muitine.Muitina.Queries;
 using Fendezo.Muitine.Resources;
 using System;
 using System.Data;

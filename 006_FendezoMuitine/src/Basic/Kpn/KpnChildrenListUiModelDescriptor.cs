@@ -1,8 +1,5 @@
 using Fendezo.Klevas;
-using Fendezo.Klevas.Core.Classes;
-using Fendezo.Klevas.Core.Classes.Controls;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Icons;
 using Fendezo.Klevas.Core.Orm;
 using System.Drawing;
 

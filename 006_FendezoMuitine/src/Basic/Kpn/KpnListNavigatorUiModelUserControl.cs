@@ -1,9 +1,6 @@
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Application;
-using Fendezo.Klevas.Core.Classes;
-using Fendezo.Klevas.Core.Classes.Controls;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Icons;
 using Fendezo.Klevas.Core.Parameters;
 using Fendezo.Framework.Resources;
 using System;

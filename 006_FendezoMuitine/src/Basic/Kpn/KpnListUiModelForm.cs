@@ -16,7 +16,7 @@ namespace Fendezo.Muitine.Basic.Kpn
     /// Tariff code browser base. With search arguments it acts as a modal picker; without them it
     /// is an MDI child browsing from the top level.
     /// </summary>
-    public abstract class KpnListUiModelForm<T> : UiModelForm where T : KpnBase, new()
+    public abstract partial class KpnListUiModelForm<T> : UiModelForm where T : KpnBase, new()
     {
         readonly bool isPickerMode;
 
@@ -101,12 +101,12 @@ namespace Fendezo.Muitine.Basic.Kpn
             form.AddControl(container);
             form.AddControl(toolbar);
 
-            if (Application.UiSystem.MainForm != null)
+            if (Klevas.Core.Application.UiSystem.MainForm != null)
             {
                 // The form is 100 pixels smaller than the main window's client area, but never
                 // below 800x600.
-                int width = Application.UiSystem.MainForm.ClientSize.Width - 100;
-                int height = Application.UiSystem.MainForm.ClientSize.Height - 100;
+                int width = Klevas.Core.Application.UiSystem.MainForm.ClientSize.Width - 100;
+                int height = Klevas.Core.Application.UiSystem.MainForm.ClientSize.Height - 100;
                 width = width < 800 ? 800 : width;
                 height = height < 600 ? 600 : height;
                 form.Size = new System.Drawing.Size(width, height);
@@ -151,7 +151,7 @@ namespace Fendezo.Muitine.Basic.Kpn
         void ContinueFind()
         {
             // Search runs later through StartNew rather than inside the navigator's event.
-            Application.UiSystem.StartNew(() =>
+            Klevas.Core.Application.UiSystem.StartNew(() =>
             {
                 PerformSearchData();
             });
@@ -163,7 +163,7 @@ namespace Fendezo.Muitine.Basic.Kpn
         /// </summary>
         void FocusFind()
         {
-            Application.UiSystem.StartNew(() =>
+            Klevas.Core.Application.UiSystem.StartNew(() =>
             {
                 QuickSearchText = "";
                 quickSearch.UpdateBinding();

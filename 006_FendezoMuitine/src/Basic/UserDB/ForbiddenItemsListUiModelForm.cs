@@ -3,7 +3,6 @@ using Fendezo.Klevas.Core.Controls;
 using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Warehouse.ForbiddenItems;
-using Fendezo.Muitine.Warehouse.Helpers;
 using System;
 using System.Text;
 

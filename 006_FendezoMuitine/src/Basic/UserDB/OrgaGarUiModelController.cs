@@ -1,15 +1,10 @@
 using System.Collections.Generic;
 using Fendezo.Klevas.Core;
-using Fendezo.Klevas.Core.Actions;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Controls.Grid;
-using Fendezo.Klevas.Core.Controls.UiExtensions;
-using Fendezo.Klevas.Core.Executive;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas.Core.Query;
-using Fendezo.Klevas.Core.Query.Structure;
 using Fendezo.Muitine.Core;
-using Fendezo.Muitine.Core.Controls.Attachments;
 using Fendezo.Muitine.Basic.Classification;
 using System;
 

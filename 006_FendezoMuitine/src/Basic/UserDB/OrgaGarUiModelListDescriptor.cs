@@ -1,13 +1,9 @@
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Controls.Grid;
-using Fendezo.Klevas.Core.Executive;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas.Core.Query;
 using Fendezo.Muitine.Core.Controls;
-using Fendezo.Klevas.Core.Presentation.Entities.Executive;
-using Fendezo.Klevas.Core.Query.Structure;
-using Fendezo.Muitine.Core.UserDB.Entities;
 using System;
 
 namespace Fendezo.Muitine.Basic.UserDB

@@ -3,10 +3,8 @@ using System.Data;
 using Fendezo.Klevas.Core;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Controls.Grid;
-using Fendezo.Klevas.Core.Executive;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas.Core.Query;
-using Fendezo.Klevas.Core.Query.Structure;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Basic.Classification;
 

@@ -4,7 +4,6 @@ using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 
-using Fendezo.Muitine.Basic.UserDb;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Core.Document;
 

@@ -1,9 +1,5 @@
 using Fendezo.Klevas.Core;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Controls.UiExtensions;
-using Fendezo.Klevas.Core.Executive;
-using Fendezo.Muitine.Basic.Insurance;
-using Fendezo.Muitine.Core.UserDB.Controls;
 
 
 namespace Fendezo.Muitine.Basic.UserDB

@@ -1,7 +1,4 @@
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Controls.UiExtensions;
-using Fendezo.Klevas.Core.Executive;
-using Fendezo.Muitine.Basic.UserDB.Controls;
 
 
 namespace Fendezo.Muitine.Basic.UserDB

@@ -2,12 +2,10 @@ using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Muitine.Basic.Classification.Dokumentai;
-using Fendezo.Muitine.Core.Classification;
 using Fendezo.Muitine.Customs.Bd;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Core.Document;
 
-using Fendezo.Muitine.Basic.UserDb;
 
 namespace Fendezo.Muitine.Basic.UserDB
 {

@@ -1,5 +1,4 @@
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Data;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Basic.Kpn;
 using Fendezo.Muitine.Basic.UserDB.Organizacijos;

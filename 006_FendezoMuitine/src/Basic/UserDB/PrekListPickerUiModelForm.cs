@@ -4,7 +4,6 @@ using System.Data;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Controls.Grid;
-using Fendezo.Klevas.Core.Data;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas.Core.Query;
 using Fendezo.Klevas.Core.Utilities;

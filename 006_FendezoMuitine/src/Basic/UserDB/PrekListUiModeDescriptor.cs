@@ -5,7 +5,6 @@ using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas.Core.Query;
 using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Core.Controls.Forms;
-using Fendezo.Muitine.Core.Controls.Toolbar;
 using Fendezo.Muitine.Core.Orm;
 
 namespace Fendezo.Muitine.Basic.UserDB

@@ -102,10 +102,10 @@ namespace Fendezo.Muitine.Basic.UserDB
             var eventArgs = new DataSourceEventArgs(null, default(Rectangle)) { SearchText = current.kodas };
             // Only a dialog result of 1 applies the selection. Any other result leaves kodas
             // unchanged.
-            if (Application.UiSystem.ShowDialog(() =>
+            if (Klevas.Core.Application.UiSystem.ShowDialog(() =>
             {
                 var form = new Kpn.Kpn10UiModelForm(eventArgs);
-                form.Initialize(Application.UiSystem.Instance.Factory);
+                form.Initialize(Klevas.Core.Application.UiSystem.Instance.Factory);
                 return form.GetControl() as IUiForm;
             }) == 1)
             {
@@ -127,7 +127,7 @@ namespace Fendezo.Muitine.Basic.UserDB
             {
                 // The lookup is started through the UI system instead of being shown directly
                 // inside the key handler.
-                Application.UiSystem.StartNew(() => ChooseKpnCode());
+                Klevas.Core.Application.UiSystem.StartNew(() => ChooseKpnCode());
             }
         }
 

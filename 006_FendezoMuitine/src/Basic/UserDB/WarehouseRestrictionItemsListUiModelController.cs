@@ -5,7 +5,7 @@ using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas.Core.Utilities;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Warehouse.ForbiddenItems;
-using Fendezo.Muitine.Warehouse.Helpers;
+using Fendezo.Muitine.Warehouse;
 using System;
 using System.Linq;
 using System.Text;

@@ -7,7 +7,7 @@ using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Orm;
 using Fendezo.Muitine.Warehouse.ForbiddenItems;
-using Fendezo.Muitine.Warehouse.Helpers;
+using Fendezo.Muitine.Warehouse;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;

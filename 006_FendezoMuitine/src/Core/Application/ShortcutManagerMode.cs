@@ -1,12 +1,5 @@
-using Fendezo.Tax.Utilities;
-using Fendezo.Muitine.Core.Utilities;
-using Fendezo.Muitine.Core.IO;
-using Fendezo.Muitine.Core.Application.CT;
-using Fendezo.Muitine.Core.Application.Tasks;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.IO;
-using Fendezo.Klevas.Core.Application.Commands;
 using Fendezo.Muitine.Core.Messages;
 
 namespace Fendezo.Muitine.Core.Application

@@ -1,6 +1,4 @@
-using Fendezo.Muitine.Connect.BD.Fragments;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Core.Meta;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.Archive;
 using Fendezo.Muitine.Customs.Bd.Archive;
@@ -13,11 +11,8 @@ using Fendezo.Muitine.Customs.Tir;
 using System;
 using System.Collections.Generic;
 
-using Fendezo.Muitine.Deklaravimas.IMdas.Hx.Archive;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Muitine.Basic.Avalanche.Archive;
 using Fendezo.Muitine.Basic.Classification;
-using Fendezo.Muitine.Deklaravimas.IMdas.Archive;
 using Fendezo.Muitine.Dtar;
 using Fendezo.Muitine.IMdas;
 using Fendezo.Muitine.IMdas.Hx;

@@ -1,10 +1,8 @@
 using Fendezo.Framework.Core.Documents;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Muitine.Core.Binding.Converters;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Document.Validation;
-using Fendezo.Muitine.Core.Utils;
 using Fendezo.Muitine.Customs;
 using System;
 using System.Collections;

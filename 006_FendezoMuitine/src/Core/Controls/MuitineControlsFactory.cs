@@ -2,19 +2,12 @@ using System;
 using System.Drawing;
 using Fendezo.Klevas.Core.Query;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Klevas.Core.Controls.Form;
-using Fendezo.Klevas.Core.Controls.Forms.InputBoxForm;
 using Fendezo.Klevas.Core.Controls.Grid;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Controls.DropDownListPicker;
-using Fendezo.Klevas.Core.Controls.DateListPicker;
-using Fendezo.Klevas.Core.Controls.DateTimePicker;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Query;
 using System.Runtime.CompilerServices;
 using Fendezo.Muitine.Core.Controls.Forms;
-using Fendezo.Klevas.Core.Controls.TextBoxWithMessageButton;
-using Fendezo.Klevas.Core.Controls.RadioButton;
 
 namespace Fendezo.Muitine.Core.Controls
 {

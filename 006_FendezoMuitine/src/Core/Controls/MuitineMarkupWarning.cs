@@ -1,4 +1,3 @@
-using Fendezo.Framework.Core.Markup;
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core;
 using Fendezo.Klevas.Core.Application;

@@ -60,7 +60,7 @@ namespace Fendezo.Muitine.Core.Document
             manager.Run();        
         }
 
-        internal static CurrentMuitineDocumentsManagerTimer GetTimer(CancellationToken token, ILogger logger) => new CurrentMuitineDocumentsManagerTimer(token, logger);
+        internal static CurrentMuitineDocumentsManagerTimer GetTimer(this CancellationToken token, ILogger logger) => new CurrentMuitineDocumentsManagerTimer(token, logger);
 
     }
 

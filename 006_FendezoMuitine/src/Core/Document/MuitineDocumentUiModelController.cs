@@ -85,7 +85,7 @@ namespace Fendezo.Muitine.Core.Document
             bool currentIsFromBis = (documentItem as IDocument)?.IsFromBis ?? false;
             bool previousIsFromBis = (document.LastActiveDocumentItem as IDocument)?.IsFromBis ?? false;
             if (currentIsFromBis != previousIsFromBis)
-                Application.UiSystem.StartNew(() => Application.UiSystem.MainForm.RefreshMenu());
+                Klevas.Core.Application.UiSystem.StartNew(() => Klevas.Core.Application.UiSystem.MainForm.RefreshMenu());
         }
 
         protected override void OnDocumentItemLeave(IDocumentItem documentItem)

@@ -1,26 +1,18 @@
-using Fendezo.Framework.Properties.Resources;
 using Fendezo.Framework.Resources;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Controls;
-using Fendezo.Muitine.Core.Controls.DocumentGroupGrid;
 using Fendezo.Muitine.Core.Controls.Forms;
-using Fendezo.Muitine.Core.Options.Security;
-using Fendezo.Muitine.Core.Resources;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Muitine.Customs.Bd.Taxes;
 using Fendezo.Muitine.Customs.BD.Taxes;
-using Fendezo.Muitine.Client.Module;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Klevas;
 using Fendezo.Muitine.Customs.Bd;
-using Fendezo.Muitine.Customs.Bd.Customs;
 
-using Fendezo.Hermes.Core;
 using Fendezo.Klevas.Core;
-using Fendezo.Muitine.Customs.Bd.Goods;
 using IUiControl = Fendezo.Klevas.Core.Controls.IUiControl;
 using IUiForm = Fendezo.Klevas.Core.Controls.IUiForm;
 using IUiItemsControl = Fendezo.Klevas.Core.Controls.IUiItemsControl;

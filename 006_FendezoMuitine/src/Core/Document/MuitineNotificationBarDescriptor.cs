@@ -1,4 +1,3 @@
-using Fendezo.Muitine.Customs.Document.Collections;
 using Fendezo.Muitine.Customs.Module;
 using System;
 using System.Collections.Generic;
@@ -9,22 +8,12 @@ using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
-using static Fendezo.Muitine.Core.Application.MuitineBaseApplication;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Klevas.Core.Application;
-using Fendezo.Klevas.Core.Controls.Report;
-using Fendezo.Muitine.Core.Entities;
-using Fendezo.Concord.Shared;
-using Fendezo.Plugins.Controls;
-using Fendezo.Plugins.Controls.MuitineDataDescriptor;
 using System.Drawing;
 using Fendezo.Muitine.Core.Controls;
-using Fendezo.Plugins.Controls.@delegate;
 using Fendezo.Muitine.Core.Orm;
-using Fendezo.Muitine.Customs.Document.Entities.MuitineCustomsDocument;
 using System.Diagnostics.Contracts;
-using Fendezo.Framework.Core.Document;
-using Fendezo.Muitine.Customs.Document;
 using Fendezo.Muitine.Resources;
 
 namespace Fendezo.Muitine.Core.Document

@@ -1,12 +1,9 @@
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Klevas.Core.Orm.Compiler;
 using Fendezo.Klevas.Core.Query;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Archive;
-using Fendezo.Muitine.Core.Document.LogicValidation;
 using Fendezo.Muitine.Core.Orm;
 using Fendezo.Muitine.Core.Query;
-using Fendezo.Monitoring;
 
 namespace Fendezo.Muitine.Core.Document
 {

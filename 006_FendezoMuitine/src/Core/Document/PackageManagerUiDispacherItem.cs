@@ -1,21 +1,15 @@
-using Fendezo.Framework.Customs;
 using Fendezo.Klevas.Core.Controls;
 using System;
 using System.Collections.Generic;
-using Fendezo.Muitine.Customs.Tradition.InternetOrder;
 using static Fendezo.Klevas.Core.Application.EnvironmentHelper;
-using Fendezo.Klevas.Core.Data;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Controls.Forms;
-using Fendezo.BIPLAN.Customs;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Framework.Resources;
 using System.Drawing;
-using Fendezo.Klevas.Core.MetaDescriptors;
 using System.Reflection;
 using Fendezo.Muitine.Core.Controls;
-using Fendezo.Muitine.Core.Application.System;
 using Fendezo.Klevas.Core.Orm;
 using System.Threading.Tasks;
 using static Fendezo.Muitine.Customs.MuitineFieldDescriptor;
@@ -74,19 +68,19 @@ namespace Fendezo.Muitine.Core.Document
 				{
 					bool result = false;
 					if (this.UiDispatcher.IsInteractiveMode)
-						result = this.managerItem.PrepareData((sender) => Application.UiSystem.Context.Send(state => this.AttachDocumentEvents(sender), null));
+						result = this.managerItem.PrepareData((sender) => Klevas.Core.Application.UiSystem.Context.Send(state => this.AttachDocumentEvents(sender), null));
 					else
 						result = this.managerItem.PrepareData(null);
 
 					// A false result or an exception closes the document or form. The close is
 					// Posted to the UI context, so it runs later and does not block the worker.
 					if (result == false)
-						Application.UiSystem.Context.Post(async state => await this.UiDispatcher.CloseDocumentOrForm(this), null);
+						Klevas.Core.Application.UiSystem.Context.Post(async state => await this.UiDispatcher.CloseDocumentOrForm(this), null);
 				}
 				catch (Exception ex)
 				{
-					Application.UiSystem.Context.Post(state => UiExceptionBox.Show(ex), null);
-					Application.UiSystem.Context.Post(async state => await this.UiDispatcher.CloseDocumentOrForm(this), null);
+					Klevas.Core.Application.UiSystem.Context.Post(state => UiExceptionBox.Show(ex), null);
+					Klevas.Core.Application.UiSystem.Context.Post(async state => await this.UiDispatcher.CloseDocumentOrForm(this), null);
 				}
 			});
 			// This runs after the await, on the caller's context, so RegisterEvents is called even
@@ -550,19 +544,19 @@ namespace Fendezo.Muitine.Core.Document
 		/// </summary>
 		protected void ShowRequestForm(Func<UiModelForm> formGetter, DataSourceEventArgs eventArgs)
 		{
-			if (Application.UiSystem.MainForm?.InvokeRequired == true)
+			if (Klevas.Core.Application.UiSystem.MainForm?.InvokeRequired == true)
 			{
-				var result = Application.UiSystem.MainForm.BeginInvoke(new Action<Func<UiModelForm>, DataSourceEventArgs>(ShowRequestForm), new object[] { formGetter, eventArgs });
+				var result = Klevas.Core.Application.UiSystem.MainForm.BeginInvoke(new Action<Func<UiModelForm>, DataSourceEventArgs>(ShowRequestForm), new object[] { formGetter, eventArgs });
 				result.AsyncWaitHandle.WaitOne();
 			}
 			else
 			{				
-				if (Application.UiSystem.ShowDialog(() =>
+				if (Klevas.Core.Application.UiSystem.ShowDialog(() =>
 				{
 					var documentForm = formGetter.Invoke();
 					IUiForm uiForm = (IUiForm)documentForm.GetControl();
 					return uiForm;
-				}) == Dispatcher.DialogResult.Ok)
+				}) == UiDialogResult.OK)
 					eventArgs.Cancel = false;
 				else
 					eventArgs.Cancel = true;
@@ -571,9 +565,9 @@ namespace Fendezo.Muitine.Core.Document
 
 		protected void ShowNativeForm(Action<DataSourceEventArgs> action, DataSourceEventArgs eventArgs)
 		{
-			if (Application.UiSystem.MainForm?.InvokeRequired == true)
+			if (Klevas.Core.Application.UiSystem.MainForm?.InvokeRequired == true)
 			{
-				var result = Application.UiSystem.MainForm.BeginInvoke(new Action<Action<DataSourceEventArgs>, DataSourceEventArgs>(ShowNativeForm), new object[] { action, eventArgs });
+				var result = Klevas.Core.Application.UiSystem.MainForm.BeginInvoke(new Action<Action<DataSourceEventArgs>, DataSourceEventArgs>(ShowNativeForm), new object[] { action, eventArgs });
 				result.AsyncWaitHandle.WaitOne();
 			}
 			else
@@ -584,21 +578,21 @@ namespace Fendezo.Muitine.Core.Document
 
 		protected void ShowPickerForm(Func<UiModelForm> formGetter, DataSourceEventArgs eventArgs)
 		{
-			if (Application.UiSystem.MainForm?.InvokeRequired == true)
+			if (Klevas.Core.Application.UiSystem.MainForm?.InvokeRequired == true)
 			{
 				// Off the UI thread this delegates to ShowRequestForm, which behaves the same as
 				// the branch below.
-				var result = Application.UiSystem.MainForm.BeginInvoke(new Action<Func<MuitineEditForm>, DataSourceEventArgs>(this.ShowRequestForm), new object[] { formGetter, eventArgs });
+				var result = Klevas.Core.Application.UiSystem.MainForm.BeginInvoke(new Action<Func<MuitineEditForm>, DataSourceEventArgs>(this.ShowRequestForm), new object[] { formGetter, eventArgs });
 				result.AsyncWaitHandle.WaitOne();
 			}
 			else
 			{
-				if (Application.UiSystem.ShowDialog(() =>
+				if (Klevas.Core.Application.UiSystem.ShowDialog(() =>
 				{
 					var documentForm = formGetter.Invoke();
 					IUiForm uiForm = (IUiForm)documentForm.GetControl();
 					return uiForm;
-				}) == Dispatcher.DialogResult.Ok)
+				}) == UiDialogResult.OK)
 				{
 					eventArgs.Cancel = false;
 				}
@@ -609,9 +603,9 @@ namespace Fendezo.Muitine.Core.Document
 
 		public static void ShowWarning(string message, string caption, UiMessageBoxIcon icon)
 		{
-			if (Application.UiSystem.MainForm?.InvokeRequired == true)
+			if (Klevas.Core.Application.UiSystem.MainForm?.InvokeRequired == true)
 			{
-				var result = Application.UiSystem.MainForm.BeginInvoke(new Action<string, string, UiMessageBoxIcon>(ShowWarning), new object[] { message, caption, icon  });
+				var result = Klevas.Core.Application.UiSystem.MainForm.BeginInvoke(new Action<string, string, UiMessageBoxIcon>(ShowWarning), new object[] { message, caption, icon  });
 				result.AsyncWaitHandle.WaitOne();
 			}
 			else
@@ -620,9 +614,9 @@ namespace Fendezo.Muitine.Core.Document
 
 		public static void ShowQuestionWarning(QuestionEventArgs eventArgs)
 		{
-			if (Application.UiSystem.MainForm?.InvokeRequired == true)
+			if (Klevas.Core.Application.UiSystem.MainForm?.InvokeRequired == true)
 			{
-				var result = Application.UiSystem.MainForm.BeginInvoke(new Action<QuestionEventArgs>(ShowQuestionWarning), new object[] { eventArgs });
+				var result = Klevas.Core.Application.UiSystem.MainForm.BeginInvoke(new Action<QuestionEventArgs>(ShowQuestionWarning), new object[] { eventArgs });
 				result.AsyncWaitHandle.WaitOne();
 			}
 			else
@@ -636,9 +630,9 @@ namespace Fendezo.Muitine.Core.Document
 
 		public static void ShowException(Exception ex)
 		{
-			if (Application.UiSystem.MainForm?.InvokeRequired == true)
+			if (Klevas.Core.Application.UiSystem.MainForm?.InvokeRequired == true)
 			{
-				var result = Application.UiSystem.MainForm.BeginInvoke(new Action<Exception>(ShowException), new object[] { ex });
+				var result = Klevas.Core.Application.UiSystem.MainForm.BeginInvoke(new Action<Exception>(ShowException), new object[] { ex });
 				result.AsyncWaitHandle.WaitOne();
 			}
 			else

@@ -10,8 +10,6 @@ using Fendezo.Muitine.Customs.Cmr;
 using Fendezo.Muitine.Customs.Eur1;
 using Fendezo.Muitine.Customs.Smgs;
 using Fendezo.Muitine.Customs.Tir;
-using Fendezo.Muitine.Customs.Wm;
-using Fendezo.Muitine.Customs.Wm.BillingRest;
 using Fendezo.Muitine.Dtar;
 using Fendezo.Muitine.IMdas;
 using Fendezo.Muitine.TraderRegister;
@@ -23,7 +21,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Fendezo.Muitine.Customs.Validation;
 using System.Drawing;
 
 namespace Fendezo.Muitine.Core.Document

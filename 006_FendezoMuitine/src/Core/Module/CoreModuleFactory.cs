@@ -5,6 +5,7 @@ using System.Drawing;
 using Microsoft.Extensions.DependencyInjection;
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Controls;
+using ProgressForm = Fendezo.Klevas.Core.Controls.ProgressForm;
 using Fendezo.Klevas.Core.Menu;
 using Fendezo.Muitine.Resources;
 using Fendezo.Klevas.Core.Parameters;

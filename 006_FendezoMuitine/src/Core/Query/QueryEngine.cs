@@ -1,7 +1,7 @@
 using Fendezo.Framework.Core.Application;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas.Core.Query;
-using Fendezo.Klevas.Lang.Globalization;
+using Fendezo.Klevas;
 using Fendezo.Muitine.Basic;
 using Fendezo.Muitine.Core.Application;
 using System;

@@ -4,7 +4,6 @@ using System.IO;
 using System.Xml.Serialization;
 using Fendezo.Framework.Core.Application;
 using Fendezo.Framework.Core.Documents;
-using Fendezo.Framework.Core.Query;
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Orm;

@@ -4,11 +4,11 @@ using System.Drawing;
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
+using ProgressForm = Fendezo.Klevas.Core.Controls.ProgressForm;
 using Fendezo.Klevas.Core.Orm;
 
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Controls;
-using Fendezo.Muitine.Core.Data;
 
 namespace Fendezo.Muitine.Core.Security
 {

@@ -3,7 +3,6 @@ using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Controls.Grid;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Framework.Resources;
-using Fendezo.Muitine.Server.Editions.Specific.Online;
 using System;
 using System.Drawing;
 using System.Linq;

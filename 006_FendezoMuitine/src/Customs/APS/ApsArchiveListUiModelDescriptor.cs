@@ -1,17 +1,12 @@
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Application;
-using Fendezo.Klevas.Core.Components;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Print;
 using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Core;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Print;
-using Fendezo.Muitine.Core.Refference;
 using Fendezo.Muitine.Customs.BD;
-using Fendezo.Muitine.Customs.PazymuSaskaitos.Print;
-using Fendezo.Muitine.Customs.Refference;
 using System;
 
 using System.Text;

@@ -2,10 +2,7 @@ using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Customs.Bd;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Klevas.Core.Document;
-using Fendezo.Muitine.Core.Controller;
 using Fendezo.Muitine.Core;
-using Fendezo.Muitine.Customs.AtrHeadinfo;
 using System;
 
 namespace Fendezo.Muitine.Customs.ATR

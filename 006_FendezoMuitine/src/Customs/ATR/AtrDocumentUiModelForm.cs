@@ -1,7 +1,6 @@
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Core.Package;
 using Fendezo.Muitine.Customs.ATR.Print;
 using Fendezo.Muitine.Customs.BD;
 

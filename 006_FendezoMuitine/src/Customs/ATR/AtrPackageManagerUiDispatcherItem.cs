@@ -3,7 +3,6 @@ using Fendezo.Klevas.Core.Controls;
 using Fendezo.Muitine.Basic.UserDB;
 using Fendezo.Muitine.Basic.UserDB.Organizacijos;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Core.Document.Templates;
 using Fendezo.Muitine.Customs.BD;
 using System;
 using System.Drawing.Printing;

@@ -5,7 +5,6 @@ using Fendezo.Muitine.Core.Print;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.Print;
 using Fendezo.Klevas.Core.Application;
-using Fendezo.Klevas.Core.Bindings;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas.Core.Query;

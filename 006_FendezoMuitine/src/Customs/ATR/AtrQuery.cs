@@ -1,6 +1,5 @@
 using System;
 using Fendezo.Klevas;
-using Fendezo.Muitine.Customs.Check;
 using Fendezo.Muitine.Customs;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;

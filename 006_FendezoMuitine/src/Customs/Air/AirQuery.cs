@@ -1,13 +1,10 @@
 using AirW = Fendezo.Muitine.Customs.AirWay;
 
 using Fendezo.Klevas.Core.Query;
-using Fendezo.Klevas.Core.Image;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Configuration;
-using Fendezo.Klevas.Lang;
+using Fendezo.Klevas;
 using Fendezo.Klevas.Core;
-using Fendezo.Klevas.Core.Object;
 
 namespace Fendezo.Muitine.Customs.Air
 {

@@ -4,7 +4,6 @@ using Fendezo.Muitine.Basic.UserDB;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Core.Integration;
 using System;
 using System.Data;
 using System.Text;

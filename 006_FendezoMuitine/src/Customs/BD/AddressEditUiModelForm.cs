@@ -2,7 +2,6 @@ using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Core.Controls.Forms;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Klevas.Core.Controls.Factories;
 
 
 namespace Fendezo.Muitine.Customs.Bd

@@ -4,12 +4,7 @@ using Fendezo.Muitine.Core.Document;
 using System;
 using System.Threading.Tasks;
 using BD = Fendezo.Muitine.Customs.BD;
-using Fendezo.Klevas.Core.Controls.Factories;
-using Fendezo.Klevas.Core.Controls.Forms;
-using Fendezo.Muitine.BD.BISItemList;
-using Fendezo.Klevas.Core.Utilities.Collections;
 using Fendezo.Klevas.Core.Controls.Grid;
-using Fendezo.Muitine.BD;
 
 namespace Fendezo.Muitine.Customs.Bd
 {

@@ -1,6 +1,5 @@
 using Fendezo.Muitine.Core.Controls;
 
-using Fendezo.Klevas.Core.QueryEngine;
 using Fendezo.Klevas.Core.Controls.Grid;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;

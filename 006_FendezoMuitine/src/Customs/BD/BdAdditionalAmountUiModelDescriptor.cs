@@ -1,6 +1,5 @@
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.CRM.Modules.OrmClasses.Attributes;
 using Fendezo.Muitine.Core.Document;
 
 namespace Fendezo.Muitine.Customs.Bd

@@ -1,14 +1,10 @@
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Klevas.Core.VirtualKeyboard;
 using Fendezo.Muitine.Customs.BD;
-using Fendezo.Muitine.Customs.BD.DocumentDataHolders;
 using Fendezo.Muitine.Customs.BD.TemporaryData;
-using Fendezo.Klevas.Core.Validation;
 using Fendezo.Muitine.Core.Controls.Forms;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Customs.BD.Documents.Bd.Tabbed;
 
 namespace Fendezo.Muitine.Customs.Bd
 {

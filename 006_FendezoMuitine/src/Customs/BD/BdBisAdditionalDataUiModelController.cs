@@ -1,7 +1,6 @@
 using System;
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Document;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;

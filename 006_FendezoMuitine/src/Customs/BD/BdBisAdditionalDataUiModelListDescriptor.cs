@@ -2,7 +2,6 @@ using System.Text;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Core.Controls.Forms;
 
-using Fendezo.Klevas.Core.QueryEngine;
 using Fendezo.Klevas.Core.Controls.Grid;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;

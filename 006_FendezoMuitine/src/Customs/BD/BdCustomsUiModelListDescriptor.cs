@@ -4,7 +4,6 @@ using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Core.References;
 using Fendezo.Muitine.Customs.BD.HeaderLists;
 using System.Text;
 

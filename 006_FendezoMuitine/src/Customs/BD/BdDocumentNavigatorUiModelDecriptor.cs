@@ -2,8 +2,6 @@ using Fendezo.Muitine.Core.Application;
 using System.Drawing;
 using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Muitine.Core.Controls;
-using Fendezo.Muitine.Muitine.Core.Document;
-using Fendezo.Muitine.Muitine.Core.Localize.Components;
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Controls;
 namespace Fendezo.Muitine.Customs.Bd

@@ -2,14 +2,9 @@ using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Controls;
 
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.BusinessRule;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Muitine.Core.BusinessRule;
-using Fendezo.Klevas.Core.Controls.Factories;
-using Fendezo.Muitine.Core.Validation.Validatores;
 using BD = Fendezo.Muitine.Customs.BD;
 using System.Windows.Forms;
-using Fendezo.Klevas.Core.Validation;
 
 namespace Fendezo.Muitine.Customs.Bd
 {

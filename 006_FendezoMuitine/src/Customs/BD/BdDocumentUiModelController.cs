@@ -1,11 +1,9 @@
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Muitine.Bnd;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.Bd.Bnd22;
 using Fendezo.Muitine.Customs.Bd.Bnd23;
 using Fendezo.Muitine.Customs.Bd.Bis;
-using Fendezo.Muitine.Customs.Bd.Gservice;
 using Fendezo.Muitine.Customs.Bdk;
 using Fendezo.Muitine.Resources;
 using System.Security;

@@ -1,15 +1,8 @@
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Muitine.Bnd;
 using Fendezo.Muitine.Customs.Bd.Bnd22;
 using Fendezo.Muitine.Customs.Bd.Bnd23;
-using Fendezo.Muitine.Customs.Bd.Bnd23.Bnd23A5;
-using Fendezo.Muitine.Customs.Bd.Bnd23.Bnd23B1;
-using Fendezo.Muitine.Customs.Bd.Bnd23.Bnd23B2;
-using Fendezo.Muitine.Customs.Bd.Bnd23.Bnd23B4;
 using Fendezo.Muitine.Customs.Bd.Bis;
-using Fendezo.Muitine.Customs.Bd.Gservice;
 using Fendezo.Muitine.Customs.Bdk;
-using Fendezo.Muitine.Document.ViewModel;
 using Fendezo.Muitine.Resources;
 using System.Drawing;
 

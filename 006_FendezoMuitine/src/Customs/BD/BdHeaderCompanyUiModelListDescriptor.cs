@@ -6,11 +6,9 @@ using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD.HeaderLists;
 using Fendezo.Muitine.Customs.Bd.Header;
-using Fendezo.Muitine.Customs.Messages.D;
 using Fendezo.Muitine.Customs.Messages;
 using System;
 using System.Drawing;
-using Fendezo.Klevas.Core.Controls.SideWindow;
 using Fendezo.Muitine.Customs.BD;
 
 namespace Fendezo.Muitine.Customs.Bd

@@ -6,7 +6,6 @@ using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.HeaderLists;
-using Fendezo.Muitine.Mdas.Messages.MdasMessages;
 using Fendezo.Muitine.Mdas.Messages;
 
 namespace Fendezo.Muitine.Customs.Bd

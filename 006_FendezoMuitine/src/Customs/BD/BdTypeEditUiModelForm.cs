@@ -2,15 +2,8 @@ using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Controls.Forms;
 using Fendezo.Muitine.Customs.BD;
-using Fendezo.Muitine.Customs.BD.Navigation;
 using Fendezo.Muitine.Customs.BD.Header;
-using Fendezo.Muitine.Customs.BD.IED;
-using Fendezo.Muitine.Customs.BD.Item;
-using Fendezo.Muitine.Customs.BD.OpenSeal;
-using Fendezo.Muitine.Customs.BD.PPMExport;
-using Fendezo.Muitine.Customs.BD.Platform;
 using Fendezo.Muitine.Customs.BD.Summary;
-using Fendezo.Muitine.Customs.BD.NAtitinka;
 using System.Windows.Forms;
 
 namespace Fendezo.Muitine.Customs.Bd

@@ -2,16 +2,12 @@ using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Muitine.Basic.Classification;
-using Fendezo.Muitine.Core.Declaration;
 using Fendezo.Muitine.Core.Parameters;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.Header;
-using Fendezo.Muitine.Customs.BD.Json;
-using Fendezo.Muitine.Customs.Nctsdef;
 using Fendezo.Muitine.Dtar;
 using System;
 using System.Linq;
-using Control = Fendezo.Klevas.Core.Base.Control;
 
 namespace Fendezo.Muitine.Customs.Bd
 {

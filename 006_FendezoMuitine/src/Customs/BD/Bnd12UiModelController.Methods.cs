@@ -1,7 +1,6 @@
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Core.Application;
-using Fendezo.Muitine.Core.Declaration;
 using Fendezo.Muitine.Customs.BD.Header;
 
 namespace Fendezo.Muitine.Customs.Bd

@@ -1,14 +1,10 @@
 using System;
 using System.Windows.Forms;
 using Fendezo.Muitine.Customs.BD;
-using Fendezo.Klevas.BS;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Customs.BD.Util;
 using System.Drawing;
-using Fendezo.Muitine.Core.Grids;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Muitine.Resources;
-using Fendezo.Muitine.Core.Grids.List;
 using Fendezo.Muitine.Customs.Bd.Bnd13;
 using Fendezo.Muitine.Core.Application;
 

@@ -5,7 +5,6 @@ using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Core.Extensions;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Muitine.Customs.Bd.MIF;

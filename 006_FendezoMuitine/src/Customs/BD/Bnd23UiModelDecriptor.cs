@@ -4,7 +4,6 @@ using Fendezo.Muitine.Resources;
 using System.Drawing;
 using Fendezo.Klevas.Core.Utilities;
 using Fendezo.Muitine.Customs.Messages;
-using Fendezo.Muitine.Customs.Messages.L;
 using Fendezo.Muitine.Customs.BD;
 
 namespace Fendezo.Muitine.Customs.Bd

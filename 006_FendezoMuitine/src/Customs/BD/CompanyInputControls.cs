@@ -20,7 +20,7 @@ namespace Fendezo.Muitine.Customs.Bd
     /// fields of the CompanyData given to the constructor. Each control is created lazily on first
     /// access, so a control the form never asks for is never built.
     /// </summary>
-    public class CompanyInputControls<T> : Fendezo.Muitine.Core.Controls.ICompanyInputControls where T : IOrmDataRow, new() {
+    public class CompanyInputControls<T> : Fendezo.Muitine.Customs.Bd.ICompanyInputControls where T : IOrmDataRow, new() {
 
         readonly MuitineUiModelController<T> controller;
         readonly CompanyData dataSource;

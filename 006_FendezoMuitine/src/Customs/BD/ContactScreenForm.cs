@@ -3,7 +3,6 @@ using Fendezo.Klevas.Core.Controls;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Core.Support;
-using Fendezo.Muitine.Customs.BD.Goods.D25;
 using System;
 using System.Drawing;
 using System.Text;

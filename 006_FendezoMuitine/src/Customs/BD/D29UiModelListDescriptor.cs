@@ -1,6 +1,5 @@
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Muitine.Core.Grids;
 using Fendezo.Muitine.Customs.BD.HeaderLists;
 using Fendezo.Muitine.Customs.BD.Header;
 using System;
@@ -8,8 +7,6 @@ using System.Text;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas;
 using Fendezo.Muitine.Customs.BD;
-using Fendezo.Muitine.Core.Report;
-using Fendezo.Klevas.Core.Orm.Query;
 
 namespace Fendezo.Muitine.Customs.Bd
 {

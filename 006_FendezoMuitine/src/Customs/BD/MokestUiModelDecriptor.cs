@@ -1,4 +1,3 @@
-using Fendezo.Muitine.Core.Controls.Controls;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Resources;
 using Fendezo.Muitine.Customs.BD;

@@ -1,7 +1,6 @@
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Customs.BD.TemporaryData;
-using Fendezo.Muitine.Customs.Messaging.Country.Lt;
 using Fendezo.Muitine.Resources;
 using System;
 using System.Text;

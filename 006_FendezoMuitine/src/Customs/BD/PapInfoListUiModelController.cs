@@ -1,7 +1,7 @@
 using Fendezo.Klevas.Core.Controls;
+using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Customs.BD.Goods.PapInfo;
 using Fendezo.Muitine.Customs.BD.TemporaryData;
 using System;
 using Fendezo.Klevas.Core.Orm;

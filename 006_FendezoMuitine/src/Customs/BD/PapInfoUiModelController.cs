@@ -1,7 +1,5 @@
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Muitine.Core.Controls;
-using Fendezo.Muitine.Core.Orm.Bd.Dek;
-using Fendezo.Muitine.Customs.BD.Extender;
 using Fendezo.Muitine.Customs.BD.TemporaryData;
 using System;
 

@@ -3,9 +3,6 @@ using Fendezo.Muitine.Customs.BD.Header;
 using System.Threading.Tasks;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Core.Controls.Forms;
-using Fendezo.Muitine.Customs.Messaging;
-using Fendezo.Muitine.Customs.Messaging.Country.Lt;
-using Fendezo.Klevas.WinForms.Controls;
 using Fendezo.Klevas.Core;
 using Fendezo.Klevas.Core.Orm;
 namespace Fendezo.Muitine.Customs.Bd

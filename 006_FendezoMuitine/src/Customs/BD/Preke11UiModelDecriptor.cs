@@ -1,7 +1,6 @@
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Customs.BD.Document;
 using Fendezo.Muitine.Customs.Bd;
 using Fendezo.Muitine.Resources;
 

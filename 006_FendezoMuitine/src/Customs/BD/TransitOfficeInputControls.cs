@@ -2,7 +2,6 @@ using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Core.Reference;
 using Fendezo.Muitine.Customs.BD.Header;
 using System;
 

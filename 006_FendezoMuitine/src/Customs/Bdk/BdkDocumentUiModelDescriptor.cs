@@ -1,14 +1,8 @@
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Muitine.Basic.Equipment;
 using Fendezo.Muitine.Customs.BD.Goods;
-using Fendezo.Muitine.Customs.BD.Goods.Equipments;
-using Fendezo.Muitine.Customs.BD.RouteSection;
 using Fendezo.Muitine.Core.Document;
 using System.Drawing;
-using Fendezo.Muitine.Core.Model;
 using Fendezo.Muitine.Customs.Bd;
-using Fendezo.Muitine.Core.Classification;
-using Fendezo.Muitine.Customs.BD.Goods.TypedDocs;
 
 namespace Fendezo.Muitine.Customs.Bdk
 {

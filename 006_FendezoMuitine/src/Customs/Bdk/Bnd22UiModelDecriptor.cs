@@ -1,6 +1,5 @@
 using Fendezo.Muitine.Customs.Bd;
 using Fendezo.Muitine.Resources;
-using Fendezo.Muitine.Customs.Bdk.Vm.Bd;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 

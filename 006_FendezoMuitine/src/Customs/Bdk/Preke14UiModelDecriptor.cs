@@ -1,5 +1,4 @@
 using Fendezo.Muitine.Customs.Bd;
-using Fendezo.Muitine.Customs.Bdk.Vm.Bd;
 using Fendezo.Muitine.Resources;
 using System.Drawing;
 

@@ -1,6 +1,5 @@
 using System.Reflection.Emit;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Entities;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Customs.BD.Goods;

@@ -1,25 +1,16 @@
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Muitine.Basic.Bd.AdditionalInformationListForm;
 using Fendezo.Muitine.Customs.BD;
-using Fendezo.Muitine.Customs.BD.Classification;
-using Fendezo.Muitine.Customs.BD.DocumentList;
 using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Muitine.Customs.Bis;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Core.Entities;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Controls.ComboBoxControl;
 using Fendezo.Klevas.Core.Controls.Grid;
-using Fendezo.Muitine.Customs.BD.Classification.Pickers;
 using Fendezo.Muitine.Customs.BD.BdBisListForm;
-using Fendezo.Muitine.Customs.BD.ImportFromTxt.AdditionalInformationImportFromTxt;
-using Fendezo.Muitine.Customs.BD.ImportFromTxt;
 using Fendezo.Muitine.Customs.BD.BisImportFromTxt;
 using Fendezo.Muitine.Core.Application;
-using Fendezo.Klevas.Core.IntegratedServices;
-using Fendezo.Klevas.Core.IntegratedServices.Epsi;
 using Fendezo.Muitine.Core;
 using Fendezo.Muitine.Customs.BD.TemporaryData;
 

@@ -1,34 +1,18 @@
-using Fendezo.Framework.Utilities;
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Controls.ComboBoxControl;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas.Core.Utilities;
-using Fendezo.Klevas.Logging;
-using Fendezo.Muitine.Basic.Bd.RequiredTaxes;
-using Fendezo.Muitine.Core.Attributes;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.BdBisListForm;
-using Fendezo.Muitine.Customs.BD.Declaration.Classifications;
-using Fendezo.Muitine.Customs.BD.Declaration.D31Document;
-using Fendezo.Muitine.Customs.BD.Declaration.Debt;
-using Fendezo.Muitine.Customs.BD.Documents;
 using Fendezo.Muitine.Customs.BD.Goods;
-using Fendezo.Muitine.Customs.BD.Reports.DDSAccounting;
-using Fendezo.Muitine.Customs.BD.Tax;
 using Fendezo.Muitine.Customs.Bis;
 using Fendezo.Muitine.Resources;
 using System;
 using System.Collections.Generic;
 using System.Text;
 using Fendezo.Klevas.Core.Controls.Grid;
-using Fendezo.Muitine.Customs.IntegratedServices.Tax;
-using Fendezo.Muitine.Customs.BD.Classification.Pickers.Const;
-using Fendezo.Muitine.Customs.BD.Classification;
-using Fendezo.Muitine.Customs.BD.Classification.Pickers;
-using Fendezo.Muitine.Customs.BD.Ws;
-using Fendezo.Muitine.Customs.BD.Total;
 
 namespace Fendezo.Muitine.Customs.Bis
 {

@@ -5,7 +5,6 @@ using Fendezo.Muitine.Customs.BD.BdBisListForm;
 using Fendezo.Klevas.Core.Controls.Grid;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Muitine.Customs.Classification;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Basic.Classification.iMDASclassification;

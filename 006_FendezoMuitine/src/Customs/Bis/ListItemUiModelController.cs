@@ -1,19 +1,12 @@
 using System;
 using System.Data;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Entities;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Core.Report;
 using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Klevas;
 using Fendezo.Muitine.Resources;
 using Fendezo.Muitine.Customs.BD.BdBisListForm;
-using Fendezo.Muitine.Customs.Cda;
-using Fendezo.Muitine.Core.Query.ToolStrip;
-using Fendezo.Muitine.Customs.Src.Classification.Country;
-using Fendezo.Muitine.Classification.ExtendedStatus;
-using Fendezo.Muitine.Customs.Classification;
 using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Core.Controls;
 

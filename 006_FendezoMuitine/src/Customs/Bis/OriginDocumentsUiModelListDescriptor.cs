@@ -1,5 +1,4 @@
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Core.UiControllerBase;
 using Fendezo.Muitine.Customs.BD.BdBisListForm;
 using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Klevas;

@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
 using Fendezo.Klevas.Core;
-using Fendezo.Common.Interfaces;
-using Fendezo.Muitine.Core.Legacy;
 using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Klevas.Core.Controls;
@@ -10,7 +8,6 @@ using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Customs.BD.BdBisListForm;
-using Fendezo.Common;
 using Fendezo.Klevas.Core.Controls.Grid;
 
 namespace Fendezo.Muitine.Customs.Bis

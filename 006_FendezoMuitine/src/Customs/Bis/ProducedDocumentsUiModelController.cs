@@ -1,7 +1,5 @@
 using System;
 using Fendezo.Klevas.Core;
-using Fendezo.Common.Interfaces;
-using Fendezo.Muitine.Core.Legacy;
 using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Klevas.Core.Controls;
@@ -9,7 +7,6 @@ using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Customs.BD.BdBisListForm;
-using Fendezo.Common;
 
 namespace Fendezo.Muitine.Customs.Bis
 {

@@ -7,8 +7,6 @@ using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.BdBisListForm;
 using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Muitine.Customs.BD.HeaderLists;
-using Fendezo.Muitine.Customs.BD.ImportFromTxt;
-using Fendezo.Muitine.Customs.BD.ImportFromTxt.ProducedDocumentFromTxt;
 using Fendezo.Muitine.Customs.Messages;
 using System;
 using System.Collections.Generic;
@@ -143,9 +141,9 @@ namespace Fendezo.Muitine.Customs.Bis
             if (!UiSystem.ShowDialog(() =>
             {
 
-                var controller = new BisImportFromTxt.BisImportUiModelController(Factory, engine.Options);
+                var controller = new BD.BisImportFromTxt.BisImportUiModelController(Factory, engine.Options);
                 controller.IsEditMode = true;
-                BisImportFromTxt.BisImportUiModelForm dataform = new BisImportFromTxt.BisImportUiModelForm();
+                BD.BisImportFromTxt.BisImportUiModelForm dataform = new BD.BisImportFromTxt.BisImportUiModelForm();
                 dataform.Initialize(controller, showMessageOnStreamerOperation: false);
                 return dataform.GetControl() as IUiForm;
             }))

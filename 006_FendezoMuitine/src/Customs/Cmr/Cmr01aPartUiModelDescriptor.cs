@@ -1,7 +1,6 @@
 namespace Fendezo.Muitine.Customs.Cmr
 {
     using Fendezo.Klevas.Core.Controls;
-    using Fendezo.Muitine.Basic.Document;
     using Fendezo.Muitine.Core.Document;
     using Fendezo.Muitine.Resources;
     using System.Collections.Generic;

@@ -1,17 +1,15 @@
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Lang;
+using Fendezo.Klevas;
 using Fendezo.Framework.Core;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.Cmr.Cmr2Descriptors;
 using Fendezo.Framework.Core.Documents;
-using Fendezo.Muitine.Customs.UiModelControls;
 using Fendezo.Muitine.Customs.Cmr.Print;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Klevas.Core.Query;
-using Fendezo.Klevas.Core.Forms.QueryFilters;
 using Fendezo.Klevas.Core;
 using Fendezo.Muitine.Customs.Cmr.Cmr1Descriptors;
 

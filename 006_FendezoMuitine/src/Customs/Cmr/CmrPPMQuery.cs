@@ -1,7 +1,6 @@
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Query;
-using Fendezo.Klevas.Core.Sql;
-using Fendezo.Klevas.Lang;
+using Fendezo.Klevas;
 using System;
 using System.Text;
 

@@ -1,7 +1,7 @@
 using Fendezo.Muitine.Core.Query;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.PPMExport;
-using Fendezo.Klevas.Lang;
+using Fendezo.Klevas;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Framework.Core;
 using System;

@@ -2,21 +2,14 @@
 using Fendezo.Customs.Managers.Cmr;
 using Fendezo.Customs.Managers.Document;
 #endif
+using Fendezo.Klevas;
 using System;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas.Core;
 using Fendezo.Klevas.Core.Query;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Muitine.Core.Controls.Grids;
 using Fendezo.Muitine.Core.Application;
-using Fendezo.Muitine.Core.Localization;
 using Fendezo.Muitine.Core.Orm;
-using Fendezo.Muitine.Core.Query.Settings;
-using Fendezo.Muitine.Customs.Core.Orm;
-using Fendezo.Muitine.Customs.Core.Query;
-using Fendezo.Muitine.Resources.Images.PNG.System;
-using Fendezo.Muitine.Resources.Images.PNG.ToolbarButtons;
-using Fendezo.Klevas.Core.Extensions;
 
 namespace Fendezo.Muitine.Customs.Cmr
 {

@@ -1,13 +1,11 @@
 #if CMRMOD
 using Fendezo.Customs.Managers.Cmr;
 #endif
+using Fendezo.Klevas;
 using Fendezo.Klevas.Core;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Controls.Forms;
-using Fendezo.Muitine.Customs.Core.CMR;
-using Fendezo.Muitine.Customs.Core.CMR.Controls;
-using Fendezo.Muitine.Resources.Images.PNG.Sphere;
 using System.Text;
 
 namespace Fendezo.Muitine.Customs.Cmr

@@ -2,17 +2,13 @@
 using Fendezo.Customs.Managers.Cmr;
 using Fendezo.Customs.Managers.Document;
 #endif
+using Fendezo.Klevas;
 using System.Threading.Tasks;
 using System.Drawing.Printing;
 using Fendezo.Muitine.Core.Controls.Forms;
-using Fendezo.Muitine.Resources.Images.BMP.ToolbarImages;
-using Fendezo.Muitine.Resources.Images.PNG.Sphere;
 using Fendezo.Klevas.Core;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Muitine.Core.Localization;
-using Fendezo.Muitine.Customs.Core.CMR;
-using Fendezo.Muitine.Customs.Core.Document.CMR;
 
 namespace Fendezo.Muitine.Customs.Cmr
 {

@@ -4,10 +4,6 @@ using Fendezo.Customs.Managers.Cmr;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Controls.Forms;
-using Fendezo.Muitine.Core.Controls.Grids;
-using Fendezo.Muitine.Core.Service;
-using Fendezo.Muitine.Customs.Core.CMR;
-using Fendezo.Muitine.Resources.Images.PNG.Sphere;
 
 namespace Fendezo.Muitine.Customs.Cmr
 {

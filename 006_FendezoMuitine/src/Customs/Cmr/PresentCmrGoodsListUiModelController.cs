@@ -6,7 +6,6 @@ using Fendezo.Klevas.Core;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Customs.Core.Document.CMR;
 using System;
 using System.Drawing;
 

@@ -8,9 +8,6 @@ using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Controls.Grid;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Orm;
-using Fendezo.Muitine.Customs.Core.Document.CMR;
-using Fendezo.Muitine.Resources.Images.PNG.Sphere;
-using Fendezo.Muitine.Resources.Images.PNG.ToolbarButtons;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -44,7 +41,7 @@ namespace Fendezo.Muitine.Customs.Cmr
 		{
 			string caption = "";
 
-			caption = Fendezo.Muitine.Core.Localization.Lang.GetString("PerkelimasIsBdICmr");
+			caption = Fendezo.Klevas.Lang.GetString("PerkelimasIsBdICmr");
 
 			return caption;
 		}
@@ -76,12 +73,12 @@ namespace Fendezo.Muitine.Customs.Cmr
 			container.AddControl(uiContainer);
 
 			savesButton = Factory.UserInterface.Buttons.Button;
-			savesButton.Text = Fendezo.Muitine.Core.Localization.Lang.GetString("Testi");
+			savesButton.Text = Fendezo.Klevas.Lang.GetString("Testi");
 			savesButton.Click += (SaveCheck);
 			savesButton.Size = new Size(100, 21);
 
 			cancelButtons = Factory.UserInterface.Buttons.Button;
-			cancelButtons.Text = Fendezo.Muitine.Core.Localization.Lang.GetString("Nutraukti");
+			cancelButtons.Text = Fendezo.Klevas.Lang.GetString("Nutraukti");
 			cancelButtons.Click += (sender, e) => this.OnCancelClick(sender, e);
 			cancelButtons.Size = new Size(100, 21);
 

@@ -1,10 +1,10 @@
 #if CMRMOD
 using Fendezo.Customs.Managers.Cmr;
 #endif
+using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Controls.Forms;
-using Fendezo.Muitine.Resources.Images.PNG.Sphere;
 using System;
 using System.Text;
 

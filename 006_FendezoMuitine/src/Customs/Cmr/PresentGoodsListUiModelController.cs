@@ -2,18 +2,15 @@
 using Fendezo.Customs.Managers.Cmr;
 using Fendezo.Customs.Managers.Document;
 #endif
+using Fendezo.Klevas;
 using Fendezo.Klevas.Core;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas.Core.Parameters;
 using Fendezo.Muitine.Core.Application;
-using Fendezo.Muitine.Core.Controls.Requests;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Orm;
 using Fendezo.Muitine.Customs.BD;
-using Fendezo.Muitine.Customs.Core.BD;
-using Fendezo.Muitine.Customs.Core.Document;
-using Fendezo.Muitine.Customs.Core.Document.CMR;
 using System;
 using System.Drawing;
 using System.Text;

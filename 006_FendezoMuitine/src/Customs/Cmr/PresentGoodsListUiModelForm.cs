@@ -6,11 +6,7 @@ using Fendezo.Customs.Managers.Document;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Controls.Forms;
-using Fendezo.Muitine.Core.Service;
 using Fendezo.Muitine.Customs.BD;
-using Fendezo.Muitine.Customs.Core.BD;
-using Fendezo.Muitine.Resources.Images.PNG.Buttons;
-using Fendezo.Muitine.Resources.Images.PNG.Sphere;
 using System;
 using System.Text;
 using System.Threading.Tasks;
@@ -31,7 +27,7 @@ namespace Fendezo.Muitine.Customs.Cmr
 			dataSource = eventArgs.DataSource as BDDocument;
 		}
 
-		protected override string GetCaption() => Fendezo.Muitine.Core.Localization.Lang.GetString("PerkelimasIsBdICmr");
+		protected override string GetCaption() => Fendezo.Klevas.Lang.GetString("PerkelimasIsBdICmr");
 
 		protected override IUiModelController GetController(Factory factory, OrmEntityRowCore dataSource) =>
 			new PresentGoodsListUiModelController(factory, dataSource as BDDocument) { IsEditMode = true };
@@ -55,7 +51,7 @@ namespace Fendezo.Muitine.Customs.Cmr
 		public override IUiControl GetControl()
 		{
 			IUiForm control = base.GetControl() as IUiForm;
-			SaveButton.Text = Fendezo.Muitine.Core.Localization.Lang.GetString("Testi");
+			SaveButton.Text = Fendezo.Klevas.Lang.GetString("Testi");
 
 			CloseOnEscape = true;
 			control.AutoSize = false;

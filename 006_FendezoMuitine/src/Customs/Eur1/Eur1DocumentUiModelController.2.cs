@@ -4,36 +4,9 @@ using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Muitine.Core.Clients;
-using Fendezo.Muitine.Core.DataBase;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Core.Document.Save;
-using Fendezo.Muitine.Core.DocumentStates;
-using Fendezo.Muitine.Core.DocumentStates.Controllers;
-using Fendezo.Muitine.Core.DocumentStates.DocumentFinish;
-using Fendezo.Muitine.Core.Exceptions;
-using Fendezo.Muitine.Core.Exceptions.ModelExceptions;
-using Fendezo.Muitine.Core.Expressions;
-using Fendezo.Muitine.Core.Entities;
 using Fendezo.Muitine.Customs.BD;
-using Fendezo.Muitine.Core.Relations;
-using Fendezo.Muitine.Customs.BD.CustomerSystem;
 using Fendezo.Muitine.Customs.EUR1;
-using Fendezo.Muitine.DocStates.OrmStates;
-using Fendezo.Muitine.Exceptions.ModelExceptions;
-using Fendezo.Muitine.Klevas.Controls;
-using Fendezo.Muitine.Klevas.Controls.UiDispatchers;
-using Fendezo.Muitine.Klevas.Controls.UiDispatchers.ControlUpdate;
-using Fendezo.Muitine.Klevas.Lookups;
-using Fendezo.Muitine.Klevas.Messages.BroadcastMessageArgs;
-using Fendezo.Muitine.Muitinebox.Items;
-using Fendezo.Muitine.Muitinebox.Items.Document.Save;
-using Fendezo.Muitine.Muitinebox.Items.Document.Save.Validation;
-using Fendezo.Muitine.Muitinebox.Items.Document.Save.Validation.ValidationTasks;
-using Fendezo.Muitine.Muitinebox.Items.Orm;
-using Fendezo.Muitine.TaxSystem.DataEngine;
-using Fendezo.Muitine.TaxSystem.DataEngine.LicenseManager.Features;
-using Fendezo.Muitine.UiModel.Operations;
 
 namespace Fendezo.Muitine.Customs.Eur1
 {

@@ -7,19 +7,7 @@ using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas.Core.Query;
 using Fendezo.Muitine.Customs.EUR1;
-using Fendezo.Muitine.Core.DocumentStates;
-using Fendezo.Muitine.Core.DocumentStates.DocumentFinish;
-using Fendezo.Muitine.Core.DocumentStates.Machinery;
-using Fendezo.Muitine.DocStates.OrmStates;
 using Fendezo.Muitine.Customs.BD;
-using Fendezo.Muitine.Klevas.Controls;
-using Fendezo.Muitine.Klevas.Controls.SplashScreens;
-using Fendezo.Muitine.Klevas.Messages;
-using Fendezo.Muitine.Klevas.Messages.BroadcastMessageArgs;
-using Fendezo.Muitine.Core.Expressions;
-using Fendezo.Muitine.Core.Entities;
-using Fendezo.Muitine.Core.Relations;
-using Fendezo.Muitine.Core.Exceptions;
 
 namespace Fendezo.Muitine.Customs.Eur1
 {

@@ -5,12 +5,8 @@ using Fendezo.Muitine.Basic.UserDB.Organizacijos;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
-using Fendezo.Muitine.Customs.Document;
-using Fendezo.Muitine.Customs.Document.GlobalCodes;
 using Fendezo.Muitine.Customs.EUR1;
 using Fendezo.Muitine.Customs.Eur1.Eur12a;
-using Fendezo.Muitine.DataBase;
-using Fendezo.Muitine.Dokumentai.dok;
 using System;
 
 namespace Fendezo.Muitine.Customs.Eur1

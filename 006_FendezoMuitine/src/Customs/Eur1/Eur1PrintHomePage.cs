@@ -1,26 +1,14 @@
 using System;
 using System.Drawing;
 using Fendezo.Framework.Core.Documents;
-using Fendezo.Framework.Core.Print;
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas.Core.Query;
-using Fendezo.Muitine.Core.Clients;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Core.Document.Print;
 using Fendezo.Muitine.Customs.BD;
-using Fendezo.Muitine.Customs.BD.CustomerSystem;
-using Fendezo.Muitine.Customs.BD.Invoice;
 using Fendezo.Muitine.Customs.EUR1;
-using Fendezo.Muitine.Exceptions.ModelExceptions;
-using Fendezo.Muitine.Klevas.Controls;
-using Fendezo.Muitine.Klevas.Controls.UiDispatchers;
-using Fendezo.Muitine.Klevas.Controls.UiDispatchers.ControlUpdate;
-using Fendezo.Muitine.Klevas.Controls.UiModelFilters.Columns;
-using Fendezo.Muitine.Klevas.Lookups;
-using Fendezo.Muitine.TaxSystem.DataEngine;
 
 namespace Fendezo.Muitine.Customs.Eur1
 {

@@ -1,7 +1,6 @@
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Events;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Customs.EUR1;
 using System;

@@ -7,7 +7,6 @@ using Fendezo.Klevas.Core.Utilities;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Core.Parameters;
-using Fendezo.Muitine.Core.Utilities;
 using System.Collections.Generic;
 
 namespace Fendezo.Muitine.Customs.Module

@@ -1,11 +1,8 @@
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core;
-using Fendezo.Klevas.Core.Aggregation;
 using Fendezo.Klevas.Core.Application;
-using Fendezo.Klevas.Core.AssemblyHost;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Parameters;
-using Fendezo.Klevas.Core.GraphicHost;
 using System;
 using System.Linq.Expressions;
 

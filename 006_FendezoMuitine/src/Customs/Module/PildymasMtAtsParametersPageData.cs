@@ -1,10 +1,7 @@
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core;
-using Fendezo.Klevas.Core.Aggregation;
 using Fendezo.Klevas.Core.Application;
-using Fendezo.Klevas.Core.AssemblyHost;
 using Fendezo.Klevas.Core.Parameters;
-using Fendezo.Klevas.Core.GraphicHost;
 using System;
 using System.Linq.Expressions;
 

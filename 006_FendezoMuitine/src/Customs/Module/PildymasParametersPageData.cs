@@ -8,12 +8,10 @@ using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Module;
 using Fendezo.Muitine.Core.Parameters;
-using Fendezo.Muitine.Tax.System;
 using System;
 using System.Collections.Generic;
 using System.Text;
 using Fendezo.Muitine.Basic.Classification.MuitinesSandeliai;
-using Fendezo.Muitine.Basic.Classification.SandelioTipas;
 using Fendezo.Muitine.Basic.Classification.Salys;
 
 namespace Fendezo.Muitine.Customs.Module

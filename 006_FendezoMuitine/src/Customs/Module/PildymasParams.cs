@@ -3,15 +3,11 @@ using Fendezo.Klevas;
 using Fendezo.Klevas.Core;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
+using ComboBoxControl = Fendezo.Klevas.Core.Controls.ComboBoxControl;
 using Fendezo.Klevas.Core.Parameters;
 using Fendezo.Klevas.Core.Query;
 using Fendezo.Klevas.Core.Utilities;
 using Fendezo.Muitine.Core.Parameters;
-using Fendezo.Muitine.Logic;
-using Fendezo.Muitine.Logic.Data;
-using Fendezo.Muitine.Logic.Objects;
-using Fendezo.Muitine.Logic.Reports;
-using Fendezo.Muitine.Server.Shared.DataContracts.KT.Muitine;
 using System;
 using System.Collections.Generic;
 

@@ -11,7 +11,6 @@ using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Warehouse;
 using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Core.Application;
-using Fendezo.Muitine.Warehouse.Helpers;
 using Fendezo.Muitine.Basic.Classification.ValiutuKursai;
 using Fendezo.Muitine.Basic.Classification.iMDASclassification;
 

@@ -6,7 +6,6 @@ using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Muitine.Core.Parameters;
 
-using Fendezo.Muitine.Customs.Bd.Resources.Enumerators;
 using Fendezo.Muitine.Customs.Bd.Configure;
 using Fendezo.Muitine.Core.Application;
 

@@ -1,26 +1,17 @@
 using System;
 
 using Fendezo.Klevas;
-using Fendezo.Klevas.Controls;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Parameters;
 
 using Fendezo.Muitine.Customs.BD.Header;
-using Fendezo.Muitine.Customs.Bd.Resources.Enumerators;
-using Fendezo.Muitine.Customs.BD.Resources.Enumerators;
 
-using Fendezo.Muitine.Core.Extensions;
-using Fendezo.Muitine.Core.Framework.Dmdva.DataModel;
-using Fendezo.Muitine.Core.CustomWindows.ClientControl;
 using Fendezo.Muitine.Core.Parameters;
 
 using Fendezo.Muitine.Core.Controls;
 
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Core.ModelDescriptor;
-using Fendezo.Muitine.Core.Properties;
-using Fendezo.Muitine.Core.Resources.Enumerators;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.Bd;
 

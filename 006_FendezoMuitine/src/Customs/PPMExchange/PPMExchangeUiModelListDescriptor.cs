@@ -9,16 +9,13 @@ using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Controls.Grid;
 using Fendezo.Klevas.Core.Application;
-using Fendezo.Klevas.Core.Data;
 
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Framework.Resources;
-using Fendezo.Klevas.Core.Globalization;
 using Fendezo.Muitine.Customs;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Klevas;
 using System.IO;
-using Fendezo.Klevas.Core.Messaging;
 using Fendezo.Muitine.Core.Document;
 using ModuleEngineCore = Fendezo.Klevas.ModuleEngineCore;
 using DocumentEngineMode = Fendezo.Klevas.Core.Orm.DocumentEngineMode;

@@ -16,7 +16,6 @@ namespace Fendezo.Muitine.Customs.PPMExport
 	using System.Runtime.CompilerServices;
 	using Fendezo.Muitine.Core.Document;
 	using System.ComponentModel;
-	using Fendezo.Muitine.ServerShared.Controllers;
 	using Fendezo.Muitine.Customs.BD;
 	using Fendezo.Muitine.Customs.Module;
 	using Fendezo.Muitine.Resources;

@@ -7,7 +7,6 @@ namespace Fendezo.Muitine.Customs.PPMExport
 	using Fendezo.Klevas.Core;
 	using Fendezo.Klevas.Core.Controls;
 	using Fendezo.Klevas.Core.Orm;
-	using Fendezo.Muitine.Customs.BD.PPMExport;
 	using Fendezo.Muitine.Customs.AirWay.PpmFormat;
 	using Fendezo.Muitine.Customs.Cmr.PpmFormat;
 	using Fendezo.Muitine.Customs.EUR1;

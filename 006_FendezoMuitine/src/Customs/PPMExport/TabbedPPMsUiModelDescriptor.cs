@@ -1,3 +1,4 @@
+using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Controls;
 
 namespace Fendezo.Muitine.Customs.PPMExport

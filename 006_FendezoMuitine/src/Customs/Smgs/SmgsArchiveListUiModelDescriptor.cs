@@ -5,11 +5,8 @@ using Fendezo.Muitine.Core.Controls.Forms;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Print;
 using Fendezo.Muitine.Customs.BD;
-using Fendezo.Muitine.Customs.BD.Documents;
-using Fendezo.Muitine.Customs.Sentiment;
 using Fendezo.Muitine.Customs.Smgs.Print;
 using Fendezo.Muitine.Customs.Tir;
-using Fendezo.Muitine.Customs.Tir.TirArchSet;
 using System;
 using System.Collections.Generic;
 using System.Data.Linq;
@@ -17,8 +14,6 @@ using System.Linq;
 
 namespace Fendezo.Muitine.Customs.Smgs
 {
-	using Basic.Archive;
-	using Basic.Filters;
 	using Basic.Classification;
 	using Smgs.PpmFormat;
 

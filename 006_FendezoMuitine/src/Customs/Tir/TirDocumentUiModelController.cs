@@ -4,14 +4,10 @@ using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.Bd;
-using Fendezo.Muitine.Resources.Messages;
-using Fendezo.Muitine.Server.Shared.Orm;
-using Fendezo.Muitine.Server.Shared.Types;
 
 using System.Drawing;
 
 using Fendezo.Muitine.Core.Application;
-using Fendezo.Muitine.Core.Utils;
 
 using System.ComponentModel;
 using Fendezo.Klevas.Core.Parameters;

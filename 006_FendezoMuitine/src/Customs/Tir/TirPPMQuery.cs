@@ -1,7 +1,6 @@
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Query;
 using Fendezo.Muitine.Customs.BD;
-using Fendezo.System;
 using System;
 using System.Linq;
 using System.Text;

@@ -1,5 +1,4 @@
 using Fendezo.Framework.Core;
-using Fendezo.Klevas.Core.Exceptions;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Query;
 using Fendezo.Muitine.Customs.BD;

@@ -1,13 +1,10 @@
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Misc;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas.Core.Query;
-using Fendezo.Muitine.Core.Convertation;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
-using Fendezo.Muitine.Customs.Progress;
 using Fendezo.Muitine.Customs.Tir.Print;
 using System;
 using System.Drawing;

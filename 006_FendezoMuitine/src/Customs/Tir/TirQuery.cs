@@ -5,7 +5,6 @@ using Fendezo.Klevas.Core.Query;
 
 namespace Fendezo.Muitine.Customs.Tir
 {
-    using Basic.QueryExtensions;
     using Lang = Fendezo.Klevas.Lang;
 
     /// <summary>

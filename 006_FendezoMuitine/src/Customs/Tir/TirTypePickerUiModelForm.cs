@@ -3,7 +3,6 @@ using System;
 using Fendezo.Klevas.Core;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Klevas.Core.Validation;
 using System.Threading.Tasks;
 using System.Drawing;
 

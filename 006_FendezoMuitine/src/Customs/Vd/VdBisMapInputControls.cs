@@ -2,7 +2,6 @@ namespace Fendezo.Muitine.Customs.Vd
 {
    using Fendezo.Klevas;
    using Fendezo.Klevas.Core.Controls;
-   using Fendezo.Muitine.Customs.Bd.Validation;
    using Fendezo.Muitine.Customs.BD.Goods;
    using Fendezo.Muitine.Customs.BD.Goods.vdbis;
    using Fendezo.Muitine.Customs.Vd.Bis;

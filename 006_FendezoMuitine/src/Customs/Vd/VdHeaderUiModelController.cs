@@ -4,7 +4,6 @@ using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Customs.Bd;
 using Fendezo.Muitine.Customs.BD.VDHeader;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Core.Flags;
 
 namespace Fendezo.Muitine.Customs.Vd
 {

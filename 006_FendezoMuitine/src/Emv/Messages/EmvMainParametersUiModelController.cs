@@ -3,16 +3,12 @@ using Fendezo.Muitine.Bap;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Messages;
 using Fendezo.Muitine.Customs.Module;
-using Fendezo.Muitine.Lng;
 using Fendezo.Muitine.Mdas;
 using Fendezo.Muitine.Mdas.Messages;
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Gui.Controls;
-using Fendezo.Klevas.Core.Lookup;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Klevas.Gui.Controls;
 using System;
 
 namespace Fendezo.Muitine.Emv.Messages

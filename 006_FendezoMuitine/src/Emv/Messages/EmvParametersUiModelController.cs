@@ -7,11 +7,7 @@ using Fendezo.Muitine.Ntks.Messages;
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Gui.Controls;
-using Fendezo.Klevas.Core.IntegrationLayer.Login;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Klevas.Gui.Controls;
-using Fendezo.Muitine.Emv.Messages.Libral;
 using System;
 
 namespace Fendezo.Muitine.Emv.Messages

@@ -1,15 +1,9 @@
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Klevas.Metadata;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.Messages;
-using Fendezo.Muitine.Customs.ThroughSedContainers;
-using Fendezo.Muitine.Customs.ThroughSedDefinitions;
 using Fendezo.Muitine.IMdas.Messages;
-using Fendezo.Muitine.Metadata.Linq;
-using Fendezo.Muitine.UserInterface;
-using d2;
 using System;
 using System.Drawing;
 using System.Linq.Expressions;

@@ -1,5 +1,4 @@
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.FormDescriptors;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Basic;
 using Fendezo.Muitine.Core.Document;
@@ -8,11 +7,8 @@ using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Query;
 using Fendezo.Muitine.Core.Security;
-using Fendezo.Muitine.IMdas.ViewCategories;
 using System;
-using System.ComponentModel.Composition;
 using System.Windows.Forms;
-using Fendezo.Muitine.Core.Controls.List;
 
 namespace Fendezo.Muitine.IMdas.List
 {

@@ -1,6 +1,4 @@
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Docs;
-using Fendezo.Muitine.Docs.Instance;
 using Fendezo.Muitine.IMdas.Hx;
 using Fendezo.Klevas.Core.Controls;
 using System;

@@ -7,12 +7,7 @@ using Fendezo.Klevas.Core.Controls.Grid;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Core.Extensions;
 using Fendezo.Muitine.IMdas.Hx;
-using Fendezo.Muitine.IMdas.Hx.Core;
-using Fendezo.Muitine.Extensions;
-using Fendezo.Muitine.IMdas.Extensions;
-using Fendezo.Muitine.IMdas.Hx.Core.Uoc;
 using Fendezo.Muitine.Resources;
 
 namespace Fendezo.Muitine.IMdas.List

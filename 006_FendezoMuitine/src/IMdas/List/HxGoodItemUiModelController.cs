@@ -1,28 +1,19 @@
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Lookup;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas.Core.Parameters;
 using Fendezo.Klevas.Core.Query;
 using Fendezo.Muitine.Basic;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.Goods;
-using Fendezo.Muitine.Customs.BD.Lists;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.IMdas.Hx;
 using Fendezo.Muitine.Core.Application;
-using Fendezo.Muitine.Customs.DocWorkFlow;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using Fendezo.Muitine.IMdas.Document;
-using Fendezo.Muitine.IMdas.Extension;
-using Fendezo.Tax.System;
-using Fendezo.Muitine.Core.Controls.List;
-using Fendezo.Muitine.Core.Login;
-using Fendezo.Muitine.Core.Custom;
 using static Fendezo.Muitine.IMdas.Document.GoodsFriendlyNameUiModelController;
-using Fendezo.Muitine.Core.AttachmentSystem;
 using Fendezo.Muitine.Basic.Classification;
 
 namespace Fendezo.Muitine.IMdas.List

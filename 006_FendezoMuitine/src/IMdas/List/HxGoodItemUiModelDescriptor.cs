@@ -4,8 +4,6 @@ using Fendezo.Klevas;
 using Fendezo.Klevas.Core;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Muitine.Customs.BD;
-using Fendezo.Muitine.IMdas.Extensions;
-using Fendezo.Muitine.IMdas.Hx.Core;
 using Fendezo.Muitine.Resources;
 
 namespace Fendezo.Muitine.IMdas.List

@@ -1,7 +1,5 @@
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Docs;
-using Fendezo.Muitine.Docs.Instance;
 using Fendezo.Muitine.IMdas.Hx;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;

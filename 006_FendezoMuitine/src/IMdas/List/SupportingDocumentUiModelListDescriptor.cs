@@ -2,7 +2,6 @@ using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
-using Fendezo.Muitine.Customs.BD.Compound;
 using Fendezo.Muitine.IMdas.Hx;
 using System.Collections.Generic;
 using System.Text;

@@ -1,8 +1,6 @@
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Customs.BD.Compound;
 using Fendezo.Muitine.IMdas.Hx;
-using Fendezo.Muitine.IMdas.Shared;
 using System;
 using System.Collections.Generic;
 

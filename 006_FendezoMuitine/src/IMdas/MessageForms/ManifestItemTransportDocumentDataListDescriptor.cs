@@ -7,8 +7,6 @@ using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Controls.Grid;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Extensions;
-using Fendezo.Muitine.IMdas.Extensions;
 using Fendezo.Muitine.IMdas.Hx;
 
 namespace Fendezo.Muitine.IMdas.MessageForms

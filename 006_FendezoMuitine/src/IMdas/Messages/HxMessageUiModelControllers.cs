@@ -1,13 +1,9 @@
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Klevas.Core.System;
-using Fendezo.Klevas.Metadata;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.Messages;
 using Fendezo.Muitine.IMdas.Hx;
-using Fendezo.Muitine.Metadata.Linq;
 using Fendezo.Muitine.Resources;
-using Fendezo.Muitine.UserInterface;
 using System.Drawing;
 using System.Text;
 

@@ -10,26 +10,14 @@ using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Controls.Forms;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Utilities;
-using Fendezo.Klevas.Core.Documents.Code;
 using Fendezo.Muitine.Core.Messages;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.Messages;
-using Fendezo.Muitine.Customs.Documents.Code;
-using Fendezo.Muitine.Customs.Application;
-using Fendezo.Klevas.Core.Documents;
-using Fendezo.Muitine.Customs.Document;
-using Fendezo.Muitine.Customs.Reports;
 using Fendezo.Muitine.Mdas.Messages;
 using System.Linq;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Emv.Messages;
-using Fendezo.Muitine.Mdas.Message;
-using Fendezo.Muitine.IMdas.Messages.HX14;
 using Fendezo.Muitine.Emv;
-using Fendezo.Muitine.IMdas.Messages.HX07;
-using Fendezo.Muitine.IMdas.Messages.HX11;
-using Fendezo.Muitine.IMdas.Messages.HX47;
-using Fendezo.Muitine.IMdas.Messages.HX83;
 
 namespace Fendezo.Muitine.IMdas.Messages
 {

@@ -1,8 +1,6 @@
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Render;
 using Fendezo.Muitine.Core.Markup;
 using Fendezo.Muitine.IMdas.Hx;
-using Fendezo.Framework.Core.Domain;
 using System.Drawing;
 
 namespace Fendezo.Muitine.IMdas.Summary

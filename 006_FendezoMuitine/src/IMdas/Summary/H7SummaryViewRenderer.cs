@@ -1,9 +1,5 @@
-using Fendezo.Klevas.Render.Markup;
 using Fendezo.Muitine.Core.Markup;
-using Fendezo.Muitine.IMdas.Base.Data;
 using Fendezo.Muitine.IMdas.Hx;
-using Fendezo.Framework.Core.Domain;
-using Fendezo.Framework.Core.Domain.Common;
 using Microsoft.Extensions.Logging;
 using System.Linq;
 using System.Reflection.Emit;

@@ -8,16 +8,8 @@ namespace Fendezo.Muitine.Mdas.Messages
     using Fendezo.Klevas.Core.Orm;
     using Fendezo.Muitine.Core;
     using Fendezo.Muitine.Core.Application;
-    using Fendezo.Muitine.Core.Data;
-    using Fendezo.Muitine.Core.Provider;
-    using Fendezo.Muitine.Declarations;
-	using Fendezo.Muitine.Promoted;
 	using Mdas;
-    using Packs;
     using Resources;
-    using Fendezo.Muitine.Core.Reporting;
-	using Fendezo.Muitine.Mdas.Reporting;
-    using System.Windows.Forms.Integration;
 
     /// <summary>
     /// Deklaracijos duomenys

@@ -5,6 +5,7 @@ using Fendezo.Framework.Core.Application;
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
+using ComboBoxControl = Fendezo.Klevas.Core.Controls.ComboBoxControl;
 using Fendezo.Klevas.Core.Controls.Grid;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas.Core.Query;

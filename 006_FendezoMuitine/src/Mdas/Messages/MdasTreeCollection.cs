@@ -1,5 +1,3 @@
-using Fendezo.Klevas.Core.Collections;
-using Fendezo.Muitine.MDAS;
 using Fendezo.Muitine.Resources;
 using System.Collections.Generic;
 using System.Linq;

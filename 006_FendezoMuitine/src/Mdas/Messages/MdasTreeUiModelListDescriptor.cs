@@ -1,6 +1,5 @@
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Klevas.Forms;
 
 namespace Fendezo.Muitine.Mdas.Messages
 {

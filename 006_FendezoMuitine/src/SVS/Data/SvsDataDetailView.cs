@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Muitine.SVS.Units;
 
 namespace Fendezo.Muitine.SVS.Data;
 

@@ -1,6 +1,5 @@
 using System;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Muitine.SVS.Units;
 
 namespace Fendezo.Muitine.SVS.Data;
 

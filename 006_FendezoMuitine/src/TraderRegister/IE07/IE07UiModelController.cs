@@ -9,11 +9,9 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Controls.Interfaces;
 using Fendezo.Klevas.Core.Utilities;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Controls;
-using Fendezo.Muitine.Core.Controls.Location;
 using Fendezo.Muitine.Core.Messages;
 using Fendezo.Muitine.Core.Orm;
 using Fendezo.Muitine.Customs.BD;
@@ -21,7 +19,6 @@ using Fendezo.Muitine.Customs.Module;
 using Fendezo.Muitine.Emv;
 using Fendezo.Muitine.ExternalOrder;
 using Fendezo.Muitine.Mdas.Messages;
-using Fendezo.Muitine.Mdas.Models;
 
 namespace Fendezo.Muitine.TraderRegister.IE07
 {

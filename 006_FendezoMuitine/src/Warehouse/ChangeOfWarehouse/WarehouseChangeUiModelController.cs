@@ -6,8 +6,6 @@ using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Core.Query;
-using Fendezo.Muitine.Core.Query.Controls;
-using Fendezo.Muitine.Core.Warehouse.Warehouses.StorageHead;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Resources;
 using Fendezo.Muitine.Warehouse.Runners;
@@ -62,7 +60,7 @@ namespace Fendezo.Muitine.Warehouse.ChangeOfWarehouse
                 var picker = new Klevas.Core.Controls.ComboBoxControl.EnumComboBoxUiModelPicker(ds);
                 picker.Initialize(UiSystem.Instance.Factory);
 
-                IUiBindableControl result = picker.GetControl();
+                IUiBindableControl result = (IUiBindableControl)picker.GetControl();
                 result.ValueChangedEvent += delegate
                 {
                     // The picker's bound value is copied into the hidden text control because the

@@ -2,7 +2,6 @@ using System;
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Query;
-using Fendezo.Muitine.Warehouse.Helpers;
 
 namespace Fendezo.Muitine.Warehouse.ForbiddenItems;
 

@@ -3,7 +3,6 @@ using Fendezo.Klevas.Core.Parameters;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Parameters;
 using Fendezo.Muitine.Basic.UserDB;
-using Fendezo.Muitine.Warehouse.Parameters;
 using System;
 using System.Text;
 

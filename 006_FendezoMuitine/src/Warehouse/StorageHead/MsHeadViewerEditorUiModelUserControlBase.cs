@@ -3,10 +3,8 @@ using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Markup;
-using Fendezo.Muitine.Core.Monitoring;
 using Fendezo.Muitine.Customs;
 using Fendezo.Muitine.Customs.BD;
-using Fendezo.Muitine.Warehouse.StorageDetail;
 using System;
 using System.Threading.Tasks;
 

@@ -1,5 +1,4 @@
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Muitine.Core.Warehouse.Warehouses.StorageHead;
 using Microsoft.Extensions.Logging;
 using System.Text;
 

@@ -1,16 +1,10 @@
 using Fendezo.Framework;
 using Fendezo.Framework.Core.Application;
 using Fendezo.Framework.Core.Orm;
-using Fendezo.Framework.Core.Utilities.Linq;
 using Fendezo.Klevas.Core.Parameters;
 using Fendezo.Muitine.Customs.BD.Archive;
-using Fendezo.Muitine.Core.UI.Platform;
-using Fendezo.Muitine.Core.UI.ViewModels;
-using Fendezo.Muitine.Core.UI.Views;
 using Fendezo.Muitine.Resources;
-using Fendezo.Muitine.Shared;
 using Microsoft.Extensions.Logging;
-using MDDS.Framework.Application.Descriptiors;
 using System.Data.Linq;
 
 namespace Fendezo.Muitine.Core.Application.External

@@ -15,6 +15,7 @@ using Microsoft.Extensions.DependencyInjection;
 using Fendezo.Framework.Resources;
 using Fendezo.Klevas.Core.Utilities;
 using Fendezo.Framework.Core;
+using ComboBoxControl = Fendezo.Klevas.Core.Controls.ComboBoxControl;
 
 namespace Fendezo.Muitine.Core.Application.Updater
 {

@@ -1,6 +1,5 @@
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Muitine.Core.Currency;
 using Fendezo.Muitine.Core.Document;
 using System;
 

@@ -1,6 +1,4 @@
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Controls.DropDownListPicker;
-using Fendezo.Klevas.Core.Controls.Forms.InputBoxForm;
 using Fendezo.Muitine.Core.Document;
 
 namespace Fendezo.Muitine.Core.Controls.Forms

@@ -1,5 +1,4 @@
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Violity.Controls;
 using System;
 
 namespace Fendezo.Muitine.Core.Controls.Forms

@@ -9,7 +9,6 @@ using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Orm;
 using Fendezo.Muitine.Core.Query;
-using Fendezo.Muitine.Core.Utilities;
 using Fendezo.Muitine.Customs.BD;
 using System;
 using System.Collections.Generic;

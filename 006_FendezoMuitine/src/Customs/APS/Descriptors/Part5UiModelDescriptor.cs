@@ -1,5 +1,5 @@
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Lang;
+using Fendezo.Klevas;
 using Fendezo.Klevas.Core;
 using System.Drawing;
 

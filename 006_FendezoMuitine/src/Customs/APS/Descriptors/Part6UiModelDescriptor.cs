@@ -1,6 +1,6 @@
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Lang;
+using Fendezo.Klevas;
 using Fendezo.Klevas.Core;
 using System.Drawing;
 

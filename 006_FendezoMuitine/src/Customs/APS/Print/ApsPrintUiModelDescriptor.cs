@@ -1,7 +1,5 @@
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Data;
-using Fendezo.Klevas.Core.Security;
 using Fendezo.Muitine.Customs.Print;
 
 namespace Fendezo.Muitine.Customs.APS.Print

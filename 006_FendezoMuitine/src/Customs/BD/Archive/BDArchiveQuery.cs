@@ -3,8 +3,6 @@ using Fendezo.Klevas.Core;
 using Fendezo.Klevas.Core.Query;
 using System;
 
-using Fendezo.Klevas.Log;
-using Fendezo.Klevas.Core.Integration;
 
 namespace Fendezo.Muitine.Customs.Bd.Archive
 {

@@ -11,13 +11,10 @@ using Fendezo.Klevas.Core.Query;
 using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Cle;
 using Fendezo.Muitine.Core;
-using Fendezo.Muitine.Core.Mdas;
 using Fendezo.Muitine.Core.Query;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD.Archive;
-using Fendezo.Muitine.Customs.BD.CLEPPMExport;
-using Fendezo.Muitine.Customs.BD.PPMExport;
 using Fendezo.Muitine.Mdas.Messages;
 using Fendezo.Muitine.Warehouse;
 

@@ -10,9 +10,7 @@ using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Print;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.Archive;
-using Fendezo.Muitine.Customs.BD.PPMExport;
 using Fendezo.Muitine.Customs.PPMExport;
-using Fendezo.Muitine.Customs.PPMExport.Dialog;
 
 
 namespace Fendezo.Muitine.Customs.Bd.Archive

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Fendezo.Klevas;
-using Fendezo.Muitine.Basic.Taxes;
 using Fendezo.Klevas.Core.Query;
-using Fendezo.Muitine.Data;
 
 namespace Fendezo.Muitine.Customs.Bd.Archive
 {

@@ -4,15 +4,12 @@ using System.Linq;
 using System.Xml.Serialization;
 
 using Fendezo.Klevas.Core.Query;
-using Fendezo.Klevas.Core.Data;
 using Fendezo.Klevas.Core.Controls;
 
 using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.Archive;
-using Fendezo.Muitine.Customs.BD.PPMExport;
 using Fendezo.Muitine.Core.Print;
-using Fendezo.Muitine.Basic.Taxes;
 using Fendezo.Muitine.Core.Document;
 
 namespace Fendezo.Muitine.Customs.Bd.Archive

@@ -1,4 +1,3 @@
-using Fendezo.Klevas.Core.Ansi;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Controls;

@@ -1,7 +1,4 @@
-using Fendezo.Klevas.Core.Ansi;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Klevas.Core.Orm.Sql;
-using Fendezo.Klevas.Core.Orm.SqlOperations;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Muitine.Core.Controls.Forms;
 using Fendezo.Muitine.Core.Document;

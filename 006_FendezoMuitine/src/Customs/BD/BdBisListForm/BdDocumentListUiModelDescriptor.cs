@@ -1,14 +1,10 @@
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Controls.Forms;
 using Fendezo.Klevas.Core.Controls.Grid;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Core.Controls.Forms;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Customs.BD.DocumentDataHolders;
-using Fendezo.Muitine.Customs.DocumentItems.UI.Documents.Tabbed.ColumnHidingBehavior;
-using LanguageResources;
 using System;
 using System.CodeDom;
 using System.Collections;
@@ -69,7 +65,7 @@ namespace Fendezo.Muitine.Customs.BD.BdBisListForm
             base.Initialize(factory);
             // Edit mode follows the document's CanSave; if the document is not a BDDocument, the
             // list stays editable.
-            IsEditMode = (Document.Document as Documents.Bd.Tabbed.BDDocument)?.CanSave ?? true;
+            IsEditMode = (Document.Document as BDDocument)?.CanSave ?? true;
             IsDatabaseRowEditMode = false;
             GridContents.SelectedBackColor = Color.FromArgb(50, Fendezo.Klevas.Core.Application.UiSystem.Instance.Factory.UserInterface.HighlightColor);
 

@@ -1,5 +1,4 @@
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Controls.Forms;
 using Fendezo.Muitine.Customs.BD.Header;
 using System;
 

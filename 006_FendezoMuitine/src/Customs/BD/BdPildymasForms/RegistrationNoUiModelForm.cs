@@ -1,12 +1,10 @@
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Controls.Forms;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Core.Controls.Forms;
 using Fendezo.Muitine.Customs.BD;
-using Fendezo.Muitine.Customs.BD.AsyncHelper;
 using Fendezo.Muitine.Customs.BD.BdBisListForm;
 using Fendezo.Muitine.Customs.BD.Header;
 using Fendezo.Muitine.Customs.BD.HeaderLists;

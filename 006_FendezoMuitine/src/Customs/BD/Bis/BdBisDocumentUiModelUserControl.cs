@@ -4,17 +4,13 @@ using System;
 using System.Drawing; 
 using System.Windows.Forms; 
 
-using Fendezo.Klevas.Core.Array;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Messaging;
-using Fendezo.Klevas.Foundation.SharedKernel;
 
 using Fendezo.Framework.Core.Documents;
  
 using Fendezo.Muitine.Core.Document;
  
-using Fendezo.Muitine.Customs.BD.Bis; 
 using Fendezo.Muitine.Customs.BD.Goods; 
 
 

@@ -20,7 +20,6 @@ using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Orm;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.Goods;
-using Fendezo.Muitine.Customs.BD.ImportFromTxt.BisImportFromTxt;
 using Fendezo.Muitine.Customs.BD.BisImportFromTxt;
 using Fendezo.Muitine.Customs.BD.BdBisListForm;
 using Fendezo.Muitine.Customs.BD.TemporaryData;

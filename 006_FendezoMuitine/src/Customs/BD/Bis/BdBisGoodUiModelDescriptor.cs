@@ -1,8 +1,5 @@
 using System.Drawing;
-using Fendezo.Muitine.Muitine.Core.UiModel;
 using Fendezo.Muitine.Customs.BD;
-using Fendezo.Muitine.Muitine.Core.Localize.Components;
-using Fendezo.Muitine.UiModel.Controller;
 using Fendezo.Klevas.Core.Controls;
 namespace Fendezo.Muitine.Customs.Bd.Bis
 {

@@ -10,12 +10,6 @@ using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Muitine.Customs.BD.TemporaryData;
 using Fendezo.Muitine.Customs.Bd.Taxes;
 using Fendezo.Muitine.Customs.BD;
-using Fendezo.Muitine.Customs.Bd.Calculations;
-using Fendezo.Muitine.Customs.Bd.Calculations.Summary;
-using Fendezo.Muitine.Customs.Classifiers;
-using Fendezo.Muitine.Customs.DataSets.Taxes;
-using Fendezo.Muitine.Customs.DataSets;
-using Fendezo.Muitine.Customs.Common;
 using Fendezo.Muitine.Customs.Messages;
 using Fendezo.Muitine.Customs.BD.BdBisListForm;
 

@@ -1,12 +1,8 @@
-using Fendezo.Muitine.Core.Document.Validator;
 using Fendezo.Muitine.Resources;
 using System.Drawing;
-using Fendezo.Muitine.Customs.BD.Auxiliaries;
 using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
-using Fendezo.Muitine.Muitine.Core.UiModel;
-using Fendezo.Muitine.Muitine.Core.Localize.Components;
 using Fendezo.Klevas.Core.Controls;
 
 namespace Fendezo.Muitine.Customs.Bd.Bis

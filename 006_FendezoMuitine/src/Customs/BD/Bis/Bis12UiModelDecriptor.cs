@@ -1,6 +1,6 @@
 using Fendezo.Muitine.Resources;
+using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD.Goods;
-using Fendezo.Muitine.Muitine.Core.UiModel;
 using Fendezo.Klevas.Core.Controls;
 
 namespace Fendezo.Muitine.Customs.Bd.Bis

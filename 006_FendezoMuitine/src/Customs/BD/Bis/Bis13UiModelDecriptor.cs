@@ -1,9 +1,8 @@
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Resources;
 using System.Drawing;
+using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD.Goods;
-using Fendezo.Muitine.Muitine.Core.UiModel;
-using Fendezo.Muitine.Muitine.Core.Localize.Components;
 using Fendezo.Klevas.Core.Controls;
 
 namespace Fendezo.Muitine.Customs.Bd.Bis

@@ -4,8 +4,6 @@ using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Muitine.Customs.BD.TemporaryData;
 using Fendezo.Muitine.Customs.Bd.Taxes;
-using Fendezo.Muitine.Customs.DataSets.Taxes;
-using Fendezo.Muitine.Customs.DataSets;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Orm;
 using System;

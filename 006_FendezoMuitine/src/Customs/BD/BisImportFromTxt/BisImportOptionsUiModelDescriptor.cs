@@ -1,10 +1,8 @@
 using System.Drawing;
 using System.Text;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Lang;
+using Fendezo.Klevas;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Customs.BD.ImportFromTxt.BisImportFromTxt;
-using Fendezo.Muitine.Customs.BD.ImportFromTxt.VehicleImportFromTxt;
 
 namespace Fendezo.Muitine.Customs.BD.BisImportFromTxt
 {

@@ -5,15 +5,10 @@ using System.Text;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Controls.ComboBoxControl;
-using Fendezo.Klevas.Core.Controls.ListEditForm;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas.Core.Utilities;
-using Fendezo.Klevas.Lang;
-using Fendezo.Muitine.Core.Controls.Buttons;
-using Fendezo.Muitine.Core.Controls.FilePicker;
+using Fendezo.Klevas;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Customs.BD.ImportFromTxt;
-using Fendezo.Muitine.Customs.BD.ImportFromTxt.VehicleImportFromTxt;
 using Fendezo.Muitine.Resources;
 
 namespace Fendezo.Muitine.Customs.BD.BisImportFromTxt

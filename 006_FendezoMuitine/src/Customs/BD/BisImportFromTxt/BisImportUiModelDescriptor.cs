@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Text;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Lang;
+using Fendezo.Klevas;
 using Fendezo.Muitine.Resources;
 
 namespace Fendezo.Muitine.Customs.BD.BisImportFromTxt

@@ -5,12 +5,8 @@ using System.Threading.Tasks;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Klevas.Core.Tests;
-using Fendezo.Klevas.Lang;
+using Fendezo.Klevas;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Customs.BD.ImportFromTxt;
-using Fendezo.Muitine.Customs.BD.ImportFromTxt.BisImportFromTxt;
-using Fendezo.Muitine.Customs.BD.ImportFromTxt.VehicleImportFromTxt;
 
 namespace Fendezo.Muitine.Customs.BD.BisImportFromTxt
 {

@@ -3,7 +3,6 @@ using System.Drawing;
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Controls.Forms;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Core.Controls;
@@ -165,7 +164,7 @@ namespace Fendezo.Muitine.Customs.Bd.Bnd13
         /// Builds a read-only address box; editing happens only through the dialog opened on Enter.
         /// Returns null unchanged when no control could be built, without attaching the handler.
         /// </summary>
-        private IUiBindableControl GetAddressTextBox(Document.IDocument data, bool tabStop = true, int width = 0)
+        private IUiBindableControl GetAddressTextBox(IDocument data, bool tabStop = true, int width = 0)
         {
             var ctrl = GetDocumentDisplayLengthTextBox(data, width: width);
             if (ctrl == null)

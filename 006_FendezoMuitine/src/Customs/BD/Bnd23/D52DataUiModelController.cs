@@ -1,14 +1,11 @@
 using System;
 using System.Data;
 using Fendezo.Klevas;
-using Fendezo.Klevas.Basic.DataObject;
 using Fendezo.Klevas.Core;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Klevas.Extensions;
 using Fendezo.Muitine.Basic.Classification;
-using Fendezo.Muitine.Basic.Utils;
 using Fendezo.Muitine.Core;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Core.Document;

@@ -1,6 +1,5 @@
 using System.Drawing;
 using Fendezo.Klevas;
-using Fendezo.Klevas.Basic.DataObject;
 using Fendezo.Klevas.Core;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;

@@ -1,6 +1,5 @@
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Lang;
-using Fendezo.Muitine.Customs.BD.Goods.CarNummerated;
+using Fendezo.Klevas;
 
 namespace Fendezo.Muitine.Customs.Bd.Car
 {

@@ -1,6 +1,6 @@
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Klevas.Lang;
+using Fendezo.Klevas;
 using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Muitine.Customs.Bd.Car;
 using Fendezo.Muitine.Core.Controls.Forms;

@@ -1,15 +1,11 @@
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Muitine.Core.Controls;
-using Fendezo.Muitine.Core.Platform;
-using Fendezo.Muitine.Core.Platform.EF6;
-using Fendezo.Muitine.Core.Platform.SQLite;
 using Fendezo.Muitine.Customs.BD.Goods;
 using System;
 using static Fendezo.Klevas.Lang;
 using static Fendezo.Muitine.Core.Controls.ClearableComboBox;
 using static Fendezo.Muitine.Core.Controls.MuitineDateTimePicker;
 using static Fendezo.Muitine.Core.CommonFormCaptions;
-using Fendezo.Muitine.Core.Controls.Extended;
 
 namespace Fendezo.Muitine.Customs.Bd.D44AdditionalInfo
 {

@@ -1,15 +1,10 @@
-using Fendezo.Muitine.Core.Platform;
 using Fendezo.Muitine.Customs.BD.Goods;
 using System.Drawing;
 using static Fendezo.Muitine.Core.CommonFormCaptions;
 using static Fendezo.Klevas.Lang;
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Muitine.Core.Controls.Pages;
-using Fendezo.Muitine.Core.Platform.EF6;
-using Fendezo.Muitine.Core.Platform.SQLite;
 using Fendezo.Muitine.Core.Controls;
-using Fendezo.Muitine.Core.Controls.Extended;
 
 namespace Fendezo.Muitine.Customs.Bd.D44AdditionalInfo
 {

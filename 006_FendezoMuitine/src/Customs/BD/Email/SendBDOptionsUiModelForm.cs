@@ -1,11 +1,8 @@
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Klevas.Lang;
+using Fendezo.Klevas;
 using Fendezo.Muitine.Core.Controls.Forms;
-using Fendezo.Muitine.Customs.BD.PPMExport;
-using Fendezo.Muitine.Customs.Classification;
-using Fendezo.Muitine.Customs.Classification.Countries;
 using Fendezo.Muitine.Customs.PPMExport;
 using System.Text;
 

@@ -14,13 +14,9 @@ using Fendezo.Muitine.Core.Markup;
 using Fendezo.Muitine.Core.Application;
 
 using Fendezo.Muitine.Customs.PPMExport;
-using Fendezo.Muitine.Customs.BD.PPMExport;
-using Fendezo.Muitine.Customs.BD.EmailsList;
-using Fendezo.Muitine.Customs.BD.Meniu;
 
 using System.Collections.Generic;
 
-using Fendezo.Klevas.Core.Orm.Query;
 
 using Lazy_UiModelControl = System.Lazy<Fendezo.Klevas.Core.Controls.UiModelControl>;
 

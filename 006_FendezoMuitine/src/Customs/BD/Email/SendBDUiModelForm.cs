@@ -4,12 +4,8 @@ using System.Linq.Expressions;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Klevas.Core.Tests;
-using Fendezo.Klevas.Lang;
-using Fendezo.Klevas.Lang.Utilities;
+using Fendezo.Klevas;
 using Fendezo.Muitine.Core.Application;
-using Fendezo.Muitine.Core.Common;
-using Fendezo.Muitine.Customs.BD.PPMExport;
 using Fendezo.Muitine.Customs.PPMExport;
 
 namespace Fendezo.Muitine.Customs.BD.Email

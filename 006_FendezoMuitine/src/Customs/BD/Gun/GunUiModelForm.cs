@@ -1,11 +1,9 @@
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Controls.Forms;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Controls.Forms;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.Goods;
-using Fendezo.Muitine.Customs.Station.Controls.Forms;
 using System.Drawing;
 
 namespace Fendezo.Muitine.Customs.Bd.Gun

@@ -1,8 +1,6 @@
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Muitine.Customs.BD.HeaderLists;
-using Fendezo.Muitine.Customs.BD.Reference;
 using Fendezo.Muitine.Customs.BD.Taxes;
-using Fendezo.Muitine.Customs.Bisnaudoti.References.ShortNames;
 using System;
 
 namespace Fendezo.Muitine.Customs.Bd.Header

@@ -1,8 +1,6 @@
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Klevas.Core.Orm.Sql;
-using Fendezo.Klevas.Core.Orm.SqlOperations;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Core.Controls.Forms;
 using Fendezo.Muitine.Core.Document;
@@ -10,7 +8,6 @@ using Fendezo.Muitine.Core.Orm;
 using Fendezo.Muitine.Customs.Bd.Header;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.BdBisListForm;
-using Fendezo.Muitine.Customs.BD.Forms;
 using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Muitine.Customs.BD.HeaderLists;
 using System;

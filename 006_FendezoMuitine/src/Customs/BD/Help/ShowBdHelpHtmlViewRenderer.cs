@@ -2,7 +2,6 @@ using Fendezo.Muitine.Basic.Classification.HelpasBd;
 using Fendezo.Muitine.Core.Markup;
 using Fendezo.Muitine.Core.Orm;
 using Fendezo.Muitine.Customs.BD;
-using Fendezo.Muitine.Customs.Station.Resources;
 using Microsoft.Extensions.Logging;
 using System.Text;
 

@@ -13,12 +13,7 @@ using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
 
-using Fendezo.Muitine.Customs.BD.MIF;
-using Fendezo.Muitine.Customs.BD.Procedures.Methods;
-using Fendezo.Muitine.Customs.Bd.Shared.CodeLists;
 using Fendezo.Muitine.Resources;
-using Fendezo.Muitine.Tax.Calculation.Items;
-using Fendezo.Muitine.Tax.System;
 
 namespace Fendezo.Muitine.Customs.Bd.MIF {
     public partial class MIFUiModelController : MuitineUiModelController<MIFData> {

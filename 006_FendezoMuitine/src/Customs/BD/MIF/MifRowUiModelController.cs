@@ -1,16 +1,9 @@
 using System;
-using Fendezo.Muitine.Basic.Institution;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.TemporaryData;
-using Fendezo.Muitine.Customs.Resource;
 using Fendezo.Muitine.Core.Document;
 using System.ComponentModel.DataAnnotations;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Muitine.Customs.Bd.MIF.Container;
-using Fendezo.Muitine.NB.Container;
-using Fendezo.Muitine.NB.NobillDocument;
-using Fendezo.Muitine.Basic.Simple;
-using Fendezo.Muitine.Customs.Bd.MIF.ViewModels;
 
 namespace Fendezo.Muitine.Customs.Bd.MIF
 {

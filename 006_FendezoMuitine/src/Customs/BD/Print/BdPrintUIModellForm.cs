@@ -5,9 +5,7 @@ using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Controls.Grid;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Muitine.Core.Classification;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Core.Document.Cor;
 using Fendezo.Muitine.Core.Orm;
 
 using Fendezo.Muitine.Customs.Print;
@@ -15,7 +13,6 @@ using Fendezo.Muitine.Customs.Print;
 using Fendezo.Muitine.Core.Parameters;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Customs.BD;
-using Fendezo.Muitine.Customs.BD.Validation;
 
 namespace Fendezo.Muitine.Customs.Bd.Print
 {

@@ -6,7 +6,6 @@ using System.Drawing;
 using Fendezo.Klevas.Core.Utilities;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Customs.Bd.Summary;
-using mokTinklas;
 
 namespace Fendezo.Muitine.Customs.BD.Summary
 {

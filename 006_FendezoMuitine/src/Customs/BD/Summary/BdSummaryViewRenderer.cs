@@ -2,7 +2,6 @@ using System.Linq;
 using System.Text;
 
 using Fendezo.Muitine.Core.Orm;
-using Fendezo.Muitine.Core.Document.Summary;
 using Fendezo.Muitine.Core.Markup;
 
 using Microsoft.Extensions.Logging;

@@ -6,7 +6,6 @@ using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Customs.Bd.Taxes;
 using Fendezo.Muitine.Customs.BD.Goods;
-using Fendezo.Muitine.Values;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -4,19 +4,11 @@ using Fendezo.Klevas.Core.Application;
 using System;
 using Fendezo.Muitine.Core.Application;
 using System.Windows.Forms;
-using Fendezo.Klevas.Core.Validations;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas.Core;
-using Fendezo.Klevas.Core.Forms;
-using Fendezo.Klevas.Core.ScreenFactory;
-using Fendezo.Muitine.Core.Filters;
-using Fendezo.Muitine.Customs.BD.DVI;
-using Fendezo.Muitine.Customs.BoD;
 using Fendezo.Muitine.Customs.BD.Goods;
-using Fendezo.Muitine.Basic.Classification.Akcizai;
 using Fendezo.Muitine.Customs.BD.Header;
 using Fendezo.Muitine.Customs.BD.Taxes;
-using Fendezo.Muitine.Customs.BD.Taxes.Operand;
 
 namespace Fendezo.Muitine.Customs.Bd.Taxes
 {

@@ -9,32 +9,8 @@ using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core;
 using Fendezo.Muitine.Customs.BD.Goods;
 using System.Drawing;
-using Fendezo.Muitine.Customs.BD.Taxes.Operand;
 using Fendezo.Muitine.Customs.BD.Taxes;
 using Fendezo.Muitine.Customs.BD.Header;
-using Fendezo.Muitine.Basic.Classification.Cars;
-using Fendezo.Muitine.Basic.Classification.Clients;
-using Fendezo.Muitine.Basic.Classification.Countries;
-using Fendezo.Muitine.Basic.Classification.FormaForm;
-using Fendezo.Muitine.Basic.Classification.Impservices;
-using Fendezo.Muitine.Basic.Classification.KelCodes;
-using Fendezo.Muitine.Basic.Classification.KilmesValsc;
-using Fendezo.Muitine.Basic.Classification.Kit;
-using Fendezo.Muitine.Basic.Classification.Konsulatai;
-using Fendezo.Muitine.Basic.Classification.Kurso_tipas;
-using Fendezo.Muitine.Basic.Classification.Muitines;
-using Fendezo.Muitine.Basic.Classification.Paym_tipas;
-using Fendezo.Muitine.Basic.Classification.Papinf;
-using Fendezo.Muitine.Basic.Classification.Procdtip;
-using Fendezo.Muitine.Basic.Classification.Products;
-using Fendezo.Muitine.Basic.Classification.ReiksUzimAd;
-using Fendezo.Muitine.Basic.Classification.Suppliers;
-using Fendezo.Muitine.Basic.Classification.Transp;
-using Fendezo.Muitine.Basic.Classification.Valstybe;
-using Fendezo.Muitine.Basic.Classification.Vezejotipas;
-using Fendezo.Muitine.Basic.Classification.Vmsa;
-using Fendezo.Muitine.Basic.Classification.Vms_limit;
-using Fendezo.Muitine.Basic.Classification.Akcizai;
 
 
 namespace Fendezo.Muitine.Customs.Bd.Taxes

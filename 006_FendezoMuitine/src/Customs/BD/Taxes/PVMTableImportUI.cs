@@ -3,16 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
-using Fendezo.Muitine.Core.Resources;
-using Fendezo.Muitine.Core.StandardClasses;
-using Fendezo.Muitine.Core.Utils;
-using Fendezo.Muitine.Core.Logging;
 
 using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Muitine.Customs.BD.Taxes;
 using Fendezo.Muitine.Customs.BD.TemporaryData;
 
-using Fendezo.Muitine.Documents;
 
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Controls;

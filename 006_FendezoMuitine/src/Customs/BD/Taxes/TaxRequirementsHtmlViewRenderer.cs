@@ -5,7 +5,6 @@ using System.Text;
 using Microsoft.Extensions.Logging;
 
 using Fendezo.Muitine.Core.Application;
-using Fendezo.Framework.Core.Markup;
 using Fendezo.Muitine.Core.Markup;
 using Fendezo.Muitine.Core.Orm;
 using Fendezo.Klevas;

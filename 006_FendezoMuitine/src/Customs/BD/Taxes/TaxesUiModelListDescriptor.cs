@@ -6,12 +6,10 @@ using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Controls.Grid;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Muitine.Core.Classes;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD.BdBisListForm;
 using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Muitine.Customs.BD.TemporaryData;
-using Fendezo.Muitine.Core.Data.Users;
 
 namespace Fendezo.Muitine.Customs.BD.Taxes
 {

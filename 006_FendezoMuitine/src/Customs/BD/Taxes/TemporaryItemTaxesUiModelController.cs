@@ -1,7 +1,6 @@
 using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Muitine.Customs.BD.TemporaryData;
 using System.Drawing;
-using Fendezo.Muitine.Core.Dialogs;
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core;
 using System;

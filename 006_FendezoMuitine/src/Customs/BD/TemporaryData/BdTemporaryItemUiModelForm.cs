@@ -1,7 +1,6 @@
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Muitine.Core.Appication;
 using Fendezo.Muitine.Core.Controls.Forms;
 using System;
 

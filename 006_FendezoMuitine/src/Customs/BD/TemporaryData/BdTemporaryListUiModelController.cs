@@ -1,15 +1,10 @@
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Controls.ListEditForm;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Klevas.Core.Tests;
-using Fendezo.Klevas.Lang;
-using Fendezo.Muitine.Core.Appication;
+using Fendezo.Klevas;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Core.Utilities;
 using Fendezo.Muitine.Resources;
-using Fendezo.Muitine.Resources.Cached;
 using System;
 
 namespace Fendezo.Muitine.Customs.BD.TemporaryData

@@ -6,7 +6,6 @@ namespace Fendezo.Muitine.Customs.BD.TemporaryData
 	using Fendezo.Klevas.Core.Controls;
 	using Fendezo.Muitine.Basic.Classification;
 	using Fendezo.Muitine.Core.Document;
-	using Fendezo.Klevas.Core.Controls.UiModels;
 	using Fendezo.Klevas.Core.Orm;
 
 	/// <summary>

@@ -3,7 +3,6 @@ namespace Fendezo.Muitine.Customs.BD.TemporaryData
 	using System.Drawing;
 
 	using Fendezo.Klevas.Core.Controls;
-	using Fendezo.Klevas.Core.Controls.UiModels;
 	using Fendezo.Muitine.Core.Document;
 
 	public class CargoDescriptionUiModelDescriptor : MuitineDocumentUiModelDescriptor<CargoDescriptionUiModelController>

@@ -7,7 +7,6 @@ using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.Archive;
-using Fendezo.Muitine.Customs.BD.PPMExport;
 using System;
 using System.Collections.Generic;
 using System.Data;

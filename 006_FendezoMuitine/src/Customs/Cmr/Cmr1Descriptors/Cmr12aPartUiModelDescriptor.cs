@@ -22,15 +22,15 @@ namespace Fendezo.Muitine.Customs.Cmr.Cmr1Descriptors
             // parts below.
             foreach (var cmrGood in controller.DataSource.GoodsForForm)
             {
-                Add(controller.GetGoodControl(cmrGood.C06.C06K, width: 456, fontSize: 11, readOnly: true, alignRighit: false, digits: 2), new Rectangle(2, top, 456, 21));
+                Add(controller.GetGoodControl(cmrGood.C06.C06K, width: 456, fontSize: 11, isTextBox: true, isNumberBox: false, decimalDigits: 2), new Rectangle(2, top, 456, 21));
 
                 // C06K and C10S are read-only, while the C11BR and C12T quantities can be edited,
                 // are right-aligned and use 3 digits.
-                Add(controller.GetGoodControl(cmrGood.C10.C10S, width: 89, fontSize: 10, readOnly: true, alignRighit: false, digits: 2), new Rectangle(467, top, 89, 21));
+                Add(controller.GetGoodControl(cmrGood.C10.C10S, width: 89, fontSize: 10, isTextBox: true, isNumberBox: false, decimalDigits: 2), new Rectangle(467, top, 89, 21));
 
-                Add(controller.GetGoodControl(cmrGood.C11.C11BR, width: 95, fontSize: 11, readOnly: false, alignRighit: true, digits: 3), new Rectangle(566, top, 95, 21));
+                Add(controller.GetGoodControl(cmrGood.C11.C11BR, width: 95, fontSize: 11, isTextBox: false, isNumberBox: true, decimalDigits: 3), new Rectangle(566, top, 95, 21));
 
-                Add(controller.GetGoodControl(cmrGood.C12.C12T, width: 97, fontSize: 11, readOnly: false, alignRighit: true, digits: 3), new Rectangle(672, top, 97, 21));
+                Add(controller.GetGoodControl(cmrGood.C12.C12T, width: 97, fontSize: 11, isTextBox: false, isNumberBox: true, decimalDigits: 3), new Rectangle(672, top, 97, 21));
 
                 // The 22-unit step matches the per-row shift used in Cmr1DocumentUiModelDescriptor
                 // and Cmr2DocumentUiModelDescriptor.

@@ -1,7 +1,6 @@
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Muitine.Core.Document;
 using System.Drawing;
-using Fendezo.Muitine.Customs.BD.Cmr;
 using Fendezo.Muitine.Resources;
 
 namespace Fendezo.Muitine.Customs.Cmr.Cmr2Descriptors

@@ -3,14 +3,10 @@ using System.Net.Mail;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas.Core.Query;
-using Fendezo.Muitine.Core.Activity;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Query;
-using Fendezo.Muitine.Core.Query.ToolStrip;
-using Fendezo.Muitine.Core.Report;
-using Fendezo.Muitine.Data;
 using Fendezo.Muitine.Resources;
 
 namespace Fendezo.Muitine.Customs.Cmr.Cmr2Descriptors

@@ -1,6 +1,5 @@
 namespace Fendezo.Muitine.Customs.Eur1.Eur12a
 {
-    using Fendezo.Muitine.Basic.Document;
     using Fendezo.Muitine.Core.Document;
     using Fendezo.Klevas.Core.Controls;
     using System.Drawing;

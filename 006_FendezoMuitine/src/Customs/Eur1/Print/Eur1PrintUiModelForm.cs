@@ -1,6 +1,5 @@
 namespace Fendezo.Muitine.Customs.Eur1.Print
 {
-    using Fendezo.Muitine.Basic.Document;
     using Fendezo.Muitine.Customs.EUR1;
     using Fendezo.Muitine.Customs.Print;
     using Fendezo.Muitine.Core.Document;

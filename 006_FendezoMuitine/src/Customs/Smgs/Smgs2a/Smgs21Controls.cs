@@ -2,16 +2,11 @@ namespace Fendezo.Muitine.Customs.Smgs.Smgs2a {
     using System.Linq;
     using Fendezo.Klevas.Core.Controls;
     using Fendezo.Muitine.Customs.BD;
-    using Fendezo.Muitine.Customs.Documents;
     using Fendezo.Muitine.Core.Document;
-    using Fendezo.Muitine.Customs.Tc;
-    using Fendezo.Muitine.Model.BDFactory.DbModel;
     using Fendezo.Muitine.Resources;
     using System;
     using System.Collections.Generic;
     using System.Drawing;
-    using Fendezo.Kadro;
-    using Fendezo.Muitine.Customs.Domain;
     using Fendezo.Klevas.Core.Application;
 
     public class Smgs2a21UiModelDecriptor : MuitineDocumentPartUiModelDescriptor<SmgsDocumentUiModelController> {

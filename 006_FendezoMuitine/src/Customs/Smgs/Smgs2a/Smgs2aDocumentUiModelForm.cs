@@ -1,7 +1,6 @@
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Muitine.Customs.BD;
-using Fendezo.Muitine.Customs.Managers;
 using Fendezo.Muitine.Customs.Smgs.Print;
 using System.Text;
 
@@ -60,7 +59,7 @@ namespace Fendezo.Muitine.Customs.Smgs.Smgs2a
         public override void Print()
         {
             UiSystem.ShowDialog(() => {
-                var smgs = (Controller.OrmDataRow as Domain.SmgsDocument);
+                var smgs = (Controller.OrmDataRow as SmgsDocument);
                 var printArgs = SmgsDocumentPrintArgs.FromSmgs(smgs);
                 // The print form is built for the second side only.
                 printArgs.Print2ndSide = true;

@@ -1,9 +1,8 @@
-using Fendezo.Muitine.Core.UiSystem;
+using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Print;
-using Fendezo.Muitine.Customs.Tir.TirArchSet;
 using Fendezo.Muitine.Customs.Print;
 
 namespace Fendezo.Muitine.Customs.Tir.Print

@@ -1,34 +1,14 @@
-using MM.Resources;
 using Fendezo.Muitine.Core.Orm;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.MDASUtils;
-using Fendezo.Klevas.Core.Orm.Scheme;
-using Fendezo.Klevas.Core.Controls.Attributes;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Controls.Dispatcher;
-using Fendezo.Klevas.Core.Controls.Container;
-using Fendezo.Klevas.Core.Data.Filters;
 using Fendezo.Klevas.Core.Application;
-using Fendezo.Klevas.Core.Controls.Notification;
-using Fendezo.Klevas.Core.Resources;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Customs.BD.Collections;
 using Fendezo.Muitine.Customs.BD.Goods;
-using Fendezo.Klevas.Core.Helpers;
 
-using Fendezo.Klevas.Forms.Xtra.Aims.Controls;
-using Fendezo.Klevas.Forms.Xtra.Aims.Controls.Models;
-using Fendezo.Muitine.Client.Core;
-using Fendezo.Muitine.Client.Core.Document;
 using Fendezo.Muitine.Customs.Bd;
 using Fendezo.Muitine.Customs.Bd.Print;
-using Fendezo.Muitine.Customs.Api;
 using System.Net.Http;
-using Fendezo.Muitine.Customs.CL;
-using Fendezo.Muitine.Customs.Tasks;
-using Fendezo.Muitine.Customs.Types;
 using Fendezo.Muitine.Customs.BD;
-using Fendezo.Controls.Container;
 
 
 namespace Fendezo.Muitine.Customs.Vd.Bis

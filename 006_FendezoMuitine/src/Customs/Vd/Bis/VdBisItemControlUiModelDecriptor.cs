@@ -1,17 +1,8 @@
-using MM.Resources;
-using Fendezo.Muitine.Client.Core.Document;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Orm;
-using Fendezo.Muitine.Core.UX;
 using Fendezo.Muitine.Customs.Bd;
 using Fendezo.Muitine.Customs.BD.Goods;
-using Fendezo.Muitine.Customs.BD.Collections;
-using Fendezo.Muitine.Customs.CL;
-using Fendezo.Muitine.Customs.Controller;
-using Fendezo.Muitine.Customs.Math;
-using Fendezo.Klevas.Core.Properties;
 using Fendezo.Klevas.Core.Controls;
-using Fendezo.Klevas.Core.Helpers;
 
 namespace Fendezo.Muitine.Customs.Vd.Bis
 {

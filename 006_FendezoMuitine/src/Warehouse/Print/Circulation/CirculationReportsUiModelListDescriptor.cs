@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Forms;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
@@ -10,11 +11,9 @@ using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Controls.Grid;
-using Fendezo.Klevas.Core.Linq;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Core.Document.Reference;
 using Fendezo.Muitine.Core.Orm;
 using Fendezo.Muitine.TraderRegister;
 using Fendezo.Muitine.Warehouse;

@@ -1,9 +1,7 @@
 using System;
 using Fendezo.Muitine.Core.Orm;
-using Fendezo.Muitine.Core.Data;
 using System.IO;
 using Fendezo.Muitine.Core.Application;
-using Fendezo.Klevas.Core.Linq;
 using Fendezo.Klevas.Core.Orm;
 
 namespace Fendezo.Muitine.Warehouse.Print.Circulation

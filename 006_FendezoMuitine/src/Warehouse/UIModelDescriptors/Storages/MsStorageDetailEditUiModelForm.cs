@@ -1,13 +1,8 @@
 using System.Drawing;
-using Fendezo.Muitine.Core.Controls.Components;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Parameters;
-using Fendezo.Klevas.Core.Structure;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Klevas.Core.Controls.MessageBox;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Muitine.Core.Forms;
-using Fendezo.Muitine.Warehouse.LicensedWarehouse;
 
 namespace Fendezo.Muitine.Warehouse.UIModelDescriptors.Storages
 {

@@ -9,12 +9,9 @@ using Fendezo.Klevas.Core.Controls.Grid;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas.Core.Parameters;
 using Fendezo.Klevas.Core.Query;
-using Fendezo.Klevas.Core.UserInterface.Toolbar.Contents;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Core.Forms;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Resources;
-using Fendezo.Muitine.Warehouse.UIModelDescriptors.Basic;
 
 namespace Fendezo.Muitine.Warehouse.UIModelDescriptors.Storages
 {

@@ -1,19 +1,17 @@
 using System;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Muitine.Core.Orm;
-using Fendezo.Muitine.Core.Dialogs;
 using Fendezo.Klevas.Core.Controls.Design;
 using Fendezo.Klevas.Core.Controls;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Fendezo.Klevas.LangSys;
+using static Fendezo.Klevas.LangSys;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Klevas.Core.Orm;
 using System.Xml.Serialization;
 using System.IO;
 using System.Linq;
 using static Fendezo.Klevas.Core.Application.ClipBoard;
-using Fendezo.Klevas.Data.Utilities;
 using System.Xml.Schema;
 
 namespace Fendezo.Klevas.Core.Query

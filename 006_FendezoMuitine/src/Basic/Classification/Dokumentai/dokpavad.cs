@@ -1,0 +1,9 @@
+using Fendezo.Muitine.Basic.Classification;
+using Fendezo.Muitine.Core.Orm;
+
+namespace Fendezo.Muitine.Basic.Classification.Dokumentai
+{
+    public class dokpavad : ClassificationOrmEntityRow
+    {
+    }
+}

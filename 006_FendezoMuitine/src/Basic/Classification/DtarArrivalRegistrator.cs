@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Basic.Classification
+{
+    public class DtarArrivalRegistrator
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Fendezo.Muitine.Basic.Classification
+{
+    public class DtarCompany
+    {
+        public bool AlwaysPerformValidation { get; set; }
+    }
+}

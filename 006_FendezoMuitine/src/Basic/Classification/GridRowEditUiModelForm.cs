@@ -1,0 +1,8 @@
+using Fendezo.Klevas.Core.Controls;
+
+namespace Fendezo.Muitine.Basic.Classification
+{
+    public class GridRowEditUiModelForm : UiModelForm
+    {
+    }
+}

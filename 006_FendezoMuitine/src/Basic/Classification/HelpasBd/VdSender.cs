@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Basic.Classification.HelpasBd
+{
+    public class VdSender
+    {
+    }
+}

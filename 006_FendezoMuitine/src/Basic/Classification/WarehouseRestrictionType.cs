@@ -1,0 +1,8 @@
+namespace Fendezo.Muitine.Basic.Classification
+{
+    public enum WarehouseRestrictionType
+    {
+        ForbiddenItem,
+        StoragePeriod
+    }
+}

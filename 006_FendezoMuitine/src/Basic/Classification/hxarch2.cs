@@ -1,0 +1,8 @@
+using Fendezo.Muitine.Core.Orm;
+
+namespace Fendezo.Muitine.Basic.Classification
+{
+    public class hxarch2 : OrmEntityRow
+    {
+    }
+}

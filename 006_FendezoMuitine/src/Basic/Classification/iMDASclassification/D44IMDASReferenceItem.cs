@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Basic.Classification.iMDASclassification
+{
+    public class D44IMDASReferenceItem
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Basic.Kpn
+{
+    public class pkodai8 : KpnBase
+    {
+    }
+}

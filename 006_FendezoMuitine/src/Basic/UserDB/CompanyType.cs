@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Basic.UserDB
+{
+    public class CompanyType
+    {
+    }
+}

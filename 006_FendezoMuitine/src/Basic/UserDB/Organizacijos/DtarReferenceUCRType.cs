@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Basic.UserDB.Organizacijos
+{
+    public class DtarReferenceUCRType
+    {
+    }
+}

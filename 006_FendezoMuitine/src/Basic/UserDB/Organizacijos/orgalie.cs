@@ -1,0 +1,7 @@
+namespace Fendezo.Muitine.Basic.UserDB.Organizacijos
+{
+    public class orgalie : UserDBOrmEntityRow
+    {
+        public string pavad1 { get; set; }
+    }
+}

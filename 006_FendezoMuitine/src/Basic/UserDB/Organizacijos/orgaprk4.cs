@@ -1,0 +1,9 @@
+using Fendezo.Muitine.Basic.UserDB;
+
+namespace Fendezo.Muitine.Basic.UserDB.Organizacijos
+{
+    public class orgaprk4 : UserDBOrmEntityRow
+    {
+        public string kodas { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Fendezo.Muitine.Core.Application.Update
+{
+    public interface IUpdateDownloaderFactory
+    {
+        IUpdateDownloader Create(MuitineEnvironment environment);
+    }
+}

@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Core.Archive
+{
+    public class SvsOperationException
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Core
+{
+    public static class CommonFormCaptions
+    {
+    }
+}

@@ -1,0 +1,61 @@
+using Fendezo.Muitine.Customs.BD;
+using System;
+
+namespace Fendezo.Muitine.Core.Document
+{
+    /// <summary>
+    /// One document of a package: the arguments it is opened with and the document itself.
+    /// </summary>
+    public class dok_pak : IDisposable
+    {
+        private MuitineDocumentHead dataSource;
+
+        public dok_pak(MuitineDocumentEditArgs editArgs)
+        {
+            EditArgs = editArgs;
+            dataSource = editArgs.DataSource ?? MuitineDocumentHead.GetEmptyDocumentByType(editArgs.DocumentKind);
+        }
+
+        public MuitineDocumentEditArgs EditArgs { get; }
+
+        public MuitineDocumentType Type => EditArgs.DocumentKind;
+
+        public MuitineDocumentHead DataSource => dataSource;
+
+        /// <summary>
+        /// The user closed the document's window.
+        /// </summary>
+        public bool IsDocumentClosed { get; set; }
+
+        /// <summary>
+        /// The document closes because the main window closes.
+        /// </summary>
+        public bool IsMdiFormClosing { get; set; }
+
+        /// <summary>
+        /// Keep the document out of the archive on close.
+        /// </summary>
+        public bool NotMoveToArchive { get; set; }
+
+        /// <summary>
+        /// Loads the document; documentCreated gets it before loading starts, so requests raised
+        /// while loading reach the forms. False when the document could not be opened.
+        /// </summary>
+        public bool PrepareData(Action<MuitineDocumentHead> documentCreated)
+        {
+            documentCreated?.Invoke(dataSource);
+            return dataSource.PrepareData(EditArgs);
+        }
+
+        /// <summary>
+        /// On close: a document the user closed goes to the archive unless it is kept out of it
+        /// or the whole program is closing.
+        /// </summary>
+        public bool MustMoveToArchive => IsDocumentClosed && !IsMdiFormClosing && !NotMoveToArchive && dataSource != null && dataSource.IsLoaded;
+
+        public void Dispose()
+        {
+            dataSource?.ClearSubscribers();
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Fendezo.Muitine.Core.Messages
+{
+    public class CustomsMessagePdfCreator
+    {
+        public bool ThrowsException { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Core.Messages
+{
+    public class IE07PreviewEventUiModelDescriptor
+    {
+    }
+}

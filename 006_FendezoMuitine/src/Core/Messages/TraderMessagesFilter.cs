@@ -1,0 +1,7 @@
+namespace Fendezo.Muitine.Core.Messages
+{
+    public class TraderMessagesFilter
+    {
+        public bool IsSynchronizeFilter { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Core.Module
+{
+    public class DataIntegrityCheckerProperties
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Core.Parameters
+{
+    public class MsReleaseDetailListUiModelDescriptor
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Core.Query
+{
+    public class WarehouseChangeRunner
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Fendezo.Muitine.Core.Reports
+{
+    public class MsStorageHeadByBdDocumentCreator
+    {
+        public bool ThrowsException { get; set; }
+    }
+}

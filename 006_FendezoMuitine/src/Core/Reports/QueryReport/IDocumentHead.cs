@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Core.Reports.QueryReport
+{
+    public interface IDocumentHead
+    {
+    }
+}

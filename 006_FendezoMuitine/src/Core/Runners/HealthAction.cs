@@ -1,0 +1,8 @@
+namespace Fendezo.Muitine.Core.Runners
+{
+    public enum HealthAction
+    {
+        SendMail,
+        ShowResults
+    }
+}

@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Core.Runners
+{
+    public class HealthMonitorRunner
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Core.Security
+{
+    public class ParameterCopyToUiModelDescriptor
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Fendezo.Muitine.Core.Security
+{
+    public class UserParametersCopyRunner
+    {
+        public bool IsCompleted { get; set; }
+    }
+}

@@ -1,0 +1,100 @@
+using System;
+using System.ComponentModel.DataAnnotations.Schema;
+using Fendezo.Muitine.Core.Orm;
+using muitine.server.Shared.Core.Utilities;
+
+namespace Fendezo.Muitine.Core.Security
+{
+    public class muitvart : OrmEntityRow
+    {
+        public bool IsConnected { get; set; }
+
+        public bool IsPasswordMode { get; set; }
+
+        public string ConfirmPassword { get; set; }
+
+        public string Password { get; set; }
+
+        public string user_dir { get; set; }
+
+        public string user_kod { get; set; }
+
+        public string user_name { get; set; }
+
+        public DateTime? user_logt { get; set; }
+
+        /// <summary>
+        /// The password's check sums (MuitinePassword): 1 the password, 2 "password required",
+        /// 3 the user's data, 4 "administrator".
+        /// </summary>
+        public int CheckSum1 { get; set; }
+
+        public int CheckSum2 { get; set; }
+
+        public int CheckSum3 { get; set; }
+
+        public int CheckSum4 { get; set; }
+
+        private EncodedPassword encodedPassword;
+
+        /// <summary>
+        /// The row's user and check sums, as MuitinePassword reads them.
+        /// </summary>
+        [NotMapped]
+        public EncodedPassword EncodedPassword
+        {
+            get
+            {
+                if (encodedPassword == null) encodedPassword = new EncodedPassword();
+                encodedPassword.UserCode = user_kod;
+                encodedPassword.UserName = user_name;
+                encodedPassword.CheckSum1 = CheckSum1;
+                encodedPassword.CheckSum2 = CheckSum2;
+                encodedPassword.CheckSum3 = CheckSum3;
+                encodedPassword.CheckSum4 = CheckSum4;
+                encodedPassword.IsLoaded = IsLoaded;
+                return encodedPassword;
+            }
+        }
+
+        [NotMapped]
+        public bool IsPasswordRequired
+        {
+            get => new MuitinePassword(EncodedPassword).IsPasswordRequired;
+            set => ChangeEncoded(password => password.IsPasswordRequired = value);
+        }
+
+        [NotMapped]
+        public bool IsAdministrator
+        {
+            get => new MuitinePassword(EncodedPassword).IsAdministrator;
+            set => ChangeEncoded(password => password.IsAdministrator = value);
+        }
+
+        public void ChangePassword(string password)
+        {
+            ChangeEncoded(muitinePassword => muitinePassword.ChangePassword(password));
+        }
+
+        /// <summary>
+        /// The user's code or name enter the check sum of the user's data, so it is counted anew.
+        /// </summary>
+        public override void Save(bool fromCache)
+        {
+            ChangeEncoded(password => { });
+            base.Save(fromCache);
+        }
+
+        private void ChangeEncoded(Action<MuitinePassword> change)
+        {
+            var password = new MuitinePassword(EncodedPassword) { IsPasswordMode = IsPasswordMode };
+            change(password);
+            password.UpdateCheckSum();
+            IsPasswordMode = password.IsPasswordMode;
+            CheckSum1 = password.EncodedPassword.CheckSum1;
+            CheckSum2 = password.EncodedPassword.CheckSum2;
+            CheckSum3 = password.EncodedPassword.CheckSum3;
+            CheckSum4 = password.EncodedPassword.CheckSum4;
+        }
+    }
+}

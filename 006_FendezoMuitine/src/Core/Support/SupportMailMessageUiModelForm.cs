@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Core.Support
+{
+    public class SupportMailMessageUiModelForm
+    {
+    }
+}

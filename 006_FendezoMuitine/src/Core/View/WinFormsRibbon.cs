@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Fendezo.Klevas.Core.Controls;
+
+namespace Fendezo.Muitine.Core.View
+{
+	/// <summary>
+	/// The ribbon: tabs of panels, and panels added straight to it shown in a row above the tabs.
+	/// </summary>
+	public class WinFormsRibbon : WinFormsContainer<Panel>, IUiRibbon
+	{
+		private readonly FlowLayoutPanel directItems = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, WrapContents = false };
+		private readonly TabControl tabs = new TabControl { Dock = DockStyle.Top, Height = 120, Visible = false };
+		private readonly WinFormsItemCollection<IUiRibbonTab> uiTabs;
+
+		public WinFormsRibbon(Panel control) : base(control)
+		{
+			control.Dock = DockStyle.Top;
+			control.AutoSize = true;
+			control.AutoSizeMode = AutoSizeMode.GrowAndShrink;
+			control.Controls.Add(tabs);
+			control.Controls.Add(directItems);
+			uiTabs = new WinFormsItemCollection<IUiRibbonTab>(
+				(index, tab) =>
+				{
+					tabs.TabPages.Insert(index, (TabPage)tab.NativeControl);
+					tabs.Visible = true;
+				},
+				tab =>
+				{
+					tabs.TabPages.Remove((TabPage)tab.NativeControl);
+					tabs.Visible = tabs.TabPages.Count > 0;
+				});
+		}
+
+		protected override Control ClientControl { get { return directItems; } }
+
+		/// <summary>
+		/// The row of panels added straight to the ribbon (the quick access toolbar).
+		/// </summary>
+		public FlowLayoutPanel QuickAccessRow { get { return directItems; } }
+
+		public IList<IUiRibbonTab> UiTabs { get { return uiTabs; } }
+
+		public void RefreshItems(Action<IUiRibbonItem> action, bool includeDropDownItems = true)
+		{
+			var items = new List<IUiRibbonItem>();
+			var panels = UiControls.OfType<IUiRibbonPanel>().Concat(uiTabs.SelectMany(tab => tab.UiPanels));
+			foreach (var panel in panels)
+				foreach (var item in panel.UiItems)
+				{
+					items.Add(item);
+					var button = item as IUiRibbonButton;
+					if (includeDropDownItems && button != null)
+						items.AddRange(button.UiDropDownItems);
+				}
+			items.AddRange(UiControls.OfType<IUiRibbonItem>().Where(item => !(item is IUiRibbonPanel)));
+			foreach (var item in items)
+				action(item);
+		}
+	}
+}

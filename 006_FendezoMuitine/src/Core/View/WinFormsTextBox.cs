@@ -1,0 +1,65 @@
+using System.Windows.Forms;
+
+namespace Fendezo.Muitine.Core.View
+{
+	public class WinFormsTextBox : WinFormsTextBoxBase<TextBox>
+	{
+		private bool fitWidthToText;
+
+		public WinFormsTextBox(TextBox control, bool upperCase = false) : base(control)
+		{
+			IsUpperCase = upperCase;
+			control.TextChanged += (sender, e) => FitWidth();
+			control.FontChanged += (sender, e) => FitWidth();
+		}
+
+		/// <summary>
+		/// The box is as wide as its text (for captions); setting Width or AutoSize = false ends it.
+		/// </summary>
+		public bool FitWidthToText
+		{
+			get { return fitWidthToText; }
+			set
+			{
+				fitWidthToText = value;
+				FitWidth();
+			}
+		}
+
+		public override int Width
+		{
+			get { return base.Width; }
+			set
+			{
+				fitWidthToText = false;
+				base.Width = value;
+			}
+		}
+
+		public override bool AutoSize
+		{
+			get { return fitWidthToText; }
+			set { FitWidthToText = value && Control.ReadOnly && !Control.Multiline; }
+		}
+
+		private void FitWidth()
+		{
+			if (!fitWidthToText)
+				return;
+			var border = Control.BorderStyle == BorderStyle.None ? 2 : 8;
+			Control.Width = TextRenderer.MeasureText(Control.Text.Length == 0 ? " " : Control.Text, Control.Font).Width + border;
+		}
+
+		public override bool IsUpperCase
+		{
+			get { return Control.CharacterCasing == CharacterCasing.Upper; }
+			set { Control.CharacterCasing = value ? CharacterCasing.Upper : CharacterCasing.Normal; }
+		}
+
+		public override bool ShowScrollOnOverflow
+		{
+			get { return Control.ScrollBars != ScrollBars.None; }
+			set { Control.ScrollBars = value && Control.Multiline ? ScrollBars.Vertical : ScrollBars.None; }
+		}
+	}
+}

@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Customs.APS
+{
+    public class MsReleaseHeadUiDispatcherItem
+    {
+    }
+}

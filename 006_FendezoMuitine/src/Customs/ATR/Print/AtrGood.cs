@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Customs.ATR.Print
+{
+    public class AtrGood
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Fendezo.Muitine.Customs;
+
+namespace Fendezo.Muitine.Customs.ATR.Print
+{
+    public class AtrPPMExporter : PPMExporter
+    {
+    }
+}

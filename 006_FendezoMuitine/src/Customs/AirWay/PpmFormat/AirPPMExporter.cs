@@ -1,0 +1,8 @@
+using Fendezo.Muitine.Customs;
+
+namespace Fendezo.Muitine.Customs.AirWay.PpmFormat
+{
+    public class AirPPMExporter : PPMExporter
+    {
+    }
+}

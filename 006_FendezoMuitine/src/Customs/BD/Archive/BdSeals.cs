@@ -1,0 +1,8 @@
+using Fendezo.Muitine.Core.Orm;
+
+namespace Fendezo.Muitine.Customs.BD.Archive
+{
+    public class BdSeals : OrmEntityRow
+    {
+    }
+}

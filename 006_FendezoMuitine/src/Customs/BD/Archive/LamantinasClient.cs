@@ -1,0 +1,7 @@
+namespace Fendezo.Muitine.Customs.BD.Archive
+{
+    public class LamantinasClient
+    {
+        public bool Send { get; set; }
+    }
+}

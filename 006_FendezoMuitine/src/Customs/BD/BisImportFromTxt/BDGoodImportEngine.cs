@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Customs.BD.BisImportFromTxt
+{
+    public class BDGoodImportEngine
+    {
+    }
+}

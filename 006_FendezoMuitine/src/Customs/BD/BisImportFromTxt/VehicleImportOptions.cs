@@ -1,0 +1,7 @@
+namespace Fendezo.Muitine.Customs.BD.BisImportFromTxt
+{
+    public class VehicleImportOptions
+    {
+        public string ListName { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Customs.Bd.Configure
+{
+    public class PalNormUiModelListDescriptor
+    {
+    }
+}

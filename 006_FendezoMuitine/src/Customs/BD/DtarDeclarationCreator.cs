@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Customs.BD
+{
+    public class DtarDeclarationCreator
+    {
+    }
+}

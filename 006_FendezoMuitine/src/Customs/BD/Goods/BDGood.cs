@@ -1,0 +1,176 @@
+using System.Collections.Generic;
+using Fendezo.Framework.Core.Documents;
+using Fendezo.Muitine.Basic.Classification.Salys;
+using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Customs.BD;
+using Fendezo.Muitine.Customs.BD.Goods.vdbis;
+using Fendezo.Muitine.Customs.BD.Taxes;
+using Fendezo.Muitine.Customs.BD.TemporaryData;
+
+namespace Fendezo.Muitine.Customs.BD.Goods
+{
+    public class BDGood : DocumentGroup
+    {
+        public BDGood()
+        {
+            D441Text = new DocumentItem<string>(this, nameof(D441Text));
+            D442Text = new DocumentItem<string>(this, nameof(D442Text));
+            D443Text = new DocumentItem<string>(this, nameof(D443Text));
+            Iskr_Vie = new DocumentItem<string>(this, nameof(Iskr_Vie));
+            D31 = new D31Group(this);
+            D321 = new DocumentItem<int>(this, nameof(D321));
+            D33 = new D33Group(this);
+            D34 = new D34Group(this);
+            D35 = new DocumentItem<decimal>(this, nameof(D35));
+            D36 = new DocumentReferenceItem<string>(null, null, this, nameof(D36));
+            D37 = new D37Group(this);
+            D38 = new DocumentItem<decimal>(this, nameof(D38));
+            D39 = new D39Group(this);
+            D40 = new D40Group(this);
+            D41 = new D41Group(this);
+            D42 = new D42Group(this);
+            D43 = new DocumentReferenceItem<string>(null, null, this, nameof(D43));
+            D44 = new D44Group(this);
+            D45 = new DocumentItem<decimal>(this, nameof(D45));
+            D46 = new DocumentItem<decimal>(this, nameof(D46));
+            D47 = new D47Group(this);
+            D013 = new DocumentReferenceItem<string>(null, null, this, nameof(D013));
+            D15A = new DocumentReferenceItem<string>(typeof(salys), "kodas", this, nameof(D15A));
+            D17A = new DocumentReferenceItem<string>(typeof(salys), "kodas", this, nameof(D17A));
+            RegionOfDestination = new DocumentReferenceItem<string>(null, null, this, nameof(RegionOfDestination));
+            Transp_MB = new DocumentReferenceItem<string>(null, null, this, nameof(Transp_MB));
+            UNDG = new DocumentReferenceItem<string>(null, null, this, nameof(UNDG));
+            Pakr_Vie = new DocumentItem<string>(this, nameof(Pakr_Vie));
+            VDWAS = new DocumentItem<bool>(this, nameof(VDWAS));
+            NGarVerte = new DocumentItem<decimal>(this, nameof(NGarVerte));
+            GoodPADKM = new DocumentItem<int>(this, nameof(GoodPADKM));
+            D444Text = new DocumentItem<string>(this, nameof(D444Text));
+            Taxes = new TaxesList(this, nameof(Taxes));
+            ExternalInformationList = new ExternalInformationList(this, nameof(ExternalInformationList));
+            VdbisPart = new VdbisMifGroup(this);
+        }
+
+        public BDGood(IDocument parent) : base(parent)
+        {
+            D441Text = new DocumentItem<string>(this, nameof(D441Text));
+            D442Text = new DocumentItem<string>(this, nameof(D442Text));
+            D443Text = new DocumentItem<string>(this, nameof(D443Text));
+            Iskr_Vie = new DocumentItem<string>(this, nameof(Iskr_Vie));
+            D31 = new D31Group(this);
+            D321 = new DocumentItem<int>(this, nameof(D321));
+            D33 = new D33Group(this);
+            D34 = new D34Group(this);
+            D35 = new DocumentItem<decimal>(this, nameof(D35));
+            D36 = new DocumentReferenceItem<string>(null, null, this, nameof(D36));
+            D37 = new D37Group(this);
+            D38 = new DocumentItem<decimal>(this, nameof(D38));
+            D39 = new D39Group(this);
+            D40 = new D40Group(this);
+            D41 = new D41Group(this);
+            D42 = new D42Group(this);
+            D43 = new DocumentReferenceItem<string>(null, null, this, nameof(D43));
+            D44 = new D44Group(this);
+            D45 = new DocumentItem<decimal>(this, nameof(D45));
+            D46 = new DocumentItem<decimal>(this, nameof(D46));
+            D47 = new D47Group(this);
+            D013 = new DocumentReferenceItem<string>(null, null, this, nameof(D013));
+            D15A = new DocumentReferenceItem<string>(typeof(salys), "kodas", this, nameof(D15A));
+            D17A = new DocumentReferenceItem<string>(typeof(salys), "kodas", this, nameof(D17A));
+            RegionOfDestination = new DocumentReferenceItem<string>(null, null, this, nameof(RegionOfDestination));
+            Transp_MB = new DocumentReferenceItem<string>(null, null, this, nameof(Transp_MB));
+            UNDG = new DocumentReferenceItem<string>(null, null, this, nameof(UNDG));
+            Pakr_Vie = new DocumentItem<string>(this, nameof(Pakr_Vie));
+            VDWAS = new DocumentItem<bool>(this, nameof(VDWAS));
+            NGarVerte = new DocumentItem<decimal>(this, nameof(NGarVerte));
+            GoodPADKM = new DocumentItem<int>(this, nameof(GoodPADKM));
+            D444Text = new DocumentItem<string>(this, nameof(D444Text));
+            Taxes = new TaxesList(this, nameof(Taxes));
+            ExternalInformationList = new ExternalInformationList(this, nameof(ExternalInformationList));
+            VdbisPart = new VdbisMifGroup(this);
+        }
+
+        public BDDocument Bd => Document as BDDocument;
+
+        public bool HasTaxesPart { get; set; }
+
+        public bool IsDtarAttached { get; set; }
+
+        public DocumentItem<string> D441Text { get; }
+
+        public DocumentItem<string> D442Text { get; }
+
+        public DocumentItem<string> D443Text { get; }
+
+        public DocumentItem<string> Iskr_Vie { get; }
+
+        public D31Group D31 { get; }
+
+        public DocumentItem<int> D321 { get; }
+
+        public D33Group D33 { get; }
+
+        public D34Group D34 { get; }
+
+        public DocumentItem<decimal> D35 { get; }
+
+        public DocumentReferenceItem<string> D36 { get; }
+
+        public D37Group D37 { get; }
+
+        public DocumentItem<decimal> D38 { get; }
+
+        public D39Group D39 { get; }
+
+        public D40Group D40 { get; }
+
+        public D41Group D41 { get; }
+
+        public D42Group D42 { get; }
+
+        public DocumentReferenceItem<string> D43 { get; }
+
+        public D44Group D44 { get; }
+
+        public DocumentItem<decimal> D45 { get; }
+
+        public DocumentItem<decimal> D46 { get; }
+
+        public D47Group D47 { get; }
+
+        public DocumentReferenceItem<string> D013 { get; }
+
+        public DocumentReferenceItem<string> D15A { get; }
+
+        public DocumentReferenceItem<string> D17A { get; }
+
+        public DocumentReferenceItem<string> RegionOfDestination { get; }
+
+        public DocumentReferenceItem<string> Transp_MB { get; }
+
+        public DocumentReferenceItem<string> UNDG { get; }
+
+        public DocumentItem<string> Pakr_Vie { get; }
+
+        public DocumentItem<bool> VDWAS { get; }
+
+        public DocumentItem<decimal> NGarVerte { get; }
+
+        public DocumentItem<int> GoodPADKM { get; }
+
+        public DocumentItem<string> D444Text { get; }
+
+        public TaxesList Taxes { get; }
+
+        public ExternalInformationList ExternalInformationList { get; }
+
+        public VdbisMifGroup VdbisPart { get; }
+
+        public string Guid { get; set; }
+
+        public IDocumentItem OneTimeFocusDocumentItem { get; set; }
+
+        public BisDocument BisPage { get; set; }
+
+        public Dictionary<string, D44Article> D44Articles { get; set; }
+    }
+}

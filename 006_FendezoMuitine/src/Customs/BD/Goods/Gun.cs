@@ -1,0 +1,35 @@
+using Fendezo.Muitine.Core.Document;
+
+namespace Fendezo.Muitine.Customs.BD.Goods
+{
+    public class Gun : BDGoodListItem
+    {
+        public Gun()
+        {
+            Calibre = new DocumentItem<string>(this, nameof(Calibre));
+            Category = new DocumentItem<string>(this, nameof(Category));
+            Description = new DocumentItem<string>(this, nameof(Description));
+            Model = new DocumentItem<string>(this, nameof(Model));
+            Type = new DocumentItem<string>(this, nameof(Type));
+        }
+
+        public Gun(IDocument parent) : base(parent)
+        {
+            Calibre = new DocumentItem<string>(this, nameof(Calibre));
+            Category = new DocumentItem<string>(this, nameof(Category));
+            Description = new DocumentItem<string>(this, nameof(Description));
+            Model = new DocumentItem<string>(this, nameof(Model));
+            Type = new DocumentItem<string>(this, nameof(Type));
+        }
+
+        public DocumentItem<string> Calibre { get; }
+
+        public DocumentItem<string> Category { get; }
+
+        public DocumentItem<string> Description { get; }
+
+        public DocumentItem<string> Model { get; }
+
+        public DocumentItem<string> Type { get; }
+    }
+}

@@ -1,0 +1,184 @@
+using System.Collections.Generic;
+using Fendezo.Muitine.Customs.BD.Taxes.MokesciuPavadinimai;
+using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Customs.BD.Header;
+using Fendezo.Muitine.Customs.BD.Taxes;
+
+namespace Fendezo.Muitine.Customs.BD.Goods
+{
+    public class ManualTaxItem : BDGoodListItem
+    {
+        public ManualTaxItem()
+        {
+            C11Norma2 = new DocumentItem<decimal>(this, nameof(C11Norma2));
+            C12Norma = new DocumentItem<decimal>(this, nameof(C12Norma));
+            C13Pagrindas = new DocumentItem<decimal>(this, nameof(C13Pagrindas));
+            C14Suma = new DocumentItem<decimal>(this, nameof(C14Suma));
+            K41MaxKiekis = new DocumentItem<decimal>(this, nameof(K41MaxKiekis));
+            K42MaxPagrindas = new DocumentItem<decimal>(this, nameof(K42MaxPagrindas));
+            K43MaxSuma = new DocumentItem<decimal>(this, nameof(K43MaxSuma));
+            K44MaxNorma = new DocumentItem<decimal>(this, nameof(K44MaxNorma));
+            K45TaxSum = new DocumentItem<decimal>(this, nameof(K45TaxSum));
+            OriginalTaxNorma = new DocumentItem<decimal>(this, nameof(OriginalTaxNorma));
+            OriginalTaxNorma2 = new DocumentItem<decimal>(this, nameof(OriginalTaxNorma2));
+            OriginalTaxPagrindas = new DocumentItem<decimal>(this, nameof(OriginalTaxPagrindas));
+            OriginalTaxPagrindas2 = new DocumentItem<decimal>(this, nameof(OriginalTaxPagrindas2));
+            OriginalTaxSum = new DocumentItem<decimal>(this, nameof(OriginalTaxSum));
+            OriginalTaxSum2 = new DocumentItem<decimal>(this, nameof(OriginalTaxSum2));
+            S21Norma = new DocumentItem<decimal>(this, nameof(S21Norma));
+            S22Pagrindas = new DocumentItem<decimal>(this, nameof(S22Pagrindas));
+            S23Suma = new DocumentItem<decimal>(this, nameof(S23Suma));
+            V31Norma = new DocumentItem<decimal>(this, nameof(V31Norma));
+            V32Pagrindas = new DocumentItem<decimal>(this, nameof(V32Pagrindas));
+            V33Suma = new DocumentItem<decimal>(this, nameof(V33Suma));
+            TaxCode = new DocumentReferenceItem<string>(typeof(mokpav), "kodas", this, nameof(TaxCode));
+        }
+
+        public ManualTaxItem(IDocument parent) : base(parent)
+        {
+            C11Norma2 = new DocumentItem<decimal>(this, nameof(C11Norma2));
+            C12Norma = new DocumentItem<decimal>(this, nameof(C12Norma));
+            C13Pagrindas = new DocumentItem<decimal>(this, nameof(C13Pagrindas));
+            C14Suma = new DocumentItem<decimal>(this, nameof(C14Suma));
+            K41MaxKiekis = new DocumentItem<decimal>(this, nameof(K41MaxKiekis));
+            K42MaxPagrindas = new DocumentItem<decimal>(this, nameof(K42MaxPagrindas));
+            K43MaxSuma = new DocumentItem<decimal>(this, nameof(K43MaxSuma));
+            K44MaxNorma = new DocumentItem<decimal>(this, nameof(K44MaxNorma));
+            K45TaxSum = new DocumentItem<decimal>(this, nameof(K45TaxSum));
+            OriginalTaxNorma = new DocumentItem<decimal>(this, nameof(OriginalTaxNorma));
+            OriginalTaxNorma2 = new DocumentItem<decimal>(this, nameof(OriginalTaxNorma2));
+            OriginalTaxPagrindas = new DocumentItem<decimal>(this, nameof(OriginalTaxPagrindas));
+            OriginalTaxPagrindas2 = new DocumentItem<decimal>(this, nameof(OriginalTaxPagrindas2));
+            OriginalTaxSum = new DocumentItem<decimal>(this, nameof(OriginalTaxSum));
+            OriginalTaxSum2 = new DocumentItem<decimal>(this, nameof(OriginalTaxSum2));
+            S21Norma = new DocumentItem<decimal>(this, nameof(S21Norma));
+            S22Pagrindas = new DocumentItem<decimal>(this, nameof(S22Pagrindas));
+            S23Suma = new DocumentItem<decimal>(this, nameof(S23Suma));
+            V31Norma = new DocumentItem<decimal>(this, nameof(V31Norma));
+            V32Pagrindas = new DocumentItem<decimal>(this, nameof(V32Pagrindas));
+            V33Suma = new DocumentItem<decimal>(this, nameof(V33Suma));
+            TaxCode = new DocumentReferenceItem<string>(typeof(mokpav), "kodas", this, nameof(TaxCode));
+        }
+
+        public bool ExciseCalculated { get; set; }
+
+        public DocumentItem<decimal> C11Norma2 { get; }
+
+        public DocumentItem<decimal> C12Norma { get; }
+
+        public DocumentItem<decimal> C13Pagrindas { get; }
+
+        public DocumentItem<decimal> C14Suma { get; }
+
+        public DocumentItem<decimal> K41MaxKiekis { get; }
+
+        public DocumentItem<decimal> K42MaxPagrindas { get; }
+
+        public DocumentItem<decimal> K43MaxSuma { get; }
+
+        public DocumentItem<decimal> K44MaxNorma { get; }
+
+        public DocumentItem<decimal> K45TaxSum { get; }
+
+        public DocumentItem<decimal> OriginalTaxNorma { get; }
+
+        public DocumentItem<decimal> OriginalTaxNorma2 { get; }
+
+        public DocumentItem<decimal> OriginalTaxPagrindas { get; }
+
+        public DocumentItem<decimal> OriginalTaxPagrindas2 { get; }
+
+        public DocumentItem<decimal> OriginalTaxSum { get; }
+
+        public DocumentItem<decimal> OriginalTaxSum2 { get; }
+
+        public DocumentItem<decimal> S21Norma { get; }
+
+        public DocumentItem<decimal> S22Pagrindas { get; }
+
+        public DocumentItem<decimal> S23Suma { get; }
+
+        public DocumentItem<decimal> V31Norma { get; }
+
+        public DocumentItem<decimal> V32Pagrindas { get; }
+
+        public DocumentItem<decimal> V33Suma { get; }
+
+        public DocumentReferenceItem<string> TaxCode { get; }
+
+        public ManualTaxType ManualTax { get; set; }
+
+        public string AdditionalCode { get; set; }
+
+        public akcizai3 Akcizas { get; set; }
+
+        public List<TaxesItem> SourceList { get; set; }
+
+        /// <summary>
+        /// Excise tariffs by additional code.
+        /// </summary>
+        public Dictionary<string, akcizai3> Akcizai3List { get; set; } = new Dictionary<string, akcizai3>();
+
+        /// <summary>
+        /// Sum of the tax sums of the k, c, s and v methods.
+        /// </summary>
+        public decimal TotalAllSum => K45TaxSum.Value + C14Suma.Value + S23Suma.Value + V33Suma.Value;
+
+        /// <summary>
+        /// The minimum tax: the minimum rate times the k method's base.
+        /// </summary>
+        public decimal MinSum => Akcizas == null ? 0 : Akcizas.norma_min * K42MaxPagrindas.Value;
+
+        /// <summary>
+        /// Takes the excise tariff of the additional code.
+        /// </summary>
+        public void LoadAkcizasDefaults()
+        {
+            akcizai3 akcizas;
+            if (AdditionalCode != null && Akcizai3List.TryGetValue(AdditionalCode, out akcizas))
+                Akcizas = akcizas;
+        }
+
+        /// <summary>
+        /// A manual tax row made from a taxes row of a goods item.
+        /// </summary>
+        public static ManualTaxItem FromTaxItem(TaxesItem source)
+        {
+            var result = new ManualTaxItem(source.Parent);
+            result.ManualTax = source.ManualTax;
+            result.TaxCode.Value = source.TaxCode.Value;
+            result.EilNr.Value = source.EilNr.Value;
+            result.MTipas.Value = source.MTipas.Value;
+            result.MBudas.Value = source.MBudas.Value;
+            result.Mokest.Value = source.Mokest.Value;
+            result.MNorma.Value = source.MNorma.Value;
+            result.MPagr.Value = source.MPagr.Value;
+            result.MSuma.Value = source.MSuma.Value;
+            result.MPagrNo.Value = source.MPagrNo.Value;
+            result.OriginalTaxNorma.Value = source.MNorma.Value;
+            result.OriginalTaxPagrindas.Value = source.MPagr.Value;
+            result.OriginalTaxSum.Value = source.MSuma.Value;
+            result.SourceList = source.Good?.Taxes;
+            return result;
+        }
+
+        /// <summary>
+        /// A taxes row with this row's values.
+        /// </summary>
+        public TaxesItem CloneAsTaxesItem()
+        {
+            var result = new TaxesItem(Parent);
+            result.ManualTax = ManualTax;
+            result.TaxCode.Value = TaxCode.Value;
+            result.EilNr.Value = EilNr.Value;
+            result.MTipas.Value = MTipas.Value;
+            result.MBudas.Value = MBudas.Value;
+            result.Mokest.Value = Mokest.Value;
+            result.MNorma.Value = MNorma.Value;
+            result.MPagr.Value = MPagr.Value;
+            result.MSuma.Value = MSuma.Value;
+            result.MPagrNo.Value = MPagrNo.Value;
+            return result;
+        }
+    }
+}

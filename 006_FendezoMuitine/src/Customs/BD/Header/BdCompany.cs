@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Customs.BD.Header
+{
+    public class BdCompany
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Fendezo.Muitine.Customs.BD.Header
+{
+    public class IsvezimoDokumentaiUiModelListDescriptor
+    {
+        public bool CanCreateNewRecord { get; set; }
+
+        public bool CanDeleteRows { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Fendezo.Muitine.Customs.Bd
+{
+    public enum ImportDataType
+    {
+        Archive,
+        Emv,
+        None,
+        Parameters,
+        User
+    }
+}

@@ -1,0 +1,8 @@
+namespace Fendezo.Muitine.Customs.Bd.MIF
+{
+    public enum MIFMode
+    {
+        Normal,
+        AfterSave
+    }
+}

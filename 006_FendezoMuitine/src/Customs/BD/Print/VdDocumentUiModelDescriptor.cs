@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Customs.Bd.Print
+{
+    public class VdDocumentUiModelDescriptor
+    {
+    }
+}

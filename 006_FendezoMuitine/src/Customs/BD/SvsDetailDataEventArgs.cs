@@ -1,0 +1,7 @@
+namespace Fendezo.Muitine.Customs.BD
+{
+    public class SvsDetailDataEventArgs
+    {
+        public bool Cancel { get; set; }
+    }
+}

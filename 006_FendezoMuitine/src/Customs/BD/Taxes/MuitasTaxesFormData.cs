@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Customs.BD.Taxes
+{
+    public class MuitasTaxesFormData
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Fendezo.Muitine.Customs.BD.Taxes
+{
+    public static class TaxesTableExtension
+    {
+        public static string ToString(TaxesTable table)
+        {
+            return table.ToString();
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Customs.BD.TemporaryData
+{
+    public class D44EK224417UiModelDescriptor
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Customs.Bd
+{
+    public class TransitGoodsList
+    {
+    }
+}

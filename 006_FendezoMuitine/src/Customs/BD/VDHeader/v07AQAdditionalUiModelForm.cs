@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Customs.BD.VDHeader
+{
+    public class v07AQAdditionalUiModelForm
+    {
+    }
+}

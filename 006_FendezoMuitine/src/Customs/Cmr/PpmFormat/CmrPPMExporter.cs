@@ -1,0 +1,8 @@
+using Fendezo.Muitine.Customs;
+
+namespace Fendezo.Muitine.Customs.Cmr.PpmFormat
+{
+    public class CmrPPMExporter : PPMExporter
+    {
+    }
+}

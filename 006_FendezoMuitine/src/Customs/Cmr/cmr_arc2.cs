@@ -1,0 +1,8 @@
+using Fendezo.Muitine.Core.Orm;
+
+namespace Fendezo.Muitine.Customs.Cmr
+{
+    public class cmr_arc2 : OrmEntityRow
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Customs.EUR1
+{
+    public class Eur1Good
+    {
+    }
+}

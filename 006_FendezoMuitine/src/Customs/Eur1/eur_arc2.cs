@@ -1,0 +1,8 @@
+using Fendezo.Muitine.Core.Orm;
+
+namespace Fendezo.Muitine.Customs.EUR1
+{
+    public class eur_arc2 : OrmEntityRow
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Customs
+{
+    public class GoodBase
+    {
+    }
+}

@@ -1,0 +1,30 @@
+namespace Fendezo.Muitine.Customs.Messages
+{
+    public enum CustomsMessageNumber
+    {
+        EKNManifestRequestPack0000,
+        IE118,
+        IE313,
+        IE552,
+        IE59,
+        IE904,
+        InternalError,
+        Message03,
+        Message05,
+        Message07,
+        MsgH07,
+        MsgH47,
+        MsgH83,
+        _1,
+        _2,
+        _5,
+        _18,
+        _19,
+        _22,
+        _25,
+        _70,
+        _72,
+        _88,
+        _100
+    }
+}

@@ -1,0 +1,7 @@
+namespace Fendezo.Muitine.Customs.Messages
+{
+    public class IMDAS547MessageCreator
+    {
+        public bool IsError { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Customs
+{
+    public static class MuitineFieldDescriptor
+    {
+    }
+}

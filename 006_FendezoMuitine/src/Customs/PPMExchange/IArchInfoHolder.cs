@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Customs.PPMExchange
+{
+    public interface IArchInfoHolder
+    {
+    }
+}

@@ -1,0 +1,13 @@
+namespace Fendezo.Muitine.Customs
+{
+    public enum PPMExporterMode
+    {
+        Check,
+        DeleteFromPpm,
+        ExportProject,
+        ExportToPpm,
+        Head,
+        ImportFromPpm,
+        PPMSend
+    }
+}

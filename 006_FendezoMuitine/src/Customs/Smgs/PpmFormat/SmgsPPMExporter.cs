@@ -1,0 +1,8 @@
+using Fendezo.Muitine.Customs;
+
+namespace Fendezo.Muitine.Customs.Smgs.PpmFormat
+{
+    public class SmgsPPMExporter : PPMExporter
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Fendezo.Muitine.Customs;
+
+namespace Fendezo.Muitine.Customs.Tir.PpmFormat
+{
+    public class TirPPMExporter : PPMExporter
+    {
+    }
+}

@@ -1,0 +1,60 @@
+using Fendezo.Muitine.Core.Document;
+
+namespace Fendezo.Muitine.Customs.Tir
+{
+    public class T12Group : DocumentGroup
+    {
+        public T12Group() : this(null)
+        {
+        }
+
+        public T12Group(IDocument parent) : base(parent)
+        {
+            ConfigurateTabStop = new DocumentItem<string>(this, nameof(ConfigurateTabStop));
+            T12M1 = new DocumentItem<string>(this, nameof(T12M1));
+            T12M12 = new DocumentItem<string>(this, nameof(T12M12));
+            T12M2 = new DocumentItem<string>(this, nameof(T12M2));
+            T12M22 = new DocumentItem<string>(this, nameof(T12M22));
+            T12M3 = new DocumentItem<string>(this, nameof(T12M3));
+            T12M32 = new DocumentItem<string>(this, nameof(T12M32));
+            T12PS = new DocumentItem<string>(this, nameof(T12PS));
+            T12V1 = new DocumentItem<int>(this, nameof(T12V1));
+            T12V12 = new DocumentItem<string>(this, nameof(T12V12));
+            T12V2 = new DocumentItem<int>(this, nameof(T12V2));
+            T12V22 = new DocumentItem<string>(this, nameof(T12V22));
+            T12V3 = new DocumentItem<int>(this, nameof(T12V3));
+            T12V32 = new DocumentItem<string>(this, nameof(T12V32));
+            T12VB = new DocumentItem<int>(this, nameof(T12VB));
+        }
+
+        public DocumentItem<string> ConfigurateTabStop { get; }
+
+        public DocumentItem<string> T12M1 { get; }
+
+        public DocumentItem<string> T12M12 { get; }
+
+        public DocumentItem<string> T12M2 { get; }
+
+        public DocumentItem<string> T12M22 { get; }
+
+        public DocumentItem<string> T12M3 { get; }
+
+        public DocumentItem<string> T12M32 { get; }
+
+        public DocumentItem<string> T12PS { get; }
+
+        public DocumentItem<int> T12V1 { get; }
+
+        public DocumentItem<string> T12V12 { get; }
+
+        public DocumentItem<int> T12V2 { get; }
+
+        public DocumentItem<string> T12V22 { get; }
+
+        public DocumentItem<int> T12V3 { get; }
+
+        public DocumentItem<string> T12V32 { get; }
+
+        public DocumentItem<int> T12VB { get; }
+    }
+}

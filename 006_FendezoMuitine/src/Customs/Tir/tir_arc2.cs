@@ -1,0 +1,8 @@
+using Fendezo.Muitine.Core.Orm;
+
+namespace Fendezo.Muitine.Customs.Tir
+{
+    public class tir_arc2 : OrmEntityRow
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Customs.Vd.Bis
+{
+    public class VdBisMap
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Fendezo.Muitine.Dtar
+{
+    public class DtarDetailUiModelController
+    {
+        public bool IsEditMode { get; set; }
+    }
+}

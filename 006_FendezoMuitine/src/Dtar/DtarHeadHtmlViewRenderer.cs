@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Dtar
+{
+    public class DtarHeadHtmlViewRenderer
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Emv.Messages
+{
+    public class MdasCertificateUiModelPicker
+    {
+    }
+}

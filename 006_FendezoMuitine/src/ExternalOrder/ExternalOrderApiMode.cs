@@ -1,0 +1,12 @@
+namespace Fendezo.Muitine.ExternalOrder
+{
+    public enum ExternalOrderApiMode
+    {
+        CCaa,
+        Cloud,
+        Edeclare,
+        Rest,
+        Soap,
+        TimberstarApi
+    }
+}

@@ -1,0 +1,11 @@
+namespace Fendezo.Klevas.Core.Application
+{
+    public enum DataTaskMessageKind
+    {
+        Header,
+        Begin,
+        Message,
+        End,
+        Exception
+    }
+}

@@ -1,0 +1,17 @@
+namespace Fendezo.Klevas.Core.Controls
+{
+	/// <summary>
+	/// Where the rows of a list are exported to.
+	/// </summary>
+	public enum GridExportType
+	{
+		Print,
+		Printer,
+		WebKitPrint,
+		Excel,
+		ExcelFile,
+		Pdf,
+		PDF,
+		PRN
+	}
+}

@@ -1,0 +1,9 @@
+namespace Fendezo.Klevas.Core.Controls
+{
+	/// <summary>
+	/// A bindable control the user types into.
+	/// </summary>
+	public interface IUiBindableEditControl : IUiBindableControl
+	{
+	}
+}

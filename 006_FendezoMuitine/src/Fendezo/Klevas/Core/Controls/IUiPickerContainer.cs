@@ -1,0 +1,9 @@
+namespace Fendezo.Klevas.Core.Controls
+{
+	/// <summary>
+	/// A container holding a picker.
+	/// </summary>
+	public interface IUiPickerContainer : IUiContainer
+	{
+	}
+}

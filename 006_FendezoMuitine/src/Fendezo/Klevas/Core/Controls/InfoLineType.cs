@@ -1,0 +1,9 @@
+namespace Fendezo.Klevas.Core.Controls
+{
+	public enum InfoLineType
+	{
+		Info,
+		Warning,
+		Link
+	}
+}

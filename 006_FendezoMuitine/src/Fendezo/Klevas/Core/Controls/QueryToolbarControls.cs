@@ -1,0 +1,63 @@
+namespace Fendezo.Klevas.Core.Controls
+{
+	/// <summary>
+	/// The buttons and fields a list's header toolbar shows.
+	/// </summary>
+	[System.Flags]
+	public enum QueryToolbarControls : long
+	{
+		None = 0,
+		Caption = 1L << 0,
+		New = 1L << 1,
+		Add = 1L << 2,
+		AddData = 1L << 3,
+		Plus = 1L << 4,
+		Edit = 1L << 5,
+		Delete = 1L << 6,
+		DeleteButton = 1L << 7,
+		Clone = 1L << 8,
+		Copy = 1L << 9,
+		Save = 1L << 10,
+		Print = 1L << 11,
+		ReportButton = 1L << 12,
+		Refresh = 1L << 13,
+		Reload = 1L << 14,
+		ReReadDataButton = 1L << 15,
+		Find = 1L << 16,
+		Search = 1L << 17,
+		SearchButton = 1L << 18,
+		HasFind = 1L << 19,
+		QueryText = 1L << 20,
+		QuickFilter = 1L << 21,
+		Filter = 1L << 22,
+		ComplexFilter = 1L << 23,
+		ConditionSelector = 1L << 24,
+		ClearQueryButton = 1L << 25,
+		QueryClear = 1L << 26,
+		QueryMenu = 1L << 27,
+		ConfigButton = 1L << 28,
+		ShowViewButton = 1L << 29,
+		ChooseButton = 1L << 30,
+		HasChoose = 1L << 31,
+		HasClose = 1L << 32,
+		HasNew = 1L << 33,
+		HasRefresh = 1L << 34,
+		ActionsButton = 1L << 35,
+		AdditionalButton = 1L << 36,
+		ExchangeButton = 1L << 37,
+		ChangeMode = 1L << 38,
+		Localization = 1L << 39,
+		MuitineDocumentEdit = 1L << 40,
+		SetSearchPanelButton = 1L << 41,
+		ShowAllOrOnlyLoadedPositions = 1L << 42,
+		ShowStatistics = 1L << 43,
+		ToolbarButtons = 1L << 44,
+		ToolbarLabel = 1L << 45,
+		ToolbarSelectAll = 1L << 46,
+		ToolbarSelectNone = 1L << 47,
+		EditPanelControls = 1L << 48,
+		UtilityPanelControls = 1L << 49,
+		AddEditDelete = New | Edit | Delete,
+		All = ~0L
+	}
+}

@@ -1,0 +1,11 @@
+namespace Fendezo.Klevas.Core.Controls
+{
+	/// <summary>
+	/// Button numbers returned by the warning boxes: the first button is 1.
+	/// </summary>
+	public static class UiButtonId
+	{
+		public const int Yes = 1;
+		public const int No = 2;
+	}
+}

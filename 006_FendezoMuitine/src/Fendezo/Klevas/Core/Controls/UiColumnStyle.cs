@@ -1,0 +1,9 @@
+namespace Fendezo.Klevas.Core.Controls
+{
+	public enum UiColumnStyle
+	{
+		AutoSize,
+		Absolute,
+		Percent
+	}
+}

@@ -1,0 +1,8 @@
+namespace Fendezo.Klevas.Core.Controls
+{
+	public enum UiFlatStyle
+	{
+		Standard,
+		NoBorders
+	}
+}

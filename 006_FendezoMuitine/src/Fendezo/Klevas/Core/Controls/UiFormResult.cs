@@ -1,0 +1,11 @@
+namespace Fendezo.Klevas.Core.Controls
+{
+	/// <summary>
+	/// Results of UiSystem.ShowDialog: 1 when the form was accepted, 2 when it was cancelled.
+	/// </summary>
+	public static class UiFormResult
+	{
+		public const int OK = 1;
+		public const int Cancel = 2;
+	}
+}

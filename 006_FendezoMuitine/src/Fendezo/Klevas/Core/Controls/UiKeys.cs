@@ -1,0 +1,72 @@
+using System;
+
+namespace Fendezo.Klevas.Core.Controls
+{
+	/// <summary>
+	/// Key codes and modifiers; the values are those of System.Windows.Forms.Keys.
+	/// </summary>
+	[Flags]
+	public enum UiKeys
+	{
+		None = 0,
+		Back = 8,
+		Tab = 9,
+		Enter = 13,
+		Return = 13,
+		Escape = 27,
+		Space = 32,
+		PageUp = 33,
+		PageDown = 34,
+		End = 35,
+		Home = 36,
+		Left = 37,
+		Up = 38,
+		Right = 39,
+		Down = 40,
+		Insert = 45,
+		Delete = 46,
+		A = 65,
+		B = 66,
+		C = 67,
+		D = 68,
+		E = 69,
+		F = 70,
+		G = 71,
+		H = 72,
+		I = 73,
+		J = 74,
+		K = 75,
+		L = 76,
+		M = 77,
+		N = 78,
+		O = 79,
+		P = 80,
+		Q = 81,
+		R = 82,
+		S = 83,
+		T = 84,
+		U = 85,
+		V = 86,
+		W = 87,
+		X = 88,
+		Y = 89,
+		Z = 90,
+		F1 = 112,
+		F2 = 113,
+		F3 = 114,
+		F4 = 115,
+		F5 = 116,
+		F6 = 117,
+		F7 = 118,
+		F8 = 119,
+		F9 = 120,
+		F10 = 121,
+		F11 = 122,
+		F12 = 123,
+		KeyCode = 65535,
+		Shift = 0x10000,
+		Control = 0x20000,
+		Alt = 0x40000,
+		Modifiers = -65536
+	}
+}

@@ -1,0 +1,15 @@
+namespace Fendezo.Klevas.Core.Controls
+{
+	public enum UiMessageBoxIcon
+	{
+		None,
+		Warning,
+		Question,
+		Information,
+		Exclamation,
+		Hand,
+		Error,
+		Critical,
+		Stop
+	}
+}

@@ -1,0 +1,10 @@
+namespace Fendezo.Klevas.Core.Controls
+{
+	public enum UiRibbonButtonStyle
+	{
+		Normal,
+		Dropdown,
+		DropDownToolbarButton,
+		DropDown
+	}
+}

@@ -1,0 +1,9 @@
+namespace Fendezo.Klevas.Core.Menu
+{
+    public enum MenuItemType
+    {
+        Bar,
+        Command,
+        Separator
+    }
+}

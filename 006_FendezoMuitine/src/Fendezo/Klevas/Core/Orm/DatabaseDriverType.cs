@@ -1,0 +1,7 @@
+namespace Fendezo.Klevas.Core.Orm
+{
+    public enum DatabaseDriverType
+    {
+        Mysql = 0
+    }
+}

@@ -1,0 +1,4 @@
+namespace Fendezo.Klevas.Core.Orm
+{
+    public delegate void ItemEditDelegate(int index, object item);
+}

@@ -1,0 +1,65 @@
+using Fendezo.Klevas.Core.Controls;
+
+namespace Fendezo.Klevas.Core.Parameters
+{
+    /// <summary>
+    /// The parameters tree beside the selected page. Leaving a page writes its inputs back.
+    /// </summary>
+    public class ParametersUiModelListWithPreviewDescriptor : UiModelListWithPreviewDescriptor
+    {
+        private readonly ParametersModuleTree tree;
+        private IUiControl control;
+
+        public ParametersUiModelListWithPreviewDescriptor(ParametersModuleTree tree)
+        {
+            this.tree = tree;
+        }
+
+        /// <summary>
+        /// The page shown now; null when a group is selected.
+        /// </summary>
+        public ParametersPageDataCore ActivePage { get; private set; }
+
+        public override UiModelBaseListDescriptor GetListDescriptor()
+        {
+            return new ParametersTreeUiModelDescriptor(tree);
+        }
+
+        public override IUiControl GetControl()
+        {
+            if (control != null) return control;
+            control = base.GetControl();
+            ListDescriptor.GridContents.SelectedRowChanged += (sender, e) => ShowPage();
+            ShowPage();
+            return control;
+        }
+
+        /// <summary>
+        /// Writes the shown page's inputs back.
+        /// </summary>
+        public void SaveActivePage()
+        {
+            ActivePage?.Save();
+        }
+
+        private void ShowPage()
+        {
+            var page = ListDescriptor.GridContents.SelectedRow?.Data as ParametersPageDataCore;
+            if (page == ActivePage) return;
+
+            SaveActivePage();
+            ActivePage = page;
+
+            IUiContainer panel = PreviewContainer.Control;
+            panel.SuspendLayout();
+            panel.Clear();
+            if (page != null)
+            {
+                var pageControl = page.GetControl();
+                pageControl.UiDockStyle = UiDockStyle.DockFill;
+                panel.AddControl(pageControl);
+            }
+            panel.ResumeLayout();
+        }
+    }
+}

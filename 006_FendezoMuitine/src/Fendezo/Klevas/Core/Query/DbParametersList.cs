@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+using System.Data.Common;
+
+namespace Fendezo.Klevas.Core.Query
+{
+    public class DbParametersList : List<DbParameter>
+    {
+    }
+}

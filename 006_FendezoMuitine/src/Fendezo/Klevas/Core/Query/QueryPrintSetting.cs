@@ -1,0 +1,7 @@
+namespace Fendezo.Klevas.Core.Query
+{
+    public class QueryPrintSetting
+    {
+        public QueryPageOrientation PageOrientation { get; set; }
+    }
+}

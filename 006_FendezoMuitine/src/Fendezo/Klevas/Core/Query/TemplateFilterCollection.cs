@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+namespace Fendezo.Klevas.Core.Query
+{
+    public class TemplateFilterCollection : List<FilterExpression>
+    {
+    }
+}

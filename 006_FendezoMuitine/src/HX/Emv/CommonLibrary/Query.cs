@@ -1,0 +1,6 @@
+namespace HX.Emv.CommonLibrary
+{
+    public static class Query
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.IMdas.Document
+{
+    public class GoodsFriendlyNameUiModelController
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Fendezo.Klevas.Core.Controls;
+
+namespace Fendezo.Muitine.IMdas.Hx
+{
+    public class HxAlternativeEvidenceUiModelForm : UiModelForm
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.IMdas.Hx
+{
+    public class ManifestItemCustomsDataUiModelController
+    {
+    }
+}

@@ -1,0 +1,33 @@
+using Alranix.Muitine.Core.Application;
+using Fendezo.Klevas.Core.Parameters;
+using Fendezo.Muitine.Core;
+using Fendezo.Muitine.Core.Application;
+using muitine.server.Shared.Enums.CloudHasp;
+using System;
+using System.IO;
+
+namespace Fendezo.Muitine.IMdas.Module
+{
+    /// <summary>
+    /// IMDAS modulis.
+    /// </summary>
+    public class IMdasModule : ModuleEngine
+    {
+        public IMdasModule(MuitineEnvironment environment, MuitineModulesController modules) : base(environment, modules, "IMdas")
+        {
+            Factory = new IMdasModuleFactory(modules);
+        }
+
+        public override bool IsActive => IsLicensed(Signatures.IMdas);
+
+        /// <summary>
+        /// Folder of the messages exchanged with the IMDAS system.
+        /// </summary>
+        public string IMdasSystemDirectory => Path.Combine(MuitineEnvironment.UserDirectory, "IMDAS");
+
+        /// <summary>
+        /// Folder of the stylesheets that show the messages.
+        /// </summary>
+        public string XsltDirectory => Path.Combine(MuitineEnvironment.SystemDirectory, "xslt");
+    }
+}

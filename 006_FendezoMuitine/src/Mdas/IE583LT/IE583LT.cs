@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Mdas.IE583LT
+{
+    public class IE583LT
+    {
+    }
+}

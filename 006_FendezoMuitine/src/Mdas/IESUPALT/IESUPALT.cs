@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Mdas.IESUPALT
+{
+    public class IESUPALT
+    {
+    }
+}

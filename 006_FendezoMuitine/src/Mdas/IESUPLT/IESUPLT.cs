@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Mdas.IESUPLT
+{
+    public class IESUPLT
+    {
+    }
+}

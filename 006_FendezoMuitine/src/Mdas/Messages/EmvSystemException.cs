@@ -1,0 +1,8 @@
+using System;
+
+namespace Fendezo.Muitine.Mdas.Messages
+{
+    public class EmvSystemException : Exception
+    {
+    }
+}

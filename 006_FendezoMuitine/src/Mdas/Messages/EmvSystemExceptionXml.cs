@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Mdas.Messages
+{
+    public class EmvSystemExceptionXml
+    {
+    }
+}

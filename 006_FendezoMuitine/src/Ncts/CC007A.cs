@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Ncts
+{
+    public class CC007A
+    {
+    }
+}

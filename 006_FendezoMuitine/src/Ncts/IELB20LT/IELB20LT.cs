@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Ncts.IELB20LT
+{
+    public class IELB20LT
+    {
+    }
+}

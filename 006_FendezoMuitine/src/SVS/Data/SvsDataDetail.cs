@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.SVS.Data
+{
+    public class SvsDataDetail
+    {
+    }
+}

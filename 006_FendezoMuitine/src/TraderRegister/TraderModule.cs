@@ -1,0 +1,21 @@
+using Alranix.Muitine.Core.Application;
+using Fendezo.Klevas.Core.Parameters;
+using Fendezo.Muitine.Core;
+using Fendezo.Muitine.Core.Application;
+using muitine.server.Shared.Enums.CloudHasp;
+using System;
+
+namespace Fendezo.Muitine.TraderRegister
+{
+    /// <summary>
+    /// Įgaliotojo siuntėjo registro modulis.
+    /// </summary>
+    public class TraderModule : ModuleEngine
+    {
+        public TraderModule(MuitineEnvironment environment, MuitineModulesController modules) : base(environment, modules, "Trader")
+        {
+        }
+
+        public override bool IsActive => IsLicensed(Signatures.IgaliotoSiuntejoRegistras);
+    }
+}

@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Warehouse.Lists
+{
+    public class MsStorageDocumentQuery
+    {
+    }
+}

@@ -1,0 +1,77 @@
+using Fendezo.Klevas.Core.Controls;
+using Fendezo.Muitine.Basic.Classification;
+using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Core.Orm;
+using System;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace Fendezo.Muitine.Warehouse
+{
+    /// <summary>
+    /// A goods line brought into the warehouse, with what of it is left, reserved and still to
+    /// release.
+    /// </summary>
+    public class MsStorageDetail : MsDetail
+    {
+        public MsStorageDetail()
+        {
+            Balance = new StatisticsOfDetail(this, nameof(Balance));
+            Reserved = new StatisticsOfDetail(this, nameof(Reserved));
+            LeftToRelease = new StatisticsOfDetail(this, nameof(LeftToRelease));
+            StorageTermDateEnd = new DocumentItem<DateTime>(this, nameof(StorageTermDateEnd));
+        }
+
+        /// <summary>
+        /// Raised when the amount of a line with an additional unit changed, to ask for the
+        /// additional amount; Cancel keeps the amount the line had.
+        /// </summary>
+        public event Action<DataSourceEventArgs> AmountFormCaller;
+
+        /// <summary>
+        /// The head the line is edited under.
+        /// </summary>
+        [NotMapped]
+        public MsStorageHead Header
+        {
+            get { return HeadDocument as MsStorageHead; }
+            set { HeadDocument = value; }
+        }
+
+        public StatisticsOfDetail Balance { get; }
+
+        public StatisticsOfDetail Reserved { get; }
+
+        public StatisticsOfDetail LeftToRelease { get; }
+
+        public DocumentItem<DateTime> StorageTermDateEnd { get; }
+
+        /// <summary>
+        /// After the amount changed from previousAmount: a line with an additional unit asks for
+        /// its additional amount; when that is canceled the amount goes back.
+        /// </summary>
+        public void CheckAmount(decimal previousAmount)
+        {
+            if (Total.Amount.Value == previousAmount || string.IsNullOrEmpty(Total.AdditionalUnit.Value))
+                return;
+            var eventArgs = new DataSourceEventArgs(this);
+            AmountFormCaller?.Invoke(eventArgs);
+            if (eventArgs.Cancel)
+                Total.Amount.Value = previousAmount;
+        }
+
+        /// <summary>
+        /// A line without a currency takes the currency of its head.
+        /// </summary>
+        public void FillDefaultUnits()
+        {
+            if (string.IsNullOrEmpty(Total.Currency.Value) && Header != null)
+                Total.Currency.Value = Header.Currency.Value;
+        }
+
+        protected override MsHead ReadHead()
+        {
+            return new OrmEntityRow().GetRecordByIdentity<MsStorageHead>(MuitineApplication.Environment, HeadId);
+        }
+    }
+}

@@ -1,0 +1,75 @@
+using Fendezo.Klevas.Core.Orm;
+using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Core.Orm;
+using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Customs.Bd;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations.Schema;
+using System.Linq;
+
+namespace Fendezo.Muitine.Warehouse
+{
+    /// <summary>
+    /// A consignment brought into the warehouse.
+    /// </summary>
+    public class MsStorageHead : MsHead
+    {
+        public MsStorageHead()
+        {
+            CustomsMessageTime = new DocumentItem<DateTime>(this, nameof(CustomsMessageTime));
+            ExporterOfGoods = new WarehouseCompany(this, nameof(ExporterOfGoods));
+            Documents = new DocumentCollection<MsStorageDocuments>(this, nameof(Documents));
+        }
+
+        public string DocumentsText { get; set; }
+
+        public bool IsMadeSVSSoftware { get; set; }
+
+        public string OwnerName { get; set; }
+
+        public DateTime ConfirmDate { get; set; }
+
+        /// <summary>
+        /// When the customs were told of the consignment.
+        /// </summary>
+        public DocumentItem<DateTime> CustomsMessageTime { get; }
+
+        public WarehouseCompany ExporterOfGoods { get; }
+
+        /// <summary>
+        /// The documents the consignment came with.
+        /// </summary>
+        public DocumentCollection<MsStorageDocuments> Documents { get; }
+
+        /// <summary>
+        /// A new goods line of the consignment, numbered after the last one.
+        /// </summary>
+        public MsStorageDetail CreateNewDetailRecord()
+        {
+            var detail = OrmEntityRowCore.CreateRecordByIdentity<MsStorageDetail>(MuitineApplication.Environment, null);
+            detail.HeadId = Id;
+            detail.Header = this;
+            detail.OwnerCode = OwnerCode;
+            detail.SequenceNumber.Value = GetDetails().Select(item => item.SequenceNumber.Value).DefaultIfEmpty(0).Max() + 1;
+            return detail;
+        }
+
+        /// <summary>
+        /// The warning of the warehouse's guarantee, or null when there is none.
+        /// </summary>
+        public string GetGuaranteeAlert()
+        {
+            if (Warehouse == null || !Warehouse.IsGuaranteeCheck.Value)
+                return null;
+            return Warehouse.GetGuaranteeInfo().Warning;
+        }
+
+        protected override IEnumerable<MsDetail> GetDetails()
+        {
+            if (Id == 0 || MuitineApplication.Environment?.Database == null)
+                return Enumerable.Empty<MsDetail>();
+            return new OrmEntityRow().GetList<MsStorageDetail>(MuitineApplication.Environment, new Expression().Eq(nameof(MsDetail.HeadId), Id));
+        }
+    }
+}

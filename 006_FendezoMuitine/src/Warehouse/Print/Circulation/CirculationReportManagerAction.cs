@@ -1,0 +1,10 @@
+namespace Fendezo.Muitine.Warehouse.Print.Circulation
+{
+    public enum CirculationReportManagerAction
+    {
+        GenerateLeftoverExcelReport,
+        GenrateFullReport,
+        JoinMultipleTemplates,
+        OpenExcelFromReportArchive
+    }
+}

@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Warehouse.Print
+{
+    public class PMFconverter
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Warehouse.Runners
+{
+    public class StorageDetailTaxesCalculator
+    {
+    }
+}

@@ -1,0 +1,22 @@
+#!/bin/sh
+# Starts the main program with what it needs: MariaDB on 127.0.0.1 (database and user of
+# 002_Muitine/cfg/muitine.config.json) and the LAN server stand-in (stubs/MuitineLanServer) on 127.0.0.1:5000.
+# Without a display it runs under Xvfb. Build first: dotnet build Muitine.sln
+set -e
+cd "$(dirname "$0")"
+SUDO=""
+[ "$(id -u)" = 0 ] || SUDO=sudo
+$SUDO service mariadb start >/dev/null 2>&1 || true
+$SUDO mariadb -e "CREATE DATABASE IF NOT EXISTS muitine CHARACTER SET utf8mb4;
+  CREATE USER IF NOT EXISTS 'muitine'@'127.0.0.1' IDENTIFIED BY 'muitine';
+  CREATE USER IF NOT EXISTS 'muitine'@'localhost' IDENTIFIED BY 'muitine';
+  GRANT ALL ON muitine.* TO 'muitine'@'127.0.0.1'; GRANT ALL ON muitine.* TO 'muitine'@'localhost';"
+mono stubs/MuitineLanServer/bin/Debug/muitinelanserver.exe 5000 > /tmp/muitinelanserver.log 2>&1 &
+LAN=$!
+trap 'kill $LAN' EXIT
+export MONO_IOMAP=all
+if [ -n "$DISPLAY" ]; then
+  mono 002_Muitine/bin/Debug/muitine.exe "$@"
+else
+  xvfb-run -a mono 002_Muitine/bin/Debug/muitine.exe "$@"
+fi
