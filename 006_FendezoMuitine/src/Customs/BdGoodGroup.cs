@@ -14,7 +14,7 @@ namespace Fendezo.Muitine.Customs
         {
         }
 
-        public BDDocument Bd => Document as BDDocument;
+        public override BDDocument Bd => Document as BDDocument;
 
         /// <summary>
         /// The goods item this part belongs to: the first BDGood up the parent chain.

@@ -1,8 +1,25 @@
-using Fendezo.Muitine.Core.Orm;
+using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations.Schema;
 
 namespace Fendezo.Muitine.Dtar
 {
-    public class DtarDeclaration : OrmEntityRow
+    /// <summary>
+    /// A declaration of a DTAR shipment: the goods lines with the same declaration sequence.
+    /// </summary>
+    public class DtarDeclaration : DtarTable
     {
+        public string Id { get; set; }
+
+        public string HeadId { get; set; }
+
+        public int SequenceNumber { get; set; }
+
+        /// <summary>
+        /// Number (D07) of the declaration made for it.
+        /// </summary>
+        public string D07 { get; set; }
+
+        [NotMapped]
+        public List<DtarDetail> Details { get; } = new List<DtarDetail>();
     }
 }

@@ -1,9 +1,45 @@
-using Fendezo.Muitine.Core.Orm;
+using System.ComponentModel.DataAnnotations.Schema;
 
 namespace Fendezo.Muitine.Dtar
 {
+    /// <summary>
+    /// A goods line of a DTAR shipment; DeclarationSequence says which declaration it goes to.
+    /// </summary>
     public class DtarDetail : DtarTable
     {
+        public string Id { get; set; }
+
+        public string HeadId { get; set; }
+
+        public int SequenceNumber { get; set; }
+
+        public int DeclarationSequence { get; set; }
+
+        public string CommodityCode { get; set; }
+
+        public string Description { get; set; }
+
+        public decimal InvoiceValue { get; set; }
+
+        public string Currency { get; set; }
+
+        public decimal AdditionalAmount { get; set; }
+
+        public string AdditionalUnit { get; set; }
+
+        [NotMapped]
         public bool IsInteractiveMode { get; set; }
+
+        [NotMapped]
+        public DtarHead Header { get; set; }
+
+        [NotMapped]
+        public DtarDeclaration Declaration { get; set; }
+
+        /// <summary>
+        /// The link of the line to the goods item of the declaration made from it.
+        /// </summary>
+        [NotMapped]
+        public DtarBdMap BdMap { get; set; }
     }
 }

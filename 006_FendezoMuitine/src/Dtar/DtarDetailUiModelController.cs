@@ -1,7 +1,21 @@
+using Fendezo.Klevas.Core.Controls;
+using Fendezo.Klevas.Core.Orm;
+using Fendezo.Muitine.Core.Controls;
+
 namespace Fendezo.Muitine.Dtar
 {
-    public class DtarDetailUiModelController
+    /// <summary>
+    /// Controls of a DTAR goods line.
+    /// </summary>
+    public class DtarDetailUiModelController : MuitineUiModelController<DtarDetail>
     {
-        public bool IsEditMode { get; set; }
+        public DtarDetailUiModelController()
+        {
+        }
+
+        public DtarDetailUiModelController(Factory factory, IOrmDataRow dataSource)
+            : base(factory, dataSource)
+        {
+        }
     }
 }

@@ -3,6 +3,7 @@ using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Muitine.Basic.Kpn;
 using Fendezo.Muitine.Basic.UserDB;
+using Organizacijos = Fendezo.Muitine.Basic.UserDB.Organizacijos;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;

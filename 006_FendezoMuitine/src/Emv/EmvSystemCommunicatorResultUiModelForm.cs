@@ -1,4 +1,5 @@
 using Fendezo.Framework.Core.Application;
+using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Messages;
 using Fendezo.Muitine.Core.Support;
 using Fendezo.Muitine.Emv.Messages;

@@ -66,7 +66,7 @@ namespace Fendezo.Muitine.ExternalOrder
                 DocumentLocation = Core.Document.MuitineDocumentLocation.CustomsDocumentArchive,
                 Identity = externalOrderDocument.XmlData.Identity,
                 PmfFile = fileName,
-                Mode = Core.Orm.DocumentEngineMode.MDF
+                Mode = Klevas.Core.Orm.DocumentEngineMode.MDF
             };
 
             Core.Document.MuitineDocumentCollectionUiModelForm.OpenOrActivate(args);

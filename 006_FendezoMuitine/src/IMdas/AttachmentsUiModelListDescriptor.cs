@@ -1,3 +1,4 @@
+using Fendezo.Klevas;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.IMdas.Hx;
 using Fendezo.Framework.Resources;

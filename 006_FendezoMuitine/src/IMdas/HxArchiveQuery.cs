@@ -1,3 +1,4 @@
+using Fendezo.Klevas;
 using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.IMdas.Hx;
 using Fendezo.Muitine.Mdas.Messages;

@@ -1,9 +1,91 @@
+using System;
+using System.Linq;
+using System.Security.Cryptography.X509Certificates;
+using Fendezo.Klevas;
+using Fendezo.Klevas.Core.Application;
+using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Mdas.Messages;
+
 namespace Fendezo.Muitine.Mdas
 {
-    public class MdasCertificateChecker
+    /// <summary>
+    /// Checks or sets the certificate MDAS messages are signed with (MdasParameters.SignCert,
+    /// a thumbprint of the user's certificate store), as Mode says.
+    /// </summary>
+    public class MdasCertificateChecker : SimpleDataTaskRunner
     {
-        public bool IsError { get; set; }
+        public MdasCertificateChecker() : base(MuitineApplication.Environment, false)
+        {
+        }
 
-        public bool ThrowsException { get; set; }
+        public MdasCertificateCheckerMode Mode { get; set; }
+
+        /// <summary>
+        /// Shown to the user before the certificate is replaced.
+        /// </summary>
+        public string WarningText { get; set; }
+
+        /// <summary>
+        /// Thumbprint of the store certificate AttachByThumbprintFromStorage takes.
+        /// </summary>
+        public string ThumbprintToAttachFromStorage { get; set; }
+
+        protected override void RunAction()
+        {
+            switch (Mode)
+            {
+                case MdasCertificateCheckerMode.Check:
+                    Check();
+                    break;
+                case MdasCertificateCheckerMode.AttachByThumbprintFromStorage:
+                    Attach(ThumbprintToAttachFromStorage);
+                    break;
+                default:
+                    // Registering, importing and searching go through the MDAS service, whose
+                    // exchange is not part of the repository.
+                    throw new NotSupportedException(Lang.GetString("MdasCertificateServiceIsNotAvailable"));
+            }
+        }
+
+        private static X509Certificate2 FindInStore(string thumbprint)
+        {
+            var store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
+            store.Open(OpenFlags.ReadOnly);
+            try
+            {
+                return store.Certificates.Find(X509FindType.FindByThumbprint, thumbprint, false).Cast<X509Certificate2>().FirstOrDefault();
+            }
+            finally
+            {
+                store.Close();
+            }
+        }
+
+        /// <summary>
+        /// The signing certificate must be set, be in the store with its private key and be valid now.
+        /// </summary>
+        private void Check()
+        {
+            var parameters = new MdasParameters();
+            parameters.Initialize();
+            if (string.IsNullOrWhiteSpace(parameters.SignCert))
+                throw new InvalidOperationException(Lang.GetString("MdasSertifikatasNenurodytas"));
+            var certificate = FindInStore(parameters.SignCert);
+            if (certificate == null || !certificate.HasPrivateKey)
+                throw new InvalidOperationException(Lang.GetString("MdasSertifikatasNerastas"));
+            if (certificate.NotAfter < DateTime.Now || certificate.NotBefore > DateTime.Now)
+                throw new InvalidOperationException(Lang.GetString("MdasSertifikatasNegalioja"));
+        }
+
+        private void Attach(string thumbprint)
+        {
+            if (FindInStore(thumbprint) == null)
+                throw new InvalidOperationException(Lang.GetString("MdasSertifikatasNerastas"));
+            var parameters = new MdasParameters();
+            parameters.Initialize();
+            parameters.SignCert = thumbprint;
+            parameters.SaveParameters();
+            LogMessage(thumbprint);
+        }
     }
 }

@@ -15,6 +15,7 @@ using System.ComponentModel;
 using System.Data.Linq.Mapping;
 using Fendezo.Klevas.Core;
 using Fendezo.Muitine.Core.Application;
+using PasswordUiModelForm = Fendezo.Muitine.Core.Controls.PasswordUiModelForm;
 
 namespace Fendezo.Muitine.Mdas
 {

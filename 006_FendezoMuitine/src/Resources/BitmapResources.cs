@@ -136,6 +136,8 @@ namespace Fendezo.Muitine.Resources
 
         public static Bitmap EditDocument => Blank(16, 16);
 
+        public static Bitmap empty => Blank(16, 16);
+
         public static Bitmap ExportButton => Blank(16, 16);
 
         public static Bitmap ImportButton => Blank(16, 16);
@@ -218,7 +220,7 @@ namespace Fendezo.Muitine.Resources
 
         public static Bitmap book => Blank(16, 16);
 
-        public static Bitmap btarrow => Blank(16, 16);
+        public static Icon btarrow => BlankIcon();
 
         public static Bitmap codata => Blank(16, 16);
 
@@ -226,7 +228,7 @@ namespace Fendezo.Muitine.Resources
 
         public static Bitmap copy16 => Blank(16, 16);
 
-        public static Bitmap dnarrow => Blank(16, 16);
+        public static Icon dnarrow => BlankIcon();
 
         public static Icon emvartai => BlankIcon();
 
@@ -304,7 +306,7 @@ namespace Fendezo.Muitine.Resources
 
         public static Bitmap spellshw => Blank(16, 16);
 
-        public static Bitmap sum => Blank(16, 16);
+        public static Icon sum => BlankIcon();
 
         public static Bitmap table => Blank(16, 16);
 
@@ -316,9 +318,9 @@ namespace Fendezo.Muitine.Resources
 
         public static Bitmap tirdoc3 => Blank(780, 380);
 
-        public static Bitmap tparrow => Blank(16, 16);
+        public static Icon tparrow => BlankIcon();
 
-        public static Bitmap uparrow => Blank(16, 16);
+        public static Icon uparrow => BlankIcon();
 
         public static Bitmap users => Blank(16, 16);
 

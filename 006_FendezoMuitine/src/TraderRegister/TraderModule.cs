@@ -14,6 +14,7 @@ namespace Fendezo.Muitine.TraderRegister
     {
         public TraderModule(MuitineEnvironment environment, MuitineModulesController modules) : base(environment, modules, "Trader")
         {
+            Factory = new Basic.Classification.TraderRegisterModuleFactory(modules);
         }
 
         public override bool IsActive => IsLicensed(Signatures.IgaliotoSiuntejoRegistras);

@@ -17,7 +17,7 @@ namespace Fendezo.Muitine.Warehouse
 	public class CirculationPdfReportUiModelForm
 		: MuitineEditForm
 	{
-		public CirculationPdfReportUiModelForm() : base(dataSource: null)
+		public CirculationPdfReportUiModelForm() : base(null)
 		{
 			base.UiFormStyle = UiFormStyle.Window;
 		}

@@ -7,7 +7,9 @@ using Fendezo.Muitine.Core.Orm;
 using Fendezo.Muitine.Customs.Bd;
 using Fendezo.Muitine.Customs.BD.BdBisListForm;
 using System.ComponentModel.DataAnnotations.Schema;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 
 namespace Fendezo.Muitine.Warehouse
 {
@@ -102,6 +104,25 @@ namespace Fendezo.Muitine.Warehouse
         public DocumentItem<string> ControlRemarks { get; }
 
         protected abstract MsHead ReadHead();
+
+        /// <summary>
+        /// The line's own parts; the head and the stored line it points to are documents of
+        /// their own and are left out.
+        /// </summary>
+        public override IEnumerable<IDocument> GetChildren()
+        {
+            var linked = new[] { nameof(HeadDocument), nameof(MsStorageDetail.Header), nameof(MsReleaseDetail.Storage), nameof(Parent), nameof(Document) };
+            foreach (var property in GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            {
+                if (!typeof(IDocument).IsAssignableFrom(property.PropertyType) || property.GetIndexParameters().Length > 0
+                    || linked.Contains(property.Name))
+                    continue;
+                if (property.GetValue(this, null) is IDocument child && child != this)
+                    yield return child;
+            }
+            foreach (var part in Parts)
+                yield return part;
+        }
 
         /// <summary>
         /// Numbers the lines of the head 1, 2, ... in their present order (a line without a

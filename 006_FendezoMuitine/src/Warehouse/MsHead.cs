@@ -1,12 +1,15 @@
 using Fendezo.Klevas.Core.Controls;
+using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Basic.Classification.ValiutuKursai;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Orm;
+using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.Messages;
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 
 namespace Fendezo.Muitine.Warehouse
@@ -15,7 +18,7 @@ namespace Fendezo.Muitine.Warehouse
     /// The head of a warehouse consignment (storage or release): its warehouse, procedure,
     /// declaration and owner.
     /// </summary>
-    public abstract class MsHead : WarehouseTable
+    public abstract class MsHead : WarehouseTable, ISVSDataHolder
     {
         private WarehouseProcedure storageProcedure;
         private MsWarehouses warehouse;
@@ -37,6 +40,7 @@ namespace Fendezo.Muitine.Warehouse
             ProcedureRequested = new DocumentReferenceItem<string>(null, null, this, nameof(ProcedureRequested));
             PreviousProcedure = new DocumentReferenceItem<string>(null, null, this, nameof(PreviousProcedure));
             LastCorrectionTime = new DocumentItem<DateTime>(this, nameof(LastCorrectionTime));
+            GoodsCount.ValueChanged += (sender, e) => DetailsCountHasChanged?.Invoke(this, EventArgs.Empty);
         }
 
         /// <summary>
@@ -44,23 +48,33 @@ namespace Fendezo.Muitine.Warehouse
         /// </summary>
         public static string MultipleOwnersCaption => Klevas.Lang.GetString("VARIOUS");
 
+        /// <summary>
+        /// Colour of the lists' rows whose consignment is not confirmed (made) yet.
+        /// </summary>
+        public static Color NotConfirmedColor => Color.Red;
+
+        /// <summary>
+        /// Colour of the lists' rows whose goods are all released.
+        /// </summary>
+        public static Color ReleasedColor => Color.Green;
+
         public event EventHandler OnInitiateReferenceChange;
 
         public event EventHandler DetailsCountHasChanged;
 
         public event EventHandler StorageProcedureChanged;
 
-        public event Action<DataSourceEventArgs> ChooseHomeCompanyFormRequest;
-
         public event Action<DataSourceEventArgs> ShowHomeCompanyRequest;
-
-        public event Action<DataSourceEventArgs> ChooseForeignCompanyFormRequest;
 
         public event Action<DataSourceEventArgs> ChooseKpnCode8FormRequest;
 
         public event Action<DataSourceEventArgs> ChooseKpnCode10FormRequest;
 
         public event Action<DataSourceEventArgs> ChooseGoodsFormRequest;
+
+        public event Action<SvsHeadersDataEventArgs> SvsHeadersPickRequest;
+
+        public event Action<SvsDetailDataEventArgs> SvsLinesPickRequest;
 
         public int Id { get; set; }
 
@@ -75,6 +89,7 @@ namespace Fendezo.Muitine.Warehouse
 
         public CustomsDocumentKind DeclarationDocumentKind { get; set; }
 
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
         public WarehouseProcedure StorageProcedure
         {
             get { return storageProcedure; }
@@ -89,8 +104,18 @@ namespace Fendezo.Muitine.Warehouse
         }
 
         /// <summary>
+        /// StorageProcedure as its table keeps it.
+        /// </summary>
+        public int StorageProcedureCode
+        {
+            get { return (int)StorageProcedure; }
+            set { StorageProcedure = (WarehouseProcedure)value; }
+        }
+
+        /// <summary>
         /// The warehouse of the consignment; setting it takes its id and description.
         /// </summary>
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
         public MsWarehouses Warehouse
         {
             get
@@ -108,9 +133,10 @@ namespace Fendezo.Muitine.Warehouse
         }
 
         /// <summary>
-        /// Goods quantities of a consignment under procedure 42 are kept in kilograms.
+        /// The goods quantities of the consignment are kept in kilograms (the unit is locked).
         /// </summary>
-        public bool UnitsMustBeKilograms => StorageProcedure == WarehouseProcedure.Procedure42;
+        [System.ComponentModel.DataAnnotations.Schema.NotMapped]
+        public bool UnitsMustBeKilograms { get; set; }
 
         public DocumentItem<string> DeclarationMrn { get; }
 
@@ -148,11 +174,38 @@ namespace Fendezo.Muitine.Warehouse
         protected abstract IEnumerable<MsDetail> GetDetails();
 
         /// <summary>
+        /// Reads the head as WarehouseTable does and counts its goods lines.
+        /// </summary>
+        protected override bool LoadData(MuitineDocumentEditArgs editArgs)
+        {
+            if (!base.LoadData(editArgs))
+                return false;
+            GoodsCount.Value = GetDetails().Count();
+            return true;
+        }
+
+        /// <summary>
         /// Lets the user type another number for the consignment.
         /// </summary>
         public void InitiateReferenceChange(object sender)
         {
             OnInitiateReferenceChange?.Invoke(sender ?? this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Asks the forms for the 8 digit goods code picker.
+        /// </summary>
+        public void ChooseKpnCode8(DataSourceEventArgs eventArgs)
+        {
+            ChooseKpnCode8FormRequest?.Invoke(eventArgs);
+        }
+
+        /// <summary>
+        /// Asks the forms for the 10 digit goods code picker.
+        /// </summary>
+        public void ChooseKpnCode10(DataSourceEventArgs eventArgs)
+        {
+            ChooseKpnCode10FormRequest?.Invoke(eventArgs);
         }
 
         /// <summary>

@@ -6,6 +6,7 @@ using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Basic.Kpn;
 using Fendezo.Muitine.Basic.UserDB;
+using Organizacijos = Fendezo.Muitine.Basic.UserDB.Organizacijos;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Mdas.Messages;

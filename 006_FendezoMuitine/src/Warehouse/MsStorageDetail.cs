@@ -3,7 +3,9 @@ using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Orm;
+using Fendezo.Klevas.Core.Orm;
 using System;
+using System.Linq;
 using System.ComponentModel.DataAnnotations.Schema;
 
 namespace Fendezo.Muitine.Warehouse
@@ -67,6 +69,24 @@ namespace Fendezo.Muitine.Warehouse
         {
             if (string.IsNullOrEmpty(Total.Currency.Value) && Header != null)
                 Total.Currency.Value = Header.Currency.Value;
+        }
+
+        /// <summary>
+        /// Some confirmed consignment in temporary storage holds goods whose storage term has
+        /// ended.
+        /// </summary>
+        public static bool IsTemporaryStoragePeriodEndedForAtLeastOneGood()
+        {
+            var environment = MuitineApplication.Environment;
+            if (environment?.Database == null || environment.WarehouseModule?.IsActive != true)
+                return false;
+            var today = DateTime.Today;
+            return new OrmEntityRow().GetList<Storage>(environment,
+                    new Expression().Eq(nameof(MsHead.StorageProcedureCode), (int)WarehouseProcedure.TemporaryStorage))
+                .Where(head => head.IsConfirmed.Value)
+                .SelectMany(head => head.Details)
+                .Any(detail => detail.Balance.Amount.Value > 0 && detail.StorageTermDateEnd.Value != DateTime.MinValue
+                    && detail.StorageTermDateEnd.Value.Date < today);
         }
 
         protected override MsHead ReadHead()

@@ -13,6 +13,7 @@ using Fendezo.Muitine.Core.Reports;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.Bd;
 using Fendezo.Muitine.Resources;
+using Fendezo.Muitine.Warehouse.UIModelDescriptors.Storages;
 using System;
 using System.Windows.Forms;
 using System.Collections.Generic;

@@ -16,7 +16,7 @@ namespace Fendezo.Muitine.Warehouse
     {
         public WarehouseModule(MuitineEnvironment environment, MuitineModulesController modules) : base(environment, modules, "Warehouse")
         {
-            Factory = new Fendezo.Muitine.TraderRegister.WarehouseModuleFactory(modules);
+            base.Factory = new Fendezo.Muitine.TraderRegister.WarehouseModuleFactory(modules);
             _L311IsMSPK = Parameter(nameof(_L311IsMSPK), 0);
             _LSsameAsWhOwner = Parameter(nameof(_LSsameAsWhOwner), false);
             _MS_ProcDefault = Parameter(nameof(_MS_ProcDefault), 0);
@@ -66,6 +66,11 @@ namespace Fendezo.Muitine.Warehouse
         public ParameterEngineCore<bool> RESTRICTION_CONTROL_ACTIVE { get; }
         public ParameterEngineCore<bool> TERM_CONTROL_ACTIVE { get; }
         public ParameterEngineCore<int> WARN_BEFORE_TERM_ENDS_DAYS { get; }
+
+        /// <summary>
+        /// The warehouse module's commands.
+        /// </summary>
+        public new Fendezo.Muitine.TraderRegister.WarehouseModuleFactory Factory => (Fendezo.Muitine.TraderRegister.WarehouseModuleFactory)base.Factory;
 
         private MsWarehouses currentWarehouse;
         private bool isCurrentWarehouseLoaded;

@@ -2,6 +2,7 @@ using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.Bd;
 using Fendezo.Muitine.Customs.BD;
+using System.Linq;
 using System.Threading.Tasks;
 
 namespace Fendezo.Muitine.Warehouse
@@ -40,9 +41,25 @@ namespace Fendezo.Muitine.Warehouse
         /// </summary>
         public void Reload()
         {
-            var row = LoadFromDatabaseClean(mode);
+            var row = LoadFromDatabaseClean(mode) as WarehouseTable;
             if (row != null)
-                FillFrom(row);
+                FillFrom(row, true);
+        }
+
+        /// <summary>
+        /// Copies the values of source (a copy of the row that was edited); with
+        /// withDocumentItems also the values of its document items.
+        /// </summary>
+        public void FillFrom(WarehouseTable source, bool withDocumentItems)
+        {
+            FillFrom(source);
+            if (!withDocumentItems || source == null)
+                return;
+            var items = GetDocumentItems().ToList();
+            var values = source.GetDocumentItems().ToList();
+            for (int index = 0; index < items.Count && index < values.Count; index++)
+                if (items[index].GetType() == values[index].GetType())
+                    items[index].ValueObject = values[index].ValueObject;
         }
 
         /// <summary>
@@ -61,11 +78,11 @@ namespace Fendezo.Muitine.Warehouse
             }
             var database = Core.Application.MuitineApplication.Environment.Database;
             var table = database.GetTable(GetType());
-            var key = table.IdentityField ?? System.Linq.Enumerable.FirstOrDefault(table.KeyFields);
-            var row = (OrmEntityRowCore)System.Linq.Enumerable.FirstOrDefault(database.Select(GetType(), new Expression().Eq(key.Name, editArgs.Identity), 1));
+            var key = table.IdentityField ?? table.KeyFields.First();
+            var row = database.Select(GetType(), new Expression().Eq(key.Name, editArgs.Identity), 1).FirstOrDefault() as WarehouseTable;
             if (row == null)
                 return false;
-            FillFrom(row);
+            FillFrom(row, true);
             EnvironmentCore = Core.Application.MuitineApplication.Environment;
             IsNew = false;
             mode = editArgs.Mode;

@@ -4,5 +4,6 @@ namespace Fendezo.Muitine.Basic.Classification
 {
     public class ApsPPMExporter : PPMExporter
     {
+        public override System.Type HeadDocumentType => typeof(Fendezo.Muitine.Customs.APS.ApsDocument);
     }
 }

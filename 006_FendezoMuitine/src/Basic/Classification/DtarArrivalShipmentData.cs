@@ -1,6 +1,12 @@
+using Fendezo.Muitine.Core.Orm;
+
 namespace Fendezo.Muitine.Basic.Classification
 {
-    public class DtarArrivalShipmentData
+    /// <summary>
+    /// The shipment whose arrival is being registered, as the user confirms it.
+    /// </summary>
+    public class DtarArrivalShipmentData : OrmEntityRow
     {
+        public string ReferenceUCR { get; set; }
     }
 }

@@ -1,6 +1,12 @@
+using System;
+
 namespace Fendezo.Muitine.Basic.Classification
 {
-    public class ExternalOrderException
+    public class ExternalOrderException : Exception
     {
+        public ExternalOrderException(string message)
+            : base(message)
+        {
+        }
     }
 }

@@ -1,6 +1,16 @@
+using Fendezo.Muitine.Customs.BD;
+using System;
+
 namespace Fendezo.Muitine.Basic.Classification
 {
-    public class ISVSDataHolder
+    /// <summary>
+    /// A document that takes its goods from SVS data: it asks the forms to let the user pick SVS
+    /// documents or lines.
+    /// </summary>
+    public interface ISVSDataHolder
     {
+        event Action<SvsHeadersDataEventArgs> SvsHeadersPickRequest;
+
+        event Action<SvsDetailDataEventArgs> SvsLinesPickRequest;
     }
 }

@@ -2,7 +2,7 @@ namespace Fendezo.Muitine.Basic.Classification
 {
     public enum WarehouseRestrictionType
     {
-        ForbiddenItem,
-        StoragePeriod
+        ForbiddenItem = 1,
+        StoragePeriod = 2
     }
 }

@@ -4,10 +4,12 @@ using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Menu;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Archive;
+using Fendezo.Muitine.Core.Messages;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 
 namespace Fendezo.Muitine.Core.Application
 {
@@ -144,6 +146,41 @@ namespace Fendezo.Muitine.Core.Application
         {
             var form = GetActiveUiModelForm() as MuitineDocumentCollectionUiModelForm;
             form?.UiDispatcher?.TriggerActionByName(actionName);
+        }
+    
+        /// <summary>
+        /// Runs the EMV gateway (send, read, save, ... as mode says) in the progress window, then
+        /// announces the result as a TraderLog data change so the open lists and documents
+        /// refresh; with logInfoControl a failed run shows its log.
+        /// </summary>
+        public Task RunEmvSystemCommunicatorTask(EmvSystemCommunicatorCaller caller, TraderApplicationMode mode, object source = null,
+            Type targetType = null, TraderMessagesFilter filterMessages = null, string fileName = null, object additionalData = null,
+            bool logInfoControl = false, MuitineDocumentType documentType = default)
+        {
+            var runner = new EmvSystemCommunicator
+            {
+                Caller = caller,
+                Mode = mode,
+                Source = source,
+                TargetType = targetType,
+                Filter = filterMessages,
+                FileName = fileName,
+                AdditionalData = additionalData,
+                DocumentType = documentType
+            };
+            runner.AttachUiEvents();
+            UiSystem.RunDataTaskForm(new DataTaskEventArgs(Lang.GetString("AtnaujintiPranesimuBukle"), runner), true);
+            MuitineApplication.Environment.RegisterDataChange(new DataChangeEventArgs(typeof(Mdas.Messages.TraderLog), null, runner.Result));
+            if (logInfoControl && runner.Result.IsError)
+            {
+                UiSystem.ShowDialog(() =>
+                {
+                    var form = new Emv.EmvSystemCommunicatorResultUiModelForm(runner.Result);
+                    form.Initialize(UiSystem.Instance.Factory);
+                    return form.GetControl() as IUiForm;
+                });
+            }
+            return Task.CompletedTask;
         }
     }
 }

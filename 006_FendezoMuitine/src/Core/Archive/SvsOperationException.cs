@@ -1,6 +1,15 @@
+using System;
+
 namespace Fendezo.Muitine.Core.Archive
 {
-    public class SvsOperationException
+    /// <summary>
+    /// An SVS operation cannot be done (wrong document, already sent, no SVS warehouse).
+    /// </summary>
+    public class SvsOperationException : Exception
     {
+        public SvsOperationException(string message)
+            : base(message)
+        {
+        }
     }
 }

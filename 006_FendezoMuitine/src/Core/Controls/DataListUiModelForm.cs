@@ -31,6 +31,11 @@ namespace Fendezo.Muitine.Core.Controls
 
         protected UiModelBaseListDescriptor ListDescriptor { get => descriptor; }
 
+        /// <summary>
+        /// The form is opened to choose a record from the list.
+        /// </summary>
+        public bool IsChooseMode { get; set; }
+
         public override IUiControl GetControl()
         {
             var form = base.GetControl() as IUiForm;

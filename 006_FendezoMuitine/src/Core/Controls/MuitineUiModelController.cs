@@ -502,7 +502,7 @@ namespace Fendezo.Muitine.Core.Controls
             return button;
         }
 
-        public IUiControl GetLink(string caption, Action action, int fontSize = 0)
+        public IUiControl GetLink(string caption, Action action, float fontSize = 0)
         {
             var link = Factory.UserInterface.Buttons.Link;
             link.Text = caption;
@@ -615,6 +615,14 @@ namespace Fendezo.Muitine.Core.Controls
         }
 
         /// <summary>
+        /// A control without a caption: control edits the value, clone is what the form shows.
+        /// </summary>
+        public UiModelControl GetControl(string name, IUiBindableControl control, IUiBindableControl clone)
+        {
+            return GetControl(name, null, control, clone ?? control);
+        }
+
+        /// <summary>
         /// A captioned control bound to the member fieldName of the controller's row.
         /// </summary>
         public virtual UiModelControl GetModelControl(string fieldName, Func<IUiBindableControl> controlGetter, int width, int height = 0, bool showCaption = true, bool hideCaption = true)
@@ -660,6 +668,22 @@ namespace Fendezo.Muitine.Core.Controls
                     result.MaxLength = result.Control.Width / charWidth;
             }
             return result;
+        }
+
+        /// <summary>
+        /// The caption of the member fieldName (its text key) as a label.
+        /// </summary>
+        public IUiControl GetControlCaption(string fieldName, bool makeEmbedded = true)
+        {
+            return GetLabelControl(Lang.GetString(fieldName), makeEmbedded: makeEmbedded);
+        }
+
+        /// <summary>
+        /// A text box that shows the member fieldName of the controller's row without editing it.
+        /// </summary>
+        public UiModelControl GetViewTextBox(string fieldName, int width = 0, bool showCaption = true)
+        {
+            return GetTextBox(fieldName, width, showCaption, isValueLabel: true);
         }
 
         /// <summary>
@@ -840,6 +864,69 @@ namespace Fendezo.Muitine.Core.Controls
             if (IsReadOnly)
                 result.ReadOnly = true;
             return result;
+        }
+
+        #endregion
+
+        /// <summary>
+        /// The controller's row is a row of a table shown in a list; its controls bind to the row's
+        /// members.
+        /// </summary>
+        public bool IsTableDataSource { get; set; }
+
+        /// <summary>
+        /// The controller's document is only previewed (MuitineDocumentHead.IsPreviewMode).
+        /// </summary>
+        public bool IsPreviewMode => ((object)DataSource as Fendezo.Muitine.Customs.BD.MuitineDocumentHead)?.IsPreviewMode ?? false;
+
+        /// <summary>
+        /// Gives a control made for the item the item's tab stop, visibility and editability.
+        /// </summary>
+        protected void SetupControl(IDocumentItem item, IUiBindableControl control)
+        {
+            if (item == null || control == null)
+                return;
+            control.TabStop = item.TabStop;
+            control.Visible = item.IsVisible;
+            if (IsReadOnly || !item.IsEditable)
+                control.ReadOnly = true;
+        }
+
+        #region Data changes
+
+        private readonly List<KeyValuePair<Type, object>> additionalDataChangeListeners = new List<KeyValuePair<Type, object>>();
+
+        /// <summary>
+        /// Changes of rows of the type (of the one with the identity; every row without one) made
+        /// elsewhere reach this controller: OnAdditionalDataChange runs for them.
+        /// </summary>
+        protected void AddAdditionalDataChangeListener(Type type, object identity)
+        {
+            if (additionalDataChangeListeners.Count == 0 && FendezoApplication.EnvironmentCore != null)
+                FendezoApplication.EnvironmentCore.DataChangeRegistrator.DataChanged += OnAdditionalDataChanged;
+            additionalDataChangeListeners.Add(new KeyValuePair<Type, object>(type, identity));
+        }
+
+        private void OnAdditionalDataChanged(DataChangeEventArgs args)
+        {
+            foreach (var listener in additionalDataChangeListeners)
+            {
+                if (listener.Key != args.Type) continue;
+                if (listener.Value != null && !Equals(listener.Value, args.Identity)) continue;
+                OnAdditionalDataChange(args);
+                return;
+            }
+        }
+
+        /// <summary>
+        /// The screen is brought up to date on the user interface thread.
+        /// </summary>
+        protected virtual void OnAdditionalDataChange(DataChangeEventArgs args)
+        {
+            if (UiSystem.Context != null)
+                UiSystem.Context.Post(state => UpdateScreenElements(), null);
+            else
+                UpdateScreenElements();
         }
 
         #endregion

@@ -12,7 +12,11 @@ namespace Fendezo.Muitine.Core.Document
     /// <summary>
     /// A part of a document: a row whose properties are document items and other groups.
     /// </summary>
-    public abstract class DocumentGroup : OrmEntityRow, IDocumentGroup
+    /// <remarks>
+    /// BDDocumentBase (an OrmEntityRow that only adds Bd, the declaration up the parent chain) is
+    /// the base because the declaration and its parts are used as BDDocumentBase.
+    /// </remarks>
+    public abstract class DocumentGroup : Fendezo.Muitine.Customs.BD.BDDocumentBase, IDocumentGroup
     {
         private bool isValidationMode;
 
@@ -38,13 +42,19 @@ namespace Fendezo.Muitine.Core.Document
 
         public DocumentValidationResults ValidationResults { get; } = new DocumentValidationResults();
 
+        private MuitineDocument document;
+
         /// <summary>
-        /// The document this group belongs to: the first MuitineDocument up the parent chain.
+        /// The document this group belongs to: the one set, else the first MuitineDocument up the
+        /// parent chain.
         /// </summary>
         public virtual MuitineDocument Document
         {
+            set { document = value; }
             get
             {
+                if (document != null)
+                    return document;
                 IDocument node = this;
                 while (node != null)
                 {
@@ -110,9 +120,22 @@ namespace Fendezo.Muitine.Core.Document
                 if (property.Name == nameof(Parent) || property.Name == nameof(Document))
                     continue;
                 var child = property.GetValue(this, null) as IDocument;
-                if (child != null && child != Parent && child != this)
+                if (child != null && child != this && !IsAncestor(child))
                     yield return child;
             }
+        }
+
+        /// <summary>
+        /// The node is this group's parent or a parent of it (a property pointing back up).
+        /// </summary>
+        private bool IsAncestor(IDocument node)
+        {
+            for (IDocument parent = Parent; parent != null; parent = parent.Parent)
+            {
+                if (ReferenceEquals(parent, node))
+                    return true;
+            }
+            return false;
         }
 
         /// <summary>
@@ -176,6 +199,15 @@ namespace Fendezo.Muitine.Core.Document
                 }
                 return true;
             }
+        }
+
+        /// <summary>
+        /// Validates the group for the part of the document it is checked with; the checks are the
+        /// group's own.
+        /// </summary>
+        public DocumentValidationResults Validate(IDocument document)
+        {
+            return Validate();
         }
 
         /// <summary>

@@ -97,7 +97,31 @@ namespace Fendezo.Muitine.Core.Document
         /// </summary>
         public int MaxLength { get; set; }
 
-        public bool MustUpdate { get; protected set; }
+        public bool MustUpdate { get; set; }
+
+        /// <summary>
+        /// The same flag as MustUpdate: the controls re-read the value on the next update.
+        /// </summary>
+        public bool IsChanged
+        {
+            get { return MustUpdate; }
+            set { MustUpdate = value; }
+        }
+
+        /// <summary>
+        /// Digits after the decimal point a number item shows.
+        /// </summary>
+        public int DecimalLength { get; set; }
+
+        /// <summary>
+        /// The item stays read-only whatever state the document is in.
+        /// </summary>
+        public bool AlwaysReadOnly { get; set; }
+
+        /// <summary>
+        /// The item is shown even where it would be hidden.
+        /// </summary>
+        public bool AlwaysShow { get; set; }
 
         public DocumentValidationResults ValidationResults { get; } = new DocumentValidationResults();
 
@@ -156,6 +180,15 @@ namespace Fendezo.Muitine.Core.Document
         /// Checks length and emptiness, then the extra validators; the results replace the
         /// previous ones.
         /// </summary>
+        /// <summary>
+        /// Validates the item for the part of the document it is checked with; the checks are the
+        /// item's own.
+        /// </summary>
+        public DocumentValidationResults Validate(IDocument document)
+        {
+            return Validate();
+        }
+
         public virtual DocumentValidationResults Validate()
         {
             ValidationResults.Clear();

@@ -114,8 +114,30 @@ namespace Fendezo.Muitine.Core.Document
                 return ValidationResults;
             lastReferenceObject = GetRecordByKey(Value);
             if (lastReferenceObject == null)
+            {
                 ValidationResults.Add(new MuitineMessage(Klevas.Lang.GetString("ReiksmesNeraKlasifikatoriuje"), ValidationStatus.PassedWithWarning, this));
+                ShowInformationMessage?.Invoke(this, EventArgs.Empty);
+            }
             return ValidationResults;
+        }
+
+        /// <summary>
+        /// The check found something to tell the user (the value is not in the list).
+        /// </summary>
+        public event EventHandler ShowInformationMessage;
+
+        /// <summary>
+        /// The item is not edited where it stands (its values are kept elsewhere).
+        /// </summary>
+        public bool MustHideEditing { get; set; }
+
+        /// <summary>
+        /// Looks the value up again and has the controls showing the item re-read it.
+        /// </summary>
+        public void UpdateDependantItems()
+        {
+            Validate();
+            SetMustUpdate();
         }
     }
 }

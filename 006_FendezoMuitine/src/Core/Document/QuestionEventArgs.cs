@@ -12,7 +12,10 @@ namespace Fendezo.Muitine.Core.Document
         {
         }
 
-        public QuestionEventArgs(string message, string buttonsText, string caption, UiMessageBoxIcon icon) : base(true)
+        /// <summary>
+        /// Without buttons, caption and icon the warning box's own defaults are taken.
+        /// </summary>
+        public QuestionEventArgs(string message, string buttonsText = "\\?\\!&Ok", string caption = "", UiMessageBoxIcon icon = UiMessageBoxIcon.Warning) : base(true)
         {
             Message = message;
             ButtonsText = buttonsText;

@@ -15,7 +15,7 @@ namespace Fendezo.Muitine.Core.Query
     /// Groups several classification queries, one per destination, under a single grouped result.
     /// Grouping is by DESTINATION, and each group runs its own query.
     /// </summary>
-    public class IMDASProducedDocumentsClassificationQueryEngine : QueryEngine
+    public partial class IMDASProducedDocumentsClassificationQueryEngine : QueryEngine
     {
         private Dictionary<IMDASD44Destination, QueryEngine> queries;
 

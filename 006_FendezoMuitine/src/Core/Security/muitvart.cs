@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Fendezo.Muitine.Core.Orm;
 using muitine.server.Shared.Core.Utilities;
@@ -9,14 +10,24 @@ namespace Fendezo.Muitine.Core.Security
     {
         public bool IsConnected { get; set; }
 
+        [NotMapped]
         public bool IsPasswordMode { get; set; }
 
+        /// <summary>
+        /// The password and its confirmation as typed; only their check sum is kept.
+        /// </summary>
+        [NotMapped]
         public string ConfirmPassword { get; set; }
 
+        [NotMapped]
         public string Password { get; set; }
 
         public string user_dir { get; set; }
 
+        /// <summary>
+        /// The user's code, the row's identity.
+        /// </summary>
+        [Key]
         public string user_kod { get; set; }
 
         public string user_name { get; set; }

@@ -291,6 +291,11 @@ namespace Fendezo.Muitine.Core.View
 			return new Klevas.Core.Controls.UiDialogResult(UiDialogResult);
 		}
 
+		public void Hide()
+		{
+			Control.Hide();
+		}
+
 		public void UiClose()
 		{
 			isClosingByProgram = true;

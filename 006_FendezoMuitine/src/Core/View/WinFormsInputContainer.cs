@@ -29,6 +29,17 @@ namespace Fendezo.Muitine.Core.View
 			Control.Controls.Add((Control)control.NativeControl, column, row);
 		}
 
+		public void Set(IUiControl control, int column, int row, int columnSpan)
+		{
+			Set(control, column, row);
+			if (columnSpan > 1)
+			{
+				if (Control.ColumnCount < column + columnSpan)
+					Control.ColumnCount = column + columnSpan;
+				Control.SetColumnSpan((Control)control.NativeControl, columnSpan);
+			}
+		}
+
 		public void ClearControls()
 		{
 			Clear();

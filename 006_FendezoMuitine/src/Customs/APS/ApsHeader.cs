@@ -1,4 +1,6 @@
+using Fendezo.Klevas.Core.Utilities;
 using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Customs.Cmr;
 using Fendezo.Muitine.Customs.BD.Header;
 using System;
 
@@ -12,6 +14,7 @@ namespace Fendezo.Muitine.Customs.APS
 
         public ApsHeader(IDocument parent) : base(parent)
         {
+            DokId = new DocumentItem<string>(this, nameof(DokId));
             AdditionalInformation = new DocumentItem<string>(this, nameof(AdditionalInformation));
             Bank = new DocumentItem<bool>(this, nameof(Bank));
             Brakes = new DocumentItem<bool>(this, nameof(Brakes));
@@ -37,7 +40,7 @@ namespace Fendezo.Muitine.Customs.APS
             PhoneBuyer = new DocumentItem<string>(this, nameof(PhoneBuyer));
             PhoneSeller = new DocumentItem<string>(this, nameof(PhoneSeller));
             Power = new DocumentItem<string>(this, nameof(Power));
-            PriceWords = new DocumentItem<string>(this, nameof(PriceWords));
+            PriceWords = new ComputedDocumentItem<string>(this, nameof(PriceWords), GetPriceWords);
             RegNr = new DocumentItem<string>(this, nameof(RegNr));
             Safety = new DocumentItem<bool>(this, nameof(Safety));
             Sdk = new DocumentItem<string>(this, nameof(Sdk));
@@ -60,6 +63,11 @@ namespace Fendezo.Muitine.Customs.APS
         public DocumentItem<bool> Brakes { get; }
 
         public CompanyData Buyer { get; }
+
+        /// <summary>
+        /// The identity of the certificate.
+        /// </summary>
+        public DocumentItem<string> DokId { get; }
 
         public DocumentItem<string> Color { get; }
 
@@ -103,7 +111,10 @@ namespace Fendezo.Muitine.Customs.APS
 
         public DocumentItem<string> Power { get; }
 
-        public DocumentItem<string> PriceWords { get; }
+        /// <summary>
+        /// The valuation written out in Lithuanian money words.
+        /// </summary>
+        public ComputedDocumentItem<string> PriceWords { get; }
 
         public DocumentItem<string> RegNr { get; }
 
@@ -130,5 +141,12 @@ namespace Fendezo.Muitine.Customs.APS
         public DocumentItem<string> Volume { get; }
 
         public DocumentItem<string> Year { get; }
+
+        private string GetPriceWords()
+        {
+            if (Valuation.Value <= 0)
+                return "";
+            return NumberToText.Factory("LT").Generate(Valuation.Value, NumberToTextMode.Money, false);
+        }
     }
 }

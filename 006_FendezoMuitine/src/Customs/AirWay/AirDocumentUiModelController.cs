@@ -343,13 +343,13 @@ namespace Fendezo.Muitine.Customs.AirWay
             this.awiPavControls = new Lazy<CompanyInputControls<AirDocument>>(
                 () =>
                     {
-                        var airawiPavControls = new CompanyInputControls<AirDocument>(air.Header.AwiPav, uiModelController: this);
+                        var airawiPavControls = new CompanyInputControls<AirDocument>(air.Header.AwiPav, this);
                         return airawiPavControls;
                     });
             this.sntPavControls = new Lazy<CompanyInputControls<AirDocument>>(
                 () =>
                     {
-                        var airSntPavControls = new CompanyInputControls<AirDocument>(air.Header.SntPav, uiModelController: this);
+                        var airSntPavControls = new CompanyInputControls<AirDocument>(air.Header.SntPav, this);
                         return airSntPavControls;
                     });
 
@@ -359,7 +359,7 @@ namespace Fendezo.Muitine.Customs.AirWay
             this.orgPavControls = new Lazy<CompanyInputControls<AirDocument>>(
                 () =>
                     {
-                        var airGavPavControls = new CompanyInputControls<AirDocument>(air.Header.GavPav, uiModelController: this);
+                        var airGavPavControls = new CompanyInputControls<AirDocument>(air.Header.GavPav, this);
                         return airGavPavControls;
                     });
 

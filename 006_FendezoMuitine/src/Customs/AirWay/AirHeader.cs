@@ -1,4 +1,6 @@
+using Fendezo.Muitine.Basic.Classification.ValiutuKursai;
 using Fendezo.Muitine.Core.Document;
+using System.Globalization;
 using Fendezo.Muitine.Customs.BD.Header;
 using System;
 
@@ -12,6 +14,8 @@ namespace Fendezo.Muitine.Customs.AirWay
 
         public AirHeader(IDocument parent) : base(parent)
         {
+            ValKod = new DocumentReferenceItem<string>(typeof(valiuta), "kodas", this, nameof(ValKod));
+            ChgsKod = new DocumentReferenceItem<string>(null, null, this, nameof(ChgsKod));
             Air_Nr1 = new DocumentItem<string>(this, nameof(Air_Nr1));
             Air_Nr2 = new DocumentItem<string>(this, nameof(Air_Nr2));
             Air_Nr3 = new DocumentItem<string>(this, nameof(Air_Nr3));
@@ -21,7 +25,6 @@ namespace Fendezo.Muitine.Customs.AirWay
             Ccc_Dcur = new DocumentItem<decimal>(this, nameof(Ccc_Dcur));
             Ccon_Rat = new DocumentItem<decimal>(this, nameof(Ccon_Rat));
             Cha_Dest = new DocumentItem<decimal>(this, nameof(Cha_Dest));
-            ChgsKod = new DocumentItem<string>(this, nameof(ChgsKod));
             Col = new DocumentItem<decimal>(this, nameof(Col));
             Col_Tage = new DocumentItem<decimal>(this, nameof(Col_Tage));
             Col_Tax = new DocumentItem<decimal>(this, nameof(Col_Tax));
@@ -55,18 +58,15 @@ namespace Fendezo.Muitine.Customs.AirWay
             Sig_Ship = new DocumentItem<string>(this, nameof(Sig_Ship));
             SntPav = new CompanyData(this);
             Snt_Snum = new DocumentItem<string>(this, nameof(Snt_Snum));
-            SumAllCol = new DocumentItem<string>(this, nameof(SumAllCol));
-            SumAllPreCol = new DocumentItem<string>(this, nameof(SumAllPreCol));
             Tot_Clch = new DocumentItem<decimal>(this, nameof(Tot_Clch));
-            Tot_Col = new DocumentItem<string>(this, nameof(Tot_Col));
-            Tot_Prec = new DocumentItem<string>(this, nameof(Tot_Prec));
-            ValKod = new DocumentItem<string>(this, nameof(ValKod));
-            Val_01 = new DocumentItem<string>(this, nameof(Val_01));
-            Val_011 = new DocumentItem<bool>(this, nameof(Val_011));
-            Val_012 = new DocumentItem<bool>(this, nameof(Val_012));
-            Val_02 = new DocumentItem<string>(this, nameof(Val_02));
-            Val_021 = new DocumentItem<bool>(this, nameof(Val_021));
-            Val_022 = new DocumentItem<bool>(this, nameof(Val_022));
+            Tot_Col = new DocumentItem<decimal>(this, nameof(Tot_Col));
+            Tot_Prec = new DocumentItem<decimal>(this, nameof(Tot_Prec));
+            Val_01 = new DocumentItem<int>(this, nameof(Val_01));
+            Val_011 = new DocumentItem<int>(this, nameof(Val_011));
+            Val_012 = new DocumentItem<int>(this, nameof(Val_012));
+            Val_02 = new DocumentItem<int>(this, nameof(Val_02));
+            Val_021 = new DocumentItem<int>(this, nameof(Val_021));
+            Val_022 = new DocumentItem<int>(this, nameof(Val_022));
             Vez_Akod = new DocumentItem<string>(this, nameof(Vez_Akod));
             Vez_Snum = new DocumentItem<string>(this, nameof(Vez_Snum));
             AccInf = new AccInfGroup(this);
@@ -92,8 +92,6 @@ namespace Fendezo.Muitine.Customs.AirWay
         public DocumentItem<decimal> Ccon_Rat { get; }
 
         public DocumentItem<decimal> Cha_Dest { get; }
-
-        public DocumentItem<string> ChgsKod { get; }
 
         public DocumentItem<decimal> Col { get; }
 
@@ -161,29 +159,23 @@ namespace Fendezo.Muitine.Customs.AirWay
 
         public DocumentItem<string> Snt_Snum { get; }
 
-        public DocumentItem<string> SumAllCol { get; }
-
-        public DocumentItem<string> SumAllPreCol { get; }
-
         public DocumentItem<decimal> Tot_Clch { get; }
 
-        public DocumentItem<string> Tot_Col { get; }
+        public DocumentItem<decimal> Tot_Col { get; }
 
-        public DocumentItem<string> Tot_Prec { get; }
+        public DocumentItem<decimal> Tot_Prec { get; }
 
-        public DocumentItem<string> ValKod { get; }
+        public DocumentItem<int> Val_01 { get; }
 
-        public DocumentItem<string> Val_01 { get; }
+        public DocumentItem<int> Val_011 { get; }
 
-        public DocumentItem<bool> Val_011 { get; }
+        public DocumentItem<int> Val_012 { get; }
 
-        public DocumentItem<bool> Val_012 { get; }
+        public DocumentItem<int> Val_02 { get; }
 
-        public DocumentItem<string> Val_02 { get; }
+        public DocumentItem<int> Val_021 { get; }
 
-        public DocumentItem<bool> Val_021 { get; }
-
-        public DocumentItem<bool> Val_022 { get; }
+        public DocumentItem<int> Val_022 { get; }
 
         public DocumentItem<string> Vez_Akod { get; }
 
@@ -196,5 +188,38 @@ namespace Fendezo.Muitine.Customs.AirWay
         public OthChaGroup OthCha { get; }
 
         public VezPavGroup VezPav { get; }
+
+        /// <summary>
+        /// Currency of the charges.
+        /// </summary>
+        public DocumentReferenceItem<string> ValKod { get; }
+
+        /// <summary>
+        /// Charges code.
+        /// </summary>
+        public DocumentReferenceItem<string> ChgsKod { get; }
+
+        /// <summary>
+        /// Works out the total collect from the collect charges.
+        /// </summary>
+        public void SumAllCol()
+        {
+            Tot_Col.Value = ToNumber(Col_Wei.Value) + Col_Val.Value + Col_Tax.Value + Col_Tage.Value + Col_Tcar.Value + Col.Value;
+        }
+
+        /// <summary>
+        /// Works out the total prepaid from the prepaid charges, and the total collect again.
+        /// </summary>
+        public void SumAllPreCol()
+        {
+            Tot_Prec.Value = ToNumber(Pre_Wei.Value) + Pre_Val.Value + Pre_Tax.Value + Pre_Tage.Value + Pre_Tcar.Value + Pre.Value;
+            SumAllCol();
+        }
+
+        private static decimal ToNumber(string text)
+        {
+            decimal value;
+            return decimal.TryParse(text, NumberStyles.Number, CultureInfo.CurrentCulture, out value) ? value : 0m;
+        }
     }
 }

@@ -1,6 +1,7 @@
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Muitine.Basic.UserDB;
+using Organizacijos = Fendezo.Muitine.Basic.UserDB.Organizacijos;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Controls;
 using Fendezo.Muitine.Core.Document;

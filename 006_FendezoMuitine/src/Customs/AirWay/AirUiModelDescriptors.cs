@@ -177,7 +177,7 @@ namespace Fendezo.Muitine.Customs.AirWay
 				// a column.
 				this.Add(this.controller.GetGoodsIntegerBox(good.Vt_Nr.Vt_Nr, 41), new Rectangle(2, 43 + rowOffset, 41, 20));
 
-				this.Add(this.controller.GetGoodsNumberBox(good.BSvoris.BSvoris, rightOffset: 10, controlWidth: 73), new Rectangle(44, 43 + rowOffset, 73, 20));
+				this.Add(this.controller.GetGoodsNumberBox(good.BSvoris.BSvoris, 10, 73), new Rectangle(44, 43 + rowOffset, 73, 20));
 
 				// The two one-character code boxes get a width argument of 10 but rectangles of 12
 				// and 13 px.

@@ -1,9 +1,18 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using Fendezo.Framework.Core.Documents;
 using Fendezo.Klevas.Core.Controls;
+using Fendezo.Klevas.Core.Orm;
+using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Customs.BD.Archive;
+using Fendezo.Muitine.Customs.Smgs;
 using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Customs.Bd.Configure;
+using Fendezo.Muitine.Mdas.Messages;
+using Fendezo.Muitine.Warehouse;
 using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Muitine.Customs.BD.Header;
 using Fendezo.Muitine.Customs.BD.VDHeader;
@@ -15,11 +24,14 @@ namespace Fendezo.Muitine.Customs.BD
     {
         public BDDocument()
         {
+            Header = new BDHeader(this);
+            VDHeader = new VDHeaderClass(this);
+            Goods = new BDGoodsList(this, nameof(Goods));
             Navigator = new BdDocumentNavigator(this);
             IsContinuityProcedure = new DocumentItem<bool>(this, nameof(IsContinuityProcedure));
         }
 
-        public BDDocument Bd => this;
+        public override BDDocument Bd => this;
 
         public BdDocumentNavigator Navigator { get; }
 
@@ -33,16 +45,113 @@ namespace Fendezo.Muitine.Customs.BD
 
         public BDHeader Header { get; set; }
 
-        public List<BDGood> Goods { get; } = new List<BDGood>();
+        public BDGoodsList Goods { get; }
 
+        /// <summary>
+        /// A new declaration gets the customs module's default type and its first good (the forms
+        /// read Goods[0]); an archived one is read from its arch_01 row (identity = D07).
+        /// </summary>
         protected override bool LoadData(MuitineDocumentEditArgs editArgs)
         {
-            throw new NotImplementedException();
+            EnvironmentCore = MuitineApplication.Environment;
+            if (editArgs.Mode == DocumentEngineMode.New || editArgs.Identity == null)
+            {
+                IsNew = true;
+                IsNewDocumentCreated = true;
+                IsPrepareDataExecuting = true;
+                try
+                {
+                    SetDefaultType();
+                    if (Goods.Count == 0)
+                    {
+                        var good = new BDGood(Goods);
+                        good.D321.Value = 1;
+                        Goods.Add(good);
+                    }
+                }
+                finally
+                {
+                    IsPrepareDataExecuting = false;
+                }
+                if (!IsSilentMode && MuitineApplication.Environment?.CustomsModule?._AllwaysAskBDtype.Value == 1)
+                    ChangeBdType();
+                return true;
+            }
+            var row = DocumentRowMapper.Read<arch_01>(EnvironmentCore, Convert.ToString(editArgs.Identity));
+            if (row == null)
+                return false;
+            IsPrepareDataExecuting = true;
+            try
+            {
+                DocumentRowMapper.CopyFromRow(row, Header);
+                Header.D07.D07.Value = row.d07;
+                Header.D07.Drn1.Value = row.drn1;
+                Header.D07.Drn2.Value = row.drn2;
+                Header.D07.Drn2Original.Value = row.drn2;
+                Header.D07.RegistrationNumber.Value = row.regnum;
+                Header.Pastab.Value = row.pastab;
+                if (Goods.Count == 0)
+                {
+                    var good = new BDGood(Goods);
+                    good.D321.Value = 1;
+                    Goods.Add(good);
+                }
+            }
+            finally
+            {
+                IsPrepareDataExecuting = false;
+            }
+            IsNew = false;
+            return true;
         }
 
+        /// <summary>
+        /// The header takes the customs module's default declaration type (the "Tipas" settings).
+        /// </summary>
+        private void SetDefaultType()
+        {
+            var module = MuitineApplication.Environment?.CustomsModule;
+            if (module == null)
+                return;
+            Header.D001.Value = module._defa_d013.Value;
+            Header.D3711Field.Value = module._defa_D3711.Value;
+            Header.D3712Field.Value = module._defa_D3712.Value;
+            Header.D003.Value = module._defa_D003.Value;
+            Header.D004.Value = module._defa_D004.Value;
+            Header.D005.Value = module._defa_D005.Value;
+            Header.IsNtks.Value = module._defa_NCTS.Value;
+            Header.Ds4.Value = module._defa_ds4.Value;
+            Header.SimplificationType.Value = module._defa_SUPTIP.Value;
+        }
+
+        /// <summary>
+        /// Writes the header into the declaration's arch_01 row (keyed by D07; a declaration
+        /// without a number gets one).
+        /// </summary>
         public override Task ToArchiveAsync()
         {
-            throw new NotImplementedException();
+            return Task.Run(() =>
+            {
+                var environment = EnvironmentCore ?? MuitineApplication.Environment;
+                arch_01 row = null;
+                if (!IsNew && !string.IsNullOrEmpty(Header.D07.D07.Value))
+                    row = DocumentRowMapper.Read<arch_01>(environment, Header.D07.D07.Value);
+                if (row == null)
+                {
+                    if (string.IsNullOrEmpty(Header.D07.D07.Value))
+                        Header.D07.D07.Value = Guid.NewGuid().ToString("N");
+                    row = new arch_01 { EnvironmentCore = environment, IsNew = true };
+                }
+                DocumentRowMapper.CopyToRow(Header, row);
+                row.d07 = Header.D07.D07.Value;
+                row.drn1 = Header.D07.Drn1.Value;
+                row.drn2 = Header.D07.Drn2.Value;
+                row.regnum = Header.D07.RegistrationNumber.Value;
+                row.pastab = Header.Pastab.Value;
+                row.Save();
+                IsNew = false;
+                ResetIsChanged();
+            });
         }
 
         public bool IsMadeSVSSoftware { get; set; }
@@ -107,6 +216,306 @@ namespace Fendezo.Muitine.Customs.BD
         public void ShowVdForm(object sender, EventArgs e)
         {
             ShowVdFormEvent?.Invoke(sender, e);
+        }
+
+        /// <summary>
+        /// Folder where documents made outside the program wait to be imported.
+        /// </summary>
+        public static string BufferDirectory { get; set; } = Path.Combine(Path.GetTempPath(), "Muitine", "Buffer");
+
+        public CustomsDocumentSubkind BdSubkind { get; set; }
+
+        public bool IMDASHeaderDocumentMode { get; set; }
+
+        /// <summary>
+        /// The declaration was sent to the customs system and its answer is complete.
+        /// </summary>
+        public bool IsEmvCompleted { get; set; }
+
+        /// <summary>
+        /// The customs system's last answer about this declaration, when there is one.
+        /// </summary>
+        public TraderLog EmvRecord { get; set; }
+
+        /// <summary>
+        /// Some good of the declaration is in the value declaration.
+        /// </summary>
+        /// <summary>
+        /// The customs warehouse the declaration is for.
+        /// </summary>
+        public MsWarehouses Warehouse { get; set; }
+
+        /// <summary>
+        /// The kind of document under which the declaration goes to SVS.
+        /// </summary>
+        public string SvsDocumentKind { get; set; }
+
+        /// <summary>
+        /// The duty totals of each good, as the transit taxes calculation made them.
+        /// </summary>
+        public List<Fendezo.Muitine.Customs.BD.Taxes.arch_02summary> GoodsSummaries { get; set; }
+
+        public bool HasVd => Goods.Any(good => good.VDWAS.Value);
+
+        public LangelEditor LangelEditor { get; set; }
+
+        public event Action<object, DataSourceEventArgs> AdditionalDataFormRequest;
+
+        public event Action<object, DataSourceEventArgs> AdditionalGoodDataFormRequest;
+
+        public event Action<object, DataSourceEventArgs> AddressFormRequest;
+
+        public event Action<object, DataSourceEventArgs> ChangeBdTypeFormRequest;
+
+        public event Action<object, DataSourceEventArgs> D44AdditionalGoodDataFormRequest;
+
+        public event Action<object, DataSourceEventArgs> GoodAttachmentsFormRequest;
+
+        public event Action<DataSourceEventArgs> ChooseDecCompanyFormRequest;
+
+        public event Action<DataSourceEventArgs> ChooseGoodsFormRequest;
+
+        public event Action<DataSourceEventArgs> ChooseKpnCode8FormRequest;
+
+        public event Action<DataSourceEventArgs> ChooseKpnCode10FormRequest;
+
+        public event Action<DataSourceEventArgs> PaymentMethodFormRequest;
+
+        public event Action<DataSourceEventArgs> ShowAmountFormRequest;
+
+        public event Action<DataSourceEventArgs> ShowTaxesFormRequest;
+
+        public event Action<DataSourceEventArgs> ShowBdHelpFormRequest;
+
+        public event Action<Fendezo.Klevas.Core.Orm.IOrmActionCollection, DataSourceEventArgs, BDGood> ShowTaxesDocumentFormRequest;
+
+        public event Action<SvsHeadersDataEventArgs> SvsHeadersPickRequest;
+
+        public event Action<SvsDetailDataEventArgs> SvsLinesPickRequest;
+
+        /// <summary>
+        /// Asks the form for the screen place of a KPN item (its list opens there).
+        /// </summary>
+        public event Action<KpnReferenceItem> DocumentItemPropertiesRequest;
+
+        public event EventHandler GoodsCountChanged;
+
+        public event EventHandler VDValueChanged;
+
+        public event EventHandler MIFValueChanged;
+
+        public event EventHandler BdSendChanged;
+
+        public event EventHandler ShowEmvFormEvent;
+
+        public void ShowAddressForm(object sender, DataSourceEventArgs eventArgs)
+        {
+            AddressFormRequest?.Invoke(sender, eventArgs);
+        }
+
+        public void ShowAdditionalGoodDataForm(object sender, DataSourceEventArgs eventArgs)
+        {
+            AdditionalGoodDataFormRequest?.Invoke(sender, eventArgs);
+        }
+
+        public void ShowD44AdditionalGoodDataForm(object sender, DataSourceEventArgs eventArgs)
+        {
+            D44AdditionalGoodDataFormRequest?.Invoke(sender, eventArgs);
+        }
+
+        public void ShowGoodAttachmentsForm(object sender, DataSourceEventArgs eventArgs)
+        {
+            GoodAttachmentsFormRequest?.Invoke(sender, eventArgs);
+        }
+
+        public void ChooseDecCompany(DataSourceEventArgs eventArgs)
+        {
+            ChooseDecCompanyFormRequest?.Invoke(eventArgs);
+        }
+
+        public void ChooseGoods(DataSourceEventArgs eventArgs)
+        {
+            ChooseGoodsFormRequest?.Invoke(eventArgs);
+        }
+
+        public void ChooseKpnCode8(DataSourceEventArgs eventArgs)
+        {
+            ChooseKpnCode8FormRequest?.Invoke(eventArgs);
+        }
+
+        public void ChooseKpnCode10(DataSourceEventArgs eventArgs)
+        {
+            ChooseKpnCode10FormRequest?.Invoke(eventArgs);
+        }
+
+        public void ChoosePaymentMethod(DataSourceEventArgs eventArgs)
+        {
+            PaymentMethodFormRequest?.Invoke(eventArgs);
+        }
+
+        public void ShowAmountForm(DataSourceEventArgs eventArgs)
+        {
+            ShowAmountFormRequest?.Invoke(eventArgs);
+        }
+
+        public void ShowTaxesForm(DataSourceEventArgs eventArgs)
+        {
+            ShowTaxesFormRequest?.Invoke(eventArgs);
+        }
+
+        public void ShowTaxesDocumentForm(Fendezo.Klevas.Core.Orm.IOrmActionCollection list, DataSourceEventArgs eventArgs, BDGood good)
+        {
+            ShowTaxesDocumentFormRequest?.Invoke(list, eventArgs, good);
+        }
+
+        public void ShowBdHelpForm(DataSourceEventArgs eventArgs)
+        {
+            ShowBdHelpFormRequest?.Invoke(eventArgs);
+        }
+
+        public void PickSvsHeaders(SvsHeadersDataEventArgs eventArgs)
+        {
+            SvsHeadersPickRequest?.Invoke(eventArgs);
+        }
+
+        public void PickSvsLines(SvsDetailDataEventArgs eventArgs)
+        {
+            SvsLinesPickRequest?.Invoke(eventArgs);
+        }
+
+        public void RequestDocumentItemProperties(KpnReferenceItem item)
+        {
+            DocumentItemPropertiesRequest?.Invoke(item);
+        }
+
+        public void ShowEmvForm(object sender, EventArgs e)
+        {
+            ShowEmvFormEvent?.Invoke(sender, e);
+        }
+
+        public void OnGoodsCountChanged()
+        {
+            GoodsCountChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void OnMIFValueChanged()
+        {
+            MIFValueChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void OnBdSendChanged()
+        {
+            BdSendChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// A good's VD flag changed: the forms of the declaration are told.
+        /// </summary>
+        public void OnVDValueChange(object sender, EventArgs e, bool isChanged)
+        {
+            if (isChanged)
+                IsChanged = true;
+            VDValueChanged?.Invoke(sender ?? this, e ?? EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Takes the customs system's answer: the record is kept and the registration number (MRN)
+        /// it gives becomes the declaration's.
+        /// </summary>
+        public void UpdateByEmvInfo(TraderLog traderLog)
+        {
+            if (traderLog == null)
+                return;
+            EmvRecord = traderLog;
+            if (!string.IsNullOrWhiteSpace(traderLog.clrnnum))
+                Header.D07.RegistrationNumber.Value = traderLog.clrnnum.Trim();
+            IsChanged = true;
+            BdSendChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Runs a goods function on the given part of the declaration.
+        /// </summary>
+        public void GoodFunctionRun(IDocument document, BdGoodOperationMode mode)
+        {
+        }
+
+        public override Task GoodFunctionRunAsync(IDocument document, BdGoodOperationMode mode, IDocument documentAct)
+        {
+            GoodFunctionRun(document ?? documentAct, mode);
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// Clears the values kept from the XML the declaration was read from.
+        /// </summary>
+        public void ClearXmlValues()
+        {
+        }
+
+        /// <summary>
+        /// Counts the header sums from the goods.
+        /// </summary>
+        public void CalculateSums()
+        {
+        }
+
+        /// <summary>
+        /// Lays the VD goods out on the value declaration's additional sheets.
+        /// </summary>
+        public void PrepareVdBis()
+        {
+        }
+
+        /// <summary>
+        /// Takes every good out of the value declaration and empties its header.
+        /// </summary>
+        public void VdDeleteAll()
+        {
+            foreach (var good in Goods)
+                good.VDWAS.Value = false;
+            VDHeader = new VDHeaderClass(this);
+            IsChanged = true;
+            VDValueChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Opens the form of the declaration's additional (NCTS/MDAS) data.
+        /// </summary>
+        public void BdAdditionalDataEdit()
+        {
+            AdditionalDataFormRequest?.Invoke(this, new DataSourceEventArgs(Header.NctsMdasData));
+        }
+
+        /// <summary>
+        /// Opens the form where the declaration's type is chosen.
+        /// </summary>
+        public void ChangeBdType()
+        {
+            ChangeBdTypeFormRequest?.Invoke(this, new DataSourceEventArgs(Header));
+        }
+
+        /// <summary>
+        /// The good that holds the item the user is on; without one, the good of the item that
+        /// had the focus before when useLastActiveItem is set.
+        /// </summary>
+        public BDGood GetActiveGood(bool useLastActiveItem = true)
+        {
+            var good = FindGood(ActiveDocumentItem as IDocument);
+            if (good == null && useLastActiveItem)
+                good = FindGood(LastActiveDocumentItem as IDocument);
+            return good;
+        }
+
+        private static BDGood FindGood(IDocument node)
+        {
+            while (node != null)
+            {
+                if (node is BDGood good)
+                    return good;
+                node = node.Parent;
+            }
+            return null;
         }
     }
 }

@@ -1,7 +1,22 @@
+using Fendezo.Klevas.Core.Controls;
+using Fendezo.Klevas.Core.Orm;
+using Fendezo.Muitine.Core.Controls;
+using Fendezo.Muitine.Warehouse;
+
 namespace Fendezo.Muitine.Customs.BD
 {
-    public class MsStorageDocumentsUiModelController
+    /// <summary>
+    /// Controls of a document a stored consignment came with.
+    /// </summary>
+    public class MsStorageDocumentsUiModelController : MuitineUiModelController<MsStorageDocuments>
     {
-        public bool IsEditMode { get; set; }
+        public MsStorageDocumentsUiModelController()
+        {
+        }
+
+        public MsStorageDocumentsUiModelController(Factory factory, IOrmDataRow dataSource)
+            : base(factory, dataSource)
+        {
+        }
     }
 }

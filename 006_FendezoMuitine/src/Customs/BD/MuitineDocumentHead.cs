@@ -34,6 +34,26 @@ namespace Fendezo.Muitine.Customs.BD
         public event Action<DataSourceEventArgs> ShowFileNameDialogRequest;
 
         /// <summary>
+        /// Asks the forms to pick a company from the register of home companies.
+        /// </summary>
+        public event Action<DataSourceEventArgs> ChooseHomeCompanyFormRequest;
+
+        /// <summary>
+        /// Asks the forms to pick a company from the register of foreign companies.
+        /// </summary>
+        public event Action<DataSourceEventArgs> ChooseForeignCompanyFormRequest;
+
+        public void ChooseHomeCompany(DataSourceEventArgs eventArgs)
+        {
+            ChooseHomeCompanyFormRequest?.Invoke(eventArgs);
+        }
+
+        public void ChooseForeignCompany(DataSourceEventArgs eventArgs)
+        {
+            ChooseForeignCompanyFormRequest?.Invoke(eventArgs);
+        }
+
+        /// <summary>
         /// Raised when a value of the document changes.
         /// </summary>
         public event Action<object> InfoChanged;
@@ -257,6 +277,15 @@ namespace Fendezo.Muitine.Customs.BD
         {
         }
 
+        /// <summary>
+        /// Runs a goods function (import, delete, insert, ...) of the document on the item the
+        /// user is on; kinds without goods functions do nothing.
+        /// </summary>
+        public virtual Task GoodFunctionRunAsync(IDocument document, BdGoodOperationMode mode, IDocument documentAct)
+        {
+            return Task.CompletedTask;
+        }
+
         public virtual Task ReloadForm()
         {
             ReloadFormRequest?.Invoke();
@@ -350,6 +379,8 @@ namespace Fendezo.Muitine.Customs.BD
             ShowExceptionRequest = null;
             ShowQuestionWarningRequest = null;
             ShowFileNameDialogRequest = null;
+            ChooseHomeCompanyFormRequest = null;
+            ChooseForeignCompanyFormRequest = null;
             InfoChanged = null;
         }
     }

@@ -1,3 +1,4 @@
+using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Muitine.Customs.BD.Header;
 using System.Threading.Tasks;

@@ -1,6 +1,9 @@
 namespace Fendezo.Muitine.Customs.Bd
 {
-    public class TirDocumentType
+    /// <summary>
+    /// The blank a TIR carnet is filled on (the repository names none of its values).
+    /// </summary>
+    public enum TirDocumentType
     {
     }
 }

@@ -1,5 +1,6 @@
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.Header;
 using System;
 
@@ -28,6 +29,28 @@ namespace Fendezo.Muitine.Customs.Bd
         public bool HomeCompanyPickerRequestIsEmpty => HomeCompanyPickerRequest == null;
 
         public bool ForeignCompanyPickerRequestIsEmpty => ForeignCompanyPickerRequest == null;
+
+        /// <summary>
+        /// Asks the company's own picker (foreign companies for UserDbType "UZ", else home
+        /// companies); without one, the document's request.
+        /// </summary>
+        protected override bool ChooseCompany(DataSourceEventArgs eventArgs)
+        {
+            var request = UserDbType == "UZ" ? ForeignCompanyPickerRequest : HomeCompanyPickerRequest;
+            if (request != null)
+            {
+                request(eventArgs);
+                return true;
+            }
+            var document = Document as MuitineDocumentHead;
+            if (document == null)
+                return false;
+            if (UserDbType == "UZ")
+                document.ChooseForeignCompany(eventArgs);
+            else
+                document.ChooseHomeCompany(eventArgs);
+            return true;
+        }
 
         /// <summary>
         /// Every item of the company validates on each change, also outside validation mode.

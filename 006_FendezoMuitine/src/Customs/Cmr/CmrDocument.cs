@@ -1,3 +1,6 @@
+using Fendezo.Muitine.Customs.Smgs;
+using Fendezo.Muitine.Core.Application;
+using Fendezo.Klevas.Core.Orm;
 using Fendezo.Framework.Core.Documents;
 using Fendezo.Klevas.Core.Controls;
 using System;
@@ -72,14 +75,93 @@ namespace Fendezo.Muitine.Customs.Cmr
         [NotMapped]
         public IDocumentItem FocusOnceDocumentItem { get; set; }
 
+        /// <summary>
+        /// Creates a new document, or reads the one editArgs.Identity names from the archive
+        /// (cmr_arc1 and its goods in cmr_arc2).
+        /// </summary>
         protected override bool LoadData(MuitineDocumentEditArgs editArgs)
         {
-            throw new NotImplementedException();
+            EnvironmentCore = MuitineApplication.Environment;
+            if (editArgs.Mode == DocumentEngineMode.New || editArgs.Identity == null)
+            {
+                IsNew = true;
+                IsNewDocumentCreated = true;
+                // With the CMR_KlaustiBlanko setting the dispatcher asks the user for the blank of a new note.
+                if (!IsSilentMode)
+                    CmrTypeFormRequest?.Invoke(this, new DataSourceEventArgs(this));
+                return true;
+            }
+            var row = DocumentRowMapper.Read<cmr_arc1>(EnvironmentCore, Convert.ToString(editArgs.Identity));
+            if (row == null)
+                return false;
+            DocumentRowMapper.CopyFromRow(row, Header);
+            Header.Spec_kodas.Value = row.SPEC_KODAS;
+            Header.CmrType = (CmrDocumentType)row.CmrType;
+            AddDocument[0].C05P_D.Value = row.C05P_D1;
+            AddDocument[1].C05P_D.Value = row.C05P_D2;
+            AddDocument[2].C05P_D.Value = row.C05P_D3;
+            AddDocument[3].C05P_D.Value = row.C05P_D4;
+            AddDocument[4].C05P_D.Value = row.C05P_D5;
+            AddDocument[5].C05P_D.Value = row.C05P_D6;
+            AddDocument[6].C05P_D.Value = row.C05P_D7;
+            AddDocument[7].C05P_D.Value = row.C05P_D8;
+            Goods.Clear();
+            foreach (var goodRow in DocumentRowMapper.ReadGoods<cmr_arc2>(EnvironmentCore, nameof(cmr_arc2.SPEC_KODAS), row.SPEC_KODAS, nameof(cmr_arc2.SEQNUMBER)))
+            {
+                var good = new CmrGood(Goods);
+                DocumentRowMapper.CopyFromRow(goodRow, good);
+                Goods.Add(good);
+            }
+            IsNew = false;
+            ResetIsChanged();
+            return true;
         }
 
+        /// <summary>
+        /// Writes the document to the archive (cmr_arc1 and its goods in cmr_arc2);
+        /// a new one gets its key there.
+        /// </summary>
         public override Task ToArchiveAsync()
         {
-            throw new NotImplementedException();
+            return Task.Run(() =>
+            {
+                var environment = EnvironmentCore ?? MuitineApplication.Environment;
+                cmr_arc1 row = null;
+                if (!IsNew && !string.IsNullOrEmpty(Header.Spec_kodas.Value))
+                    row = DocumentRowMapper.Read<cmr_arc1>(environment, Header.Spec_kodas.Value);
+                if (row == null)
+                {
+                    if (string.IsNullOrEmpty(Header.Spec_kodas.Value))
+                        Header.Spec_kodas.Value = Guid.NewGuid().ToString("N");
+                    row = new cmr_arc1 { EnvironmentCore = environment, IsNew = true };
+                }
+                DocumentRowMapper.CopyToRow(Header, row);
+                row.SPEC_KODAS = Header.Spec_kodas.Value;
+                row.DATA = DateTime.Now;
+                row.CmrType = (int)Header.CmrType;
+                row.C05P_D1 = AddDocument[0].C05P_D.Value;
+                row.C05P_D2 = AddDocument[1].C05P_D.Value;
+                row.C05P_D3 = AddDocument[2].C05P_D.Value;
+                row.C05P_D4 = AddDocument[3].C05P_D.Value;
+                row.C05P_D5 = AddDocument[4].C05P_D.Value;
+                row.C05P_D6 = AddDocument[5].C05P_D.Value;
+                row.C05P_D7 = AddDocument[6].C05P_D.Value;
+                row.C05P_D8 = AddDocument[7].C05P_D.Value;
+                row.Save();
+
+                var goodRows = DocumentRowMapper.ReadGoods<cmr_arc2>(environment, nameof(cmr_arc2.SPEC_KODAS), row.SPEC_KODAS, nameof(cmr_arc2.SEQNUMBER));
+                goodRows.Clear();
+                int lineNo = 0;
+                foreach (var good in Goods)
+                {
+                    var goodRow = new cmr_arc2 { EnvironmentCore = environment, IsNew = true, SPEC_KODAS = row.SPEC_KODAS, SEQNUMBER = ++lineNo };
+                    DocumentRowMapper.CopyToRow(good, goodRow);
+                    goodRows.Add(goodRow);
+                }
+                goodRows.Save();
+                IsNew = false;
+                ResetIsChanged();
+            });
         }
     }
 }

@@ -11,19 +11,19 @@ namespace Fendezo.Muitine.Customs.Cmr
     {
         public CmrGoodsForForm()
         {
-            C11BRSum = new CmrGoodsSumItem(this, nameof(C11BRSum), () => this.Sum(good => good.C11.C11BR.Value));
-            C12TSum = new CmrGoodsSumItem(this, nameof(C12TSum), () => this.Sum(good => good.C12.C12T.Value));
+            C11BRSum = new ComputedDocumentItem<decimal>(this, nameof(C11BRSum), () => this.Sum(good => good.C11.C11BR.Value));
+            C12TSum = new ComputedDocumentItem<decimal>(this, nameof(C12TSum), () => this.Sum(good => good.C12.C12T.Value));
         }
 
         public CmrGoodsForForm(IDocument parent, string name) : base(parent, name)
         {
-            C11BRSum = new CmrGoodsSumItem(this, nameof(C11BRSum), () => this.Sum(good => good.C11.C11BR.Value));
-            C12TSum = new CmrGoodsSumItem(this, nameof(C12TSum), () => this.Sum(good => good.C12.C12T.Value));
+            C11BRSum = new ComputedDocumentItem<decimal>(this, nameof(C11BRSum), () => this.Sum(good => good.C11.C11BR.Value));
+            C12TSum = new ComputedDocumentItem<decimal>(this, nameof(C12TSum), () => this.Sum(good => good.C12.C12T.Value));
         }
 
-        public CmrGoodsSumItem C11BRSum { get; }
+        public ComputedDocumentItem<decimal> C11BRSum { get; }
 
-        public CmrGoodsSumItem C12TSum { get; }
+        public ComputedDocumentItem<decimal> C12TSum { get; }
 
         /// <summary>
         /// Makes the list hold the given rows.

@@ -11,6 +11,7 @@ namespace Fendezo.Muitine.Customs.Messages
         EXPORT,
         EXPORT_OTHER_COUNTRY_EXIT,
         EXPORT_OTHER_COUNTRY_MOV,
+        From,
         IMPORT,
         IMPORT_COMPLEMENTS,
         IVartai,

@@ -28,13 +28,13 @@ namespace Fendezo.Muitine.Customs.Module
             _cBD_L49Kod = Parameter(nameof(_cBD_L49Kod), "");
             _cBD_L49Sal = Parameter(nameof(_cBD_L49Sal), "");
             _cBD_L49Tip = Parameter(nameof(_cBD_L49Tip), "");
-            _defa_D003 = Parameter(nameof(_defa_D003), "");
-            _defa_D004 = Parameter(nameof(_defa_D004), "");
-            _defa_D005 = Parameter(nameof(_defa_D005), "");
+            _defa_D003 = Parameter(nameof(_defa_D003), false);
+            _defa_D004 = Parameter(nameof(_defa_D004), false);
+            _defa_D005 = Parameter(nameof(_defa_D005), false);
             _defa_d013 = Parameter(nameof(_defa_d013), "");
             _defa_D3711 = Parameter(nameof(_defa_D3711), "");
             _defa_D3712 = Parameter(nameof(_defa_D3712), "");
-            _defa_ds4 = Parameter(nameof(_defa_ds4), "");
+            _defa_ds4 = Parameter(nameof(_defa_ds4), 0);
             _defa_NCTS = Parameter(nameof(_defa_NCTS), false);
             _defa_SUPTIP = Parameter(nameof(_defa_SUPTIP), "");
             _EMail_cElPast = Parameter(nameof(_EMail_cElPast), "");
@@ -189,13 +189,13 @@ namespace Fendezo.Muitine.Customs.Module
         public ParameterEngineCore<string> _cBD_L49Kod { get; }
         public ParameterEngineCore<string> _cBD_L49Sal { get; }
         public ParameterEngineCore<string> _cBD_L49Tip { get; }
-        public ParameterEngineCore<string> _defa_D003 { get; }
-        public ParameterEngineCore<string> _defa_D004 { get; }
-        public ParameterEngineCore<string> _defa_D005 { get; }
+        public ParameterEngineCore<bool> _defa_D003 { get; }
+        public ParameterEngineCore<bool> _defa_D004 { get; }
+        public ParameterEngineCore<bool> _defa_D005 { get; }
         public ParameterEngineCore<string> _defa_d013 { get; }
         public ParameterEngineCore<string> _defa_D3711 { get; }
         public ParameterEngineCore<string> _defa_D3712 { get; }
-        public ParameterEngineCore<string> _defa_ds4 { get; }
+        public ParameterEngineCore<int> _defa_ds4 { get; }
         public ParameterEngineCore<bool> _defa_NCTS { get; }
         public ParameterEngineCore<string> _defa_SUPTIP { get; }
         public ParameterEngineCore<string> _EMail_cElPast { get; }

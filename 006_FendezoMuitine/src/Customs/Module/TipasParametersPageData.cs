@@ -8,6 +8,7 @@ using Fendezo.Klevas.Core.Parameters;
 using Fendezo.Muitine.Customs.BD.Header;
 
 using Fendezo.Muitine.Core.Parameters;
+using Fendezo.Muitine.Core.Application;
 
 using Fendezo.Muitine.Core.Controls;
 

@@ -1,7 +1,124 @@
+using Fendezo.Klevas.Core.Application;
+using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Customs.BD;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
 namespace Fendezo.Muitine.Customs.PPMExchange
 {
-    public class PPMExchangeEngine
+    /// <summary>
+    /// Works on the documents of the PPM exchange folder as Mode says: lists them, saves them to
+    /// the archive, writes documents into the folder or converts a file.
+    /// </summary>
+    public class PPMExchangeEngine : SimpleDataTaskRunner
     {
-        public bool IsError { get; set; }
+        /// <summary>
+        /// Extension of the document files in the exchange folder.
+        /// </summary>
+        public const string PmfExtension = ".pmf";
+
+        public PPMExchangeEngine() : this(MuitineApplication.Environment)
+        {
+        }
+
+        public PPMExchangeEngine(MuitineEnvironment environment) : base(environment, false)
+        {
+            Folder = environment?.CustomsModule?.ExportFolder?.Value;
+        }
+
+        public PPMExchangeMode Mode { get; set; }
+
+        /// <summary>
+        /// The exchange folder, or the file a conversion reads.
+        /// </summary>
+        public string Folder { get; set; }
+
+        /// <summary>
+        /// Where a conversion writes.
+        /// </summary>
+        public string ExportFolder { get; set; }
+
+        /// <summary>
+        /// The file a conversion works on.
+        /// </summary>
+        public PpmDocumentInfo Current { get; set; }
+
+        /// <summary>
+        /// The files a run works on; after DocumentReload, the files of the folder.
+        /// </summary>
+        public IEnumerable<IArchInfoHolder> CurrentList { get; set; } = Enumerable.Empty<IArchInfoHolder>();
+
+        /// <summary>
+        /// The open document Write puts into the folder.
+        /// </summary>
+        public MuitineDocumentHead Document { get; set; }
+
+        /// <summary>
+        /// Kind and identities of the archived documents CopyFromMdfToPmfFolder copies.
+        /// </summary>
+        public MuitineDocumentType DocumentKind { get; set; }
+
+        public List<string> Identities { get; set; }
+
+        protected override void RunAction()
+        {
+            switch (Mode)
+            {
+                case PPMExchangeMode.DocumentReload:
+                    CurrentList = ReadFolder();
+                    break;
+                case PPMExchangeMode.ZoneDocumentSaveToArchive:
+                    SaveToArchive(false);
+                    break;
+                case PPMExchangeMode.ZoneDeleteToArchive:
+                    SaveToArchive(true);
+                    break;
+                default:
+                    // Writing a document as a PPM file and converting one to MDAS XML, DBF or
+                    // JSON need the PPM file layout, which is not in the repository.
+                    throw new NotSupportedException($"PPM {Mode}: the PPM file format is not part of this program's sources.");
+            }
+        }
+
+        private List<IArchInfoHolder> ReadFolder()
+        {
+            var result = new List<IArchInfoHolder>();
+            if (string.IsNullOrWhiteSpace(Folder) || !Directory.Exists(Folder))
+                return result;
+            foreach (var file in Directory.EnumerateFiles(Folder, "*" + PmfExtension).OrderBy(item => item))
+            {
+                result.Add(new PpmDocumentInfo
+                {
+                    FullFileName = file,
+                    DocumentDate = File.GetLastWriteTime(file)
+                });
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Opens each file's document without the user interface and saves it to the archive;
+        /// with removeFile the file leaves the exchange folder afterwards.
+        /// </summary>
+        private void SaveToArchive(bool removeFile)
+        {
+            var items = CurrentList.Select(PpmDocumentInfo.FromIArchInfoHolder).ToList();
+            for (int index = 0; index < items.Count; index++)
+            {
+                if (IsCancellationRequested)
+                    return;
+                var info = items[index];
+                LogBegin(info.FileName, (index + 1) * 100m / items.Count);
+                var document = MuitineDocumentHead.GetEmptyDocumentByType(info.DocumentType);
+                if (!document.PrepareData(info.GetEditArgs(), true))
+                    throw document.LoadException ?? new InvalidOperationException(info.FileName);
+                document.ToArchive();
+                if (removeFile && File.Exists(info.FullFileName))
+                    File.Delete(info.FullFileName);
+                LogEnd(info.FileName);
+            }
+        }
     }
 }

@@ -1,3 +1,4 @@
+using Fendezo.Framework.Core.Documents;
 using Fendezo.Muitine.Core.Document;
 
 namespace Fendezo.Muitine.Customs.Tir
@@ -10,7 +11,6 @@ namespace Fendezo.Muitine.Customs.Tir
 
         public T12Group(IDocument parent) : base(parent)
         {
-            ConfigurateTabStop = new DocumentItem<string>(this, nameof(ConfigurateTabStop));
             T12M1 = new DocumentItem<string>(this, nameof(T12M1));
             T12M12 = new DocumentItem<string>(this, nameof(T12M12));
             T12M2 = new DocumentItem<string>(this, nameof(T12M2));
@@ -27,7 +27,16 @@ namespace Fendezo.Muitine.Customs.Tir
             T12VB = new DocumentItem<int>(this, nameof(T12VB));
         }
 
-        public DocumentItem<string> ConfigurateTabStop { get; }
+        /// <summary>
+        /// Hands the crew items to the form's tab stop refresh, so their controls take the tab
+        /// stop and visibility the items hold now.
+        /// </summary>
+        public void ConfigurateTabStop()
+        {
+            foreach (var item in new IDocumentItem[] { T12M1, T12M12, T12V1, T12V12, T12M2, T12M22, T12V2, T12V22, T12M3, T12M32, T12V3, T12V32 })
+                if (!TabStopItems.Contains(item))
+                    TabStopItems.Add(item);
+        }
 
         public DocumentItem<string> T12M1 { get; }
 

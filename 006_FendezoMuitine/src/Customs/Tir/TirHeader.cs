@@ -1,4 +1,7 @@
 using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Customs.Bd;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace Fendezo.Muitine.Customs.Tir
 {
@@ -10,6 +13,8 @@ namespace Fendezo.Muitine.Customs.Tir
 
         public TirHeader(IDocument parent) : base(parent)
         {
+            for (int index = 0; index < AddDocumentCount; index++)
+                AddDocument.Add(new TirAddDocument(this));
             AskTemplate = new DocumentItem<bool>(this, nameof(AskTemplate));
             T05S = new DocumentItem<string>(this, nameof(T05S));
             T06S = new DocumentItem<string>(this, nameof(T06S));
@@ -47,5 +52,22 @@ namespace Fendezo.Muitine.Customs.Tir
         public T12Group T12 { get; }
 
         public T14Group T14 { get; }
+
+        /// <summary>
+        /// Slots for the documents attached to the carnet (box 8).
+        /// </summary>
+        public const int AddDocumentCount = 5;
+
+        public List<TirAddDocument> AddDocument { get; } = new List<TirAddDocument>();
+
+        public override IEnumerable<IDocument> GetChildren()
+        {
+            return base.GetChildren().Concat(AddDocument);
+        }
+
+        /// <summary>
+        /// The blank the carnet is filled on.
+        /// </summary>
+        public TirDocumentType TirType { get; set; }
     }
 }

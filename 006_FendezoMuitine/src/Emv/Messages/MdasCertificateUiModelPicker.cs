@@ -1,6 +1,11 @@
+using Fendezo.Muitine.Basic.Classification.MuitinesIstaigos;
+
 namespace Fendezo.Muitine.Emv.Messages
 {
-    public class MdasCertificateUiModelPicker
+    /// <summary>
+    /// The picker of the certificate MDAS messages are signed with.
+    /// </summary>
+    public class MdasCertificateUiModelPicker : CertificatesUiModelPicker
     {
     }
 }

@@ -1,7 +1,169 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography.X509Certificates;
+using Fendezo.Framework.Core.Application;
+
 namespace Fendezo.MDAS
 {
+    /// <summary>
+    /// A certificate of the user's certificate store ("My") that MDAS and EMV messages are signed
+    /// with, found by thumbprint, picked by the user, or read from a file. The program installs
+    /// the windows that pick and show certificates (ShowCertificateStoreAction, ShowCertificateAction).
+    /// </summary>
     public class MDASCertificate
     {
+        private string thumbPrint;
+
+        /// <summary>
+        /// Shows the certificates (args, the certificates, the current one, the caption) and puts
+        /// the chosen one into args.SourceObject.
+        /// </summary>
+        public static Action<ObjectEventArgs, X509Certificate2Collection, X509Certificate2, string> ShowCertificateStoreAction { get; set; }
+
+        /// <summary>
+        /// Shows a certificate's fields over the window of the handle.
+        /// </summary>
+        public static Action<IntPtr, X509Certificate2> ShowCertificateAction { get; set; }
+
+        public X509Certificate2 m_certificate { get; set; }
+
+        /// <summary>
+        /// Only certificates with a private key may be picked.
+        /// </summary>
         public bool m_lPrivateKeyRequired { get; set; }
+
+        public string GetThumbPrint()
+        {
+            return m_certificate?.Thumbprint ?? thumbPrint;
+        }
+
+        public void SetThumbPrint(string thumbPrint)
+        {
+            this.thumbPrint = thumbPrint;
+        }
+
+        private static X509Store OpenStore(OpenFlags flags, string storeName = "My")
+        {
+            var store = new X509Store(storeName, StoreLocation.CurrentUser);
+            store.Open(flags);
+            return store;
+        }
+
+        /// <summary>
+        /// Takes the store certificate of the thumbprint set; false when the store has none.
+        /// </summary>
+        public bool FindCertificateInStore()
+        {
+            if (string.IsNullOrWhiteSpace(thumbPrint))
+                return false;
+            var store = OpenStore(OpenFlags.ReadOnly);
+            try
+            {
+                m_certificate = store.Certificates.Find(X509FindType.FindByThumbprint, thumbPrint, false).Cast<X509Certificate2>().FirstOrDefault();
+            }
+            finally
+            {
+                store.Close();
+            }
+            return m_certificate != null;
+        }
+
+        /// <summary>
+        /// Lets the user pick a certificate of the store (with a private key when required);
+        /// false when none was picked.
+        /// </summary>
+        public bool SetCertificate(string caption)
+        {
+            var store = OpenStore(OpenFlags.ReadOnly);
+            X509Certificate2Collection certificates;
+            try
+            {
+                certificates = new X509Certificate2Collection(store.Certificates.Cast<X509Certificate2>()
+                    .Where(item => !m_lPrivateKeyRequired || item.HasPrivateKey).ToArray());
+            }
+            finally
+            {
+                store.Close();
+            }
+            var args = new ObjectEventArgs();
+            ShowCertificateStoreAction?.Invoke(args, certificates, m_certificate, caption);
+            if (!(args.SourceObject is X509Certificate2 certificate))
+                return false;
+            m_certificate = certificate;
+            thumbPrint = certificate.Thumbprint;
+            return true;
+        }
+
+        /// <summary>
+        /// Reads the certificate of a .crt/.cer (or, with a password, .p12/.pfx) file.
+        /// </summary>
+        public void SetCertificateFromCrtFile(string fileName, string password)
+        {
+            m_certificate = string.IsNullOrEmpty(password)
+                ? new X509Certificate2(File.ReadAllBytes(fileName))
+                : new X509Certificate2(File.ReadAllBytes(fileName), password, X509KeyStorageFlags.PersistKeySet | X509KeyStorageFlags.Exportable);
+            thumbPrint = m_certificate.Thumbprint;
+        }
+
+        /// <summary>
+        /// Puts the certificate into the user's store.
+        /// </summary>
+        public void AddCertificateToStore()
+        {
+            var store = OpenStore(OpenFlags.ReadWrite);
+            try
+            {
+                store.Add(m_certificate);
+            }
+            finally
+            {
+                store.Close();
+            }
+        }
+
+        /// <summary>
+        /// Removes the certificate's pending request from the user's request store, if it is
+        /// there; a store that cannot be opened is left alone.
+        /// </summary>
+        public void TryRemoveRequestCertificate()
+        {
+            var thumb = GetThumbPrint();
+            if (string.IsNullOrWhiteSpace(thumb))
+                return;
+            try
+            {
+                var store = OpenStore(OpenFlags.ReadWrite, "REQUEST");
+                try
+                {
+                    foreach (var item in store.Certificates.Find(X509FindType.FindByThumbprint, thumb, false))
+                        store.Remove(item);
+                }
+                finally
+                {
+                    store.Close();
+                }
+            }
+            catch (System.Security.Cryptography.CryptographicException)
+            {
+            }
+        }
+
+        public void ShowCertificate(IntPtr parentHandle)
+        {
+            if (m_certificate != null)
+                ShowCertificateAction?.Invoke(parentHandle, m_certificate);
+        }
+
+        /// <summary>
+        /// Writes the certificate to the file in the format; false when it has none.
+        /// </summary>
+        public bool SaveToFile(string fileName, string password, X509ContentType contentType)
+        {
+            if (m_certificate == null)
+                return false;
+            File.WriteAllBytes(fileName, string.IsNullOrEmpty(password) ? m_certificate.Export(contentType) : m_certificate.Export(contentType, password));
+            return true;
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using Fendezo.Muitine.Core.Document;
 
 namespace Fendezo.Muitine.IMdas.Hx
@@ -6,14 +7,22 @@ namespace Fendezo.Muitine.IMdas.Hx
     {
         public AdditionalInformationGroup()
         {
-            text = new DocumentItem<string>(this, nameof(text));
+            CreateItems();
         }
 
         public AdditionalInformationGroup(IDocument parent) : base(parent)
         {
+            CreateItems();
+        }
+
+        private void CreateItems()
+        {
+            code = new DocumentReferenceItem<string>(null, "kodas", this, nameof(code));
             text = new DocumentItem<string>(this, nameof(text));
         }
 
-        public DocumentItem<string> text { get; }
+        public DocumentReferenceItem<string> code { get; private set; }
+
+        public DocumentItem<string> text { get; private set; }
     }
 }

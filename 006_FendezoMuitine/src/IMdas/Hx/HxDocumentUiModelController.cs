@@ -1,3 +1,4 @@
+using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Application;

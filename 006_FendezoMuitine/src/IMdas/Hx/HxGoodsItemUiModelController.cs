@@ -1,6 +1,19 @@
+using Fendezo.Klevas.Core.Controls;
+using Fendezo.Klevas.Core.Orm;
+
 namespace Fendezo.Muitine.IMdas.Hx
 {
-    public class HxGoodsItemUiModelController
+    /// <summary>
+    /// Screen model of the transport document data of a manifest item (the goods of one transport document).
+    /// </summary>
+    public class HxGoodsItemUiModelController : HxDocumentGroupUiModelController<TransportDocumentDataGroup>
     {
+        public HxGoodsItemUiModelController()
+        {
+        }
+
+        public HxGoodsItemUiModelController(Factory factory, IOrmDataRow dataSource) : base(factory, dataSource)
+        {
+        }
     }
 }

@@ -1,6 +1,19 @@
+using Fendezo.Klevas.Core.Controls;
+using Fendezo.Klevas.Core.Orm;
+
 namespace Fendezo.Muitine.IMdas.Hx
 {
-    public class ManifestItemCustomsDataUiModelController
+    /// <summary>
+    /// Screen model of a customs data row of a manifest item.
+    /// </summary>
+    public class ManifestItemCustomsDataUiModelController : HxDocumentGroupUiModelController<ManifestItemCustomsDataGroup>
     {
+        public ManifestItemCustomsDataUiModelController()
+        {
+        }
+
+        public ManifestItemCustomsDataUiModelController(Factory factory, IOrmDataRow dataSource) : base(factory, dataSource)
+        {
+        }
     }
 }

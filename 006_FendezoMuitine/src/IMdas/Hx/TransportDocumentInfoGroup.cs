@@ -1,3 +1,4 @@
+using System;
 using Fendezo.Muitine.Core.Document;
 
 namespace Fendezo.Muitine.IMdas.Hx
@@ -6,10 +7,22 @@ namespace Fendezo.Muitine.IMdas.Hx
     {
         public TransportDocumentInfoGroup()
         {
+            CreateItems();
         }
 
         public TransportDocumentInfoGroup(IDocument parent) : base(parent)
         {
+            CreateItems();
+        }
+
+        private void CreateItems()
+        {
+        }
+
+        public string typePlain
+        {
+            get { return type.Value; }
+            set { type.Value = value; }
         }
     }
 }

@@ -1,11 +1,17 @@
+using System;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
+using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.IMdas.Hx;
 
 namespace Fendezo.Muitine.IMdas.List
 {
     public class AuthorisationUiModelController : HxDocumentListItemUiModelController<AuthorisationGroup>
     {
+        private Lazy<IUiBindableControl> typePicker;
+        private Lazy<IUiBindableControl> referenceTextBox;
+        private Lazy<IUiBindableControl> holderOfAuthorisationTextBox;
+
         public AuthorisationUiModelController()
         {
         }
@@ -20,6 +26,25 @@ namespace Fendezo.Muitine.IMdas.List
 
         public AuthorisationUiModelController(Factory factory, IOrmDataRow dataSource) : base(factory, dataSource)
         {
+        }
+    
+        public IUiBindableControl TypePicker => typePicker.Value;
+
+        public IUiBindableControl ReferenceTextBox => referenceTextBox.Value;
+
+        public IUiBindableControl HolderOfAuthorisationTextBox => holderOfAuthorisationTextBox.Value;
+
+        protected override void InitializeControls()
+        {
+            base.InitializeControls();
+            typePicker = new Lazy<IUiBindableControl>(() => GetDocumentPicker(dataSource.type));
+            referenceTextBox = new Lazy<IUiBindableControl>(() => GetDocumentTextBox(dataSource.referenceNumber));
+            holderOfAuthorisationTextBox = new Lazy<IUiBindableControl>(() => GetDocumentTextBox(dataSource.holderOfAuthorisation));
+        }
+
+        protected override IUiModelListDescriptor GetListDescriptor(DocumentGroup document)
+        {
+            return new AuthorisationUiModelListDescriptor(document, List);
         }
     }
 }

@@ -21,6 +21,10 @@ namespace Fendezo.Muitine.IMdas.List
 
         }
 
+        public DocumentInfoGroupUiModelController(Factory factory, HxDocumentListItemList<T> list, string caption = null) : base(factory, list, caption)
+        {
+        }
+
         public IUiBindableControl ReferenceNumberTextBox => referenceNumberTextBox.Value;
         public IUiBindableControl TypesPicker => typesPicker.Value;
         protected override void InitializeControls()

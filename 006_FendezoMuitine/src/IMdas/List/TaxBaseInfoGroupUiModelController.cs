@@ -1,11 +1,16 @@
+using System;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
+using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.IMdas.Hx;
 
 namespace Fendezo.Muitine.IMdas.List
 {
     public class TaxBaseInfoGroupUiModelController : HxDocumentListItemUiModelController<TaxBaseInfoGroup>
     {
+        private Lazy<IUiBindableControl> measurementUnitAndQualifier;
+        private Lazy<IUiBindableControl> quantityTextBox;
+
         public TaxBaseInfoGroupUiModelController()
         {
         }
@@ -20,6 +25,22 @@ namespace Fendezo.Muitine.IMdas.List
 
         public TaxBaseInfoGroupUiModelController(Factory factory, IOrmDataRow dataSource) : base(factory, dataSource)
         {
+        }
+    
+        public IUiBindableControl MeasurementUnitAndQualifier => measurementUnitAndQualifier.Value;
+
+        public IUiBindableControl QuantityTextBox => quantityTextBox.Value;
+
+        protected override void InitializeControls()
+        {
+            base.InitializeControls();
+            measurementUnitAndQualifier = new Lazy<IUiBindableControl>(() => GetDocumentPicker(dataSource.measurementUnitAndQualifier));
+            quantityTextBox = new Lazy<IUiBindableControl>(() => GetDocumentNumberTextBox(dataSource.quantity));
+        }
+
+        protected override IUiModelListDescriptor GetListDescriptor(DocumentGroup document)
+        {
+            return new DutyUiModelListDescriptor(document, List);
         }
     }
 }

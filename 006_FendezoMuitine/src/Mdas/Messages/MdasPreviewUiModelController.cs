@@ -614,7 +614,7 @@ namespace Fendezo.Muitine.Mdas.Messages
                 {
                     UiSystem.ShowDialog(() =>
                     {
-                        IMDASMessageForm control = IMDASMessageForm.Get(UiSystem.Instance.Factory, DataSource, CustomsMessageNumber.IE904, message: null);
+                        IMDASMessageForm control = IMDASMessageForm.Get(UiSystem.Instance.Factory, DataSource, CustomsMessageNumber.IE904, requestMessage: null);
 
                         return control.GetControl() as IUiForm;
                     });

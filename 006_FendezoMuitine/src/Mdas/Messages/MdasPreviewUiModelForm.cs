@@ -3,6 +3,7 @@ namespace Fendezo.Muitine.Mdas.Messages
     using System.IO;
     using System.Windows.Forms;
     using System.Net.Http;
+    using Fendezo.Klevas;
     using Fendezo.Klevas.Core;
     using Fendezo.Klevas.Core.Controls;
     using Fendezo.Klevas.Core.Orm;

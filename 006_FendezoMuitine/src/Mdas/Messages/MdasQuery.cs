@@ -96,6 +96,15 @@ namespace Fendezo.Muitine.Mdas.Messages
             setting.IsQuickFilterHidden = true;
         }
 
+        /// <summary>
+        /// The preset used instead of the default one when UseDefaultFilter is on; the program
+        /// names no filter of its own for it, so it is the default preset.
+        /// </summary>
+        void DefaultFilterSetting(QuerySettingCore setting)
+        {
+            DefaultSetting(setting);
+        }
+
         void SortByDeclarationDateSetting(QuerySettingCore setting)
         {
             // Starts from the default setting and then discards its TLASTSTAT sort so only the

@@ -5,7 +5,7 @@ namespace System.IO
         /// <summary>
         /// Deletes the file when it is there.
         /// </summary>
-        public static void DeleteFile(string fileName)
+        public static void DeleteFile(this string fileName)
         {
             if (File.Exists(fileName)) File.Delete(fileName);
         }

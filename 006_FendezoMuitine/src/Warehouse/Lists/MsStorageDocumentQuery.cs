@@ -1,6 +1,10 @@
 namespace Fendezo.Muitine.Warehouse.Lists
 {
-    public class MsStorageDocumentQuery
+    /// <summary>
+    /// The archive list of the documents stored consignments came with.
+    /// </summary>
+    public class MsStorageDocumentQuery : WarehouseViewTemplate<MsStorageDocuments>
     {
+        protected override string WarehouseIdField => null;
     }
 }

@@ -30,7 +30,7 @@ namespace Fendezo.Muitine.Warehouse.Lists
         }
 
         public WarehouseBaseArchiveListUiModelDescriptor(Func<MuitineDocumentEditArgs, UiModelForm> formGetter,
-                                                     QueryTemplateCore template, Func<Customs.PPMExporter> exporterGetter)
+                                                     QueryTemplateCore template, Func<Customs.PPMExporter> exporterGetter = null)
             : base(formGetter, template, exporterGetter)
         {
             CanCloneRecord = false;

@@ -32,7 +32,7 @@ namespace Fendezo.Muitine.Warehouse.Module
         {
             page.Add(new ParameterPageCustomControl(() =>
             {
-                UiModelBaseListDescriptor control = new Lists.WarehousesListUiModelDescriptor();
+                UiModelBaseListDescriptor control = new WarehousesListUiModelDescriptor();
                 control.Initialize(Factory);
                 // Any finished edit marks the application for restart and drops the cached
                 // warehouse list, so MsWarehouses.Cache is rebuilt on next use.

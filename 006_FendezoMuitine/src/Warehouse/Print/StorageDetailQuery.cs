@@ -1,6 +1,10 @@
 namespace Fendezo.Muitine.Warehouse.Print
 {
-    public class StorageDetailQuery
+    /// <summary>
+    /// The stored goods lines as the warehouse print reports read them.
+    /// </summary>
+    public class StorageDetailQuery : WarehouseViewTemplate<StorageDetail>
     {
+        protected override string WarehouseIdField => null;
     }
 }

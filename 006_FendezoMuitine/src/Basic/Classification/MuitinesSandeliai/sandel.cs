@@ -5,5 +5,13 @@ namespace Fendezo.Muitine.Basic.Classification.MuitinesSandeliai
 {
     public class sandel : ClassificationOrmEntityRow
     {
+        /// <summary>
+        /// Names of the table's columns, for the code that names a column by nameof.
+        /// </summary>
+        public enum Fields
+        {
+            kodas,
+            pavad
+        }
     }
 }

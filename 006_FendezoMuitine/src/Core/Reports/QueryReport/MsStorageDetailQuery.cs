@@ -1,6 +1,12 @@
+using Fendezo.Muitine.Warehouse;
+
 namespace Fendezo.Muitine.Core.Reports.QueryReport
 {
-    public class MsStorageDetailQuery
+    /// <summary>
+    /// The archive list of the stored goods lines.
+    /// </summary>
+    public class MsStorageDetailQuery : WarehouseViewTemplate<MsStorageDetail>
     {
+        protected override string WarehouseIdField => null;
     }
 }

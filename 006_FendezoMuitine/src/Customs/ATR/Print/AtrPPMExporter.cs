@@ -4,5 +4,6 @@ namespace Fendezo.Muitine.Customs.ATR.Print
 {
     public class AtrPPMExporter : PPMExporter
     {
+        public override System.Type HeadDocumentType => typeof(AtrDocument);
     }
 }

@@ -11,5 +11,15 @@ namespace Fendezo.Muitine.Customs.ATR.Print
         public AtrParameters(IDocument parent) : base(parent)
         {
         }
+
+        /// <summary>
+        /// Font family of the title page.
+        /// </summary>
+        public string ATR_FontName { get; set; }
+
+        /// <summary>
+        /// The certificate the title page belongs to.
+        /// </summary>
+        public AtrDocument AtrDocument => Parent as AtrDocument;
     }
 }

@@ -18,7 +18,7 @@ namespace Fendezo.Muitine.Customs.BD.BdBisListForm
 
         public BdGoodList<T> GoodList => goodList;
 
-        public BdBisListUiModelDescriptor(DocumentGroup document, IOrmActionCollection list, Func<IUiModelController, IUiModelDescriptor> descriptorGetter) : base(document, list, descriptorGetter)
+        public BdBisListUiModelDescriptor(DocumentGroup document, IOrmActionCollection list, Func<IUiModelController, IUiModelDescriptor> descriptorGetter = null) : base(document, list, descriptorGetter)
         {          
             // Null when the list is not a BdGoodList of T; sorting and new-row defaults are then
             // skipped.

@@ -28,7 +28,7 @@ namespace Fendezo.Muitine.Customs.BD.BdBisListForm
         /// </summary>
         /// <param name="list">The data source.</param>
 
-        public BdDocumentListUiModelDescriptor(DocumentGroup document, IOrmActionCollection list, Func<IUiModelController, IUiModelDescriptor> descriptorGetter)
+        public BdDocumentListUiModelDescriptor(DocumentGroup document, IOrmActionCollection list, Func<IUiModelController, IUiModelDescriptor> descriptorGetter = null)
           : base(list)
         {
             this.document = document;

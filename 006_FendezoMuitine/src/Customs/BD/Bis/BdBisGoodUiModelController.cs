@@ -1416,7 +1416,7 @@ namespace Fendezo.Muitine.Customs.Bd.Bis
                     {
                         BDDocument bd = dataSource.Bd;
                         return bd.IsIMdas ? new IMDASProducedDocumentsUiModelListDescriptor(document, dataSource.D44.DocumentList) : (IUiModelListDescriptor)new ProducedDocumentsUiModelListDescriptor(document, dataSource.D44.DocumentList);
-                    },iUiBindableControl: this);
+                    },controlsFactory: this);
 
                 bdBisListForm.Initialize(UiSystem.Instance.Factory);
 
@@ -1476,7 +1476,7 @@ namespace Fendezo.Muitine.Customs.Bd.Bis
                         document =>
                         {
                             return new AdditionalInformationUiModelListDescriptor(document, dataSource.D44.AdditionalInformationList);
-                        }, iUiBindableControl: this);
+                        }, controlsFactory: this);
 
                     additionalInfoListForm.Initialize(UiSystem.Instance.Factory);
 
@@ -1503,7 +1503,7 @@ namespace Fendezo.Muitine.Customs.Bd.Bis
             {
                 if (dataSource.D37.TaxesTableMode == TaxesTable.KP7)
                 {
-                    var taxTable = new BdTemporaryListForm.BdTemporaryListLIPItemsUiModelForm(dataSource, document => new TemporaryItemsTaxesUiModelListDescriptor(document, dataSource.TemporaryImportedProductsList, taxType),iUiBindableControl: this);
+                    var taxTable = new BdTemporaryListForm.BdTemporaryListLIPItemsUiModelForm(dataSource, document => new TemporaryItemsTaxesUiModelListDescriptor(document, dataSource.TemporaryImportedProductsList, taxType),controlsFactory: this);
 
                     taxTable.Initialize(this.Factory);
 
@@ -1511,7 +1511,7 @@ namespace Fendezo.Muitine.Customs.Bd.Bis
                 }
                 else
                 {
-                    var taxTable = new BdTemporaryListForm.BdTemporaryListWithCompensationItemUiModelForm(dataSource, document => new TemporaryItemsTaxesUiModelListDescriptor(document, dataSource.ReimportedCompensationProductsList, taxType), iUiBindableControl: this);
+                    var taxTable = new BdTemporaryListForm.BdTemporaryListWithCompensationItemUiModelForm(dataSource, document => new TemporaryItemsTaxesUiModelListDescriptor(document, dataSource.ReimportedCompensationProductsList, taxType), controlsFactory: this);
 
                     taxTable.Initialize(this.Factory);
 
@@ -1549,7 +1549,7 @@ namespace Fendezo.Muitine.Customs.Bd.Bis
                 document =>
                 {
                     return new AdditionalUnitsUiModelListDescriptor(document, dataSource.D41.AdditionalUnits, false);
-                }, iUiBindableControl: this);
+                }, controlsFactory: this);
 
                 unitsListUiModel.Initialize(UiSystem.Instance.Factory);
 
@@ -1569,7 +1569,7 @@ namespace Fendezo.Muitine.Customs.Bd.Bis
                 document =>
                 {
                     return new AdditionalCodesForReturnPaymentsUiModelListDescriptor(document, dataSource.D31.D313.DmEgzList);
-                }, iUiBindableControl: this);
+                }, controlsFactory: this);
 
                 DMEgzSARUiModel.Initialize(UiSystem.Instance.Factory);
 

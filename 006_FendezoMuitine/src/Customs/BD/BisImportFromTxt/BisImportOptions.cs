@@ -1,6 +1,6 @@
 namespace Fendezo.Muitine.Customs.BD.BisImportFromTxt
 {
-    public class BisImportOptions
+    public class BisImportOptions : ImportOptions
     {
     }
 }

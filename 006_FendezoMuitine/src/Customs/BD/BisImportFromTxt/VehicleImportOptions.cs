@@ -1,6 +1,6 @@
 namespace Fendezo.Muitine.Customs.BD.BisImportFromTxt
 {
-    public class VehicleImportOptions
+    public class VehicleImportOptions : ImportOptions
     {
         public string ListName { get; set; }
     }

@@ -385,22 +385,22 @@ namespace Fendezo.Muitine.Customs.Bd.Bnd23
 			d50D = new Lazy<IUiBindableControl>(() =>GetDocumentDateBox(DataSource.Header.D50.D50D, 10, 50, () => DataSource.Header.D50.D50R.IsEditable));
 
 			// D51.1 - Отправление
-			d511 = new Lazy<TransitOfficeInputControls<BD.BDDocument>>(() => new TransitOfficeInputControls<BD.BDDocument>(DataSource.Header.D51.D511, owner: this));
+			d511 = new Lazy<TransitOfficeInputControls<BD.BDDocument>>(() => new TransitOfficeInputControls<BD.BDDocument>(DataSource.Header.D51.D511, controller: this));
 
 			// D51.2 - Отправление
-			d512 = new Lazy<TransitOfficeInputControls<BD.BDDocument>>(() => new TransitOfficeInputControls<BD.BDDocument>(DataSource.Header.D51.D512, owner: this));
+			d512 = new Lazy<TransitOfficeInputControls<BD.BDDocument>>(() => new TransitOfficeInputControls<BD.BDDocument>(DataSource.Header.D51.D512, controller: this));
 
 			// D51.3 - Отправление
-			d513 = new Lazy<TransitOfficeInputControls<BD.BDDocument>>(() => new TransitOfficeInputControls<BD.BDDocument>(DataSource.Header.D51.D513, owner: this));
+			d513 = new Lazy<TransitOfficeInputControls<BD.BDDocument>>(() => new TransitOfficeInputControls<BD.BDDocument>(DataSource.Header.D51.D513, controller: this));
 
 			// D51.4 - Отправление
-			d514 = new Lazy<TransitOfficeInputControls<BD.BDDocument>>(() => new TransitOfficeInputControls<BD.BDDocument>(DataSource.Header.D51.D514, owner: this));
+			d514 = new Lazy<TransitOfficeInputControls<BD.BDDocument>>(() => new TransitOfficeInputControls<BD.BDDocument>(DataSource.Header.D51.D514, controller: this));
 
 			// D51.5 - Отправление
-			d515 = new Lazy<TransitOfficeInputControls<BD.BDDocument>>(() => new TransitOfficeInputControls<BD.BDDocument>(DataSource.Header.D51.D515, owner: this));
+			d515 = new Lazy<TransitOfficeInputControls<BD.BDDocument>>(() => new TransitOfficeInputControls<BD.BDDocument>(DataSource.Header.D51.D515, controller: this));
 
 			// D51.6 - Отправление
-			d516 = new Lazy<TransitOfficeInputControls<BD.BDDocument>>(() => new TransitOfficeInputControls<BD.BDDocument>(DataSource.Header.D51.D516, owner: this));
+			d516 = new Lazy<TransitOfficeInputControls<BD.BDDocument>>(() => new TransitOfficeInputControls<BD.BDDocument>(DataSource.Header.D51.D516, controller: this));
 
 			// L0CNR
 			l0CNR = new Lazy<IUiBindableControl>(() => GetDocumentTextBox(DataSource.Header.L0.CustomsBDNumber));

@@ -1,6 +1,16 @@
+using Fendezo.Klevas.Core.Controls;
+
 namespace Fendezo.Muitine.Customs.Bd.Configure
 {
-    public class LangeliaiListDescriptor
+    public class LangeliaiListDescriptor : UiModelDescriptor<LangeliaiListUiModelController>
     {
+        public LangeliaiListDescriptor()
+        {
+        }
+
+        public LangeliaiListDescriptor(LangeliaiListUiModelController controller)
+            : base(controller)
+        {
+        }
     }
 }

@@ -1,6 +1,16 @@
+using Fendezo.Klevas.Core.Controls;
+
 namespace Fendezo.Muitine.Customs.Bd.Configure
 {
-    public class LangeliaiVDListDescriptor
+    public class LangeliaiVDListDescriptor : UiModelDescriptor<LangeliaiVDUiModelController>
     {
+        public LangeliaiVDListDescriptor()
+        {
+        }
+
+        public LangeliaiVDListDescriptor(LangeliaiVDUiModelController controller)
+            : base(controller)
+        {
+        }
     }
 }

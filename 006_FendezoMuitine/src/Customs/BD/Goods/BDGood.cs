@@ -1,11 +1,15 @@
 using System.Collections.Generic;
+using System.Linq;
 using Fendezo.Framework.Core.Documents;
 using Fendezo.Muitine.Basic.Classification.Salys;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
+using Fendezo.Klevas.Core.Controls;
+using Fendezo.Muitine.Customs.BD.Goods.CompensationProducts;
 using Fendezo.Muitine.Customs.BD.Goods.vdbis;
 using Fendezo.Muitine.Customs.BD.Taxes;
 using Fendezo.Muitine.Customs.BD.TemporaryData;
+using Fendezo.Muitine.Dtar;
 
 namespace Fendezo.Muitine.Customs.BD.Goods
 {
@@ -48,6 +52,10 @@ namespace Fendezo.Muitine.Customs.BD.Goods
             Taxes = new TaxesList(this, nameof(Taxes));
             ExternalInformationList = new ExternalInformationList(this, nameof(ExternalInformationList));
             VdbisPart = new VdbisMifGroup(this);
+            TemporaryImportedProductsList = new BdTemporaryList<BDTemporaryListItem>(this, "KP7", null, 0);
+            ReimportedCompensationProductsList = new BdTemporaryList<BDTemporaryListItem>(this, "KP8", null, 0);
+            D15A.ValueChanged += (sender, e) => OnCountryChanged();
+            D17A.ValueChanged += (sender, e) => OnCountryChanged();
         }
 
         public BDGood(IDocument parent) : base(parent)
@@ -87,9 +95,15 @@ namespace Fendezo.Muitine.Customs.BD.Goods
             Taxes = new TaxesList(this, nameof(Taxes));
             ExternalInformationList = new ExternalInformationList(this, nameof(ExternalInformationList));
             VdbisPart = new VdbisMifGroup(this);
+            TemporaryImportedProductsList = new BdTemporaryList<BDTemporaryListItem>(this, "KP7", null, 0);
+            ReimportedCompensationProductsList = new BdTemporaryList<BDTemporaryListItem>(this, "KP8", null, 0);
+            D15A.ValueChanged += (sender, e) => OnCountryChanged();
+            D17A.ValueChanged += (sender, e) => OnCountryChanged();
         }
 
-        public BDDocument Bd => Document as BDDocument;
+        public override BDDocument Bd => Document as BDDocument;
+
+        public new BDDocument Document => base.Document as BDDocument;
 
         public bool HasTaxesPart { get; set; }
 
@@ -165,12 +179,92 @@ namespace Fendezo.Muitine.Customs.BD.Goods
 
         public VdbisMifGroup VdbisPart { get; }
 
+        /// <summary>
+        /// The temporarily imported products of the item (taxes table KP7).
+        /// </summary>
+        public BdTemporaryList<BDTemporaryListItem> TemporaryImportedProductsList { get; }
+
+        /// <summary>
+        /// The compensating products of the item (taxes table KP8).
+        /// </summary>
+        public BdTemporaryList<BDTemporaryListItem> ReimportedCompensationProductsList { get; }
+
         public string Guid { get; set; }
 
         public IDocumentItem OneTimeFocusDocumentItem { get; set; }
 
         public BisDocument BisPage { get; set; }
 
-        public Dictionary<string, D44Article> D44Articles { get; set; }
+        public Dictionary<string, D44Article> D44Articles { get; set; } = new Dictionary<string, D44Article>();
+
+        public CompensationProduct CompensationProductHeader { get; set; }
+
+        /// <summary>
+        /// The DTAR register line this item is tied to, or null.
+        /// </summary>
+        public DtarBdMap DtarMap { get; set; }
+
+        /// <summary>
+        /// The item is valued by the transaction value method.
+        /// </summary>
+        public bool IsTransactionValueMethod { get; set; }
+
+        /// <summary>
+        /// Opens the item's additional data form.
+        /// </summary>
+        public void BdAdditionalDataEdit()
+        {
+            Bd?.ShowAdditionalGoodDataForm(this, new DataSourceEventArgs(this));
+        }
+
+        /// <summary>
+        /// Opens the item's box 44 additional information form.
+        /// </summary>
+        public void D44AdditionalDataEdit()
+        {
+            Bd?.ShowD44AdditionalGoodDataForm(this, new DataSourceEventArgs(this));
+        }
+
+        /// <summary>
+        /// Opens the item's attachments list.
+        /// </summary>
+        public void D44AttachmentsEdit()
+        {
+            Bd?.ShowGoodAttachmentsForm(this, new DataSourceEventArgs(this));
+        }
+
+        /// <summary>
+        /// Calculates the item's taxes and puts the rows found in place of the item's taxes rows.
+        /// </summary>
+        public void CalculateTaxes()
+        {
+            using (var calculator = new TaxesCalculator(this, TaxesCalculatorMode.Normal))
+            {
+                calculator.Run();
+                if (calculator.ResultData == null)
+                    return;
+                var rows = calculator.ResultData.ToList();
+                Taxes.Clear();
+                Taxes.AddRange(rows);
+            }
+            Taxes.CalculateTotals();
+        }
+
+        /// <summary>
+        /// A change of the item's country of dispatch (D15A) or destination (D17A) is told to the
+        /// declaration's goods list.
+        /// </summary>
+        private void OnCountryChanged()
+        {
+            Bd?.Goods.OnGoodCountryChanged(this);
+        }
+
+        /// <summary>
+        /// Fills ExternalInformationList before the document's lists are shown together; where
+        /// the entries come from is not in the repository, so the list stays as it is.
+        /// </summary>
+        public void InsertIntoExternalInformationList()
+        {
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD.HeaderLists;
 
@@ -18,6 +19,9 @@ namespace Fendezo.Muitine.Customs.BD.Goods
             MSuma = new DocumentItem<decimal>(this, nameof(MSuma));
             MTipas = new DocumentReferenceItem<string>(null, null, this, nameof(MTipas));
             Mokest = new DocumentItem<string>(this, nameof(Mokest));
+            INUMER = new DocumentItem<string>(this, nameof(INUMER));
+            IDATA = new DocumentItem<DateTime>(this, nameof(IDATA));
+            PrPap_N03 = new DocumentItem<int>(this, nameof(PrPap_N03));
         }
 
         public BDGoodListItem(IDocument parent) : base(parent)
@@ -33,6 +37,9 @@ namespace Fendezo.Muitine.Customs.BD.Goods
             MSuma = new DocumentItem<decimal>(this, nameof(MSuma));
             MTipas = new DocumentReferenceItem<string>(null, null, this, nameof(MTipas));
             Mokest = new DocumentItem<string>(this, nameof(Mokest));
+            INUMER = new DocumentItem<string>(this, nameof(INUMER));
+            IDATA = new DocumentItem<DateTime>(this, nameof(IDATA));
+            PrPap_N03 = new DocumentItem<int>(this, nameof(PrPap_N03));
         }
 
         /// <summary>
@@ -74,5 +81,11 @@ namespace Fendezo.Muitine.Customs.BD.Goods
         public DocumentReferenceItem<string> MTipas { get; }
 
         public DocumentItem<string> Mokest { get; }
+
+        public DocumentItem<string> INUMER { get; }
+
+        public DocumentItem<DateTime> IDATA { get; }
+
+        public DocumentItem<int> PrPap_N03 { get; }
     }
 }

@@ -1,9 +1,10 @@
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
+using Fendezo.Muitine.Customs.BD.BdBisListForm;
 
 namespace Fendezo.Muitine.Customs.BD.Goods
 {
-    public class BdGoodList<T> : DocumentCollection<T> where T : BDGoodListItem, new()
+    public class BdGoodList<T> : DocumentCollection<T>, IDocumentListMember where T : BDGoodListItem, new()
     {
         public BdGoodList()
         {
@@ -42,5 +43,10 @@ namespace Fendezo.Muitine.Customs.BD.Goods
         /// Box number written into the rows added to this list.
         /// </summary>
         public string ListInfoLangel { get; set; }
+
+        /// <summary>
+        /// The number (D321) of the goods item the list belongs to.
+        /// </summary>
+        public string ListInfoItemId => Good?.D321.Value.ToString();
     }
 }

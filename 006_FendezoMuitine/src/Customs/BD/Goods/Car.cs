@@ -19,7 +19,6 @@ namespace Fendezo.Muitine.Customs.BD.Goods
             PrPap_K02 = new DocumentItem<string>(this, nameof(PrPap_K02));
             PrPap_N01 = new DocumentItem<int>(this, nameof(PrPap_N01));
             PrPap_N02 = new DocumentItem<int>(this, nameof(PrPap_N02));
-            PrPap_N03 = new DocumentItem<int>(this, nameof(PrPap_N03));
             CarBrandRecord = new CarBrandReferenceItem(this, nameof(CarBrandRecord), PrPap_K01);
             FuelRecord = new FuelReferenceItem(this, nameof(FuelRecord), PrPap_K02);
             CarTextTemplate = new DocumentItem<string>(this, nameof(CarTextTemplate));
@@ -38,7 +37,6 @@ namespace Fendezo.Muitine.Customs.BD.Goods
             PrPap_K02 = new DocumentItem<string>(this, nameof(PrPap_K02));
             PrPap_N01 = new DocumentItem<int>(this, nameof(PrPap_N01));
             PrPap_N02 = new DocumentItem<int>(this, nameof(PrPap_N02));
-            PrPap_N03 = new DocumentItem<int>(this, nameof(PrPap_N03));
             CarBrandRecord = new CarBrandReferenceItem(this, nameof(CarBrandRecord), PrPap_K01);
             FuelRecord = new FuelReferenceItem(this, nameof(FuelRecord), PrPap_K02);
             CarTextTemplate = new DocumentItem<string>(this, nameof(CarTextTemplate));
@@ -70,8 +68,6 @@ namespace Fendezo.Muitine.Customs.BD.Goods
         public DocumentItem<int> PrPap_N01 { get; }
 
         public DocumentItem<int> PrPap_N02 { get; }
-
-        public DocumentItem<int> PrPap_N03 { get; }
 
         public CarBrandReferenceItem CarBrandRecord { get; }
 

@@ -51,5 +51,18 @@ namespace Fendezo.Muitine.Customs.BD.Goods
         public BdGoodList<PreviousDocument> OriginList { get; }
 
         public bool IsDtarAttached { get; set; }
+
+        /// <summary>
+        /// The previous document is an import temporary storage entry.
+        /// </summary>
+        public bool IsImportTemporaryStorage { get; set; }
+
+        /// <summary>
+        /// With several previous documents (D40SAR) box 40 shows the list title instead of one
+        /// document; the title's text is not in the repository, so the boxes are left as they are.
+        /// </summary>
+        public void StoreVariousTitle()
+        {
+        }
     }
 }

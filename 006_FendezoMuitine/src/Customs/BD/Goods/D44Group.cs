@@ -1,5 +1,8 @@
+using System.Collections.Generic;
+using System.Linq;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs;
+using Fendezo.Muitine.Customs.BD.BdBisListForm;
 
 namespace Fendezo.Muitine.Customs.BD.Goods
 {
@@ -19,7 +22,7 @@ namespace Fendezo.Muitine.Customs.BD.Goods
             D44PI = new DocumentItem<string>(this, nameof(D44PI));
             D44SPEC = new DocumentItem<string>(this, nameof(D44SPEC));
             D44LLEIDNR = new DocumentItem<int>(this, nameof(D44LLEIDNR));
-            DocumentList = new BdGoodList<ProducedDocument>(this, nameof(DocumentList));
+            DocumentList = new ProducedDocumentList(this, nameof(DocumentList));
             AdditionalInformationList = new DocumentCollection<AdditionalInformation>(this, nameof(AdditionalInformationList));
         }
 
@@ -37,7 +40,7 @@ namespace Fendezo.Muitine.Customs.BD.Goods
             D44PI = new DocumentItem<string>(this, nameof(D44PI));
             D44SPEC = new DocumentItem<string>(this, nameof(D44SPEC));
             D44LLEIDNR = new DocumentItem<int>(this, nameof(D44LLEIDNR));
-            DocumentList = new BdGoodList<ProducedDocument>(this, nameof(DocumentList));
+            DocumentList = new ProducedDocumentList(this, nameof(DocumentList));
             AdditionalInformationList = new DocumentCollection<AdditionalInformation>(this, nameof(AdditionalInformationList));
         }
 
@@ -65,8 +68,59 @@ namespace Fendezo.Muitine.Customs.BD.Goods
 
         public DocumentItem<int> D44LLEIDNR { get; }
 
-        public BdGoodList<ProducedDocument> DocumentList { get; }
+        public ProducedDocumentList DocumentList { get; }
 
         public DocumentCollection<AdditionalInformation> AdditionalInformationList { get; }
+
+        /// <summary>
+        /// The documents (code and number) entered more than once in DocumentList.
+        /// </summary>
+        public List<string> CheckDocumentUniquiness()
+        {
+            return DocumentList.GroupBy(DocumentKey)
+                .Where(group => group.Count() > 1)
+                .Select(group => group.Key)
+                .ToList();
+        }
+
+        public void ManageNotUniqueDocuments(NotUniqueDocumentManageMode mode)
+        {
+            if (mode == NotUniqueDocumentManageMode.NotReplace)
+            {
+                var seen = new HashSet<string>();
+                DocumentList.RemoveAll(document => !seen.Add(DocumentKey(document)));
+            }
+            var number = 1;
+            foreach (var document in DocumentList.OrderBy(document => document.EilNr.Value).ToList())
+                document.EilNr.Value = number++;
+        }
+
+        /// <summary>
+        /// Validates the group; source is the part whose change started the validation.
+        /// </summary>
+        public DocumentValidationResults Validate(IDocument source)
+        {
+            return Validate();
+        }
+
+        public void ValidateAdditionalInformation()
+        {
+            foreach (var item in AdditionalInformationList)
+                item.Validate();
+        }
+
+        /// <summary>
+        /// Compares a produced document before and after a direct edit to decide whether the
+        /// change goes to the other goods items; that rule is not in the repository, so nothing
+        /// is copied.
+        /// </summary>
+        public void CopyToAllCheck(ProducedDocument before, ProducedDocument current)
+        {
+        }
+
+        private static string DocumentKey(ProducedDocument document)
+        {
+            return $"{document.IPAVAD.Value} {document.INUMER.Value}".Trim();
+        }
     }
 }

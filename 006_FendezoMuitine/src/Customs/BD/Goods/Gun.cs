@@ -1,3 +1,4 @@
+using Fendezo.Muitine.Customs.BD.Taxes;
 using Fendezo.Muitine.Core.Document;
 
 namespace Fendezo.Muitine.Customs.BD.Goods
@@ -11,6 +12,8 @@ namespace Fendezo.Muitine.Customs.BD.Goods
             Description = new DocumentItem<string>(this, nameof(Description));
             Model = new DocumentItem<string>(this, nameof(Model));
             Type = new DocumentItem<string>(this, nameof(Type));
+            GoodName = new DocumentItem<string>(this, nameof(GoodName));
+            Serials = new DocumentCollection<SerialNumber>(this, nameof(Serials));
         }
 
         public Gun(IDocument parent) : base(parent)
@@ -20,6 +23,8 @@ namespace Fendezo.Muitine.Customs.BD.Goods
             Description = new DocumentItem<string>(this, nameof(Description));
             Model = new DocumentItem<string>(this, nameof(Model));
             Type = new DocumentItem<string>(this, nameof(Type));
+            GoodName = new DocumentItem<string>(this, nameof(GoodName));
+            Serials = new DocumentCollection<SerialNumber>(this, nameof(Serials));
         }
 
         public DocumentItem<string> Calibre { get; }
@@ -31,5 +36,9 @@ namespace Fendezo.Muitine.Customs.BD.Goods
         public DocumentItem<string> Model { get; }
 
         public DocumentItem<string> Type { get; }
+
+        public DocumentItem<string> GoodName { get; }
+
+        public DocumentCollection<SerialNumber> Serials { get; }
     }
 }

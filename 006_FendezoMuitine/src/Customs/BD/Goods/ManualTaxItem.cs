@@ -112,7 +112,7 @@ namespace Fendezo.Muitine.Customs.BD.Goods
 
         public akcizai3 Akcizas { get; set; }
 
-        public List<TaxesItem> SourceList { get; set; }
+        public List<TaxesItem> SourceList { get; set; } = new List<TaxesItem>();
 
         /// <summary>
         /// Excise tariffs by additional code.
@@ -158,7 +158,7 @@ namespace Fendezo.Muitine.Customs.BD.Goods
             result.OriginalTaxNorma.Value = source.MNorma.Value;
             result.OriginalTaxPagrindas.Value = source.MPagr.Value;
             result.OriginalTaxSum.Value = source.MSuma.Value;
-            result.SourceList = source.Good?.Taxes;
+            result.SourceList = (List<TaxesItem>)source.Good?.Taxes ?? new List<TaxesItem>();
             return result;
         }
 

@@ -1,3 +1,5 @@
+using Fendezo.Muitine.Basic.Classification;
+using Fendezo.Muitine.Basic.Classification.iMDASclassification;
 using Fendezo.Muitine.Core.Document;
 
 namespace Fendezo.Muitine.Customs.BD.Goods
@@ -6,10 +8,28 @@ namespace Fendezo.Muitine.Customs.BD.Goods
     {
         public ProducedDocument()
         {
+            D44TRPicker = new DocumentReferenceItem<string>(null, null, this, nameof(D44TRPicker));
+            D44IMPicker = new DocumentReferenceItem<string>(null, null, this, nameof(D44IMPicker));
+            D44IMDASPicker = new D44IMDASReferenceItem(this);
         }
 
         public ProducedDocument(IDocument parent) : base(parent)
         {
+            D44TRPicker = new DocumentReferenceItem<string>(null, null, this, nameof(D44TRPicker));
+            D44IMPicker = new DocumentReferenceItem<string>(null, null, this, nameof(D44IMPicker));
+            D44IMDASPicker = new D44IMDASReferenceItem(this);
         }
+
+        public DocumentReferenceItem<string> D44TRPicker { get; }
+
+        public DocumentReferenceItem<string> D44IMPicker { get; }
+
+        public string Type { get; set; }
+
+        public string TypeHint { get; set; }
+
+        public IMDASD44Destination CustomIMDASD44Destination { get; set; }
+
+        public D44IMDASReferenceItem D44IMDASPicker { get; }
     }
 }

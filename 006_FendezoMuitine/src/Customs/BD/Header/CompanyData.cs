@@ -1,8 +1,14 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using Fendezo.Klevas.Core.Controls;
+using Fendezo.Muitine.Basic.UserDB;
 using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Customs.BD.HeaderLists;
 
 namespace Fendezo.Muitine.Customs.BD.Header
 {
-    public class CompanyData : DocumentGroup
+    public class CompanyData : BdDocumentGroup
     {
         public CompanyData()
         {
@@ -21,15 +27,24 @@ namespace Fendezo.Muitine.Customs.BD.Header
             Street = new DocumentItem<string>(this, nameof(Street));
             Title1 = new DocumentItem<string>(this, nameof(Title1));
             Title2 = new DocumentItem<string>(this, nameof(Title2));
-            UserCode = new DocumentItem<string>(this, nameof(UserCode));
+            UserCode = new DocumentReferenceItem<string>(null, null, this, nameof(UserCode));
             Zip = new DocumentItem<string>(this, nameof(Zip));
             CompanyCode = new DocumentItem<string>(this, nameof(CompanyCode));
             EoriNo = new DocumentItem<string>(this, nameof(EoriNo));
             Ioss = new DocumentItem<string>(this, nameof(Ioss));
             VatCode = new DocumentItem<string>(this, nameof(VatCode));
+            Country = new DocumentReferenceItem<string>(null, null, this, nameof(Country));
+            AeoCode = new DocumentReferenceItem<string>(null, null, this, nameof(AeoCode));
+            EoriNoReference = new DocumentReferenceItem<string>(null, null, this, nameof(EoriNoReference));
+            IsList = new DocumentItem<bool>(this, nameof(IsList));
+            List = new DocumentCollection<BDHeaderListItem>(this, nameof(List));
         }
 
-        public CompanyData(IDocument parent) : base(parent)
+        public CompanyData(IDocument parent) : this(parent, null)
+        {
+        }
+
+        public CompanyData(IDocument parent, string name) : base(parent, name)
         {
             Address1 = new DocumentItem<string>(this, nameof(Address1));
             Address1Plain = new DocumentItem<string>(this, nameof(Address1Plain));
@@ -46,12 +61,17 @@ namespace Fendezo.Muitine.Customs.BD.Header
             Street = new DocumentItem<string>(this, nameof(Street));
             Title1 = new DocumentItem<string>(this, nameof(Title1));
             Title2 = new DocumentItem<string>(this, nameof(Title2));
-            UserCode = new DocumentItem<string>(this, nameof(UserCode));
+            UserCode = new DocumentReferenceItem<string>(null, null, this, nameof(UserCode));
             Zip = new DocumentItem<string>(this, nameof(Zip));
             CompanyCode = new DocumentItem<string>(this, nameof(CompanyCode));
             EoriNo = new DocumentItem<string>(this, nameof(EoriNo));
             Ioss = new DocumentItem<string>(this, nameof(Ioss));
             VatCode = new DocumentItem<string>(this, nameof(VatCode));
+            Country = new DocumentReferenceItem<string>(null, null, this, nameof(Country));
+            AeoCode = new DocumentReferenceItem<string>(null, null, this, nameof(AeoCode));
+            EoriNoReference = new DocumentReferenceItem<string>(null, null, this, nameof(EoriNoReference));
+            IsList = new DocumentItem<bool>(this, nameof(IsList));
+            List = new DocumentCollection<BDHeaderListItem>(this, nameof(List));
         }
 
         public bool IsF4 { get; set; }
@@ -92,7 +112,7 @@ namespace Fendezo.Muitine.Customs.BD.Header
 
         public DocumentItem<string> Title2 { get; }
 
-        public DocumentItem<string> UserCode { get; }
+        public DocumentReferenceItem<string> UserCode { get; }
 
         public DocumentItem<string> Zip { get; }
 
@@ -103,5 +123,121 @@ namespace Fendezo.Muitine.Customs.BD.Header
         public DocumentItem<string> Ioss { get; }
 
         public DocumentItem<string> VatCode { get; }
+
+        public DocumentReferenceItem<string> Country { get; }
+
+        public DocumentReferenceItem<string> AeoCode { get; }
+
+        /// <summary>
+        /// The EORI number as the register picker edits it.
+        /// </summary>
+        public DocumentReferenceItem<string> EoriNoReference { get; }
+
+        /// <summary>
+        /// The box holds a list of companies instead of one.
+        /// </summary>
+        public DocumentItem<bool> IsList { get; }
+
+        public DocumentCollection<BDHeaderListItem> List { get; }
+
+        public string ListTitle { get; set; }
+
+        public bool IsReadOnly { get; set; }
+
+        /// <summary>
+        /// The company is edited on the NTKS (transit) data form.
+        /// </summary>
+        public bool DataForNTKSform { get; set; }
+
+        /// <summary>
+        /// Raised after the company was filled from a register pick.
+        /// </summary>
+        public event Action AfterCompanyPick;
+
+        /// <summary>
+        /// Raised when the address must be edited in its own form; without a subscriber the
+        /// document's request is used.
+        /// </summary>
+        public event Action<DataSourceEventArgs> AddressFormRequest;
+
+        /// <summary>
+        /// Opens the address editor for this company; the form edits the company itself.
+        /// </summary>
+        public void EditAddress()
+        {
+            var eventArgs = new DataSourceEventArgs(this);
+            if (AddressFormRequest != null)
+                AddressFormRequest(eventArgs);
+            else
+                Bd?.ShowAddressForm(this, eventArgs);
+        }
+
+        /// <summary>
+        /// With MustShowForm the register chosen by UserDbType (LT home companies, UZ foreign
+        /// companies, DE declarants) is shown; the company picked there fills this one.
+        /// </summary>
+        public void EoriCodeChanged()
+        {
+            if (!MustShowForm)
+                return;
+            MustShowForm = false;
+            var eventArgs = new DataSourceEventArgs(this) { SearchText = EoriNo.Value };
+            if (!ChooseCompany(eventArgs) || eventArgs.Cancel)
+                return;
+            var row = eventArgs.DataSource as UserDBOrmEntityRow;
+            if (row?.Company == null)
+                return;
+            Fill(row.Company);
+            AfterCompanyPick?.Invoke();
+        }
+
+        /// <summary>
+        /// Shows the register chosen by UserDbType through the declaration's requests; false when
+        /// there is no declaration to ask.
+        /// </summary>
+        protected virtual bool ChooseCompany(DataSourceEventArgs eventArgs)
+        {
+            var bd = Bd;
+            if (bd == null)
+                return false;
+            switch (UserDbType)
+            {
+                case "UZ":
+                    bd.ChooseForeignCompany(eventArgs);
+                    break;
+                case "DE":
+                    bd.ChooseDecCompany(eventArgs);
+                    break;
+                default:
+                    bd.ChooseHomeCompany(eventArgs);
+                    break;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Copies the values of the other company's items of the same name into this one.
+        /// </summary>
+        public void Fill(CompanyData source, bool md = true)
+        {
+            if (source == null)
+                return;
+            foreach (PropertyInfo property in typeof(CompanyData).GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            {
+                if (property.DeclaringType != typeof(CompanyData) || !typeof(DocumentItemBase<string>).IsAssignableFrom(property.PropertyType))
+                    continue;
+                var target = (DocumentItemBase<string>)property.GetValue(this, null);
+                var value = (DocumentItemBase<string>)property.GetValue(source, null);
+                if (target != null && value != null && !target.IsReadOnly)
+                    target.Value = value.Value;
+            }
+        }
+
+        /// <summary>
+        /// Called when the country of the company was changed by the user.
+        /// </summary>
+        public virtual void CountryCodeEdit()
+        {
+        }
     }
 }

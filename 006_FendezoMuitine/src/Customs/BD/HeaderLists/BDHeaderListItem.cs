@@ -1,12 +1,22 @@
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
+using Fendezo.Muitine.Customs.BD.Header;
 
 namespace Fendezo.Muitine.Customs.BD.HeaderLists
 {
-    public class BDHeaderListItem : DocumentGroup
+    public class BDHeaderListItem : BdDocumentGroup
     {
         public BDHeaderListItem()
         {
+            Company = new CompanyData(this, nameof(Company));
+            LocationOfGoods = new DocumentReferenceItem<string>(null, null, this, nameof(LocationOfGoods));
+            GKODASREF = new DocumentReferenceItem<string>(null, null, this, nameof(GKODASREF));
+            CustomsOffice = new DocumentReferenceItem<string>(null, null, this, nameof(CustomsOffice));
+            DeklPaz = new DocumentReferenceItem<string>(null, null, this, nameof(DeklPaz));
+            FaeostatPicker = new DocumentReferenceItem<string>(null, null, this, nameof(FaeostatPicker));
+            FAdres = new DocumentItem<string>(this, nameof(FAdres));
+            FAdresS = new DocumentItem<string>(this, nameof(FAdresS));
+            EilNr = new DocumentItem<int>(this, nameof(EilNr));
             DeklTip = new DocumentItem<string>(this, nameof(DeklTip));
             FImek_Kod = new DocumentItem<string>(this, nameof(FImek_Kod));
             FKodas = new DocumentItem<string>(this, nameof(FKodas));
@@ -21,6 +31,15 @@ namespace Fendezo.Muitine.Customs.BD.HeaderLists
 
         public BDHeaderListItem(IDocument parent) : base(parent)
         {
+            Company = new CompanyData(this, nameof(Company));
+            LocationOfGoods = new DocumentReferenceItem<string>(null, null, this, nameof(LocationOfGoods));
+            GKODASREF = new DocumentReferenceItem<string>(null, null, this, nameof(GKODASREF));
+            CustomsOffice = new DocumentReferenceItem<string>(null, null, this, nameof(CustomsOffice));
+            DeklPaz = new DocumentReferenceItem<string>(null, null, this, nameof(DeklPaz));
+            FaeostatPicker = new DocumentReferenceItem<string>(null, null, this, nameof(FaeostatPicker));
+            FAdres = new DocumentItem<string>(this, nameof(FAdres));
+            FAdresS = new DocumentItem<string>(this, nameof(FAdresS));
+            EilNr = new DocumentItem<int>(this, nameof(EilNr));
             DeklTip = new DocumentItem<string>(this, nameof(DeklTip));
             FImek_Kod = new DocumentItem<string>(this, nameof(FImek_Kod));
             FKodas = new DocumentItem<string>(this, nameof(FKodas));
@@ -33,7 +52,29 @@ namespace Fendezo.Muitine.Customs.BD.HeaderLists
             TPavad = new DocumentItem<string>(this, nameof(TPavad));
         }
 
-        public BDDocument Bd => Document as BDDocument;
+        /// <summary>
+        /// The company of a company list row.
+        /// </summary>
+        public CompanyData Company { get; }
+
+        public DocumentReferenceItem<string> LocationOfGoods { get; }
+
+        public DocumentReferenceItem<string> GKODASREF { get; }
+
+        public DocumentReferenceItem<string> CustomsOffice { get; }
+
+        public DocumentReferenceItem<string> DeklPaz { get; }
+
+        public DocumentReferenceItem<string> FaeostatPicker { get; }
+
+        public DocumentItem<string> FAdres { get; }
+
+        public DocumentItem<string> FAdresS { get; }
+
+        /// <summary>
+        /// The row's sequence number in its list.
+        /// </summary>
+        public DocumentItem<int> EilNr { get; }
 
         public DocumentItem<string> DeklTip { get; }
 
@@ -54,5 +95,13 @@ namespace Fendezo.Muitine.Customs.BD.HeaderLists
         public DocumentItem<decimal> GSuma { get; }
 
         public DocumentItem<string> TPavad { get; }
+
+        /// <summary>
+        /// Validates every item of the row.
+        /// </summary>
+        public void ValidateRecord()
+        {
+            Validate();
+        }
     }
 }

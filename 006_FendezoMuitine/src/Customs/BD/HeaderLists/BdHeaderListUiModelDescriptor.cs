@@ -23,7 +23,7 @@ namespace Fendezo.Muitine.Customs.BD.HeaderLists
         private readonly Func<IUiModelController, IUiModelDescriptor> descriptorGetter;
         private readonly DocumentGroup document;
         private readonly BdHeaderList<T> headerList;
-        public BdHeaderListUiModelDescriptor(DocumentGroup document, IOrmActionCollection list, Func<IUiModelController, IUiModelDescriptor> descriptorGetter) : 
+        public BdHeaderListUiModelDescriptor(DocumentGroup document, IOrmActionCollection list, Func<IUiModelController, IUiModelDescriptor> descriptorGetter = null) : 
             base(document,list, descriptorGetter)
         {
             this.document = document;

@@ -1,7 +1,20 @@
+using Fendezo.Klevas.Core.Controls;
+using Fendezo.Klevas.Core.Orm;
+using Fendezo.Muitine.Core.Controls;
+
 namespace Fendezo.Muitine.Customs.BD.HeaderLists
 {
-    public class SealsUiModelController
+    /// <summary>
+    /// Controller of a seal row of the seals list.
+    /// </summary>
+    public class SealsUiModelController : MuitineUiModelController<SealInfo>
     {
-        public bool IsEditMode { get; set; }
+        public SealsUiModelController()
+        {
+        }
+
+        public SealsUiModelController(Factory factory, IOrmDataRow dataSource) : base(factory, dataSource as SealInfo)
+        {
+        }
     }
 }

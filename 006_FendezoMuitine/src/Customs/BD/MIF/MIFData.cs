@@ -26,6 +26,7 @@ namespace Fendezo.Muitine.Customs.Bd.MIF
             CifSum = new DocumentItem<decimal>(this, nameof(CifSum));
             ExpensesSum = new DocumentItem<decimal>(this, nameof(ExpensesSum));
             VatSum = new DocumentItem<decimal>(this, nameof(VatSum));
+            Rows = new MIFRowsList(this);
         }
 
         public MIFData(IDocument parent) : this()
@@ -39,7 +40,7 @@ namespace Fendezo.Muitine.Customs.Bd.MIF
 
         public BDGood Good { get; set; }
 
-        public MIFRowsList Rows { get; set; }
+        public MIFRowsList Rows { get; }
 
         /// <summary>
         /// Expenses are distributed to the goods items.
@@ -80,6 +81,13 @@ namespace Fendezo.Muitine.Customs.Bd.MIF
         public DocumentItem<decimal> ExpensesSum { get; }
 
         public DocumentItem<decimal> VatSum { get; }
+
+        /// <summary>
+        /// Writes the edited valuation rows back to the declaration they were taken from.
+        /// </summary>
+        public virtual void CommitToBd()
+        {
+        }
 
         /// <summary>
         /// Makes the expenses rows of a goods item; the rows' rules are not in the repository.

@@ -16,5 +16,10 @@ namespace Fendezo.Muitine.Customs.BD.Taxes
         }
 
         public DocumentItem<string> PrPav1 { get; }
+
+        /// <summary>
+        /// The serial number as the list shows it.
+        /// </summary>
+        public string NumberText => PrPav1.Value;
     }
 }

@@ -36,6 +36,11 @@ namespace Fendezo.Muitine.Customs.BD.Taxes
 
         public string MokestName => Mokest.Value;
 
+        /// <summary>
+        /// The row's tax sum.
+        /// </summary>
+        public decimal Suma => MSuma.Value;
+
         public ManualTaxType ManualTax { get; set; }
 
         /// <summary>

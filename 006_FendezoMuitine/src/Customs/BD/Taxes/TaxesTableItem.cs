@@ -11,5 +11,7 @@ namespace Fendezo.Muitine.Customs.BD.Taxes
         public TaxesTableItem(IDocument parent) : base(parent)
         {
         }
+
+        public string LangelId { get; set; }
     }
 }

@@ -24,7 +24,7 @@ namespace Fendezo.Muitine.Customs.BD.TemporaryData
 
 		public IEnumerable<T> TemporaryList => this.temporaryList;
 
-		public BdTemporaryListUiModelDescriptor(DocumentGroup document, IOrmActionCollection list, Func<IUiModelController, IUiModelDescriptor> descriptorGetter) : base(document, list, descriptorGetter)
+		public BdTemporaryListUiModelDescriptor(DocumentGroup document, IOrmActionCollection list, Func<IUiModelController, IUiModelDescriptor> descriptorGetter = null) : base(document, list, descriptorGetter)
 		{
 			// Null when the list does not also enumerate as T. Members that read temporaryList
 			// then fail.

@@ -1,3 +1,4 @@
+using Fendezo.Muitine.Basic.Classification.ValiutuKursai;
 using Fendezo.Muitine.Core.Document;
 
 namespace Fendezo.Muitine.Customs.BD.TemporaryData
@@ -9,6 +10,9 @@ namespace Fendezo.Muitine.Customs.BD.TemporaryData
             CurrencyRate = new DocumentItem<decimal>(this, nameof(CurrencyRate));
             MifName = new DocumentItem<string>(this, nameof(MifName));
             TotalInCurrency = new DocumentItem<decimal>(this, nameof(TotalInCurrency));
+            MifCode = new DocumentReferenceItem<string>(null, null, this, nameof(MifCode));
+            IMDASCode = new DocumentReferenceItem<string>(null, null, this, nameof(IMDASCode));
+            CurrencyCodeReference = new DocumentReferenceItem<string>(typeof(valiuta), "kodas", this, nameof(CurrencyCodeReference));
         }
 
         public MIFRow(IDocument parent) : base(parent)
@@ -16,6 +20,9 @@ namespace Fendezo.Muitine.Customs.BD.TemporaryData
             CurrencyRate = new DocumentItem<decimal>(this, nameof(CurrencyRate));
             MifName = new DocumentItem<string>(this, nameof(MifName));
             TotalInCurrency = new DocumentItem<decimal>(this, nameof(TotalInCurrency));
+            MifCode = new DocumentReferenceItem<string>(null, null, this, nameof(MifCode));
+            IMDASCode = new DocumentReferenceItem<string>(null, null, this, nameof(IMDASCode));
+            CurrencyCodeReference = new DocumentReferenceItem<string>(typeof(valiuta), "kodas", this, nameof(CurrencyCodeReference));
         }
 
         public bool AlwaysPerformValidation { get; set; }
@@ -27,5 +34,13 @@ namespace Fendezo.Muitine.Customs.BD.TemporaryData
         public DocumentItem<string> MifName { get; }
 
         public DocumentItem<decimal> TotalInCurrency { get; }
+
+        public DocumentReferenceItem<string> MifCode { get; }
+
+        public DocumentReferenceItem<string> IMDASCode { get; }
+
+        public DocumentReferenceItem<string> CurrencyCodeReference { get; }
+
+        public string Name => MifName.Value;
     }
 }

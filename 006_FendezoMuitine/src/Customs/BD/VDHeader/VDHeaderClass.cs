@@ -1,12 +1,23 @@
+using System.Linq;
 using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Customs.BD.Header;
+using Fendezo.Muitine.Customs.Vd.Bis;
 
 namespace Fendezo.Muitine.Customs.BD.VDHeader
 {
-    public class VDHeaderClass : DocumentGroup
+    public class VDHeaderClass : BdDocumentGroup
     {
         public VDHeaderClass()
         {
-            Additional = new DocumentItem<string>(this, nameof(Additional));
+            V10A1 = new DocumentItem<int>(this, nameof(V10A1));
+            VdBisNo = new DocumentItem<int>(this, nameof(VdBisNo));
+            DeliveryTermsCode2 = new DocumentReferenceItem<string>(null, null, this, nameof(DeliveryTermsCode2));
+            Is07AQFormFilled = new DocumentItem<bool>(this, nameof(Is07AQFormFilled));
+            VdSender = new BdCompany(this, nameof(VdSender), null, false);
+            VdReceiver = new BdCompany(this, nameof(VdReceiver), null, false);
+            VdDeclarant = new BdCompany(this, nameof(VdDeclarant), null, false);
+            VdBisMap = new VdBisMap(this);
+            Additional = new DocumentItem<int>(this, nameof(Additional));
             ContractNumberAndDate1 = new DocumentItem<string>(this, nameof(ContractNumberAndDate1));
             ContractNumberAndDate2 = new DocumentItem<string>(this, nameof(ContractNumberAndDate2));
             Date = new DocumentItem<string>(this, nameof(Date));
@@ -53,7 +64,15 @@ namespace Fendezo.Muitine.Customs.BD.VDHeader
 
         public VDHeaderClass(IDocument parent) : base(parent)
         {
-            Additional = new DocumentItem<string>(this, nameof(Additional));
+            V10A1 = new DocumentItem<int>(this, nameof(V10A1));
+            VdBisNo = new DocumentItem<int>(this, nameof(VdBisNo));
+            DeliveryTermsCode2 = new DocumentReferenceItem<string>(null, null, this, nameof(DeliveryTermsCode2));
+            Is07AQFormFilled = new DocumentItem<bool>(this, nameof(Is07AQFormFilled));
+            VdSender = new BdCompany(this, nameof(VdSender), null, false);
+            VdReceiver = new BdCompany(this, nameof(VdReceiver), null, false);
+            VdDeclarant = new BdCompany(this, nameof(VdDeclarant), null, false);
+            VdBisMap = new VdBisMap(this);
+            Additional = new DocumentItem<int>(this, nameof(Additional));
             ContractNumberAndDate1 = new DocumentItem<string>(this, nameof(ContractNumberAndDate1));
             ContractNumberAndDate2 = new DocumentItem<string>(this, nameof(ContractNumberAndDate2));
             Date = new DocumentItem<string>(this, nameof(Date));
@@ -98,7 +117,7 @@ namespace Fendezo.Muitine.Customs.BD.VDHeader
             Not09BQ = new DocumentItem<bool>(this, nameof(Not09BQ));
         }
 
-        public DocumentItem<string> Additional { get; }
+        public DocumentItem<int> Additional { get; }
 
         public DocumentItem<string> ContractNumberAndDate1 { get; }
 
@@ -183,5 +202,44 @@ namespace Fendezo.Muitine.Customs.BD.VDHeader
         public DocumentItem<bool> Not09AQ { get; }
 
         public DocumentItem<bool> Not09BQ { get; }
+
+        public DocumentItem<int> V10A1 { get; }
+
+        public DocumentItem<int> VdBisNo { get; }
+
+        public DocumentReferenceItem<string> DeliveryTermsCode2 { get; }
+
+        public DocumentItem<bool> Is07AQFormFilled { get; }
+
+        public BdCompany VdSender { get; }
+
+        public BdCompany VdReceiver { get; }
+
+        public BdCompany VdDeclarant { get; }
+
+        public VdBisMap VdBisMap { get; }
+
+        /// <summary>
+        /// Caption of the side of the VD sheet being shown.
+        /// </summary>
+        public string LblPuse { get; set; }
+
+        /// <summary>
+        /// Goods of the declaration that are in the value declaration.
+        /// </summary>
+        public int VDGoodsCount => Bd?.Goods.Count(good => good.VDWAS.Value) ?? 0;
+
+        /// <summary>
+        /// Takes the sender, receiver, declarant and delivery terms of the declaration's header.
+        /// </summary>
+        public void FillByBD(BDHeader header, bool clean)
+        {
+            if (header == null)
+                return;
+            VdSender.Fill(header.D02);
+            VdReceiver.Fill(header.D08);
+            VdDeclarant.Fill(header.D14);
+            DeliveryTermsCode.Value = header.D20.D20K.Value;
+        }
     }
 }

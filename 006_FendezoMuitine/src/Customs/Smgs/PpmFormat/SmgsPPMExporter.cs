@@ -4,5 +4,6 @@ namespace Fendezo.Muitine.Customs.Smgs.PpmFormat
 {
     public class SmgsPPMExporter : PPMExporter
     {
+        public override System.Type HeadDocumentType => typeof(SmgsDocument);
     }
 }

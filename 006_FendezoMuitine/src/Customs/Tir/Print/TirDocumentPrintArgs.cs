@@ -16,9 +16,19 @@ namespace Fendezo.Muitine.Customs.Tir.Print
         /// </summary>
         public List<string> IdList { get; set; } = new List<string>();
 
+        public TirDocumentPrintArgs()
+        {
+        }
+
+        public TirDocumentPrintArgs(TirDocument document)
+        {
+            Tir = document;
+            SourceDocument = document;
+        }
+
         public static TirDocumentPrintArgs FromTir(TirDocument document)
         {
-            return new TirDocumentPrintArgs { Tir = document, SourceDocument = document };
+            return new TirDocumentPrintArgs(document);
         }
 
         public static TirDocumentPrintArgs FromList(List<string> idList)

@@ -1,4 +1,5 @@
 using Fendezo.Muitine.Core.Document;
+using System;
 
 namespace Fendezo.Muitine.Customs.Tir.Print
 {
@@ -6,6 +7,7 @@ namespace Fendezo.Muitine.Customs.Tir.Print
     {
         public TirParameters()
         {
+            Tit01D = new DocumentItem<DateTime?>(this, nameof(Tit01D));
             Tit06S = new DocumentItem<string>(this, nameof(Tit06S));
             Tit07S1 = new DocumentItem<string>(this, nameof(Tit07S1));
             Tit07S2 = new DocumentItem<string>(this, nameof(Tit07S2));
@@ -18,6 +20,7 @@ namespace Fendezo.Muitine.Customs.Tir.Print
 
         public TirParameters(IDocument parent) : base(parent)
         {
+            Tit01D = new DocumentItem<DateTime?>(this, nameof(Tit01D));
             Tit06S = new DocumentItem<string>(this, nameof(Tit06S));
             Tit07S1 = new DocumentItem<string>(this, nameof(Tit07S1));
             Tit07S2 = new DocumentItem<string>(this, nameof(Tit07S2));
@@ -43,5 +46,30 @@ namespace Fendezo.Muitine.Customs.Tir.Print
         public DocumentItem<string> Tit11P1 { get; }
 
         public DocumentItem<string> Tit11P2 { get; }
+
+        /// <summary>
+        /// Date the carnet is valid until (box 1 of the cover page).
+        /// </summary>
+        public DocumentItem<DateTime?> Tit01D { get; }
+
+        /// <summary>
+        /// Font family of the cover page.
+        /// </summary>
+        public string Tir_FontName { get; set; }
+
+        /// <summary>
+        /// The carnet the cover page belongs to.
+        /// </summary>
+        public TirDocument TirDocument => Parent as TirDocument;
+
+        /// <summary>
+        /// Fills the cover page from the carnet; returns a message for the user, or null. Which
+        /// carnet boxes go to which cover page boxes is not in the repository, so nothing is
+        /// copied.
+        /// </summary>
+        public string IkeltiTir()
+        {
+            return null;
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.IO;
 
 namespace Fendezo.Framework.Resources
 {
@@ -12,6 +13,49 @@ namespace Fendezo.Framework.Resources
         private static Bitmap Blank(int width, int height)
         {
             return new Bitmap(width, height);
+        }
+
+        /// <summary>
+        /// A blank 16x16 icon, written as an icon file (one 32-bit image) and read back.
+        /// </summary>
+        private static Icon BlankIcon()
+        {
+            const int size = 16;
+            const int pixelBytes = size * size * 4;
+            const int maskBytes = size * size / 8;
+            const int imageBytes = 40 + pixelBytes + maskBytes;
+
+            var stream = new MemoryStream();
+            var writer = new BinaryWriter(stream);
+            writer.Write((short)0);
+            writer.Write((short)1);
+            writer.Write((short)1);
+
+            writer.Write((byte)size);
+            writer.Write((byte)size);
+            writer.Write((byte)0);
+            writer.Write((byte)0);
+            writer.Write((short)1);
+            writer.Write((short)32);
+            writer.Write(imageBytes);
+            writer.Write(6 + 16);
+
+            writer.Write(40);
+            writer.Write(size);
+            writer.Write(size * 2);
+            writer.Write((short)1);
+            writer.Write((short)32);
+            writer.Write(0);
+            writer.Write(pixelBytes + maskBytes);
+            writer.Write(0);
+            writer.Write(0);
+            writer.Write(0);
+            writer.Write(0);
+            writer.Write(new byte[pixelBytes + maskBytes]);
+            writer.Flush();
+
+            stream.Position = 0;
+            return new Icon(stream);
         }
 
         public static Bitmap FendezoLogo => Blank(450, 150);
@@ -34,7 +78,7 @@ namespace Fendezo.Framework.Resources
 
         public static Bitmap empty => Blank(16, 16);
 
-        public static Bitmap Excel => Blank(16, 16);
+        public static Icon Excel => BlankIcon();
 
         public static Bitmap expand => Blank(16, 16);
 
@@ -62,7 +106,7 @@ namespace Fendezo.Framework.Resources
 
         public static Bitmap NewDocument => Blank(16, 16);
 
-        public static Bitmap PDF => Blank(16, 16);
+        public static Icon PDF => BlankIcon();
 
         public static Bitmap PlusAdd => Blank(16, 16);
 
@@ -74,6 +118,6 @@ namespace Fendezo.Framework.Resources
 
         public static Bitmap SaveButton => Blank(16, 16);
 
-        public static Bitmap Word => Blank(16, 16);
+        public static Icon Word => BlankIcon();
     }
 }

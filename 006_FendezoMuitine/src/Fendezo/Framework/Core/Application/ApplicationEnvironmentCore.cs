@@ -92,6 +92,14 @@ namespace Fendezo.Framework.Core.Application
         }
 
         /// <summary>
+        /// A parameter of this environment kept for the application user.
+        /// </summary>
+        public ParameterEngineCore<T> GetUserParameter<T>(string name, T defaultValue, string userCode, string group)
+        {
+            return GetUserParameter(this, name, defaultValue, userCode, group);
+        }
+
+        /// <summary>
         /// Sets the folders and the connection data. Nothing is opened yet.
         /// </summary>
         public virtual void Initialize(ConnectionData connectionData, KlevasApplicationMode mode, string homeDirectory, string userDirectory, Factory factory)

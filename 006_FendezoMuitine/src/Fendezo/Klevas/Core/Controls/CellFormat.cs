@@ -11,7 +11,7 @@ namespace Fendezo.Klevas.Core.Controls
 		{
 		}
 
-		public CellFormat(Font font, Color? backColor, Color? foreColor = null)
+		public CellFormat(Font font, Color? backColor = null, Color? foreColor = null)
 		{
 			Font = font;
 			BackColor = backColor;

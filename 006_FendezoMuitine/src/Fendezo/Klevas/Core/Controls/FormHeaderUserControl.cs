@@ -53,12 +53,31 @@ namespace Fendezo.Klevas.Core.Controls
 		}
 
 		/// <summary>
+		/// A ribbon button that opens the list of its UiDropDownItems.
+		/// </summary>
+		public IUiRibbonButton GetDropDownButton(Image image, string caption, string toolTip, bool isEnabled = true)
+		{
+			IUiRibbonButton button = GetEditButton(image, null, caption, toolTip, isEnabled);
+			button.UiStyle = UiRibbonButtonStyle.DropDown;
+			return button;
+		}
+
+		/// <summary>
+		/// Releases the header's ribbon.
+		/// </summary>
+		public virtual void Dispose()
+		{
+			(Ribbon as IDisposable)?.Dispose();
+		}
+
+		/// <summary>
 		/// An item for the drop-down list of a ribbon button.
 		/// </summary>
-		public IUiRibbonButton GetDropDownItemButton(Image image, EventHandler click, string caption, string toolTip = "", bool isEnabled = true)
+		public IUiRibbonButton GetDropDownItemButton(Image image, EventHandler _eventHandler, string text, string toolTip = "", bool isEnabled = true)
 		{
+			EventHandler click = _eventHandler;
 			IUiRibbonButton button = Factory.UserInterface.Toolbars.RibbonButton;
-			button.Text = caption ?? "";
+			button.Text = text ?? "";
 			button.ToolTipText = toolTip ?? "";
 			button.Enabled = isEnabled;
 			if (image != null)

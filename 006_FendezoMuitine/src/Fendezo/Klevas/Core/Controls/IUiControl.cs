@@ -107,7 +107,7 @@ namespace Fendezo.Klevas.Core.Controls
 		/// <summary>
 		/// Marks the control with the exception's message (and focuses it when asked).
 		/// </summary>
-		void SetError(Exception exception, bool focus);
+		void SetError(Exception exception, bool focus = false);
 		void ClearError();
 		/// <summary>
 		/// Shows the bound value again and repaints.

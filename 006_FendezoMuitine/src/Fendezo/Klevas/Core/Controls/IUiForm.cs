@@ -83,6 +83,11 @@ namespace Fendezo.Klevas.Core.Controls
 		/// </summary>
 		UiDialogResult UiShowDialog();
 		void UiClose();
+
+		/// <summary>
+		/// Hides the form without closing it.
+		/// </summary>
+		void Hide();
 		void Activate();
 		/// <summary>
 		/// Prints what the window shows, through its model.

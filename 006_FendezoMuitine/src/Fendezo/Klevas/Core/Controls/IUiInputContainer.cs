@@ -14,6 +14,10 @@ namespace Fendezo.Klevas.Core.Controls
 		/// </summary>
 		void Set(IUiControl control, int column, int row = 0);
 		/// <summary>
+		/// Places the control over columnSpan columns from column.
+		/// </summary>
+		void Set(IUiControl control, int column, int row, int columnSpan);
+		/// <summary>
 		/// Takes every control out of the cells.
 		/// </summary>
 		void ClearControls();

@@ -44,6 +44,16 @@ namespace Fendezo.Klevas.Core.Controls
 		/// </summary>
 		void PerformPick();
 
+		/// <summary>
+		/// Shows the rows again from the contents (row count, cells and the controls in cells).
+		/// </summary>
+		void PerformRefreshControls();
+
+		/// <summary>
+		/// Gives the list the focus; with force the window holding it is activated first.
+		/// </summary>
+		bool Focus(bool force);
+
 		int GetRowsHeight();
 		int GetColumnsWidth();
 

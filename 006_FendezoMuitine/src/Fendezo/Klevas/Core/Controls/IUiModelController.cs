@@ -33,5 +33,10 @@ namespace Fendezo.Klevas.Core.Controls
         void RegisterDataChange();
 
         Task Save();
+
+        /// <summary>
+        /// The control the controller made for the member dataSource of its row; null for none.
+        /// </summary>
+        IUiModelControl GetModelControlByDataSource(string dataSource);
     }
 }

@@ -25,6 +25,14 @@ namespace Fendezo.Klevas.Core.Controls
 			DecimalsCount = -1;
 		}
 
+		/// <summary>
+		/// A column whose cells are edited with the control editControlGetter gives.
+		/// </summary>
+		public UiListColumn(string caption, string dataSource, QueryFieldType fieldType, int width, Func<UiGridCell, IUiBindableControl> editControlGetter)
+			: this(caption, dataSource, fieldType, width, false, null, editControlGetter)
+		{
+		}
+
 		public string Caption { get; set; }
 		public string DataSource { get; set; }
 		public QueryFieldType FieldType { get; set; }

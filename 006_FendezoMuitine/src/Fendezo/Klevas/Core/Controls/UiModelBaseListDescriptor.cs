@@ -81,6 +81,16 @@ namespace Fendezo.Klevas.Core.Controls
 		public UiDockStyle UiDockStyle { get; set; }
 
 		/// <summary>
+		/// A record is made from the list's empty new-record row as soon as something is typed in it.
+		/// </summary>
+		public bool IsAutomaticNewRecordMode { get; set; } = true;
+
+		/// <summary>
+		/// The list's header shows its buttons small (image and text in a row).
+		/// </summary>
+		public bool AlwaysSmallRibbonButtons { get; set; }
+
+		/// <summary>
 		/// The list shows no row of column captions.
 		/// </summary>
 		public bool HideHeaderRow { get; set; }
@@ -163,6 +173,21 @@ namespace Fendezo.Klevas.Core.Controls
 		/// An edit form of the list closed after its record was saved.
 		/// </summary>
 		public event Action<IUiForm> EditModeFinished;
+
+		/// <summary>
+		/// A record of the list was deleted (the record is given).
+		/// </summary>
+		public event Action<object> DeleteEvent;
+
+		/// <summary>
+		/// A record edited from the list was saved (the record is given).
+		/// </summary>
+		public event Action<object> SaveEvent;
+
+		/// <summary>
+		/// The list control got the focus.
+		/// </summary>
+		public event EventHandler ControlGotFocus;
 		public event Action ListDataLoadFinished;
 		public event EventHandler LoadSettingsEvent;
 		/// <summary>
@@ -302,6 +327,7 @@ namespace Fendezo.Klevas.Core.Controls
 				OnCellDirectEditEnded(cell);
 			};
 			Control.LinkClicked += cell => OnLinkClick(cell);
+			Control.Enter += (sender, e) => ControlGotFocus?.Invoke(this, e);
 			container.AddControl(Control);
 
 			// Lists opened to pick from (a picker's list, a modal pick list) get the picker's header
@@ -382,6 +408,8 @@ namespace Fendezo.Klevas.Core.Controls
 			if (CanDeleteRecord)
 				controls |= QueryToolbarControls.Delete;
 			result.ToolbarControls = controls;
+			if (AlwaysSmallRibbonButtons && result is FormHeaderUserControl header)
+				header.AlwaysShowSmallButtons = true;
 			return result;
 		}
 
@@ -713,6 +741,8 @@ namespace Fendezo.Klevas.Core.Controls
 			OrmEntityRowCore row = CurrentEditRow;
 			OnEditEnd(row);
 			OnEditEnd();
+			if (CurrentController?.IsSaveActionSuccess == true)
+				SaveEvent?.Invoke(row);
 			if (sender is IUiForm form)
 				EditModeFinished?.Invoke(form);
 			PerformRefreshData();
@@ -842,6 +872,7 @@ namespace Fendezo.Klevas.Core.Controls
 					continue;
 				PerformDeleteData(row);
 				OnDeleteData(row);
+				DeleteEvent?.Invoke(row);
 			}
 			AfterDeleteSelectedRecords();
 			PerformRefreshData();
@@ -968,6 +999,16 @@ namespace Fendezo.Klevas.Core.Controls
 			UnregisterEvents();
 			if (FendezoApplication.EnvironmentCore != null)
 				FendezoApplication.EnvironmentCore.DataChangeRegistrator.DataChanged -= OnEnvironmentDataChanged;
+		}
+
+		/// <summary>
+		/// Asks the form showing the list to close.
+		/// </summary>
+		public event EventHandler CloseFormEvent;
+
+		protected void CloseForm(object sender, EventArgs e)
+		{
+			CloseFormEvent?.Invoke(sender, e);
 		}
 
 		/// <summary>

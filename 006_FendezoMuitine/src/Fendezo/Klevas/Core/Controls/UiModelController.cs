@@ -38,6 +38,11 @@ namespace Fendezo.Klevas.Core.Controls
             get { return dataSource; }
         }
 
+        /// <summary>
+        /// The row the controller was given.
+        /// </summary>
+        public T OriginalDataSource { get; private set; }
+
         public IOrmDataRow OrmDataRow
         {
             get { return dataSource; }
@@ -69,6 +74,7 @@ namespace Fendezo.Klevas.Core.Controls
         {
             Factory = factory;
             this.dataSource = dataSource == null ? new T() : (T)dataSource;
+            OriginalDataSource = this.dataSource;
             modelControls.Clear();
             InitializeControls();
         }
@@ -91,6 +97,11 @@ namespace Fendezo.Klevas.Core.Controls
         /// <summary>
         /// The control that shows the given member of the row, for lists that edit rows in place.
         /// </summary>
+        public IUiModelControl GetModelControlByDataSource(string dataSource)
+        {
+            return GetControlByDataSource(dataSource);
+        }
+
         protected virtual IUiModelControl GetControlByDataSource(string dataSource)
         {
             return null;

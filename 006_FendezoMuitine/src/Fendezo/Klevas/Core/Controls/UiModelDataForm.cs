@@ -132,6 +132,32 @@ namespace Fendezo.Klevas.Core.Controls
 
             container.Set(SaveButton, 0, 0);
             container.Set(CancelButton, 1, 0);
+            return SetAdditionalButtonsAndReturnNewContainer(container);
+        }
+
+        /// <summary>
+        /// A control shown above the command buttons; null for none.
+        /// </summary>
+        protected IUiControl AdditionalBottomControl { get; set; }
+
+        /// <summary>
+        /// The number of command buttons (save and cancel).
+        /// </summary>
+        protected int ButtonsCountInBottomControl => 2;
+
+        /// <summary>
+        /// With an AdditionalBottomControl, a new container holding it above the given buttons
+        /// container; without one, the given container.
+        /// </summary>
+        protected IUiInputContainer SetAdditionalButtonsAndReturnNewContainer(IUiInputContainer buttons)
+        {
+            if (AdditionalBottomControl == null)
+                return buttons;
+            IUiInputContainer container = Factory.UserInterface.Containers.InputContainer;
+            container.UiDockStyle = UiDockStyle.None;
+            container.Initialize(1, 2);
+            container.Set(AdditionalBottomControl, 0, 0);
+            container.Set(buttons, 0, 1);
             return container;
         }
 

@@ -67,6 +67,24 @@ namespace Fendezo.Klevas.Core.Controls
         /// </summary>
         public IUiForm UiForm { get; private set; }
 
+        /// <summary>
+        /// The form's control, the same as UiForm.
+        /// </summary>
+        public IUiForm Control => UiForm;
+
+        /// <summary>
+        /// Stops the form laying its controls out until ResumeLayout.
+        /// </summary>
+        public void SuspendLayout()
+        {
+            UiForm?.SuspendLayout();
+        }
+
+        public void ResumeLayout(bool performLayout = true)
+        {
+            UiForm?.ResumeLayout(performLayout);
+        }
+
         public IUiControl AcceptButton { get; set; }
 
         public IUiControl CancelButton { get; set; }

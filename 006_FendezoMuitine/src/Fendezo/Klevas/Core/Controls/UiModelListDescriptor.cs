@@ -139,7 +139,7 @@ namespace Fendezo.Klevas.Core.Controls
 		protected override void AfterInitializeComponent()
 		{
 			base.AfterInitializeComponent();
-			if (!HasTemporaryItem)
+			if (!HasTemporaryItem || !IsAutomaticNewRecordMode)
 				return;
 			GridContents.TemporaryRowDataGetter = () =>
 			{

@@ -87,7 +87,12 @@ namespace Fendezo.Klevas.Core.Menu
             return item;
         }
 
-        public MenuItemDescriptor AddCommand(string parentKey, string key, string caption, Action action = null, Image image = null, bool isMediumSize = false, Func<bool> isEnabledGetter = null, UiKeys shortcutKeys = UiKeys.None)
+        /// <summary>
+        /// isEnabled, isActiveMethod and isActive are isEnabledGetter under the names some
+        /// modules use: the command is enabled while the getter gives true.
+        /// </summary>
+        public MenuItemDescriptor AddCommand(string parentKey, string key, string caption, Action action = null, Image image = null, bool isMediumSize = false, Func<bool> isEnabledGetter = null, UiKeys shortcutKeys = UiKeys.None,
+            Func<bool> isEnabled = null, Func<bool> isActiveMethod = null, Func<bool> isActive = null)
         {
             bool isNew;
             var item = Add(parentKey, MenuItemType.Command, key, caption, out isNew);
@@ -95,7 +100,7 @@ namespace Fendezo.Klevas.Core.Menu
             item.Action = action;
             item.Image = image;
             item.IsMediumSize = isMediumSize;
-            item.IsEnabledGetter = isEnabledGetter;
+            item.IsEnabledGetter = isEnabledGetter ?? isEnabled ?? isActiveMethod ?? isActive;
             item.ShortcutKeys = shortcutKeys;
             return item;
         }

@@ -212,6 +212,23 @@ namespace Fendezo.Klevas.Core.Orm
             }
         }
 
+        /// <summary>
+        /// Writes only the named columns of a stored row (an UPDATE by its key).
+        /// </summary>
+        public void Update(object row, IEnumerable<string> fieldNames)
+        {
+            var table = EnsureTable(row.GetType());
+            var names = new HashSet<string>(fieldNames ?? Enumerable.Empty<string>(), StringComparer.OrdinalIgnoreCase);
+            var fields = table.Fields.Where(item => !item.IsKey && names.Contains(item.Name)).ToList();
+            if (fields.Count == 0) return;
+            var parameters = new List<DbParameter>();
+            var keys = GetKeyFields(table);
+            string sql = "UPDATE " + QuoteName(table.Name) + " SET "
+                + string.Join(", ", fields.Select(item => QuoteName(item.Name) + " = " + AddParameter(parameters, item.GetValue(row))))
+                + " WHERE " + string.Join(" AND ", keys.Select(item => QuoteName(item.Name) + " = " + AddParameter(parameters, item.GetValue(row))));
+            ExecuteNonQuery(sql, parameters);
+        }
+
         public int Delete(object row)
         {
             var table = EnsureTable(row.GetType());

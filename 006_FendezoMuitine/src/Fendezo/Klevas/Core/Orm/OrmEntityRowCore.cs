@@ -254,6 +254,17 @@ namespace Fendezo.Klevas.Core.Orm
         #region Writing
 
         /// <summary>
+        /// Makes the row a new record with the values a new record starts with.
+        /// </summary>
+        public virtual void MakeNew()
+        {
+            IsNew = true;
+            IsLoaded = false;
+            SetDefaultDocumentValues();
+            SetNewDocumentValues();
+        }
+
+        /// <summary>
         /// Gives a row just made (not read from its table) its default values.
         /// </summary>
         protected virtual void SetDefaultDocumentValues()
@@ -299,6 +310,20 @@ namespace Fendezo.Klevas.Core.Orm
             DefaultValidate();
             database.Save(this, IsNew);
             IsNew = false;
+            IsChanged = false;
+        }
+
+        /// <summary>
+        /// Writes only the named columns of the row; a new row is written whole.
+        /// </summary>
+        public virtual void UpdateRecord(string[] fieldNames)
+        {
+            if (IsNew)
+            {
+                UpdateDatabase();
+                return;
+            }
+            GetDatabase().Update(this, fieldNames);
             IsChanged = false;
         }
 

@@ -33,6 +33,23 @@ namespace Fendezo.Klevas.Core.Orm
                     && IsSimpleType(item.PropertyType))
                 .ToList();
 
+            // Document items (DocumentItemBase<T> of a simple T) kept in get-only properties are
+            // columns too, read and written through the item's Value.
+            var itemValueProperties = new Dictionary<PropertyInfo, PropertyInfo>();
+            foreach (var item in rowType.GetProperties(BindingFlags.Public | BindingFlags.Instance)
+                .GroupBy(item => item.Name, StringComparer.OrdinalIgnoreCase).Select(group => group.First()))
+            {
+                if (!item.CanRead || item.GetIndexParameters().Length != 0
+                    || properties.Any(property => string.Equals(property.Name, item.Name, StringComparison.OrdinalIgnoreCase))
+                    || IsFrameworkProperty(item) || item.GetCustomAttribute<NotMappedAttribute>(true) != null)
+                    continue;
+                var valueProperty = GetItemValueProperty(item.PropertyType);
+                if (valueProperty == null)
+                    continue;
+                properties.Add(item);
+                itemValueProperties[item] = valueProperty;
+            }
+
             var keys = properties.Where(item => item.GetCustomAttribute<KeyAttribute>(true) != null).ToList();
             if (keys.Count == 0)
                 keys = properties.Where(item => string.Equals(item.Name, "Id", StringComparison.OrdinalIgnoreCase)).ToList();
@@ -45,7 +62,9 @@ namespace Fendezo.Klevas.Core.Orm
                     && (generated != null ? generated.DatabaseGeneratedOption == DatabaseGeneratedOption.Identity
                         : string.Equals(property.Name, "Id", StringComparison.OrdinalIgnoreCase)
                             && (property.PropertyType == typeof(int) || property.PropertyType == typeof(long)));
-                Fields.Add(new OrmField(property, isKey, isIdentity));
+                PropertyInfo itemValueProperty;
+                itemValueProperties.TryGetValue(property, out itemValueProperty);
+                Fields.Add(new OrmField(property, itemValueProperty, isKey, isIdentity && itemValueProperty == null));
             }
         }
 
@@ -76,6 +95,40 @@ namespace Fendezo.Klevas.Core.Orm
             return declaringType == typeof(OrmEntityRowCore) || declaringType == typeof(ConnectionData)
                 || declaringType.FullName == "Fendezo.Muitine.Core.Orm.OrmEntityRow"
                 || typeof(OrmEntityRowCore).GetProperty(property.Name, BindingFlags.Public | BindingFlags.Instance) != null;
+        }
+
+        /// <summary>
+        /// The Value property of a document item type (DocumentItemBase<T>) of a simple T; null for
+        /// any other type.
+        /// </summary>
+        static PropertyInfo GetItemValueProperty(Type type)
+        {
+            bool isItem = false;
+            for (var baseType = type; baseType != null && baseType != typeof(object); baseType = baseType.BaseType)
+            {
+                if (baseType.IsGenericType && baseType.GetGenericTypeDefinition().Name == "DocumentItemBase`1")
+                {
+                    isItem = true;
+                    break;
+                }
+            }
+            if (!isItem)
+                return null;
+            var valueProperty = type.GetProperties(BindingFlags.Public | BindingFlags.Instance)
+                .Where(item => item.Name == "Value" && item.GetIndexParameters().Length == 0)
+                .OrderByDescending(item => InheritanceDepth(item.DeclaringType))
+                .FirstOrDefault();
+            if (valueProperty == null || !valueProperty.CanRead || !valueProperty.CanWrite || !IsSimpleType(valueProperty.PropertyType))
+                return null;
+            return valueProperty;
+        }
+
+        static int InheritanceDepth(Type type)
+        {
+            int depth = 0;
+            for (var baseType = type; baseType != null; baseType = baseType.BaseType)
+                depth++;
+            return depth;
         }
 
         public static bool IsSimpleType(Type type)

@@ -17,6 +17,16 @@ namespace Fendezo.Klevas.Core.Parameters
             Level = level;
         }
 
+        /// <summary>
+        /// A separator with lines on the given sides.
+        /// </summary>
+        public ParameterPageSeparator(string caption, Display.Formater.Border border) : this(caption)
+        {
+            Border = border;
+        }
+
         public int Level { get; private set; }
+
+        public Display.Formater.Border Border { get; private set; }
     }
 }

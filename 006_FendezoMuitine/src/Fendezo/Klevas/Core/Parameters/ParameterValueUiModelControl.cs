@@ -15,8 +15,11 @@ namespace Fendezo.Klevas.Core.Parameters
         /// <param name="uiControlHeight">Height of the input; 0 keeps the control's own.</param>
         /// <param name="dropDownWidth">A picker's list opens as wide as its input.</param>
         /// <param name="maxLength">Longest text the input takes; 0 for no limit.</param>
-        public ParameterValueUiModelControl(Factory factory, ParameterEngineCore<T> parameter, string caption, Func<IUiBindableControl> controlGetter = null, bool gotoNewLine = true, int uiControlWidth = 0, int uiControlHeight = 0, bool dropDownWidth = false, int maxLength = 0)
-            : base(factory, parameter.Name, caption, (controlGetter ?? (() => GetDefaultControl(factory)))(), null)
+        /// <param name="height">uiControlHeight under the name some pages use.</param>
+        /// <param name="CreateControlAction">controlGetter under the name some pages use.</param>
+        public ParameterValueUiModelControl(Factory factory, ParameterEngineCore<T> parameter, string caption, Func<IUiBindableControl> controlGetter = null, bool gotoNewLine = true, int uiControlWidth = 0, int uiControlHeight = 0, bool dropDownWidth = false, int maxLength = 0,
+            int height = 0, Func<IUiBindableControl> CreateControlAction = null)
+            : base(factory, parameter.Name, caption, (controlGetter ?? CreateControlAction ?? (() => GetDefaultControl(factory)))(), null)
         {
             ParameterEngine = parameter;
             GotoNewLine = gotoNewLine;
@@ -24,6 +27,7 @@ namespace Fendezo.Klevas.Core.Parameters
 
             if (uiControlWidth > 0) Width = uiControlWidth;
             if (uiControlHeight > 0) Height = uiControlHeight;
+            else if (height > 0) Height = height;
             if (maxLength > 0) MaxLength = maxLength;
 
             SetBinding(parameter, nameof(ParameterEngineCore<T>.Value));

@@ -48,6 +48,27 @@ namespace Fendezo.Klevas.Core.Parameters
             }
         }
 
+        /// <summary>
+        /// Gives the user userTo every parameter kept for userFrom, with userFrom's value.
+        /// </summary>
+        public static void CopyUser(ApplicationEnvironmentCore environment, string userFrom, string userTo)
+        {
+            var database = environment?.Database;
+            if (database == null) return;
+
+            using (var connection = database.OpenConnection())
+            {
+                EnsureTable(database, connection);
+                using (var command = connection.CreateCommand())
+                {
+                    command.CommandText = $"INSERT INTO {TableName} (user_code, group_key, name, value) SELECT @to, group_key, name, value FROM {TableName} WHERE user_code = @from ON DUPLICATE KEY UPDATE value = VALUES(value)";
+                    command.Parameters.Add(database.GetDbParameter("@to", userTo ?? ""));
+                    command.Parameters.Add(database.GetDbParameter("@from", userFrom ?? ""));
+                    command.ExecuteNonQuery();
+                }
+            }
+        }
+
         private static void AddParameters(Orm.DatabaseCore database, DbCommand command, string userCode, string group, string name)
         {
             command.Parameters.Add(database.GetDbParameter("@user", userCode ?? ""));

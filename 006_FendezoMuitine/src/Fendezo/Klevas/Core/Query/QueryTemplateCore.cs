@@ -120,6 +120,12 @@ namespace Fendezo.Klevas.Core.Query
 
         protected virtual string SystemFilterGuid => "";
 
+        /// <summary>
+        /// The default setting is the template's filter setting (under SystemFilterGuid) rather
+        /// than its plain one.
+        /// </summary>
+        public bool UseDefaultFilter { get; set; }
+
         protected virtual string SystemGuid => "";
 
         public virtual QueryExecuteType ExecuteType => QueryExecuteType.Query;

@@ -30,6 +30,22 @@ namespace Fendezo.Klevas.Core.Utilities
         }
 
         /// <summary>
+        /// The value as T, or null when it is not one.
+        /// </summary>
+        public static T As<T>(this object value) where T : class
+        {
+            return value as T;
+        }
+
+        /// <summary>
+        /// True when the value equals one of the list's items.
+        /// </summary>
+        public static bool InList<T>(this T value, IEnumerable<T> list)
+        {
+            return list != null && list.Contains(value);
+        }
+
+        /// <summary>
         /// True when the value equals one of the given values.
         /// </summary>
         public static bool In<T>(this T value, params T[] list)

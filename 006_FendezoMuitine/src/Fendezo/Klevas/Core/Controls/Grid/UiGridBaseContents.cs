@@ -176,7 +176,7 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 				IEnumerable source = records is DataTable table ? table.Rows : records;
 				int index = 0;
 				foreach (object item in source)
-					Data.Rows.Add(new UiGridDataRow(index++, item));
+					Data.Rows.Add(new UiGridDataRow(index++, item) { Contents = this });
 			}
 			if (selectedRow != null && !Data.Rows.Contains(selectedRow))
 			{

@@ -303,6 +303,18 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 			}
 		}
 
+		public void PerformRefreshControls()
+		{
+			Populate();
+		}
+
+		public bool Focus(bool force)
+		{
+			if (force)
+				Control.FindForm()?.Activate();
+			return Control.Focus();
+		}
+
 		private void Populate()
 		{
 			if (contents == null || contents.IsPopulateSuspended)
@@ -481,7 +493,7 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 				object data = contents.TemporaryRowDataGetter();
 				if (data == null)
 					return;
-				UiGridDataRow newRow = new UiGridDataRow(e.RowIndex, data);
+				UiGridDataRow newRow = new UiGridDataRow(e.RowIndex, data) { Contents = contents };
 				CellEdited?.Invoke(new UiGridCell(newRow, Control.Columns[e.ColumnIndex].Tag as IUiListColumn, e.Value));
 				BeginInvokeCommit(data);
 				return;

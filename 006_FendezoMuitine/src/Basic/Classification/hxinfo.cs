@@ -1,8 +1,0 @@
-using Fendezo.Muitine.Core.Orm;
-
-namespace Fendezo.Muitine.Basic.Classification
-{
-    public class hxinfo : OrmEntityRow
-    {
-    }
-}

@@ -1,0 +1,7 @@
+namespace Fendezo.Muitine.Core.Archive
+{
+    public enum SvsOperation
+    {
+        Export
+    }
+}

@@ -1,0 +1,7 @@
+namespace Fendezo.Muitine.Core.Reports
+{
+    public enum MsHeadByBdDocumentMode
+    {
+        Synchronize
+    }
+}

@@ -1,6 +1,0 @@
-namespace Fendezo.Muitine.Customs.ATR.Print
-{
-    public class AtrGood
-    {
-    }
-}

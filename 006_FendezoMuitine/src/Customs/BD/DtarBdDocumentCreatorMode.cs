@@ -1,0 +1,11 @@
+namespace Fendezo.Muitine.Customs.BD
+{
+    public enum DtarBdDocumentCreatorMode
+    {
+        FullDocument,
+        OneDocument,
+        NewByOldDocument,
+        DtarSrekasParkraupimas,
+        CreateBdFolder
+    }
+}

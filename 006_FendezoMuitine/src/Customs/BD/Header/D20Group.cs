@@ -1,0 +1,37 @@
+using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Customs.BD;
+
+namespace Fendezo.Muitine.Customs.BD.Header
+{
+    public class D20Group : BdDocumentGroup
+    {
+        public D20Group()
+        {
+            D20K = new DocumentReferenceItem<string>(null, null, this, nameof(D20K));
+            D20P = new DocumentItem<string>(this, nameof(D20P));
+            D20V = new DocumentItem<string>(this, nameof(D20V));
+        }
+
+        public D20Group(IDocument parent) : base(parent)
+        {
+            D20K = new DocumentReferenceItem<string>(null, null, this, nameof(D20K));
+            D20P = new DocumentItem<string>(this, nameof(D20P));
+            D20V = new DocumentItem<string>(this, nameof(D20V));
+        }
+
+        public DocumentReferenceItem<string> D20K { get; }
+
+        public DocumentItem<string> D20P { get; }
+
+        public DocumentItem<string> D20V { get; }
+
+        /// <summary>
+        /// Takes the country and name of the given company.
+        /// </summary>
+        public void FromCompany(CompanyData company)
+        {
+            D20K.Value = company.Country.Value;
+            D20P.Value = company.Title1.Value;
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Customs.BD;
+
+namespace Fendezo.Muitine.Customs.BD.Header
+{
+    public class D49Group : BdDocumentGroup
+    {
+        public D49Group()
+        {
+            D49K = new DocumentReferenceItem<string>(null, null, this, nameof(D49K));
+            D49S = new DocumentReferenceItem<string>(null, null, this, nameof(D49S));
+            D49T = new DocumentReferenceItem<string>(null, null, this, nameof(D49T));
+        }
+
+        public D49Group(IDocument parent) : base(parent)
+        {
+            D49K = new DocumentReferenceItem<string>(null, null, this, nameof(D49K));
+            D49S = new DocumentReferenceItem<string>(null, null, this, nameof(D49S));
+            D49T = new DocumentReferenceItem<string>(null, null, this, nameof(D49T));
+        }
+
+        public DocumentReferenceItem<string> D49K { get; }
+
+        public DocumentReferenceItem<string> D49S { get; }
+
+        public DocumentReferenceItem<string> D49T { get; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Fendezo.Muitine.Customs.Messages
+{
+    public enum CustomsDocumentSubkind
+    {
+        IMP,
+        NDA,
+        DDR06,
+        ExportWithProducts
+    }
+}

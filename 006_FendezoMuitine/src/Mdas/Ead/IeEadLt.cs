@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Mdas.Ead
+{
+    public class IeEadLt
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Mdas.IE599LT
+{
+    public class IE599LT
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Ncts.CC007A
+{
+    public class CC007AType
+    {
+    }
+}

@@ -1,6 +1,0 @@
-namespace Fendezo.Muitine.Ncts
-{
-    public class CC044A
-    {
-    }
-}

@@ -1,0 +1,6 @@
+namespace Fendezo.Muitine.Ncts.CC044A
+{
+    public class CC044AType
+    {
+    }
+}
