@@ -9,7 +9,7 @@ namespace Fendezo.Muitine.Customs.BD.TemporaryData
     {
         public BDTemporaryListItem()
         {
-            PKodasKPN = new DocumentItem<string>(this, nameof(PKodasKPN));
+            PKodasKPN = new KpnReferenceItem(this, nameof(PKodasKPN));
             CountryCode = new DocumentReferenceItem<string>(null, null, this, nameof(CountryCode));
             Prefer = new DocumentReferenceItem<string>(null, null, this, nameof(Prefer));
             UnitCode = new DocumentReferenceItem<string>(null, null, this, nameof(UnitCode));
@@ -45,7 +45,7 @@ namespace Fendezo.Muitine.Customs.BD.TemporaryData
 
         public BDTemporaryListItem(IDocument parent) : base(parent)
         {
-            PKodasKPN = new DocumentItem<string>(this, nameof(PKodasKPN));
+            PKodasKPN = new KpnReferenceItem(this, nameof(PKodasKPN));
             CountryCode = new DocumentReferenceItem<string>(null, null, this, nameof(CountryCode));
             Prefer = new DocumentReferenceItem<string>(null, null, this, nameof(Prefer));
             UnitCode = new DocumentReferenceItem<string>(null, null, this, nameof(UnitCode));
@@ -109,7 +109,7 @@ namespace Fendezo.Muitine.Customs.BD.TemporaryData
 
         public DocumentItem<string> MMokskd { get; }
 
-        public DocumentItem<string> PKodasKPN { get; }
+        public KpnReferenceItem PKodasKPN { get; }
 
         public DocumentReferenceItem<string> CountryCode { get; }
 
