@@ -161,8 +161,7 @@ namespace Fendezo.Muitine.Core.Application.Update
 		{
 			string homePath = string.Empty;
 			var assemblyPath = Assembly.GetExecutingAssembly().CodeBase.ToString();
-			var assemblyFolder = Path.GetDirectoryName(assemblyPath);
-			assemblyFolder = Path.GetDirectoryName(new Uri(assemblyPath).LocalPath);
+			var assemblyFolder = Path.GetDirectoryName(new Uri(assemblyPath).LocalPath);
 			var assemblyDirectory = Path.GetFileNameWithoutExtension(assemblyFolder).ToUpper();
 			if (assemblyDirectory == "DOWNLOAD")
 			{

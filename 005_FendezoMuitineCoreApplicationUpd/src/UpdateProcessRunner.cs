@@ -63,8 +63,6 @@ namespace Fendezo.Muitine.Core.Application.Update
 			string homePath = string.Empty;
 
 			var assemblyPath = Assembly.GetExecutingAssembly().CodeBase.ToString();
-			var assemblyFolder = Path.GetDirectoryName(assemblyPath);
-			
 			var uri = new Uri(assemblyPath);
 			var dir = Path.GetDirectoryName(uri.LocalPath);
 			
