@@ -2,7 +2,6 @@ namespace Muitine
 {
     using Fendezo.Klevas.Core.Controls;
     using Fendezo.Klevas.Core.Utilities;
-    using Fendezo.Klevas.Core.Utilities.Info;
     using Fendezo.Muitine.Core.Application;
     using Fendezo.Muitine.Core.View;
     using System;

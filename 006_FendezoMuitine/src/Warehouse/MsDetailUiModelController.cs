@@ -509,6 +509,30 @@ namespace Fendezo.Muitine.Warehouse
             
             UpdateScreenElements();
         }
+        /// <summary>
+        /// Calculates the taxes of this stored goods line with the warehouse's taxes runner, asking
+        /// for the additional amount as the list's calculation does, then shows the new sums.
+        /// </summary>
+        private void CalculateDuty()
+        {
+            var detail = dataSource as MsStorageDetail;
+            if (detail == null)
+                return;
+            var runner = new Runners.StorageDetailTaxesCalculator(MuitineApplication.Environment, new[] { detail }, true);
+            runner.AmountFormCaller += (eventArgs) =>
+            {
+                eventArgs.Cancel = UiSystem.ShowDialog(() =>
+                {
+                    var form = new BdAdditionalAmountUiModelForm();
+                    form.Initialize(UiSystem.Instance.Factory, eventArgs.DataSource as OrmEntityRow);
+                    return form.GetControl() as IUiForm;
+                }) != UiDialogResult.OK;
+            };
+            runner.ShowExceptionRequest += (ex) => UiSystem.ShowException(ex);
+            UiSystem.RunDataTaskForm(new DataTaskEventArgs(Lang.GetString("CALCULATEDUTIES_BUTTON"), runner, true) { LeaveOpenAfterException = true, CloseAfterRun = true }, true);
+            UpdateScreenElements();
+        }
+
         public override void UpdateScreenElements()
         {
             base.UpdateScreenElements();

@@ -1,6 +1,13 @@
 namespace Fendezo.Muitine.Basic.UserDB
 {
-    public class CompanyType
+    /// <summary>
+    /// The legal status of a company of the register (its "Statusas"); each name is the text key
+    /// of its title.
+    /// </summary>
+    public enum CompanyType
     {
+        JuridinisAsmuo,
+        FizinisAsmuo,
+        JuridinioAsmensTeisiuNeturintiImone
     }
 }

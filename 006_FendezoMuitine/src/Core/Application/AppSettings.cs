@@ -21,5 +21,15 @@ namespace Fendezo.Muitine.Core.Application
         /// Address of the Muitine LAN server, used when the licence names none.
         /// </summary>
         public string MuitineServerAddress { get; set; }
+
+        /// <summary>
+        /// The SMTP server (and its port, 0 for 25) that support mails are sent through, and the
+        /// support's address they are sent to.
+        /// </summary>
+        public string SupportMailServer { get; set; }
+
+        public int SupportMailPort { get; set; }
+
+        public string SupportMailAddress { get; set; }
     }
 }

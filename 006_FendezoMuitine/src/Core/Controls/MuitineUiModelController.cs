@@ -142,6 +142,14 @@ namespace Fendezo.Muitine.Core.Controls
         }
 
         /// <summary>
+        /// A control of width by height bound to the member fieldName of the controller's row.
+        /// </summary>
+        public IUiBindableControl GetBindableControl(string fieldName, Func<IUiBindableControl> controlGetter, int width, int height, bool attachEnterEvents)
+        {
+            return GetBindableControl(DataSource, fieldName, controlGetter, new Size(width, height), attachEnterEvents);
+        }
+
+        /// <summary>
         /// A control bound to fieldName of dataSource, in the control's own size.
         /// </summary>
         public IUiBindableControl GetBindableControl(object dataSource, string fieldName, Func<IUiBindableControl> controlGetter)
@@ -403,6 +411,17 @@ namespace Fendezo.Muitine.Core.Controls
         }
 
         /// <summary>
+        /// A picker whose tool tip tells the kind of document expected (typeHint), when one is given.
+        /// </summary>
+        public IUiBindableControl GetDocumentPicker(IDocumentWithReference pickerField, string typeHint)
+        {
+            var control = GetDocumentPicker(pickerField);
+            if (control != null && !string.IsNullOrEmpty(typeHint))
+                control.ToolTipText = typeHint;
+            return control;
+        }
+
+        /// <summary>
         /// A picker whose text box also calls keyUp when a key is released in it.
         /// </summary>
         public IUiBindableControl GetDocumentPicker(IDocumentWithReference pickerField, Action<object, EventArgs> keyUp, int fontSize = 0, int width = 0, Func<bool> isVisible = null, Func<object, object> sourceGetter = null)
@@ -473,6 +492,16 @@ namespace Fendezo.Muitine.Core.Controls
             if (isVisible != null)
                 button.Visible = isVisible();
             return button;
+        }
+
+        /// <summary>
+        /// A picture box showing picture.
+        /// </summary>
+        public IUiPictureControl GetPictureContainer(Image picture)
+        {
+            var control = Factory.UserInterface.Pictures.PictureBox;
+            control.Image = picture;
+            return control;
         }
 
         public virtual IUiControl GetPictureButton(string caption, Image picture, Action action, Size size)
@@ -573,6 +602,14 @@ namespace Fendezo.Muitine.Core.Controls
             if (IsReadOnly)
                 button.Enabled = false;
             return button;
+        }
+
+        /// <summary>
+        /// A label with a remark to the user, in the controls' font.
+        /// </summary>
+        public IUiControl GetRemarksControl(string text)
+        {
+            return GetLabelControl(text);
         }
 
         public IUiControl GetLabelControl(string text, float fontSize = 0, Color? foreColor = null, bool makeEmbedded = true, float font_size = 0, bool defaultValue = false)

@@ -30,6 +30,11 @@ namespace Fendezo.Muitine.Core.Document
 
         public DocumentValidationResults ValidationResults { get; } = new DocumentValidationResults();
 
+        /// <summary>
+        /// The rows of the list that are not marked deleted.
+        /// </summary>
+        public int CountNotDeleted => this.Count(item => !item.IsDeleted);
+
         public IEnumerable<IDocumentItem> GetDocumentItems()
         {
             return this.OfType<IDocument>().SelectMany(item => item.GetDocumentItems());

@@ -57,6 +57,11 @@ namespace Fendezo.Muitine.Core.Document
 
         public bool IsFromBis { get; set; }
 
+        /// <summary>
+        /// The item is shown and edited on a goods item's screen though it belongs to the header.
+        /// </summary>
+        public bool IsFromGood { get; set; }
+
         public bool TabStop { get; set; } = true;
 
         public bool IsVisible { get; set; } = true;

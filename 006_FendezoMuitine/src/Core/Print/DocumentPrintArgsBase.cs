@@ -36,7 +36,7 @@ namespace Fendezo.Muitine.Core.Print
         /// </summary>
         public List<EnumerationItem> EgzemplioriusList { get; set; } = new List<EnumerationItem>();
 
-        public object EgzemplioriusNo { get; set; }
+        public string EgzemplioriusNo { get; set; }
 
         public bool PrintBd { get; set; } = true;
 

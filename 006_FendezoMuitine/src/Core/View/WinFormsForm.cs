@@ -50,6 +50,8 @@ namespace Fendezo.Muitine.Core.View
 			{
 				if (InitialSize != Size.Empty)
 					form.Size = InitialSize;
+				if ((Model as UiModelForm)?.InitialMaximized == true)
+					form.WindowState = FormWindowState.Maximized;
 				if (AutoAdjustDimensions)
 				{
 					// Grows (never shrinks) to what the controls need, within the screen.

@@ -38,6 +38,8 @@ namespace Fendezo.Muitine.Core.View
 		{
 			((MainWindow)Control).ShortcutHandler = RunShortcut;
 			Control.IsMdiContainer = true;
+			// Without a window manager (X11) maximizing does not resize the window, so it opens with the screen's size.
+			Control.Bounds = Screen.PrimaryScreen.WorkingArea;
 			Control.WindowState = FormWindowState.Maximized;
 			Ribbon = ribbon;
 			var quickAccessRow = (ribbon as WinFormsRibbon)?.QuickAccessRow;

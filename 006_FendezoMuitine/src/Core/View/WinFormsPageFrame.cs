@@ -36,7 +36,7 @@ namespace Fendezo.Muitine.Core.View
 			};
 		}
 
-		public event Action<object> SelectedTabChanged;
+		public event SelectedTabChangedDelegate SelectedTabChanged;
 
 		public string SelectedTabKey { get { return Control.SelectedTab?.Name; } }
 

@@ -9,7 +9,7 @@ namespace Fendezo.Muitine.Core.View
 	/// </summary>
 	public class WinFormsRibbonPanel : WinFormsRibbonItem<GroupBox>, IUiRibbonPanel
 	{
-		private readonly FlowLayoutPanel items = new FlowLayoutPanel { AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, WrapContents = false, Dock = DockStyle.Fill };
+		private readonly FlowLayoutPanel items = new FlowLayoutPanel { AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, WrapContents = false, Location = new System.Drawing.Point(3, 16) };
 		private readonly WinFormsItemCollection<IUiRibbonItem> uiItems;
 
 		public WinFormsRibbonPanel(GroupBox control) : base(control)

@@ -48,6 +48,16 @@ namespace Fendezo.Muitine.Customs.BD
         public BDGoodsList Goods { get; }
 
         /// <summary>
+        /// The declaration in the PPM exchange format, made by PreparePpmFormat.
+        /// </summary>
+        public BdPPMFormat PpmFormat { get; private set; }
+
+        public void PreparePpmFormat()
+        {
+            PpmFormat = new BdPPMFormat(this);
+        }
+
+        /// <summary>
         /// A new declaration gets the customs module's default type and its first good (the forms
         /// read Goods[0]); an archived one is read from its arch_01 row (identity = D07).
         /// </summary>

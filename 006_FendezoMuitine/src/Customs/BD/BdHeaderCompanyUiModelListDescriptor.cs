@@ -64,8 +64,8 @@ namespace Fendezo.Muitine.Customs.Bd
             base.ConfigureEditForm(editForm, rectangle);
             ((IUiEditContainer)editForm).SaveEvent += () =>
             {
-                ((DocumentGroup)(CurrentEditRow as BDHeaderListItem).Company)
-                    .FillFrom((IDocument)(((UiModelDataForm)(((IUiControl)editForm).Model as BdHeaderItemUiModelForm)).DataSource as BDHeaderListItem).Company);
+                (CurrentEditRow as BDHeaderListItem).Company
+                    .Fill((((UiModelDataForm)(((IUiControl)editForm).Model as BdHeaderItemUiModelForm)).DataSource as BDHeaderListItem).Company);
 
                 (CurrentEditRow as BDHeaderListItem).ValidateRecord();
             };

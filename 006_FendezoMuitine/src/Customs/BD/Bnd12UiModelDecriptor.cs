@@ -43,7 +43,7 @@ namespace Fendezo.Muitine.Customs.Bd
 
             // The PIN box appears when a cloud PIN is already stored or the declaration was made
             // by the SVS software; otherwise it stays off the form.
-            if (!controller.DataSource.Header.CCCloudPin.IsEmpty || controller.DataSource.IsMadeSVSSoftware) Add(controller.PinTextBox, new Rectangle(260, 19, 80, 21));
+            if (!controller.DataSource.Header.CCCloudPin.IsEmpty() || controller.DataSource.IsMadeSVSSoftware) Add(controller.PinTextBox, new Rectangle(260, 19, 80, 21));
             // L0ADDateBox and L0ADTextBox share the same rectangle, so both occupy one spot on the
             // form.
             Add(controller.L0ANTextBox, new Rectangle(134, 40, 226, 21))                

@@ -1,11 +1,17 @@
+using System;
+
 namespace Fendezo.Muitine.Customs.Bd
 {
+    /// <summary>
+    /// What an import from the old program takes; the options are combined.
+    /// </summary>
+    [Flags]
     public enum ImportDataType
     {
-        Archive,
-        Emv,
-        None,
-        Parameters,
-        User
+        None = 0,
+        Archive = 1,
+        User = 2,
+        Emv = 4,
+        Parameters = 8
     }
 }

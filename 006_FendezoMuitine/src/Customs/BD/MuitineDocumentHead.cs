@@ -333,6 +333,19 @@ namespace Fendezo.Muitine.Customs.BD
         }
 
         /// <summary>
+        /// A warning with its icon; a null caption takes the usual "Attention" one. With no handler
+        /// of ShowWarningRequest the box is shown here, with sound when playSound says so.
+        /// </summary>
+        public void ShowWarning(string message, bool playSound, string caption, UiMessageBoxIcon icon)
+        {
+            caption = caption ?? Lang.GetString("Attention");
+            if (ShowWarningRequest != null)
+                ShowWarningRequest(message, caption, icon);
+            else
+                UiSystem.ShowWarning(message, Lang.GetString("DDS_CMD_OK"), caption, icon, playSound);
+        }
+
+        /// <summary>
         /// A warning with the usual "Attention" caption.
         /// </summary>
         public void ShowWarning(string message)

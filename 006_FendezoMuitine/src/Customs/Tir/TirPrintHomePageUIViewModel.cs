@@ -362,9 +362,9 @@ namespace Fendezo.Muitine.Customs.Tir
 		{
 			// Opens the print dialog for the owning TIR document with Print2ndSide set, so this
 			// screen's print action always prints the reverse side of the cover page.
-			UiSystem.ShowDialog(() => new TirPrintUiModelForm((Controller.OrmDataRow as TirParameters).TirDocument, new TirDocumentPrintArgs((Controller.OrmDataRow as TirParameters).TirDocument) { Print2ndSide = true })
-			.Initialize(Factory).GetControl() as IUiForm
-			);
+			UiSystem.ShowDialog(() => { var form = new TirPrintUiModelForm((Controller.OrmDataRow as TirParameters).TirDocument, new TirDocumentPrintArgs((Controller.OrmDataRow as TirParameters).TirDocument) { Print2ndSide = true });
+			form.Initialize(Factory); return form.GetControl() as IUiForm;
+			});
 		}
 
 	}

@@ -70,6 +70,11 @@ namespace Fendezo.Muitine.Mdas.Messages
 
         public DocumentItem<string> LastName { get; private set; }
 
+        /// <summary>
+        /// Name and last name, for lists (Name hides DocumentGroup.Name, so a list can't read it by name).
+        /// </summary>
+        public string FullName => $"{Name.Value} {LastName.Value}".Trim();
+
         public DocumentItem<string> CompanyName { get; private set; }
 
         public DocumentItem<string> Email { get; private set; }

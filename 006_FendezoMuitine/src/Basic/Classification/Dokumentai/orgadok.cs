@@ -1,9 +1,36 @@
+using System;
+using System.ComponentModel.DataAnnotations.Schema;
 using Fendezo.Muitine.Basic.Classification;
+using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Orm;
 
 namespace Fendezo.Muitine.Basic.Classification.Dokumentai
 {
+    /// <summary>
+    /// A document of a company of the register: its kind (a dokpavad code), number, date and
+    /// remarks; kodas is the company's code.
+    /// </summary>
     public class orgadok : ClassificationOrmEntityRow
     {
+        public orgadok()
+        {
+            PavReference = new DocumentReferenceItem<string>(typeof(dokpavad), "kodas", null, nameof(cpavad), this);
+        }
+
+        public string kodas { get; set; }
+
+        public string cpavad { get; set; }
+
+        public string cnumer { get; set; }
+
+        public DateTime? ddata { get; set; }
+
+        public string cpastab { get; set; }
+
+        /// <summary>
+        /// The document kind (cpavad) as a reference into the document names.
+        /// </summary>
+        [NotMapped]
+        public DocumentReferenceItem<string> PavReference { get; }
     }
 }

@@ -10,6 +10,6 @@ namespace Fendezo.Muitine.Customs.BD.BdBisListForm
 
         string ListInfoLangel { get; }
 
-        string ListInfoItemId { get; }
+        int ListInfoItemId { get; }
     }
 }

@@ -8,7 +8,7 @@ namespace Fendezo.Muitine.Customs.BD.BdBisListForm
     {
         public PreviousDocument()
         {
-            D40PRKNR = new DocumentItem<string>(this, nameof(D40PRKNR));
+            D40PRKNR = new DocumentReferenceItem<string>(null, null, this, nameof(D40PRKNR));
             D40PRKNRS = new DocumentItem<string>(this, nameof(D40PRKNRS));
             INUMER = new DocumentItem<string>(this, nameof(INUMER));
             numberOfPackages = new DocumentItem<int>(this, nameof(numberOfPackages));
@@ -21,7 +21,7 @@ namespace Fendezo.Muitine.Customs.BD.BdBisListForm
 
         public PreviousDocument(IDocument parent) : base(parent)
         {
-            D40PRKNR = new DocumentItem<string>(this, nameof(D40PRKNR));
+            D40PRKNR = new DocumentReferenceItem<string>(null, null, this, nameof(D40PRKNR));
             D40PRKNRS = new DocumentItem<string>(this, nameof(D40PRKNRS));
             INUMER = new DocumentItem<string>(this, nameof(INUMER));
             numberOfPackages = new DocumentItem<int>(this, nameof(numberOfPackages));
@@ -32,7 +32,7 @@ namespace Fendezo.Muitine.Customs.BD.BdBisListForm
             typeOfPackages = new DocumentReferenceItem<string>(null, null, this, nameof(typeOfPackages));
         }
 
-        public DocumentItem<string> D40PRKNR { get; }
+        public DocumentReferenceItem<string> D40PRKNR { get; }
 
         public DocumentItem<string> D40PRKNRS { get; }
 

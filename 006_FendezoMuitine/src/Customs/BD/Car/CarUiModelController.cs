@@ -507,7 +507,7 @@ namespace Fendezo.Muitine.Customs.Bd.Car
     
                         // Rows are joined with ", " only after the first one, so appending to an
                         // empty output gives no leading separator.
-                        if (!dataSource.CarTextOutput.IsEmpty)
+                        if (!dataSource.CarTextOutput.IsEmpty())
                             tmp = ", " + tmp;
                         dataSource.CarTextOutput.Value += tmp;
                     }

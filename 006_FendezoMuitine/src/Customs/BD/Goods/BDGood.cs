@@ -23,6 +23,7 @@ namespace Fendezo.Muitine.Customs.BD.Goods
             Iskr_Vie = new DocumentItem<string>(this, nameof(Iskr_Vie));
             D31 = new D31Group(this);
             D321 = new DocumentItem<int>(this, nameof(D321));
+            D07 = new DocumentItem<string>(this, nameof(D07));
             D33 = new D33Group(this);
             D34 = new D34Group(this);
             D35 = new DocumentItem<decimal>(this, nameof(D35));
@@ -66,6 +67,7 @@ namespace Fendezo.Muitine.Customs.BD.Goods
             Iskr_Vie = new DocumentItem<string>(this, nameof(Iskr_Vie));
             D31 = new D31Group(this);
             D321 = new DocumentItem<int>(this, nameof(D321));
+            D07 = new DocumentItem<string>(this, nameof(D07));
             D33 = new D33Group(this);
             D34 = new D34Group(this);
             D35 = new DocumentItem<decimal>(this, nameof(D35));
@@ -120,6 +122,11 @@ namespace Fendezo.Muitine.Customs.BD.Goods
         public D31Group D31 { get; }
 
         public DocumentItem<int> D321 { get; }
+
+        /// <summary>
+        /// Number (D07) of the declaration the goods item belongs to.
+        /// </summary>
+        public DocumentItem<string> D07 { get; }
 
         public D33Group D33 { get; }
 

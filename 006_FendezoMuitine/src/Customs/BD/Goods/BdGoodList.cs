@@ -47,6 +47,6 @@ namespace Fendezo.Muitine.Customs.BD.Goods
         /// <summary>
         /// The number (D321) of the goods item the list belongs to.
         /// </summary>
-        public string ListInfoItemId => Good?.D321.Value.ToString();
+        public int ListInfoItemId => Good?.D321.Value ?? 0;
     }
 }

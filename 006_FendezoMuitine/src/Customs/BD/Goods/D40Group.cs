@@ -10,7 +10,7 @@ namespace Fendezo.Muitine.Customs.BD.Goods
         {
             D40SAR = new DocumentItem<bool>(this, nameof(D40SAR));
             D40P = new DocumentReferenceItem<string>(null, null, this, nameof(D40P));
-            D40N = new DocumentItem<string>(this, nameof(D40N));
+            D40N = new D40NItem(this, nameof(D40N));
             D40NPicker = new DocumentReferenceItem<string>(null, null, this, nameof(D40NPicker));
             D40T = new DocumentReferenceItem<string>(null, null, this, nameof(D40T));
             D40PRKNR = new DocumentReferenceItem<string>(null, null, this, nameof(D40PRKNR));
@@ -23,7 +23,7 @@ namespace Fendezo.Muitine.Customs.BD.Goods
         {
             D40SAR = new DocumentItem<bool>(this, nameof(D40SAR));
             D40P = new DocumentReferenceItem<string>(null, null, this, nameof(D40P));
-            D40N = new DocumentItem<string>(this, nameof(D40N));
+            D40N = new D40NItem(this, nameof(D40N));
             D40NPicker = new DocumentReferenceItem<string>(null, null, this, nameof(D40NPicker));
             D40T = new DocumentReferenceItem<string>(null, null, this, nameof(D40T));
             D40PRKNR = new DocumentReferenceItem<string>(null, null, this, nameof(D40PRKNR));
@@ -36,7 +36,7 @@ namespace Fendezo.Muitine.Customs.BD.Goods
 
         public DocumentReferenceItem<string> D40P { get; }
 
-        public DocumentItem<string> D40N { get; }
+        public D40NItem D40N { get; }
 
         public DocumentReferenceItem<string> D40NPicker { get; }
 

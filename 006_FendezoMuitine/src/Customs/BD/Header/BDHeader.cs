@@ -15,6 +15,7 @@ namespace Fendezo.Muitine.Customs.BD.Header
         {
             D45 = new D45Group(this);
             AttachmentsList = new DocumentCollection<D44Attachment>(this, nameof(AttachmentsList));
+            TaxesSummary = new Taxes.TaxesSummaryList(this);
             D001 = new DocumentReferenceItem<string>(null, null, this, nameof(D001));
             D003 = new DocumentItem<bool>(this, nameof(D003));
             Ds4 = new DocumentItem<int>(this, nameof(Ds4));
@@ -82,6 +83,7 @@ namespace Fendezo.Muitine.Customs.BD.Header
         {
             D45 = new D45Group(this);
             AttachmentsList = new DocumentCollection<D44Attachment>(this, nameof(AttachmentsList));
+            TaxesSummary = new Taxes.TaxesSummaryList(this);
             D001 = new DocumentReferenceItem<string>(null, null, this, nameof(D001));
             D003 = new DocumentItem<bool>(this, nameof(D003));
             Ds4 = new DocumentItem<int>(this, nameof(Ds4));
@@ -292,6 +294,11 @@ namespace Fendezo.Muitine.Customs.BD.Header
         public Fendezo.Muitine.Dtar.DtarBdMap DtarMap { get; set; }
 
         public DocumentCollection<D44Attachment> AttachmentsList { get; }
+
+        /// <summary>
+        /// The declaration's tax totals by type and payment method.
+        /// </summary>
+        public Taxes.TaxesSummaryList TaxesSummary { get; }
 
         public D45Group D45 { get; }
     }

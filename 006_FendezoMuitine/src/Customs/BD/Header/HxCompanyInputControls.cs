@@ -22,10 +22,10 @@ namespace Fendezo.Muitine.Customs.BD.Header
             contactEmailAddressTextBox = new Lazy<IUiBindableControl>(() => controller.GetDocumentTextBox(dataSource.EMailAddress));
         }
 
-        public IUiControl ContactNameTextBox => contactNameTextBox.Value;
+        public IUiBindableControl ContactNameTextBox => contactNameTextBox.Value;
 
-        public IUiControl ContactPhoneTextBox => contactPhoneTextBox.Value;
+        public IUiBindableControl ContactPhoneTextBox => contactPhoneTextBox.Value;
 
-        public IUiControl ContactEmailAddressTextBox => contactEmailAddressTextBox.Value;
+        public IUiBindableControl ContactEmailAddressTextBox => contactEmailAddressTextBox.Value;
     }
 }

@@ -97,6 +97,28 @@ namespace Fendezo.Muitine.Customs.BD.HeaderLists
         public DocumentItem<string> TPavad { get; }
 
         /// <summary>
+        /// Fills the row's own company boxes (code, EORI, AEO status, names and addresses) from the
+        /// company data the row holds; a box whose company value is empty keeps what it has.
+        /// </summary>
+        public void UpdateFields()
+        {
+            FillItem(FKodas, Company.CompanyCode);
+            FillItem(FImek_Kod, Company.EoriNo);
+            FillItem(FaeostatPicker, Company.AeoCode);
+            FillItem(Faeostat, Company.AeoCode);
+            FillItem(FPavad, Company.Title1);
+            FillItem(FPavadS, Company.Title2);
+            FillItem(FAdres, Company.Address1);
+            FillItem(FAdresS, Company.Address2);
+        }
+
+        private static void FillItem(DocumentItemBase<string> target, DocumentItemBase<string> source)
+        {
+            if (!source.IsEmpty())
+                target.Value = source.Value;
+        }
+
+        /// <summary>
         /// Validates every item of the row.
         /// </summary>
         public void ValidateRecord()

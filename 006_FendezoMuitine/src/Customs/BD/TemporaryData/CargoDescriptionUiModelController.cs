@@ -96,7 +96,7 @@ namespace Fendezo.Muitine.Customs.BD.TemporaryData
 			description3TextBox = new Lazy<IUiControl>(() => GetDocumentTextBox(dataSource.PrPav3));
 			placesCountIntegerBox = new Lazy<IUiControl>(() => GetDocumentIntegerTextBox(dataSource.PrViet));
 			packingTypePicker = new Lazy<IUiControl>(() => GetDocumentPicker(dataSource.IPakr));
-			taxesCountButton = new Lazy<IUiButtonControl>(() => GetButton(Fendezo.Klevas.Lang.GetString("TaxesCalculation"), this.CalculateTaxes, new Size(144, 24)));
+			taxesCountButton = new Lazy<IUiButtonControl>(() => GetButton(Fendezo.Klevas.Lang.GetString("TaxesCalculation"), this.CalculateTaxes, new Size(144, 24)) as IUiButtonControl);
 			massBruttoNumberBox = new Lazy<IUiControl>(() => GetDocumentNumberTextBox(dataSource.Kiekis));
 			departureCountryPicker = new Lazy<IUiControl>(() =>
 			{

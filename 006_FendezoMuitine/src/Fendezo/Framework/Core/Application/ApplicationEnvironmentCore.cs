@@ -129,8 +129,14 @@ namespace Fendezo.Framework.Core.Application
         /// </summary>
         public bool ConnectApplication()
         {
-            if (!CheckLicence()) return false;
+            return CheckLicence() && ConnectUser();
+        }
 
+        /// <summary>
+        /// The login part of ConnectApplication: the user's connection data, then the connection.
+        /// </summary>
+        public bool ConnectUser()
+        {
             var args = new CancelEventArgs();
             OnUserConnectionRequest(args);
             if (args.Cancel) return false;

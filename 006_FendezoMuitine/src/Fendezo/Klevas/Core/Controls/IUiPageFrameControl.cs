@@ -22,6 +22,6 @@ namespace Fendezo.Klevas.Core.Controls
 		/// <summary>
 		/// Raised with the selected tab's key.
 		/// </summary>
-		event Action<object> SelectedTabChanged;
+		event SelectedTabChangedDelegate SelectedTabChanged;
 	}
 }

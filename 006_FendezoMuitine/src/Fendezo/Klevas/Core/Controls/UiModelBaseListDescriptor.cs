@@ -218,7 +218,7 @@ namespace Fendezo.Klevas.Core.Controls
 		/// <summary>
 		/// The record of a result row, read for viewing.
 		/// </summary>
-		public OrmEntityRowCore GetOrmEntityRow(DataRow row)
+		public OrmEntityRowCore GetOrmEntityRow(object row)
 		{
 			return GetOrmEntityRow(UiGridEditOperationType.Readonly, row, null);
 		}

@@ -47,6 +47,11 @@ namespace Fendezo.Klevas.Core.Controls
         /// <summary>
         /// Makes the controller for the row with GetController and initializes the window with it.
         /// </summary>
+        /// <summary>
+        /// The row the window edits (the controller's row).
+        /// </summary>
+        public new OrmEntityRowCore DataSource => Controller?.OrmDataRow as OrmEntityRowCore;
+
         public virtual void Initialize(Factory factory, OrmEntityRowCore dataSource)
         {
             Factory = factory;

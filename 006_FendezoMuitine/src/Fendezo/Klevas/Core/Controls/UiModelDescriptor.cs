@@ -133,6 +133,16 @@ namespace Fendezo.Klevas.Core.Controls
             return AddMember(label, columns, true);
         }
 
+        /// <summary>
+        /// A text of the given kind in one cell; columnSpan as for the other members.
+        /// </summary>
+        public UiModelDescriptor<T> Add(string text, InformationType informationType, bool columnSpan = true)
+        {
+            IUiControl label = Factory.UserInterface.TextBoxes.CaptionTextBox;
+            label.Text = text ?? "";
+            return AddMember(label, 1, columnSpan);
+        }
+
         private UiModelDescriptor<T> AddMember(object member, int span, bool columnSpan)
         {
             if (member == null)

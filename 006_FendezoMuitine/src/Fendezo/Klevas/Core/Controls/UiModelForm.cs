@@ -38,6 +38,11 @@ namespace Fendezo.Klevas.Core.Controls
         public Size InitialSize { get; set; } = Size.Empty;
 
         /// <summary>
+        /// The window opens maximized.
+        /// </summary>
+        public bool InitialMaximized { get; set; }
+
+        /// <summary>
         /// The window opens centred over its owner.
         /// </summary>
         public bool AutoCenter { get; set; } = true;

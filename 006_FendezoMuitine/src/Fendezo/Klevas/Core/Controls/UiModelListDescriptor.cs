@@ -88,12 +88,26 @@ namespace Fendezo.Klevas.Core.Controls
 		}
 
 		/// <summary>
+		/// Shows another collection (the same list of another record) and redraws the list.
+		/// </summary>
+		public void ResetBinding(IOrmActionCollection list)
+		{
+			DataSource = list;
+			PerformRefreshData();
+		}
+
+		/// <summary>
 		/// The records of the selected rows.
 		/// </summary>
 		public new List<OrmEntityRowCore> GetSelectedRows()
 		{
 			return base.GetSelectedRows().OfType<OrmEntityRowCore>().ToList();
 		}
+
+		/// <summary>
+		/// The records of the rows picked (selected) in the list.
+		/// </summary>
+		public IEnumerable<T> PickedRecords => base.GetSelectedRows().OfType<T>().ToList();
 
 		/// <summary>
 		/// The rows of the list are the records themselves; a new row is a new record.

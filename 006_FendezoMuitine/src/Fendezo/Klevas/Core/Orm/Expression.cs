@@ -46,6 +46,8 @@ namespace Fendezo.Klevas.Core.Orm
 
         public Expression Like(string field, object value) => AddCondition(field, "LIKE", value);
 
+        public Expression Lt(string field, object value) => AddCondition(field, "<", value);
+
         public Expression Between(string field, object from, object to) => AddCondition(field, "BETWEEN", from, to);
 
         public Expression In(string field, IEnumerable values) =>

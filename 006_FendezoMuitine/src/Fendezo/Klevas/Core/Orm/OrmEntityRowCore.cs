@@ -265,6 +265,15 @@ namespace Fendezo.Klevas.Core.Orm
         }
 
         /// <summary>
+        /// Prepares a row that is not read from a table (a form's own data): its default values.
+        /// </summary>
+        public virtual void Load()
+        {
+            SetDefaultDocumentValues();
+            IsLoaded = true;
+        }
+
+        /// <summary>
         /// Gives a row just made (not read from its table) its default values.
         /// </summary>
         protected virtual void SetDefaultDocumentValues()

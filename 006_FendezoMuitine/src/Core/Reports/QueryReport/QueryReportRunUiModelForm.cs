@@ -1,6 +1,0 @@
-namespace Fendezo.Muitine.Core.Reports.QueryReport
-{
-    public class QueryReportRunUiModelForm
-    {
-    }
-}
