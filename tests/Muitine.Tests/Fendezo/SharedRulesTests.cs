@@ -24,6 +24,10 @@ namespace Muitine.Tests.Fendezo
 
             password.UpdateCheckSum();
             Assert.True(password.CheckPassword("slapta"));
+
+            // The flag is drawn at random; a draw ending in 9 must still come out with the asked parity.
+            for (int i = 0; i < 300; i++)
+                Assert.True(new MuitinePassword(new EncodedPassword { UserCode = "01" }) { IsPasswordRequired = true }.IsPasswordRequired);
         }
 
         [Fact]

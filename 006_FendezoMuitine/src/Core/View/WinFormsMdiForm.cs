@@ -78,15 +78,15 @@ namespace Fendezo.Muitine.Core.View
 			return Control.MdiChildren.Select(child => GetWrapper(child) as IUiForm).Where(child => child != null).ToList();
 		}
 
-		/// <summary>
-		/// Top bars become ribbon tabs (the quick access bar a row of its own), their bars panels,
-		/// bars inside panels drop-down buttons; commands become buttons.
-		/// </summary>
 		public IUiForm GetChildFormByCaption(string caption)
 		{
 			return GetMdiChildren().FirstOrDefault(child => child.Text == caption);
 		}
 
+		/// <summary>
+		/// Top bars become ribbon tabs (the quick access bar a row of its own), their bars panels,
+		/// bars inside panels drop-down buttons; commands become buttons.
+		/// </summary>
 		public void RefreshMenu()
 		{
 			var menu = MenuDescriptorGetter?.Invoke();

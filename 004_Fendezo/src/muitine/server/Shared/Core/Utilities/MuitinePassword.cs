@@ -128,8 +128,7 @@ namespace muitine.server.Shared.Core.Utilities
 
             intValueSetter(random.Next(minValue, maxValue));
 
-            num = CheckParity(intValueGetter());
-            if (num1 != num)
+            while (num1 != CheckParity(intValueGetter()))
             {
                 intValueSetter(intValueGetter() + 1);
             }
