@@ -1,5 +1,5 @@
 using System.Drawing;
-using System.IO;
+using FrameworkBitmaps = Fendezo.Framework.Resources.BitmapResources;
 
 namespace Fendezo.Muitine.Resources
 {
@@ -12,50 +12,15 @@ namespace Fendezo.Muitine.Resources
     {
         private static Bitmap Blank(int width, int height)
         {
-            return new Bitmap(width, height);
+            return FrameworkBitmaps.Blank(width, height);
         }
 
         /// <summary>
-        /// A blank 32x32 icon, written as an icon file (one 32-bit image) and read back.
+        /// A blank 32x32 icon.
         /// </summary>
         private static Icon BlankIcon()
         {
-            const int size = 32;
-            const int pixelBytes = size * size * 4;
-            const int maskBytes = size * size / 8;
-            const int imageBytes = 40 + pixelBytes + maskBytes;
-
-            var stream = new MemoryStream();
-            var writer = new BinaryWriter(stream);
-            writer.Write((short)0);
-            writer.Write((short)1);
-            writer.Write((short)1);
-
-            writer.Write((byte)size);
-            writer.Write((byte)size);
-            writer.Write((byte)0);
-            writer.Write((byte)0);
-            writer.Write((short)1);
-            writer.Write((short)32);
-            writer.Write(imageBytes);
-            writer.Write(6 + 16);
-
-            writer.Write(40);
-            writer.Write(size);
-            writer.Write(size * 2);
-            writer.Write((short)1);
-            writer.Write((short)32);
-            writer.Write(0);
-            writer.Write(pixelBytes + maskBytes);
-            writer.Write(0);
-            writer.Write(0);
-            writer.Write(0);
-            writer.Write(0);
-            writer.Write(new byte[pixelBytes + maskBytes]);
-            writer.Flush();
-
-            stream.Position = 0;
-            return new Icon(stream);
+            return FrameworkBitmaps.BlankIcon(32);
         }
 
         public static Bitmap BAPuploadIcon => Blank(16, 16);

@@ -435,15 +435,24 @@ namespace Fendezo.Muitine.Core.Controls
         public virtual IUiControl GetDocumentCaption(string caption, int fontSize = 0, int width = 0, Func<bool> isVisible = null)
         {
             var control = Factory.UserInterface.TextBoxes.CaptionTextBox;
+            SetCaption(control, caption, fontSize, width);
+            if (isVisible != null)
+                control.Visible = isVisible();
+            return control;
+        }
+
+        /// <summary>
+        /// Gives the control the caption in the document's font (of fontSize when given) and the
+        /// width when given, else sizes it to the caption.
+        /// </summary>
+        private void SetCaption(IUiControl control, string caption, int fontSize, int width)
+        {
             control.Text = caption;
             control.Font = fontSize > 0 ? new Font(ControlFont.FontFamily, fontSize) : ControlFont;
             if (width > 0)
                 control.Width = width;
             else
                 control.AutoSize = true;
-            if (isVisible != null)
-                control.Visible = isVisible();
-            return control;
         }
 
         /// <summary>
@@ -519,12 +528,7 @@ namespace Fendezo.Muitine.Core.Controls
         public IUiControl GetDocumentButton(string caption, Action action, int fontSize = 0, int width = 0)
         {
             var button = Factory.UserInterface.Buttons.OperationButton;
-            button.Text = caption;
-            button.Font = fontSize > 0 ? new Font(ControlFont.FontFamily, fontSize) : ControlFont;
-            if (width > 0)
-                button.Width = width;
-            else
-                button.AutoSize = true;
+            SetCaption(button, caption, fontSize, width);
             button.Click += (sender, e) => action?.Invoke();
             if (IsReadOnly)
                 button.Enabled = false;

@@ -55,7 +55,14 @@ namespace Fendezo.Muitine.Core.Document
             Func<T, UiModelBaseListDescriptor> descriptorGetter, IUiModelController controller, bool isTooltipVisible = false,
             Action action = null, string buttonCaption = null)
         {
-            var userControl = new ListCheckBoxAndButtonUserControl<T>(flagGetter, listGetter, caption, descriptorGetter, controller, isTooltipVisible, action, buttonCaption);
+            return Prepare(factory, new ListCheckBoxAndButtonUserControl<T>(flagGetter, listGetter, caption, descriptorGetter, controller, isTooltipVisible, action, buttonCaption));
+        }
+
+        /// <summary>
+        /// Initializes the control with the factory and gives its user interface control.
+        /// </summary>
+        protected static IUiControl Prepare(Factory factory, ListCheckBoxAndButtonUserControl<T> userControl)
+        {
             userControl.Initialize(factory);
             return userControl.GetControl();
         }
@@ -169,9 +176,7 @@ namespace Fendezo.Muitine.Core.Document
             Func<T, UiModelBaseListDescriptor> descriptorGetter, IUiModelController controller, bool isTooltipVisible = false,
             Action action = null, string buttonCaption = null)
         {
-            var userControl = new TemporaryListCheckBoxAndButtonUserControl<T>(flagGetter, listGetter, caption, descriptorGetter, controller, isTooltipVisible, action, buttonCaption);
-            userControl.Initialize(factory);
-            return userControl.GetControl();
+            return Prepare(factory, new TemporaryListCheckBoxAndButtonUserControl<T>(flagGetter, listGetter, caption, descriptorGetter, controller, isTooltipVisible, action, buttonCaption));
         }
     }
 
@@ -191,9 +196,7 @@ namespace Fendezo.Muitine.Core.Document
             Func<T, UiModelBaseListDescriptor> descriptorGetter, IUiModelController controller, bool isTooltipVisible = false,
             Action action = null, string buttonCaption = null)
         {
-            var userControl = new GoodListCheckBoxAndButtonUserControl<T>(flagGetter, listGetter, caption, descriptorGetter, controller, isTooltipVisible, action, buttonCaption);
-            userControl.Initialize(factory);
-            return userControl.GetControl();
+            return Prepare(factory, new GoodListCheckBoxAndButtonUserControl<T>(flagGetter, listGetter, caption, descriptorGetter, controller, isTooltipVisible, action, buttonCaption));
         }
     }
 }

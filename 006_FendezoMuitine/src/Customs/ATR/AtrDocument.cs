@@ -1,16 +1,13 @@
 using Fendezo.Muitine.Customs.Smgs;
-using Fendezo.Klevas.Core.Controls;
-using Fendezo.Muitine.Core.Application;
-using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Customs.ATR.Print;
+using Fendezo.Framework.Core.Application;
 using System;
-using System.Threading.Tasks;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
 
 namespace Fendezo.Muitine.Customs.ATR
 {
-    public class AtrDocument : MuitineDocumentHead
+    public class AtrDocument : ArchiveRowDocument<atr_arc1>
     {
         public AtrDocument()
         {
@@ -41,71 +38,34 @@ namespace Fendezo.Muitine.Customs.ATR
         /// </summary>
         public AtrParameters AtrHomePageParameters { get; }
 
+        protected override object GetRowKey(object identity) => Convert.ToInt32(identity);
+
+        protected override object RowKey => Header.Atr_id.Value != 0 ? (object)Header.Atr_id.Value : null;
+
         /// <summary>
-        /// Creates a new document, or reads the one editArgs.Identity names from the archive
-        /// (atr_arc1 and its goods in atr_arc2).
+        /// Reads the document from atr_arc1 and its goods from atr_arc2.
         /// </summary>
-        protected override bool LoadData(MuitineDocumentEditArgs editArgs)
+        protected override void ReadRow(atr_arc1 row)
         {
-            EnvironmentCore = MuitineApplication.Environment;
-            if (editArgs.Mode == DocumentEngineMode.New || editArgs.Identity == null)
-            {
-                IsNew = true;
-                IsNewDocumentCreated = true;
-                return true;
-            }
-            var row = DocumentRowMapper.Read<atr_arc1>(EnvironmentCore, Convert.ToInt32(editArgs.Identity));
-            if (row == null)
-                return false;
             DocumentRowMapper.CopyFromRow(row, Header);
             Header.Atr_id.Value = row.ATR_ID;
-            Goods.Clear();
-            foreach (var goodRow in DocumentRowMapper.ReadGoods<atr_arc2>(EnvironmentCore, nameof(atr_arc2.ATR_ID), row.ATR_ID, nameof(atr_arc2.EIL_NR)))
-            {
-                var good = new AtrGood(Goods);
-                DocumentRowMapper.CopyFromRow(goodRow, good);
-                Goods.Add(good);
-            }
+            ReadGoods<atr_arc2, AtrGood>(Goods, nameof(atr_arc2.ATR_ID), row.ATR_ID, nameof(atr_arc2.EIL_NR), () => new AtrGood(Goods));
             while (Goods.Count < MAX_GOODS_IN_FORM)
                 Goods.Add(new AtrGood(Goods));
-            IsNew = false;
-            ResetIsChanged();
-            return true;
         }
 
         /// <summary>
-        /// Writes the document to the archive (atr_arc1 and its goods in atr_arc2);
-        /// a new one gets its key there.
+        /// Writes the document to atr_arc1 and its goods to atr_arc2.
         /// </summary>
-        public override Task ToArchiveAsync()
+        protected override void WriteRow(atr_arc1 row, ApplicationEnvironmentCore environment)
         {
-            return Task.Run(() =>
-            {
-                var environment = EnvironmentCore ?? MuitineApplication.Environment;
-                atr_arc1 row = null;
-                if (!IsNew && Header.Atr_id.Value != 0)
-                    row = DocumentRowMapper.Read<atr_arc1>(environment, Header.Atr_id.Value);
-                if (row == null)
-                    row = new atr_arc1 { EnvironmentCore = environment, IsNew = true };
-                DocumentRowMapper.CopyToRow(Header, row);
-                row.ATR_ID = Header.Atr_id.Value;
-                row.SYS_DAT = DateTime.Now;
-                row.Save();
-                Header.Atr_id.Value = row.ATR_ID;
-
-                var goodRows = DocumentRowMapper.ReadGoods<atr_arc2>(environment, nameof(atr_arc2.ATR_ID), row.ATR_ID, nameof(atr_arc2.EIL_NR));
-                goodRows.Clear();
-                int lineNo = 0;
-                foreach (var good in Goods)
-                {
-                    var goodRow = new atr_arc2 { EnvironmentCore = environment, IsNew = true, ATR_ID = row.ATR_ID, EIL_NR = ++lineNo };
-                    DocumentRowMapper.CopyToRow(good, goodRow);
-                    goodRows.Add(goodRow);
-                }
-                goodRows.Save();
-                IsNew = false;
-                ResetIsChanged();
-            });
+            DocumentRowMapper.CopyToRow(Header, row);
+            row.ATR_ID = Header.Atr_id.Value;
+            row.SYS_DAT = DateTime.Now;
+            row.Save();
+            Header.Atr_id.Value = row.ATR_ID;
+            WriteGoods(environment, Goods, nameof(atr_arc2.ATR_ID), row.ATR_ID, nameof(atr_arc2.EIL_NR),
+                lineNo => new atr_arc2 { EnvironmentCore = environment, IsNew = true, ATR_ID = row.ATR_ID, EIL_NR = lineNo });
         }
     }
 }

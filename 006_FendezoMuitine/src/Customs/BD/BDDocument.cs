@@ -72,12 +72,7 @@ namespace Fendezo.Muitine.Customs.BD
                 try
                 {
                     SetDefaultType();
-                    if (Goods.Count == 0)
-                    {
-                        var good = new BDGood(Goods);
-                        good.D321.Value = 1;
-                        Goods.Add(good);
-                    }
+                    AddFirstGood();
                 }
                 finally
                 {
@@ -100,12 +95,7 @@ namespace Fendezo.Muitine.Customs.BD
                 Header.D07.Drn2Original.Value = row.drn2;
                 Header.D07.RegistrationNumber.Value = row.regnum;
                 Header.Pastab.Value = row.pastab;
-                if (Goods.Count == 0)
-                {
-                    var good = new BDGood(Goods);
-                    good.D321.Value = 1;
-                    Goods.Add(good);
-                }
+                AddFirstGood();
             }
             finally
             {
@@ -113,6 +103,18 @@ namespace Fendezo.Muitine.Customs.BD
             }
             IsNew = false;
             return true;
+        }
+
+        /// <summary>
+        /// A declaration without goods gets its first one (number 1).
+        /// </summary>
+        private void AddFirstGood()
+        {
+            if (Goods.Count != 0)
+                return;
+            var good = new BDGood(Goods);
+            good.D321.Value = 1;
+            Goods.Add(good);
         }
 
         /// <summary>

@@ -1,16 +1,9 @@
-using System.Drawing;
-using Fendezo.Muitine.IMdas;
-using Fendezo.Muitine.IMdas.Descriptors;
 using Fendezo.Muitine.IMdas.Hx;
 using Fendezo.Muitine.IMdas.List;
 
 namespace Fendezo.Muitine.Customs.BD
 {
-    /// <summary>
-    /// The block of a goods item of an IMDAS declaration that shows the first entry of a list,
-    /// with the button that opens the whole list.
-    /// </summary>
-    public class HxSupportUiModelDescriptor : HxDocumentGroupUiModelDescriptor<DocumentInfoGroupUiModelController<DocumentInfoGroup>>
+    public class HxSupportUiModelDescriptor : HxDocumentInfoUiModelDescriptor<DocumentInfoGroup>
     {
         public HxSupportUiModelDescriptor()
         {
@@ -18,17 +11,6 @@ namespace Fendezo.Muitine.Customs.BD
 
         public HxSupportUiModelDescriptor(DocumentInfoGroupUiModelController<DocumentInfoGroup> controller) : base(controller)
         {
-        }
-
-        protected override void InitializeComponents()
-        {
-            Caption = controller.GetFormCaption();
-            base.InitializeComponents();
-            Add(controller.ListButton, new Rectangle(148, 1, 60, 19));
-            // DocVarious lies under the fields; it shows when the list has more than one entry.
-            Add(controller.DocVarious, new Rectangle(2, 22, 206, 21));
-            Add(controller.TypesPicker, new Rectangle(2, 22, 40, 19));
-            Add(controller.ReferenceNumberTextBox, new Rectangle(44, 22, 162, 19));
         }
     }
 }

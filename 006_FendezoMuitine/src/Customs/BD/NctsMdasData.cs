@@ -8,30 +8,8 @@ namespace Fendezo.Muitine.Customs.Bd
 {
     public class NctsMdasData : BdDocumentGroup
     {
-        public NctsMdasData()
+        public NctsMdasData() : this(null)
         {
-            Pmisar = new DocumentItem<bool>(this, nameof(Pmisar));
-            SubsequentEntryCustomsOffices = new DocumentCollection<BDHeaderListItem>(this, nameof(SubsequentEntryCustomsOffices));
-            Skolmuit_d = new DocumentItem<DateTime>(this, nameof(Skolmuit_d));
-            Transp_Mb = new DocumentReferenceItem<string>(null, null, this, nameof(Transp_Mb));
-            Carrier = new BdCompany(this, nameof(Carrier), null, false);
-            Security = new DocumentItem<int>(this, nameof(Security));
-            YPAT_APL = new DocumentReferenceItem<string>(null, null, this, nameof(YPAT_APL));
-            CustomsOffice = new DocumentReferenceItem<string>(null, null, this, nameof(CustomsOffice));
-            PerStartD = new DocumentItem<DateTime>(this, nameof(PerStartD));
-            PerEndD = new DocumentItem<DateTime>(this, nameof(PerEndD));
-            PerLastPar = new DocumentItem<int>(this, nameof(PerLastPar));
-            PerPrizIst = new DocumentReferenceItem<string>(null, null, this, nameof(PerPrizIst));
-            SupervisingCustomsOffice = new DocumentReferenceItem<string>(null, null, this, nameof(SupervisingCustomsOffice));
-            Seals = new DocumentCollection<SealInfo>(this, nameof(Seals));
-            GabRegNr = new DocumentItem<string>(this, nameof(GabRegNr));
-            Iskr_Vie = new DocumentItem<string>(this, nameof(Iskr_Vie));
-            KomRegNr = new DocumentItem<string>(this, nameof(KomRegNr));
-            Pakr_Vie = new DocumentItem<string>(this, nameof(Pakr_Vie));
-            PerLrn = new DocumentItem<string>(this, nameof(PerLrn));
-            PerMrn = new DocumentItem<string>(this, nameof(PerMrn));
-            PerPart = new DocumentItem<int>(this, nameof(PerPart));
-            Tranz_Sal = new DocumentItem<string>(this, nameof(Tranz_Sal));
         }
 
         public NctsMdasData(IDocument parent) : base(parent)

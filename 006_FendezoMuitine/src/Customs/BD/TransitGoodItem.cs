@@ -16,18 +16,8 @@ namespace Fendezo.Muitine.Customs.Bd
     /// </summary>
     public class TransitGoodItem : DocumentGroup
     {
-        public TransitGoodItem()
+        public TransitGoodItem() : this((IDocument)null)
         {
-            Code = new DocumentItem<string>(this, nameof(Code));
-            EilNr = new DocumentItem<int>(this, nameof(EilNr));
-            ItemValueDecimal = new DocumentItem<decimal>(this, nameof(ItemValueDecimal));
-            NationalCode = new DocumentItem<string>(this, nameof(NationalCode));
-            QuantityDecimal = new DocumentItem<decimal>(this, nameof(QuantityDecimal));
-            StatisticalValueDecimal = new DocumentItem<decimal>(this, nameof(StatisticalValueDecimal));
-            Taric = new DocumentItem<string>(this, nameof(Taric));
-            Country = new DocumentReferenceItem<string>(typeof(salys), "kodas", this, nameof(Country));
-            MeasurementUnits = new DocumentReferenceItem<string>(typeof(matvien), "kodas", this, nameof(MeasurementUnits));
-            Currency = new DocumentReferenceItem<string>(typeof(valiuta), "kodas", this, nameof(Currency));
         }
 
         public TransitGoodItem(IDocument parent) : base(parent)

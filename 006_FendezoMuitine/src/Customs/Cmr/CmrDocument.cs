@@ -1,19 +1,17 @@
 using Fendezo.Muitine.Customs.Smgs;
-using Fendezo.Muitine.Core.Application;
-using Fendezo.Klevas.Core.Orm;
+using Fendezo.Framework.Core.Application;
 using Fendezo.Framework.Core.Documents;
 using Fendezo.Klevas.Core.Controls;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Linq;
-using System.Threading.Tasks;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
 
 namespace Fendezo.Muitine.Customs.Cmr
 {
-    public class CmrDocument : MuitineDocumentHead
+    public class CmrDocument : ArchiveRowDocument<cmr_arc1>
     {
         public CmrDocument()
         {
@@ -75,25 +73,26 @@ namespace Fendezo.Muitine.Customs.Cmr
         [NotMapped]
         public IDocumentItem FocusOnceDocumentItem { get; set; }
 
+        protected override object GetRowKey(object identity) => Convert.ToString(identity);
+
+        protected override object RowKey => string.IsNullOrEmpty(Header.Spec_kodas.Value) ? null : Header.Spec_kodas.Value;
+
+        protected override void CreateRowKey() => Header.Spec_kodas.Value = Guid.NewGuid().ToString("N");
+
         /// <summary>
-        /// Creates a new document, or reads the one editArgs.Identity names from the archive
-        /// (cmr_arc1 and its goods in cmr_arc2).
+        /// With the CMR_KlaustiBlanko setting the dispatcher asks the user for the blank of a new note.
         /// </summary>
-        protected override bool LoadData(MuitineDocumentEditArgs editArgs)
+        protected override void OnNewDocument()
         {
-            EnvironmentCore = MuitineApplication.Environment;
-            if (editArgs.Mode == DocumentEngineMode.New || editArgs.Identity == null)
-            {
-                IsNew = true;
-                IsNewDocumentCreated = true;
-                // With the CMR_KlaustiBlanko setting the dispatcher asks the user for the blank of a new note.
-                if (!IsSilentMode)
-                    CmrTypeFormRequest?.Invoke(this, new DataSourceEventArgs(this));
-                return true;
-            }
-            var row = DocumentRowMapper.Read<cmr_arc1>(EnvironmentCore, Convert.ToString(editArgs.Identity));
-            if (row == null)
-                return false;
+            if (!IsSilentMode)
+                CmrTypeFormRequest?.Invoke(this, new DataSourceEventArgs(this));
+        }
+
+        /// <summary>
+        /// Reads the document from cmr_arc1 and its goods from cmr_arc2.
+        /// </summary>
+        protected override void ReadRow(cmr_arc1 row)
+        {
             DocumentRowMapper.CopyFromRow(row, Header);
             Header.Spec_kodas.Value = row.SPEC_KODAS;
             Header.CmrType = (CmrDocumentType)row.CmrType;
@@ -105,63 +104,29 @@ namespace Fendezo.Muitine.Customs.Cmr
             AddDocument[5].C05P_D.Value = row.C05P_D6;
             AddDocument[6].C05P_D.Value = row.C05P_D7;
             AddDocument[7].C05P_D.Value = row.C05P_D8;
-            Goods.Clear();
-            foreach (var goodRow in DocumentRowMapper.ReadGoods<cmr_arc2>(EnvironmentCore, nameof(cmr_arc2.SPEC_KODAS), row.SPEC_KODAS, nameof(cmr_arc2.SEQNUMBER)))
-            {
-                var good = new CmrGood(Goods);
-                DocumentRowMapper.CopyFromRow(goodRow, good);
-                Goods.Add(good);
-            }
-            IsNew = false;
-            ResetIsChanged();
-            return true;
+            ReadGoods<cmr_arc2, CmrGood>(Goods, nameof(cmr_arc2.SPEC_KODAS), row.SPEC_KODAS, nameof(cmr_arc2.SEQNUMBER), () => new CmrGood(Goods));
         }
 
         /// <summary>
-        /// Writes the document to the archive (cmr_arc1 and its goods in cmr_arc2);
-        /// a new one gets its key there.
+        /// Writes the document to cmr_arc1 and its goods to cmr_arc2.
         /// </summary>
-        public override Task ToArchiveAsync()
+        protected override void WriteRow(cmr_arc1 row, ApplicationEnvironmentCore environment)
         {
-            return Task.Run(() =>
-            {
-                var environment = EnvironmentCore ?? MuitineApplication.Environment;
-                cmr_arc1 row = null;
-                if (!IsNew && !string.IsNullOrEmpty(Header.Spec_kodas.Value))
-                    row = DocumentRowMapper.Read<cmr_arc1>(environment, Header.Spec_kodas.Value);
-                if (row == null)
-                {
-                    if (string.IsNullOrEmpty(Header.Spec_kodas.Value))
-                        Header.Spec_kodas.Value = Guid.NewGuid().ToString("N");
-                    row = new cmr_arc1 { EnvironmentCore = environment, IsNew = true };
-                }
-                DocumentRowMapper.CopyToRow(Header, row);
-                row.SPEC_KODAS = Header.Spec_kodas.Value;
-                row.DATA = DateTime.Now;
-                row.CmrType = (int)Header.CmrType;
-                row.C05P_D1 = AddDocument[0].C05P_D.Value;
-                row.C05P_D2 = AddDocument[1].C05P_D.Value;
-                row.C05P_D3 = AddDocument[2].C05P_D.Value;
-                row.C05P_D4 = AddDocument[3].C05P_D.Value;
-                row.C05P_D5 = AddDocument[4].C05P_D.Value;
-                row.C05P_D6 = AddDocument[5].C05P_D.Value;
-                row.C05P_D7 = AddDocument[6].C05P_D.Value;
-                row.C05P_D8 = AddDocument[7].C05P_D.Value;
-                row.Save();
-
-                var goodRows = DocumentRowMapper.ReadGoods<cmr_arc2>(environment, nameof(cmr_arc2.SPEC_KODAS), row.SPEC_KODAS, nameof(cmr_arc2.SEQNUMBER));
-                goodRows.Clear();
-                int lineNo = 0;
-                foreach (var good in Goods)
-                {
-                    var goodRow = new cmr_arc2 { EnvironmentCore = environment, IsNew = true, SPEC_KODAS = row.SPEC_KODAS, SEQNUMBER = ++lineNo };
-                    DocumentRowMapper.CopyToRow(good, goodRow);
-                    goodRows.Add(goodRow);
-                }
-                goodRows.Save();
-                IsNew = false;
-                ResetIsChanged();
-            });
+            DocumentRowMapper.CopyToRow(Header, row);
+            row.SPEC_KODAS = Header.Spec_kodas.Value;
+            row.DATA = DateTime.Now;
+            row.CmrType = (int)Header.CmrType;
+            row.C05P_D1 = AddDocument[0].C05P_D.Value;
+            row.C05P_D2 = AddDocument[1].C05P_D.Value;
+            row.C05P_D3 = AddDocument[2].C05P_D.Value;
+            row.C05P_D4 = AddDocument[3].C05P_D.Value;
+            row.C05P_D5 = AddDocument[4].C05P_D.Value;
+            row.C05P_D6 = AddDocument[5].C05P_D.Value;
+            row.C05P_D7 = AddDocument[6].C05P_D.Value;
+            row.C05P_D8 = AddDocument[7].C05P_D.Value;
+            row.Save();
+            WriteGoods(environment, Goods, nameof(cmr_arc2.SPEC_KODAS), row.SPEC_KODAS, nameof(cmr_arc2.SEQNUMBER),
+                lineNo => new cmr_arc2 { EnvironmentCore = environment, IsNew = true, SPEC_KODAS = row.SPEC_KODAS, SEQNUMBER = lineNo });
         }
     }
 }

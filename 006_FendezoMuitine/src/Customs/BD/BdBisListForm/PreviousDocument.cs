@@ -6,17 +6,8 @@ namespace Fendezo.Muitine.Customs.BD.BdBisListForm
 {
     public class PreviousDocument : BDGoodListItem
     {
-        public PreviousDocument()
+        public PreviousDocument() : this(null)
         {
-            D40PRKNR = new DocumentReferenceItem<string>(null, null, this, nameof(D40PRKNR));
-            D40PRKNRS = new DocumentItem<string>(this, nameof(D40PRKNRS));
-            INUMER = new DocumentItem<string>(this, nameof(INUMER));
-            numberOfPackages = new DocumentItem<int>(this, nameof(numberOfPackages));
-            quantity = new DocumentItem<decimal>(this, nameof(quantity));
-            POriginPicker = new DocumentReferenceItem<string>(null, null, this, nameof(POriginPicker));
-            KodasOriginPicker = new DocumentReferenceItem<string>(null, null, this, nameof(KodasOriginPicker));
-            D40NPicker = new DocumentReferenceItem<string>(null, null, this, nameof(D40NPicker));
-            typeOfPackages = new DocumentReferenceItem<string>(null, null, this, nameof(typeOfPackages));
         }
 
         public PreviousDocument(IDocument parent) : base(parent)

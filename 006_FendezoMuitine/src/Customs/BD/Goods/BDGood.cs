@@ -15,48 +15,8 @@ namespace Fendezo.Muitine.Customs.BD.Goods
 {
     public class BDGood : DocumentGroup
     {
-        public BDGood()
+        public BDGood() : this(null)
         {
-            D441Text = new DocumentItem<string>(this, nameof(D441Text));
-            D442Text = new DocumentItem<string>(this, nameof(D442Text));
-            D443Text = new DocumentItem<string>(this, nameof(D443Text));
-            Iskr_Vie = new DocumentItem<string>(this, nameof(Iskr_Vie));
-            D31 = new D31Group(this);
-            D321 = new DocumentItem<int>(this, nameof(D321));
-            D07 = new DocumentItem<string>(this, nameof(D07));
-            D33 = new D33Group(this);
-            D34 = new D34Group(this);
-            D35 = new DocumentItem<decimal>(this, nameof(D35));
-            D36 = new DocumentReferenceItem<string>(null, null, this, nameof(D36));
-            D37 = new D37Group(this);
-            D38 = new DocumentItem<decimal>(this, nameof(D38));
-            D39 = new D39Group(this);
-            D40 = new D40Group(this);
-            D41 = new D41Group(this);
-            D42 = new D42Group(this);
-            D43 = new DocumentReferenceItem<string>(null, null, this, nameof(D43));
-            D44 = new D44Group(this);
-            D45 = new DocumentItem<decimal>(this, nameof(D45));
-            D46 = new DocumentItem<decimal>(this, nameof(D46));
-            D47 = new D47Group(this);
-            D013 = new DocumentReferenceItem<string>(null, null, this, nameof(D013));
-            D15A = new DocumentReferenceItem<string>(typeof(salys), "kodas", this, nameof(D15A));
-            D17A = new DocumentReferenceItem<string>(typeof(salys), "kodas", this, nameof(D17A));
-            RegionOfDestination = new DocumentReferenceItem<string>(null, null, this, nameof(RegionOfDestination));
-            Transp_MB = new DocumentReferenceItem<string>(null, null, this, nameof(Transp_MB));
-            UNDG = new DocumentReferenceItem<string>(null, null, this, nameof(UNDG));
-            Pakr_Vie = new DocumentItem<string>(this, nameof(Pakr_Vie));
-            VDWAS = new DocumentItem<bool>(this, nameof(VDWAS));
-            NGarVerte = new DocumentItem<decimal>(this, nameof(NGarVerte));
-            GoodPADKM = new DocumentItem<int>(this, nameof(GoodPADKM));
-            D444Text = new DocumentItem<string>(this, nameof(D444Text));
-            Taxes = new TaxesList(this, nameof(Taxes));
-            ExternalInformationList = new ExternalInformationList(this, nameof(ExternalInformationList));
-            VdbisPart = new VdbisMifGroup(this);
-            TemporaryImportedProductsList = new BdTemporaryList<BDTemporaryListItem>(this, "KP7", null, 0);
-            ReimportedCompensationProductsList = new BdTemporaryList<BDTemporaryListItem>(this, "KP8", null, 0);
-            D15A.ValueChanged += (sender, e) => OnCountryChanged();
-            D17A.ValueChanged += (sender, e) => OnCountryChanged();
         }
 
         public BDGood(IDocument parent) : base(parent)

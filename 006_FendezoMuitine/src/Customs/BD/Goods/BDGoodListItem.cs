@@ -6,22 +6,8 @@ namespace Fendezo.Muitine.Customs.BD.Goods
 {
     public class BDGoodListItem : BDHeaderListItem
     {
-        public BDGoodListItem()
+        public BDGoodListItem() : this(null)
         {
-            EilNr = new DocumentItem<int>(this, nameof(EilNr));
-            IPAVAD = new DocumentItem<string>(this, nameof(IPAVAD));
-            Inftip = new DocumentItem<string>(this, nameof(Inftip));
-            Langel = new DocumentItem<string>(this, nameof(Langel));
-            MBudas = new DocumentReferenceItem<string>(null, null, this, nameof(MBudas));
-            MNorma = new DocumentItem<decimal>(this, nameof(MNorma));
-            MPagr = new DocumentItem<decimal>(this, nameof(MPagr));
-            MPagrNo = new DocumentItem<bool>(this, nameof(MPagrNo));
-            MSuma = new DocumentItem<decimal>(this, nameof(MSuma));
-            MTipas = new DocumentReferenceItem<string>(null, null, this, nameof(MTipas));
-            Mokest = new DocumentItem<string>(this, nameof(Mokest));
-            INUMER = new DocumentItem<string>(this, nameof(INUMER));
-            IDATA = new DocumentItem<DateTime>(this, nameof(IDATA));
-            PrPap_N03 = new DocumentItem<int>(this, nameof(PrPap_N03));
         }
 
         public BDGoodListItem(IDocument parent) : base(parent)

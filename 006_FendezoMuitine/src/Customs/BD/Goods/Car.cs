@@ -7,22 +7,8 @@ namespace Fendezo.Muitine.Customs.BD.Goods
 {
     public class Car : BDGoodListItem
     {
-        public Car()
+        public Car() : this(null)
         {
-            BodyNumber = new DocumentItem<string>(this, nameof(BodyNumber));
-            Colour = new DocumentItem<string>(this, nameof(Colour));
-            Description = new DocumentItem<string>(this, nameof(Description));
-            EngineNumber = new DocumentItem<string>(this, nameof(EngineNumber));
-            ModelOfCar = new DocumentItem<string>(this, nameof(ModelOfCar));
-            AutoFillCaption = new DocumentItem<bool>(this, nameof(AutoFillCaption));
-            PrPap_K01 = new DocumentItem<string>(this, nameof(PrPap_K01));
-            PrPap_K02 = new DocumentItem<string>(this, nameof(PrPap_K02));
-            PrPap_N01 = new DocumentItem<int>(this, nameof(PrPap_N01));
-            PrPap_N02 = new DocumentItem<int>(this, nameof(PrPap_N02));
-            CarBrandRecord = new CarBrandReferenceItem(this, nameof(CarBrandRecord), PrPap_K01);
-            FuelRecord = new FuelReferenceItem(this, nameof(FuelRecord), PrPap_K02);
-            CarTextTemplate = new DocumentItem<string>(this, nameof(CarTextTemplate));
-            CarTextOutput = new DocumentItem<string>(this, nameof(CarTextOutput));
         }
 
         public Car(IDocument parent) : base(parent)

@@ -6,33 +6,12 @@ namespace Fendezo.Muitine.Customs.BD.Goods
     /// The car brand picker of a car: its value is the brand code (PrPap_K01), its description
     /// the text of the brand found on validation.
     /// </summary>
-    public class CarBrandReferenceItem : DocumentReferenceItem<string>
+    public class CarBrandReferenceItem : CarCodeReferenceItem
     {
-        private readonly DocumentItem<string> code;
-
-        public CarBrandReferenceItem(IDocument parent, string name, DocumentItem<string> code) : base(null, null, parent, name)
+        public CarBrandReferenceItem(IDocument parent, string name, DocumentItem<string> code) : base(parent, name, code, nameof(CarBrandDescription))
         {
-            this.code = code;
-            CarBrandDescription = new DocumentItem<string>(parent, nameof(CarBrandDescription));
         }
 
-        public DocumentItem<string> CarBrandDescription { get; }
-
-        protected override string GetValue()
-        {
-            return code.Value;
-        }
-
-        protected override void SetValue(string newValue)
-        {
-            code.Value = newValue;
-        }
-
-        public override DocumentValidationResults Validate()
-        {
-            var result = base.Validate();
-            CarBrandDescription.Value = DisplayText ?? string.Empty;
-            return result;
-        }
+        public DocumentItem<string> CarBrandDescription => Description;
     }
 }

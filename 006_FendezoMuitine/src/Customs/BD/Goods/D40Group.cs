@@ -6,17 +6,8 @@ namespace Fendezo.Muitine.Customs.BD.Goods
 {
     public class D40Group : BdGoodGroup
     {
-        public D40Group()
+        public D40Group() : this(null)
         {
-            D40SAR = new DocumentItem<bool>(this, nameof(D40SAR));
-            D40P = new DocumentReferenceItem<string>(null, null, this, nameof(D40P));
-            D40N = new D40NItem(this, nameof(D40N));
-            D40NPicker = new DocumentReferenceItem<string>(null, null, this, nameof(D40NPicker));
-            D40T = new DocumentReferenceItem<string>(null, null, this, nameof(D40T));
-            D40PRKNR = new DocumentReferenceItem<string>(null, null, this, nameof(D40PRKNR));
-            D40PRKNRS = new DocumentItem<string>(this, nameof(D40PRKNRS));
-            D40D = new DocumentItem<DateTime>(this, nameof(D40D));
-            OriginList = new BdGoodList<PreviousDocument>(this, nameof(OriginList));
         }
 
         public D40Group(IDocument parent) : base(parent)

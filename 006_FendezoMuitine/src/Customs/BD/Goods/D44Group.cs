@@ -8,22 +8,8 @@ namespace Fendezo.Muitine.Customs.BD.Goods
 {
     public class D44Group : BdGoodGroup
     {
-        public D44Group()
+        public D44Group() : this(null)
         {
-            D441 = new DocumentItem<string>(this, nameof(D441));
-            D442 = new DocumentItem<string>(this, nameof(D442));
-            D443 = new DocumentItem<string>(this, nameof(D443));
-            D444 = new DocumentItem<string>(this, nameof(D444));
-            D445 = new DocumentItem<string>(this, nameof(D445));
-            D441PI = new DocumentItem<bool>(this, nameof(D441PI));
-            D442PI = new DocumentItem<bool>(this, nameof(D442PI));
-            D443PI = new DocumentItem<bool>(this, nameof(D443PI));
-            D444PI = new DocumentItem<bool>(this, nameof(D444PI));
-            D44PI = new DocumentItem<string>(this, nameof(D44PI));
-            D44SPEC = new DocumentItem<string>(this, nameof(D44SPEC));
-            D44LLEIDNR = new DocumentItem<int>(this, nameof(D44LLEIDNR));
-            DocumentList = new ProducedDocumentList(this, nameof(DocumentList));
-            AdditionalInformationList = new DocumentCollection<AdditionalInformation>(this, nameof(AdditionalInformationList));
         }
 
         public D44Group(IDocument parent) : base(parent)

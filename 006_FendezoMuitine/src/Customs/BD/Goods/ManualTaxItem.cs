@@ -8,30 +8,8 @@ namespace Fendezo.Muitine.Customs.BD.Goods
 {
     public class ManualTaxItem : BDGoodListItem
     {
-        public ManualTaxItem()
+        public ManualTaxItem() : this(null)
         {
-            C11Norma2 = new DocumentItem<decimal>(this, nameof(C11Norma2));
-            C12Norma = new DocumentItem<decimal>(this, nameof(C12Norma));
-            C13Pagrindas = new DocumentItem<decimal>(this, nameof(C13Pagrindas));
-            C14Suma = new DocumentItem<decimal>(this, nameof(C14Suma));
-            K41MaxKiekis = new DocumentItem<decimal>(this, nameof(K41MaxKiekis));
-            K42MaxPagrindas = new DocumentItem<decimal>(this, nameof(K42MaxPagrindas));
-            K43MaxSuma = new DocumentItem<decimal>(this, nameof(K43MaxSuma));
-            K44MaxNorma = new DocumentItem<decimal>(this, nameof(K44MaxNorma));
-            K45TaxSum = new DocumentItem<decimal>(this, nameof(K45TaxSum));
-            OriginalTaxNorma = new DocumentItem<decimal>(this, nameof(OriginalTaxNorma));
-            OriginalTaxNorma2 = new DocumentItem<decimal>(this, nameof(OriginalTaxNorma2));
-            OriginalTaxPagrindas = new DocumentItem<decimal>(this, nameof(OriginalTaxPagrindas));
-            OriginalTaxPagrindas2 = new DocumentItem<decimal>(this, nameof(OriginalTaxPagrindas2));
-            OriginalTaxSum = new DocumentItem<decimal>(this, nameof(OriginalTaxSum));
-            OriginalTaxSum2 = new DocumentItem<decimal>(this, nameof(OriginalTaxSum2));
-            S21Norma = new DocumentItem<decimal>(this, nameof(S21Norma));
-            S22Pagrindas = new DocumentItem<decimal>(this, nameof(S22Pagrindas));
-            S23Suma = new DocumentItem<decimal>(this, nameof(S23Suma));
-            V31Norma = new DocumentItem<decimal>(this, nameof(V31Norma));
-            V32Pagrindas = new DocumentItem<decimal>(this, nameof(V32Pagrindas));
-            V33Suma = new DocumentItem<decimal>(this, nameof(V33Suma));
-            TaxCode = new DocumentReferenceItem<string>(typeof(mokpav), "kodas", this, nameof(TaxCode));
         }
 
         public ManualTaxItem(IDocument parent) : base(parent)

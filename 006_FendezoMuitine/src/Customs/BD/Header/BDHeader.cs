@@ -11,72 +11,8 @@ namespace Fendezo.Muitine.Customs.BD.Header
 {
     public class BDHeader : BdDocumentGroup
     {
-        public BDHeader()
+        public BDHeader() : this(null)
         {
-            D45 = new D45Group(this);
-            AttachmentsList = new DocumentCollection<D44Attachment>(this, nameof(AttachmentsList));
-            TaxesSummary = new Taxes.TaxesSummaryList(this);
-            D001 = new DocumentReferenceItem<string>(null, null, this, nameof(D001));
-            D003 = new DocumentItem<bool>(this, nameof(D003));
-            Ds4 = new DocumentItem<int>(this, nameof(Ds4));
-            D3711Field = new DocumentReferenceItem<string>(null, null, this, nameof(D3711Field));
-            D3712Field = new DocumentReferenceItem<string>(null, null, this, nameof(D3712Field));
-            SimplificationType = new DocumentReferenceItem<string>(null, null, this, nameof(SimplificationType));
-            CCCloudPin = new DocumentItem<string>(this, nameof(CCCloudPin));
-            Description = new DocumentItem<string>(this, nameof(Description));
-            D24 = new DocumentReferenceItem<string>(null, null, this, nameof(D24));
-            D25 = new DocumentReferenceItem<string>(null, null, this, nameof(D25));
-            D26 = new DocumentReferenceItem<string>(null, null, this, nameof(D26));
-            IsNtks = new DocumentItem<bool>(this, nameof(IsNtks));
-            IsMuitSand = new DocumentItem<bool>(this, nameof(IsMuitSand));
-            IsBis = new DocumentItem<bool>(this, nameof(IsBis));
-            IsBdk = new DocumentItem<bool>(this, nameof(IsBdk));
-            ExpectedFullDateOfArrival = new DocumentItem<DateTime>(this, nameof(ExpectedFullDateOfArrival));
-            ExpectedDateOfArrival = new DocumentItem<DateTime>(this, nameof(ExpectedDateOfArrival));
-            CopyNo = new DocumentItem<int>(this, nameof(CopyNo));
-            D04 = new DocumentItem<int>(this, nameof(D04));
-            D05 = new DocumentItem<int>(this, nameof(D05));
-            D06 = new DocumentItem<int>(this, nameof(D06));
-            D10 = new DocumentItem<string>(this, nameof(D10));
-            D11 = new DocumentItem<string>(this, nameof(D11));
-            D19 = new DocumentItem<string>(this, nameof(D19));
-            D12 = new DocumentItem<decimal>(this, nameof(D12));
-            ExpectedTimeOfArrival = new DocumentItem<string>(this, nameof(ExpectedTimeOfArrival));
-            Pastab = new DocumentItem<string>(this, nameof(Pastab));
-            TrnDokNr = new DocumentItem<string>(this, nameof(TrnDokNr));
-            D004 = new DocumentItem<bool>(this, nameof(D004));
-            IsUsedIE07 = new DocumentItem<bool>(this, nameof(IsUsedIE07));
-            D005 = new DocumentItem<bool>(this, nameof(D005));
-            IsPeriodic = new DocumentItem<bool>(this, nameof(IsPeriodic));
-            D01 = new D01Group(this);
-            D02 = new D02(this);
-            D03 = new D03Group(this);
-            D07 = new D07Group(this);
-            D08 = new D08(this);
-            D09 = new D09(this);
-            D14 = new D14Group(this);
-            D15 = new D15Group(this);
-            D16 = new D16Group(this);
-            D17 = new D17Group(this);
-            D18 = new D18Group(this);
-            D20 = new D20Group(this);
-            D21 = new D21Group(this);
-            D22 = new D22Group(this);
-            D23 = new D23Group(this);
-            D27 = new D27Group(this);
-            D28 = new D28Group(this);
-            D29 = new D29Group(this);
-            D30 = new D30Group(this);
-            D48 = new D48Group(this);
-            D49 = new D49Group(this);
-            D50 = new D50Group(this);
-            D51 = new D51Group(this);
-            D52 = new D52Group(this);
-            D53 = new D53Group(this);
-            D54 = new D54Group(this);
-            L0 = new L0Group(this);
-            NctsMdasData = new NctsMdasData(this);
-            MifRows = new MIFRowsList();
         }
 
         public BDHeader(IDocument parent) : base(parent)

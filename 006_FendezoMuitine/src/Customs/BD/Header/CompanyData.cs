@@ -10,34 +10,8 @@ namespace Fendezo.Muitine.Customs.BD.Header
 {
     public class CompanyData : BdDocumentGroup
     {
-        public CompanyData()
+        public CompanyData() : this(null, null)
         {
-            Address1 = new DocumentItem<string>(this, nameof(Address1));
-            Address1Plain = new DocumentItem<string>(this, nameof(Address1Plain));
-            Address2 = new DocumentItem<string>(this, nameof(Address2));
-            Address2Plain = new DocumentItem<string>(this, nameof(Address2Plain));
-            City = new DocumentItem<string>(this, nameof(City));
-            Contact = new DocumentItem<string>(this, nameof(Contact));
-            DeclarantCertificate = new DocumentItem<string>(this, nameof(DeclarantCertificate));
-            DeclarantType = new DocumentItem<string>(this, nameof(DeclarantType));
-            EMailAddress = new DocumentItem<string>(this, nameof(EMailAddress));
-            Notes = new DocumentItem<string>(this, nameof(Notes));
-            PhoneNumber = new DocumentItem<string>(this, nameof(PhoneNumber));
-            SequenceNo = new DocumentItem<string>(this, nameof(SequenceNo));
-            Street = new DocumentItem<string>(this, nameof(Street));
-            Title1 = new DocumentItem<string>(this, nameof(Title1));
-            Title2 = new DocumentItem<string>(this, nameof(Title2));
-            UserCode = new DocumentReferenceItem<string>(null, null, this, nameof(UserCode));
-            Zip = new DocumentItem<string>(this, nameof(Zip));
-            CompanyCode = new DocumentItem<string>(this, nameof(CompanyCode));
-            EoriNo = new DocumentItem<string>(this, nameof(EoriNo));
-            Ioss = new DocumentItem<string>(this, nameof(Ioss));
-            VatCode = new DocumentItem<string>(this, nameof(VatCode));
-            Country = new DocumentReferenceItem<string>(null, null, this, nameof(Country));
-            AeoCode = new DocumentReferenceItem<string>(null, null, this, nameof(AeoCode));
-            EoriNoReference = new DocumentReferenceItem<string>(null, null, this, nameof(EoriNoReference));
-            IsList = new DocumentItem<bool>(this, nameof(IsList));
-            List = new DocumentCollection<BDHeaderListItem>(this, nameof(List));
         }
 
         public CompanyData(IDocument parent) : this(parent, null)

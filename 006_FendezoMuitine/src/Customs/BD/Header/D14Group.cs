@@ -5,24 +5,12 @@ namespace Fendezo.Muitine.Customs.BD.Header
 {
     public class D14Group : BdCompany
     {
-        public D14Group()
+        public D14Group() : this(null)
         {
-            D14T = new DocumentItem<string>(this, nameof(D14T));
-            BankAccount = new DocumentItem<string>(this, nameof(BankAccount));
-            BankCode = new DocumentItem<string>(this, nameof(BankCode));
-            BankTitle1 = new DocumentItem<string>(this, nameof(BankTitle1));
-            BankTitle2 = new DocumentItem<string>(this, nameof(BankTitle2));
-            IsDeclarant = new DocumentItem<bool>(this, nameof(IsDeclarant));
         }
 
-        public D14Group(IDocument parent) : base(parent)
+        public D14Group(IDocument parent) : this(parent, null, null, false)
         {
-            D14T = new DocumentItem<string>(this, nameof(D14T));
-            BankAccount = new DocumentItem<string>(this, nameof(BankAccount));
-            BankCode = new DocumentItem<string>(this, nameof(BankCode));
-            BankTitle1 = new DocumentItem<string>(this, nameof(BankTitle1));
-            BankTitle2 = new DocumentItem<string>(this, nameof(BankTitle2));
-            IsDeclarant = new DocumentItem<bool>(this, nameof(IsDeclarant));
         }
 
         public D14Group(IDocument parent, string name, string listTitle, bool isReadOnly) : base(parent, name, listTitle, isReadOnly)

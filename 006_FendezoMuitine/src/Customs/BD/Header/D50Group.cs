@@ -6,24 +6,12 @@ namespace Fendezo.Muitine.Customs.BD.Header
 {
     public class D50Group : BdCompany
     {
-        public D50Group()
+        public D50Group() : this(null)
         {
-            D50AT = new DocumentItem<string>(this, nameof(D50AT));
-            D50AT1 = new DocumentItem<string>(this, nameof(D50AT1));
-            D50AT2 = new DocumentItem<string>(this, nameof(D50AT2));
-            D50TIR = new DocumentItem<string>(this, nameof(D50TIR));
-            D50V = new DocumentItem<string>(this, nameof(D50V));
-            D50D = new DocumentItem<DateTime>(this, nameof(D50D));
         }
 
-        public D50Group(IDocument parent) : base(parent)
+        public D50Group(IDocument parent) : this(parent, null, null, false)
         {
-            D50AT = new DocumentItem<string>(this, nameof(D50AT));
-            D50AT1 = new DocumentItem<string>(this, nameof(D50AT1));
-            D50AT2 = new DocumentItem<string>(this, nameof(D50AT2));
-            D50TIR = new DocumentItem<string>(this, nameof(D50TIR));
-            D50V = new DocumentItem<string>(this, nameof(D50V));
-            D50D = new DocumentItem<DateTime>(this, nameof(D50D));
         }
 
         public D50Group(IDocument parent, string name, string listTitle, bool isReadOnly) : base(parent, name, listTitle, isReadOnly)

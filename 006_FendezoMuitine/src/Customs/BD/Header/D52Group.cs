@@ -4,16 +4,8 @@ namespace Fendezo.Muitine.Customs.BD.Header
 {
     public class D52Group : BdDocumentGroup
     {
-        public D52Group()
+        public D52Group() : this(null)
         {
-            D52SAR = new DocumentItem<bool>(this, nameof(D52SAR));
-            D52G = new DocumentItem<string>(this, nameof(D52G));
-            D52N = new DocumentItem<string>(this, nameof(D52N));
-            D52NC_PK = new DocumentItem<string>(this, nameof(D52NC_PK));
-            D52NC_RN = new DocumentItem<string>(this, nameof(D52NC_RN));
-            D52P = new DocumentReferenceItem<string>(null, null, this, nameof(D52P));
-            D52S = new DocumentReferenceItem<string>(null, null, this, nameof(D52S));
-            D52GuaranteeList = new DocumentCollection<Guarantee>(this, nameof(D52GuaranteeList));
         }
 
         public D52Group(IDocument parent) : base(parent)

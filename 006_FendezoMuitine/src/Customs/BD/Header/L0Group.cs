@@ -6,17 +6,8 @@ namespace Fendezo.Muitine.Customs.BD.Header
 {
     public class L0Group : BdDocumentGroup
     {
-        public L0Group()
+        public L0Group() : this(null)
         {
-            L0AM = new DocumentReferenceItem<string>(null, null, this, nameof(L0AM));
-            CustomsBDNumber = new DocumentItem<string>(this, nameof(CustomsBDNumber));
-            L0AN = new DocumentItem<string>(this, nameof(L0AN));
-            L0DAT = new DocumentItem<string>(this, nameof(L0DAT));
-            L0DPA = new DocumentItem<string>(this, nameof(L0DPA));
-            L0DPS = new DocumentItem<string>(this, nameof(L0DPS));
-            L0DRE = new DocumentItem<string>(this, nameof(L0DRE));
-            L0AD = new DocumentItem<DateTime>(this, nameof(L0AD));
-            L0DDA = new L0DDA(this, nameof(L0DDA));
         }
 
         public L0Group(IDocument parent) : base(parent)

@@ -6,27 +6,8 @@ namespace Fendezo.Muitine.Customs.BD.HeaderLists
 {
     public class BDHeaderListItem : BdDocumentGroup
     {
-        public BDHeaderListItem()
+        public BDHeaderListItem() : this(null)
         {
-            Company = new CompanyData(this, nameof(Company));
-            LocationOfGoods = new DocumentReferenceItem<string>(null, null, this, nameof(LocationOfGoods));
-            GKODASREF = new DocumentReferenceItem<string>(null, null, this, nameof(GKODASREF));
-            CustomsOffice = new DocumentReferenceItem<string>(null, null, this, nameof(CustomsOffice));
-            DeklPaz = new DocumentReferenceItem<string>(null, null, this, nameof(DeklPaz));
-            FaeostatPicker = new DocumentReferenceItem<string>(null, null, this, nameof(FaeostatPicker));
-            FAdres = new DocumentItem<string>(this, nameof(FAdres));
-            FAdresS = new DocumentItem<string>(this, nameof(FAdresS));
-            EilNr = new DocumentItem<int>(this, nameof(EilNr));
-            DeklTip = new DocumentItem<string>(this, nameof(DeklTip));
-            FImek_Kod = new DocumentItem<string>(this, nameof(FImek_Kod));
-            FKodas = new DocumentItem<string>(this, nameof(FKodas));
-            FPavad = new DocumentItem<string>(this, nameof(FPavad));
-            FPavadS = new DocumentItem<string>(this, nameof(FPavadS));
-            Faeostat = new DocumentItem<string>(this, nameof(Faeostat));
-            FprLst = new DocumentItem<string>(this, nameof(FprLst));
-            GNumer = new DocumentItem<string>(this, nameof(GNumer));
-            GSuma = new DocumentItem<decimal>(this, nameof(GSuma));
-            TPavad = new DocumentItem<string>(this, nameof(TPavad));
         }
 
         public BDHeaderListItem(IDocument parent) : base(parent)

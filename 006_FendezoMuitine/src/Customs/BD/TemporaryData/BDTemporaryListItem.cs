@@ -7,40 +7,8 @@ namespace Fendezo.Muitine.Customs.BD.TemporaryData
 {
     public class BDTemporaryListItem : BDHeaderListItem
     {
-        public BDTemporaryListItem()
+        public BDTemporaryListItem() : this(null)
         {
-            PKodasKPN = new KpnReferenceItem(this, nameof(PKodasKPN));
-            CountryCode = new DocumentReferenceItem<string>(null, null, this, nameof(CountryCode));
-            Prefer = new DocumentReferenceItem<string>(null, null, this, nameof(Prefer));
-            UnitCode = new DocumentReferenceItem<string>(null, null, this, nameof(UnitCode));
-            IPakr = new DocumentReferenceItem<string>(null, null, this, nameof(IPakr));
-            MData = new DocumentItem<DateTime>(this, nameof(MData));
-            Amount = new DocumentItem<decimal>(this, nameof(Amount));
-            InfoType = new DocumentItem<string>(this, nameof(InfoType));
-            Langel = new DocumentItem<string>(this, nameof(Langel));
-            TotalCompensationQuantity = new DocumentItem<decimal>(this, nameof(TotalCompensationQuantity));
-            TotalCompensationValue = new DocumentItem<decimal>(this, nameof(TotalCompensationValue));
-            TotalCompensationDutyValue = new DocumentItem<decimal>(this, nameof(TotalCompensationDutyValue));
-            TotalReimportedCompensationQuantity = new DocumentItem<decimal>(this, nameof(TotalReimportedCompensationQuantity));
-            TotalReimportedCompensationValue = new DocumentItem<decimal>(this, nameof(TotalReimportedCompensationValue));
-            CompensationHeaderTaxTotal = new DocumentItem<decimal>(this, nameof(CompensationHeaderTaxTotal));
-            OutgoingGoodsTaxTotal = new DocumentItem<decimal>(this, nameof(OutgoingGoodsTaxTotal));
-            CompensationAndOutgoingDifference = new DocumentItem<decimal>(this, nameof(CompensationAndOutgoingDifference));
-            AdditionalUnits = new AdditionalUnitsList(this, nameof(AdditionalUnits));
-            CountryName = new DocumentItem<string>(this, nameof(CountryName));
-            D321 = new DocumentItem<int>(this, nameof(D321));
-            Kiekis = new DocumentItem<int>(this, nameof(Kiekis));
-            MSuma = new DocumentItem<decimal>(this, nameof(MSuma));
-            MZymos = new DocumentItem<string>(this, nameof(MZymos));
-            PKodas = new DocumentItem<string>(this, nameof(PKodas));
-            PrPav1 = new DocumentItem<string>(this, nameof(PrPav1));
-            PrPav2 = new DocumentItem<string>(this, nameof(PrPav2));
-            PrPav3 = new DocumentItem<string>(this, nameof(PrPav3));
-            PrViet = new DocumentItem<int>(this, nameof(PrViet));
-            Quantity = new DocumentItem<decimal>(this, nameof(Quantity));
-            Verte = new DocumentItem<decimal>(this, nameof(Verte));
-            Amokskd = new DocumentItem<string>(this, nameof(Amokskd));
-            MMokskd = new DocumentItem<string>(this, nameof(MMokskd));
         }
 
         public BDTemporaryListItem(IDocument parent) : base(parent)

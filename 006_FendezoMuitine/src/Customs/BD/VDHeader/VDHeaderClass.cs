@@ -7,59 +7,8 @@ namespace Fendezo.Muitine.Customs.BD.VDHeader
 {
     public class VDHeaderClass : BdDocumentGroup
     {
-        public VDHeaderClass()
+        public VDHeaderClass() : this(null)
         {
-            V10A1 = new DocumentItem<int>(this, nameof(V10A1));
-            VdBisNo = new DocumentItem<int>(this, nameof(VdBisNo));
-            DeliveryTermsCode2 = new DocumentReferenceItem<string>(null, null, this, nameof(DeliveryTermsCode2));
-            Is07AQFormFilled = new DocumentItem<bool>(this, nameof(Is07AQFormFilled));
-            VdSender = new BdCompany(this, nameof(VdSender), null, false);
-            VdReceiver = new BdCompany(this, nameof(VdReceiver), null, false);
-            VdDeclarant = new BdCompany(this, nameof(VdDeclarant), null, false);
-            VdBisMap = new VdBisMap(this);
-            Additional = new DocumentItem<int>(this, nameof(Additional));
-            ContractNumberAndDate1 = new DocumentItem<string>(this, nameof(ContractNumberAndDate1));
-            ContractNumberAndDate2 = new DocumentItem<string>(this, nameof(ContractNumberAndDate2));
-            Date = new DocumentItem<string>(this, nameof(Date));
-            DeclarantCertificateNo = new DocumentItem<string>(this, nameof(DeclarantCertificateNo));
-            DeclarantRepresentativeTitle1 = new DocumentItem<string>(this, nameof(DeclarantRepresentativeTitle1));
-            DeclarantRepresentativeTitle2 = new DocumentItem<string>(this, nameof(DeclarantRepresentativeTitle2));
-            DeclarantRepresentativeTitle3 = new DocumentItem<string>(this, nameof(DeclarantRepresentativeTitle3));
-            DeliveryTermsCode = new DocumentItem<string>(this, nameof(DeliveryTermsCode));
-            InvoiceNumberAndDate = new DocumentItem<string>(this, nameof(InvoiceNumberAndDate));
-            Place = new DocumentItem<string>(this, nameof(Place));
-            PreviousSolutioNoAndDate = new DocumentItem<string>(this, nameof(PreviousSolutioNoAndDate));
-            Remarks11 = new DocumentItem<string>(this, nameof(Remarks11));
-            Remarks12 = new DocumentItem<string>(this, nameof(Remarks12));
-            Remarks21 = new DocumentItem<string>(this, nameof(Remarks21));
-            Remarks22 = new DocumentItem<string>(this, nameof(Remarks22));
-            Remarks23 = new DocumentItem<string>(this, nameof(Remarks23));
-            Remarks31 = new DocumentItem<string>(this, nameof(Remarks31));
-            Remarks32 = new DocumentItem<string>(this, nameof(Remarks32));
-            ServiceField1 = new DocumentItem<string>(this, nameof(ServiceField1));
-            ServiceField2 = new DocumentItem<string>(this, nameof(ServiceField2));
-            Is07AQ = new DocumentItem<bool>(this, nameof(Is07AQ));
-            Is07BQ = new DocumentItem<bool>(this, nameof(Is07BQ));
-            Is07CQ = new DocumentItem<bool>(this, nameof(Is07CQ));
-            Is08AQ = new DocumentItem<bool>(this, nameof(Is08AQ));
-            Is08BQ = new DocumentItem<bool>(this, nameof(Is08BQ));
-            Is09AQ = new DocumentItem<bool>(this, nameof(Is09AQ));
-            Is09BQ = new DocumentItem<bool>(this, nameof(Is09BQ));
-            IsA = new DocumentItem<bool>(this, nameof(IsA));
-            IsB = new DocumentItem<bool>(this, nameof(IsB));
-            IsC = new DocumentItem<bool>(this, nameof(IsC));
-            IsD = new DocumentItem<bool>(this, nameof(IsD));
-            IsE = new DocumentItem<bool>(this, nameof(IsE));
-            IsF = new DocumentItem<bool>(this, nameof(IsF));
-            IsG = new DocumentItem<bool>(this, nameof(IsG));
-            IsH = new DocumentItem<bool>(this, nameof(IsH));
-            Not07AQ = new DocumentItem<bool>(this, nameof(Not07AQ));
-            Not07BQ = new DocumentItem<bool>(this, nameof(Not07BQ));
-            Not07CQ = new DocumentItem<bool>(this, nameof(Not07CQ));
-            Not08AQ = new DocumentItem<bool>(this, nameof(Not08AQ));
-            Not08BQ = new DocumentItem<bool>(this, nameof(Not08BQ));
-            Not09AQ = new DocumentItem<bool>(this, nameof(Not09AQ));
-            Not09BQ = new DocumentItem<bool>(this, nameof(Not09BQ));
         }
 
         public VDHeaderClass(IDocument parent) : base(parent)

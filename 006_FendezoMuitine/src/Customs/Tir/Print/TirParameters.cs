@@ -5,17 +5,8 @@ namespace Fendezo.Muitine.Customs.Tir.Print
 {
     public class TirParameters : DocumentGroup
     {
-        public TirParameters()
+        public TirParameters() : this(null)
         {
-            Tit01D = new DocumentItem<DateTime?>(this, nameof(Tit01D));
-            Tit06S = new DocumentItem<string>(this, nameof(Tit06S));
-            Tit07S1 = new DocumentItem<string>(this, nameof(Tit07S1));
-            Tit07S2 = new DocumentItem<string>(this, nameof(Tit07S2));
-            Tit08N = new DocumentItem<string>(this, nameof(Tit08N));
-            Tit09N = new DocumentItem<string>(this, nameof(Tit09N));
-            Tit10N = new DocumentItem<string>(this, nameof(Tit10N));
-            Tit11P1 = new DocumentItem<string>(this, nameof(Tit11P1));
-            Tit11P2 = new DocumentItem<string>(this, nameof(Tit11P2));
         }
 
         public TirParameters(IDocument parent) : base(parent)

@@ -10,20 +10,19 @@ namespace Fendezo.Framework.Resources
     /// </summary>
     public static class BitmapResources
     {
-        private static Bitmap Blank(int width, int height)
+        internal static Bitmap Blank(int width, int height)
         {
             return new Bitmap(width, height);
         }
 
         /// <summary>
-        /// A blank 16x16 icon, written as an icon file (one 32-bit image) and read back.
+        /// A blank square icon of the given size, written as an icon file (one 32-bit image) and read back.
         /// </summary>
-        private static Icon BlankIcon()
+        internal static Icon BlankIcon(int size)
         {
-            const int size = 16;
-            const int pixelBytes = size * size * 4;
-            const int maskBytes = size * size / 8;
-            const int imageBytes = 40 + pixelBytes + maskBytes;
+            int pixelBytes = size * size * 4;
+            int maskBytes = size * size / 8;
+            int imageBytes = 40 + pixelBytes + maskBytes;
 
             var stream = new MemoryStream();
             var writer = new BinaryWriter(stream);
@@ -78,7 +77,7 @@ namespace Fendezo.Framework.Resources
 
         public static Bitmap empty => Blank(16, 16);
 
-        public static Icon Excel => BlankIcon();
+        public static Icon Excel => BlankIcon(16);
 
         public static Bitmap expand => Blank(16, 16);
 
@@ -106,7 +105,7 @@ namespace Fendezo.Framework.Resources
 
         public static Bitmap NewDocument => Blank(16, 16);
 
-        public static Icon PDF => BlankIcon();
+        public static Icon PDF => BlankIcon(16);
 
         public static Bitmap PlusAdd => Blank(16, 16);
 
@@ -118,6 +117,6 @@ namespace Fendezo.Framework.Resources
 
         public static Bitmap SaveButton => Blank(16, 16);
 
-        public static Icon Word => BlankIcon();
+        public static Icon Word => BlankIcon(16);
     }
 }

@@ -4,27 +4,8 @@ namespace Fendezo.Muitine.Customs.BD.Goods.vdbis
 {
     public class VdbisMifGroup : BdGoodGroup
     {
-        public VdbisMifGroup()
+        public VdbisMifGroup() : this(null)
         {
-            GoodSeries = new DocumentItem<string>(this, nameof(GoodSeries));
-            V11AV = new DocumentItem<decimal>(this, nameof(V11AV));
-            V12_L = new DocumentItem<decimal>(this, nameof(V12_L));
-            V17IKI = new DocumentItem<string>(this, nameof(V17IKI));
-            V18_L = new DocumentItem<decimal>(this, nameof(V18_L));
-            V19IKI = new DocumentItem<string>(this, nameof(V19IKI));
-            V21KIT = new DocumentItem<string>(this, nameof(V21KIT));
-            V23_L = new DocumentItem<decimal>(this, nameof(V23_L));
-            V24_L = new DocumentItem<decimal>(this, nameof(V24_L));
-            V11 = new V11Group(this);
-            V13 = new V13Group(this);
-            V14 = new V14Group(this);
-            V15 = new V15Group(this);
-            V16 = new V16Group(this);
-            V17 = new V17Group(this);
-            V19 = new V19Group(this);
-            V20 = new V20Group(this);
-            V21 = new V21Group(this);
-            V22 = new V22Group(this);
         }
 
         public VdbisMifGroup(IDocument parent) : base(parent)

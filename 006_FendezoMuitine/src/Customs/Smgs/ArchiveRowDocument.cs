@@ -1,0 +1,135 @@
+using Fendezo.Framework.Core.Application;
+using Fendezo.Klevas.Core.Orm;
+using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Customs.BD;
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace Fendezo.Muitine.Customs.Smgs
+{
+    /// <summary>
+    /// A document kept as one row of its archive table (TRow) and, when it has goods, the goods
+    /// rows of a second table: LoadData starts a new one or reads it, ToArchiveAsync writes it.
+    /// </summary>
+    public abstract class ArchiveRowDocument<TRow> : MuitineDocumentHead where TRow : OrmEntityRowCore, new()
+    {
+        /// <summary>
+        /// The key of the archive row that editArgs.Identity names.
+        /// </summary>
+        protected abstract object GetRowKey(object identity);
+
+        /// <summary>
+        /// The key of the document's archive row; null while it has none.
+        /// </summary>
+        protected abstract object RowKey { get; }
+
+        /// <summary>
+        /// Gives a document without a key one before its first row is written; kinds whose key
+        /// the archive gives leave it.
+        /// </summary>
+        protected virtual void CreateRowKey()
+        {
+        }
+
+        /// <summary>
+        /// Called when a new document is started instead of read.
+        /// </summary>
+        protected virtual void OnNewDocument()
+        {
+        }
+
+        /// <summary>
+        /// Reads the document (and its goods) from its archive row.
+        /// </summary>
+        protected abstract void ReadRow(TRow row);
+
+        /// <summary>
+        /// Writes the document into its archive row and saves it, then its goods rows.
+        /// </summary>
+        protected abstract void WriteRow(TRow row, ApplicationEnvironmentCore environment);
+
+        /// <summary>
+        /// Creates a new document, or reads the one editArgs.Identity names from the archive.
+        /// </summary>
+        protected override bool LoadData(MuitineDocumentEditArgs editArgs)
+        {
+            EnvironmentCore = MuitineApplication.Environment;
+            if (editArgs.Mode == DocumentEngineMode.New || editArgs.Identity == null)
+            {
+                IsNew = true;
+                IsNewDocumentCreated = true;
+                OnNewDocument();
+                return true;
+            }
+            var row = DocumentRowMapper.Read<TRow>(EnvironmentCore, GetRowKey(editArgs.Identity));
+            if (row == null)
+                return false;
+            ReadRow(row);
+            IsNew = false;
+            ResetIsChanged();
+            return true;
+        }
+
+        /// <summary>
+        /// Writes the document to the archive; a new one gets its key there.
+        /// </summary>
+        public override Task ToArchiveAsync()
+        {
+            return Task.Run(() =>
+            {
+                var environment = EnvironmentCore ?? MuitineApplication.Environment;
+                TRow row = null;
+                if (!IsNew && RowKey != null)
+                    row = DocumentRowMapper.Read<TRow>(environment, RowKey);
+                if (row == null)
+                {
+                    if (RowKey == null)
+                        CreateRowKey();
+                    row = new TRow { EnvironmentCore = environment, IsNew = true };
+                }
+                WriteRow(row, environment);
+                IsNew = false;
+                ResetIsChanged();
+            });
+        }
+
+        /// <summary>
+        /// Replaces the goods by the goods rows of the archive (keyColumn = key, in the order of
+        /// lineColumn); read, when given, copies what the column names do not.
+        /// </summary>
+        protected void ReadGoods<TGoodRow, TGood>(DocumentCollection<TGood> goods, string keyColumn, object key, string lineColumn, Func<TGood> newGood, Action<TGoodRow, TGood> read = null)
+            where TGoodRow : OrmEntityRowCore, new() where TGood : DocumentGroup, new()
+        {
+            goods.Clear();
+            foreach (var goodRow in DocumentRowMapper.ReadGoods<TGoodRow>(EnvironmentCore, keyColumn, key, lineColumn))
+            {
+                var good = newGood();
+                DocumentRowMapper.CopyFromRow(goodRow, good);
+                read?.Invoke(goodRow, good);
+                goods.Add(good);
+            }
+        }
+
+        /// <summary>
+        /// Replaces the archive's goods rows (keyColumn = key) by one row a good, numbered from 1;
+        /// write, when given, copies what the column names do not.
+        /// </summary>
+        protected static void WriteGoods<TGoodRow, TGood>(ApplicationEnvironmentCore environment, IEnumerable<TGood> goods, string keyColumn, object key, string lineColumn, Func<int, TGoodRow> newGoodRow, Action<TGood, TGoodRow> write = null)
+            where TGoodRow : OrmEntityRowCore, new() where TGood : DocumentGroup
+        {
+            var goodRows = DocumentRowMapper.ReadGoods<TGoodRow>(environment, keyColumn, key, lineColumn);
+            goodRows.Clear();
+            int lineNo = 0;
+            foreach (var good in goods)
+            {
+                var goodRow = newGoodRow(++lineNo);
+                DocumentRowMapper.CopyToRow(good, goodRow);
+                write?.Invoke(good, goodRow);
+                goodRows.Add(goodRow);
+            }
+            goodRows.Save();
+        }
+    }
+}
