@@ -151,12 +151,13 @@ namespace Muitine.Tests.Application
             AddUser(environment, "01", "slaptas");
             Assert.True(environment.ConnectUser());
             string[] tabs = null;
-            int panels = 0;
+            int panels = 0, commands = 0;
             WhenShown<Form>(form =>
             {
                 var ribbon = UiSystem.MainForm.Ribbon;
                 tabs = ribbon.UiTabs.Select(tab => tab.Text).ToArray();
                 panels = ribbon.UiTabs.Sum(tab => tab.UiPanels.Count);
+                commands = ribbon.UiTabs.Sum(tab => tab.UiPanels.Sum(panel => panel.UiItems.Count));
                 form.Close();
             });
 
@@ -164,7 +165,8 @@ namespace Muitine.Tests.Application
 
             Assert.False(runner.IsClosedWithException);
             Assert.True(tabs.Length > 1, string.Join(", ", tabs));
-            Assert.True(panels >= tabs.Length);
+            Assert.Contains("Dokumentas", tabs);
+            Assert.True(panels >= tabs.Length && commands > panels, panels + " panels, " + commands + " commands");
         }
 
         [Fact]
