@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -25,6 +26,7 @@ namespace Muitine.Tests.Application
     {
         private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
         private const string Database = "muitine_test_main";
+        private readonly List<Timer> timers = new List<Timer>();
         private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-main-" + Guid.NewGuid().ToString("N"))).FullName;
 
         public MainProgramTests()
@@ -38,8 +40,6 @@ namespace Muitine.Tests.Application
             File.WriteAllText(Path.Combine(home, "cfg", "muitine.config.json"),
                 "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:5000\" } }");
         }
-
-        private readonly System.Collections.Generic.List<Timer> timers = new System.Collections.Generic.List<Timer>();
 
         public void Dispose()
         {
@@ -74,7 +74,7 @@ namespace Muitine.Tests.Application
         /// Runs the action on the user interface thread once a form of the type shows (the topmost
         /// one, the last opened).
         /// </summary>
-        private Timer WhenShown<T>(Action<T> action) where T : Form
+        private void WhenShown<T>(Action<T> action) where T : Form
         {
             var timer = new Timer { Interval = 200 };
             timers.Add(timer);
@@ -86,7 +86,6 @@ namespace Muitine.Tests.Application
                 action(form);
             };
             timer.Start();
-            return timer;
         }
 
         [Fact]
@@ -134,7 +133,7 @@ namespace Muitine.Tests.Application
             Assert.Equal("01", environment.UserName);
         }
 
-        private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
+        private static IEnumerable<Control> AllControls(Control parent)
         {
             foreach (Control control in parent.Controls)
             {

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -196,9 +195,7 @@ namespace Fendezo.Muitine.Core.Runners
                 Subject = Lang.GetString("CheckOfProgramsHealth"),
                 Body = GetResultText()
             };
-            var fileName = Path.Combine(MuitineEnvironment.WorkDirectory ?? Path.GetTempPath(), IOExtension.GetTemporaryFileName("html"));
-            File.WriteAllText(fileName, GetResultHTML(), Encoding.UTF8);
-            message.AddAttachment(fileName);
+            message.AddAttachment(SupportMailMessage.WriteWorkFile("html", Encoding.UTF8.GetBytes(GetResultHTML())));
 
             var handler = SendMailFormCaller;
             if (handler == null)

@@ -180,7 +180,10 @@ namespace Fendezo.Muitine.Core.Support
                 body.AppendLine($"{name}: {value}");
         }
 
-        private static string WriteWorkFile(string extension, byte[] contents)
+        /// <summary>
+        /// Writes the contents to a new file of the extension in the work folder; returns its path.
+        /// </summary>
+        internal static string WriteWorkFile(string extension, byte[] contents)
         {
             var folder = MuitineApplication.Environment?.WorkDirectory ?? Path.GetTempPath();
             var fileName = Path.Combine(folder, IOExtension.GetTemporaryFileName(extension));

@@ -7,6 +7,9 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
+using DocumentFormat.OpenXml;
+using DocumentFormat.OpenXml.Packaging;
+using DocumentFormat.OpenXml.Wordprocessing;
 
 namespace Fendezo.Framework.Core.Reports.Office
 {
@@ -156,21 +159,21 @@ namespace Fendezo.Framework.Core.Reports.Office
 
 		private static void FillWordDocument(string file, Dictionary<string, object> values)
 		{
-			using (var document = DocumentFormat.OpenXml.Packaging.WordprocessingDocument.Open(file, true))
+			using (var document = WordprocessingDocument.Open(file, true))
 			{
 				var main = document.MainDocumentPart;
-				var roots = new List<DocumentFormat.OpenXml.OpenXmlElement>();
+				var roots = new List<OpenXmlElement>();
 				if (main?.Document?.Body != null)
 					roots.Add(main.Document.Body);
 				if (main != null)
 				{
-					roots.AddRange(main.HeaderParts.Select(part => (DocumentFormat.OpenXml.OpenXmlElement)part.Header).Where(part => part != null));
-					roots.AddRange(main.FooterParts.Select(part => (DocumentFormat.OpenXml.OpenXmlElement)part.Footer).Where(part => part != null));
+					roots.AddRange(main.HeaderParts.Select(part => (OpenXmlElement)part.Header).Where(part => part != null));
+					roots.AddRange(main.FooterParts.Select(part => (OpenXmlElement)part.Footer).Where(part => part != null));
 				}
 				foreach (var root in roots)
 				{
 					RepeatTableRows(root, values);
-					foreach (var paragraph in root.Descendants<DocumentFormat.OpenXml.Wordprocessing.Paragraph>().ToList())
+					foreach (var paragraph in root.Descendants<Paragraph>().ToList())
 						ReplaceInParagraph(paragraph, path => GetPathValue(values, path));
 				}
 				main?.Document?.Save();
@@ -181,10 +184,9 @@ namespace Fendezo.Framework.Core.Reports.Office
 		/// Repeats each table row that names a field of a list ({{List.Member}}) once for every
 		/// record of the list, the fields of the copy filled from the record.
 		/// </summary>
-		private static void RepeatTableRows(object rootElement, Dictionary<string, object> values)
+		private static void RepeatTableRows(OpenXmlElement root, Dictionary<string, object> values)
 		{
-			var root = (DocumentFormat.OpenXml.OpenXmlElement)rootElement;
-			foreach (var row in root.Descendants<DocumentFormat.OpenXml.Wordprocessing.TableRow>().ToList())
+			foreach (var row in root.Descendants<TableRow>().ToList())
 			{
 				string listName = null;
 				IList records = null;
@@ -206,8 +208,8 @@ namespace Fendezo.Framework.Core.Reports.Office
 				string prefix = listName + ".";
 				foreach (object record in records)
 				{
-					var copy = (DocumentFormat.OpenXml.Wordprocessing.TableRow)row.CloneNode(true);
-					foreach (var paragraph in copy.Descendants<DocumentFormat.OpenXml.Wordprocessing.Paragraph>().ToList())
+					var copy = (TableRow)row.CloneNode(true);
+					foreach (var paragraph in copy.Descendants<Paragraph>().ToList())
 						ReplaceInParagraph(paragraph, path => path.StartsWith(prefix, StringComparison.OrdinalIgnoreCase)
 							? GetPathValue(record, path.Substring(prefix.Length))
 							: GetPathValue(values, path));
@@ -221,10 +223,9 @@ namespace Fendezo.Framework.Core.Reports.Office
 		/// Replaces the fields of a paragraph. Word may split a field over several runs, so the
 		/// paragraph's text is put together, filled and written back into its first text run.
 		/// </summary>
-		private static void ReplaceInParagraph(object paragraphElement, Func<string, object> valueGetter)
+		private static void ReplaceInParagraph(Paragraph paragraph, Func<string, object> valueGetter)
 		{
-			var paragraph = (DocumentFormat.OpenXml.Wordprocessing.Paragraph)paragraphElement;
-			var texts = paragraph.Descendants<DocumentFormat.OpenXml.Wordprocessing.Text>().ToList();
+			var texts = paragraph.Descendants<Text>().ToList();
 			if (texts.Count == 0)
 				return;
 			string text = string.Concat(texts.Select(item => item.Text));
@@ -233,15 +234,15 @@ namespace Fendezo.Framework.Core.Reports.Office
 			string[] lines = ReplaceFields(text, valueGetter).Replace("\r\n", "\n").Split('\n');
 			var first = texts[0];
 			first.Text = lines[0];
-			first.Space = DocumentFormat.OpenXml.SpaceProcessingModeValues.Preserve;
+			first.Space = SpaceProcessingModeValues.Preserve;
 			for (int i = 1; i < texts.Count; i++)
 				texts[i].Text = "";
-			DocumentFormat.OpenXml.OpenXmlElement last = first;
+			OpenXmlElement last = first;
 			for (int i = 1; i < lines.Length; i++)
 			{
-				var lineBreak = new DocumentFormat.OpenXml.Wordprocessing.Break();
+				var lineBreak = new Break();
 				last.InsertAfterSelf(lineBreak);
-				var line = new DocumentFormat.OpenXml.Wordprocessing.Text(lines[i]) { Space = DocumentFormat.OpenXml.SpaceProcessingModeValues.Preserve };
+				var line = new Text(lines[i]) { Space = SpaceProcessingModeValues.Preserve };
 				lineBreak.InsertAfterSelf(line);
 				last = line;
 			}
