@@ -10,6 +10,7 @@ namespace Fendezo.Muitine.Resources
         Accusative,
         Ablative,
         Locative,
-        Vocative
+        Vocative,
+        ilgybinis
     }
 }

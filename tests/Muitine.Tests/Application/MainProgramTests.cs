@@ -25,7 +25,7 @@ namespace Muitine.Tests.Application
     public class MainProgramTests : IDisposable
     {
         private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
-        private const string Database = "muitine_test_main";
+        private readonly string Database = "muitine_test_main_" + Guid.NewGuid().ToString("N").Substring(0, 8);
         private readonly List<Timer> timers = new List<Timer>();
         private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-main-" + Guid.NewGuid().ToString("N"))).FullName;
 
@@ -38,20 +38,25 @@ namespace Muitine.Tests.Application
             }
             Directory.CreateDirectory(Path.Combine(home, "cfg"));
             File.WriteAllText(Path.Combine(home, "cfg", "muitine.config.json"),
-                "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:5000\" } }");
+                "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:5000\", \"UpdatesAddress\": \"http://127.0.0.1:5001\" } }");
         }
 
         public void Dispose()
         {
             timers.ForEach(timer => timer.Dispose());
             Directory.Delete(home, true);
+            using (var connection = new MySqlConnection(Server))
+            {
+                connection.Open();
+                new MySqlCommand("DROP DATABASE IF EXISTS " + Database, connection).ExecuteNonQuery();
+            }
         }
 
-        private MuitineApplicationRunner NewRunner(string[] args)
+        private MuitineApplicationRunner NewRunner(string[] args, bool isTestMode = true)
         {
             // As Program.Main joins the arguments to the runner.
             var arguments = new MainApplicationArguments(args);
-            var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { ShowSplashScreen = false };
+            var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, isTestMode) { ShowSplashScreen = false };
             runner.DefaultApplicationUser = arguments.DefaultUser;
             runner.DefaultApplicationPassword = arguments.DefaultPassword;
             runner.ApplicationId = arguments.ApplicationId;
@@ -74,14 +79,14 @@ namespace Muitine.Tests.Application
         /// Runs the action on the user interface thread once a form of the type shows (the topmost
         /// one, the last opened).
         /// </summary>
-        private void WhenShown<T>(Action<T> action) where T : Form
+        private void WhenShown<T>(Action<T> action, Func<bool> condition = null) where T : Form
         {
             var timer = new Timer { Interval = 200 };
             timers.Add(timer);
             timer.Tick += (sender, e) =>
             {
                 var form = System.Windows.Forms.Application.OpenForms.OfType<T>().LastOrDefault(item => item.Visible);
-                if (form == null) return;
+                if (form == null || (condition != null && !condition())) return;
                 timer.Stop();
                 action(form);
             };
@@ -183,6 +188,25 @@ namespace Muitine.Tests.Application
             Assert.IsType<ILICException>(runner.CloseException);
             Assert.False(loginAsked);
             Assert.Null(runner.ApplicationEnvironment.Database);
+        }
+
+        [Fact]
+        public void EveryMenuCommandOpensItsScreenBehindAPassedCheck()
+        {
+            var runner = NewRunner(new[] { "--user=01", "--password=slaptas" }, false);
+            var environment = (MuitineEnvironment)runner.Prepare();
+            AddUser(environment, "01", "slaptas");
+            Assert.True(environment.ConnectUser());
+            PassedLicence.Leave(environment);
+            var failures = new List<string>();
+            var sweep = new MenuSweep(failures);
+            WhenShown<Form>(form => sweep.Start((Form)UiSystem.MainForm.NativeControl), () => UiSystem.MainForm != null && ((Form)UiSystem.MainForm.NativeControl).Visible);
+
+            runner.RunConnected(environment);
+
+            Assert.False(runner.IsClosedWithException, runner.CloseException?.ToString());
+            Assert.True(sweep.Clicked > 50, sweep.Clicked + " commands clicked");
+            Assert.True(failures.Count == 0, sweep.Clicked + " commands clicked, " + failures.Count + " failed:\n" + string.Join("\n\n", failures));
         }
     }
 }

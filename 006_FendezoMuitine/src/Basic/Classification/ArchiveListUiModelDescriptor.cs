@@ -250,7 +250,7 @@ namespace Fendezo.Muitine.Basic.Classification
             if (itemsCloneArchive.Count() > 0) headerModel.CreateButton.UiDropDownItems.Add(Factory.UserInterface.Toolbars.RibbonSeparator);
             foreach (var item in itemsCloneArchive)
                 headerModel.CreateButton.UiDropDownItems.Add(headerModel.GetDropDownItemButton(null, (sender, e) =>
-                    PerformNewByArchive(item), $"{Lang.GetString("PagalArchyvini")} {CasesOfPrompts.ConvertPromptByCase(Cases.Accusative, item.GetTitle())}", isEnabled: true));
+                    PerformNewByArchive(item), $"{Lang.GetString("PagalArchyvini")} {CasesOfPrompts.ConvertPromptByCase(Cases.ilgybinis, item.GetTitle())}", isEnabled: true));
         }
 
         public void NewBySvs(MuitineDocumentType docType)

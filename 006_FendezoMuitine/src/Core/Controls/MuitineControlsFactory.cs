@@ -51,7 +51,8 @@ namespace Fendezo.Muitine.Core.Controls
 		/// </summary>
 		IUiBindableControl GetDocumentPicker(IDocumentWithReference pickerField,
 			int fontSize = 0, int width = 0, Func<bool> isVisible = null, Func<object, object> sourceGetter = null, bool ignoreIsEditable = false,
-			Func<IDocumentWithReference, Func<IUiBindableControl>, Func<object, object>, Basic.Classification.ClassificationUiModelPickerDescriptor> pickerDescriptorGetter = null);
+			Func<IDocumentWithReference, Func<IUiBindableControl>, Func<object, object>, Basic.Classification.ClassificationUiModelPickerDescriptor> pickerDescriptorGetter = null,
+			object source = null, string name = null, bool isAutoGenerateColumns = false, string sortExpression = null);
 		IUiControl GetDocumentCaption(string caption,
 			int fontSize = 0, int width = 0, Func<bool> isVisible = null);
 		/// <summary>

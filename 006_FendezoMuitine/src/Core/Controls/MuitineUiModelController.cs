@@ -365,11 +365,13 @@ namespace Fendezo.Muitine.Core.Controls
         }
 
         /// <summary>
-        /// A picker for a reference item: a text box with a button opening the reference list.
+        /// A picker for a reference item: a text box with a button opening the reference list; name
+        /// names the control. The list keeps the reference list's rows, columns and the field's
+        /// order, so source, isAutoGenerateColumns and sortExpression change nothing.
         /// </summary>
         public IUiBindableControl GetDocumentPicker(IDocumentWithReference pickerField, int fontSize = 0, int width = 0, Func<bool> isVisible = null, Func<object, object> sourceGetter = null, bool ignoreIsEditable = false,
             Func<IDocumentWithReference, Func<IUiBindableControl>, Func<object, object>, Basic.Classification.ClassificationUiModelPickerDescriptor> pickerDescriptorGetter = null,
-            int maxLength = 0, int listWidth = 0, bool isRequired = false)
+            int maxLength = 0, int listWidth = 0, bool isRequired = false, object source = null, string name = null, bool isAutoGenerateColumns = false, string sortExpression = null)
         {
             var field = pickerField ?? (sourceGetter != null ? sourceGetter(DataSource) as IDocumentWithReference : null);
             Func<IUiBindableControl> inputGetter = () =>
@@ -389,6 +391,8 @@ namespace Fendezo.Muitine.Core.Controls
             var control = descriptor.GetControl() as IUiBindableControl;
             if (control == null)
                 return null;
+            if (name != null)
+                control.Name = name;
             if (sourceGetter != null)
                 reboundPickers.Add(descriptor);
             SetSize(control, new Size(width, 0));
@@ -691,10 +695,12 @@ namespace Fendezo.Muitine.Core.Controls
         /// A captioned text box bound to the member fieldName of the controller's row. ucWidth is
         /// the text box's width, leftMargin the room left for the caption; isValueLabel and
         /// makeNotEditable show the value without editing; displayLength limits the text to the
-        /// shown width.
+        /// shown width. The text boxes here have no button at their right, so rightButtonOutOfControl
+        /// and rightButtonVisible change nothing.
         /// </summary>
         public UiModelControl GetTextBox(string fieldName, int width = 0, bool showCaption = true, bool isEditable = true,
-            bool displayLength = false, int leftMargin = 0, int ucWidth = 0, bool isValueLabel = false, bool makeNotEditable = false)
+            bool displayLength = false, int leftMargin = 0, int ucWidth = 0, bool isValueLabel = false, bool makeNotEditable = false,
+            bool rightButtonOutOfControl = false, bool rightButtonVisible = false)
         {
             var result = GetModelControl(fieldName, () => isValueLabel ? Factory.UserInterface.TextBoxes.ViewTextBox : Factory.UserInterface.TextBoxes.TextBox,
                 ucWidth > 0 ? ucWidth : width, 0, showCaption);
@@ -1140,8 +1146,10 @@ namespace Fendezo.Muitine.Core.Controls
             => GetDocumentRadioButton(dataSource, captions, fontSize, width);
 
         IUiBindableControl IMuitineControlsFactory.GetDocumentPicker(IDocumentWithReference pickerField, int fontSize, int width, Func<bool> isVisible, Func<object, object> sourceGetter, bool ignoreIsEditable,
-            Func<IDocumentWithReference, Func<IUiBindableControl>, Func<object, object>, Basic.Classification.ClassificationUiModelPickerDescriptor> pickerDescriptorGetter)
-            => GetDocumentPicker(pickerField, fontSize, width, isVisible, sourceGetter, ignoreIsEditable, pickerDescriptorGetter);
+            Func<IDocumentWithReference, Func<IUiBindableControl>, Func<object, object>, Basic.Classification.ClassificationUiModelPickerDescriptor> pickerDescriptorGetter,
+            object source, string name, bool isAutoGenerateColumns, string sortExpression)
+            => GetDocumentPicker(pickerField, fontSize, width, isVisible, sourceGetter, ignoreIsEditable, pickerDescriptorGetter,
+                source: source, name: name, isAutoGenerateColumns: isAutoGenerateColumns, sortExpression: sortExpression);
 
         #endregion
     }

@@ -23,7 +23,7 @@ namespace Fendezo.Muitine.Customs.Bd
         {
             this.EditType = ListEditType.None;
 
-            this.Columns.Add(new UiListColumn(LangSys.GetString("Kodas"), nameof(BDHeaderListItem.CustomsOffice), QueryFieldType.Default, 150, false, null, (cell)=> ControlsFactory.GetDocumentPicker(cell.CellValue as IDocumentWithReference, 0, 40)));
+            this.Columns.Add(new UiListColumn(LangSys.GetString("Kodas"), nameof(BDHeaderListItem.CustomsOffice), QueryFieldType.Default, 150, false, null, (cell)=> ControlsFactory.GetDocumentPicker(cell.CellValue as IDocumentWithReference, 0, 40, source: null, name: null, isAutoGenerateColumns: false, sortExpression: null)));
             
         }
     }

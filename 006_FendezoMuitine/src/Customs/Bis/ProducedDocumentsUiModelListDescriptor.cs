@@ -144,7 +144,7 @@ namespace Fendezo.Muitine.Customs.Bis
                 var controller = new BD.BisImportFromTxt.BisImportUiModelController(Factory, engine.Options);
                 controller.IsEditMode = true;
                 BD.BisImportFromTxt.BisImportUiModelForm dataform = new BD.BisImportFromTxt.BisImportUiModelForm();
-                dataform.Initialize(controller);
+                dataform.Initialize(controller, showMessageOnStreamerOperation: false);
                 return dataform.GetControl() as IUiForm;
             }))
                 return;

@@ -105,7 +105,7 @@ namespace Fendezo.Muitine.Core.Application.Update
         private void ReadServerVersion()
         {
             LogBegin(Lang.GetString("AtnaujinimuTikrinimas"), 0);
-            UpdateInfo = Wait(UpdateDownloader.GetUpdateInfo());
+            UpdateInfo = Wait(UpdateDownloader.GetUpdateInfo);
             FendezoVersion = UpdateInfo?.Version;
             LogEnd(FendezoVersion?.ToString(3) ?? "");
         }
@@ -121,7 +121,7 @@ namespace Fendezo.Muitine.Core.Application.Update
             ReadServerVersion();
             if (HasFendezoNewVersion) Result |= ApplicationUpdaterResult.MustRunInstallation;
 
-            DataInfo = Wait(UpdateDownloader.GetDataInfo());
+            DataInfo = Wait(UpdateDownloader.GetDataInfo);
             var dataVersion = DataInfo?.Version;
             var installedDataVersion = MuitineEnvironment.ClassificationVersion;
             if (dataVersion != null && (installedDataVersion == null || dataVersion > installedDataVersion))
@@ -161,7 +161,7 @@ namespace Fendezo.Muitine.Core.Application.Update
         private void InstallDownloaded()
         {
             LogBegin(Lang.GetString("Pakeitimai"), 0);
-            var data = Wait(UpdateDownloader.DownloadInstall());
+            var data = Wait(UpdateDownloader.DownloadInstall);
 
             var directory = MuitineEnvironment.DownloadDirectory;
             MuitineEnvironment.CheckDirectory(directory);
@@ -186,8 +186,8 @@ namespace Fendezo.Muitine.Core.Application.Update
         private void UpdateClassification()
         {
             LogBegin(Lang.GetString("AtnaujinamiKlasifikatoriai"), 0);
-            if (DataInfo == null) DataInfo = Wait(UpdateDownloader.GetDataInfo());
-            var data = Wait(UpdateDownloader.DownloadClassification());
+            if (DataInfo == null) DataInfo = Wait(UpdateDownloader.GetDataInfo);
+            var data = Wait(UpdateDownloader.DownloadClassification);
 
             var directory = MuitineEnvironment.DownloadDirectory;
             MuitineEnvironment.CheckDirectory(directory);
@@ -219,10 +219,13 @@ namespace Fendezo.Muitine.Core.Application.Update
             PreviewWhatsNewFormRequest?.Invoke(this, new ObjectEventArgs(whatsNew));
         }
 
-        private static T Wait<T>(Task<T> task)
+        /// <summary>
+        /// Runs the download off the calling thread: the updater runs on the user interface
+        /// thread, which would otherwise wait on its own continuation.
+        /// </summary>
+        private static T Wait<T>(Func<Task<T>> download)
         {
-            task.Wait();
-            return task.Result;
+            return Task.Run(download).Result;
         }
     }
 }

@@ -105,7 +105,7 @@ namespace Fendezo.Muitine.Customs.Bd.Gun
 
             // The good code box is disabled right after creation, so the code is shown here but
             // never edited on this form.
-            goodCodeTextBox = new Lazy<IUiControl>(() => GetTextBox("FullGoodCode", leftMargin: 95).GetControl());
+            goodCodeTextBox = new Lazy<IUiControl>(() => GetTextBox("FullGoodCode", leftMargin: 95, rightButtonOutOfControl: true, rightButtonVisible: true).GetControl());
             goodCodeTextBox.Value.Enabled = false;
 
             // A rowsLength of 0 with a minimal height of 46 lets the name box wrap over several

@@ -32,10 +32,10 @@ namespace Fendezo.Klevas.Core.Controls
         public ProgressUiModelFormMode Mode { get; set; } = ProgressUiModelFormMode.SimpleProgress;
 
         /// <summary>
-        /// The form closes by itself once the runner finished; otherwise it stays until the user
-        /// closes it.
+        /// The form closes by itself once the runner finished (the default); off, it stays until
+        /// the user closes it.
         /// </summary>
-        public bool CloseAfterRun { get; set; }
+        public bool CloseAfterRun { get; set; } = true;
 
         /// <summary>
         /// After a failed run the form stays open with the error, even when CloseAfterRun is set.

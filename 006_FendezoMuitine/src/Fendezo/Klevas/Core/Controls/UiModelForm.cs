@@ -121,6 +121,16 @@ namespace Fendezo.Klevas.Core.Controls
             IsInitialized = true;
         }
 
+        /// <summary>
+        /// Sets the controller as Initialize(controller, isFromBase) does. The window shows no
+        /// messages of its own when the row is saved, so showMessageOnStreamerOperation changes
+        /// nothing.
+        /// </summary>
+        public void Initialize(IUiModelController controller, bool showMessageOnStreamerOperation, bool isFromBase = false)
+        {
+            Initialize(controller, isFromBase);
+        }
+
         protected virtual string GetCaption()
         {
             return Text;
