@@ -61,6 +61,8 @@ namespace Muitine.Tests.Application
         {
             var button = item as IUiRibbonButton;
             if (button == null || ClosingCommands.Contains(button.Text)) return;
+            var only = System.Environment.GetEnvironmentVariable("MUITINE_SWEEP");
+            if (!string.IsNullOrEmpty(only) && !only.Split(',').Any(prefix => path.StartsWith(prefix, StringComparison.Ordinal))) return;
             if (button.UiDropDownItems.Count == 0)
                 commands.Enqueue(new KeyValuePair<string, IUiRibbonButton>(path + " > " + button.Text, button));
             foreach (var child in button.UiDropDownItems)
