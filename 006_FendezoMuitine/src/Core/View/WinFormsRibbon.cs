@@ -12,7 +12,7 @@ namespace Fendezo.Muitine.Core.View
 	public class WinFormsRibbon : WinFormsContainer<Panel>, IUiRibbon
 	{
 		private readonly FlowLayoutPanel directItems = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, WrapContents = false };
-		private readonly TabControl tabs = new TabControl { Dock = DockStyle.Top, Height = 120, Visible = false };
+		private readonly TabControl tabs = new TabControl { Dock = DockStyle.Top, Height = 120, MinimumSize = new System.Drawing.Size(0, 120), Visible = false };
 		private readonly WinFormsItemCollection<IUiRibbonTab> uiTabs;
 
 		public WinFormsRibbon(Panel control) : base(control)

@@ -9,7 +9,7 @@ namespace Fendezo.Muitine.Core.View
 	/// </summary>
 	public class WinFormsRibbonPanel : WinFormsRibbonItem<GroupBox>, IUiRibbonPanel
 	{
-		private readonly FlowLayoutPanel items = new FlowLayoutPanel { AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, WrapContents = false, Location = new System.Drawing.Point(3, 16) };
+		private readonly FlowLayoutPanel items = new FlowLayoutPanel { Location = new System.Drawing.Point(3, 16) };
 		private readonly WinFormsItemCollection<IUiRibbonItem> uiItems;
 
 		public WinFormsRibbonPanel(GroupBox control) : base(control)
@@ -17,6 +17,12 @@ namespace Fendezo.Muitine.Core.View
 			control.AutoSize = true;
 			control.AutoSizeMode = AutoSizeMode.GrowAndShrink;
 			control.Controls.Add(items);
+			items.Layout += (sender, e) => FitItems();
+			control.ParentChanged += (sender, e) =>
+			{
+				if (control.Parent != null)
+					control.Parent.SizeChanged += (parent, args) => FitItems();
+			};
 			uiItems = new WinFormsItemCollection<IUiRibbonItem>(
 				(index, item) =>
 				{
@@ -27,5 +33,14 @@ namespace Fendezo.Muitine.Core.View
 		}
 
 		public IList<IUiRibbonItem> UiItems { get { return uiItems; } }
+
+		/// <summary>
+		/// Sizes the items to their rows, wrapped where they are wider than the panel's container.
+		/// </summary>
+		private void FitItems()
+		{
+			if (Control.Parent != null)
+				items.Size = items.GetPreferredSize(new System.Drawing.Size(Control.Parent.ClientSize.Width - Control.Margin.Horizontal - Control.Padding.Horizontal - items.Left * 2, 0));
+		}
 	}
 }

@@ -6,12 +6,14 @@ namespace Fendezo.Muitine.Core.View
 {
 	public class WinFormsRibbonTab : WinFormsControl<TabPage>, IUiRibbonTab
 	{
-		private readonly FlowLayoutPanel panels = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false };
+		private readonly FlowLayoutPanel panels = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
 		private readonly WinFormsItemCollection<IUiRibbonPanel> uiPanels;
 
 		public WinFormsRibbonTab(TabPage control) : base(control)
 		{
 			control.Controls.Add(panels);
+			panels.SizeChanged += (sender, e) => FitHeight();
+			control.VisibleChanged += (sender, e) => FitHeight();
 			uiPanels = new WinFormsItemCollection<IUiRibbonPanel>(
 				(index, panel) =>
 				{
@@ -22,5 +24,18 @@ namespace Fendezo.Muitine.Core.View
 		}
 
 		public IList<IUiRibbonPanel> UiPanels { get { return uiPanels; } }
+
+		/// <summary>
+		/// Makes the tab control, while this tab shows, as tall as the rows of its panels, once the layout under way is done.
+		/// </summary>
+		private void FitHeight()
+		{
+			if (Control.IsHandleCreated)
+				Control.BeginInvoke((System.Action)(() =>
+				{
+					if (Control.Visible && Control.Parent != null)
+						Control.Parent.Height += panels.Height - Control.Parent.DisplayRectangle.Height;
+				}));
+		}
 	}
 }
