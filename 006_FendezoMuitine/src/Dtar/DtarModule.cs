@@ -4,6 +4,7 @@ using Fendezo.Muitine.Core;
 using Fendezo.Muitine.Core.Application;
 using muitine.server.Shared.Enums.CloudHasp;
 using System;
+using Fendezo.Muitine.Customs.BD;
 
 namespace Fendezo.Muitine.Dtar
 {
@@ -15,6 +16,7 @@ namespace Fendezo.Muitine.Dtar
         public DtarModule(MuitineEnvironment environment, MuitineModulesController modules) : base(environment, modules, "Dtar")
         {
             Factory = new DtarModuleFactory(modules);
+            MuitineDocumentTypeExtension.Register(typeof(DtarHead), typeof(DtarHead), MuitineDocumentType.DtarHead);
             AdditionalDeclarationKind = Parameter(nameof(AdditionalDeclarationKind), "");
             CustomsProcedure = Parameter(nameof(CustomsProcedure), "");
             D26Type = Parameter(nameof(D26Type), "");

@@ -4,6 +4,7 @@ using Fendezo.Muitine.Core;
 using Fendezo.Muitine.Core.Application;
 using muitine.server.Shared.Enums.CloudHasp;
 using System;
+using Fendezo.Muitine.Customs.BD;
 
 namespace Fendezo.Muitine.TraderRegister
 {
@@ -15,6 +16,7 @@ namespace Fendezo.Muitine.TraderRegister
         public TraderModule(MuitineEnvironment environment, MuitineModulesController modules) : base(environment, modules, "Trader")
         {
             Factory = new Basic.Classification.TraderRegisterModuleFactory(modules);
+            MuitineDocumentTypeExtension.Register(typeof(IE07.ie07_1), null, MuitineDocumentType.IE07);
         }
 
         public override bool IsActive => IsLicensed(Signatures.IgaliotoSiuntejoRegistras);

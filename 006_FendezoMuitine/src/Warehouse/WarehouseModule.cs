@@ -6,6 +6,7 @@ using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Orm;
 using muitine.server.Shared.Enums.CloudHasp;
 using System;
+using Fendezo.Muitine.Customs.BD;
 
 namespace Fendezo.Muitine.Warehouse
 {
@@ -17,6 +18,8 @@ namespace Fendezo.Muitine.Warehouse
         public WarehouseModule(MuitineEnvironment environment, MuitineModulesController modules) : base(environment, modules, "Warehouse")
         {
             base.Factory = new Fendezo.Muitine.TraderRegister.WarehouseModuleFactory(modules);
+            MuitineDocumentTypeExtension.Register(typeof(MsStorageHead), typeof(MsStorageHead), MuitineDocumentType.MsStorageHead, MuitineDocumentType.StorageDocument);
+            MuitineDocumentTypeExtension.Register(typeof(MsReleaseHead), typeof(MsReleaseHead), MuitineDocumentType.MsReleaseHead, MuitineDocumentType.ReleaseDocument);
             _L311IsMSPK = Parameter(nameof(_L311IsMSPK), 0);
             _LSsameAsWhOwner = Parameter(nameof(_LSsameAsWhOwner), false);
             _MS_ProcDefault = Parameter(nameof(_MS_ProcDefault), 0);

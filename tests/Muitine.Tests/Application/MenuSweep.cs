@@ -11,18 +11,23 @@ namespace Muitine.Tests.Application
     /// <summary>
     /// Clicks every enabled command of the main window's ribbon (drop-down items included), one
     /// after another on the user interface thread, closes the screens each opens, and notes each
-    /// exception box shown with the command that showed it. Closes the main window at the end.
+    /// exception box shown with the command that showed it. Then opens a new BD and, with it open,
+    /// clicks the document commands again and closes it. Closes the main window at the end.
     /// </summary>
     internal class MenuSweep
     {
         private static readonly string[] ClosingCommands = { "BaigtiDarba" };
+        private const string NewDocument = "Dokumentas > Naujas > NaujasBendrasisDokumentas > Tuscias";
+        private static readonly string Only = System.Environment.GetEnvironmentVariable("MUITINE_SWEEP");
+        private readonly List<Form> kept = new List<Form>();
         private readonly List<string> failures;
         private readonly Queue<KeyValuePair<string, IUiRibbonButton>> commands = new Queue<KeyValuePair<string, IUiRibbonButton>>();
         private readonly Timer closer = new Timer { Interval = 100 };
         private readonly Timer stepper = new Timer { Interval = 300 };
         private Form main;
         private string current = "start";
-        private bool busy, finished;
+        private bool busy, finished, withDocument;
+        private int waits;
 
         /// <summary>
         /// Made on the user interface thread before the start: the dialogs of the start are closed
@@ -46,27 +51,33 @@ namespace Muitine.Tests.Application
                 e.Cancel = true;
                 failures.Add(current + ": closes the program");
             };
-            foreach (var tab in UiSystem.MainForm.Ribbon.UiTabs)
-                foreach (var panel in tab.UiPanels)
-                    foreach (var item in panel.UiItems)
-                        Collect(tab.Text + " > " + panel.Text, item);
-            foreach (var panel in UiSystem.MainForm.Ribbon.UiControls.OfType<IUiRibbonPanel>())
-                foreach (var item in panel.UiItems)
-                    Collect("QuickAccess > " + panel.Text, item);
+            CollectAll(Only);
             stepper.Tick += (sender, e) => Step();
             stepper.Start();
         }
 
-        private void Collect(string path, IUiRibbonItem item)
+        /// <summary>
+        /// Queues the commands whose paths start with one of the prefixes of each list given.
+        /// </summary>
+        private void CollectAll(params string[] only)
+        {
+            foreach (var tab in UiSystem.MainForm.Ribbon.UiTabs)
+                foreach (var panel in tab.UiPanels)
+                    foreach (var item in panel.UiItems)
+                        Collect(tab.Text + " > " + panel.Text, item, only);
+            foreach (var panel in UiSystem.MainForm.Ribbon.UiControls.OfType<IUiRibbonPanel>())
+                foreach (var item in panel.UiItems)
+                    Collect("QuickAccess > " + panel.Text, item, only);
+        }
+
+        private void Collect(string path, IUiRibbonItem item, string[] only)
         {
             var button = item as IUiRibbonButton;
             if (button == null || ClosingCommands.Contains(button.Text)) return;
-            var only = System.Environment.GetEnvironmentVariable("MUITINE_SWEEP");
-            if (!string.IsNullOrEmpty(only) && !only.Split(',').Any(prefix => path.StartsWith(prefix, StringComparison.Ordinal))) return;
-            if (button.UiDropDownItems.Count == 0)
+            if (button.UiDropDownItems.Count == 0 && only.All(list => string.IsNullOrEmpty(list) || list.Split(',').Any(prefix => (path + " > " + button.Text).StartsWith(prefix, StringComparison.Ordinal))))
                 commands.Enqueue(new KeyValuePair<string, IUiRibbonButton>(path + " > " + button.Text, button));
             foreach (var child in button.UiDropDownItems)
-                Collect(path + " > " + button.Text, child);
+                Collect(path + " > " + button.Text, child, only);
         }
 
         private void Step()
@@ -75,7 +86,24 @@ namespace Muitine.Tests.Application
             busy = true;
             try
             {
+                if (withDocument && current == NewDocument && kept.Count == 0)
+                {
+                    kept.AddRange(System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(form => form != main && !form.Modal));
+                    if (kept.Count == 0 && ++waits < 30) return;
+                }
                 CloseScreens();
+                if (commands.Count == 0 && !withDocument)
+                {
+                    withDocument = true;
+                    CollectAll(Only, NewDocument);
+                    if (commands.Count > 0) CollectAll(Only, "Pildymas,QuickAccess,Dokumentas >  > ");
+                }
+                if (commands.Count == 0 && kept.Count > 0)
+                {
+                    kept.Clear();
+                    current = "closing the document";
+                    return;
+                }
                 if (commands.Count == 0)
                 {
                     stepper.Stop();
@@ -86,7 +114,6 @@ namespace Muitine.Tests.Application
                 }
                 var command = commands.Dequeue();
                 current = command.Key;
-                System.IO.File.AppendAllText(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "muitine-menusweep.log"), current + "\n");
                 var button = command.Value;
                 bool enabled;
                 try
@@ -98,6 +125,7 @@ namespace Muitine.Tests.Application
                     failures.Add(current + ": enabled check " + ex);
                     return;
                 }
+                System.IO.File.AppendAllText(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "muitine-menusweep.log"), current + (enabled ? "" : " (disabled)") + "\n");
                 if (!enabled) return;
                 Clicked++;
                 try
@@ -118,7 +146,7 @@ namespace Muitine.Tests.Application
 
         private void CloseScreens()
         {
-            foreach (var form in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(form => form != main).ToList())
+            foreach (var form in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(form => form != main && !kept.Contains(form)).ToList())
                 Close(form);
         }
 

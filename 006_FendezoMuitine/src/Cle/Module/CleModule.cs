@@ -4,6 +4,8 @@ using Fendezo.Muitine.Core;
 using Fendezo.Muitine.Core.Application;
 using muitine.server.Shared.Enums.CloudHasp;
 using System;
+using Fendezo.Muitine.Customs.BD;
+using Fendezo.Muitine.Customs.BD.Archive;
 
 namespace Fendezo.Muitine.Cle.Module
 {
@@ -15,6 +17,7 @@ namespace Fendezo.Muitine.Cle.Module
         public CleModule(MuitineEnvironment environment, MuitineModulesController modules) : base(environment, modules, "Cle")
         {
             Factory = new CleModuleFactory(modules);
+            MuitineDocumentTypeExtension.Register(typeof(BDDocument), typeof(arch_01), MuitineDocumentType.Package, MuitineDocumentType.CleRekvizitas);
         }
 
         public override bool IsActive => IsLicensed(Signatures.Cle);

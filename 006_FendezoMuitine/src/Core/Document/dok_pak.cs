@@ -18,7 +18,10 @@ namespace Fendezo.Muitine.Core.Document
 
         public MuitineDocumentEditArgs EditArgs { get; }
 
-        public MuitineDocumentType Type => EditArgs.DocumentKind;
+        /// <summary>
+        /// The kind the package manager keeps the document as (registered with its class).
+        /// </summary>
+        public MuitineDocumentType Type => MuitineDocumentTypeExtension.ClrTypePackageTypeMap.TryGetValue(dataSource.GetType(), out var type) ? type : EditArgs.DocumentKind;
 
         public MuitineDocumentHead DataSource => dataSource;
 

@@ -131,7 +131,20 @@ namespace Fendezo.Muitine.Core.View
 
 		public virtual bool AutoSize { get { return Control.AutoSize; } set { Control.AutoSize = value; } }
 
-		public Color BackColor { get { return Control.BackColor; } set { Control.BackColor = value; } }
+		/// <summary>
+		/// Every control takes a see-through colour (document captions and check boxes are given
+		/// Color.Transparent).
+		/// </summary>
+		public Color BackColor
+		{
+			get { return Control.BackColor; }
+			set
+			{
+				if (value.A < 255)
+					typeof(Control).GetMethod("SetStyle", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Control, new object[] { ControlStyles.SupportsTransparentBackColor, true });
+				Control.BackColor = value;
+			}
+		}
 
 		public Color ForeColor { get { return Control.ForeColor; } set { Control.ForeColor = value; } }
 

@@ -29,6 +29,7 @@ namespace Fendezo.Muitine.Customs.BD
             Goods = new BDGoodsList(this, nameof(Goods));
             Navigator = new BdDocumentNavigator(this);
             IsContinuityProcedure = new DocumentItem<bool>(this, nameof(IsContinuityProcedure));
+            LangelEditor = new LangelEditor(MuitineApplication.Environment);
         }
 
         public override BDDocument Bd => this;

@@ -19,9 +19,21 @@ namespace Fendezo.Muitine.Customs.BD
         /// </summary>
         public static Dictionary<MuitineDocumentType, Type> DocumentTypeClrTypeMap { get; } = new Dictionary<MuitineDocumentType, Type>();
 
-        public static void Register(MuitineDocumentType documentType, Type documentClass, Type archiveType = null)
+        /// <summary>
+        /// Document class -> the kind its package manager item has (the kind the package manager
+        /// dispatcher makes its item for).
+        /// </summary>
+        public static Dictionary<Type, MuitineDocumentType> ClrTypePackageTypeMap { get; } = new Dictionary<Type, MuitineDocumentType>();
+
+        /// <summary>
+        /// The document class opens the kinds given; the first is the kind its package manager
+        /// item has. Each module registers its document classes when it is set up.
+        /// </summary>
+        public static void Register(Type documentClass, Type archiveType, params MuitineDocumentType[] documentTypes)
         {
-            DocumentTypeClrTypeMap[documentType] = documentClass;
+            foreach (var documentType in documentTypes)
+                DocumentTypeClrTypeMap[documentType] = documentClass;
+            ClrTypePackageTypeMap[documentClass] = documentTypes[0];
             if (archiveType != null)
                 ArchiveTypeClrTypeMap[archiveType] = documentClass;
         }

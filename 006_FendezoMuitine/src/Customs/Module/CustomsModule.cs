@@ -3,6 +3,15 @@ using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Parameters;
 using Fendezo.Muitine.Core;
 using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Customs.AirWay;
+using Fendezo.Muitine.Customs.APS;
+using Fendezo.Muitine.Customs.ATR;
+using Fendezo.Muitine.Customs.BD;
+using Fendezo.Muitine.Customs.BD.Archive;
+using Fendezo.Muitine.Customs.Cmr;
+using Fendezo.Muitine.Customs.EUR1;
+using Fendezo.Muitine.Customs.Smgs;
+using Fendezo.Muitine.Customs.Tir;
 
 namespace Fendezo.Muitine.Customs.Module
 {
@@ -21,6 +30,14 @@ namespace Fendezo.Muitine.Customs.Module
         public CustomsModule(MuitineEnvironment environment, MuitineModulesController modules) : base(environment, modules, "Customs")
         {
             Factory = new CustomsModuleFactory(modules);
+            MuitineDocumentTypeExtension.Register(typeof(BDDocument), typeof(arch_01), MuitineDocumentType.Package, MuitineDocumentType.BD, MuitineDocumentType.DKR, MuitineDocumentType.PDKT, MuitineDocumentType.Bd);
+            MuitineDocumentTypeExtension.Register(typeof(TirDocument), typeof(tir_arc1), MuitineDocumentType.Tir, MuitineDocumentType.TRN);
+            MuitineDocumentTypeExtension.Register(typeof(CmrDocument), typeof(cmr_arc1), MuitineDocumentType.Cmr, MuitineDocumentType.CRN);
+            MuitineDocumentTypeExtension.Register(typeof(Eur1Document), typeof(eur_arc1), MuitineDocumentType.Eur1Declaration, MuitineDocumentType.EUR1);
+            MuitineDocumentTypeExtension.Register(typeof(AtrDocument), typeof(atr_arc1), MuitineDocumentType.Atr, MuitineDocumentType.ATR);
+            MuitineDocumentTypeExtension.Register(typeof(AirDocument), typeof(air_arc1), MuitineDocumentType.Air, MuitineDocumentType.AwDG);
+            MuitineDocumentTypeExtension.Register(typeof(ApsDocument), typeof(paz_arc1), MuitineDocumentType.APS, MuitineDocumentType.AD);
+            MuitineDocumentTypeExtension.Register(typeof(SmgsDocument), typeof(smgsarc1), MuitineDocumentType.Smgs, MuitineDocumentType.SmgRN1);
             _akc_nor0 = Parameter(nameof(_akc_nor0), 0);
             _akc_nul = Parameter(nameof(_akc_nul), 0);
             _AllwaysAskBDtype = Parameter(nameof(_AllwaysAskBDtype), 0);

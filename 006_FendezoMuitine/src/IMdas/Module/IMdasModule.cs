@@ -5,6 +5,8 @@ using Fendezo.Muitine.Core.Application;
 using muitine.server.Shared.Enums.CloudHasp;
 using System;
 using System.IO;
+using Fendezo.Muitine.Customs.BD;
+using Fendezo.Muitine.IMdas.Hx;
 
 namespace Fendezo.Muitine.IMdas.Module
 {
@@ -16,6 +18,7 @@ namespace Fendezo.Muitine.IMdas.Module
         public IMdasModule(MuitineEnvironment environment, MuitineModulesController modules) : base(environment, modules, "IMdas")
         {
             Factory = new IMdasModuleFactory(modules);
+            MuitineDocumentTypeExtension.Register(typeof(HxDocument), typeof(hxarch1), MuitineDocumentType.ExportDeclaration, MuitineDocumentType.H6, MuitineDocumentType.H7);
         }
 
         public override bool IsActive => IsLicensed(Signatures.IMdas);
