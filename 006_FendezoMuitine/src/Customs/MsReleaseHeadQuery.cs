@@ -14,5 +14,13 @@ namespace Fendezo.Muitine.Customs
         }
 
         protected override string WarehouseIdField => null;
+
+        public override void Initialize()
+        {
+            UsePrefix = true;
+            Prefix = "RH";
+
+            base.Initialize();
+        }
     }
 }

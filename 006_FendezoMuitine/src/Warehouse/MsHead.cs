@@ -83,6 +83,11 @@ namespace Fendezo.Muitine.Warehouse
         public bool HasRelatedConsignments { get; set; }
 
         /// <summary>
+        /// The consignment's state (a WarehouseState number), the lists' STATE column.
+        /// </summary>
+        public string State { get; set; }
+
+        /// <summary>
         /// Identity of the declaration the consignment was made by (its MDAS id).
         /// </summary>
         public string DeclarationId { get; set; }

@@ -31,6 +31,11 @@ namespace Fendezo.Muitine.Warehouse
         public DateTime ConfirmDate { get; set; }
 
         /// <summary>
+        /// Every good of the consignment has been released.
+        /// </summary>
+        public bool FullyReleased { get; set; }
+
+        /// <summary>
         /// When the customs were told of the consignment.
         /// </summary>
         public DocumentItem<DateTime> CustomsMessageTime { get; }

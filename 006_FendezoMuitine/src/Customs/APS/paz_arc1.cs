@@ -1,3 +1,4 @@
+using Fendezo.Klevas.Core.Attributes;
 using Fendezo.Muitine.Core.Orm;
 using System;
 using System.ComponentModel.DataAnnotations;
@@ -9,6 +10,7 @@ namespace Fendezo.Muitine.Customs.APS
     /// The APS archive: one row a document, a column for each box (see DocumentRowMapper), plus
     /// what the archive list shows.
     /// </summary>
+    [Record(Favorites = true)]
     public class paz_arc1 : OrmEntityRow
     {
         [Key]
@@ -18,8 +20,6 @@ namespace Fendezo.Muitine.Customs.APS
         /// When the document was saved.
         /// </summary>
         public DateTime? SYS_DAT { get; set; }
-
-        public bool ISFAVORITE { get; set; }
 
         public string AdditionalInformation { get; set; }
 

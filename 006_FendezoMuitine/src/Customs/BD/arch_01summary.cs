@@ -1,3 +1,4 @@
+using System.ComponentModel.DataAnnotations;
 using Fendezo.Muitine.Core.Orm;
 
 namespace Fendezo.Muitine.Customs.Bd
@@ -7,6 +8,7 @@ namespace Fendezo.Muitine.Customs.Bd
     /// </summary>
     public class arch_01summary : OrmEntityRow
     {
+        [Key]
         public string d07 { get; set; }
 
         public decimal CustomsDutyValue { get; set; }

@@ -1,3 +1,4 @@
+using Fendezo.Klevas.Core.Attributes;
 using Fendezo.Muitine.Core.Orm;
 using System;
 using System.ComponentModel.DataAnnotations;
@@ -9,6 +10,7 @@ namespace Fendezo.Muitine.Customs.Cmr
     /// The CMR archive: one row a document, a column for each box (see DocumentRowMapper), plus
     /// what the archive list shows.
     /// </summary>
+    [Record(Favorites = true)]
     public class cmr_arc1 : OrmEntityRow
     {
         [Key]
@@ -18,8 +20,6 @@ namespace Fendezo.Muitine.Customs.Cmr
         /// When the document was saved.
         /// </summary>
         public DateTime? DATA { get; set; }
-
-        public bool ISFAVORITE { get; set; }
 
         public int CmrType { get; set; }
 

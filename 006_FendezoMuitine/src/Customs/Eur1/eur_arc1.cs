@@ -1,3 +1,4 @@
+using Fendezo.Klevas.Core.Attributes;
 using Fendezo.Muitine.Core.Orm;
 using System;
 using System.ComponentModel.DataAnnotations;
@@ -9,6 +10,7 @@ namespace Fendezo.Muitine.Customs.EUR1
     /// The EUR.1 archive: one row a document, a column for each box (see DocumentRowMapper), plus
     /// what the archive list shows.
     /// </summary>
+    [Record(Favorites = true)]
     public class eur_arc1 : OrmEntityRow
     {
         [Key]
@@ -19,8 +21,6 @@ namespace Fendezo.Muitine.Customs.EUR1
         /// When the document was saved.
         /// </summary>
         public DateTime? SYS_DAT { get; set; }
-
-        public bool ISFAVORITE { get; set; }
 
         public string E01PFULL { get; set; }
 

@@ -1,3 +1,4 @@
+using Fendezo.Klevas.Core.Attributes;
 using Fendezo.Muitine.Core.Orm;
 using System;
 using System.ComponentModel.DataAnnotations;
@@ -9,6 +10,7 @@ namespace Fendezo.Muitine.Customs.Smgs
     /// The SMGS archive: one row a note, a column for each box (the boxes of a group's company as
     /// "group_item"), plus what the archive list shows.
     /// </summary>
+    [Record(Favorites = true)]
     public class smgsarc1 : OrmEntityRow
     {
         [Key]
@@ -19,8 +21,6 @@ namespace Fendezo.Muitine.Customs.Smgs
         /// When the note was saved.
         /// </summary>
         public DateTime? SYS_DAT { get; set; }
-
-        public bool ISFAVORITE { get; set; }
 
         /// <summary>
         /// Name (Title1 and Title2), address (Address1 and Address2) and code of the sender (box 1)

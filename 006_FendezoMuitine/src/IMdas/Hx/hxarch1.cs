@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Fendezo.Muitine.Core.Orm;
+using Fendezo.Klevas.Core.Attributes;
 
 namespace Fendezo.Muitine.IMdas.Hx
 {
@@ -9,6 +10,7 @@ namespace Fendezo.Muitine.IMdas.Hx
     /// The archive of IMDAS declarations (H6, H7, ...; declarationType tells which): the columns
     /// the archive lists show.
     /// </summary>
+    [Record(Favorites = true)]
     public class hxarch1 : OrmEntityRow
     {
         [Key]

@@ -129,10 +129,10 @@ namespace Fendezo.Muitine.Customs.Bd.Archive
             if (MuitineApplication.Environment.WarehouseModule.IsActive)
             {
                 Items.Add(new MsStorageHeadQuery(this, "IV", Lang.GetString("IvezimoVaztarastis"),
-               "arch_01<<bc>>.d07 = msstoragehead<<bg>>.declarationid"));
+               "arch_01<<bc>>.d07 = MsStorageHead<<bg>>.declarationid"));
 
                 Items.Add(new MsReleaseHeadQuery(this, "IS", Lang.GetString("IsvezimoVaztarastis"),
-                    "arch_01<<bc>>.d07 = msreleasehead<<bg>>.declarationid"));
+                    "arch_01<<bc>>.d07 = MsReleaseHead<<bg>>.declarationid"));
             }
         }
 

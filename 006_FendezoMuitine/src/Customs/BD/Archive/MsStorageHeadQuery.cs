@@ -17,5 +17,13 @@ namespace Fendezo.Muitine.Customs.BD.Archive
         }
 
         protected override string WarehouseIdField => null;
+
+        public override void Initialize()
+        {
+            UsePrefix = true;
+            Prefix = "MSH";
+
+            base.Initialize();
+        }
     }
 }

@@ -1,9 +1,11 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 using Fendezo.Muitine.Core.Orm;
+using Fendezo.Klevas.Core.Attributes;
 
 namespace Fendezo.Muitine.Customs.BD.Archive
 {
+    [Record(Favorites = true)]
     public class arch_01 : OrmEntityRow
     {
         /// <summary>
@@ -37,5 +39,82 @@ namespace Fendezo.Muitine.Customs.BD.Archive
         public string cbukle { get; set; }
 
         public string pastab { get; set; }
+
+        public string d011 { get; set; }
+
+        public string d013 { get; set; }
+
+        public string d02afull { get; set; }
+
+        public string d02k { get; set; }
+
+        public string d02pfull { get; set; }
+
+        public string d02r { get; set; }
+
+        public string d032 { get; set; }
+
+        public string d05 { get; set; }
+
+        public string d06 { get; set; }
+
+        public string d08afull { get; set; }
+
+        public string d08k { get; set; }
+
+        public string d08pfull { get; set; }
+
+        public string d08r { get; set; }
+
+        public string d14a1 { get; set; }
+
+        public string d14k { get; set; }
+
+        public string d14l { get; set; }
+
+        public string d14p1 { get; set; }
+
+        public string d14r { get; set; }
+
+        public string d18t { get; set; }
+
+        public string d21t { get; set; }
+
+        public string d3711 { get; set; }
+
+        public string d37full { get; set; }
+
+        public string d48n { get; set; }
+
+        public string d48s { get; set; }
+
+        public string d50afull { get; set; }
+
+        public string d50k { get; set; }
+
+        public string d50pfull { get; set; }
+
+        public string d50r { get; set; }
+
+        public string d54at { get; set; }
+
+        /// <summary>
+        /// The row is a BDK one (the BDK archive), and the declaration's kind (6 the temporary
+        /// storage archive, 9 the CLE one, the rest the BD one).
+        /// </summary>
+        public bool bdk_poz { get; set; }
+
+        public int ds4 { get; set; }
+
+        public string bdown { get; set; }
+
+        public string ypat_apl { get; set; }
+
+        /// <summary>
+        /// When the declaration was made, and the term of its temporary storage.
+        /// </summary>
+        public DateTime? bdda { get; set; }
+
+        public DateTime? l0dda { get; set; }
     }
 }

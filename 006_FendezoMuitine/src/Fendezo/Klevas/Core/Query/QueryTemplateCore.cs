@@ -206,6 +206,10 @@ namespace Fendezo.Klevas.Core.Query
             foreach (var field in Fields.Where(item => item.Template == this && !View.Contains(item)))
                 View.Add(field);
 
+            // A joined template gives its parent fields only; options, filters and settings are
+            // the parent's, which names the joined fields with their prefix.
+            if (Parent != null) return;
+
             SetOptions();
             DefineQuickSearch();
             DefineFormatters();

@@ -23,7 +23,7 @@ namespace Fendezo.Klevas.Core.Query
         {
             Environment = environment;
             RowType = row.GetType();
-            table = environment?.Database?.GetTable(RowType) ?? new Table(RowType);
+            table = environment?.Database?.EnsureTable(RowType) ?? new Table(RowType);
 
             bool hasAttributes = table.Fields.Any(item => item.Property.GetCustomAttribute<Field>(true) != null);
             fields = table.Fields.Select(item =>
