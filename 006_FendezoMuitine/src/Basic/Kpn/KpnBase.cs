@@ -1,3 +1,4 @@
+using System.ComponentModel.DataAnnotations;
 using Fendezo.Muitine.Core.Orm;
 
 namespace Fendezo.Muitine.Basic.Kpn
@@ -14,6 +15,7 @@ namespace Fendezo.Muitine.Basic.Kpn
 
         public string ident { get; set; }
 
+        [Key]
         public string ident2 { get; set; }
 
         public string kodas { get; set; }

@@ -1,3 +1,4 @@
+using System.ComponentModel.DataAnnotations;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations.Schema;
@@ -29,6 +30,7 @@ namespace Fendezo.Muitine.Basic.UserDB
         /// <summary>
         /// The company's code; its documents and guarantees name it in their kodas.
         /// </summary>
+        [Key]
         public string kodas { get; set; }
 
         public string pavad1 { get; set; }

@@ -1,3 +1,4 @@
+using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Core.Document;
@@ -15,6 +16,7 @@ namespace Fendezo.Muitine.Basic.Classification.Dokumentai
             DokPavadReference = new DocumentReferenceItem<string>(typeof(dokpavad), "kodas", null, nameof(kodas), this);
         }
 
+        [Key]
         public string kodas { get; set; }
 
         public string numeris { get; set; }

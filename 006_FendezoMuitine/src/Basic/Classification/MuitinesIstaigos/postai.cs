@@ -1,3 +1,4 @@
+using System.ComponentModel.DataAnnotations;
 using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Core.Orm;
 
@@ -5,6 +6,7 @@ namespace Fendezo.Muitine.Basic.Classification.MuitinesIstaigos
 {
     public class postai : ClassificationOrmEntityRow
     {
+        [Key]
         public string kodas { get; set; }
 
         public string kod_tr { get; set; }

@@ -1,3 +1,4 @@
+using System.ComponentModel.DataAnnotations;
 using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Core.Orm;
 
@@ -5,5 +6,13 @@ namespace Fendezo.Muitine.Basic.Classification.MuitinesIstaigos
 {
     public class postaio : ClassificationOrmEntityRow
     {
+        [Key]
+        public string kodas { get; set; }
+
+        public string kod_tr { get; set; }
+
+        public string pavad { get; set; }
+
+        public string adres { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using System.ComponentModel.DataAnnotations;
 using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Core.Orm;
 
@@ -5,5 +6,11 @@ namespace Fendezo.Muitine.Basic.Classification.PrekiuBuvimoVietos
 {
     public class prbuvvt : ClassificationOrmEntityRow
     {
+        [Key]
+        public string kodas { get; set; }
+
+        public string pavad { get; set; }
+
+        public string adres { get; set; }
     }
 }

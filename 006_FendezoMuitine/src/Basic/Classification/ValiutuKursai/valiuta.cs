@@ -1,10 +1,23 @@
+using System.ComponentModel.DataAnnotations;
 using Fendezo.Muitine.Basic.Classification;
 
 namespace Fendezo.Muitine.Basic.Classification.ValiutuKursai
 {
     public class valiuta : ClassificationOrmEntityRow
     {
+        [Key]
+        public string kodas { get; set; }
+
+        public string pavad { get; set; }
+
         public decimal kursaseur { get; set; }
+
+        public System.DateTime? data { get; set; }
+
+        /// <summary>
+        /// "T" when the user edited the rate.
+        /// </summary>
+        public string red_usr { get; set; }
 
         public bool IsRateEditMode { get; set; }
     }

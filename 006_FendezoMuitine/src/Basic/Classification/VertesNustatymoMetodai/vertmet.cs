@@ -1,3 +1,4 @@
+using System.ComponentModel.DataAnnotations;
 using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Core.Orm;
 
@@ -5,5 +6,9 @@ namespace Fendezo.Muitine.Basic.Classification.VertesNustatymoMetodai
 {
     public class vertmet : ClassificationOrmEntityRow
     {
+        [Key]
+        public string kodas { get; set; }
+
+        public string pavad { get; set; }
     }
 }

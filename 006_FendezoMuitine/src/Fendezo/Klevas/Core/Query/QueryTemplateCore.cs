@@ -153,6 +153,21 @@ namespace Fendezo.Klevas.Core.Query
 
         #region Building
 
+        void FillFields()
+        {
+            Fields.Clear();
+            foreach (var item in Items)
+            {
+                if (item is TemplateField field)
+                {
+                    if (field.Template == null) field.Template = this;
+                    Fields.Add(field);
+                }
+                else if (item is QueryTemplateCore child)
+                    Fields.AddRange(child.Fields);
+            }
+        }
+
         /// <summary>
         /// Builds the template once: key, fields, joined templates, options, quick search,
         /// formatters and settings, in that order.
@@ -165,22 +180,14 @@ namespace Fendezo.Klevas.Core.Query
             SetKeyInfo();
             Items.Clear();
             DefaultItems();
+            // FullItems reads the fields that DefaultItems made.
+            FillFields();
             FullItems();
 
             foreach (var child in JoinedTemplates)
                 child.Initialize();
 
-            Fields.Clear();
-            foreach (var item in Items)
-            {
-                if (item is TemplateField field)
-                {
-                    if (field.Template == null) field.Template = this;
-                    Fields.Add(field);
-                }
-                else if (item is QueryTemplateCore child)
-                    Fields.AddRange(child.Fields);
-            }
+            FillFields();
 
             if (IsRecordStatusHolder)
             {

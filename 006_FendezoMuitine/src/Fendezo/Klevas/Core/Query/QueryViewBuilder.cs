@@ -23,7 +23,8 @@ namespace Fendezo.Klevas.Core.Query
         {
             Environment = environment;
             RowType = row.GetType();
-            table = environment?.Database?.GetTable(RowType) ?? new Table(RowType);
+            // The list reads the table by SQL of its own, so the table is made here when missing.
+            table = environment?.Database?.EnsureTable(RowType) ?? new Table(RowType);
 
             bool hasAttributes = table.Fields.Any(item => item.Property.GetCustomAttribute<Field>(true) != null);
             fields = table.Fields.Select(item =>
