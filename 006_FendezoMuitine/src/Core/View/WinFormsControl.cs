@@ -131,7 +131,10 @@ namespace Fendezo.Muitine.Core.View
 
 		public virtual bool AutoSize { get { return Control.AutoSize; } set { Control.AutoSize = value; } }
 
-		public Color BackColor { get { return Control.BackColor; } set { Control.BackColor = value; } }
+		/// <summary>
+		/// A text box can't be see-through: a transparent colour gives it the colour of the panels under it.
+		/// </summary>
+		public Color BackColor { get { return Control.BackColor; } set { Control.BackColor = value.A == 0 && Control is TextBoxBase ? SystemColors.Control : value; } }
 
 		public Color ForeColor { get { return Control.ForeColor; } set { Control.ForeColor = value; } }
 

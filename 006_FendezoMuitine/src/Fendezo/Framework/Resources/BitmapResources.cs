@@ -21,7 +21,7 @@ namespace Fendezo.Framework.Resources
         internal static Icon BlankIcon(int size)
         {
             int pixelBytes = size * size * 4;
-            int maskBytes = size * size / 8;
+            int maskBytes = (size + 31) / 32 * 4 * size;
             int imageBytes = 40 + pixelBytes + maskBytes;
 
             var stream = new MemoryStream();

@@ -305,6 +305,9 @@ namespace Fendezo.Klevas.Core.Query
 
         private DataTable Run(LimitExecuteMode mode, QueryResult groupResult)
         {
+            // The tables of the row classes read are made in their plainest form when the database lacks them.
+            foreach (var template in QueryTemplateCore.JoinedTemplates.Prepend(QueryTemplateCore).Where(item => item.GetOrmType() != null))
+                Environment.Database.EnsureTable(template.GetOrmType());
             var parameters = new DbParametersList();
             var generator = GetSqlGenerator();
             var sql = generator.GenerateFullSql(parameters, mode, groupResult?.Header);

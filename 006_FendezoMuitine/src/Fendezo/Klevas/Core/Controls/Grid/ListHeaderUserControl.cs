@@ -4,8 +4,8 @@ using System.Linq;
 namespace Fendezo.Klevas.Core.Controls.Grid
 {
 	/// <summary>
-	/// The ribbon header of a list: a create, an edit and an actions button (clone first in its
-	/// drop-down), and, as ToolbarControls ask, delete, reports and exchange buttons. The buttons
+	/// The ribbon header of a list: a create and an actions button (clone, edit and delete first in
+	/// its drop-down), and, as ToolbarControls ask, reports and exchange buttons. The buttons
 	/// act on the list through the header control (GetControl) the list listens to.
 	/// AdditionalRibbonInitialize runs once the buttons are made, for the list's own buttons.
 	/// </summary>
@@ -51,17 +51,16 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 			EditPanel.UiItems.Add(CreateButton);
 			EditButton = GetEditButton(null, (sender, e) => HeaderControl.PerformEditRecord(), Lang.GetString("Redaguoti"), Lang.GetString("Redaguoti"));
 			EditButton.IsEnabledGetter = () => Contents?.SelectedRow != null;
-			EditPanel.UiItems.Add(EditButton);
 			DeleteButton = GetEditButton(null, (sender, e) => HeaderControl.PerformDeleteRecord(), Lang.GetString("Pasalinti"), Lang.GetString("Pasalinti"));
 			DeleteButton.IsEnabledGetter = () => Contents?.SelectedRow != null;
-			if (Has(QueryToolbarControls.Delete | QueryToolbarControls.DeleteButton))
-				EditPanel.UiItems.Add(DeleteButton);
 
 			ActionsButton = GetEditButton(null, null, Lang.GetString("Veiksmai"), Lang.GetString("Veiksmai"));
 			ActionsButton.UiStyle = UiRibbonButtonStyle.DropDown;
 			CloneButton = GetDropDownItemButton(null, (sender, e) => HeaderControl.PerformCloneRecord(), Lang.GetString("Kopijuoti"), Lang.GetString("Kopijuoti"));
 			CloneButton.IsEnabledGetter = () => Contents?.SelectedRow != null;
 			ActionsButton.UiDropDownItems.Add(CloneButton);
+			ActionsButton.UiDropDownItems.Add(EditButton);
+			ActionsButton.UiDropDownItems.Add(DeleteButton);
 			EditPanel.UiItems.Add(ActionsButton);
 
 			ReportsButton = GetEditButton(null, null, Lang.GetString("Ataskaitos"), Lang.GetString("Ataskaitos"));
