@@ -1,6 +1,7 @@
 #!/bin/sh
 # Starts the main program with what it needs: MariaDB on 127.0.0.1 (database and user of
-# 002_Muitine/cfg/muitine.config.json) and the LAN server stand-in (stubs/MuitineLanServer) on 127.0.0.1:5000.
+# 002_Muitine/cfg/muitine.config.json), the LAN server stand-in (stubs/MuitineLanServer) on 127.0.0.1:5000 and
+# the update site stand-in (stubs/UpdateSite) on 127.0.0.1:5001, serving the folder update-site/ beside this script.
 # Without a display it runs under Xvfb. Build first: dotnet build Muitine.sln
 set -e
 cd "$(dirname "$0")"
@@ -13,7 +14,10 @@ $SUDO mariadb -e "CREATE DATABASE IF NOT EXISTS muitine CHARACTER SET utf8mb4;
   GRANT ALL ON muitine.* TO 'muitine'@'127.0.0.1'; GRANT ALL ON muitine.* TO 'muitine'@'localhost';"
 mono stubs/MuitineLanServer/bin/Debug/muitinelanserver.exe 5000 > /tmp/muitinelanserver.log 2>&1 &
 LAN=$!
-trap 'kill $LAN' EXIT
+mkdir -p update-site
+mono stubs/UpdateSite/bin/Debug/updatesite.exe 5001 update-site > /tmp/updatesite.log 2>&1 &
+SITE=$!
+trap 'kill $LAN $SITE' EXIT
 export MONO_IOMAP=all
 if [ -n "$DISPLAY" ]; then
   mono 002_Muitine/bin/Debug/muitine.exe "$@"
