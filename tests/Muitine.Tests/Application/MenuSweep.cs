@@ -61,12 +61,13 @@ namespace Muitine.Tests.Application
         {
             var button = item as IUiRibbonButton;
             if (button == null || ClosingCommands.Contains(button.Text)) return;
+            var full = path + " > " + button.Text;
             var only = System.Environment.GetEnvironmentVariable("MUITINE_SWEEP");
-            if (!string.IsNullOrEmpty(only) && !only.Split(',').Any(prefix => path.StartsWith(prefix, StringComparison.Ordinal))) return;
+            if (!string.IsNullOrEmpty(only) && !only.Split(',').Any(prefix => full.StartsWith(prefix, StringComparison.Ordinal) || prefix.StartsWith(full + " > ", StringComparison.Ordinal))) return;
             if (button.UiDropDownItems.Count == 0)
-                commands.Enqueue(new KeyValuePair<string, IUiRibbonButton>(path + " > " + button.Text, button));
+                commands.Enqueue(new KeyValuePair<string, IUiRibbonButton>(full, button));
             foreach (var child in button.UiDropDownItems)
-                Collect(path + " > " + button.Text, child);
+                Collect(full, child);
         }
 
         private void Step()
