@@ -36,7 +36,7 @@ namespace Fendezo.Muitine.Core.Document
     /// <summary>
     /// Visų dokumentų su validatoriumi bendros savybės
     /// </summary>
-    public abstract class MuitineDocumentUiModelForm : UiModelForm, IMuitineDocumentForm, IMuitineDocumentHolder
+    public abstract class MuitineDocumentUiModelForm : UiModelForm, IMuitineDocumentForm, IMuitineDocumentHolder, IDocumentUiModelForm
     {
         private IUiPictureControl activityIndicator;
         /// <summary>

@@ -227,7 +227,7 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 				if (item.IsCustomDraw)
 					column = new DataGridViewImageColumn { ImageLayout = DataGridViewImageCellLayout.Zoom };
 				else if (item.IsLink)
-					column = new DataGridViewLinkColumn { TrackVisitedState = false };
+					column = new DataGridViewLinkColumn();
 				else if (item.FieldType == QueryFieldType.Bool || item.FieldType == QueryFieldType.Boolean || item.FieldType == QueryFieldType.Checkbox)
 					column = new DataGridViewCheckBoxColumn();
 				else
@@ -243,6 +243,9 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 					column.DefaultCellStyle.WrapMode = DataGridViewTriState.True;
 				column.DefaultCellStyle.Alignment = IsNumber(item.FieldType) ? DataGridViewContentAlignment.MiddleRight : DataGridViewContentAlignment.MiddleLeft;
 				Control.Columns.Add(column);
+				// Mono sets it only on a column that is in a grid.
+				if (column is DataGridViewLinkColumn)
+					((DataGridViewLinkColumn)column).TrackVisitedState = false;
 			}
 			ApplyColumnsReadOnly();
 		}
