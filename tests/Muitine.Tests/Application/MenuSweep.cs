@@ -96,7 +96,10 @@ namespace Muitine.Tests.Application
                 {
                     withDocument = true;
                     CollectAll(Only, NewDocument);
-                    if (commands.Count > 0) CollectAll(Only, "Pildymas,QuickAccess,Dokumentas >  > ");
+                    // The Dokumentas bar closes the document: it comes last.
+                    if (commands.Count > 0)
+                        foreach (var prefix in new[] { "Pildymas", "QuickAccess", "Dokumentas >  > " })
+                            CollectAll(Only, prefix);
                 }
                 if (commands.Count == 0 && kept.Count > 0)
                 {

@@ -33,6 +33,7 @@ namespace Fendezo.Muitine.Core.Document
         {
             this.editArgs = editArgs;
             UiFormStyle = UiFormStyle.MdiChild;
+            InitialMaximized = true;
             Text = editArgs?.DocumentKind.GetTitle() ?? "";
         }
 
@@ -113,7 +114,10 @@ namespace Fendezo.Muitine.Core.Document
             }
             catch (Exception ex)
             {
-                UiExceptionBox.Show(ex);
+                // A window closed while its documents load has freed its strip; the load then
+                // ends there.
+                if (uiDispatcher != null)
+                    UiExceptionBox.Show(ex);
             }
         }
 
