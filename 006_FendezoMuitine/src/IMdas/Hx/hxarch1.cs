@@ -48,7 +48,5 @@ namespace Fendezo.Muitine.IMdas.Hx
         public string importer_city { get; set; }
 
         public string importer_country { get; set; }
-
-        public bool isFavorite { get; set; }
     }
 }

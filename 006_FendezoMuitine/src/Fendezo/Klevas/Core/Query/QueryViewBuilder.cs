@@ -23,6 +23,7 @@ namespace Fendezo.Klevas.Core.Query
         {
             Environment = environment;
             RowType = row.GetType();
+            // The list reads the table by SQL of its own, so the table is made here when missing.
             table = environment?.Database?.EnsureTable(RowType) ?? new Table(RowType);
 
             bool hasAttributes = table.Fields.Any(item => item.Property.GetCustomAttribute<Field>(true) != null);
