@@ -66,6 +66,12 @@ namespace Fendezo.Muitine.Core.View
 			if (child == null || child == Control)
 				return;
 			child.MdiParent = Control;
+			// A window with no size of its own fills the area the child windows open in.
+			if (form.InitialSize == Size.Empty)
+			{
+				child.StartPosition = FormStartPosition.Manual;
+				child.Bounds = new Rectangle(Point.Empty, Control.Controls.OfType<MdiClient>().First().ClientSize);
+			}
 		}
 
 		public IUiForm GetActiveChildForm()
