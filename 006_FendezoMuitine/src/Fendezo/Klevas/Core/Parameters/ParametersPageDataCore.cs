@@ -140,7 +140,8 @@ namespace Fendezo.Klevas.Core.Parameters
         }
 
         /// <summary>
-        /// Writes what the inputs hold back into the parameters, then AdditionalSaveAction.
+        /// Writes what the inputs hold back into the parameters, then AdditionalSaveAction for the
+        /// user's parameters.
         /// </summary>
         public void Save()
         {
@@ -148,7 +149,10 @@ namespace Fendezo.Klevas.Core.Parameters
             {
                 foreach (var member in Members.OfType<UiModelControl>()) member.WriteBinding();
             }
-            AdditionalSaveAction();
+            // The pages' own saves go with the inputs of DefineUserParameters; the supervisor and
+            // server views of a page do not make those inputs.
+            if (AccessType != ParameterAccessType.SystemMaster && AccessType != ParameterAccessType.Server)
+                AdditionalSaveAction();
         }
 
         /// <summary>
