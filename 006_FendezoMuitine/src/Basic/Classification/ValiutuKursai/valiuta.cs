@@ -1,4 +1,5 @@
 using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
 using Fendezo.Muitine.Basic.Classification;
 
 namespace Fendezo.Muitine.Basic.Classification.ValiutuKursai
@@ -19,6 +20,7 @@ namespace Fendezo.Muitine.Basic.Classification.ValiutuKursai
         /// </summary>
         public string red_usr { get; set; }
 
+        [NotMapped]
         public bool IsRateEditMode { get; set; }
     }
 }
