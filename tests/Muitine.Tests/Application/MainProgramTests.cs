@@ -52,11 +52,11 @@ namespace Muitine.Tests.Application
             }
         }
 
-        private MuitineApplicationRunner NewRunner(string[] args, bool isTestMode = true)
+        private MuitineApplicationRunner NewRunner(string[] args)
         {
             // As Program.Main joins the arguments to the runner.
             var arguments = new MainApplicationArguments(args);
-            var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, isTestMode) { ShowSplashScreen = false };
+            var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { ShowSplashScreen = false };
             runner.DefaultApplicationUser = arguments.DefaultUser;
             runner.DefaultApplicationPassword = arguments.DefaultPassword;
             runner.ApplicationId = arguments.ApplicationId;
@@ -79,14 +79,14 @@ namespace Muitine.Tests.Application
         /// Runs the action on the user interface thread once a form of the type shows (the topmost
         /// one, the last opened).
         /// </summary>
-        private void WhenShown<T>(Action<T> action, Func<bool> condition = null) where T : Form
+        private void WhenShown<T>(Action<T> action) where T : Form
         {
             var timer = new Timer { Interval = 200 };
             timers.Add(timer);
             timer.Tick += (sender, e) =>
             {
                 var form = System.Windows.Forms.Application.OpenForms.OfType<T>().LastOrDefault(item => item.Visible);
-                if (form == null || (condition != null && !condition())) return;
+                if (form == null) return;
                 timer.Stop();
                 action(form);
             };
@@ -188,25 +188,6 @@ namespace Muitine.Tests.Application
             Assert.IsType<ILICException>(runner.CloseException);
             Assert.False(loginAsked);
             Assert.Null(runner.ApplicationEnvironment.Database);
-        }
-
-        [Fact]
-        public void EveryMenuCommandOpensItsScreenBehindAPassedCheck()
-        {
-            var runner = NewRunner(new[] { "--user=01", "--password=slaptas" }, false);
-            var environment = (MuitineEnvironment)runner.Prepare();
-            AddUser(environment, "01", "slaptas");
-            Assert.True(environment.ConnectUser());
-            PassedLicence.Leave(environment);
-            var failures = new List<string>();
-            var sweep = new MenuSweep(failures);
-            WhenShown<Form>(form => sweep.Start((Form)UiSystem.MainForm.NativeControl), () => UiSystem.MainForm != null && ((Form)UiSystem.MainForm.NativeControl).Visible);
-
-            runner.RunConnected(environment);
-
-            Assert.False(runner.IsClosedWithException, runner.CloseException?.ToString());
-            Assert.True(sweep.Clicked > 50, sweep.Clicked + " commands clicked");
-            Assert.True(failures.Count == 0, sweep.Clicked + " commands clicked, " + failures.Count + " failed:\n" + string.Join("\n\n", failures));
         }
     }
 }

@@ -181,6 +181,9 @@ namespace Fendezo.Klevas.Core.Application
 
             OnStartBeforeMainFormShow();
             System.Windows.Forms.Application.Run(new ApplicationContext((Form)form.NativeControl));
+            // The message loop leaves another context behind; the closing work still runs its user
+            // interface tasks on this thread.
+            SynchronizationContext.SetSynchronizationContext(UiSystem.Context);
 
             UiSystem.MainForm = null;
             OnApplicationClose();

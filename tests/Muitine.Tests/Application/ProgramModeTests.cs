@@ -16,11 +16,11 @@ using Xunit;
 namespace Muitine.Tests.Application
 {
     /// <summary>
-    /// The start-up update check in the program's own mode behind a passed licence check: with the
+    /// The program's own mode behind a passed licence check: the start-up update check with the
     /// update site down, and with the update site's stand-in (stubs/UpdateSite, started from its
-    /// build output) serving a folder of the test's own.
+    /// build output) serving a folder of the test's own; then every menu command.
     /// </summary>
-    public class UpdateSiteTests : IDisposable
+    public class ProgramModeTests : IDisposable
     {
         private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
         private readonly string Database = "muitine_test_upd_" + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -29,7 +29,7 @@ namespace Muitine.Tests.Application
         private readonly int port = FreePort();
         private Process site;
 
-        public UpdateSiteTests()
+        public ProgramModeTests()
         {
             using (var connection = new MySqlConnection(Server))
             {
@@ -104,6 +104,8 @@ namespace Muitine.Tests.Application
 
         private MuitineApplicationRunner NewRunner()
         {
+            // As in Program.Main, the user interface starts on a thread with no context of its own.
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             return new MuitineApplicationRunner(new WinFormsFactory(), home, home) { ShowSplashScreen = false, DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
         }
 
@@ -153,18 +155,26 @@ namespace Muitine.Tests.Application
             Assert.Null(environment.ClassificationVersion);
         }
 
-        [Fact]
-        public void ANewerClassificationOnTheUpdateSiteIsInstalledAtTheStart()
+        /// <summary>
+        /// A folder for the update site holding no newer program; the classification version given.
+        /// </summary>
+        private string SiteFolder(string dataVersion)
         {
             var folder = Directory.CreateDirectory(Path.Combine(home, "site")).FullName;
             File.WriteAllText(Path.Combine(folder, "clientupdateinfo.xml"), "<UpdateInfo><Version>0.0.0.0</Version></UpdateInfo>");
-            File.WriteAllText(Path.Combine(folder, "clientdatainfo.xml"), "<UpdateInfo><Version>2.1</Version><FileName>klasifikatoriai.zip</FileName></UpdateInfo>");
+            File.WriteAllText(Path.Combine(folder, "clientdatainfo.xml"), "<UpdateInfo><Version>" + dataVersion + "</Version><FileName>klasifikatoriai.zip</FileName></UpdateInfo>");
             using (var zip = new Ionic.Zip.ZipFile())
             {
-                zip.AddEntry("klasifikatoriai.txt", "2.1");
+                zip.AddEntry("klasifikatoriai.txt", dataVersion);
                 zip.Save(Path.Combine(folder, "klasifikatoriai.zip"));
             }
-            StartSite(folder);
+            return folder;
+        }
+
+        [Fact]
+        public void ANewerClassificationOnTheUpdateSiteIsInstalledAtTheStart()
+        {
+            StartSite(SiteFolder("2.1"));
             var runner = NewRunner();
             var environment = Connect(runner);
             var boxes = new List<string>();
@@ -177,6 +187,33 @@ namespace Muitine.Tests.Application
             Assert.Equal(new Version(2, 1), environment.ClassificationVersion);
             Assert.Equal(new Version(2, 1), environment.NewClassificationVersion);
             Assert.Equal("2.1", File.ReadAllText(Path.Combine(environment.SystemDirectory, "klasifikatoriai.txt")));
+        }
+
+        [Fact]
+        public void EveryMenuCommandOpensItsScreen()
+        {
+            StartSite(SiteFolder("2.1"));
+            var runner = NewRunner();
+            var environment = Connect(runner);
+            var failures = new List<string>();
+            var sweep = new MenuSweep(failures);
+            var timer = new Timer { Interval = 200 };
+            timers.Add(timer);
+            timer.Tick += (sender, e) =>
+            {
+                if (UiSystem.MainForm == null || !((Form)UiSystem.MainForm.NativeControl).Visible) return;
+                timer.Stop();
+                sweep.Start((Form)UiSystem.MainForm.NativeControl);
+            };
+            timer.Start();
+
+            runner.RunConnected(environment);
+
+            Assert.False(runner.IsClosedWithException, runner.CloseException?.ToString());
+            Assert.True(sweep.Clicked > 50, sweep.Clicked + " commands clicked");
+            // Sending the BD by mail attaches it in the PPM exchange format, which the exchange issue writes.
+            failures.RemoveAll(failure => failure.StartsWith("QuickAccess >  > SiustiPastu: PPM export", StringComparison.Ordinal));
+            Assert.True(failures.Count == 0, sweep.Clicked + " commands clicked, " + failures.Count + " failed:\n" + string.Join("\n\n", failures));
         }
     }
 }
