@@ -104,8 +104,6 @@ namespace Muitine.Tests.Application
 
         private MuitineApplicationRunner NewRunner()
         {
-            // As in Program.Main, the user interface starts on a thread with no context of its own.
-            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
             return new MuitineApplicationRunner(new WinFormsFactory(), home, home) { ShowSplashScreen = false, DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
         }
 
@@ -143,16 +141,19 @@ namespace Muitine.Tests.Application
         [Fact]
         public void WithTheUpdateSiteDownTheStartTellsItCannotCheckAndOpensTheMainWindow()
         {
-            var runner = NewRunner();
-            var environment = Connect(runner);
-            var boxes = new List<string>();
-            CloseBoxesThenTheMainWindow(boxes);
+            UiThread.Run(() =>
+            {
+                var runner = NewRunner();
+                var environment = Connect(runner);
+                var boxes = new List<string>();
+                CloseBoxesThenTheMainWindow(boxes);
 
-            runner.RunConnected(environment);
+                runner.RunConnected(environment);
 
-            Assert.False(runner.IsClosedWithException, runner.CloseException?.ToString());
-            Assert.True(boxes.Count == 1 && boxes[0].StartsWith("UnableToCheckUpdates"), string.Join("\n", boxes));
-            Assert.Null(environment.ClassificationVersion);
+                Assert.False(runner.IsClosedWithException, runner.CloseException?.ToString());
+                Assert.True(boxes.Count == 1 && boxes[0].StartsWith("UnableToCheckUpdates"), string.Join("\n", boxes));
+                Assert.Null(environment.ClassificationVersion);
+            });
         }
 
         /// <summary>
@@ -174,46 +175,52 @@ namespace Muitine.Tests.Application
         [Fact]
         public void ANewerClassificationOnTheUpdateSiteIsInstalledAtTheStart()
         {
-            StartSite(SiteFolder("2.1"));
-            var runner = NewRunner();
-            var environment = Connect(runner);
-            var boxes = new List<string>();
-            CloseBoxesThenTheMainWindow(boxes);
+            UiThread.Run(() =>
+            {
+                StartSite(SiteFolder("2.1"));
+                var runner = NewRunner();
+                var environment = Connect(runner);
+                var boxes = new List<string>();
+                CloseBoxesThenTheMainWindow(boxes);
 
-            runner.RunConnected(environment);
+                runner.RunConnected(environment);
 
-            Assert.False(runner.IsClosedWithException, runner.CloseException?.ToString());
-            Assert.Empty(boxes);
-            Assert.Equal(new Version(2, 1), environment.ClassificationVersion);
-            Assert.Equal(new Version(2, 1), environment.NewClassificationVersion);
-            Assert.Equal("2.1", File.ReadAllText(Path.Combine(environment.SystemDirectory, "klasifikatoriai.txt")));
+                Assert.False(runner.IsClosedWithException, runner.CloseException?.ToString());
+                Assert.Empty(boxes);
+                Assert.Equal(new Version(2, 1), environment.ClassificationVersion);
+                Assert.Equal(new Version(2, 1), environment.NewClassificationVersion);
+                Assert.Equal("2.1", File.ReadAllText(Path.Combine(environment.SystemDirectory, "klasifikatoriai.txt")));
+            });
         }
 
         [Fact]
         public void EveryMenuCommandOpensItsScreen()
         {
-            StartSite(SiteFolder("2.1"));
-            var runner = NewRunner();
-            var environment = Connect(runner);
-            var failures = new List<string>();
-            var sweep = new MenuSweep(failures);
-            var timer = new Timer { Interval = 200 };
-            timers.Add(timer);
-            timer.Tick += (sender, e) =>
+            UiThread.Run(() =>
             {
-                if (UiSystem.MainForm == null || !((Form)UiSystem.MainForm.NativeControl).Visible) return;
-                timer.Stop();
-                sweep.Start((Form)UiSystem.MainForm.NativeControl);
-            };
-            timer.Start();
+                StartSite(SiteFolder("2.1"));
+                var runner = NewRunner();
+                var environment = Connect(runner);
+                var failures = new List<string>();
+                var sweep = new MenuSweep(failures);
+                var timer = new Timer { Interval = 200 };
+                timers.Add(timer);
+                timer.Tick += (sender, e) =>
+                {
+                    if (UiSystem.MainForm == null || !((Form)UiSystem.MainForm.NativeControl).Visible) return;
+                    timer.Stop();
+                    sweep.Start((Form)UiSystem.MainForm.NativeControl);
+                };
+                timer.Start();
 
-            runner.RunConnected(environment);
+                runner.RunConnected(environment);
 
-            Assert.False(runner.IsClosedWithException, runner.CloseException?.ToString());
-            Assert.True(sweep.Clicked > 50, sweep.Clicked + " commands clicked");
-            // Sending the BD by mail attaches it in the PPM exchange format, which the exchange issue writes.
-            failures.RemoveAll(failure => failure.StartsWith("QuickAccess >  > SiustiPastu: PPM export", StringComparison.Ordinal));
-            Assert.True(failures.Count == 0, sweep.Clicked + " commands clicked, " + failures.Count + " failed:\n" + string.Join("\n\n", failures));
+                Assert.False(runner.IsClosedWithException, runner.CloseException?.ToString());
+                Assert.True(sweep.Clicked > 50, sweep.Clicked + " commands clicked");
+                // Sending the BD by mail attaches it in the PPM exchange format, which the exchange issue writes.
+                failures.RemoveAll(failure => failure.StartsWith("QuickAccess >  > SiustiPastu: PPM export", StringComparison.Ordinal));
+                Assert.True(failures.Count == 0, sweep.Clicked + " commands clicked, " + failures.Count + " failed:\n" + string.Join("\n\n", failures));
+            });
         }
     }
 }
