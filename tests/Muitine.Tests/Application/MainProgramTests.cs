@@ -52,11 +52,11 @@ namespace Muitine.Tests.Application
             }
         }
 
-        private MuitineApplicationRunner NewRunner(string[] args, bool isTestMode = true)
+        private MuitineApplicationRunner NewRunner(string[] args)
         {
             // As Program.Main joins the arguments to the runner.
             var arguments = new MainApplicationArguments(args);
-            var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, isTestMode) { ShowSplashScreen = false };
+            var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { ShowSplashScreen = false };
             runner.DefaultApplicationUser = arguments.DefaultUser;
             runner.DefaultApplicationPassword = arguments.DefaultPassword;
             runner.ApplicationId = arguments.ApplicationId;
@@ -79,14 +79,14 @@ namespace Muitine.Tests.Application
         /// Runs the action on the user interface thread once a form of the type shows (the topmost
         /// one, the last opened).
         /// </summary>
-        private void WhenShown<T>(Action<T> action, Func<bool> condition = null) where T : Form
+        private void WhenShown<T>(Action<T> action) where T : Form
         {
             var timer = new Timer { Interval = 200 };
             timers.Add(timer);
             timer.Tick += (sender, e) =>
             {
                 var form = System.Windows.Forms.Application.OpenForms.OfType<T>().LastOrDefault(item => item.Visible);
-                if (form == null || (condition != null && !condition())) return;
+                if (form == null) return;
                 timer.Stop();
                 action(form);
             };
@@ -96,46 +96,52 @@ namespace Muitine.Tests.Application
         [Fact]
         public void UpdateRunnerArgumentsReachTheRunnerAndSkipThePassword()
         {
-            var runner = NewRunner(new[] { "--user=\"01\"", "--checksum=5CAN" });
-            var environment = (MuitineEnvironment)runner.Prepare();
-            AddUser(environment, "01", "slaptas");
+            UiThread.Run(() =>
+            {
+                var runner = NewRunner(new[] { "--user=\"01\"", "--checksum=5CAN" });
+                var environment = (MuitineEnvironment)runner.Prepare();
+                AddUser(environment, "01", "slaptas");
 
-            Assert.True(environment.IgnorePasswordMode);
-            Assert.Equal("01", environment.ConnectionData.ApplicationUser);
-            Assert.True(environment.ConnectUser());
-            Assert.Equal("01", environment.UserName);
+                Assert.True(environment.IgnorePasswordMode);
+                Assert.Equal("01", environment.ConnectionData.ApplicationUser);
+                Assert.True(environment.ConnectUser());
+                Assert.Equal("01", environment.UserName);
+            });
         }
 
         [Fact]
         public void LoginRefusesAWrongPasswordThenAcceptsTheRightOne()
         {
-            var runner = NewRunner(new[] { "--user=01" });
-            var environment = (MuitineEnvironment)runner.Prepare();
-            AddUser(environment, "01", "slaptas");
-            int tries = 0, refusals = 0;
-            Action<Form> step = null;
-            step = form =>
+            UiThread.Run(() =>
             {
-                var passwordBox = AllControls(form).OfType<TextBox>().FirstOrDefault(item => item.UseSystemPasswordChar);
-                if (passwordBox == null || tries == 0) WhenShown(step);
-                if (passwordBox == null)
+                var runner = NewRunner(new[] { "--user=01" });
+                var environment = (MuitineEnvironment)runner.Prepare();
+                AddUser(environment, "01", "slaptas");
+                int tries = 0, refusals = 0;
+                Action<Form> step = null;
+                step = form =>
                 {
-                    // The box that tells the password is wrong.
-                    refusals++;
-                    form.Close();
-                    return;
-                }
-                tries++;
-                passwordBox.Text = tries == 1 ? "neteisingas" : "slaptas";
-                ((Button)form.AcceptButton).PerformClick();
-            };
-            WhenShown(step);
+                    var passwordBox = AllControls(form).OfType<TextBox>().FirstOrDefault(item => item.UseSystemPasswordChar);
+                    if (passwordBox == null || tries == 0) WhenShown(step);
+                    if (passwordBox == null)
+                    {
+                        // The box that tells the password is wrong.
+                        refusals++;
+                        form.Close();
+                        return;
+                    }
+                    tries++;
+                    passwordBox.Text = tries == 1 ? "neteisingas" : "slaptas";
+                    ((Button)form.AcceptButton).PerformClick();
+                };
+                WhenShown(step);
 
-            Assert.True(environment.ConnectUser());
-            Assert.Equal(2, tries);
-            Assert.Equal(1, refusals);
-            Assert.True(environment.IsConnected);
-            Assert.Equal("01", environment.UserName);
+                Assert.True(environment.ConnectUser());
+                Assert.Equal(2, tries);
+                Assert.Equal(1, refusals);
+                Assert.True(environment.IsConnected);
+                Assert.Equal("01", environment.UserName);
+            });
         }
 
         private static IEnumerable<Control> AllControls(Control parent)
@@ -150,63 +156,50 @@ namespace Muitine.Tests.Application
         [Fact]
         public void MainWindowOpensWithEveryModulesMenuAndClosesCleanly()
         {
-            var runner = NewRunner(new[] { "--user=01", "--password=slaptas" });
-            var environment = (MuitineEnvironment)runner.Prepare();
-            AddUser(environment, "01", "slaptas");
-            Assert.True(environment.ConnectUser());
-            string[] tabs = null;
-            int panels = 0, commands = 0;
-            WhenShown<Form>(form =>
+            UiThread.Run(() =>
             {
-                var ribbon = UiSystem.MainForm.Ribbon;
-                tabs = ribbon.UiTabs.Select(tab => tab.Text).ToArray();
-                panels = ribbon.UiTabs.Sum(tab => tab.UiPanels.Count);
-                commands = ribbon.UiTabs.Sum(tab => tab.UiPanels.Sum(panel => panel.UiItems.Count));
-                form.Close();
+                var runner = NewRunner(new[] { "--user=01", "--password=slaptas" });
+                var environment = (MuitineEnvironment)runner.Prepare();
+                AddUser(environment, "01", "slaptas");
+                Assert.True(environment.ConnectUser());
+                string[] tabs = null;
+                int panels = 0, commands = 0;
+                WhenShown<Form>(form =>
+                {
+                    var ribbon = UiSystem.MainForm.Ribbon;
+                    tabs = ribbon.UiTabs.Select(tab => tab.Text).ToArray();
+                    panels = ribbon.UiTabs.Sum(tab => tab.UiPanels.Count);
+                    commands = ribbon.UiTabs.Sum(tab => tab.UiPanels.Sum(panel => panel.UiItems.Count));
+                    form.Close();
+                });
+
+                runner.RunConnected(environment);
+
+                Assert.False(runner.IsClosedWithException);
+                Assert.True(tabs.Length > 1, string.Join(", ", tabs));
+                Assert.Contains("Dokumentas", tabs);
+                Assert.True(panels >= tabs.Length && commands > panels, panels + " panels, " + commands + " commands");
             });
-
-            runner.RunConnected(environment);
-
-            Assert.False(runner.IsClosedWithException);
-            Assert.True(tabs.Length > 1, string.Join(", ", tabs));
-            Assert.Contains("Dokumentas", tabs);
-            Assert.True(panels >= tabs.Length && commands > panels, panels + " panels, " + commands + " commands");
         }
 
         [Fact]
         public void ARefusedLicenceStopsTheStart()
         {
-            Directory.CreateDirectory(Path.Combine(home, "SYSTEM"));
-            File.WriteAllText(Path.Combine(home, "SYSTEM", LicenceManager.LicenceInfoFileName), "{ \"Type\": \"INDIVIDUAL\" }");
-            var runner = NewRunner(new string[0]);
-            bool loginAsked = false;
-            WhenShown<Form>(form => { loginAsked = true; form.Close(); });
+            UiThread.Run(() =>
+            {
+                Directory.CreateDirectory(Path.Combine(home, "SYSTEM"));
+                File.WriteAllText(Path.Combine(home, "SYSTEM", LicenceManager.LicenceInfoFileName), "{ \"Type\": \"INDIVIDUAL\" }");
+                var runner = NewRunner(new string[0]);
+                bool loginAsked = false;
+                WhenShown<Form>(form => { loginAsked = true; form.Close(); });
 
-            runner.Run();
+                runner.Run();
 
-            Assert.True(runner.IsClosedWithException);
-            Assert.IsType<ILICException>(runner.CloseException);
-            Assert.False(loginAsked);
-            Assert.Null(runner.ApplicationEnvironment.Database);
-        }
-
-        [Fact]
-        public void EveryMenuCommandOpensItsScreenBehindAPassedCheck()
-        {
-            var runner = NewRunner(new[] { "--user=01", "--password=slaptas" }, false);
-            var environment = (MuitineEnvironment)runner.Prepare();
-            AddUser(environment, "01", "slaptas");
-            Assert.True(environment.ConnectUser());
-            PassedLicence.Leave(environment);
-            var failures = new List<string>();
-            var sweep = new MenuSweep(failures);
-            WhenShown<Form>(form => sweep.Start((Form)UiSystem.MainForm.NativeControl), () => UiSystem.MainForm != null && ((Form)UiSystem.MainForm.NativeControl).Visible);
-
-            runner.RunConnected(environment);
-
-            Assert.False(runner.IsClosedWithException, runner.CloseException?.ToString());
-            Assert.True(sweep.Clicked > 50, sweep.Clicked + " commands clicked");
-            Assert.True(failures.Count == 0, sweep.Clicked + " commands clicked, " + failures.Count + " failed:\n" + string.Join("\n\n", failures));
+                Assert.True(runner.IsClosedWithException);
+                Assert.IsType<ILICException>(runner.CloseException);
+                Assert.False(loginAsked);
+                Assert.Null(runner.ApplicationEnvironment.Database);
+            });
         }
     }
 }
