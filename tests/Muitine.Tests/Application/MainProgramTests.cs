@@ -25,7 +25,7 @@ namespace Muitine.Tests.Application
     public class MainProgramTests : IDisposable
     {
         private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
-        private readonly string Database = "muitine_test_main_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        private const string Database = "muitine_test_main";
         private readonly List<Timer> timers = new List<Timer>();
         private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-main-" + Guid.NewGuid().ToString("N"))).FullName;
 
@@ -38,18 +38,13 @@ namespace Muitine.Tests.Application
             }
             Directory.CreateDirectory(Path.Combine(home, "cfg"));
             File.WriteAllText(Path.Combine(home, "cfg", "muitine.config.json"),
-                "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:5000\", \"UpdatesAddress\": \"http://127.0.0.1:5001\" } }");
+                "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:5000\" } }");
         }
 
         public void Dispose()
         {
             timers.ForEach(timer => timer.Dispose());
             Directory.Delete(home, true);
-            using (var connection = new MySqlConnection(Server))
-            {
-                connection.Open();
-                new MySqlCommand("DROP DATABASE IF EXISTS " + Database, connection).ExecuteNonQuery();
-            }
         }
 
         private MuitineApplicationRunner NewRunner(string[] args)
@@ -96,52 +91,46 @@ namespace Muitine.Tests.Application
         [Fact]
         public void UpdateRunnerArgumentsReachTheRunnerAndSkipThePassword()
         {
-            UiThread.Run(() =>
-            {
-                var runner = NewRunner(new[] { "--user=\"01\"", "--checksum=5CAN" });
-                var environment = (MuitineEnvironment)runner.Prepare();
-                AddUser(environment, "01", "slaptas");
+            var runner = NewRunner(new[] { "--user=\"01\"", "--checksum=5CAN" });
+            var environment = (MuitineEnvironment)runner.Prepare();
+            AddUser(environment, "01", "slaptas");
 
-                Assert.True(environment.IgnorePasswordMode);
-                Assert.Equal("01", environment.ConnectionData.ApplicationUser);
-                Assert.True(environment.ConnectUser());
-                Assert.Equal("01", environment.UserName);
-            });
+            Assert.True(environment.IgnorePasswordMode);
+            Assert.Equal("01", environment.ConnectionData.ApplicationUser);
+            Assert.True(environment.ConnectUser());
+            Assert.Equal("01", environment.UserName);
         }
 
         [Fact]
         public void LoginRefusesAWrongPasswordThenAcceptsTheRightOne()
         {
-            UiThread.Run(() =>
+            var runner = NewRunner(new[] { "--user=01" });
+            var environment = (MuitineEnvironment)runner.Prepare();
+            AddUser(environment, "01", "slaptas");
+            int tries = 0, refusals = 0;
+            Action<Form> step = null;
+            step = form =>
             {
-                var runner = NewRunner(new[] { "--user=01" });
-                var environment = (MuitineEnvironment)runner.Prepare();
-                AddUser(environment, "01", "slaptas");
-                int tries = 0, refusals = 0;
-                Action<Form> step = null;
-                step = form =>
+                var passwordBox = AllControls(form).OfType<TextBox>().FirstOrDefault(item => item.UseSystemPasswordChar);
+                if (passwordBox == null || tries == 0) WhenShown(step);
+                if (passwordBox == null)
                 {
-                    var passwordBox = AllControls(form).OfType<TextBox>().FirstOrDefault(item => item.UseSystemPasswordChar);
-                    if (passwordBox == null || tries == 0) WhenShown(step);
-                    if (passwordBox == null)
-                    {
-                        // The box that tells the password is wrong.
-                        refusals++;
-                        form.Close();
-                        return;
-                    }
-                    tries++;
-                    passwordBox.Text = tries == 1 ? "neteisingas" : "slaptas";
-                    ((Button)form.AcceptButton).PerformClick();
-                };
-                WhenShown(step);
+                    // The box that tells the password is wrong.
+                    refusals++;
+                    form.Close();
+                    return;
+                }
+                tries++;
+                passwordBox.Text = tries == 1 ? "neteisingas" : "slaptas";
+                ((Button)form.AcceptButton).PerformClick();
+            };
+            WhenShown(step);
 
-                Assert.True(environment.ConnectUser());
-                Assert.Equal(2, tries);
-                Assert.Equal(1, refusals);
-                Assert.True(environment.IsConnected);
-                Assert.Equal("01", environment.UserName);
-            });
+            Assert.True(environment.ConnectUser());
+            Assert.Equal(2, tries);
+            Assert.Equal(1, refusals);
+            Assert.True(environment.IsConnected);
+            Assert.Equal("01", environment.UserName);
         }
 
         private static IEnumerable<Control> AllControls(Control parent)
@@ -156,50 +145,44 @@ namespace Muitine.Tests.Application
         [Fact]
         public void MainWindowOpensWithEveryModulesMenuAndClosesCleanly()
         {
-            UiThread.Run(() =>
+            var runner = NewRunner(new[] { "--user=01", "--password=slaptas" });
+            var environment = (MuitineEnvironment)runner.Prepare();
+            AddUser(environment, "01", "slaptas");
+            Assert.True(environment.ConnectUser());
+            string[] tabs = null;
+            int panels = 0, commands = 0;
+            WhenShown<Form>(form =>
             {
-                var runner = NewRunner(new[] { "--user=01", "--password=slaptas" });
-                var environment = (MuitineEnvironment)runner.Prepare();
-                AddUser(environment, "01", "slaptas");
-                Assert.True(environment.ConnectUser());
-                string[] tabs = null;
-                int panels = 0, commands = 0;
-                WhenShown<Form>(form =>
-                {
-                    var ribbon = UiSystem.MainForm.Ribbon;
-                    tabs = ribbon.UiTabs.Select(tab => tab.Text).ToArray();
-                    panels = ribbon.UiTabs.Sum(tab => tab.UiPanels.Count);
-                    commands = ribbon.UiTabs.Sum(tab => tab.UiPanels.Sum(panel => panel.UiItems.Count));
-                    form.Close();
-                });
-
-                runner.RunConnected(environment);
-
-                Assert.False(runner.IsClosedWithException);
-                Assert.True(tabs.Length > 1, string.Join(", ", tabs));
-                Assert.Contains("Dokumentas", tabs);
-                Assert.True(panels >= tabs.Length && commands > panels, panels + " panels, " + commands + " commands");
+                var ribbon = UiSystem.MainForm.Ribbon;
+                tabs = ribbon.UiTabs.Select(tab => tab.Text).ToArray();
+                panels = ribbon.UiTabs.Sum(tab => tab.UiPanels.Count);
+                commands = ribbon.UiTabs.Sum(tab => tab.UiPanels.Sum(panel => panel.UiItems.Count));
+                form.Close();
             });
+
+            runner.RunConnected(environment);
+
+            Assert.False(runner.IsClosedWithException);
+            Assert.True(tabs.Length > 1, string.Join(", ", tabs));
+            Assert.Contains("Dokumentas", tabs);
+            Assert.True(panels >= tabs.Length && commands > panels, panels + " panels, " + commands + " commands");
         }
 
         [Fact]
         public void ARefusedLicenceStopsTheStart()
         {
-            UiThread.Run(() =>
-            {
-                Directory.CreateDirectory(Path.Combine(home, "SYSTEM"));
-                File.WriteAllText(Path.Combine(home, "SYSTEM", LicenceManager.LicenceInfoFileName), "{ \"Type\": \"INDIVIDUAL\" }");
-                var runner = NewRunner(new string[0]);
-                bool loginAsked = false;
-                WhenShown<Form>(form => { loginAsked = true; form.Close(); });
+            Directory.CreateDirectory(Path.Combine(home, "SYSTEM"));
+            File.WriteAllText(Path.Combine(home, "SYSTEM", LicenceManager.LicenceInfoFileName), "{ \"Type\": \"INDIVIDUAL\" }");
+            var runner = NewRunner(new string[0]);
+            bool loginAsked = false;
+            WhenShown<Form>(form => { loginAsked = true; form.Close(); });
 
-                runner.Run();
+            runner.Run();
 
-                Assert.True(runner.IsClosedWithException);
-                Assert.IsType<ILICException>(runner.CloseException);
-                Assert.False(loginAsked);
-                Assert.Null(runner.ApplicationEnvironment.Database);
-            });
+            Assert.True(runner.IsClosedWithException);
+            Assert.IsType<ILICException>(runner.CloseException);
+            Assert.False(loginAsked);
+            Assert.Null(runner.ApplicationEnvironment.Database);
         }
     }
 }
