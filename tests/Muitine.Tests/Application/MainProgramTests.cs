@@ -91,46 +91,52 @@ namespace Muitine.Tests.Application
         [Fact]
         public void UpdateRunnerArgumentsReachTheRunnerAndSkipThePassword()
         {
-            var runner = NewRunner(new[] { "--user=\"01\"", "--checksum=5CAN" });
-            var environment = (MuitineEnvironment)runner.Prepare();
-            AddUser(environment, "01", "slaptas");
+            UiThread.Run(() =>
+            {
+                var runner = NewRunner(new[] { "--user=\"01\"", "--checksum=5CAN" });
+                var environment = (MuitineEnvironment)runner.Prepare();
+                AddUser(environment, "01", "slaptas");
 
-            Assert.True(environment.IgnorePasswordMode);
-            Assert.Equal("01", environment.ConnectionData.ApplicationUser);
-            Assert.True(environment.ConnectUser());
-            Assert.Equal("01", environment.UserName);
+                Assert.True(environment.IgnorePasswordMode);
+                Assert.Equal("01", environment.ConnectionData.ApplicationUser);
+                Assert.True(environment.ConnectUser());
+                Assert.Equal("01", environment.UserName);
+            });
         }
 
         [Fact]
         public void LoginRefusesAWrongPasswordThenAcceptsTheRightOne()
         {
-            var runner = NewRunner(new[] { "--user=01" });
-            var environment = (MuitineEnvironment)runner.Prepare();
-            AddUser(environment, "01", "slaptas");
-            int tries = 0, refusals = 0;
-            Action<Form> step = null;
-            step = form =>
+            UiThread.Run(() =>
             {
-                var passwordBox = AllControls(form).OfType<TextBox>().FirstOrDefault(item => item.UseSystemPasswordChar);
-                if (passwordBox == null || tries == 0) WhenShown(step);
-                if (passwordBox == null)
+                var runner = NewRunner(new[] { "--user=01" });
+                var environment = (MuitineEnvironment)runner.Prepare();
+                AddUser(environment, "01", "slaptas");
+                int tries = 0, refusals = 0;
+                Action<Form> step = null;
+                step = form =>
                 {
-                    // The box that tells the password is wrong.
-                    refusals++;
-                    form.Close();
-                    return;
-                }
-                tries++;
-                passwordBox.Text = tries == 1 ? "neteisingas" : "slaptas";
-                ((Button)form.AcceptButton).PerformClick();
-            };
-            WhenShown(step);
+                    var passwordBox = AllControls(form).OfType<TextBox>().FirstOrDefault(item => item.UseSystemPasswordChar);
+                    if (passwordBox == null || tries == 0) WhenShown(step);
+                    if (passwordBox == null)
+                    {
+                        // The box that tells the password is wrong.
+                        refusals++;
+                        form.Close();
+                        return;
+                    }
+                    tries++;
+                    passwordBox.Text = tries == 1 ? "neteisingas" : "slaptas";
+                    ((Button)form.AcceptButton).PerformClick();
+                };
+                WhenShown(step);
 
-            Assert.True(environment.ConnectUser());
-            Assert.Equal(2, tries);
-            Assert.Equal(1, refusals);
-            Assert.True(environment.IsConnected);
-            Assert.Equal("01", environment.UserName);
+                Assert.True(environment.ConnectUser());
+                Assert.Equal(2, tries);
+                Assert.Equal(1, refusals);
+                Assert.True(environment.IsConnected);
+                Assert.Equal("01", environment.UserName);
+            });
         }
 
         private static IEnumerable<Control> AllControls(Control parent)
@@ -145,44 +151,50 @@ namespace Muitine.Tests.Application
         [Fact]
         public void MainWindowOpensWithEveryModulesMenuAndClosesCleanly()
         {
-            var runner = NewRunner(new[] { "--user=01", "--password=slaptas" });
-            var environment = (MuitineEnvironment)runner.Prepare();
-            AddUser(environment, "01", "slaptas");
-            Assert.True(environment.ConnectUser());
-            string[] tabs = null;
-            int panels = 0, commands = 0;
-            WhenShown<Form>(form =>
+            UiThread.Run(() =>
             {
-                var ribbon = UiSystem.MainForm.Ribbon;
-                tabs = ribbon.UiTabs.Select(tab => tab.Text).ToArray();
-                panels = ribbon.UiTabs.Sum(tab => tab.UiPanels.Count);
-                commands = ribbon.UiTabs.Sum(tab => tab.UiPanels.Sum(panel => panel.UiItems.Count));
-                form.Close();
+                var runner = NewRunner(new[] { "--user=01", "--password=slaptas" });
+                var environment = (MuitineEnvironment)runner.Prepare();
+                AddUser(environment, "01", "slaptas");
+                Assert.True(environment.ConnectUser());
+                string[] tabs = null;
+                int panels = 0, commands = 0;
+                WhenShown<Form>(form =>
+                {
+                    var ribbon = UiSystem.MainForm.Ribbon;
+                    tabs = ribbon.UiTabs.Select(tab => tab.Text).ToArray();
+                    panels = ribbon.UiTabs.Sum(tab => tab.UiPanels.Count);
+                    commands = ribbon.UiTabs.Sum(tab => tab.UiPanels.Sum(panel => panel.UiItems.Count));
+                    form.Close();
+                });
+
+                runner.RunConnected(environment);
+
+                Assert.False(runner.IsClosedWithException);
+                Assert.True(tabs.Length > 1, string.Join(", ", tabs));
+                Assert.Contains("Dokumentas", tabs);
+                Assert.True(panels >= tabs.Length && commands > panels, panels + " panels, " + commands + " commands");
             });
-
-            runner.RunConnected(environment);
-
-            Assert.False(runner.IsClosedWithException);
-            Assert.True(tabs.Length > 1, string.Join(", ", tabs));
-            Assert.Contains("Dokumentas", tabs);
-            Assert.True(panels >= tabs.Length && commands > panels, panels + " panels, " + commands + " commands");
         }
 
         [Fact]
         public void ARefusedLicenceStopsTheStart()
         {
-            Directory.CreateDirectory(Path.Combine(home, "SYSTEM"));
-            File.WriteAllText(Path.Combine(home, "SYSTEM", LicenceManager.LicenceInfoFileName), "{ \"Type\": \"INDIVIDUAL\" }");
-            var runner = NewRunner(new string[0]);
-            bool loginAsked = false;
-            WhenShown<Form>(form => { loginAsked = true; form.Close(); });
+            UiThread.Run(() =>
+            {
+                Directory.CreateDirectory(Path.Combine(home, "SYSTEM"));
+                File.WriteAllText(Path.Combine(home, "SYSTEM", LicenceManager.LicenceInfoFileName), "{ \"Type\": \"INDIVIDUAL\" }");
+                var runner = NewRunner(new string[0]);
+                bool loginAsked = false;
+                WhenShown<Form>(form => { loginAsked = true; form.Close(); });
 
-            runner.Run();
+                runner.Run();
 
-            Assert.True(runner.IsClosedWithException);
-            Assert.IsType<ILICException>(runner.CloseException);
-            Assert.False(loginAsked);
-            Assert.Null(runner.ApplicationEnvironment.Database);
+                Assert.True(runner.IsClosedWithException);
+                Assert.IsType<ILICException>(runner.CloseException);
+                Assert.False(loginAsked);
+                Assert.Null(runner.ApplicationEnvironment.Database);
+            });
         }
     }
 }

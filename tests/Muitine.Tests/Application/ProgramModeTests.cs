@@ -1,0 +1,226 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Windows.Forms;
+using Fendezo.Klevas.Core.Application;
+using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Core.Security;
+using Fendezo.Muitine.Core.View;
+using MySqlConnector;
+using Xunit;
+
+namespace Muitine.Tests.Application
+{
+    /// <summary>
+    /// The program's own mode behind a passed licence check: the start-up update check with the
+    /// update site down, and with the update site's stand-in (stubs/UpdateSite, started from its
+    /// build output) serving a folder of the test's own; then every menu command.
+    /// </summary>
+    public class ProgramModeTests : IDisposable
+    {
+        private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
+        private readonly string Database = "muitine_test_upd_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        private readonly List<Timer> timers = new List<Timer>();
+        private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-upd-" + Guid.NewGuid().ToString("N"))).FullName;
+        private readonly int port = FreePort();
+        private Process site;
+
+        public ProgramModeTests()
+        {
+            using (var connection = new MySqlConnection(Server))
+            {
+                connection.Open();
+                new MySqlCommand("DROP DATABASE IF EXISTS " + Database + "; CREATE DATABASE " + Database + " CHARACTER SET utf8mb4", connection).ExecuteNonQuery();
+            }
+            Directory.CreateDirectory(Path.Combine(home, "cfg"));
+            File.WriteAllText(Path.Combine(home, "cfg", "muitine.config.json"),
+                "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:5000\", \"UpdatesAddress\": \"http://127.0.0.1:" + port + "\" } }");
+        }
+
+        public void Dispose()
+        {
+            timers.ForEach(timer => timer.Dispose());
+            if (site != null && !site.HasExited) site.Kill();
+            Directory.Delete(home, true);
+            using (var connection = new MySqlConnection(Server))
+            {
+                connection.Open();
+                new MySqlCommand("DROP DATABASE IF EXISTS " + Database, connection).ExecuteNonQuery();
+            }
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        /// <summary>
+        /// Starts the update site's stand-in on the test's port, serving the folder, and waits
+        /// until it answers.
+        /// </summary>
+        private void StartSite(string folder)
+        {
+            var directory = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            var root = directory;
+            while (!File.Exists(Path.Combine(root.FullName, "Muitine.sln"))) root = root.Parent;
+            var program = Path.Combine(root.FullName, "stubs", "UpdateSite", "bin", directory.Name, "updatesite.exe");
+            site = Process.Start(new ProcessStartInfo("mono", $"\"{program}\" {port} \"{folder}\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            for (int tries = 0; ; tries++)
+            {
+                try
+                {
+                    using (var client = new TcpClient("127.0.0.1", port)) return;
+                }
+                catch (SocketException) when (tries < 50)
+                {
+                    System.Threading.Thread.Sleep(200);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The environment of the program's own mode, user 01 connected, behind a passed check.
+        /// </summary>
+        private MuitineEnvironment Connect(MuitineApplicationRunner runner)
+        {
+            var environment = (MuitineEnvironment)runner.Prepare();
+            var user = new muitvart { user_kod = "01", user_name = "Test 01", IsPasswordRequired = true };
+            user.ChangePassword("slaptas");
+            var database = environment.ConnectionData.CreateDatabase();
+            database.EnsureTable(typeof(muitvart));
+            database.Save(user, true);
+            Assert.True(environment.ConnectUser());
+            PassedLicence.Leave(environment);
+            return environment;
+        }
+
+        private MuitineApplicationRunner NewRunner()
+        {
+            return new MuitineApplicationRunner(new WinFormsFactory(), home, home) { ShowSplashScreen = false, DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
+        }
+
+        /// <summary>
+        /// Notes the text of each exception box shown before the main window and closes it; closes
+        /// the main window once it shows.
+        /// </summary>
+        private void CloseBoxesThenTheMainWindow(List<string> boxes)
+        {
+            var timer = new Timer { Interval = 200 };
+            timers.Add(timer);
+            timer.Tick += (sender, e) =>
+            {
+                var form = System.Windows.Forms.Application.OpenForms.OfType<Form>().LastOrDefault(item => item.Visible);
+                if (form == null) return;
+                if (UiSystem.MainForm != null && form == UiSystem.MainForm.NativeControl)
+                {
+                    timer.Stop();
+                    form.Close();
+                }
+                else if (form.Text.EndsWith("Exception", StringComparison.Ordinal))
+                {
+                    boxes.Add(string.Join(" ", form.Controls.Cast<Control>().SelectMany(AllControls).OfType<Label>().Select(label => label.Text)));
+                    form.Close();
+                }
+            };
+            timer.Start();
+        }
+
+        private static IEnumerable<Control> AllControls(Control control)
+        {
+            return new[] { control }.Concat(control.Controls.Cast<Control>().SelectMany(AllControls));
+        }
+
+        [Fact]
+        public void WithTheUpdateSiteDownTheStartTellsItCannotCheckAndOpensTheMainWindow()
+        {
+            UiThread.Run(() =>
+            {
+                var runner = NewRunner();
+                var environment = Connect(runner);
+                var boxes = new List<string>();
+                CloseBoxesThenTheMainWindow(boxes);
+
+                runner.RunConnected(environment);
+
+                Assert.False(runner.IsClosedWithException, runner.CloseException?.ToString());
+                Assert.True(boxes.Count == 1 && boxes[0].StartsWith("UnableToCheckUpdates"), string.Join("\n", boxes));
+                Assert.Null(environment.ClassificationVersion);
+            });
+        }
+
+        /// <summary>
+        /// A folder for the update site holding no newer program; the classification version given.
+        /// </summary>
+        private string SiteFolder(string dataVersion)
+        {
+            var folder = Directory.CreateDirectory(Path.Combine(home, "site")).FullName;
+            File.WriteAllText(Path.Combine(folder, "clientupdateinfo.xml"), "<UpdateInfo><Version>0.0.0.0</Version></UpdateInfo>");
+            File.WriteAllText(Path.Combine(folder, "clientdatainfo.xml"), "<UpdateInfo><Version>" + dataVersion + "</Version><FileName>klasifikatoriai.zip</FileName></UpdateInfo>");
+            using (var zip = new Ionic.Zip.ZipFile())
+            {
+                zip.AddEntry("klasifikatoriai.txt", dataVersion);
+                zip.Save(Path.Combine(folder, "klasifikatoriai.zip"));
+            }
+            return folder;
+        }
+
+        [Fact]
+        public void ANewerClassificationOnTheUpdateSiteIsInstalledAtTheStart()
+        {
+            UiThread.Run(() =>
+            {
+                StartSite(SiteFolder("2.1"));
+                var runner = NewRunner();
+                var environment = Connect(runner);
+                var boxes = new List<string>();
+                CloseBoxesThenTheMainWindow(boxes);
+
+                runner.RunConnected(environment);
+
+                Assert.False(runner.IsClosedWithException, runner.CloseException?.ToString());
+                Assert.Empty(boxes);
+                Assert.Equal(new Version(2, 1), environment.ClassificationVersion);
+                Assert.Equal(new Version(2, 1), environment.NewClassificationVersion);
+                Assert.Equal("2.1", File.ReadAllText(Path.Combine(environment.SystemDirectory, "klasifikatoriai.txt")));
+            });
+        }
+
+        [Fact]
+        public void EveryMenuCommandOpensItsScreen()
+        {
+            UiThread.Run(() =>
+            {
+                StartSite(SiteFolder("2.1"));
+                var runner = NewRunner();
+                var environment = Connect(runner);
+                var failures = new List<string>();
+                var sweep = new MenuSweep(failures);
+                var timer = new Timer { Interval = 200 };
+                timers.Add(timer);
+                timer.Tick += (sender, e) =>
+                {
+                    if (UiSystem.MainForm == null || !((Form)UiSystem.MainForm.NativeControl).Visible) return;
+                    timer.Stop();
+                    sweep.Start((Form)UiSystem.MainForm.NativeControl);
+                };
+                timer.Start();
+
+                runner.RunConnected(environment);
+
+                Assert.False(runner.IsClosedWithException, runner.CloseException?.ToString());
+                Assert.True(sweep.Clicked > 50, sweep.Clicked + " commands clicked");
+                // Sending the BD by mail attaches it in the PPM exchange format, which the exchange issue writes.
+                failures.RemoveAll(failure => failure.StartsWith("QuickAccess >  > SiustiPastu: PPM export", StringComparison.Ordinal));
+                Assert.True(failures.Count == 0, sweep.Clicked + " commands clicked, " + failures.Count + " failed:\n" + string.Join("\n\n", failures));
+            });
+        }
+    }
+}

@@ -1,0 +1,55 @@
+using System;
+using System.Collections.Concurrent;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+
+namespace Muitine.Tests.Application
+{
+    /// <summary>
+    /// One thread for every test that runs the program's windows. Mono's Windows Forms hands the
+    /// work posted to its synchronization context to the thread that made the first one, so all
+    /// the windows live on that one thread, as the program's do; each test starts there with no
+    /// context of its own, as Program.Main starts.
+    /// </summary>
+    internal static class UiThread
+    {
+        private static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
+
+        static UiThread()
+        {
+            var thread = new Thread(() =>
+            {
+                foreach (var action in work.GetConsumingEnumerable())
+                    action();
+            }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+        }
+
+        public static void Run(Action test)
+        {
+            ExceptionDispatchInfo failure = null;
+            using (var done = new ManualResetEventSlim())
+            {
+                work.Add(() =>
+                {
+                    try
+                    {
+                        SynchronizationContext.SetSynchronizationContext(null);
+                        test();
+                    }
+                    catch (Exception ex)
+                    {
+                        failure = ExceptionDispatchInfo.Capture(ex);
+                    }
+                    finally
+                    {
+                        done.Set();
+                    }
+                });
+                done.Wait();
+            }
+            failure?.Throw();
+        }
+    }
+}
