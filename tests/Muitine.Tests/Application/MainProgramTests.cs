@@ -113,25 +113,31 @@ namespace Muitine.Tests.Application
                 var environment = (MuitineEnvironment)runner.Prepare();
                 AddUser(environment, "01", "slaptas");
                 int tries = 0, refusals = 0;
-                Action<Form> step = null;
-                step = form =>
+                // One step at a time: the wrong password, the box that refuses it, then the right one.
+                var timer = new Timer { Interval = 200 };
+                timers.Add(timer);
+                timer.Tick += (sender, e) =>
                 {
+                    var form = System.Windows.Forms.Application.OpenForms.OfType<Form>().LastOrDefault(item => item.Visible);
+                    if (form == null) return;
                     var passwordBox = AllControls(form).OfType<TextBox>().FirstOrDefault(item => item.UseSystemPasswordChar);
-                    if (passwordBox == null || tries == 0) WhenShown(step);
                     if (passwordBox == null)
                     {
-                        // The box that tells the password is wrong.
                         refusals++;
                         form.Close();
-                        return;
                     }
-                    tries++;
-                    passwordBox.Text = tries == 1 ? "neteisingas" : "slaptas";
-                    ((Button)form.AcceptButton).PerformClick();
+                    else if (tries == refusals)
+                    {
+                        tries++;
+                        passwordBox.Text = tries == 1 ? "neteisingas" : "slaptas";
+                        ((Button)form.AcceptButton).PerformClick();
+                    }
                 };
-                WhenShown(step);
+                timer.Start();
 
-                Assert.True(environment.ConnectUser());
+                var connected = environment.ConnectUser();
+                timer.Stop();
+                Assert.True(connected);
                 Assert.Equal(2, tries);
                 Assert.Equal(1, refusals);
                 Assert.True(environment.IsConnected);
