@@ -26,28 +26,33 @@ namespace Muitine.Tests.Application
             thread.Start();
         }
 
+        private static bool hung;
+
         public static void Run(Action test)
         {
+            if (hung) throw new TimeoutException("The user interface thread hangs in an earlier test.");
             ExceptionDispatchInfo failure = null;
-            using (var done = new ManualResetEventSlim())
+            var done = new ManualResetEventSlim();
+            work.Add(() =>
             {
-                work.Add(() =>
+                try
                 {
-                    try
-                    {
-                        SynchronizationContext.SetSynchronizationContext(null);
-                        test();
-                    }
-                    catch (Exception ex)
-                    {
-                        failure = ExceptionDispatchInfo.Capture(ex);
-                    }
-                    finally
-                    {
-                        done.Set();
-                    }
-                });
-                done.Wait();
+                    SynchronizationContext.SetSynchronizationContext(null);
+                    test();
+                }
+                catch (Exception ex)
+                {
+                    failure = ExceptionDispatchInfo.Capture(ex);
+                }
+                finally
+                {
+                    done.Set();
+                }
+            });
+            if (!done.Wait(TimeSpan.FromMinutes(10)))
+            {
+                hung = true;
+                throw new TimeoutException("The user interface thread hangs: the test's windows never came to their end.");
             }
             failure?.Throw();
         }
