@@ -1,7 +1,8 @@
 #!/bin/sh
 # Starts the main program with what it needs: MariaDB on 127.0.0.1 (database and user of
 # 002_Muitine/cfg/muitine.config.json), the LAN server stand-in (stubs/MuitineLanServer) on 127.0.0.1:5000 and
-# the update site stand-in (stubs/UpdateSite) on 127.0.0.1:5001, serving the folder update-site/ beside this script.
+# the update site stand-in (stubs/UpdateSite) on 127.0.0.1:5001, serving the folder update-site/ beside this script,
+# and the support mail server stand-in (stubs/MailServer) on 127.0.0.1:2525, keeping each mail in mail/ beside it.
 # Without a display it runs under Xvfb. Build first: dotnet build Muitine.sln
 set -e
 cd "$(dirname "$0")"
@@ -17,7 +18,9 @@ LAN=$!
 mkdir -p update-site
 mono stubs/UpdateSite/bin/Debug/updatesite.exe 5001 update-site > /tmp/updatesite.log 2>&1 &
 SITE=$!
-trap 'kill $LAN $SITE' EXIT
+mono stubs/MailServer/bin/Debug/mailserver.exe 2525 mail > /tmp/mailserver.log 2>&1 &
+MAIL=$!
+trap 'kill $LAN $SITE $MAIL' EXIT
 export MONO_IOMAP=all
 if [ -n "$DISPLAY" ]; then
   mono 002_Muitine/bin/Debug/muitine.exe "$@"

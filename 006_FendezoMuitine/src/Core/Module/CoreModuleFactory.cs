@@ -97,6 +97,36 @@ namespace Fendezo.Muitine.Core.Module
 			menu.AddSeparator(DokumentasBar, "", "");
 		}
 
+		/// <summary>
+		/// Apibrezia modulio meniu komandas
+		/// </summary>
+		/// <param name="menu"></param>
+		public override void DefineMenuCommands(MenuDescriptorCore menu)
+		{
+			base.DefineMenuCommands(menu);
+
+			menu.AddSeparator(ParametraiBar, "", "");
+			menu.AddCommand(ParametraiBar, "KeistiSlaptazodi", Lang.GetString("KeistiSlaptazodi"), () => ChangePassword());
+			menu.AddCommand(ParametraiBar, "AtkurtiParametrus", Lang.GetString("AtkurtiParametrus"), () => RestoreParameters());
+			if (MuitineApplication.Environment.UserManager.IsAdministrator)
+			{
+				menu.AddSeparator(ParametraiBar, "", "");
+				menu.AddCommand(ParametraiBar, "DuomSaug", Lang.GetString("DuomSaug"), () => RunBackup());
+				menu.AddCommand(ParametraiBar, "DuomenuBaziuTvarkymas", Lang.GetString("DuomenuBaziuTvarkymas"), () => DataAdministration(ParameterAccessType.SystemMaster));
+				menu.AddCommand(ParametraiBar, "ImportasIsSenos", Lang.GetString("ImportasIsSenos"), () => ImportDataFromOldMuitine());
+			}
+
+			menu.AddCommand(KitaBar, "DuomenuVientisumas", Lang.GetString("DuomenuVientisumas"), () => RunReSave());
+			menu.AddCommand(KitaBar, "SistemosTikrinimas", Lang.GetString("SistemosTikrinimas"), () => ExecuteHealthCheck());
+			menu.AddCommand(KitaBar, "LenteliuZiurovas", Lang.GetString("LenteliuZiurovas"), () => BrowseTable());
+			menu.AddCommand(KitaBar, "Nuorodos", Lang.GetString("Nuorodos"), () => ShortcutCreate());
+
+			menu.AddCommand(PagalbaBar, "KasNaujo", Lang.GetString("KasNaujo"), () => PreviewWhatsNew());
+			menu.AddCommand(PagalbaBar, "Kontaktai", Lang.GetString("Kontaktai"), () => ContactBox());
+			menu.AddCommand(PagalbaBar, "SerNr", Lang.GetString("SerNr"), () => SerialNumberShowBox());
+			menu.AddCommand(PagalbaBar, "TeamViewerQS", Lang.GetString("TeamViewerQS"), () => RunTeamViewerQS());
+		}
+
 
 		/// <summary>
 		/// Sukviečiamas pakeisti vartotojo slaptažodžius
