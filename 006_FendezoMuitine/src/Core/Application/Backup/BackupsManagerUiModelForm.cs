@@ -59,7 +59,7 @@ namespace Fendezo.Muitine.Core.Application.Backup
 
         /// <summary>
         /// Rebuilds the grid from scratch on each call. Drawing stays suspended while rows are
-        /// swapped, and the finally block resumes drawing and notifies the grid even when the
+        /// swapped, and the finally block resumes drawing and reloads the grid even when the
         /// manager fails. Without that, the list would stay frozen.
         /// </summary>
         private async Task UpdateList()
@@ -76,7 +76,7 @@ namespace Fendezo.Muitine.Core.Application.Backup
             finally
             {
                 listControl.ResumeDrawing();
-                descriptor.GridContents.PerformNotifyListUpdated();
+                descriptor.PerformListDataLoad();
             }
 
         }

@@ -4,6 +4,7 @@ using Ionic.Zip;
 using Microsoft.Extensions.Logging;
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -14,10 +15,13 @@ namespace Fendezo.Muitine.Core.Application.Backup
     /// Backups of the user's working folder (its SQLite databases and files) as zip files in the
     /// backups folder of the parameters (CoreModule.BackupLocation, by default "backup" in the
     /// working folder). The EMV messages folder is left out when CoreModule.BackupExcludeEmv is set.
+    /// The tables of the program's database go into the zip too, one "database/table.xml" each,
+    /// and a restore puts their rows back.
     /// </summary>
     public class SqliteBackupsManager : BackupsManager
     {
         private const string FilePattern = "*.zip";
+        private const string DatabaseFolder = "database/";
 
         public SqliteBackupsManager(MuitineEnvironment environment, ILogger logger) : base(environment, logger)
         {
@@ -66,6 +70,7 @@ namespace Fendezo.Muitine.Core.Application.Backup
                     zip.AddFile(fullName, relativeDirectory);
                     LogMessage(fullName);
                 }
+                AddDatabase(zip);
                 zip.Save(fileName);
             }
             LogEnd(Path.GetFileName(fileName));
@@ -80,7 +85,13 @@ namespace Fendezo.Muitine.Core.Application.Backup
 
             LogBegin(Lang.GetString("Atstatyti"), 0);
             using (var zip = ZipFile.Read(fileName))
-                zip.ExtractAll(MuitineEnvironment.WorkDirectory, ExtractExistingFileAction.OverwriteSilently);
+                foreach (var entry in zip.Entries)
+                {
+                    if (entry.FileName.StartsWith(DatabaseFolder))
+                        RestoreTable(entry);
+                    else
+                        entry.Extract(MuitineEnvironment.WorkDirectory, ExtractExistingFileAction.OverwriteSilently);
+                }
             LogEnd(backup.Name);
         }
 
@@ -110,6 +121,47 @@ namespace Fendezo.Muitine.Core.Application.Backup
             File.Copy(fileName, target, true);
             LogMessage(target);
             return GetFileInfo(target);
+        }
+
+        private void AddDatabase(ZipFile zip)
+        {
+            var database = MuitineEnvironment.Database;
+            if (database == null) return;
+
+            foreach (DataRow name in database.ExecuteDataTable("SELECT table_name FROM information_schema.tables WHERE table_schema = DATABASE() AND table_type = 'BASE TABLE'").Rows)
+            {
+                var table = database.ExecuteDataTable("SELECT * FROM " + database.QuoteName(name[0].ToString()));
+                table.TableName = name[0].ToString();
+                using (var stream = new MemoryStream())
+                {
+                    table.WriteXml(stream, XmlWriteMode.WriteSchema);
+                    zip.AddEntry(DatabaseFolder + table.TableName + ".xml", stream.ToArray());
+                }
+                LogMessage(table.TableName);
+            }
+        }
+
+        /// <summary>
+        /// The table's rows become those of the backup.
+        /// </summary>
+        private void RestoreTable(ZipEntry entry)
+        {
+            var database = MuitineEnvironment.Database;
+            var table = new DataTable();
+            using (var stream = new MemoryStream())
+            {
+                entry.Extract(stream);
+                stream.Position = 0;
+                table.ReadXml(stream);
+            }
+
+            var tableName = database.QuoteName(table.TableName);
+            var columns = table.Columns.Cast<DataColumn>().ToList();
+            var insert = $"INSERT INTO {tableName} ({string.Join(", ", columns.Select(column => database.QuoteName(column.ColumnName)))}) VALUES ({string.Join(", ", columns.Select((column, i) => "@p" + i))})";
+            database.ExecuteNonQuery("DELETE FROM " + tableName);
+            foreach (DataRow row in table.Rows)
+                database.ExecuteNonQuery(insert, columns.Select((column, i) => database.GetDbParameter("@p" + i, row[column])));
+            LogMessage(table.TableName);
         }
 
         private string GetBackupFileName(BackupFileInfo backup)

@@ -1,0 +1,200 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Windows.Forms;
+using Fendezo.Klevas.Core.Application;
+using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Core.Application.Backup;
+using Fendezo.Muitine.Core.Application.Server;
+using Fendezo.Muitine.Core.Runners;
+using Fendezo.Muitine.Core.Security;
+using Fendezo.Muitine.Core.View;
+using Muitine.Tests.Application;
+using MySqlConnector;
+using Xunit;
+
+namespace Muitine.Tests.Administration
+{
+    /// <summary>
+    /// The administration jobs through the program's own classes, on a database and home folder of
+    /// the test's own, the administrator 00 connected: backups, the health report by mail, the
+    /// Core module's commands on the main window.
+    /// </summary>
+    public class AdministrationTests : IDisposable
+    {
+        private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
+        private readonly string Database = "muitine_test_admin_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-admin-" + Guid.NewGuid().ToString("N"))).FullName;
+        private readonly int mailPort = FreePort();
+        private Process mailServer;
+
+        public AdministrationTests()
+        {
+            using (var connection = new MySqlConnection(Server))
+            {
+                connection.Open();
+                new MySqlCommand("DROP DATABASE IF EXISTS " + Database + "; CREATE DATABASE " + Database + " CHARACTER SET utf8mb4", connection).ExecuteNonQuery();
+            }
+            Directory.CreateDirectory(Path.Combine(home, "cfg"));
+            File.WriteAllText(Path.Combine(home, "cfg", "muitine.config.json"),
+                "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:5000\", " +
+                "\"SupportMailServer\": \"127.0.0.1\", \"SupportMailPort\": " + mailPort + ", \"SupportMailAddress\": \"support@localhost\" } }");
+        }
+
+        public void Dispose()
+        {
+            if (mailServer != null && !mailServer.HasExited) mailServer.Kill();
+            Directory.Delete(home, true);
+            using (var connection = new MySqlConnection(Server))
+            {
+                connection.Open();
+                new MySqlCommand("DROP DATABASE IF EXISTS " + Database, connection).ExecuteNonQuery();
+            }
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        private MuitineApplicationRunner NewRunner(string user) =>
+            new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { ShowSplashScreen = false, DefaultApplicationUser = user, DefaultApplicationPassword = "slaptas" };
+
+        private static void AddUser(MuitineEnvironment environment, string code)
+        {
+            var user = new muitvart { user_kod = code, user_name = "Test " + code, IsPasswordRequired = true };
+            user.ChangePassword("slaptas");
+            var database = environment.ConnectionData.CreateDatabase();
+            database.EnsureTable(typeof(muitvart));
+            database.Save(user, true);
+        }
+
+        private MuitineEnvironment Connect(MuitineApplicationRunner runner, string user)
+        {
+            var environment = (MuitineEnvironment)runner.Prepare();
+            AddUser(environment, user);
+            Assert.True(environment.ConnectUser());
+            return environment;
+        }
+
+        private static BackupsManager RunBackups(MuitineEnvironment environment, BackupsManagerMode mode, BackupFileInfo source = null, string file = null)
+        {
+            var manager = new SqliteBackupsManager(environment, null) { Mode = mode, SourceFileInfo = source, ExternalFileName = file };
+            manager.Run();
+            Assert.Null(manager.Exception);
+            return manager;
+        }
+
+        private static List<string> UserCodes(MuitineEnvironment environment) =>
+            environment.Database.Select<muitvart>(null).Select(user => user.user_kod.Trim()).OrderBy(code => code).ToList();
+
+        [Fact]
+        public void RestoredBackupTakesBackTheDatabaseAndFilesAndGoesAfterDownloadDeleteUpload()
+        {
+            UiThread.Run(() =>
+            {
+                var environment = Connect(NewRunner("00"), "00");
+                var file = Path.Combine(environment.WorkDirectory, "pastabos.txt");
+                File.WriteAllText(file, "before");
+
+                var backup = RunBackups(environment, BackupsManagerMode.Create).Result.FileInfo;
+                AddUser(environment, "02");
+                File.WriteAllText(file, "after");
+                Assert.Equal(new[] { "00", "02" }, UserCodes(environment));
+
+                RunBackups(environment, BackupsManagerMode.Restore, backup);
+                Assert.Equal(new[] { "00" }, UserCodes(environment));
+                Assert.Equal("before", File.ReadAllText(file));
+
+                var copy = Path.Combine(home, "copy.zip");
+                RunBackups(environment, BackupsManagerMode.Download, backup, copy);
+                RunBackups(environment, BackupsManagerMode.Delete, backup);
+                Assert.Empty(RunBackups(environment, BackupsManagerMode.GetBackupFileInfo).Result.List);
+                Assert.Equal("copy.zip", RunBackups(environment, BackupsManagerMode.Upload, file: copy).Result.FileInfo.Name);
+                Assert.Single(RunBackups(environment, BackupsManagerMode.GetBackupFileInfo).Result.List);
+
+                File.WriteAllText(copy, "not a zip");
+                var refused = new SqliteBackupsManager(environment, null) { Mode = BackupsManagerMode.Upload, ExternalFileName = copy };
+                refused.Run();
+                Assert.NotNull(refused.Exception);
+                Assert.Single(RunBackups(environment, BackupsManagerMode.GetBackupFileInfo).Result.List);
+            });
+        }
+
+        [Fact]
+        public void HealthReportReachesTheSupportMailServer()
+        {
+            var directory = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            var root = directory;
+            while (!File.Exists(Path.Combine(root.FullName, "Muitine.sln"))) root = root.Parent;
+            var folder = Path.Combine(home, "mail");
+            mailServer = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(root.FullName, "stubs", "MailServer", "bin", directory.Name, "mailserver.exe")}\" {mailPort} \"{folder}\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            for (int tries = 0; ; tries++)
+            {
+                try { using (new TcpClient("127.0.0.1", mailPort)) break; }
+                catch (SocketException) when (tries < 50) { System.Threading.Thread.Sleep(200); }
+            }
+
+            UiThread.Run(() =>
+            {
+                var environment = Connect(NewRunner("00"), "00");
+                var monitor = new HealthMonitorRunner(environment) { HealthAction = HealthAction.SendMail };
+                monitor.SendMailFormCaller += (message, e) =>
+                {
+                    message.UserMail = "tester@example.lt";
+                    message.Send();
+                };
+                monitor.Run();
+
+                Assert.Null(monitor.Exception);
+                Assert.Contains(monitor.Report.PingResults, result => result.Address == "127.0.0.1:" + mailPort && result.IsSuccess);
+                Assert.True(monitor.Report.PingResults[0].IsSuccess, "database");
+            });
+
+            var mail = File.ReadAllText(Directory.GetFiles(folder, "*.eml").Single());
+            Assert.Contains("X-Envelope-To: support@localhost", mail);
+            Assert.Contains("Subject: CheckOfProgramsHealth", mail);
+            Assert.Contains("filename=", mail);
+        }
+
+        [Theory]
+        [InlineData("00", true)]
+        [InlineData("01", false)]
+        public void CoreCommandsStandOnTheirBarsAndTheAdministratorsOnlyForHim(string user, bool isAdministrator)
+        {
+            UiThread.Run(() =>
+            {
+                var runner = NewRunner(user);
+                var environment = Connect(runner, user);
+                string[] commands = null;
+                var timer = new Timer { Interval = 200 };
+                timer.Tick += (sender, e) =>
+                {
+                    if (UiSystem.MainForm == null || !((Form)UiSystem.MainForm.NativeControl).Visible) return;
+                    timer.Stop();
+                    commands = UiSystem.MainForm.Ribbon.UiTabs
+                        .SelectMany(tab => tab.UiPanels.SelectMany(panel => panel.UiItems.Select(item => tab.Text + " > " + item.Text))).ToArray();
+                    ((Form)UiSystem.MainForm.NativeControl).Close();
+                };
+                timer.Start();
+
+                runner.RunConnected(environment);
+                timer.Dispose();
+
+                Assert.Contains("Parametrai > KeistiSlaptazodi", commands);
+                Assert.Contains("Kita > SistemosTikrinimas", commands);
+                Assert.Contains("Pagalba > Kontaktai", commands);
+                Assert.Equal(isAdministrator, commands.Contains("Parametrai > DuomSaug"));
+                Assert.Equal(isAdministrator, commands.Contains("Parametrai > DuomenuBaziuTvarkymas"));
+            });
+        }
+    }
+}
