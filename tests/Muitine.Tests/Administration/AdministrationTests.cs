@@ -4,7 +4,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Http;
 using System.Net.Sockets;
+using System.Text;
 using System.Windows.Forms;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Muitine.Core.Application;
@@ -30,7 +32,7 @@ namespace Muitine.Tests.Administration
         private readonly string Database = "muitine_test_admin_" + Guid.NewGuid().ToString("N").Substring(0, 8);
         private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-admin-" + Guid.NewGuid().ToString("N"))).FullName;
         private readonly int mailPort = FreePort();
-        private Process mailServer;
+        private readonly List<Process> stubs = new List<Process>();
 
         public AdministrationTests()
         {
@@ -47,7 +49,7 @@ namespace Muitine.Tests.Administration
 
         public void Dispose()
         {
-            if (mailServer != null && !mailServer.HasExited) mailServer.Kill();
+            stubs.Where(stub => !stub.HasExited).ToList().ForEach(stub => stub.Kill());
             Directory.Delete(home, true);
             using (var connection = new MySqlConnection(Server))
             {
@@ -63,6 +65,24 @@ namespace Muitine.Tests.Administration
             var port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
             return port;
+        }
+
+        /// <summary>
+        /// Starts a stand-in of stubs/ from its build output on the port, with a folder of its own,
+        /// and waits until it answers.
+        /// </summary>
+        private string StartStub(string project, string program, int port)
+        {
+            var directory = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            var root = directory;
+            while (!File.Exists(Path.Combine(root.FullName, "Muitine.sln"))) root = root.Parent;
+            var folder = Path.Combine(home, project);
+            stubs.Add(Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(root.FullName, "stubs", project, "bin", directory.Name, program)}\" {port} \"{folder}\"") { UseShellExecute = false, RedirectStandardOutput = true }));
+            for (int tries = 0; ; tries++)
+            {
+                try { using (new TcpClient("127.0.0.1", port)) return folder; }
+                catch (SocketException) when (tries < 50) { System.Threading.Thread.Sleep(200); }
+            }
         }
 
         private MuitineApplicationRunner NewRunner(string user) =>
@@ -132,16 +152,7 @@ namespace Muitine.Tests.Administration
         [Fact]
         public void HealthReportReachesTheSupportMailServer()
         {
-            var directory = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            var root = directory;
-            while (!File.Exists(Path.Combine(root.FullName, "Muitine.sln"))) root = root.Parent;
-            var folder = Path.Combine(home, "mail");
-            mailServer = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(root.FullName, "stubs", "MailServer", "bin", directory.Name, "mailserver.exe")}\" {mailPort} \"{folder}\"") { UseShellExecute = false, RedirectStandardOutput = true });
-            for (int tries = 0; ; tries++)
-            {
-                try { using (new TcpClient("127.0.0.1", mailPort)) break; }
-                catch (SocketException) when (tries < 50) { System.Threading.Thread.Sleep(200); }
-            }
+            var folder = StartStub("MailServer", "mailserver.exe", mailPort);
 
             UiThread.Run(() =>
             {
@@ -195,6 +206,38 @@ namespace Muitine.Tests.Administration
                 Assert.Equal(isAdministrator, commands.Contains("Parametrai > DuomSaug"));
                 Assert.Equal(isAdministrator, commands.Contains("Parametrai > DuomenuBaziuTvarkymas"));
             });
+        }
+    
+
+        [Fact]
+        public void LanServerClientsKeepUsersFilesAndBackupsOnTheServer()
+        {
+            var port = FreePort();
+            StartStub("MuitineLanServer", "muitinelanserver.exe", port);
+            var server = new MuitineServerClient(new HttpClient()) { BaseAddress = new Uri("http://127.0.0.1:" + port) };
+
+            server.Login("00", "").Wait();
+            server.Users.Insert(new UserModel { Code = "02", Name = "Test 02", IsPasswordRequired = true, Password = "slaptas", ConfirmPassword = "slaptas" }).Wait();
+            Assert.Throws<AggregateException>(() => server.Users.Insert(new UserModel { Code = "", Name = "Be kodo" }).Wait());
+            server.Storage.Save("pastabos.txt", Encoding.UTF8.GetBytes("before")).Wait();
+            var created = server.Backups.Create().Result.Message;
+            var backup = server.Backups.GetList().Result.Single(item => item.Name == created);
+
+            server.Users.Delete(new UserModel { Code = "02" }).Wait();
+            server.Storage.Save("pastabos.txt", Encoding.UTF8.GetBytes("after")).Wait();
+            Assert.False(server.Backups.Restore(backup).Result.IsError);
+            Assert.Equal("Test 02", server.Users.GetRecord("02").Result.Name);
+            Assert.Equal("before", Encoding.UTF8.GetString(server.Storage.Download("pastabos.txt").Result));
+
+            var copy = server.Backups.Download(backup).Result;
+            server.Backups.Delete(backup).Wait();
+            server.Backups.Upload("kopija.zip", copy).Wait();
+            Assert.Equal("kopija.zip", server.Backups.GetList().Result.Single().Name);
+
+            var wrong = new MuitineServerClient(new HttpClient()) { BaseAddress = server.BaseAddress };
+            Assert.Throws<AggregateException>(() => wrong.Login("02", "neteisingas").Wait());
+            wrong.Login("02", "slaptas").Wait();
+            Assert.Equal("02", wrong.GetInfo().Result.UserName);
         }
     }
 }
