@@ -239,5 +239,34 @@ namespace Muitine.Tests.Administration
             wrong.Login("02", "slaptas").Wait();
             Assert.Equal("02", wrong.GetInfo().Result.UserName);
         }
+    
+
+        [Fact]
+        public void ParameterIsReadBackAfterARestartAndCopiedToAnotherUserOnly()
+        {
+            UiThread.Run(() =>
+            {
+                var location = Path.Combine(home, "kopijos");
+                var environment = Connect(NewRunner("00"), "00");
+                AddUser(environment, "01");
+                environment.CoreModule.BackupLocation.Value = location;
+
+                environment = Connect(NewRunner("02"), "02");
+                Assert.Equal("", environment.CoreModule.BackupLocation.Value);
+                var copy = new UserParametersCopyRunner(environment, "00", "02");
+                copy.Run();
+                Assert.True(copy.IsCompleted);
+
+                foreach (var user in new[] { "00", "02" })
+                {
+                    environment = (MuitineEnvironment)NewRunner(user).Prepare();
+                    Assert.True(environment.ConnectUser());
+                    Assert.Equal(location, environment.CoreModule.BackupLocation.Value);
+                }
+                environment = (MuitineEnvironment)NewRunner("01").Prepare();
+                Assert.True(environment.ConnectUser());
+                Assert.Equal("", environment.CoreModule.BackupLocation.Value);
+            });
+        }
     }
 }
