@@ -9,6 +9,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Windows.Forms;
 using Fendezo.Klevas.Core.Application;
+using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Application.Backup;
 using Fendezo.Muitine.Core.Application.Server;
@@ -85,8 +86,8 @@ namespace Muitine.Tests.Administration
             }
         }
 
-        private MuitineApplicationRunner NewRunner(string user) =>
-            new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { ShowSplashScreen = false, DefaultApplicationUser = user, DefaultApplicationPassword = "slaptas" };
+        private MuitineApplicationRunner NewRunner(string user, string password = "slaptas") =>
+            new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { ShowSplashScreen = false, DefaultApplicationUser = user, DefaultApplicationPassword = password };
 
         private static void AddUser(MuitineEnvironment environment, string code)
         {
@@ -266,6 +267,33 @@ namespace Muitine.Tests.Administration
                 environment = (MuitineEnvironment)NewRunner("01").Prepare();
                 Assert.True(environment.ConnectUser());
                 Assert.Equal("", environment.CoreModule.BackupLocation.Value);
+            });
+        }
+    
+
+        [Fact]
+        public void UserWithoutCodeIsRefusedAndANewAdministratorLogsInWithHisPassword()
+        {
+            UiThread.Run(() =>
+            {
+                var environment = Connect(NewRunner("00"), "00");
+                var nameless = OrmEntityRowCore.CreateRecordByIdentity<muitvart>(environment, null);
+                nameless.user_kod = " ";
+                nameless.user_name = "Be kodo";
+                Assert.Throws<OrmIntegrityException>(() => nameless.Save());
+
+                var user = OrmEntityRowCore.CreateRecordByIdentity<muitvart>(environment, null);
+                user.user_kod = "03";
+                user.user_name = "Naujas";
+                user.IsPasswordRequired = true;
+                user.IsAdministrator = true;
+                user.ChangePassword("naujas");
+                user.Save();
+                Assert.Equal(new[] { "00", "03" }, UserCodes(environment));
+
+                environment = (MuitineEnvironment)NewRunner("03", "naujas").Prepare();
+                Assert.True(environment.ConnectUser());
+                Assert.True(environment.UserManager.IsAdministrator);
             });
         }
     }

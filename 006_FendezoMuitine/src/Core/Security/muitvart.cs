@@ -1,6 +1,8 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
+using Fendezo.Klevas;
+using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Orm;
 using muitine.server.Shared.Core.Utilities;
 
@@ -94,6 +96,16 @@ namespace Fendezo.Muitine.Core.Security
         {
             ChangeEncoded(password => { });
             base.Save(fromCache);
+        }
+
+        /// <summary>
+        /// A user is kept only under a code.
+        /// </summary>
+        public override void DefaultValidate()
+        {
+            base.DefaultValidate();
+            if (string.IsNullOrWhiteSpace(user_kod))
+                throw new OrmIntegrityException(Lang.GetString("NenurodytasVartotojoKodas"), this, nameof(user_kod));
         }
 
         private void ChangeEncoded(Action<MuitinePassword> change)

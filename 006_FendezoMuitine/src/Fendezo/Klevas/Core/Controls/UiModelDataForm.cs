@@ -245,6 +245,8 @@ namespace Fendezo.Klevas.Core.Controls
             IUiForm form = (IUiForm)base.GetControl();
 
             DataDescriptor = GetDataDescriptor();
+            if (DataDescriptor != null && DataDescriptor.Factory == null)
+                DataDescriptor.Initialize(Factory);
             DataContainer = GetDataContainer();
             IUiControl dataPanel = GetDataPanel();
             AdjustDataContainerLayout();
