@@ -1,12 +1,17 @@
 using Fendezo.Framework.Core.Application;
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Application;
+using Fendezo.Klevas.Core.Orm;
+using Fendezo.Muitine.Basic.Classification;
+using Fendezo.Muitine.Basic.UserDB;
+using Fendezo.Muitine.Customs.Bd;
 using Fendezo.Muitine.Core.Application.Updater;
 using Fendezo.Muitine.Updates;
 using Ionic.Zip;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 
 namespace Fendezo.Muitine.Core.Application.Update
@@ -194,11 +199,45 @@ namespace Fendezo.Muitine.Core.Application.Update
             var fileName = Path.Combine(directory, string.IsNullOrWhiteSpace(DataInfo?.FileName) ? "classification.zip" : Path.GetFileName(DataInfo.FileName));
             File.WriteAllBytes(fileName, data);
 
+            List<string> files;
             using (var zip = ZipFile.Read(fileName))
+            {
+                files = zip.EntryFileNames.Select(name => Path.Combine(MuitineEnvironment.SystemDirectory, name)).ToList();
                 zip.ExtractAll(MuitineEnvironment.SystemDirectory, ExtractExistingFileAction.OverwriteSilently);
+            }
+            ReplaceClassificationRows(files);
 
             if (DataInfo?.Version != null) MuitineEnvironment.ClassificationVersion = DataInfo.Version;
             LogEnd(DataInfo?.Version?.ToString() ?? "");
+        }
+
+        /// <summary>
+        /// Each classifier table (.dbf) of the archive takes the place of the rows of the classifier
+        /// table of its name.
+        /// </summary>
+        private void ReplaceClassificationRows(List<string> files)
+        {
+            var tables = typeof(ClassificationOrmEntityRow).Assembly.GetTypes()
+                .Where(type => !type.IsAbstract && typeof(ClassificationOrmEntityRow).IsAssignableFrom(type) && !typeof(UserDBOrmEntityRow).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null)
+                .GroupBy(type => new Table(type).Name, StringComparer.OrdinalIgnoreCase)
+                .ToDictionary(group => group.Key, group => group.First(), StringComparer.OrdinalIgnoreCase);
+            var database = Environment.Database;
+            foreach (var file in files.Where(file => string.Equals(Path.GetExtension(file), ".dbf", StringComparison.OrdinalIgnoreCase) && tables.ContainsKey(Path.GetFileNameWithoutExtension(file))))
+            {
+                var dbf = new OldMuitineDbfTable(file);
+                var rowType = tables[dbf.Name];
+                var table = database.EnsureTable(rowType);
+                var fields = table.Fields.Where(field => !field.IsIdentity && dbf.Fields.Any(item => string.Equals(item.Name, field.Name, StringComparison.OrdinalIgnoreCase))).ToList();
+                database.ExecuteNonQuery("DELETE FROM " + database.QuoteName(table.Name));
+                foreach (var record in dbf.ReadRecords())
+                {
+                    var row = Activator.CreateInstance(rowType);
+                    foreach (var field in fields)
+                        field.SetValue(row, record[field.Name]);
+                    database.Save(row, true);
+                }
+                LogMessage(dbf.Name);
+            }
         }
 
         public async Task InitializeWhatsNew(bool fromSource)

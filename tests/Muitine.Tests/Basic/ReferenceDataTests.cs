@@ -1,0 +1,176 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using Fendezo.Klevas.Core.Orm;
+using Fendezo.Muitine.Basic.Classification.Salys;
+using Fendezo.Muitine.Basic.Classification.ValiutuKursai;
+using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Core.Application.Updater;
+using Fendezo.Muitine.Core.Security;
+using Fendezo.Muitine.Core.View;
+using Muitine.Tests.Application;
+using MySqlConnector;
+using Xunit;
+
+namespace Muitine.Tests.Basic
+{
+    /// <summary>
+    /// Reference data (Basic/) behind a passed check, on a database of the test's own; the update
+    /// site's stand-in (stubs/UpdateSite) serves the classifiers.
+    /// </summary>
+    public class ReferenceDataTests : IDisposable
+    {
+        private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
+        private readonly string Database = "muitine_test_ref_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-ref-" + Guid.NewGuid().ToString("N"))).FullName;
+        private readonly int port = FreePort();
+        private Process site;
+
+        public ReferenceDataTests()
+        {
+            using (var connection = new MySqlConnection(Server))
+            {
+                connection.Open();
+                new MySqlCommand("CREATE DATABASE " + Database + " CHARACTER SET utf8mb4", connection).ExecuteNonQuery();
+            }
+            Directory.CreateDirectory(Path.Combine(home, "cfg"));
+            File.WriteAllText(Path.Combine(home, "cfg", "muitine.config.json"),
+                "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:5000\", \"UpdatesAddress\": \"http://127.0.0.1:" + port + "\" } }");
+        }
+
+        public void Dispose()
+        {
+            if (site != null && !site.HasExited) site.Kill();
+            Directory.Delete(home, true);
+            using (var connection = new MySqlConnection(Server))
+            {
+                connection.Open();
+                new MySqlCommand("DROP DATABASE IF EXISTS " + Database, connection).ExecuteNonQuery();
+            }
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        private MuitineEnvironment Connect()
+        {
+            var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home) { ShowSplashScreen = false, DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
+            var environment = (MuitineEnvironment)runner.Prepare();
+            var user = new muitvart { user_kod = "01", user_name = "Test 01", IsPasswordRequired = true };
+            user.ChangePassword("slaptas");
+            var database = environment.ConnectionData.CreateDatabase();
+            database.EnsureTable(typeof(muitvart));
+            database.Save(user, true);
+            Assert.True(environment.ConnectUser());
+            PassedLicence.Leave(environment);
+            return environment;
+        }
+
+        private void StartSite(string folder)
+        {
+            var directory = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            var root = directory;
+            while (!File.Exists(Path.Combine(root.FullName, "Muitine.sln"))) root = root.Parent;
+            var program = Path.Combine(root.FullName, "stubs", "UpdateSite", "bin", directory.Name, "updatesite.exe");
+            site = Process.Start(new ProcessStartInfo("mono", $"\"{program}\" {port} \"{folder}\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            for (int tries = 0; ; tries++)
+            {
+                try
+                {
+                    using (new TcpClient("127.0.0.1", port)) return;
+                }
+                catch (SocketException) when (tries < 50)
+                {
+                    System.Threading.Thread.Sleep(200);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A dBase table of character columns, as the classifier archives hold them.
+        /// </summary>
+        private static byte[] Dbf(string[] columns, int[] lengths, params string[][] rows)
+        {
+            var stream = new MemoryStream();
+            var writer = new BinaryWriter(stream);
+            writer.Write((byte)3);
+            writer.Write(new byte[] { 126, 1, 1 });
+            writer.Write(rows.Length);
+            writer.Write((short)(32 + 32 * columns.Length + 1));
+            writer.Write((short)(1 + lengths.Sum()));
+            writer.Write(new byte[17]);
+            writer.Write((byte)0xCC);
+            writer.Write(new byte[2]);
+            for (int i = 0; i < columns.Length; i++)
+            {
+                var descriptor = new byte[32];
+                Encoding.ASCII.GetBytes(columns[i]).CopyTo(descriptor, 0);
+                descriptor[11] = (byte)(columns[i] == "kursaseur" ? 'N' : 'C');
+                descriptor[16] = (byte)lengths[i];
+                descriptor[17] = (byte)(columns[i] == "kursaseur" ? 4 : 0);
+                writer.Write(descriptor);
+            }
+            writer.Write((byte)0x0D);
+            foreach (var row in rows)
+            {
+                writer.Write((byte)' ');
+                for (int i = 0; i < columns.Length; i++)
+                    writer.Write(Encoding.GetEncoding(1257).GetBytes(columns[i] == "kursaseur" ? row[i].PadLeft(lengths[i]) : row[i].PadRight(lengths[i])));
+            }
+            writer.Write((byte)0x1A);
+            return stream.ToArray();
+        }
+
+        private string SiteFolder(string version, params Tuple<string, byte[]>[] tables)
+        {
+            var folder = Directory.CreateDirectory(Path.Combine(home, "site")).FullName;
+            File.WriteAllText(Path.Combine(folder, "clientupdateinfo.xml"), "<UpdateInfo><Version>0.0.0.0</Version></UpdateInfo>");
+            File.WriteAllText(Path.Combine(folder, "clientdatainfo.xml"), "<UpdateInfo><Version>" + version + "</Version><FileName>klasifikatoriai.zip</FileName></UpdateInfo>");
+            using (var zip = new Ionic.Zip.ZipFile())
+            {
+                foreach (var table in tables) zip.AddEntry(table.Item1, table.Item2);
+                zip.Save(Path.Combine(folder, "klasifikatoriai.zip"));
+            }
+            return folder;
+        }
+
+        [Fact]
+        public void TheClassificationUpdateReplacesTheRowsOfItsTablesAndKeepsTheVersion()
+        {
+            UiThread.Run(() =>
+            {
+                var environment = Connect();
+                var database = environment.Database;
+                database.EnsureTable(typeof(salys));
+                database.Save(new salys { kodas = "XX", pavad = "Sena" }, true);
+                StartSite(SiteFolder("3.1",
+                    Tuple.Create("salys.dbf", Dbf(new[] { "kodas", "pavad" }, new[] { 2, 30 }, new[] { "LT", "Lietuva" }, new[] { "LV", "Latvija" })),
+                    Tuple.Create("valiuta.dbf", Dbf(new[] { "kodas", "pavad", "kursaseur" }, new[] { 3, 30, 12 }, new[] { "USD", "JAV doleris", "1.0850" }))));
+
+                var runner = new ClassificationUpdatesRunner(environment);
+                runner.Run();
+
+                Assert.Null(runner.Exception);
+                Assert.Equal(new[] { "LT Lietuva", "LV Latvija" }, database.Select<salys>(new Expression()).Select(row => row.kodas + " " + row.pavad).OrderBy(row => row));
+                Assert.Equal(1.085m, database.Select<valiuta>(new Expression()).Single().kursaseur);
+                Assert.Equal(new Version(3, 1), environment.ClassificationVersion);
+                Assert.Equal(new Version(3, 1), environment.NewClassificationVersion);
+
+                // The same version again: nothing is downloaded, a row added since stays.
+                database.Save(new salys { kodas = "EE", pavad = "Estija" }, true);
+                new ClassificationUpdatesRunner(environment).Run();
+                Assert.Equal(3, database.Count<salys>(new Expression()));
+            });
+        }
+    }
+}
