@@ -170,6 +170,13 @@ namespace Muitine.Tests.Basic
                 database.Save(new salys { kodas = "EE", pavad = "Estija" }, true);
                 new ClassificationUpdatesRunner(environment).Run();
                 Assert.Equal(3, database.Count<salys>(new Expression()));
+
+                // A rate the user edits in the list is kept as the user's.
+                var rate = OrmEntityRowCore.CreateRecordByIdentity<valiuta>(environment, "USD");
+                rate.IsRateEditMode = true;
+                rate.kursaseur = 1.1m;
+                rate.Save();
+                Assert.Equal("T", database.Select<valiuta>(new Expression()).Single().red_usr);
             });
         }
     }

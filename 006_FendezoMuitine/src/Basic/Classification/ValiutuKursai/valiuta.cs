@@ -22,5 +22,11 @@ namespace Fendezo.Muitine.Basic.Classification.ValiutuKursai
 
         [NotMapped]
         public bool IsRateEditMode { get; set; }
+
+        public override void UpdateDatabase()
+        {
+            if (IsRateEditMode) red_usr = "T";
+            base.UpdateDatabase();
+        }
     }
 }

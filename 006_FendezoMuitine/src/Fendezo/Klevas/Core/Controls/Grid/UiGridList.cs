@@ -563,6 +563,7 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 				editor.WriteBinding();
 				Control.Controls.Remove(native);
 				CellEdited?.Invoke(new UiGridCell(cell.Row, cell.Column, editor.Value));
+				UiGridBaseContents.SetCellValue((cell.Row as UiGridDataRow)?.Data, cell.Column.DataSource, editor.Value);
 				contents?.UpdateRow(cell.Row);
 				Control.Focus();
 			};
