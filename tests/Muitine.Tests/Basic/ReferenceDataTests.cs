@@ -5,7 +5,11 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
+using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Orm;
+using Fendezo.Muitine.Basic.Classification;
+using Fendezo.Muitine.Basic.Classification.MuitinesSandeliai;
 using Fendezo.Muitine.Basic.Classification.Salys;
 using Fendezo.Muitine.Basic.Classification.ValiutuKursai;
 using Fendezo.Muitine.Core.Application;
@@ -177,6 +181,28 @@ namespace Muitine.Tests.Basic
                 rate.kursaseur = 1.1m;
                 rate.Save();
                 Assert.Equal("T", database.Select<valiuta>(new Expression()).Single().red_usr);
+            });
+        }
+    
+        [Fact]
+        public void AClassifierRowIsAddedAndEditedThroughItsEditFormsControllerAndDeleted()
+        {
+            UiThread.Run(() =>
+            {
+                var environment = Connect();
+                SynchronizationContext.SetSynchronizationContext(null);
+                var row = OrmEntityRowCore.CreateRecordByIdentity<sandel>(environment, null, DocumentEngineMode.Insert);
+                row.kodas = "LT0001";
+                row.pavad = "Sandelis";
+                new ClassificationUiModelController(UiSystem.Instance.Factory, row) { IsEditMode = true }.Save().Wait();
+
+                var saved = OrmEntityRowCore.CreateRecordByIdentity<sandel>(environment, "LT0001", DocumentEngineMode.Update);
+                saved.pavad = "Kitas";
+                new ClassificationUiModelController(UiSystem.Instance.Factory, saved) { IsEditMode = true }.Save().Wait();
+                Assert.Equal("Kitas", environment.Database.Select<sandel>(new Expression()).Single().pavad);
+
+                saved.Delete();
+                Assert.Equal(0, environment.Database.Count<sandel>(new Expression()));
             });
         }
     }

@@ -53,7 +53,7 @@ namespace Fendezo.Klevas.Core.Controls
         /// <summary>
         /// Save stores the row in the database, not only in the object.
         /// </summary>
-        public bool IsDatabaseRowEditMode { get; set; }
+        public bool IsDatabaseRowEditMode { get; set; } = true;
 
         public bool IsSaveActionSuccess { get; protected set; }
 
