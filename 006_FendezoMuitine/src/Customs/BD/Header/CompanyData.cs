@@ -35,13 +35,13 @@ namespace Fendezo.Muitine.Customs.BD.Header
             Street = new DocumentItem<string>(this, nameof(Street));
             Title1 = new DocumentItem<string>(this, nameof(Title1));
             Title2 = new DocumentItem<string>(this, nameof(Title2));
-            UserCode = new DocumentReferenceItem<string>(null, null, this, nameof(UserCode));
+            UserCode = new DocumentReferenceItem<string>(typeof(Core.Security.muitvart), nameof(Core.Security.muitvart.user_kod), this, nameof(UserCode));
             Zip = new DocumentItem<string>(this, nameof(Zip));
             CompanyCode = new DocumentItem<string>(this, nameof(CompanyCode));
             EoriNo = new DocumentItem<string>(this, nameof(EoriNo));
             Ioss = new DocumentItem<string>(this, nameof(Ioss));
             VatCode = new DocumentItem<string>(this, nameof(VatCode));
-            Country = new DocumentReferenceItem<string>(null, null, this, nameof(Country));
+            Country = new DocumentReferenceItem<string>(typeof(Basic.Classification.Salys.salys), "kodas", this, nameof(Country));
             AeoCode = new DocumentReferenceItem<string>(null, null, this, nameof(AeoCode));
             EoriNoReference = new DocumentReferenceItem<string>(null, null, this, nameof(EoriNoReference));
             IsList = new DocumentItem<bool>(this, nameof(IsList));
