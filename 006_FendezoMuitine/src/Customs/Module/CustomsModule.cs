@@ -3,6 +3,7 @@ using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Parameters;
 using Fendezo.Muitine.Core;
 using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Core.Print;
 using Fendezo.Muitine.Customs.AirWay;
 using Fendezo.Muitine.Customs.APS;
 using Fendezo.Muitine.Customs.ATR;
@@ -38,6 +39,9 @@ namespace Fendezo.Muitine.Customs.Module
             MuitineDocumentTypeExtension.Register(typeof(AirDocument), typeof(air_arc1), MuitineDocumentType.Air, MuitineDocumentType.AwDG);
             MuitineDocumentTypeExtension.Register(typeof(ApsDocument), typeof(paz_arc1), MuitineDocumentType.APS, MuitineDocumentType.AD);
             MuitineDocumentTypeExtension.Register(typeof(SmgsDocument), typeof(smgsarc1), MuitineDocumentType.Smgs, MuitineDocumentType.SmgRN1);
+            MuitineDocumentPdfCreator.Register(typeof(DocumentPrintArgsBase), environment => new MuitineDocumentDataPdfCreator(environment, MuitineDocumentType.BD));
+            MuitineDocumentPdfCreator.Register(typeof(Tir.Print.TirDocumentPrintArgs), environment => new MuitineDocumentDataPdfCreator(environment, MuitineDocumentType.Tir));
+            MuitineDocumentPdfCreator.Register(typeof(Smgs.Print.SmgsDocumentPrintArgs), environment => new MuitineDocumentDataPdfCreator(environment, MuitineDocumentType.Smgs));
             _akc_nor0 = Parameter(nameof(_akc_nor0), 0);
             _akc_nul = Parameter(nameof(_akc_nul), 0);
             _AllwaysAskBDtype = Parameter(nameof(_AllwaysAskBDtype), 0);

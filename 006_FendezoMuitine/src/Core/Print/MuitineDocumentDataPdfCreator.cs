@@ -1,0 +1,121 @@
+using Fendezo.Framework.Core.Application;
+using Fendezo.Framework.Core.Documents;
+using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Customs.BD;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
+using System.Linq;
+using UglyToad.PdfPig.Content;
+using UglyToad.PdfPig.Core;
+using UglyToad.PdfPig.Fonts.Standard14Fonts;
+using UglyToad.PdfPig.Writer;
+
+namespace Fendezo.Muitine.Core.Print
+{
+    /// <summary>
+    /// Writes a document's data (its kind and number, then each filled item) into a PDF, and
+    /// prints the same lines; a list is read from the archive of the kind given.
+    /// </summary>
+    public class MuitineDocumentDataPdfCreator : MuitineDocumentPdfCreator
+    {
+        private readonly MuitineDocumentType listKind;
+
+        public MuitineDocumentDataPdfCreator(ApplicationEnvironmentCore environment, MuitineDocumentType listKind) : base(environment)
+        {
+            this.listKind = listKind;
+        }
+
+        protected override void CreatePdf(DocumentPrintArgsBase args, string outputFile)
+        {
+            var lines = GetLines(args.SourceDocument).ToList();
+            var builder = new PdfDocumentBuilder();
+            var font = builder.AddStandard14Font(Standard14Font.Helvetica);
+            PdfPageBuilder page = null;
+            double top = 0;
+            foreach (var line in lines)
+            {
+                if (page == null || top < 40)
+                {
+                    page = builder.AddPage(PageSize.A4);
+                    top = page.PageSize.Height - 40;
+                }
+                page.AddText(line, 9, new PdfPoint(40, top), font);
+                top -= 12;
+            }
+            File.WriteAllBytes(outputFile, builder.Build());
+            if (args.Destination == Klevas.Core.Controls.GridExportType.Print)
+                PrintDocument = GetPrintDocument(args, lines);
+        }
+
+        /// <summary>
+        /// The document's kind and number, then "name: value" of each item that holds a value.
+        /// </summary>
+        public static IEnumerable<string> GetLines(MuitineDocumentHead document)
+        {
+            yield return $"{document.DocumentKind.GetTitle()} {document.RegistrationNumber}".Trim();
+            foreach (var line in GetItemLines(document, "", new HashSet<object>()))
+                yield return line;
+        }
+
+        private static IEnumerable<string> GetItemLines(IDocument node, string path, HashSet<object> visited)
+        {
+            if (!visited.Add(node))
+                yield break;
+            if (node is IDocumentItem item)
+            {
+                var value = item.ValueObject is IEnumerable && !(item.ValueObject is string) ? null : item.ValueObject?.ToString();
+                if (!string.IsNullOrWhiteSpace(value))
+                    yield return $"{path}: {value.Replace('\r', ' ').Replace('\n', ' ')}";
+            }
+            if (node is DocumentGroup group)
+            {
+                foreach (var child in group.GetChildren())
+                    foreach (var line in GetItemLines(child, $"{path}.{child.Name}".Trim('.'), visited))
+                        yield return line;
+            }
+        }
+
+        private static PrintDocument GetPrintDocument(DocumentPrintArgsBase args, List<string> lines)
+        {
+            var printDocument = new PrintDocument { DocumentName = lines.FirstOrDefault() };
+            if (!string.IsNullOrEmpty(args.Printer))
+                printDocument.PrinterSettings.PrinterName = args.Printer;
+            printDocument.PrinterSettings.Copies = (short)Math.Max(1, args.CopiesToPrint);
+            var next = 0;
+            printDocument.PrintPage += (sender, e) =>
+            {
+                using (var font = new Font(FontFamily.GenericSansSerif, 9))
+                {
+                    float top = e.MarginBounds.Top;
+                    for (; next < lines.Count && top + font.GetHeight(e.Graphics) < e.MarginBounds.Bottom; next++)
+                    {
+                        e.Graphics.DrawString(lines[next], font, Brushes.Black, e.MarginBounds.Left, top);
+                        top += font.GetHeight(e.Graphics);
+                    }
+                }
+                e.HasMorePages = next < lines.Count;
+            };
+            return printDocument;
+        }
+
+        /// <summary>
+        /// Each document of the list's identities, read from the archive, with the list's choices.
+        /// </summary>
+        protected override IEnumerable<DocumentPrintArgsBase> GetDocumentArguments(DocumentPrintArgsBase args)
+        {
+            var idList = (IEnumerable<string>)args.GetType().GetProperty("IdList")?.GetValue(args) ?? Enumerable.Empty<string>();
+            foreach (var id in idList)
+            {
+                var document = MuitineDocumentHead.GetEmptyDocumentByType(listKind);
+                var editArgs = new MuitineDocumentEditArgs { DocumentKind = listKind, DocumentLocation = MuitineDocumentLocation.archive, Identity = id, Mode = Klevas.Core.Orm.DocumentEngineMode.Read };
+                if (!document.PrepareData(editArgs, true))
+                    throw document.LoadException ?? new InvalidDataException(id);
+                yield return new DocumentPrintArgsBase { SourceDocument = document, Destination = args.Destination, MainForm = args.MainForm };
+            }
+        }
+    }
+}

@@ -1,0 +1,120 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Fendezo.Klevas.Core.Controls;
+using Fendezo.Klevas.Core.Orm;
+using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Core.Print;
+using Fendezo.Muitine.Core.Runners;
+using Fendezo.Muitine.Core.Security;
+using Fendezo.Muitine.Core.View;
+using Fendezo.Muitine.Customs.BD;
+using Fendezo.Muitine.Customs.Tir;
+using Fendezo.Muitine.Customs.Tir.Print;
+using MiniExcelLibs;
+using Muitine.Tests.Application;
+using MySqlConnector;
+using UglyToad.PdfPig;
+using Xunit;
+
+namespace Muitine.Tests.Archive
+{
+    /// <summary>
+    /// Archives, printing and reports behind a passed licence check, on a database of the test's own.
+    /// </summary>
+    public class ArchivePrintTests : IDisposable
+    {
+        private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
+        private readonly string Database = "muitine_test_arch_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-arch-" + Guid.NewGuid().ToString("N"))).FullName;
+
+        public ArchivePrintTests()
+        {
+            using (var connection = new MySqlConnection(Server))
+            {
+                connection.Open();
+                new MySqlCommand("DROP DATABASE IF EXISTS " + Database + "; CREATE DATABASE " + Database + " CHARACTER SET utf8mb4", connection).ExecuteNonQuery();
+            }
+            Directory.CreateDirectory(Path.Combine(home, "cfg"));
+            File.WriteAllText(Path.Combine(home, "cfg", "muitine.config.json"),
+                "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:5000\" } }");
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(home, true);
+            using (var connection = new MySqlConnection(Server))
+            {
+                connection.Open();
+                new MySqlCommand("DROP DATABASE IF EXISTS " + Database, connection).ExecuteNonQuery();
+            }
+        }
+
+        private MuitineEnvironment Connect()
+        {
+            var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home) { ShowSplashScreen = false, DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
+            var environment = (MuitineEnvironment)runner.Prepare();
+            var user = new muitvart { user_kod = "01", user_name = "Test 01", IsPasswordRequired = true };
+            user.ChangePassword("slaptas");
+            var database = environment.ConnectionData.CreateDatabase();
+            database.EnsureTable(typeof(muitvart));
+            database.Save(user, true);
+            Assert.True(environment.ConnectUser());
+            PassedLicence.Leave(environment);
+            return environment;
+        }
+
+        private static TirDocument SaveTir(string number)
+        {
+            var document = (TirDocument)MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.Tir);
+            Assert.True(document.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Tir, DocumentLocation = MuitineDocumentLocation.archive, Mode = DocumentEngineMode.New }, true));
+            document.Header.Tir_Nr.Value = number;
+            document.ToArchive();
+            return document;
+        }
+
+        [Fact]
+        public void SelectedArchiveDocumentsAreSavedEachToItsPdfWithTheirData()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                var ids = new List<string> { SaveTir("XY12345678").Header.Tir_id.Value.ToString(), SaveTir("XY87654321").Header.Tir_id.Value.ToString() };
+                var folder = Directory.CreateDirectory(Path.Combine(home, "pdf")).FullName;
+
+                var args = TirDocumentPrintArgs.FromList(ids);
+                var creator = MuitineDocumentPdfCreator.Factory(MuitineApplication.Environment, args);
+                creator.InitializeArguments(args, folder);
+                creator.Run();
+
+                Assert.False(creator.IsError, creator.Exception?.ToString());
+                var texts = Directory.GetFiles(folder, "*.pdf").Select(file =>
+                {
+                    using (var pdf = PdfDocument.Open(file))
+                        return string.Join(" ", pdf.GetPages().Select(page => page.Text));
+                }).ToList();
+                Assert.Equal(2, texts.Count);
+                Assert.Contains(texts, text => text.Contains("XY12345678"));
+                Assert.Contains(texts, text => text.Contains("XY87654321"));
+            });
+        }
+
+        [Fact]
+        public void TwoReportFilesAreJoinedIntoOne()
+        {
+            var first = Path.Combine(home, "first.xlsx");
+            var second = Path.Combine(home, "second.xlsx");
+            MiniExcel.SaveAs(first, new[] { new { Kodas = "A", Kiekis = 1 }, new { Kodas = "B", Kiekis = 2 } });
+            MiniExcel.SaveAs(second, new[] { new { Kodas = "C", Kiekis = 3 } });
+
+            var runner = new ReportFilesJoinRunner(null, first, second) { SaveOutputTo = home };
+            runner.Run();
+
+            Assert.False(runner.IsError, runner.Exception?.ToString());
+            var rows = MiniExcel.Query(runner.ResultFile, true).Cast<IDictionary<string, object>>().ToList();
+            Assert.Equal(new[] { "A", "B", "C" }, rows.Select(row => row["Kodas"]?.ToString()));
+        }
+    }
+}
