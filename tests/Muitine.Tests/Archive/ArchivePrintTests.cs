@@ -2,7 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
+using Fendezo.Muitine.Customs.Print;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
@@ -81,7 +84,7 @@ namespace Muitine.Tests.Archive
             UiThread.Run(() =>
             {
                 Connect();
-                var ids = new List<string> { SaveTir("XY12345678").Header.Tir_id.Value.ToString(), SaveTir("XY87654321").Header.Tir_id.Value.ToString() };
+                var ids = new List<string> { SaveTir("XY12345678").Header.Tir_id.Value.ToString(), SaveTir("Žalgirio ąčęėįšųūž").Header.Tir_id.Value.ToString() };
                 var folder = Directory.CreateDirectory(Path.Combine(home, "pdf")).FullName;
 
                 var args = TirDocumentPrintArgs.FromList(ids);
@@ -97,7 +100,36 @@ namespace Muitine.Tests.Archive
                 }).ToList();
                 Assert.Equal(2, texts.Count);
                 Assert.Contains(texts, text => text.Contains("XY12345678"));
-                Assert.Contains(texts, text => text.Contains("XY87654321"));
+                Assert.Contains(texts, text => text.Contains("Žalgirio ąčęėįšųūž"));
+            });
+        }
+
+        [Fact]
+        public void PrintDialogOfADocumentOpenedFromTheMenuShowsItsPrinterPage()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                var document = (TirDocument)MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.TRN);
+                Assert.True(document.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.TRN, DocumentLocation = MuitineDocumentLocation.archive, Mode = DocumentEngineMode.New }, true));
+                var form = new TirPrintUiModelForm(document, TirDocumentPrintArgs.FromTir(document));
+                form.Initialize(UiSystem.Instance.Factory);
+                var controller = (PrintUiModelController)form.Controller;
+                var shown = new List<string>();
+                var timer = new Timer { Interval = 500 };
+                timer.Tick += (sender, e) =>
+                {
+                    timer.Stop();
+                    var dialog = System.Windows.Forms.Application.OpenForms.OfType<Form>().Last();
+                    shown.Add(((Control)controller.PrintersComboBox.Control.NativeControl).Visible ? "printer" : "");
+                    shown.AddRange(((ComboBox)controller.DestinationComboBox.Control.NativeControl).Items.Cast<object>().Select(item => item.ToString()));
+                    dialog.Close();
+                };
+                timer.Start();
+                UiSystem.ShowDialog(() => form.GetControl());
+                timer.Dispose();
+
+                Assert.Equal(new[] { "printer", "PdfFailas", "Printer" }, shown);
             });
         }
 

@@ -146,6 +146,14 @@ namespace Fendezo.Muitine.Core.Document
         }
 
         /// <summary>
+        /// Prints the document form shown.
+        /// </summary>
+        public override void Print()
+        {
+            uiDispatcher?.ActiveForm?.Print();
+        }
+
+        /// <summary>
         /// After a logic check the forms of the package show the new state of their fields.
         /// </summary>
         public void PerformLogicValidateFinished(MuitineDocument document)

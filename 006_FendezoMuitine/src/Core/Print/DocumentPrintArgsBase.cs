@@ -14,6 +14,7 @@ namespace Fendezo.Muitine.Core.Print
     public class DocumentPrintArgsBase : OrmEntityRowCore
     {
         private PrintData printData;
+        private DocumentPrintData printSettings;
 
         /// <summary>
         /// The document printed.
@@ -70,9 +71,14 @@ namespace Fendezo.Muitine.Core.Print
         }
 
         /// <summary>
-        /// The print settings of the printed document's forms.
+        /// The print settings of the printed document's forms (those of its kind, read when
+        /// first needed).
         /// </summary>
-        public DocumentPrintData PrintSettings { get; set; }
+        public DocumentPrintData PrintSettings
+        {
+            get { return printSettings ?? (SourceDocument == null ? null : printSettings = PrintData.GetDocumentPrintData(SourceDocument.DocumentKind.ToString())); }
+            set { printSettings = value; }
+        }
 
         /// <summary>
         /// The document has no printed forms, only report templates.

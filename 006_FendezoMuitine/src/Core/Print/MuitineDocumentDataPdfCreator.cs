@@ -33,7 +33,8 @@ namespace Fendezo.Muitine.Core.Print
         {
             var lines = GetLines(args.SourceDocument).ToList();
             var builder = new PdfDocumentBuilder();
-            var font = builder.AddStandard14Font(Standard14Font.Helvetica);
+            var fontFile = GetFontFile();
+            var font = fontFile == null ? builder.AddStandard14Font(Standard14Font.Helvetica) : builder.AddTrueTypeFont(File.ReadAllBytes(fontFile));
             PdfPageBuilder page = null;
             double top = 0;
             foreach (var line in lines)
@@ -49,6 +50,18 @@ namespace Fendezo.Muitine.Core.Print
             File.WriteAllBytes(outputFile, builder.Build());
             if (args.Destination == Klevas.Core.Controls.GridExportType.Print)
                 PrintDocument = GetPrintDocument(args, lines);
+        }
+
+        /// <summary>
+        /// A TrueType font of the system that has the Lithuanian letters; none: the PDF's standard
+        /// font (Latin letters only).
+        /// </summary>
+        private static string GetFontFile()
+        {
+            var folders = new[] { System.Environment.GetFolderPath(System.Environment.SpecialFolder.Fonts), "/usr/share/fonts" };
+            return folders.Where(Directory.Exists)
+                .SelectMany(folder => new[] { "arial.ttf", "DejaVuSans.ttf" }.SelectMany(name => Directory.GetFiles(folder, name, SearchOption.AllDirectories)))
+                .FirstOrDefault();
         }
 
         /// <summary>

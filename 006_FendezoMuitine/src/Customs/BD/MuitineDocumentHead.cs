@@ -152,7 +152,10 @@ namespace Fendezo.Muitine.Customs.BD
 
         public virtual string IdentityString => EditArgs?.Identity?.ToString();
 
-        public override MuitineDocumentType DocumentKind => EditArgs?.DocumentKind ?? base.DocumentKind;
+        /// <summary>
+        /// The kind its class says (TIR, CMR, ...); a class that says none (BD) is of the kind it was opened as.
+        /// </summary>
+        public override MuitineDocumentType DocumentKind => base.DocumentKind != MuitineDocumentType.Undefined ? base.DocumentKind : EditArgs?.DocumentKind ?? base.DocumentKind;
 
         public override Font GetDocumentDefaultFont()
         {

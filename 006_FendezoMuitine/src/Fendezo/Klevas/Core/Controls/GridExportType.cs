@@ -6,12 +6,12 @@ namespace Fendezo.Klevas.Core.Controls
 	public enum GridExportType
 	{
 		Print,
-		Printer,
+		Printer = Print,
 		WebKitPrint,
 		Excel,
 		ExcelFile,
 		Pdf,
-		PDF,
+		PDF = Pdf,
 		PRN
 	}
 }
