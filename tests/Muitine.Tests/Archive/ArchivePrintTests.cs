@@ -7,9 +7,13 @@ using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Muitine.Customs.Print;
 using Fendezo.Klevas.Core.Orm;
+using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
+using Fendezo.Klevas.Core.Query;
 using Fendezo.Muitine.Core.Print;
+using Fendezo.Muitine.Core.Query;
+using Fendezo.Muitine.Customs.Bd;
 using Fendezo.Muitine.Core.Runners;
 using Fendezo.Muitine.Core.Security;
 using Fendezo.Muitine.Core.View;
@@ -55,11 +59,11 @@ namespace Muitine.Tests.Archive
             }
         }
 
-        private MuitineEnvironment Connect()
+        private MuitineEnvironment Connect(string code = "01")
         {
-            var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home) { ShowSplashScreen = false, DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
+            var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home) { ShowSplashScreen = false, DefaultApplicationUser = code, DefaultApplicationPassword = "slaptas" };
             var environment = (MuitineEnvironment)runner.Prepare();
-            var user = new muitvart { user_kod = "01", user_name = "Test 01", IsPasswordRequired = true };
+            var user = new muitvart { user_kod = code, user_name = "Test " + code, IsPasswordRequired = true };
             user.ChangePassword("slaptas");
             var database = environment.ConnectionData.CreateDatabase();
             database.EnsureTable(typeof(muitvart));
@@ -130,6 +134,66 @@ namespace Muitine.Tests.Archive
                 timer.Dispose();
 
                 Assert.Equal(new[] { "printer", "PdfFailas", "Printer" }, shown);
+            });
+        }
+
+        [Fact]
+        public void ArchiveIsFilteredByParametersAndTheSavedQueryLoadsAgain()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                SaveTir("XA0001");
+                SaveTir("XB0002'; DROP TABLE tir_arc1; --");
+                var engine = new QueryEngine(MuitineApplication.Environment, new TirQuery());
+                engine.Initialize();
+                Assert.Equal(2, engine.Execute().Rows.Count);
+
+                engine.CurrentSetting.Filters.Add(new FilterExpression(engine.CurrentSetting, engine.Fields["TIR_NRHE"], "=", new FilterValue("XB0002'; DROP TABLE tir_arc1; --")));
+                var parameters = new DbParametersList();
+                var where = engine.GetSqlGenerator().GenerateWhere(parameters);
+                Assert.DoesNotContain("XB0002", where);
+                Assert.Contains(parameters, parameter => Equals(parameter.Value, "XB0002'; DROP TABLE tir_arc1; --"));
+                Assert.Equal(new[] { "XB0002'; DROP TABLE tir_arc1; --" }, engine.Execute().Rows.Cast<System.Data.DataRow>().Select(row => row["TIR_NRHE"].ToString()));
+
+                var saved = new QuerySettingSaverData(engine) { NewProfileMode = true }.Save();
+                Assert.True(File.Exists(Path.Combine(engine.DataPath, saved.Guid + ".xml")));
+                var loaded = new QueryEngine(MuitineApplication.Environment, new TirQuery());
+                loaded.Initialize();
+                loaded.SetCurrentSetting(loaded.LoadSettingFromFile(saved.Guid));
+                Assert.Equal(1, loaded.Execute().Rows.Count);
+            });
+        }
+
+        [Theory]
+        [InlineData("00", true)]
+        [InlineData("01", false)]
+        public void OnlyAnAdministratorRemovesArchiveRecordsOlderThanADate(string user, bool offered)
+        {
+            UiThread.Run(() =>
+            {
+                Connect(user);
+                SaveTir("OLD1");
+                SaveTir("NEW1");
+                using (var connection = new MySqlConnection(Server + ";Database=" + Database))
+                {
+                    connection.Open();
+                    new MySqlCommand("UPDATE tir_arc1 SET SYS_DAT = '2020-01-01' WHERE Tir_Nr = 'OLD1'", connection).ExecuteNonQuery();
+                }
+                var list = new TirArchiveListUiModelDescriptor(args => null);
+                list.Initialize(UiSystem.Instance.Factory);
+                list.GetControl();
+                Assert.Equal(offered, list.HeaderModel.ActionsButton.UiDropDownItems.OfType<IUiRibbonButton>().Any(item => item.Text == "RecordsRemovalByDate"));
+                if (!offered) return;
+
+                var cleaner = new RecordsCleaner(new RecordsCleanerProperties { ArchiveRecordType = typeof(tir_arc1), DocumentType = MuitineDocumentType.Tir, DateTo = DateTime.Today });
+                cleaner.ShowWarningRequest += (text, caption, icon, answer) => answer.Cancel = false;
+                cleaner.Run();
+
+                Assert.False(cleaner.IsError, cleaner.Exception?.ToString());
+                var engine = new QueryEngine(MuitineApplication.Environment, new TirQuery());
+                engine.Initialize();
+                Assert.Equal(new[] { "NEW1" }, engine.Execute().Rows.Cast<System.Data.DataRow>().Select(row => row["TIR_NRHE"].ToString()));
             });
         }
 

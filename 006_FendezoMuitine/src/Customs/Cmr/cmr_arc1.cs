@@ -1,4 +1,5 @@
 using Fendezo.Klevas.Core.Attributes;
+using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Core.Orm;
 using System;
 using System.ComponentModel.DataAnnotations;
@@ -11,8 +12,10 @@ namespace Fendezo.Muitine.Customs.Cmr
     /// what the archive list shows.
     /// </summary>
     [Record(Favorites = true)]
-    public class cmr_arc1 : OrmEntityRow
+    public class cmr_arc1 : OrmEntityRow, IDocumentDateNameHolder
     {
+        public string DocumentDateName => nameof(DATA);
+
         [Key]
         public string SPEC_KODAS { get; set; }
 
