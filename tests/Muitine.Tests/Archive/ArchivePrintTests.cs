@@ -1,0 +1,216 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Fendezo.Klevas.Core.Application;
+using Fendezo.Klevas.Core.Controls;
+using Fendezo.Muitine.Customs.Print;
+using Fendezo.Klevas.Core.Orm;
+using Fendezo.Muitine.Basic.Classification;
+using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Core.Document;
+using Fendezo.Klevas.Core.Query;
+using Fendezo.Muitine.Core.Print;
+using Fendezo.Muitine.Core.Query;
+using Fendezo.Muitine.Customs.Bd;
+using Fendezo.Muitine.Core.Runners;
+using Fendezo.Muitine.Core.Security;
+using Fendezo.Muitine.Core.View;
+using Fendezo.Muitine.Customs.BD;
+using Fendezo.Muitine.Customs.Tir;
+using Fendezo.Muitine.Customs.Tir.Print;
+using MiniExcelLibs;
+using Muitine.Tests.Application;
+using MySqlConnector;
+using UglyToad.PdfPig;
+using Xunit;
+
+namespace Muitine.Tests.Archive
+{
+    /// <summary>
+    /// Archives, printing and reports behind a passed licence check, on a database of the test's own.
+    /// </summary>
+    public class ArchivePrintTests : IDisposable
+    {
+        private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
+        private readonly string Database = "muitine_test_arch_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-arch-" + Guid.NewGuid().ToString("N"))).FullName;
+
+        public ArchivePrintTests()
+        {
+            using (var connection = new MySqlConnection(Server))
+            {
+                connection.Open();
+                new MySqlCommand("DROP DATABASE IF EXISTS " + Database + "; CREATE DATABASE " + Database + " CHARACTER SET utf8mb4", connection).ExecuteNonQuery();
+            }
+            Directory.CreateDirectory(Path.Combine(home, "cfg"));
+            File.WriteAllText(Path.Combine(home, "cfg", "muitine.config.json"),
+                "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:5000\" } }");
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(home, true);
+            using (var connection = new MySqlConnection(Server))
+            {
+                connection.Open();
+                new MySqlCommand("DROP DATABASE IF EXISTS " + Database, connection).ExecuteNonQuery();
+            }
+        }
+
+        private MuitineEnvironment Connect(string code = "01")
+        {
+            var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home) { ShowSplashScreen = false, DefaultApplicationUser = code, DefaultApplicationPassword = "slaptas" };
+            var environment = (MuitineEnvironment)runner.Prepare();
+            var user = new muitvart { user_kod = code, user_name = "Test " + code, IsPasswordRequired = true };
+            user.ChangePassword("slaptas");
+            var database = environment.ConnectionData.CreateDatabase();
+            database.EnsureTable(typeof(muitvart));
+            database.Save(user, true);
+            Assert.True(environment.ConnectUser());
+            PassedLicence.Leave(environment);
+            return environment;
+        }
+
+        private static TirDocument SaveTir(string number)
+        {
+            var document = (TirDocument)MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.Tir);
+            Assert.True(document.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Tir, DocumentLocation = MuitineDocumentLocation.archive, Mode = DocumentEngineMode.New }, true));
+            document.Header.Tir_Nr.Value = number;
+            document.ToArchive();
+            return document;
+        }
+
+        [Fact]
+        public void SelectedArchiveDocumentsAreSavedEachToItsPdfWithTheirData()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                var ids = new List<string> { SaveTir("XY12345678").Header.Tir_id.Value.ToString(), SaveTir("Žalgirio ąčęėįšųūž").Header.Tir_id.Value.ToString() };
+                var folder = Directory.CreateDirectory(Path.Combine(home, "pdf")).FullName;
+
+                var args = TirDocumentPrintArgs.FromList(ids);
+                var creator = MuitineDocumentPdfCreator.Factory(MuitineApplication.Environment, args);
+                creator.InitializeArguments(args, folder);
+                creator.Run();
+
+                Assert.False(creator.IsError, creator.Exception?.ToString());
+                var texts = Directory.GetFiles(folder, "*.pdf").Select(file =>
+                {
+                    using (var pdf = PdfDocument.Open(file))
+                        return string.Join(" ", pdf.GetPages().Select(page => page.Text));
+                }).ToList();
+                Assert.Equal(2, texts.Count);
+                Assert.Contains(texts, text => text.Contains("XY12345678"));
+                Assert.Contains(texts, text => text.Contains("Žalgirio ąčęėįšųūž"));
+            });
+        }
+
+        [Fact]
+        public void PrintDialogOfADocumentOpenedFromTheMenuShowsItsPrinterPage()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                var document = (TirDocument)MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.TRN);
+                Assert.True(document.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.TRN, DocumentLocation = MuitineDocumentLocation.archive, Mode = DocumentEngineMode.New }, true));
+                var form = new TirPrintUiModelForm(document, TirDocumentPrintArgs.FromTir(document));
+                form.Initialize(UiSystem.Instance.Factory);
+                var controller = (PrintUiModelController)form.Controller;
+                var shown = new List<string>();
+                var timer = new Timer { Interval = 500 };
+                timer.Tick += (sender, e) =>
+                {
+                    timer.Stop();
+                    var dialog = System.Windows.Forms.Application.OpenForms.OfType<Form>().Last();
+                    shown.Add(((Control)controller.PrintersComboBox.Control.NativeControl).Visible ? "printer" : "");
+                    shown.AddRange(((ComboBox)controller.DestinationComboBox.Control.NativeControl).Items.Cast<object>().Select(item => item.ToString()));
+                    dialog.Close();
+                };
+                timer.Start();
+                UiSystem.ShowDialog(() => form.GetControl());
+                timer.Dispose();
+
+                Assert.Equal(new[] { "printer", "PdfFailas", "Printer" }, shown);
+            });
+        }
+
+        [Fact]
+        public void ArchiveIsFilteredByParametersAndTheSavedQueryLoadsAgain()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                SaveTir("XA0001");
+                SaveTir("XB0002'; DROP TABLE tir_arc1; --");
+                var engine = new QueryEngine(MuitineApplication.Environment, new TirQuery());
+                engine.Initialize();
+                Assert.Equal(2, engine.Execute().Rows.Count);
+
+                engine.CurrentSetting.Filters.Add(new FilterExpression(engine.CurrentSetting, engine.Fields["TIR_NRHE"], "=", new FilterValue("XB0002'; DROP TABLE tir_arc1; --")));
+                var parameters = new DbParametersList();
+                var where = engine.GetSqlGenerator().GenerateWhere(parameters);
+                Assert.DoesNotContain("XB0002", where);
+                Assert.Contains(parameters, parameter => Equals(parameter.Value, "XB0002'; DROP TABLE tir_arc1; --"));
+                Assert.Equal(new[] { "XB0002'; DROP TABLE tir_arc1; --" }, engine.Execute().Rows.Cast<System.Data.DataRow>().Select(row => row["TIR_NRHE"].ToString()));
+
+                var saved = new QuerySettingSaverData(engine) { NewProfileMode = true }.Save();
+                Assert.True(File.Exists(Path.Combine(engine.DataPath, saved.Guid + ".xml")));
+                var loaded = new QueryEngine(MuitineApplication.Environment, new TirQuery());
+                loaded.Initialize();
+                loaded.SetCurrentSetting(loaded.LoadSettingFromFile(saved.Guid));
+                Assert.Equal(1, loaded.Execute().Rows.Count);
+            });
+        }
+
+        [Theory]
+        [InlineData("00", true)]
+        [InlineData("01", false)]
+        public void OnlyAnAdministratorRemovesArchiveRecordsOlderThanADate(string user, bool offered)
+        {
+            UiThread.Run(() =>
+            {
+                Connect(user);
+                SaveTir("OLD1");
+                SaveTir("NEW1");
+                using (var connection = new MySqlConnection(Server + ";Database=" + Database))
+                {
+                    connection.Open();
+                    new MySqlCommand("UPDATE tir_arc1 SET SYS_DAT = '2020-01-01' WHERE Tir_Nr = 'OLD1'", connection).ExecuteNonQuery();
+                }
+                var list = new TirArchiveListUiModelDescriptor(args => null);
+                list.Initialize(UiSystem.Instance.Factory);
+                list.GetControl();
+                Assert.Equal(offered, list.HeaderModel.ActionsButton.UiDropDownItems.OfType<IUiRibbonButton>().Any(item => item.Text == "RecordsRemovalByDate"));
+                if (!offered) return;
+
+                var cleaner = new RecordsCleaner(new RecordsCleanerProperties { ArchiveRecordType = typeof(tir_arc1), DocumentType = MuitineDocumentType.Tir, DateTo = DateTime.Today });
+                cleaner.ShowWarningRequest += (text, caption, icon, answer) => answer.Cancel = false;
+                cleaner.Run();
+
+                Assert.False(cleaner.IsError, cleaner.Exception?.ToString());
+                var engine = new QueryEngine(MuitineApplication.Environment, new TirQuery());
+                engine.Initialize();
+                Assert.Equal(new[] { "NEW1" }, engine.Execute().Rows.Cast<System.Data.DataRow>().Select(row => row["TIR_NRHE"].ToString()));
+            });
+        }
+
+        [Fact]
+        public void TwoReportFilesAreJoinedIntoOne()
+        {
+            var first = Path.Combine(home, "first.xlsx");
+            var second = Path.Combine(home, "second.xlsx");
+            MiniExcel.SaveAs(first, new[] { new { Kodas = "A", Kiekis = 1 }, new { Kodas = "B", Kiekis = 2 } });
+            MiniExcel.SaveAs(second, new[] { new { Kodas = "C", Kiekis = 3 } });
+
+            var runner = new ReportFilesJoinRunner(null, first, second) { SaveOutputTo = home };
+            runner.Run();
+
+            Assert.False(runner.IsError, runner.Exception?.ToString());
+            var rows = MiniExcel.Query(runner.ResultFile, true).Cast<IDictionary<string, object>>().ToList();
+            Assert.Equal(new[] { "A", "B", "C" }, rows.Select(row => row["Kodas"]?.ToString()));
+        }
+    }
+}
