@@ -28,6 +28,10 @@ namespace Fendezo.Muitine.Customs.ATR
 
         public string Atr_nr { get; set; }
 
+        public string A01 { get; set; }
+
+        public string A03 { get; set; }
+
         public string A01S { get; set; }
 
         public string A02D1 { get; set; }

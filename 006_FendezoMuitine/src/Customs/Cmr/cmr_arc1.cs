@@ -83,6 +83,18 @@ namespace Fendezo.Muitine.Customs.Cmr
 
         public string C00_16_5 { get; set; }
 
+        public string C01 { get; set; }
+
+        public string C02 { get; set; }
+
+        public string C03 { get; set; }
+
+        public string C13 { get; set; }
+
+        public string C16 { get; set; }
+
+        public string C17 { get; set; }
+
         public string C01PAP1 { get; set; }
 
         public string C01PAP2 { get; set; }

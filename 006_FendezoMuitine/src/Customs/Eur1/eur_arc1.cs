@@ -84,6 +84,10 @@ namespace Fendezo.Muitine.Customs.EUR1
 
         public string Pvieta { get; set; }
 
+        public string E01 { get; set; }
+
+        public string E03 { get; set; }
+
         public string E01S { get; set; }
 
         public string E03S { get; set; }

@@ -3,7 +3,9 @@ using Fendezo.Framework.Core.Documents;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Orm;
+using Fendezo.Muitine.Customs.BD.Header;
 using Fendezo.Muitine.Customs.Cmr;
+using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -56,6 +58,8 @@ namespace Fendezo.Muitine.Customs.Smgs
                     continue;
                 column.SetValue(row, ConvertTo(pair.Value.ValueObject, column.PropertyType), null);
             }
+            foreach (var pair in GetGroupColumns(group, row))
+                pair.Value.SetValue(row, JsonConvert.SerializeObject(GetColumns(pair.Key).ToDictionary(item => item.Key, item => item.Value.ValueObject)), null);
         }
 
         /// <summary>
@@ -63,6 +67,14 @@ namespace Fendezo.Muitine.Customs.Smgs
         /// </summary>
         public static void CopyFromRow(object row, DocumentGroup group)
         {
+            foreach (var pair in GetGroupColumns(group, row))
+            {
+                var text = pair.Value.GetValue(row, null) as string;
+                var values = string.IsNullOrEmpty(text) ? null : JsonConvert.DeserializeObject<Dictionary<string, object>>(text);
+                foreach (var item in GetColumns(pair.Key))
+                    if (values != null && values.TryGetValue(item.Key, out var value))
+                        item.Value.ValueObject = value;
+            }
             foreach (var pair in GetColumns(group))
             {
                 var column = GetColumn(row, pair.Key);
@@ -94,6 +106,22 @@ namespace Fendezo.Muitine.Customs.Smgs
         public static string JoinText(params string[] texts)
         {
             return string.Join(" ", texts.Where(text => !string.IsNullOrWhiteSpace(text)).Select(text => text.Trim()));
+        }
+
+        /// <summary>
+        /// The groups below the group that the row keeps whole in a text column of their name
+        /// (a company's boxes: its items as JSON), with that column.
+        /// </summary>
+        private static IEnumerable<KeyValuePair<DocumentGroup, PropertyInfo>> GetGroupColumns(DocumentGroup group, object row)
+        {
+            foreach (var property in group.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            {
+                if (property.GetIndexParameters().Length > 0 || property.Name == nameof(DocumentGroup.Parent) || property.Name == nameof(DocumentGroup.Document))
+                    continue;
+                var column = GetColumn(row, property.Name);
+                if (column != null && column.PropertyType == typeof(string) && property.GetValue(group, null) is CompanyData child && child.Parent == group)
+                    yield return new KeyValuePair<DocumentGroup, PropertyInfo>(child, column);
+            }
         }
 
         private static PropertyInfo GetColumn(object row, string name)

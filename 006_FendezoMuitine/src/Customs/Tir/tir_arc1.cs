@@ -72,6 +72,8 @@ namespace Fendezo.Muitine.Customs.Tir
 
         public string T02M4 { get; set; }
 
+        public string T04 { get; set; }
+
         public string T04S { get; set; }
 
         public string T07T1 { get; set; }
