@@ -1,0 +1,91 @@
+using System;
+using System.IO;
+using System.Linq;
+using Fendezo.Klevas.Core.Orm;
+using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Core.Security;
+using Fendezo.Muitine.Core.View;
+using Fendezo.Muitine.Customs.BD;
+using Fendezo.Muitine.Customs.Smgs;
+using Muitine.Tests.Application;
+using MySqlConnector;
+using Xunit;
+
+namespace Muitine.Tests.Customs
+{
+    /// <summary>
+    /// The transport and origin documents (CMR, TIR, EUR.1, A.TR, air waybill, APS, SMGS) saved to
+    /// their archives and opened from them again, on a test database of the class's own.
+    /// </summary>
+    public class TransportDocumentTests : IDisposable
+    {
+        private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
+        private readonly string Database = "muitine_test_trans_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-trans-" + Guid.NewGuid().ToString("N"))).FullName;
+
+        public TransportDocumentTests()
+        {
+            using (var connection = new MySqlConnection(Server))
+            {
+                connection.Open();
+                new MySqlCommand("CREATE DATABASE " + Database + " CHARACTER SET utf8mb4", connection).ExecuteNonQuery();
+            }
+            Directory.CreateDirectory(Path.Combine(home, "cfg"));
+            File.WriteAllText(Path.Combine(home, "cfg", "muitine.config.json"),
+                "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:5000\" } }");
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(home, true);
+            using (var connection = new MySqlConnection(Server))
+            {
+                connection.Open();
+                new MySqlCommand("DROP DATABASE IF EXISTS " + Database, connection).ExecuteNonQuery();
+            }
+        }
+
+        private static DocumentGroup HeaderOf(MuitineDocumentHead document) => (DocumentGroup)document.GetType().GetProperty("Header").GetValue(document);
+
+        /// <summary>
+        /// Every text box of the header (company boxes included) comes back from the archive as
+        /// it was typed.
+        /// </summary>
+        [Theory]
+        [InlineData(typeof(global::Fendezo.Muitine.Customs.Cmr.CmrDocument), "Spec_kodas")]
+        [InlineData(typeof(global::Fendezo.Muitine.Customs.Tir.TirDocument), "Tir_id")]
+        [InlineData(typeof(global::Fendezo.Muitine.Customs.EUR1.Eur1Document), "Eur1_id")]
+        [InlineData(typeof(global::Fendezo.Muitine.Customs.ATR.AtrDocument), "Atr_id")]
+        [InlineData(typeof(global::Fendezo.Muitine.Customs.AirWay.AirDocument), "Air_id")]
+        [InlineData(typeof(global::Fendezo.Muitine.Customs.APS.ApsDocument), "DokId")]
+        [InlineData(typeof(global::Fendezo.Muitine.Customs.Smgs.SmgsDocument), "Smgs_id")]
+        public void DocumentIsSavedAndReopenedWithItsValues(Type kind, string key)
+        {
+            UiThread.Run(() =>
+            {
+                var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { ShowSplashScreen = false, DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
+                var environment = (MuitineEnvironment)runner.Prepare();
+                var user = new muitvart { user_kod = "01", user_name = "Test 01", IsPasswordRequired = true };
+                user.ChangePassword("slaptas");
+                var database = environment.ConnectionData.CreateDatabase();
+                database.EnsureTable(typeof(muitvart));
+                database.Save(user, true);
+                Assert.True(environment.ConnectUser());
+
+                var document = (MuitineDocumentHead)Activator.CreateInstance(kind);
+                Assert.True(document.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.New }, true));
+                var texts = DocumentRowMapper.GetColumns(HeaderOf(document)).Where(pair => pair.Value.ValueObject == null && pair.Key != key && pair.Value is DocumentItem<string>).ToList();
+                foreach (var pair in texts)
+                    pair.Value.ValueObject = pair.Key.Length > 12 ? pair.Key.Substring(0, 12) : pair.Key;
+                document.ToArchive();
+
+                var identity = DocumentRowMapper.GetColumns(HeaderOf(document)).Single(pair => pair.Key == key).Value.ValueObject;
+                var reopened = (MuitineDocumentHead)Activator.CreateInstance(kind);
+                Assert.True(reopened.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.Edit, Identity = identity }, true));
+                var values = DocumentRowMapper.GetColumns(HeaderOf(reopened)).ToDictionary(pair => pair.Key, pair => pair.Value.ValueObject);
+                Assert.Empty(texts.Where(pair => !Equals(values[pair.Key], pair.Value.ValueObject)).Select(pair => pair.Key));
+            });
+        }
+    }
+}
