@@ -91,6 +91,92 @@ namespace Fendezo.Muitine.Warehouse
 
         public StatisticsOfDetail Total { get; }
 
+        // The table keeps the figures of Total in columns of their own names (AMOUNT, UNIT, ...).
+
+        public decimal Amount
+        {
+            get { return Total.Amount.Value; }
+            set { Total.Amount.Value = value; }
+        }
+
+        public string Unit
+        {
+            get { return Total.Unit.Value; }
+            set { Total.Unit.Value = value; }
+        }
+
+        public decimal AdditionalAmount
+        {
+            get { return Total.AdditionalAmount.Value; }
+            set { Total.AdditionalAmount.Value = value; }
+        }
+
+        public string AdditionalUnit
+        {
+            get { return Total.AdditionalUnit.Value; }
+            set { Total.AdditionalUnit.Value = value; }
+        }
+
+        public int NumberOfPlaces
+        {
+            get { return Total.NumberOfPlaces.Value; }
+            set { Total.NumberOfPlaces.Value = value; }
+        }
+
+        public decimal Brutto
+        {
+            get { return Total.Brutto.Value; }
+            set { Total.Brutto.Value = value; }
+        }
+
+        public decimal Netto
+        {
+            get { return Total.Netto.Value; }
+            set { Total.Netto.Value = value; }
+        }
+
+        public decimal StorageArea
+        {
+            get { return Total.StorageArea.Value; }
+            set { Total.StorageArea.Value = value; }
+        }
+
+        public decimal Value
+        {
+            get { return Total.Value.Value; }
+            set { Total.Value.Value = value; }
+        }
+
+        public string Currency
+        {
+            get { return Total.Currency.Value; }
+            set { Total.Currency.Value = value; }
+        }
+
+        public decimal StatisticalValue
+        {
+            get { return Total.StatisticalValue.Value; }
+            set { Total.StatisticalValue.Value = value; }
+        }
+
+        public decimal Duty
+        {
+            get { return Total.Duty.Value; }
+            set { Total.Duty.Value = value; }
+        }
+
+        public decimal Vat
+        {
+            get { return Total.Vat.Value; }
+            set { Total.Vat.Value = value; }
+        }
+
+        public decimal Excise
+        {
+            get { return Total.Excise.Value; }
+            set { Total.Excise.Value = value; }
+        }
+
         public DocumentItem<string> AdditionalInfo { get; }
 
         public DocumentItem<string> StoragePlace { get; }
@@ -104,6 +190,11 @@ namespace Fendezo.Muitine.Warehouse
         public DocumentItem<string> ControlRemarks { get; }
 
         protected abstract MsHead ReadHead();
+
+        /// <summary>
+        /// What the confirmation of its consignment does to the stock.
+        /// </summary>
+        public abstract void Confirm();
 
         /// <summary>
         /// The line's own parts; the head and the stored line it points to are documents of

@@ -248,6 +248,7 @@ namespace Fendezo.Muitine.Warehouse
             foreach (var detail in GetDetails())
             {
                 detail.IsConfirmed.Value = true;
+                detail.Confirm();
                 detail.Save();
             }
             IsConfirmed.Value = true;

@@ -2,6 +2,7 @@ using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Orm;
 using System.ComponentModel.DataAnnotations.Schema;
+using System.Linq;
 
 namespace Fendezo.Muitine.Warehouse
 {
@@ -41,27 +42,6 @@ namespace Fendezo.Muitine.Warehouse
                 storage = value;
                 StorageId = value?.Id ?? 0;
             }
-        }
-
-        [NotMapped]
-        public decimal Amount
-        {
-            get { return Total.Amount.Value; }
-            set { Total.Amount.Value = value; }
-        }
-
-        [NotMapped]
-        public decimal AdditionalAmount
-        {
-            get { return Total.AdditionalAmount.Value; }
-            set { Total.AdditionalAmount.Value = value; }
-        }
-
-        [NotMapped]
-        public decimal StatisticalValue
-        {
-            get { return Total.StatisticalValue.Value; }
-            set { Total.StatisticalValue.Value = value; }
         }
 
         [NotMapped]
@@ -111,6 +91,29 @@ namespace Fendezo.Muitine.Warehouse
             MoreThatOneReleaseOfDetailInSameHead = true;
             copy.MoreThatOneReleaseOfDetailInSameHead = true;
             return copy;
+        }
+
+        /// <summary>
+        /// The goods leave the stock: the stored line keeps what is left, and its consignment is
+        /// fully released when none of its lines has anything left.
+        /// </summary>
+        public override void Confirm()
+        {
+            var stored = Storage;
+            if (stored == null)
+                return;
+            stored.Balance.Amount.Value -= Amount;
+            stored.LeftToRelease.Amount.Value -= Amount;
+            stored.Balance.AdditionalAmount.Value -= AdditionalAmount;
+            stored.LeftToRelease.AdditionalAmount.Value -= AdditionalAmount;
+            stored.EnvironmentCore = MuitineApplication.Environment;
+            stored.IsNew = false;
+            stored.Save();
+            var head = new OrmEntityRow().GetRecordByIdentity<Storage>(MuitineApplication.Environment, stored.HeadId);
+            if (head == null || head.Details.Any(item => item.Balance.Amount.Value > 0))
+                return;
+            head.FullyReleased = true;
+            head.Save();
         }
 
         protected override MsHead ReadHead()

@@ -48,6 +48,44 @@ namespace Fendezo.Muitine.Warehouse
 
         public DocumentItem<DateTime> StorageTermDateEnd { get; }
 
+        // The table keeps what is left, to release and reserved as BALANCEAMOUNT, ... columns.
+
+        public decimal BalanceAmount
+        {
+            get { return Balance.Amount.Value; }
+            set { Balance.Amount.Value = value; }
+        }
+
+        public decimal BalanceAdditionalAmount
+        {
+            get { return Balance.AdditionalAmount.Value; }
+            set { Balance.AdditionalAmount.Value = value; }
+        }
+
+        public decimal LeftToReleaseAmount
+        {
+            get { return LeftToRelease.Amount.Value; }
+            set { LeftToRelease.Amount.Value = value; }
+        }
+
+        public decimal LeftToReleaseAdditionalAmount
+        {
+            get { return LeftToRelease.AdditionalAmount.Value; }
+            set { LeftToRelease.AdditionalAmount.Value = value; }
+        }
+
+        public decimal ReservedAmount
+        {
+            get { return Reserved.Amount.Value; }
+            set { Reserved.Amount.Value = value; }
+        }
+
+        public decimal ReservedAdditionalAmount
+        {
+            get { return Reserved.AdditionalAmount.Value; }
+            set { Reserved.AdditionalAmount.Value = value; }
+        }
+
         /// <summary>
         /// After the amount changed from previousAmount: a line with an additional unit asks for
         /// its additional amount; when that is canceled the amount goes back.
@@ -87,6 +125,15 @@ namespace Fendezo.Muitine.Warehouse
                 .SelectMany(head => head.Details)
                 .Any(detail => detail.Balance.Amount.Value > 0 && detail.StorageTermDateEnd.Value != DateTime.MinValue
                     && detail.StorageTermDateEnd.Value.Date < today);
+        }
+
+        /// <summary>
+        /// The goods enter the stock: all of the line is left and may be released.
+        /// </summary>
+        public override void Confirm()
+        {
+            Balance.Amount.Value = LeftToRelease.Amount.Value = Total.Amount.Value;
+            Balance.AdditionalAmount.Value = LeftToRelease.AdditionalAmount.Value = Total.AdditionalAmount.Value;
         }
 
         protected override MsHead ReadHead()

@@ -1,9 +1,10 @@
 using Fendezo.Framework.Core.Application;
 using Fendezo.Klevas.Core.Application;
+using Fendezo.Klevas.Core.Orm;
+using Fendezo.Muitine.Core.Orm;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Warehouse;
 using Microsoft.Extensions.Logging;
-using System;
 
 namespace Fendezo.Muitine.Core.Reports
 {
@@ -25,12 +26,32 @@ namespace Fendezo.Muitine.Core.Reports
         public MsHeadByBdDocumentMode Mode { get; set; }
 
         /// <summary>
-        /// How a declaration's goods become warehouse goods lines is not in the repository, so
-        /// nothing can be made; the runner reports that.
+        /// Synchronize: the goods lines of the stored consignment are replaced by the goods items
+        /// of the declaration, one line each.
         /// </summary>
         protected override void RunAction()
         {
-            throw new NotSupportedException($"{nameof(MsStorageHeadByBdDocumentCreator)}.{Mode}");
+            var head = MsHead as MsStorageHead;
+            if (head == null || Bd == null)
+                return;
+            foreach (var detail in new OrmEntityRow().GetList<MsStorageDetail>(Environment, new Expression().Eq(nameof(MsDetail.HeadId), head.Id)))
+                detail.Delete();
+            foreach (var good in Bd.Goods)
+            {
+                var detail = head.CreateNewDetailRecord();
+                detail.CommodityCode.Value = good.D33.D33.Value;
+                detail.Description.Value = good.D31.D312.D312P1.Value;
+                detail.CountryOfOrigin.Value = good.D34.D34A.Value;
+                detail.Total.Amount.Value = good.D38.Value;
+                detail.Total.Netto.Value = good.D38.Value;
+                detail.Total.Brutto.Value = good.D35.Value;
+                detail.Total.AdditionalAmount.Value = good.D41.D41K.Value;
+                detail.Total.AdditionalUnit.Value = good.D41.D41MatVnt.Value;
+                detail.Total.Value.Value = good.D42.D42.Value;
+                detail.Total.StatisticalValue.Value = good.D46.Value;
+                detail.FillDefaultUnits();
+                detail.Save();
+            }
         }
     }
 }

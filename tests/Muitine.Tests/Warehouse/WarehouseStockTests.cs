@@ -1,0 +1,197 @@
+using System;
+using System.IO;
+using System.Linq;
+using Fendezo.Klevas.Core.Orm;
+using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Core.Orm;
+using Fendezo.Muitine.Core.Reports;
+using Fendezo.Muitine.Core.Security;
+using Fendezo.Muitine.Core.View;
+using Fendezo.Muitine.Customs.BD;
+using Fendezo.Muitine.Customs.BD.Goods;
+using Fendezo.Muitine.Warehouse;
+using Fendezo.Muitine.Warehouse.Runners;
+using Muitine.Tests.Application;
+using MySqlConnector;
+using Xunit;
+
+namespace Muitine.Tests.Warehouse
+{
+    /// <summary>
+    /// The customs warehouse behind a passed licence check with its signatures, on a database of
+    /// the test's own: storage and release consignments as their forms confirm them, the stock
+    /// they leave, the expired storage warning, lines from a declaration and their taxes.
+    /// </summary>
+    public class WarehouseStockTests : IDisposable
+    {
+        private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
+        private readonly string Database = "muitine_test_ware_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-ware-" + Guid.NewGuid().ToString("N"))).FullName;
+
+        public WarehouseStockTests()
+        {
+            using (var connection = new MySqlConnection(Server))
+            {
+                connection.Open();
+                new MySqlCommand("CREATE DATABASE " + Database + " CHARACTER SET utf8mb4", connection).ExecuteNonQuery();
+            }
+            Directory.CreateDirectory(Path.Combine(home, "cfg"));
+            File.WriteAllText(Path.Combine(home, "cfg", "muitine.config.json"),
+                "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:5000\" } }");
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(home, true);
+            using (var connection = new MySqlConnection(Server))
+            {
+                connection.Open();
+                new MySqlCommand("DROP DATABASE IF EXISTS " + Database, connection).ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>
+        /// Connects user 01 behind a passed check and runs the test with a current warehouse.
+        /// </summary>
+        private void Connected(Action<MuitineEnvironment, MsWarehouses> test)
+        {
+            UiThread.Run(() =>
+            {
+                var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { ShowSplashScreen = false, DefaultApplicationUser = "01" };
+                runner.SetWithoutPasswordMode("5CAN");
+                var environment = (MuitineEnvironment)runner.Prepare();
+                var database = environment.ConnectionData.CreateDatabase();
+                database.EnsureTable(typeof(muitvart));
+                database.Save(new muitvart { user_kod = "01", user_name = "Test 01" }, true);
+                Assert.True(environment.ConnectUser());
+                PassedLicence.Leave(environment);
+                Assert.True(environment.WarehouseModule.IsActive);
+                var warehouse = OrmEntityRowCore.CreateRecordByIdentity<MsWarehouses>(environment, null);
+                warehouse.WarehouseCode.Value = "LTA001";
+                warehouse.IsActive.Value = true;
+                warehouse.Save();
+                environment.WarehouseModule.CurrentWarehouse = warehouse;
+                test(environment, warehouse);
+            });
+        }
+
+        private static MsStorageHead NewStorage(MuitineEnvironment environment, MsWarehouses warehouse, WarehouseProcedure procedure, params decimal[] amounts)
+        {
+            var head = OrmEntityRowCore.CreateRecordByIdentity<MsStorageHead>(environment, null);
+            head.Warehouse = warehouse;
+            head.StorageProcedure = procedure;
+            head.ConsignmentDate.Value = DateTime.Today;
+            head.Save();
+            foreach (var amount in amounts)
+            {
+                var detail = head.CreateNewDetailRecord();
+                detail.CommodityCode.Value = "8471300000";
+                detail.Total.Amount.Value = amount;
+                detail.StorageTermDateEnd.Value = DateTime.Today.AddDays(-1);
+                detail.Save();
+            }
+            return head;
+        }
+
+        private static MsReleaseHead Release(MuitineEnvironment environment, MsWarehouses warehouse, MsStorageDetail stored, decimal amount)
+        {
+            var head = OrmEntityRowCore.CreateRecordByIdentity<MsReleaseHead>(environment, null);
+            head.Warehouse = warehouse;
+            head.Save();
+            var detail = OrmEntityRowCore.CreateRecordByIdentity<MsReleaseDetail>(environment, null);
+            detail.HeadId = head.Id;
+            detail.Storage = stored;
+            detail.Amount = amount;
+            detail.Save();
+            head.ConfirmConsignment();
+            return head;
+        }
+
+        private static MsStorageDetail[] Lines(MuitineEnvironment environment, MsHead head) =>
+            new OrmEntityRow().GetList<MsStorageDetail>(environment, new Expression().Eq(nameof(MsDetail.HeadId), head.Id)).OrderBy(it => it.SequenceNumber.Value).ToArray();
+
+        [Fact]
+        public void ConfirmedStorageIsStockAndReleasesLeaveWhatIsLeft()
+        {
+            Connected((environment, warehouse) =>
+            {
+                var head = NewStorage(environment, warehouse, WarehouseProcedure.CustomsStorage, 10m, 3m);
+                Assert.All(Lines(environment, head), line => Assert.Equal(0m, line.Balance.Amount.Value));
+
+                head.ConfirmConsignment();
+                var lines = Lines(environment, head);
+                Assert.Equal(new[] { 10m, 3m }, lines.Select(it => it.Balance.Amount.Value));
+                Assert.Equal(new[] { 10m, 3m }, lines.Select(it => it.LeftToRelease.Amount.Value));
+
+                Release(environment, warehouse, lines[0], 4m);
+                Assert.Equal(new[] { 6m, 3m }, Lines(environment, head).Select(it => it.Balance.Amount.Value));
+                Assert.False(new OrmEntityRow().GetRecordByIdentity<MsStorageHead>(environment, head.Id).FullyReleased);
+
+                Release(environment, warehouse, Lines(environment, head)[0], 6m);
+                Release(environment, warehouse, Lines(environment, head)[1], 3m);
+                Assert.All(Lines(environment, head), line => Assert.Equal(0m, line.LeftToRelease.Amount.Value));
+                Assert.True(new OrmEntityRow().GetRecordByIdentity<MsStorageHead>(environment, head.Id).FullyReleased);
+            });
+        }
+
+        [Fact]
+        public void ExpiredTemporaryStorageWarnsWhileItsGoodsAreInStock()
+        {
+            Connected((environment, warehouse) =>
+            {
+                var head = NewStorage(environment, warehouse, WarehouseProcedure.TemporaryStorage, 5m);
+                Assert.False(MsStorageDetail.IsTemporaryStoragePeriodEndedForAtLeastOneGood());
+                head.ConfirmConsignment();
+                Assert.True(MsStorageDetail.IsTemporaryStoragePeriodEndedForAtLeastOneGood());
+                Release(environment, warehouse, Lines(environment, head)[0], 5m);
+                Assert.False(MsStorageDetail.IsTemporaryStoragePeriodEndedForAtLeastOneGood());
+            });
+        }
+
+        [Fact]
+        public void SynchronizingWithTheDeclarationReplacesTheLinesByItsGoods()
+        {
+            Connected((environment, warehouse) =>
+            {
+                var head = NewStorage(environment, warehouse, WarehouseProcedure.CustomsStorage, 1m, 2m, 3m);
+                var bd = new BDDocument();
+                foreach (var code in new[] { "0101210000", "0201100000" })
+                {
+                    var good = new BDGood(bd.Goods);
+                    good.D321.Value = bd.Goods.Count + 1;
+                    good.D33.D33.Value = code;
+                    good.D38.Value = 12.5m;
+                    bd.Goods.Add(good);
+                }
+                var runner = new MsStorageHeadByBdDocumentCreator(environment, null) { MsHead = head, Bd = bd, Mode = MsHeadByBdDocumentMode.Synchronize };
+                runner.Run();
+
+                var lines = Lines(environment, head);
+                Assert.Equal(new[] { "0101210000", "0201100000" }, lines.Select(it => it.CommodityCode.Value));
+                Assert.Equal(new[] { 1, 2 }, lines.Select(it => it.SequenceNumber.Value));
+                Assert.All(lines, line => Assert.Equal(12.5m, line.Total.Amount.Value));
+            });
+        }
+
+        [Fact]
+        public void TaxesAskTheAdditionalAmountAndSkipALineWhenItIsCanceled()
+        {
+            Connected((environment, warehouse) =>
+            {
+                var head = NewStorage(environment, warehouse, WarehouseProcedure.CustomsStorage, 1m, 2m);
+                var lines = Lines(environment, head);
+                lines[0].Total.AdditionalUnit.Value = "NAR";
+                lines[0].Total.Duty.Value = lines[1].Total.Duty.Value = 7m;
+                var asked = 0;
+                var runner = new StorageDetailTaxesCalculator(environment, lines, true);
+                runner.AmountFormCaller += args => { asked++; args.Cancel = true; };
+                runner.Run();
+
+                Assert.Equal(1, asked);
+                Assert.Equal(new[] { 0m, 0m }, Lines(environment, head).Select(it => it.Total.Duty.Value));
+                Assert.Equal(7m, lines[0].Total.Duty.Value);
+                Assert.Equal(0m, lines[1].Total.Duty.Value);
+            });
+        }
+    }
+}
