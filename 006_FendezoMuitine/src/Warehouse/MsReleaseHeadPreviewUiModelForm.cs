@@ -15,7 +15,9 @@ namespace Fendezo.Muitine.Warehouse
 
         protected override MsHeadViewerEditorUiModelUserControlBase<MsReleaseHead> GetHeaderViewerControl()
         {
-            return new MsReleaseHeadViewerEditorUiModelUserControl(Controller as MsHeadUiModelController<MsReleaseHead>, this);
+            var control = new MsReleaseHeadViewerEditorUiModelUserControl(Controller as MsHeadUiModelController<MsReleaseHead>, this);
+            control.Initialize(Factory);
+            return control;
         }
 
         protected override WarehouseDetailsListDescriptorBase GetMsDetailListDescriptor()

@@ -1,4 +1,5 @@
 using Fendezo.Klevas.Core.Query;
+using Fendezo.Muitine.Core.Query;
 
 namespace Fendezo.Muitine.Warehouse
 {
@@ -13,5 +14,20 @@ namespace Fendezo.Muitine.Warehouse
         }
 
         protected override string WarehouseIdField => null;
+
+        public override void Initialize()
+        {
+            // As the release lines' query: the storage lines' fields end in "SD" (HEADIDSD, ...).
+            UsePrefix = true;
+            Prefix = "SD";
+            base.Initialize();
+        }
+
+        protected override void DefaultItems()
+        {
+            base.DefaultItems();
+            // The head of each line, whose fields end in "SH" after the line's (REFERENCESDSH).
+            Items.Add(new QueryViewTemplate<MsStorageHead>(this, "SH", Klevas.Lang.GetString("IvezimoVaztarastis"), "MsStorageHead<<bg>>.ID = MsStorageDetail<<bc>>.HEADID"));
+        }
     }
 }

@@ -14,7 +14,9 @@ namespace Fendezo.Muitine.Warehouse
 
         protected override MsHeadViewerEditorUiModelUserControlBase<MsStorageHead> GetHeaderViewerControl()
         {
-            return new MsStorageHeadViewerEditorUiModelUserControl(Controller as MsHeadUiModelController<MsStorageHead>, this);
+            var control = new MsStorageHeadViewerEditorUiModelUserControl(Controller as MsHeadUiModelController<MsStorageHead>, this);
+            control.Initialize(Factory);
+            return control;
         }
 
         protected override WarehouseDetailsListDescriptorBase GetMsDetailListDescriptor()

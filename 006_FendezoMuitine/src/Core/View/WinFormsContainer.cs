@@ -65,7 +65,9 @@ namespace Fendezo.Muitine.Core.View
 			var form = native as Form;
 			if (form != null)
 			{
-				// A window put into a container becomes a borderless part of it.
+				// A window put into a container becomes a borderless part of it (and holds no child
+				// windows of its own).
+				form.IsMdiContainer = false;
 				form.TopLevel = false;
 				form.FormBorderStyle = FormBorderStyle.None;
 				if (form.Dock == DockStyle.None)
