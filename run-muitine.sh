@@ -1,7 +1,9 @@
 #!/bin/sh
 # Starts the main program with what it needs: MariaDB on 127.0.0.1 (database and user of
 # 002_Muitine/cfg/muitine.config.json), the LAN server stand-in (stubs/MuitineLanServer) on 127.0.0.1:5000 and
-# the update site stand-in (stubs/UpdateSite) on 127.0.0.1:5001, serving the folder update-site/ beside this script.
+# the update site stand-in (stubs/UpdateSite) on 127.0.0.1:5001, serving the folder update-site/ beside this script,
+# the EMV gateway / MDAS stand-in (stubs/EmvGateway) on 127.0.0.1:5015 and the IMDAS data source stand-in
+# (stubs/ImdasDataSource) on 127.0.0.1:5016, holding the folder imdas-data/ beside this script.
 # Without a display it runs under Xvfb. Build first: dotnet build Muitine.sln
 set -e
 cd "$(dirname "$0")"
@@ -17,7 +19,11 @@ LAN=$!
 mkdir -p update-site
 mono stubs/UpdateSite/bin/Debug/updatesite.exe 5001 update-site > /tmp/updatesite.log 2>&1 &
 SITE=$!
-trap 'kill $LAN $SITE' EXIT
+mono stubs/EmvGateway/bin/Debug/emvgateway.exe 5015 > /tmp/emvgateway.log 2>&1 &
+EMV=$!
+mono stubs/ImdasDataSource/bin/Debug/imdasdatasource.exe 5016 imdas-data > /tmp/imdasdatasource.log 2>&1 &
+IMDAS=$!
+trap 'kill $LAN $SITE $EMV $IMDAS' EXIT
 export MONO_IOMAP=all
 if [ -n "$DISPLAY" ]; then
   mono 002_Muitine/bin/Debug/muitine.exe "$@"

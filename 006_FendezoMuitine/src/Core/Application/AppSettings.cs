@@ -31,5 +31,10 @@ namespace Fendezo.Muitine.Core.Application
         public int SupportMailPort { get; set; }
 
         public string SupportMailAddress { get; set; }
+
+        /// <summary>
+        /// Address of the system the IMDAS updater takes the declarations from.
+        /// </summary>
+        public string IMdasDataSourceAddress { get; set; }
     }
 }

@@ -7,6 +7,8 @@ using System;
 using System.IO;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.IMdas.Hx;
+using Fendezo.Muitine.IMdas.Hx.HxImport;
+using Fendezo.Klevas;
 
 namespace Fendezo.Muitine.IMdas.Module
 {
@@ -32,5 +34,10 @@ namespace Fendezo.Muitine.IMdas.Module
         /// Folder of the stylesheets that show the messages.
         /// </summary>
         public string XsltDirectory => Path.Combine(MuitineEnvironment.SystemDirectory, "xslt");
+
+        /// <summary>
+        /// The system the declarations are imported from, as the program's services register it.
+        /// </summary>
+        public IDataSourceApi DataSourceAPI => FendezoApplication.Services?.GetService(typeof(IDataSourceApi)) as IDataSourceApi;
     }
 }

@@ -1,14 +1,9 @@
-using System;
-
 namespace Fendezo.Muitine.Core.Application.Server.Core.Application
 {
     /// <summary>
-    /// What services need to know about the program they run in.
+    /// The server's IMainApplicationService under the name the main program's runner registers.
     /// </summary>
-    public interface IMainApplicationService
+    public interface IMainApplicationService : Fendezo.Muitine.Server.Core.Application.IMainApplicationService
     {
-        string ApplicationId { get; }
-
-        Version Version { get; }
     }
 }

@@ -1,4 +1,4 @@
-namespace Fendezo.Muitine.Core.Archive
+namespace Fendezo.Muitine.ExternalOrder
 {
     public class ExternalOrderOperations
     {

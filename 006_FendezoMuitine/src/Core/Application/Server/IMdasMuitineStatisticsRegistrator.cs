@@ -1,4 +1,4 @@
-namespace Fendezo.Muitine.Core.Archive
+namespace Fendezo.Muitine.Core.Application.Server
 {
     public class IMdasMuitineStatisticsRegistrator : IMdasStatisticsRegistrator
     {

@@ -1,6 +1,0 @@
-namespace Fendezo.Muitine.Core.Archive
-{
-    public interface IDtarExternalImportApi
-    {
-    }
-}

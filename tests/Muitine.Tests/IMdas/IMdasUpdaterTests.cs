@@ -1,0 +1,227 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Text;
+using Fendezo.IMDAS.Core.Application;
+using Fendezo.Klevas.Core.Orm;
+using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Core.Security;
+using Fendezo.Muitine.Core.View;
+using Fendezo.Muitine.Dtar;
+using Fendezo.Muitine.IMdas.Hx;
+using Fendezo.Muitine.IMdas.Hx.HxImport;
+using Muitine.Tests.Application;
+using MySqlConnector;
+using Xunit;
+
+namespace Muitine.Tests.IMdas
+{
+    /// <summary>
+    /// The IMDAS updater (001) behind a passed licence check, on a database of the test's own, with
+    /// the EMV/MDAS gateway and data source stand-ins started from their build output.
+    /// </summary>
+    public class IMdasUpdaterTests : IDisposable
+    {
+        private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
+        private readonly string Database = "muitine_test_imdas_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-imdas-" + Guid.NewGuid().ToString("N"))).FullName;
+        private readonly int port = FreePort();
+        private Process stub;
+
+        public IMdasUpdaterTests()
+        {
+            using (var connection = new MySqlConnection(Server))
+            {
+                connection.Open();
+                new MySqlCommand("DROP DATABASE IF EXISTS " + Database + "; CREATE DATABASE " + Database + " CHARACTER SET utf8mb4", connection).ExecuteNonQuery();
+            }
+            Directory.CreateDirectory(Path.Combine(home, "cfg"));
+            File.WriteAllText(Path.Combine(home, "cfg", "muitine.config.json"),
+                "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:5000\", \"IMdasDataSourceAddress\": \"http://127.0.0.1:" + port + "\" } }");
+        }
+
+        public void Dispose()
+        {
+            StopStub();
+            Directory.Delete(home, true);
+            using (var connection = new MySqlConnection(Server))
+            {
+                connection.Open();
+                new MySqlCommand("DROP DATABASE IF EXISTS " + Database, connection).ExecuteNonQuery();
+            }
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        private void StartStub(string project, string exe, string arguments = "")
+        {
+            var directory = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            var root = directory;
+            while (!File.Exists(Path.Combine(root.FullName, "Muitine.sln"))) root = root.Parent;
+            var program = Path.Combine(root.FullName, "stubs", project, "bin", directory.Name, exe);
+            stub = Process.Start(new ProcessStartInfo("mono", $"\"{program}\" {port} {arguments}") { UseShellExecute = false, RedirectStandardOutput = true });
+            for (int tries = 0; ; tries++)
+            {
+                try
+                {
+                    using (new TcpClient("127.0.0.1", port)) return;
+                }
+                catch (SocketException) when (tries < 50)
+                {
+                    System.Threading.Thread.Sleep(200);
+                }
+            }
+        }
+
+        private void StopStub()
+        {
+            if (stub != null && !stub.HasExited) stub.Kill();
+            stub?.WaitForExit();
+        }
+
+        /// <summary>
+        /// The environment user 01 connects, behind a passed check with the IMDAS signature.
+        /// </summary>
+        private MuitineEnvironment Connect()
+        {
+            var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home) { ShowSplashScreen = false, DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
+            var environment = (MuitineEnvironment)runner.Prepare();
+            var user = new muitvart { user_kod = "01", user_name = "Test 01", IsPasswordRequired = true };
+            user.ChangePassword("slaptas");
+            var database = environment.ConnectionData.CreateDatabase();
+            database.EnsureTable(typeof(muitvart));
+            database.Save(user, true);
+            Assert.True(environment.ConnectUser());
+            PassedLicence.Leave(environment);
+            return environment;
+        }
+
+        /// <summary>
+        /// Runs the updater's runner with the command line, as Main hands it on; gives what it printed.
+        /// </summary>
+        private static string RunUpdater(MuitineEnvironment environment, params string[] args)
+        {
+            var output = new StringWriter();
+            var console = Console.Out;
+            Console.SetOut(output);
+            try
+            {
+                var runner = new IMdasUpdaterApplicationRunner(environment);
+                runner.InitializeFromCommandline(new IMdasUpdaterApplicationArguments(args));
+                runner.RunAsync().Wait();
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            return output.ToString();
+        }
+
+        [Fact]
+        public void PingPrintsTheMarkerOfEachServiceThatAnswers()
+        {
+            var environment = Connect();
+            environment.MdasModule.PAR_WSADDRESS.Value = $"http://127.0.0.1:{port}/mdas";
+            environment.EmvModule.PAR_EMVADDRESS.Value = $"http://127.0.0.1:{port}/emv";
+            StartStub("EmvGateway", "emvgateway.exe");
+            var output = RunUpdater(environment, "-ping", "true");
+            Assert.Contains("MDASPingSuccessful", output);
+            Assert.Contains("EMVPingSuccessful", output);
+
+            StopStub();
+            output = RunUpdater(environment, "-ping", "true");
+            Assert.DoesNotContain("PingSuccessful", output);
+        }
+
+        [Fact]
+        public void ImportTakesTheNewDeclarationsAndShipmentsOfTheDataSource()
+        {
+            var environment = Connect();
+            StartStub("ImdasDataSource", "imdasdatasource.exe", "\"" + Path.Combine(home, "data") + "\"");
+            using (var client = new HttpClient())
+            {
+                client.PostAsync($"http://127.0.0.1:{port}/api/declarations", new StringContent(
+                    "[{\"DeclarationType\":\"H7\",\"Lrn\":\"LRN-H7-1\",\"Importer\":{\"Name\":\"UAB Pirkejas\"},\"Goods\":[{\"DescriptionOfGoods\":\"Knygos\",\"CommodityCode\":\"49019900\",\"GrossMass\":2.5,\"NetMass\":2}]}," +
+                    "{\"DeclarationType\":\"H6\",\"Lrn\":\"LRN-H6-1\",\"Goods\":[]}]", Encoding.UTF8)).Wait();
+                client.PostAsync($"http://127.0.0.1:{port}/api/shipments", new StringContent(
+                    "[{\"ReferenceUCR\":\"UCR-1\",\"RegistrationDate\":\"2026-12-14T00:00:00\",\"Brutto\":12.5,\"AmountOfPieces\":3}]", Encoding.UTF8)).Wait();
+            }
+
+            RunUpdater(environment, "-mode", "import");
+            RunUpdater(environment, "-mode", "import");
+
+            var rows = new global::Fendezo.Muitine.Core.Orm.OrmEntityRow();
+            var declarations = rows.GetList<hxarch1>(environment, new Expression()).OrderBy(row => row.lrn).ToList();
+            Assert.Equal(new[] { "LRN-H6-1", "LRN-H7-1" }, declarations.Select(row => row.lrn));
+            Assert.Equal(new[] { "H6", "H7" }, declarations.Select(row => row.declarationType));
+            var goods = rows.GetList<hxarch2>(environment, new Expression().Eq(nameof(hxarch2.id), declarations[1].id)).Single();
+            Assert.Equal(("Knygos", "49019900", 2.5m), (goods.descriptionOfGoods, goods.commodityCode, goods.grossMass));
+            var shipment = rows.GetList<DtarHead>(environment, new Expression()).Single();
+            Assert.Equal(("UCR-1", 3), (shipment.ReferenceUCR.Value, shipment.AmountOfPieces.Value));
+        }
+
+        [Fact]
+        public void EngineKeepsTheDataSourceFailureWhenItDoesNotThrow()
+        {
+            var environment = Connect();
+            var engine = new HxEngine(environment, new DRAVARIODataSourceApi(new HttpClient()), null, null) { Mode = HxEngineMode.Import, ThrowsException = false };
+            engine.Run();
+            Assert.True(engine.IsError);
+            Assert.IsType<HttpRequestException>(engine.Exception);
+
+            engine.ThrowsException = true;
+            Assert.Throws<HttpRequestException>(() => engine.Run());
+        }
+
+        [Fact]
+        public void ArgumentsTakeTheLastValueOfEachExactOption()
+        {
+            var arguments = new IMdasUpdaterApplicationArguments(new[] { "-mode", " OpenAndSave ", "-user", "05", "-user", "07", "-Mode", "import", "--pass=x", "-ping", "TRUE", "-sign", "abc", "-home", home });
+            Assert.Equal(HxEngineMode.OpenAndSave, arguments.Mode);
+            Assert.Equal("07", arguments.User);
+            Assert.Null(arguments.Password);
+            Assert.True(arguments.Ping);
+            Assert.Equal(muitine.server.Shared.Enums.CloudHasp.Signatures.None, arguments.Signatures);
+            Assert.Equal(home, arguments.HomePath);
+
+            arguments = new IMdasUpdaterApplicationArguments(new[] { "-mode", "other", "-ping", "yes", "-sign", "8" });
+            Assert.Equal(HxEngineMode.Load, arguments.Mode);
+            Assert.Equal("00", arguments.User);
+            Assert.False(arguments.Ping);
+            Assert.Equal((muitine.server.Shared.Enums.CloudHasp.Signatures)8, arguments.Signatures);
+        }
+
+        /// <summary>
+        /// The home the arguments without -home find for a program started from the folder.
+        /// </summary>
+        private static string HomeOf(string executablePath)
+        {
+            var arguments = new IMdasUpdaterApplicationArguments(new string[0]);
+            typeof(global::Fendezo.Klevas.Core.Application.ApplicationArguments).GetProperty("ExecutablePath").SetValue(arguments, executablePath);
+            return (string)typeof(IMdasUpdaterApplicationArguments).GetMethod("GetHomePath", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(arguments, null);
+        }
+
+        [Fact]
+        public void HomeWithoutOptionFollowsTheExecutableFolder()
+        {
+            Assert.Equal(Path.Combine(home, "test"), HomeOf(Path.Combine(home, "app", "bin", "Debug")));
+            Assert.Equal(Path.Combine(home, "Muitine.Server", "test"), HomeOf(Path.Combine(home, "Muitine.Server", "a", "b", "c", "bin", "Debug")));
+            Assert.Equal(home, HomeOf(Path.Combine(home, "app", "bin")));
+            Assert.Equal(Path.Combine(home, "app"), HomeOf(Path.Combine(home, "app", "System")));
+            Directory.CreateDirectory(Path.Combine(home, "inst", "system", "bin"));
+            Assert.Equal(Path.Combine(home, "inst"), HomeOf(Path.Combine(home, "inst")));
+            Assert.Equal(Path.Combine(home, "other"), HomeOf(Path.Combine(home, "other")));
+        }
+    }
+}
