@@ -30,5 +30,10 @@ namespace Fendezo.Muitine.Customs.APS
                 return $"{hx.DocumentKind} - {hx.RegistrationNumber}";
             }
         }
+
+        public override void DefineDocumentForms()
+        {
+            AddDocumentForm(new IMdas.HxDocumentUiModelForm(this));
+        }
     }
 }

@@ -142,6 +142,9 @@ namespace Fendezo.Muitine.IMdas.Hx
         private void ReadFromArchive(hxarch1 row)
         {
             ArchiveId = row.id;
+            // The archives open their rows as Hx1: the row tells H6 from H7.
+            if (EditArgs != null && Enum.TryParse(row.declarationType, out MuitineDocumentType kind))
+                EditArgs.DocumentKind = kind;
             Declaration.lrn.Value = row.lrn;
             Declaration.mrn.Value = row.mrn;
             Declaration.GoodsShipment.referenceNumberUCR.Value = row.referenceNumberUCR;

@@ -20,7 +20,7 @@ namespace Fendezo.Muitine.IMdas.Module
         public IMdasModule(MuitineEnvironment environment, MuitineModulesController modules) : base(environment, modules, "IMdas")
         {
             Factory = new IMdasModuleFactory(modules);
-            MuitineDocumentTypeExtension.Register(typeof(HxDocument), typeof(hxarch1), MuitineDocumentType.ExportDeclaration, MuitineDocumentType.H6, MuitineDocumentType.H7);
+            MuitineDocumentTypeExtension.Register(typeof(HxDocument), typeof(hxarch1), MuitineDocumentType.ExportDeclaration, MuitineDocumentType.H6, MuitineDocumentType.H7, MuitineDocumentType.Hx1, MuitineDocumentType.ARCHYVAS6, MuitineDocumentType.ARCHYVAS7);
         }
 
         public override bool IsActive => IsLicensed(Signatures.IMdas);

@@ -328,6 +328,9 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 			try
 			{
 				Control.RowCount = 0;
+				// Rows of a grid with no columns get one column, as .NET gives them (Mono fails).
+				if (Control.ColumnCount == 0 && contents.Rows.Count + (HasTemporaryRow ? 1 : 0) > 0)
+					Control.ColumnCount = 1;
 				Control.RowCount = contents.Rows.Count + (HasTemporaryRow ? 1 : 0);
 			}
 			finally

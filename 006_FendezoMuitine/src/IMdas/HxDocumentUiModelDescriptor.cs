@@ -1,0 +1,41 @@
+using System.Drawing;
+using Fendezo.Klevas;
+using Fendezo.Muitine.Core.Document;
+
+namespace Fendezo.Muitine.IMdas
+{
+    /// <summary>
+    /// The declaration's page: its numbers, the exporter and the importer, then the goods.
+    /// </summary>
+    public class HxDocumentUiModelDescriptor : MuitineDocumentUiModelDescriptor<HxDocumentUiModelController>
+    {
+        public HxDocumentUiModelDescriptor(HxDocumentUiModelController controller) : base(controller) { }
+
+        public HxDocumentUiModelDescriptor() : base() { }
+
+        protected override void InitializeComponents()
+        {
+            base.InitializeComponents();
+            Add(controller.GetDocumentCaption(Lang.GetString("LRN")), new Rectangle(5, 5, 90, 19));
+            Add(controller.LrnTextBox, new Rectangle(100, 5, 200, 19));
+            Add(controller.GetDocumentCaption(Lang.GetString("MRN")), new Rectangle(310, 5, 90, 19));
+            Add(controller.MrnTextBox, new Rectangle(405, 5, 200, 19));
+            Add(controller.GetDocumentCaption(Lang.GetString("SiuntosNr")), new Rectangle(5, 30, 90, 19));
+            Add(controller.ReferenceNumberUCRTextBox, new Rectangle(100, 30, 200, 19));
+            Add(controller.GetDocumentCaption(Lang.GetString("PrekiuKiekis")), new Rectangle(310, 30, 90, 19));
+            Add(controller.GoodsCountTextBox, new Rectangle(405, 30, 60, 19));
+            AddCompany(Lang.GetString("Eksportuotojas"), controller.ExporterControls, 60);
+            AddCompany(Lang.GetString("Importuotojas"), controller.ImporterControls, 135);
+            Add(controller.GoodsContainer, new Rectangle(5, 210, 1200, 500));
+        }
+
+        private void AddCompany(string caption, Customs.BD.Header.HxCompanyInputControls company, int top)
+        {
+            Add(controller.GetDocumentCaption(caption), new Rectangle(5, top, 90, 19));
+            Add(company.EoriNrTextBox, new Rectangle(100, top, 200, 19));
+            Add(company.Title1TextBox, new Rectangle(310, top, 295, 19));
+            Add(company.StreetTextBox, new Rectangle(100, top + 25, 200, 19));
+            Add(company.CityTextBox, new Rectangle(310, top + 25, 295, 19));
+        }
+    }
+}
