@@ -9,6 +9,8 @@ using System.Text;
 using Fendezo.IMDAS.Core.Application;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Core.Security;
 using Fendezo.Muitine.Core.View;
 using Fendezo.Muitine.Dtar;
@@ -21,10 +23,10 @@ using Xunit;
 namespace Muitine.Tests.IMdas
 {
     /// <summary>
-    /// The IMDAS updater (001) behind a passed licence check, on a database of the test's own, with
+    /// H6/H7 declarations and the IMDAS updater (001) behind a passed licence check, on a database of the test's own, with
     /// the EMV/MDAS gateway and data source stand-ins started from their build output.
     /// </summary>
-    public class IMdasUpdaterTests : IDisposable
+    public class IMdasTests : IDisposable
     {
         private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
         private readonly string Database = "muitine_test_imdas_" + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -32,7 +34,7 @@ namespace Muitine.Tests.IMdas
         private readonly int port = FreePort();
         private Process stub;
 
-        public IMdasUpdaterTests()
+        public IMdasTests()
         {
             using (var connection = new MySqlConnection(Server))
             {
@@ -169,6 +171,27 @@ namespace Muitine.Tests.IMdas
             Assert.Equal(("Knygos", "49019900", 2.5m), (goods.descriptionOfGoods, goods.commodityCode, goods.grossMass));
             var shipment = rows.GetList<DtarHead>(environment, new Expression()).Single();
             Assert.Equal(("UCR-1", 3), (shipment.ReferenceUCR.Value, shipment.AmountOfPieces.Value));
+        }
+
+        [Fact]
+        public void H7SavedOpensFromTheH7ArchiveAsH7()
+        {
+            var environment = Connect();
+            var hx = (HxDocument)MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.H7);
+            hx.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.H7, Mode = DocumentEngineMode.New }, true);
+            hx.Declaration.GoodsShipment.referenceNumberUCR.Value = "UCR-7";
+            hx.Declaration.GoodsShipment.GoodsCount.Value = 2;
+            hx.Declaration.GoodsShipment.GoodsItem[1].descriptionOfGoods.Value = "Knygos";
+            hx.ToArchive();
+
+            // As the H7 archive opens its row.
+            var opened = (HxDocument)MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.ARCHYVAS7);
+            Assert.True(opened.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.ARCHYVAS7, Identity = hx.ArchiveId, Mode = DocumentEngineMode.Edit }, true));
+            Assert.Equal(MuitineDocumentType.H7, opened.DocumentKind);
+            var goods = opened.Declaration.GoodsShipment.GoodsItem;
+            Assert.Equal(("UCR-7", 2, "Knygos"), (opened.Declaration.GoodsShipment.referenceNumberUCR.Value, goods.Count, goods[1].descriptionOfGoods.Value));
+            opened.ToArchive();
+            Assert.Equal("H7", new global::Fendezo.Muitine.Core.Orm.OrmEntityRow().GetList<hxarch1>(environment, new Expression()).Single().declarationType);
         }
 
         [Fact]
