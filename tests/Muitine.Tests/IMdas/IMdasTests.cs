@@ -190,8 +190,10 @@ namespace Muitine.Tests.IMdas
             Assert.Equal(MuitineDocumentType.H7, opened.DocumentKind);
             var goods = opened.Declaration.GoodsShipment.GoodsItem;
             Assert.Equal(("UCR-7", 2, "Knygos"), (opened.Declaration.GoodsShipment.referenceNumberUCR.Value, goods.Count, goods[1].descriptionOfGoods.Value));
+            opened.Declaration.GoodsShipment.referenceNumberUCR.Value = "UCR-8";
             opened.ToArchive();
-            Assert.Equal("H7", new global::Fendezo.Muitine.Core.Orm.OrmEntityRow().GetList<hxarch1>(environment, new Expression()).Single().declarationType);
+            var row = new global::Fendezo.Muitine.Core.Orm.OrmEntityRow().GetList<hxarch1>(environment, new Expression()).Single();
+            Assert.Equal(("H7", "UCR-8"), (row.declarationType, row.referenceNumberUCR));
         }
 
         [Fact]
