@@ -190,6 +190,12 @@ namespace Muitine.Tests.IMdas
             Assert.Equal(MuitineDocumentType.H7, opened.DocumentKind);
             var goods = opened.Declaration.GoodsShipment.GoodsItem;
             Assert.Equal(("UCR-7", 2, "Knygos"), (opened.Declaration.GoodsShipment.referenceNumberUCR.Value, goods.Count, goods[1].descriptionOfGoods.Value));
+            // The H7 summary of the goods (Pildymas > PrekiuSuvestine).
+            var summary = new global::Fendezo.Muitine.IMdas.Summary.H7SummaryViewRenderer(opened);
+            summary.Run();
+            Assert.Contains("UCR-7", summary.Result);
+            Assert.Contains("Knygos", summary.Result);
+
             opened.Declaration.GoodsShipment.referenceNumberUCR.Value = "UCR-8";
             opened.ToArchive();
             var row = new global::Fendezo.Muitine.Core.Orm.OrmEntityRow().GetList<hxarch1>(environment, new Expression()).Single();

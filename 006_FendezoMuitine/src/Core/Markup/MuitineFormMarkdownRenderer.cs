@@ -140,7 +140,10 @@ namespace Fendezo.Muitine.Core.Markup
                 current = Unwrap(current);
                 if (current == null)
                     return null;
-                var property = current.GetType().GetProperty(segment, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+                // The name as written first: a group may hold the item and its text under names
+                // that differ only in case (referenceNumberUCR, ReferenceNumberUCR).
+                var property = current.GetType().GetProperty(segment, BindingFlags.Public | BindingFlags.Instance)
+                    ?? current.GetType().GetProperty(segment, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
                 if (property != null && property.GetIndexParameters().Length == 0)
                 {
                     current = property.GetValue(current, null);
