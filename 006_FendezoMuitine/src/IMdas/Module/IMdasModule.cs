@@ -7,6 +7,8 @@ using System;
 using System.IO;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.IMdas.Hx;
+using Fendezo.Muitine.IMdas.Hx.HxImport;
+using Fendezo.Klevas;
 
 namespace Fendezo.Muitine.IMdas.Module
 {
@@ -18,7 +20,7 @@ namespace Fendezo.Muitine.IMdas.Module
         public IMdasModule(MuitineEnvironment environment, MuitineModulesController modules) : base(environment, modules, "IMdas")
         {
             Factory = new IMdasModuleFactory(modules);
-            MuitineDocumentTypeExtension.Register(typeof(HxDocument), typeof(hxarch1), MuitineDocumentType.ExportDeclaration, MuitineDocumentType.H6, MuitineDocumentType.H7);
+            MuitineDocumentTypeExtension.Register(typeof(HxDocument), typeof(hxarch1), MuitineDocumentType.ExportDeclaration, MuitineDocumentType.H6, MuitineDocumentType.H7, MuitineDocumentType.Hx1, MuitineDocumentType.ARCHYVAS6, MuitineDocumentType.ARCHYVAS7);
         }
 
         public override bool IsActive => IsLicensed(Signatures.IMdas);
@@ -32,5 +34,10 @@ namespace Fendezo.Muitine.IMdas.Module
         /// Folder of the stylesheets that show the messages.
         /// </summary>
         public string XsltDirectory => Path.Combine(MuitineEnvironment.SystemDirectory, "xslt");
+
+        /// <summary>
+        /// The system the declarations are imported from, as the program's services register it.
+        /// </summary>
+        public IDataSourceApi DataSourceAPI => FendezoApplication.Services?.GetService(typeof(IDataSourceApi)) as IDataSourceApi;
     }
 }
