@@ -10,12 +10,14 @@ using System.Text;
 using System.Windows.Forms;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Orm;
+using Fendezo.Muitine.Basic.UserDB.Organizacijos;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Application.Backup;
 using Fendezo.Muitine.Core.Application.Server;
 using Fendezo.Muitine.Core.Runners;
 using Fendezo.Muitine.Core.Security;
 using Fendezo.Muitine.Core.View;
+using Fendezo.Muitine.Customs.Bd;
 using Muitine.Tests.Application;
 using MySqlConnector;
 using Xunit;
@@ -294,6 +296,60 @@ namespace Muitine.Tests.Administration
                 environment = (MuitineEnvironment)NewRunner("03", "naujas").Prepare();
                 Assert.True(environment.ConnectUser());
                 Assert.True(environment.UserManager.IsAdministrator);
+            });
+        }
+    
+
+        /// <summary>
+        /// A dBase table as the old program kept it: the header, the field descriptors (name,
+        /// type C, length), the records, each after its deletion flag.
+        /// </summary>
+        private static void WriteDbf(string fileName, (string Name, int Length)[] fields, params string[][] records)
+        {
+            int recordLength = 1 + fields.Sum(field => field.Length), headerLength = 32 + 32 * fields.Length + 1;
+            using (var writer = new BinaryWriter(File.Create(fileName)))
+            {
+                writer.Write(new byte[] { 0x03, 126, 12, 14 });
+                writer.Write(records.Length);
+                writer.Write((short)headerLength);
+                writer.Write((short)recordLength);
+                writer.Write(new byte[20]);
+                foreach (var field in fields)
+                {
+                    var descriptor = new byte[32];
+                    Encoding.ASCII.GetBytes(field.Name).CopyTo(descriptor, 0);
+                    descriptor[11] = (byte)'C';
+                    descriptor[16] = (byte)field.Length;
+                    writer.Write(descriptor);
+                }
+                writer.Write((byte)0x0D);
+                foreach (var record in records)
+                {
+                    writer.Write((byte)' ');
+                    for (int i = 0; i < fields.Length; i++)
+                        writer.Write(Encoding.ASCII.GetBytes(record[i].PadRight(fields[i].Length)));
+                }
+            }
+        }
+
+        [Fact]
+        public void ImportFromTheOldProgramAddsItsRowsAndLeavesTheKeptOnes()
+        {
+            UiThread.Run(() =>
+            {
+                var environment = Connect(NewRunner("00"), "00");
+                var old = Directory.CreateDirectory(Path.Combine(home, "senas")).FullName;
+                WriteDbf(Path.Combine(old, "orgalie.dbf"), new[] { ("KODAS", 10), ("PAVAD1", 30) },
+                    new[] { "LT100", "UAB Senas" }, new[] { "LT200", "UAB Naujas" });
+                environment.Database.EnsureTable(typeof(orgalie));
+                environment.Database.Save(new orgalie { kodas = "LT100", pavad1 = "UAB Dabartinis" }, true);
+
+                var importer = new OldMuitineDataImporter(ImportDataType.User, old, home, null);
+                importer.Run();
+
+                Assert.Null(importer.Exception);
+                var rows = environment.Database.Select<orgalie>(null).OrderBy(row => row.kodas).Select(row => row.kodas.Trim() + " " + row.pavad1.Trim()).ToArray();
+                Assert.Equal(new[] { "LT100 UAB Dabartinis", "LT200 UAB Naujas" }, rows);
             });
         }
     }
