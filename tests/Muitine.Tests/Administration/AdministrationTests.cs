@@ -296,6 +296,12 @@ namespace Muitine.Tests.Administration
                 environment = (MuitineEnvironment)NewRunner("03", "naujas").Prepare();
                 Assert.True(environment.ConnectUser());
                 Assert.True(environment.UserManager.IsAdministrator);
+
+                // The connected user changes his password, as Parametrai > KeistiSlaptazodi saves it.
+                environment.UserManager.UserRecord.ChangePassword("kitas");
+                environment.UserManager.UserRecord.Save();
+                environment = (MuitineEnvironment)NewRunner("03", "kitas").Prepare();
+                Assert.True(environment.ConnectUser());
             });
         }
     

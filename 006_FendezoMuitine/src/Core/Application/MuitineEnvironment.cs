@@ -284,7 +284,14 @@ namespace Fendezo.Muitine.Core.Application
         protected override void OnConnected()
         {
             base.OnConnected();
-            UserManager = new UserManager(this, FindUser(Database, ConnectionData.ApplicationUser));
+            var user = FindUser(Database, ConnectionData.ApplicationUser);
+            if (user != null)
+            {
+                // Read as a kept row of this environment, so a change of the password saves it.
+                user.EnvironmentCore = this;
+                user.IsNew = false;
+            }
+            UserManager = new UserManager(this, user);
 
             // The active modules' queries are made known to the query manager before the report
             // system reads its templates from it.
