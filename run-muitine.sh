@@ -1,7 +1,8 @@
 #!/bin/sh
 # Starts the main program with what it needs: MariaDB on 127.0.0.1 (database and user of
 # 002_Muitine/cfg/muitine.config.json), the LAN server stand-in (stubs/MuitineLanServer) on 127.0.0.1:5000 and
-# the update site stand-in (stubs/UpdateSite) on 127.0.0.1:5001, serving the folder update-site/ beside this script.
+# the update site stand-in (stubs/UpdateSite) on 127.0.0.1:5001, serving the folder update-site/ beside this script,
+# and the vehicle register stand-in (stubs/VehicleRegister) on 127.0.0.1:5011 with the folder vehicles/ beside it.
 # Without a display it runs under Xvfb. Build first: dotnet build Muitine.sln
 set -e
 cd "$(dirname "$0")"
@@ -17,7 +18,10 @@ LAN=$!
 mkdir -p update-site
 mono stubs/UpdateSite/bin/Debug/updatesite.exe 5001 update-site > /tmp/updatesite.log 2>&1 &
 SITE=$!
-trap 'kill $LAN $SITE' EXIT
+mkdir -p vehicles
+mono stubs/VehicleRegister/bin/Debug/vehicleregister.exe 5011 vehicles > /tmp/vehicleregister.log 2>&1 &
+REGISTER=$!
+trap 'kill $LAN $SITE $REGISTER' EXIT
 export MONO_IOMAP=all
 if [ -n "$DISPLAY" ]; then
   mono 002_Muitine/bin/Debug/muitine.exe "$@"

@@ -31,5 +31,10 @@ namespace Fendezo.Muitine.Core.Application
         public int SupportMailPort { get; set; }
 
         public string SupportMailAddress { get; set; }
+
+        /// <summary>
+        /// Address of the vehicle register whose search page the car form's look-up opens.
+        /// </summary>
+        public string VehicleRegisterAddress { get; set; }
     }
 }

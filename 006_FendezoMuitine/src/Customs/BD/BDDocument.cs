@@ -60,7 +60,7 @@ namespace Fendezo.Muitine.Customs.BD
 
         /// <summary>
         /// A new declaration gets the customs module's default type and its first good (the forms
-        /// read Goods[0]); an archived one is read from its arch_01 row (identity = D07).
+        /// read Goods[0]); an archived one is read from its arch_01 row (identity = D07) and its goods from arch_02.
         /// </summary>
         protected override bool LoadData(MuitineDocumentEditArgs editArgs)
         {
@@ -96,6 +96,12 @@ namespace Fendezo.Muitine.Customs.BD
                 Header.D07.Drn2Original.Value = row.drn2;
                 Header.D07.RegistrationNumber.Value = row.regnum;
                 Header.Pastab.Value = row.pastab;
+                foreach (var goodRow in DocumentRowMapper.ReadGoods<arch_02>(EnvironmentCore, nameof(arch_02.d07), row.d07, nameof(arch_02.id)))
+                {
+                    var good = new BDGood(Goods);
+                    DocumentRowMapper.CopyFromRow(goodRow, good);
+                    Goods.Add(good);
+                }
                 AddFirstGood();
             }
             finally
@@ -139,7 +145,7 @@ namespace Fendezo.Muitine.Customs.BD
 
         /// <summary>
         /// Writes the header into the declaration's arch_01 row (keyed by D07; a declaration
-        /// without a number gets one).
+        /// without a number gets one) and its goods into arch_02, a row a good.
         /// </summary>
         public override Task ToArchiveAsync()
         {
@@ -162,6 +168,16 @@ namespace Fendezo.Muitine.Customs.BD
                 row.regnum = Header.D07.RegistrationNumber.Value;
                 row.pastab = Header.Pastab.Value;
                 row.Save();
+                var goodRows = DocumentRowMapper.ReadGoods<arch_02>(environment, nameof(arch_02.d07), row.d07, nameof(arch_02.id));
+                goodRows.Clear();
+                foreach (var good in Goods)
+                {
+                    var goodRow = new arch_02 { EnvironmentCore = environment, IsNew = true };
+                    DocumentRowMapper.CopyToRow(good, goodRow);
+                    goodRow.d07 = row.d07;
+                    goodRows.Add(goodRow);
+                }
+                goodRows.Save();
                 IsNew = false;
                 ResetIsChanged();
             });
@@ -451,6 +467,43 @@ namespace Fendezo.Muitine.Customs.BD
         /// </summary>
         public void GoodFunctionRun(IDocument document, BdGoodOperationMode mode)
         {
+            var good = FindGood(document) ?? GetActiveGood();
+            int index = good == null ? -1 : Goods.IndexOf(good);
+            switch (mode)
+            {
+                case BdGoodOperationMode.ImportFirst:
+                    if (index > 0)
+                        CopyGood(Goods[0], good);
+                    break;
+                case BdGoodOperationMode.ImportLast:
+                    if (index > 0)
+                        CopyGood(Goods[index - 1], good);
+                    break;
+                case BdGoodOperationMode.Insert:
+                    Goods.Insert(index < 0 ? Goods.Count : index + 1, new BDGood(Goods));
+                    break;
+                case BdGoodOperationMode.DeleteAll:
+                    Goods.Clear();
+                    AddFirstGood();
+                    break;
+                default:
+                    return;
+            }
+            for (int i = 0; i < Goods.Count; i++)
+                Goods[i].D321.Value = i + 1;
+            IsChanged = true;
+            OnGoodsCountChanged();
+        }
+
+        /// <summary>
+        /// The good takes the stored boxes of the source, its own number and declaration kept.
+        /// </summary>
+        private static void CopyGood(BDGood source, BDGood good)
+        {
+            var values = DocumentRowMapper.GetColumns(source).ToDictionary(pair => pair.Key, pair => pair.Value.ValueObject);
+            foreach (var pair in DocumentRowMapper.GetColumns(good))
+                if (pair.Key != nameof(BDGood.D321) && pair.Key != nameof(BDGood.D07) && values.ContainsKey(pair.Key))
+                    pair.Value.ValueObject = values[pair.Key];
         }
 
         public override Task GoodFunctionRunAsync(IDocument document, BdGoodOperationMode mode, IDocument documentAct)

@@ -1,0 +1,125 @@
+using System;
+using System.IO;
+using System.Linq;
+using Fendezo.Klevas.Core.Orm;
+using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Core.Security;
+using Fendezo.Muitine.Core.View;
+using Fendezo.Muitine.Customs;
+using Fendezo.Muitine.Customs.BD;
+using Fendezo.Muitine.Customs.BD.Goods;
+using Muitine.Tests.Application;
+using MySqlConnector;
+using Xunit;
+
+namespace Muitine.Tests.Customs
+{
+    /// <summary>
+    /// The BD (jobs 17, 18 and 25) through its package and document classes, behind a passed
+    /// licence check, on a database of the test's own.
+    /// </summary>
+    public class BdDocumentTests : IDisposable
+    {
+        private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
+        private readonly string Database = "muitine_test_bd_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-bd-" + Guid.NewGuid().ToString("N"))).FullName;
+
+        public BdDocumentTests()
+        {
+            using (var connection = new MySqlConnection(Server))
+            {
+                connection.Open();
+                new MySqlCommand("DROP DATABASE IF EXISTS " + Database + "; CREATE DATABASE " + Database + " CHARACTER SET utf8mb4", connection).ExecuteNonQuery();
+            }
+            Directory.CreateDirectory(Path.Combine(home, "cfg"));
+            File.WriteAllText(Path.Combine(home, "cfg", "muitine.config.json"),
+                "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:5000\" } }");
+            var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
+            var environment = (MuitineEnvironment)runner.Prepare();
+            var user = new muitvart { user_kod = "01", user_name = "Test 01", IsPasswordRequired = true };
+            user.ChangePassword("slaptas");
+            environment.ConnectionData.CreateDatabase().Save(user, true);
+            Assert.True(environment.ConnectUser());
+            PassedLicence.Leave(environment);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(home, true);
+            using (var connection = new MySqlConnection(Server))
+            {
+                connection.Open();
+                new MySqlCommand("DROP DATABASE IF EXISTS " + Database, connection).ExecuteNonQuery();
+            }
+        }
+
+        private static BDDocument Open(object identity)
+        {
+            var package = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Bd, Mode = identity == null ? DocumentEngineMode.New : DocumentEngineMode.Edit, Identity = identity });
+            Assert.True(package.Documents[0].PrepareData(null));
+            return (BDDocument)package.Documents[0].DataSource;
+        }
+
+        [Fact]
+        public void NewBdHasItsFirstGood()
+        {
+            var bd = Open(null);
+            Assert.True(bd.IsNew);
+            Assert.Equal(1, Assert.Single(bd.Goods).D321.Value);
+        }
+
+        [Fact]
+        public void GoodsFunctionsCopyInsertAndDeleteAndKeepTheNumbering()
+        {
+            var bd = Open(null);
+            bd.Goods[0].D35.Value = 12.5m;
+            bd.Goods[0].D33.D33.Value = "84713000";
+            bd.GoodFunctionRun(bd.Goods[0], BdGoodOperationMode.Insert);
+            bd.GoodFunctionRun(bd.Goods[1], BdGoodOperationMode.Insert);
+            Assert.Equal(new[] { 1, 2, 3 }, bd.Goods.Select(good => good.D321.Value));
+
+            bd.GoodFunctionRun(bd.Goods[2], BdGoodOperationMode.ImportFirst);
+            Assert.Equal(12.5m, bd.Goods[2].D35.Value);
+            Assert.Equal("84713000", bd.Goods[2].D33.D33.Value);
+            Assert.Equal(3, bd.Goods[2].D321.Value);
+            bd.Goods[1].D35.Value = 3m;
+            bd.GoodFunctionRun(bd.Goods[2], BdGoodOperationMode.ImportLast);
+            Assert.Equal(3m, bd.Goods[2].D35.Value);
+            // The first good has no first or previous good to copy from.
+            bd.GoodFunctionRun(bd.Goods[0], BdGoodOperationMode.ImportLast);
+            Assert.Equal(12.5m, bd.Goods[0].D35.Value);
+
+            bd.GoodFunctionRun(bd.Goods[1], BdGoodOperationMode.DeleteAll);
+            var left = Assert.Single(bd.Goods);
+            Assert.Equal(1, left.D321.Value);
+            Assert.Equal(0m, left.D35.Value);
+        }
+
+        [Fact]
+        public void SavedBdReopensWithItsHeaderAndGoods()
+        {
+            var bd = Open(null);
+            bd.Header.Pastab.Value = "Pastaba";
+            bd.Goods[0].D35.Value = 100.25m;
+            bd.Goods[0].D33.D33.Value = "84713000";
+            bd.GoodFunctionRun(bd.Goods[0], BdGoodOperationMode.Insert);
+            bd.Goods[1].D38.Value = 7m;
+            bd.ToArchiveAsync().Wait();
+            var identity = bd.Header.D07.D07.Value;
+
+            var again = Open(identity);
+            Assert.False(again.IsNew);
+            Assert.Equal("Pastaba", again.Header.Pastab.Value);
+            Assert.Equal(new[] { 1, 2 }, again.Goods.Select(good => good.D321.Value));
+            Assert.Equal(100.25m, again.Goods[0].D35.Value);
+            Assert.Equal("84713000", again.Goods[0].D33.D33.Value);
+            Assert.Equal(7m, again.Goods[1].D38.Value);
+
+            // A second save replaces the goods rows instead of adding to them.
+            again.GoodFunctionRun(again.Goods[0], BdGoodOperationMode.DeleteAll);
+            again.ToArchiveAsync().Wait();
+            Assert.Single(Open(identity).Goods);
+        }
+    }
+}
