@@ -75,6 +75,7 @@ namespace Muitine.Tests.Customs
             var bd = Open(null);
             bd.Goods[0].D35.Value = 12.5m;
             bd.Goods[0].D33.D33.Value = "84713000";
+            ((Container)bd.Goods[0].D31.ContainersList.CreateAndAddNewRecord()).ContainerNumber.Value = "MSCU1234567";
             bd.GoodFunctionRun(bd.Goods[0], BdGoodOperationMode.Insert);
             bd.GoodFunctionRun(bd.Goods[1], BdGoodOperationMode.Insert);
             Assert.Equal(new[] { 1, 2, 3 }, bd.Goods.Select(good => good.D321.Value));
@@ -83,6 +84,7 @@ namespace Muitine.Tests.Customs
             Assert.Equal(12.5m, bd.Goods[2].D35.Value);
             Assert.Equal("84713000", bd.Goods[2].D33.D33.Value);
             Assert.Equal(3, bd.Goods[2].D321.Value);
+            Assert.Equal("MSCU1234567", Assert.Single(bd.Goods[2].D31.ContainersList).ContainerNumber.Value);
             bd.Goods[1].D35.Value = 3m;
             bd.GoodFunctionRun(bd.Goods[2], BdGoodOperationMode.ImportLast);
             Assert.Equal(3m, bd.Goods[2].D35.Value);
@@ -101,8 +103,14 @@ namespace Muitine.Tests.Customs
         {
             var bd = Open(null);
             bd.Header.Pastab.Value = "Pastaba";
+            bd.Header.D02.D02P1.Value = "UAB Bandymas";
             bd.Goods[0].D35.Value = 100.25m;
             bd.Goods[0].D33.D33.Value = "84713000";
+            bd.Goods[0].D441Text.Value = "N380 SF-1";
+            var document = (ProducedDocument)bd.Goods[0].D44.DocumentList.CreateAndAddNewRecord();
+            document.INUMER.Value = "SF-1";
+            document.IDATA.Value = new DateTime(2026, 12, 1);
+            ((Container)bd.Goods[0].D31.ContainersList.CreateAndAddNewRecord()).ContainerNumber.Value = "MSCU1234567";
             bd.GoodFunctionRun(bd.Goods[0], BdGoodOperationMode.Insert);
             bd.Goods[1].D38.Value = 7m;
             bd.ToArchiveAsync().Wait();
@@ -111,6 +119,13 @@ namespace Muitine.Tests.Customs
             var again = Open(identity);
             Assert.False(again.IsNew);
             Assert.Equal("Pastaba", again.Header.Pastab.Value);
+            Assert.Equal("UAB Bandymas", again.Header.D02.D02P1.Value);
+            Assert.Equal("N380 SF-1", again.Goods[0].D441Text.Value);
+            var reread = Assert.Single(again.Goods[0].D44.DocumentList);
+            Assert.Equal("SF-1", reread.INUMER.Value);
+            Assert.Equal(new DateTime(2026, 12, 1), reread.IDATA.Value);
+            Assert.Equal("MSCU1234567", Assert.Single(again.Goods[0].D31.ContainersList).ContainerNumber.Value);
+            Assert.Empty(again.Goods[1].D31.ContainersList);
             Assert.Equal(new[] { 1, 2 }, again.Goods.Select(good => good.D321.Value));
             Assert.Equal(100.25m, again.Goods[0].D35.Value);
             Assert.Equal("84713000", again.Goods[0].D33.D33.Value);

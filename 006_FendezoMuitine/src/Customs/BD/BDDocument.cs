@@ -1,7 +1,9 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using Fendezo.Framework.Core.Documents;
 using Fendezo.Klevas.Core.Controls;
@@ -17,6 +19,8 @@ using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Muitine.Customs.BD.Header;
 using Fendezo.Muitine.Customs.BD.VDHeader;
 using Fendezo.Muitine.Customs.Messages;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace Fendezo.Muitine.Customs.BD
 {
@@ -90,6 +94,7 @@ namespace Fendezo.Muitine.Customs.BD
             try
             {
                 DocumentRowMapper.CopyFromRow(row, Header);
+                SetValues(Header, row.duomenys);
                 Header.D07.D07.Value = row.d07;
                 Header.D07.Drn1.Value = row.drn1;
                 Header.D07.Drn2.Value = row.drn2;
@@ -100,6 +105,7 @@ namespace Fendezo.Muitine.Customs.BD
                 {
                     var good = new BDGood(Goods);
                     DocumentRowMapper.CopyFromRow(goodRow, good);
+                    SetValues(good, goodRow.duomenys);
                     Goods.Add(good);
                 }
                 AddFirstGood();
@@ -167,6 +173,7 @@ namespace Fendezo.Muitine.Customs.BD
                 row.drn2 = Header.D07.Drn2.Value;
                 row.regnum = Header.D07.RegistrationNumber.Value;
                 row.pastab = Header.Pastab.Value;
+                row.duomenys = GetValues(Header).ToString(Formatting.None);
                 row.Save();
                 var goodRows = DocumentRowMapper.ReadGoods<arch_02>(environment, nameof(arch_02.d07), row.d07, nameof(arch_02.id));
                 goodRows.Clear();
@@ -175,12 +182,68 @@ namespace Fendezo.Muitine.Customs.BD
                     var goodRow = new arch_02 { EnvironmentCore = environment, IsNew = true };
                     DocumentRowMapper.CopyToRow(good, goodRow);
                     goodRow.d07 = row.d07;
+                    goodRow.duomenys = GetValues(good).ToString(Formatting.None);
                     goodRows.Add(goodRow);
                 }
                 goodRows.Save();
                 IsNew = false;
                 ResetIsChanged();
             });
+        }
+
+        /// <summary>
+        /// The stored items of a part (by column name) and the rows of its lists and of its
+        /// sub-parts' lists (by property path).
+        /// </summary>
+        private static JObject GetValues(DocumentGroup group)
+        {
+            var values = new JObject();
+            foreach (var pair in DocumentRowMapper.GetColumns(group))
+                if (pair.Value.ValueObject is IConvertible value)
+                    values[pair.Key] = JToken.FromObject(value);
+            foreach (var list in GetLists(group, ""))
+                values[list.Key] = new JArray(list.Value.OfType<DocumentGroup>().Select(GetValues));
+            return values;
+        }
+
+        private static void SetValues(DocumentGroup group, string json)
+        {
+            if (!string.IsNullOrEmpty(json))
+                SetValues(group, JsonConvert.DeserializeObject<JObject>(json, new JsonSerializerSettings { FloatParseHandling = FloatParseHandling.Decimal, DateParseHandling = DateParseHandling.None }));
+        }
+
+        private static void SetValues(DocumentGroup group, JObject values)
+        {
+            foreach (var pair in DocumentRowMapper.GetColumns(group))
+                if (values[pair.Key] is JValue value)
+                    pair.Value.ValueObject = value.Value;
+            foreach (var list in GetLists(group, ""))
+            {
+                if (!(values[list.Key] is JArray rows))
+                    continue;
+                list.Value.Clear();
+                foreach (var row in rows.OfType<JObject>())
+                {
+                    var item = (DocumentGroup)list.Value.GetType().GetMethod(nameof(OrmEntity<BDGood>.CreateAndAddNewRecord)).Invoke(list.Value, null);
+                    item.Parent = (IDocument)list.Value;
+                    SetValues(item, row);
+                }
+            }
+        }
+
+        private static IEnumerable<KeyValuePair<string, IList>> GetLists(DocumentGroup group, string path)
+        {
+            foreach (var property in group.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            {
+                if (property.GetIndexParameters().Length > 0 || property.Name == nameof(DocumentGroup.Parent) || property.Name == nameof(DocumentGroup.Document))
+                    continue;
+                var value = property.GetValue(group, null);
+                if (value is IList list && value is IDocument node && node.Parent == group)
+                    yield return new KeyValuePair<string, IList>(path + property.Name, list);
+                else if (value is DocumentGroup child && child.Parent == group)
+                    foreach (var pair in GetLists(child, path + property.Name + "."))
+                        yield return pair;
+            }
         }
 
         public bool IsMadeSVSSoftware { get; set; }
@@ -496,14 +559,14 @@ namespace Fendezo.Muitine.Customs.BD
         }
 
         /// <summary>
-        /// The good takes the stored boxes of the source, its own number and declaration kept.
+        /// The good takes the stored boxes and lists of the source, its own number and declaration kept.
         /// </summary>
         private static void CopyGood(BDGood source, BDGood good)
         {
-            var values = DocumentRowMapper.GetColumns(source).ToDictionary(pair => pair.Key, pair => pair.Value.ValueObject);
-            foreach (var pair in DocumentRowMapper.GetColumns(good))
-                if (pair.Key != nameof(BDGood.D321) && pair.Key != nameof(BDGood.D07) && values.ContainsKey(pair.Key))
-                    pair.Value.ValueObject = values[pair.Key];
+            var values = GetValues(source);
+            values.Remove(nameof(BDGood.D321));
+            values.Remove(nameof(BDGood.D07));
+            SetValues(good, values);
         }
 
         public override Task GoodFunctionRunAsync(IDocument document, BdGoodOperationMode mode, IDocument documentAct)

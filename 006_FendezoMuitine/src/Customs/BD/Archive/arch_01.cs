@@ -116,5 +116,11 @@ namespace Fendezo.Muitine.Customs.BD.Archive
         public DateTime? bdda { get; set; }
 
         public DateTime? l0dda { get; set; }
+
+        /// <summary>
+        /// Every stored box of the header and the rows of its lists (JSON), as the declaration
+        /// reads them back.
+        /// </summary>
+        public string duomenys { get; set; }
     }
 }

@@ -53,5 +53,10 @@ namespace Fendezo.Muitine.Customs.BD.Archive
         public string iskr_vie { get; set; }
 
         public string pakr_vie { get; set; }
+
+        /// <summary>
+        /// Every stored box of the good and the rows of its lists (JSON).
+        /// </summary>
+        public string duomenys { get; set; }
     }
 }
