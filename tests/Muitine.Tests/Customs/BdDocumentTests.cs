@@ -54,9 +54,9 @@ namespace Muitine.Tests.Customs
             }
         }
 
-        private static BDDocument Open(object identity)
+        private static BDDocument Open(object identity, DocumentEngineMode mode = DocumentEngineMode.Edit, MuitineDocumentEditArgs source = null)
         {
-            var package = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Bd, Mode = identity == null ? DocumentEngineMode.New : DocumentEngineMode.Edit, Identity = identity });
+            var package = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Bd, Mode = identity == null && source == null ? DocumentEngineMode.New : mode, Identity = identity, Source = source });
             Assert.True(package.Documents[0].PrepareData(null));
             return (BDDocument)package.Documents[0].DataSource;
         }
@@ -130,6 +130,22 @@ namespace Muitine.Tests.Customs
             Assert.Equal(100.25m, again.Goods[0].D35.Value);
             Assert.Equal("84713000", again.Goods[0].D33.D33.Value);
             Assert.Equal(7m, again.Goods[1].D38.Value);
+
+            // A copy from the archive or from the document open takes its boxes and goods under a
+            // number of its own; saving it leaves the original as it was.
+            var fromArchive = Open(null, DocumentEngineMode.Clone, new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Bd, Identity = identity, Mode = DocumentEngineMode.Read });
+            var fromCurrent = Open(null, DocumentEngineMode.CloneRecord, new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Bd, DataSource = again });
+            foreach (var copy in new[] { fromArchive, fromCurrent })
+            {
+                Assert.True(copy.IsNew);
+                Assert.Equal("UAB Bandymas", copy.Header.D02.D02P1.Value);
+                Assert.Equal("SF-1", Assert.Single(copy.Goods[0].D44.DocumentList).INUMER.Value);
+                Assert.Equal(7m, copy.Goods[1].D38.Value);
+            }
+            fromCurrent.Goods[0].D35.Value = 1m;
+            fromCurrent.ToArchiveAsync().Wait();
+            Assert.NotEqual(identity, fromCurrent.Header.D07.D07.Value);
+            Assert.Equal(100.25m, Open(identity).Goods[0].D35.Value);
 
             // A second save replaces the goods rows instead of adding to them.
             again.GoodFunctionRun(again.Goods[0], BdGoodOperationMode.DeleteAll);

@@ -63,13 +63,17 @@ namespace Fendezo.Muitine.Customs.BD
         }
 
         /// <summary>
-        /// A new declaration gets the customs module's default type and its first good (the forms
-        /// read Goods[0]); an archived one is read from its arch_01 row (identity = D07) and its goods from arch_02.
+        /// A new declaration gets the customs module's default type, the boxes of the document it is
+        /// copied from, and its first good (the forms read Goods[0]); an archived one is read from
+        /// its arch_01 row (identity = D07) and its goods from arch_02.
         /// </summary>
         protected override bool LoadData(MuitineDocumentEditArgs editArgs)
         {
             EnvironmentCore = MuitineApplication.Environment;
-            if (editArgs.Mode == DocumentEngineMode.New || editArgs.Identity == null)
+            var source = editArgs.Source;
+            if (editArgs.Identity != null && (editArgs.Mode == DocumentEngineMode.Copy || editArgs.Mode == DocumentEngineMode.Clone || editArgs.Mode == DocumentEngineMode.CloneRecord))
+                source = new MuitineDocumentEditArgs { DocumentKind = editArgs.DocumentKind, Identity = editArgs.Identity, Mode = DocumentEngineMode.Read };
+            if (editArgs.Mode == DocumentEngineMode.New || editArgs.Identity == null || source != null)
             {
                 IsNew = true;
                 IsNewDocumentCreated = true;
@@ -77,6 +81,7 @@ namespace Fendezo.Muitine.Customs.BD
                 try
                 {
                     SetDefaultType();
+                    CopyFrom(source);
                     AddFirstGood();
                 }
                 finally
@@ -116,6 +121,31 @@ namespace Fendezo.Muitine.Customs.BD
             }
             IsNew = false;
             return true;
+        }
+
+        /// <summary>
+        /// A copy (of the document open, or of an archived one) takes its header and goods under a
+        /// number of its own.
+        /// </summary>
+        private void CopyFrom(MuitineDocumentEditArgs source)
+        {
+            var sourceBd = source?.DataSource as BDDocument;
+            if (sourceBd == null && source?.Identity != null)
+            {
+                sourceBd = new BDDocument();
+                if (!sourceBd.PrepareData(source, true))
+                    return;
+            }
+            if (sourceBd == null)
+                return;
+            SetValues(Header, GetValues(sourceBd.Header));
+            Header.D07.D07.Value = null;
+            foreach (var sourceGood in sourceBd.Goods)
+            {
+                var good = new BDGood(Goods);
+                SetValues(good, GetValues(sourceGood));
+                Goods.Add(good);
+            }
         }
 
         /// <summary>
