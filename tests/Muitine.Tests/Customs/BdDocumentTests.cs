@@ -99,6 +99,26 @@ namespace Muitine.Tests.Customs
         }
 
         [Fact]
+        public void PackageSavesItsDocumentsAndLetsOneGo()
+        {
+            var package = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Bd, Mode = DocumentEngineMode.New });
+            Assert.True(package.Documents[0].PrepareData(null));
+            var bd = (BDDocument)package.Documents[0].DataSource;
+            bd.Header.Pastab.Value = "Rinkinys";
+            var cmr = package.AddDocument(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Cmr, Mode = DocumentEngineMode.New }, true);
+            Assert.True(package.HasAdditionalDocuments);
+            Assert.Equal(MuitineDocumentType.Cmr, cmr.Type);
+
+            package.ToArchive();
+            Assert.False(bd.IsNew);
+            Assert.False(cmr.DataSource.IsNew);
+            Assert.Equal("Rinkinys", Open(bd.Header.D07.D07.Value).Header.Pastab.Value);
+
+            package.RemoveDocument(cmr);
+            Assert.Same(bd, Assert.Single(package.Documents).DataSource);
+        }
+
+        [Fact]
         public void SavedBdReopensWithItsHeaderAndGoods()
         {
             var bd = Open(null);
