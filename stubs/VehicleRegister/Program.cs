@@ -1,7 +1,7 @@
-// Stand-in for the vehicle register's public search page (the VehicleRegisterAddress of the settings, which the car
-// form's register look-up opens), listening on 127.0.0.1 only.
-//   viesa/paiesk/Index.php             the search form (a field named VIN, as the program fills it)
-//   viesa/paiesk/Index.php?VIN=<body>  (or the form posted) the vehicles its folder holds with that body number
+// Stand-in for the vehicle register's public data search (the VehicleRegisterAddress of the settings), which the car
+// form's body number check opens in the browser, listening on 127.0.0.1 only.
+//   services/vehicle-registration/data-search            the search form (a field VIN)
+//   services/vehicle-registration/data-search?VIN=<body> (or the form posted) the vehicles its folder holds with that body number
 // The vehicles are the lines of <folder>/vehicles.txt: body number;make;model;first registration;state.
 // usage: mono vehicleregister.exe [port] [folder]   (default 5011, the folder "vehicles" in the current one)
 using System;
@@ -45,7 +45,7 @@ namespace Muitine.Stubs.VehicleRegister
         {
             string path = context.Request.Url.AbsolutePath.Trim('/').ToLowerInvariant();
             Console.WriteLine($"{context.Request.HttpMethod} {context.Request.Url.PathAndQuery}");
-            if (path != "viesa/paiesk/index.php")
+            if (path != "services/vehicle-registration/data-search")
             {
                 context.Response.StatusCode = 404;
                 return;
@@ -56,7 +56,7 @@ namespace Muitine.Stubs.VehicleRegister
                     query = HttpUtility.ParseQueryString(reader.ReadToEnd());
             string vin = query["VIN"]?.Trim() ?? "";
             var page = new StringBuilder("<html><head><meta charset=\"utf-8\"><title>Paieška</title></head><body>");
-            page.Append("<form method=\"post\" action=\"Index.php\">VIN <input name=\"VIN\" value=\"")
+            page.Append("<form method=\"post\" action=\"data-search\">VIN <input name=\"VIN\" value=\"")
                 .Append(HttpUtility.HtmlAttributeEncode(vin)).Append("\"> <input type=\"submit\" value=\"Ieškoti\"></form>");
             if (vin.Length > 0)
             {

@@ -506,7 +506,7 @@ namespace Fendezo.Muitine.Customs.Bd {
 					return result;
 				}, eventArgs);
 				bdSource.ShowRegitraFormRequest += (bodyNo) => {
-					Process.Start("https://www.eregitra.lt/services/vehicle-registration/data-search");
+					Process.Start(MuitineApplication.Environment.AppSettings?.VehicleRegisterAddress + "/services/vehicle-registration/data-search");
 				};
 
 				bdSource.GunFormRequest += (eventArgs) => ShowRequestForm(() => {

@@ -18,7 +18,7 @@ namespace Fendezo.Muitine.Customs.Bd
         private string link = "";
         private RegitraForm(string bodyNumber)
         {
-            link = string.Format(@"{0}/viesa/paiesk/Index.php", Core.Application.MuitineApplication.Environment.AppSettings?.VehicleRegisterAddress);
+            link = string.Format(@"https://www.eregitra.lt/viesa/paiesk/Index.php");
             bodyNo = bodyNumber;
         }
 
