@@ -4,7 +4,8 @@
 # the update site stand-in (stubs/UpdateSite) on 127.0.0.1:5001, serving the folder update-site/ beside this script,
 # and the support mail server stand-in (stubs/MailServer) on 127.0.0.1:2525, keeping each mail in mail/ beside it,
 # the EMV gateway / MDAS stand-in (stubs/EmvGateway) on 127.0.0.1:5015 and the IMDAS data source stand-in
-# (stubs/ImdasDataSource) on 127.0.0.1:5016, holding the folder imdas-data/ beside this script.
+# (stubs/ImdasDataSource) on 127.0.0.1:5016, holding the folder imdas-data/ beside this script,
+# and the vehicle register stand-in (stubs/VehicleRegister) on 127.0.0.1:5011 with the folder vehicles/ beside it.
 # Without a display it runs under Xvfb. Build first: dotnet build Muitine.sln
 set -e
 cd "$(dirname "$0")"
@@ -26,7 +27,10 @@ mono stubs/EmvGateway/bin/Debug/emvgateway.exe 5015 > /tmp/emvgateway.log 2>&1 &
 EMV=$!
 mono stubs/ImdasDataSource/bin/Debug/imdasdatasource.exe 5016 imdas-data > /tmp/imdasdatasource.log 2>&1 &
 IMDAS=$!
-trap 'kill $LAN $SITE $MAIL $EMV $IMDAS' EXIT
+mkdir -p vehicles
+mono stubs/VehicleRegister/bin/Debug/vehicleregister.exe 5011 vehicles > /tmp/vehicleregister.log 2>&1 &
+REGISTER=$!
+trap 'kill $LAN $SITE $MAIL $EMV $IMDAS $REGISTER' EXIT
 export MONO_IOMAP=all
 if [ -n "$DISPLAY" ]; then
   mono 002_Muitine/bin/Debug/muitine.exe "$@"

@@ -36,5 +36,10 @@ namespace Fendezo.Muitine.Core.Application
         /// Address of the system the IMDAS updater takes the declarations from.
         /// </summary>
         public string IMdasDataSourceAddress { get; set; }
+
+        /// <summary>
+        /// Address of the vehicle register whose search page the car form's look-up opens.
+        /// </summary>
+        public string VehicleRegisterAddress { get; set; }
     }
 }

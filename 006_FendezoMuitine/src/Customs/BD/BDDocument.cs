@@ -1,7 +1,9 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using Fendezo.Framework.Core.Documents;
 using Fendezo.Klevas.Core.Controls;
@@ -17,6 +19,8 @@ using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Muitine.Customs.BD.Header;
 using Fendezo.Muitine.Customs.BD.VDHeader;
 using Fendezo.Muitine.Customs.Messages;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace Fendezo.Muitine.Customs.BD
 {
@@ -59,13 +63,17 @@ namespace Fendezo.Muitine.Customs.BD
         }
 
         /// <summary>
-        /// A new declaration gets the customs module's default type and its first good (the forms
-        /// read Goods[0]); an archived one is read from its arch_01 row (identity = D07).
+        /// A new declaration gets the customs module's default type, the boxes of the document it is
+        /// copied from, and its first good (the forms read Goods[0]); an archived one is read from
+        /// its arch_01 row (identity = D07) and its goods from arch_02.
         /// </summary>
         protected override bool LoadData(MuitineDocumentEditArgs editArgs)
         {
             EnvironmentCore = MuitineApplication.Environment;
-            if (editArgs.Mode == DocumentEngineMode.New || editArgs.Identity == null)
+            var source = editArgs.Source;
+            if (editArgs.Identity != null && (editArgs.Mode == DocumentEngineMode.Copy || editArgs.Mode == DocumentEngineMode.Clone || editArgs.Mode == DocumentEngineMode.CloneRecord))
+                source = new MuitineDocumentEditArgs { DocumentKind = editArgs.DocumentKind, Identity = editArgs.Identity, Mode = DocumentEngineMode.Read };
+            if (editArgs.Mode == DocumentEngineMode.New || editArgs.Identity == null || source != null)
             {
                 IsNew = true;
                 IsNewDocumentCreated = true;
@@ -73,6 +81,7 @@ namespace Fendezo.Muitine.Customs.BD
                 try
                 {
                     SetDefaultType();
+                    CopyFrom(source);
                     AddFirstGood();
                 }
                 finally
@@ -90,12 +99,20 @@ namespace Fendezo.Muitine.Customs.BD
             try
             {
                 DocumentRowMapper.CopyFromRow(row, Header);
+                SetValues(Header, row.duomenys);
                 Header.D07.D07.Value = row.d07;
                 Header.D07.Drn1.Value = row.drn1;
                 Header.D07.Drn2.Value = row.drn2;
                 Header.D07.Drn2Original.Value = row.drn2;
                 Header.D07.RegistrationNumber.Value = row.regnum;
                 Header.Pastab.Value = row.pastab;
+                foreach (var goodRow in DocumentRowMapper.ReadGoods<arch_02>(EnvironmentCore, nameof(arch_02.d07), row.d07, nameof(arch_02.id)))
+                {
+                    var good = new BDGood(Goods);
+                    DocumentRowMapper.CopyFromRow(goodRow, good);
+                    SetValues(good, goodRow.duomenys);
+                    Goods.Add(good);
+                }
                 AddFirstGood();
             }
             finally
@@ -104,6 +121,31 @@ namespace Fendezo.Muitine.Customs.BD
             }
             IsNew = false;
             return true;
+        }
+
+        /// <summary>
+        /// A copy (of the document open, or of an archived one) takes its header and goods under a
+        /// number of its own.
+        /// </summary>
+        private void CopyFrom(MuitineDocumentEditArgs source)
+        {
+            var sourceBd = source?.DataSource as BDDocument;
+            if (sourceBd == null && source?.Identity != null)
+            {
+                sourceBd = new BDDocument();
+                if (!sourceBd.PrepareData(source, true))
+                    return;
+            }
+            if (sourceBd == null)
+                return;
+            SetValues(Header, GetValues(sourceBd.Header));
+            Header.D07.D07.Value = null;
+            foreach (var sourceGood in sourceBd.Goods)
+            {
+                var good = new BDGood(Goods);
+                SetValues(good, GetValues(sourceGood));
+                Goods.Add(good);
+            }
         }
 
         /// <summary>
@@ -139,7 +181,7 @@ namespace Fendezo.Muitine.Customs.BD
 
         /// <summary>
         /// Writes the header into the declaration's arch_01 row (keyed by D07; a declaration
-        /// without a number gets one).
+        /// without a number gets one) and its goods into arch_02, a row a good.
         /// </summary>
         public override Task ToArchiveAsync()
         {
@@ -161,10 +203,77 @@ namespace Fendezo.Muitine.Customs.BD
                 row.drn2 = Header.D07.Drn2.Value;
                 row.regnum = Header.D07.RegistrationNumber.Value;
                 row.pastab = Header.Pastab.Value;
+                row.duomenys = GetValues(Header).ToString(Formatting.None);
                 row.Save();
+                var goodRows = DocumentRowMapper.ReadGoods<arch_02>(environment, nameof(arch_02.d07), row.d07, nameof(arch_02.id));
+                goodRows.Clear();
+                foreach (var good in Goods)
+                {
+                    var goodRow = new arch_02 { EnvironmentCore = environment, IsNew = true };
+                    DocumentRowMapper.CopyToRow(good, goodRow);
+                    goodRow.d07 = row.d07;
+                    goodRow.duomenys = GetValues(good).ToString(Formatting.None);
+                    goodRows.Add(goodRow);
+                }
+                goodRows.Save();
                 IsNew = false;
                 ResetIsChanged();
             });
+        }
+
+        /// <summary>
+        /// The stored items of a part (by column name) and the rows of its lists and of its
+        /// sub-parts' lists (by property path).
+        /// </summary>
+        private static JObject GetValues(DocumentGroup group)
+        {
+            var values = new JObject();
+            foreach (var pair in DocumentRowMapper.GetColumns(group))
+                if (pair.Value.ValueObject is IConvertible value)
+                    values[pair.Key] = JToken.FromObject(value);
+            foreach (var list in GetLists(group, ""))
+                values[list.Key] = new JArray(list.Value.OfType<DocumentGroup>().Select(GetValues));
+            return values;
+        }
+
+        private static void SetValues(DocumentGroup group, string json)
+        {
+            if (!string.IsNullOrEmpty(json))
+                SetValues(group, JsonConvert.DeserializeObject<JObject>(json, new JsonSerializerSettings { FloatParseHandling = FloatParseHandling.Decimal, DateParseHandling = DateParseHandling.None }));
+        }
+
+        private static void SetValues(DocumentGroup group, JObject values)
+        {
+            foreach (var pair in DocumentRowMapper.GetColumns(group))
+                if (values[pair.Key] is JValue value)
+                    pair.Value.ValueObject = value.Value;
+            foreach (var list in GetLists(group, ""))
+            {
+                if (!(values[list.Key] is JArray rows))
+                    continue;
+                list.Value.Clear();
+                foreach (var row in rows.OfType<JObject>())
+                {
+                    var item = (DocumentGroup)list.Value.GetType().GetMethod(nameof(OrmEntity<BDGood>.CreateAndAddNewRecord)).Invoke(list.Value, null);
+                    item.Parent = (IDocument)list.Value;
+                    SetValues(item, row);
+                }
+            }
+        }
+
+        private static IEnumerable<KeyValuePair<string, IList>> GetLists(DocumentGroup group, string path)
+        {
+            foreach (var property in group.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            {
+                if (property.GetIndexParameters().Length > 0 || property.Name == nameof(DocumentGroup.Parent) || property.Name == nameof(DocumentGroup.Document))
+                    continue;
+                var value = property.GetValue(group, null);
+                if (value is IList list && value is IDocument node && node.Parent == group)
+                    yield return new KeyValuePair<string, IList>(path + property.Name, list);
+                else if (value is DocumentGroup child && child.Parent == group)
+                    foreach (var pair in GetLists(child, path + property.Name + "."))
+                        yield return pair;
+            }
         }
 
         public bool IsMadeSVSSoftware { get; set; }
@@ -451,6 +560,43 @@ namespace Fendezo.Muitine.Customs.BD
         /// </summary>
         public void GoodFunctionRun(IDocument document, BdGoodOperationMode mode)
         {
+            var good = FindGood(document) ?? GetActiveGood();
+            int index = good == null ? -1 : Goods.IndexOf(good);
+            switch (mode)
+            {
+                case BdGoodOperationMode.ImportFirst:
+                    if (index > 0)
+                        CopyGood(Goods[0], good);
+                    break;
+                case BdGoodOperationMode.ImportLast:
+                    if (index > 0)
+                        CopyGood(Goods[index - 1], good);
+                    break;
+                case BdGoodOperationMode.Insert:
+                    Goods.Insert(index < 0 ? Goods.Count : index + 1, new BDGood(Goods));
+                    break;
+                case BdGoodOperationMode.DeleteAll:
+                    Goods.Clear();
+                    AddFirstGood();
+                    break;
+                default:
+                    return;
+            }
+            for (int i = 0; i < Goods.Count; i++)
+                Goods[i].D321.Value = i + 1;
+            IsChanged = true;
+            OnGoodsCountChanged();
+        }
+
+        /// <summary>
+        /// The good takes the stored boxes and lists of the source, its own number and declaration kept.
+        /// </summary>
+        private static void CopyGood(BDGood source, BDGood good)
+        {
+            var values = GetValues(source);
+            values.Remove(nameof(BDGood.D321));
+            values.Remove(nameof(BDGood.D07));
+            SetValues(good, values);
         }
 
         public override Task GoodFunctionRunAsync(IDocument document, BdGoodOperationMode mode, IDocument documentAct)

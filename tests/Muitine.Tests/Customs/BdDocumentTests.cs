@@ -1,0 +1,176 @@
+using System;
+using System.IO;
+using System.Linq;
+using Fendezo.Klevas.Core.Orm;
+using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Core.Security;
+using Fendezo.Muitine.Core.View;
+using Fendezo.Muitine.Customs;
+using Fendezo.Muitine.Customs.BD;
+using Fendezo.Muitine.Customs.BD.Goods;
+using Muitine.Tests.Application;
+using MySqlConnector;
+using Xunit;
+
+namespace Muitine.Tests.Customs
+{
+    /// <summary>
+    /// The BD (jobs 17, 18 and 25) through its package and document classes, behind a passed
+    /// licence check, on a database of the test's own.
+    /// </summary>
+    public class BdDocumentTests : IDisposable
+    {
+        private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
+        private readonly string Database = "muitine_test_bd_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-bd-" + Guid.NewGuid().ToString("N"))).FullName;
+
+        public BdDocumentTests()
+        {
+            using (var connection = new MySqlConnection(Server))
+            {
+                connection.Open();
+                new MySqlCommand("DROP DATABASE IF EXISTS " + Database + "; CREATE DATABASE " + Database + " CHARACTER SET utf8mb4", connection).ExecuteNonQuery();
+            }
+            Directory.CreateDirectory(Path.Combine(home, "cfg"));
+            File.WriteAllText(Path.Combine(home, "cfg", "muitine.config.json"),
+                "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:5000\" } }");
+            var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
+            var environment = (MuitineEnvironment)runner.Prepare();
+            var user = new muitvart { user_kod = "01", user_name = "Test 01", IsPasswordRequired = true };
+            user.ChangePassword("slaptas");
+            environment.ConnectionData.CreateDatabase().Save(user, true);
+            Assert.True(environment.ConnectUser());
+            PassedLicence.Leave(environment);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(home, true);
+            using (var connection = new MySqlConnection(Server))
+            {
+                connection.Open();
+                new MySqlCommand("DROP DATABASE IF EXISTS " + Database, connection).ExecuteNonQuery();
+            }
+        }
+
+        private static BDDocument Open(object identity, DocumentEngineMode mode = DocumentEngineMode.Edit, MuitineDocumentEditArgs source = null)
+        {
+            var package = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Bd, Mode = identity == null && source == null ? DocumentEngineMode.New : mode, Identity = identity, Source = source });
+            Assert.True(package.Documents[0].PrepareData(null));
+            return (BDDocument)package.Documents[0].DataSource;
+        }
+
+        [Fact]
+        public void NewBdHasItsFirstGood()
+        {
+            var bd = Open(null);
+            Assert.True(bd.IsNew);
+            Assert.Equal(1, Assert.Single(bd.Goods).D321.Value);
+        }
+
+        [Fact]
+        public void GoodsFunctionsCopyInsertAndDeleteAndKeepTheNumbering()
+        {
+            var bd = Open(null);
+            bd.Goods[0].D35.Value = 12.5m;
+            bd.Goods[0].D33.D33.Value = "84713000";
+            ((Container)bd.Goods[0].D31.ContainersList.CreateAndAddNewRecord()).ContainerNumber.Value = "MSCU1234567";
+            bd.GoodFunctionRun(bd.Goods[0], BdGoodOperationMode.Insert);
+            bd.GoodFunctionRun(bd.Goods[1], BdGoodOperationMode.Insert);
+            Assert.Equal(new[] { 1, 2, 3 }, bd.Goods.Select(good => good.D321.Value));
+
+            bd.GoodFunctionRun(bd.Goods[2], BdGoodOperationMode.ImportFirst);
+            Assert.Equal(12.5m, bd.Goods[2].D35.Value);
+            Assert.Equal("84713000", bd.Goods[2].D33.D33.Value);
+            Assert.Equal(3, bd.Goods[2].D321.Value);
+            Assert.Equal("MSCU1234567", Assert.Single(bd.Goods[2].D31.ContainersList).ContainerNumber.Value);
+            bd.Goods[1].D35.Value = 3m;
+            bd.GoodFunctionRun(bd.Goods[2], BdGoodOperationMode.ImportLast);
+            Assert.Equal(3m, bd.Goods[2].D35.Value);
+            // The first good has no first or previous good to copy from.
+            bd.GoodFunctionRun(bd.Goods[0], BdGoodOperationMode.ImportLast);
+            Assert.Equal(12.5m, bd.Goods[0].D35.Value);
+
+            bd.GoodFunctionRun(bd.Goods[1], BdGoodOperationMode.DeleteAll);
+            var left = Assert.Single(bd.Goods);
+            Assert.Equal(1, left.D321.Value);
+            Assert.Equal(0m, left.D35.Value);
+        }
+
+        [Fact]
+        public void PackageSavesItsDocumentsAndLetsOneGo()
+        {
+            var package = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Bd, Mode = DocumentEngineMode.New });
+            Assert.True(package.Documents[0].PrepareData(null));
+            var bd = (BDDocument)package.Documents[0].DataSource;
+            bd.Header.Pastab.Value = "Rinkinys";
+            var cmr = package.AddDocument(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Cmr, Mode = DocumentEngineMode.New }, true);
+            Assert.True(package.HasAdditionalDocuments);
+            Assert.Equal(MuitineDocumentType.Cmr, cmr.Type);
+
+            package.ToArchive();
+            Assert.False(bd.IsNew);
+            Assert.False(cmr.DataSource.IsNew);
+            Assert.Equal("Rinkinys", Open(bd.Header.D07.D07.Value).Header.Pastab.Value);
+
+            package.RemoveDocument(cmr);
+            Assert.Same(bd, Assert.Single(package.Documents).DataSource);
+        }
+
+        [Fact]
+        public void SavedBdReopensWithItsHeaderAndGoods()
+        {
+            var bd = Open(null);
+            bd.Header.Pastab.Value = "Pastaba";
+            bd.Header.D02.D02P1.Value = "UAB Bandymas";
+            bd.Goods[0].D35.Value = 100.25m;
+            bd.Goods[0].D33.D33.Value = "84713000";
+            bd.Goods[0].D441Text.Value = "N380 SF-1";
+            var document = (ProducedDocument)bd.Goods[0].D44.DocumentList.CreateAndAddNewRecord();
+            document.INUMER.Value = "SF-1";
+            document.IDATA.Value = new DateTime(2026, 12, 1);
+            ((Container)bd.Goods[0].D31.ContainersList.CreateAndAddNewRecord()).ContainerNumber.Value = "MSCU1234567";
+            bd.GoodFunctionRun(bd.Goods[0], BdGoodOperationMode.Insert);
+            bd.Goods[1].D38.Value = 7m;
+            bd.ToArchiveAsync().Wait();
+            var identity = bd.Header.D07.D07.Value;
+
+            var again = Open(identity);
+            Assert.False(again.IsNew);
+            Assert.Equal("Pastaba", again.Header.Pastab.Value);
+            Assert.Equal("UAB Bandymas", again.Header.D02.D02P1.Value);
+            Assert.Equal("N380 SF-1", again.Goods[0].D441Text.Value);
+            var reread = Assert.Single(again.Goods[0].D44.DocumentList);
+            Assert.Equal("SF-1", reread.INUMER.Value);
+            Assert.Equal(new DateTime(2026, 12, 1), reread.IDATA.Value);
+            Assert.Equal("MSCU1234567", Assert.Single(again.Goods[0].D31.ContainersList).ContainerNumber.Value);
+            Assert.Empty(again.Goods[1].D31.ContainersList);
+            Assert.Equal(new[] { 1, 2 }, again.Goods.Select(good => good.D321.Value));
+            Assert.Equal(100.25m, again.Goods[0].D35.Value);
+            Assert.Equal("84713000", again.Goods[0].D33.D33.Value);
+            Assert.Equal(7m, again.Goods[1].D38.Value);
+
+            // A copy from the archive or from the document open takes its boxes and goods under a
+            // number of its own; saving it leaves the original as it was.
+            var fromArchive = Open(null, DocumentEngineMode.Clone, new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Bd, Identity = identity, Mode = DocumentEngineMode.Read });
+            var fromCurrent = Open(null, DocumentEngineMode.CloneRecord, new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Bd, DataSource = again });
+            foreach (var copy in new[] { fromArchive, fromCurrent })
+            {
+                Assert.True(copy.IsNew);
+                Assert.Equal("UAB Bandymas", copy.Header.D02.D02P1.Value);
+                Assert.Equal("SF-1", Assert.Single(copy.Goods[0].D44.DocumentList).INUMER.Value);
+                Assert.Equal(7m, copy.Goods[1].D38.Value);
+            }
+            fromCurrent.Goods[0].D35.Value = 1m;
+            fromCurrent.ToArchiveAsync().Wait();
+            Assert.NotEqual(identity, fromCurrent.Header.D07.D07.Value);
+            Assert.Equal(100.25m, Open(identity).Goods[0].D35.Value);
+
+            // A second save replaces the goods rows instead of adding to them.
+            again.GoodFunctionRun(again.Goods[0], BdGoodOperationMode.DeleteAll);
+            again.ToArchiveAsync().Wait();
+            Assert.Single(Open(identity).Goods);
+        }
+    }
+}
