@@ -1,7 +1,8 @@
 #!/bin/sh
 # Starts the main program with what it needs: MariaDB on 127.0.0.1 (database and user of
 # 002_Muitine/cfg/muitine.config.json), the LAN server stand-in (stubs/MuitineLanServer) on 127.0.0.1:5000 and
-# the update site stand-in (stubs/UpdateSite) on 127.0.0.1:5001, serving the folder update-site/ beside this script.
+# the update site stand-in (stubs/UpdateSite) on 127.0.0.1:5001, serving the folder update-site/ beside this script,
+# and the print server stand-in (stubs/PrintServer) on 127.0.0.1:6310 (CUPS_SERVER), writing print jobs into printed/.
 # Without a display it runs under Xvfb. Build first: dotnet build Muitine.sln
 set -e
 cd "$(dirname "$0")"
@@ -17,7 +18,10 @@ LAN=$!
 mkdir -p update-site
 mono stubs/UpdateSite/bin/Debug/updatesite.exe 5001 update-site > /tmp/updatesite.log 2>&1 &
 SITE=$!
-trap 'kill $LAN $SITE' EXIT
+mono stubs/PrintServer/bin/Debug/printserver.exe 6310 printed > /tmp/printserver.log 2>&1 &
+PRINT=$!
+trap 'kill $LAN $SITE $PRINT' EXIT
+export CUPS_SERVER=127.0.0.1:6310
 export MONO_IOMAP=all
 if [ -n "$DISPLAY" ]; then
   mono 002_Muitine/bin/Debug/muitine.exe "$@"
