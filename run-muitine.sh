@@ -5,7 +5,8 @@
 # and the support mail server stand-in (stubs/MailServer) on 127.0.0.1:2525, keeping each mail in mail/ beside it,
 # the EMV gateway / MDAS stand-in (stubs/EmvGateway) on 127.0.0.1:5015 and the IMDAS data source stand-in
 # (stubs/ImdasDataSource) on 127.0.0.1:5016, holding the folder imdas-data/ beside this script,
-# and the vehicle register stand-in (stubs/VehicleRegister) on 127.0.0.1:5011 with the folder vehicles/ beside it.
+# the vehicle register stand-in (stubs/VehicleRegister) on 127.0.0.1:5011 with the folder vehicles/ beside it,
+# and the print server stand-in (stubs/PrintServer) on 127.0.0.1:6310 (CUPS_SERVER), writing print jobs into printed/.
 # Without a display it runs under Xvfb. Build first: dotnet build Muitine.sln
 set -e
 cd "$(dirname "$0")"
@@ -30,7 +31,10 @@ IMDAS=$!
 mkdir -p vehicles
 mono stubs/VehicleRegister/bin/Debug/vehicleregister.exe 5011 vehicles > /tmp/vehicleregister.log 2>&1 &
 REGISTER=$!
-trap 'kill $LAN $SITE $MAIL $EMV $IMDAS $REGISTER' EXIT
+mono stubs/PrintServer/bin/Debug/printserver.exe 6310 printed > /tmp/printserver.log 2>&1 &
+PRINT=$!
+trap 'kill $LAN $SITE $MAIL $EMV $IMDAS $REGISTER $PRINT' EXIT
+export CUPS_SERVER=127.0.0.1:6310
 export MONO_IOMAP=all
 if [ -n "$DISPLAY" ]; then
   mono 002_Muitine/bin/Debug/muitine.exe "$@"
