@@ -685,11 +685,35 @@ namespace Fendezo.Klevas.Core.Controls
 		protected virtual UiModelForm GetUiModelForm(IUiModelController controller, Rectangle rectangle, IList<IUiListColumn> columns)
 		{
 			IUiModelDescriptor descriptor = GetEditUiModelDescriptor(controller);
+			if (descriptor == null && EditType == ListEditType.Zoom)
+			{
+				descriptor = new ZoomUiModelDescriptor(controller, columns);
+				descriptor.Initialize(Factory);
+			}
 			if (descriptor == null)
 				return null;
 			ListEditUiModelForm form = new ListEditUiModelForm(descriptor);
 			form.Initialize(controller, false);
 			return form;
+		}
+
+		/// <summary>
+		/// A zoomed row's record: the control of each column's member, one a line.
+		/// </summary>
+		private class ZoomUiModelDescriptor : UiModelDescriptor<IUiModelController>
+		{
+			private readonly IList<IUiListColumn> columns;
+
+			public ZoomUiModelDescriptor(IUiModelController controller, IList<IUiListColumn> columns) : base(controller)
+			{
+				this.columns = columns;
+			}
+
+			protected override void InitializeComponents()
+			{
+				foreach (IUiListColumn column in columns)
+					Add(Controller.GetModelControlByDataSource(column.DataSource)).Add(new UiModelNextLine());
+			}
 		}
 
 		/// <summary>

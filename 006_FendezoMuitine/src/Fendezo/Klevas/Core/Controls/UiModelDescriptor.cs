@@ -13,7 +13,7 @@ namespace Fendezo.Klevas.Core.Controls
     /// caption and control together, or with columnSpan false one cell for each. addLine is the
     /// number of cells a member spans; it is stretched over them.
     /// </summary>
-    public class UiModelDescriptor<T> : IUiModelDescriptor, IDisposable where T : IUiModelController, new()
+    public class UiModelDescriptor<T> : IUiModelDescriptor, IDisposable where T : IUiModelController
     {
         private const int Margin = 5;
         private const int HorizontalSpacing = 5;
@@ -32,7 +32,7 @@ namespace Fendezo.Klevas.Core.Controls
 
         public UiModelDescriptor()
         {
-            this.controller = new T();
+            this.controller = Activator.CreateInstance<T>();
         }
 
         public T Controller

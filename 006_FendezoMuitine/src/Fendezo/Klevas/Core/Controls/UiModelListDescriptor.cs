@@ -19,6 +19,7 @@ namespace Fendezo.Klevas.Core.Controls
 		protected UiModelListDescriptor(IOrmActionCollection list)
 		{
 			DataSource = list;
+			IsDatabaseRowEditMode = false;
 		}
 
 		public IOrmActionCollection DataSource
