@@ -9,7 +9,9 @@ using System.Threading;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Basic.Classification;
+using Fendezo.Muitine.Basic.Classification.Dokumentai;
 using Fendezo.Muitine.Basic.Classification.MuitinesSandeliai;
+using Fendezo.Muitine.Basic.UserDB.Organizacijos;
 using Fendezo.Muitine.Basic.Classification.Salys;
 using Fendezo.Muitine.Basic.Classification.ValiutuKursai;
 using Fendezo.Muitine.Core.Application;
@@ -203,6 +205,22 @@ namespace Muitine.Tests.Basic
 
                 saved.Delete();
                 Assert.Equal(0, environment.Database.Count<sandel>(new Expression()));
+            });
+        }
+    
+        [Fact]
+        public void ACompanysDocumentsAreStoredWithItUnderItsCode()
+        {
+            UiThread.Run(() =>
+            {
+                var environment = Connect();
+                var company = OrmEntityRowCore.CreateRecordByIdentity<orgalie>(environment, null, DocumentEngineMode.Insert);
+                company.kodas = "300000001";
+                company.pavad1 = "UAB Testas";
+                company.Documents.Add(new orgadok { cnumer = "SF-1" });
+                company.Save();
+
+                Assert.Equal("300000001 SF-1", environment.Database.Select<orgadok>(new Expression()).Select(row => row.kodas + " " + row.cnumer).Single());
             });
         }
     }

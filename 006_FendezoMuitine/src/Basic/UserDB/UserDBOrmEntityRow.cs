@@ -145,19 +145,19 @@ namespace Fendezo.Muitine.Basic.UserDB
 
         /// <summary>
         /// Besides the row, the documents and guarantees read for it are written, each under the
-        /// company's code.
+        /// company's code and in its environment (rows added in their lists have none).
         /// </summary>
         public override void Save(bool fromCache)
         {
             base.Save(fromCache);
             if (documents != null)
             {
-                documents.ForEach(item => item.kodas = kodas);
+                documents.ForEach(item => { item.kodas = kodas; item.EnvironmentCore = EnvironmentCore; });
                 documents.Save();
             }
             if (guarantees != null)
             {
-                guarantees.ForEach(item => item.kodas = kodas);
+                guarantees.ForEach(item => { item.kodas = kodas; item.EnvironmentCore = EnvironmentCore; });
                 guarantees.Save();
             }
         }
