@@ -190,6 +190,19 @@ namespace Fendezo.Muitine.Warehouse
         }
 
         /// <summary>
+        /// A new consignment is made in the current warehouse, under its procedure.
+        /// </summary>
+        protected override void SetNewDocumentValues()
+        {
+            base.SetNewDocumentValues();
+            var warehouse = MuitineApplication.Environment?.WarehouseModule?.CurrentWarehouse;
+            if (warehouse == null)
+                return;
+            Warehouse = warehouse;
+            StorageProcedure = warehouse.StorageProcedure;
+        }
+
+        /// <summary>
         /// Lets the user type another number for the consignment.
         /// </summary>
         public void InitiateReferenceChange(object sender)

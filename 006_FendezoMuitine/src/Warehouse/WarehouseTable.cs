@@ -47,6 +47,14 @@ namespace Fendezo.Muitine.Warehouse
         }
 
         /// <summary>
+        /// A new row is not in its table yet: its edit copy is a copy of it.
+        /// </summary>
+        public override OrmEntityRowCore LoadFromDatabaseClean(DocumentEngineMode engineMode = DocumentEngineMode.Default)
+        {
+            return IsNew ? (OrmEntityRowCore)Clone() : base.LoadFromDatabaseClean(engineMode);
+        }
+
+        /// <summary>
         /// Copies the values of source (a copy of the row that was edited); with
         /// withDocumentItems also the values of its document items.
         /// </summary>

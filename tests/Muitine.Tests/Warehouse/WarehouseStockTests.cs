@@ -78,7 +78,6 @@ namespace Muitine.Tests.Warehouse
         private static MsStorageHead NewStorage(MuitineEnvironment environment, MsWarehouses warehouse, WarehouseProcedure procedure, params decimal[] amounts)
         {
             var head = OrmEntityRowCore.CreateRecordByIdentity<MsStorageHead>(environment, null);
-            head.Warehouse = warehouse;
             head.StorageProcedure = procedure;
             head.ConsignmentDate.Value = DateTime.Today;
             head.Save();
@@ -116,6 +115,7 @@ namespace Muitine.Tests.Warehouse
             Connected((environment, warehouse) =>
             {
                 var head = NewStorage(environment, warehouse, WarehouseProcedure.CustomsStorage, 10m, 3m);
+                Assert.Equal(warehouse.Id, new OrmEntityRow().GetRecordByIdentity<MsStorageHead>(environment, head.Id).WarehouseId);
                 Assert.All(Lines(environment, head), line => Assert.Equal(0m, line.Balance.Amount.Value));
 
                 head.ConfirmConsignment();
