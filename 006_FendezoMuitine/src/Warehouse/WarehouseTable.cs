@@ -21,10 +21,16 @@ namespace Fendezo.Muitine.Warehouse
 
         public WarehouseCompany OwnerOfConsignment { get; }
 
+        private string ownerCode = "";
+
         /// <summary>
-        /// Code (EORI) of the owner of the consignment.
+        /// Code (EORI) of the owner of the consignment; empty when there is none.
         /// </summary>
-        public string OwnerCode { get; set; }
+        public string OwnerCode
+        {
+            get { return ownerCode; }
+            set { ownerCode = value ?? ""; }
+        }
 
         public DocumentItem<bool> IsConfirmed { get; }
 
