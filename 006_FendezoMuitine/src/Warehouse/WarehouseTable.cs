@@ -21,10 +21,16 @@ namespace Fendezo.Muitine.Warehouse
 
         public WarehouseCompany OwnerOfConsignment { get; }
 
+        private string ownerCode = "";
+
         /// <summary>
-        /// Code (EORI) of the owner of the consignment.
+        /// Code (EORI) of the owner of the consignment; empty when there is none.
         /// </summary>
-        public string OwnerCode { get; set; }
+        public string OwnerCode
+        {
+            get { return ownerCode; }
+            set { ownerCode = value ?? ""; }
+        }
 
         public DocumentItem<bool> IsConfirmed { get; }
 
@@ -44,6 +50,14 @@ namespace Fendezo.Muitine.Warehouse
             var row = LoadFromDatabaseClean(mode) as WarehouseTable;
             if (row != null)
                 FillFrom(row, true);
+        }
+
+        /// <summary>
+        /// A new row is not in its table yet: its edit copy is a copy of it.
+        /// </summary>
+        public override OrmEntityRowCore LoadFromDatabaseClean(DocumentEngineMode engineMode = DocumentEngineMode.Default)
+        {
+            return IsNew ? (OrmEntityRowCore)Clone() : base.LoadFromDatabaseClean(engineMode);
         }
 
         /// <summary>
