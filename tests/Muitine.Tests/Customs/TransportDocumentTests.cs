@@ -8,6 +8,7 @@ using Fendezo.Muitine.Core.Security;
 using Fendezo.Muitine.Core.View;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.Smgs;
+using Fendezo.Muitine.Customs.Tir;
 using Muitine.Tests.Application;
 using MySqlConnector;
 using Xunit;
@@ -46,6 +47,18 @@ namespace Muitine.Tests.Customs
             }
         }
 
+        private void Connect()
+        {
+            var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { ShowSplashScreen = false, DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
+            var environment = (MuitineEnvironment)runner.Prepare();
+            var user = new muitvart { user_kod = "01", user_name = "Test 01", IsPasswordRequired = true };
+            user.ChangePassword("slaptas");
+            var database = environment.ConnectionData.CreateDatabase();
+            database.EnsureTable(typeof(muitvart));
+            database.Save(user, true);
+            Assert.True(environment.ConnectUser());
+        }
+
         private static DocumentGroup HeaderOf(MuitineDocumentHead document) => (DocumentGroup)document.GetType().GetProperty("Header").GetValue(document);
 
         /// <summary>
@@ -64,14 +77,7 @@ namespace Muitine.Tests.Customs
         {
             UiThread.Run(() =>
             {
-                var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { ShowSplashScreen = false, DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
-                var environment = (MuitineEnvironment)runner.Prepare();
-                var user = new muitvart { user_kod = "01", user_name = "Test 01", IsPasswordRequired = true };
-                user.ChangePassword("slaptas");
-                var database = environment.ConnectionData.CreateDatabase();
-                database.EnsureTable(typeof(muitvart));
-                database.Save(user, true);
-                Assert.True(environment.ConnectUser());
+                Connect();
 
                 var document = (MuitineDocumentHead)Activator.CreateInstance(kind);
                 Assert.True(document.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.New }, true));
@@ -85,6 +91,44 @@ namespace Muitine.Tests.Customs
                 Assert.True(reopened.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.Edit, Identity = identity }, true));
                 var values = DocumentRowMapper.GetColumns(HeaderOf(reopened)).ToDictionary(pair => pair.Key, pair => pair.Value.ValueObject);
                 Assert.Empty(texts.Where(pair => !Equals(values[pair.Key], pair.Value.ValueObject)).Select(pair => pair.Key));
+            });
+        }
+    
+        /// <summary>
+        /// A new carnet from the active one (as the menu's PagalEinamaji asks) and from the
+        /// archive (as the archive's clone asks) takes its values, and is saved as a carnet of
+        /// its own: the source stays as it was.
+        /// </summary>
+        [Fact]
+        public void NewDocumentFromCurrentOrArchiveIsACopyWithAKeyOfItsOwn()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                var source = new TirDocument();
+                source.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.TRN, Mode = DocumentEngineMode.New }, true);
+                source.Header.T04.Title1.Value = "UAB Vezejas";
+                source.Header.T02.T02M1.Value = "XA123";
+                source.ToArchive();
+
+                var fromCurrent = new TirDocument();
+                fromCurrent.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.CloneRecord, DocumentLocation = MuitineDocumentLocation.Local,
+                    Source = new MuitineDocumentEditArgs { DocumentKind = source.DocumentKind, DataSource = source } }, true);
+                var fromArchive = new TirDocument();
+                fromArchive.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.Clone,
+                    Source = new MuitineDocumentEditArgs { DocumentKind = source.DocumentKind, DocumentLocation = MuitineDocumentLocation.archive, Identity = source.Header.Tir_id.Value, Mode = DocumentEngineMode.Read } }, true);
+                foreach (var copy in new[] { fromCurrent, fromArchive })
+                {
+                    Assert.Equal("UAB Vezejas", copy.Header.T04.Title1.Value);
+                    Assert.Equal(0, copy.Header.Tir_id.Value);
+                    copy.Header.T02.T02M1.Value = "XB999";
+                    copy.ToArchive();
+                    Assert.NotEqual(source.Header.Tir_id.Value, copy.Header.Tir_id.Value);
+                }
+
+                var reopened = new TirDocument();
+                reopened.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.Edit, Identity = source.Header.Tir_id.Value }, true);
+                Assert.Equal("XA123", reopened.Header.T02.T02M1.Value);
             });
         }
     }

@@ -5,6 +5,8 @@ using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
 using System;
 using System.Collections.Generic;
+using System.ComponentModel.DataAnnotations;
+using System.Linq;
 using System.Threading.Tasks;
 
 namespace Fendezo.Muitine.Customs.Smgs
@@ -60,7 +62,11 @@ namespace Fendezo.Muitine.Customs.Smgs
             {
                 IsNew = true;
                 IsNewDocumentCreated = true;
-                OnNewDocument();
+                var source = editArgs.Source;
+                if (source != null && (source.DataSource is ArchiveRowDocument<TRow> || source.DataSource == null && source.DocumentKind.GetClrType() == GetType()))
+                    CopyFrom(source);
+                else
+                    OnNewDocument();
                 return true;
             }
             var row = DocumentRowMapper.Read<TRow>(EnvironmentCore, GetRowKey(editArgs.Identity));
@@ -70,6 +76,26 @@ namespace Fendezo.Muitine.Customs.Smgs
             IsNew = false;
             ResetIsChanged();
             return true;
+        }
+
+        /// <summary>
+        /// A new document made from another of its kind (the active one, or one of the archive):
+        /// its values without its key.
+        /// </summary>
+        private void CopyFrom(MuitineDocumentEditArgs source)
+        {
+            if (source.DataSource is ArchiveRowDocument<TRow> document)
+            {
+                for (int index = 0; index < Parts.Count; index++)
+                    DocumentRowMapper.CopyGroup(document.Parts[index], Parts[index]);
+            }
+            else if (source.Identity != null && DocumentRowMapper.Read<TRow>(EnvironmentCore, GetRowKey(source.Identity)) is TRow row)
+                ReadRow(row);
+            var key = typeof(TRow).GetProperties().FirstOrDefault(property => property.IsDefined(typeof(KeyAttribute), true));
+            foreach (var pair in DocumentRowMapper.GetColumns(Parts[0]))
+                if (string.Equals(pair.Key, key?.Name, StringComparison.OrdinalIgnoreCase))
+                    pair.Value.ValueObject = null;
+            CreateRowKey();
         }
 
         /// <summary>

@@ -85,6 +85,17 @@ namespace Fendezo.Muitine.Customs.Smgs
         }
 
         /// <summary>
+        /// Copies the items of a group into the same items of another group of its class.
+        /// </summary>
+        public static void CopyGroup(DocumentGroup from, DocumentGroup to)
+        {
+            var values = GetColumns(from).ToDictionary(pair => pair.Key, pair => pair.Value.ValueObject);
+            foreach (var pair in GetColumns(to))
+                if (values.TryGetValue(pair.Key, out var value))
+                    pair.Value.ValueObject = value;
+        }
+
+        /// <summary>
         /// The archive row with the key, or null.
         /// </summary>
         public static TRow Read<TRow>(ApplicationEnvironmentCore environment, object identity) where TRow : OrmEntityRowCore, new()
