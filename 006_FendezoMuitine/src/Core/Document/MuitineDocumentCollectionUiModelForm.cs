@@ -269,7 +269,8 @@ namespace Fendezo.Muitine.Core.Document
         /// </summary>
         public static PackageManagerUiDispacherItem GetOpenedDocument(MuitineDocumentEditArgs args)
         {
-            if (args == null)
+            // A document not yet in an archive (a new one, a copy) is never open already.
+            if (args == null || args.Identity == null)
                 return null;
             List<MuitineDocumentCollectionUiModelForm> forms;
             lock (openedForms)

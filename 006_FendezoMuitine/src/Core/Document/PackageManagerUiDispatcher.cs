@@ -555,7 +555,8 @@ namespace Fendezo.Muitine.Core.Document
         {
             var toOpen = argsList.Where(item =>
             {
-                var result = !documents.Any(opened => (item?.CompareTo(opened.EditArgs) ?? 1) == 0);
+                // A document not yet in an archive (a new one, a copy) is never open already.
+                var result = item?.Identity == null || !documents.Any(opened => (item?.CompareTo(opened.EditArgs) ?? 1) == 0);
                 return result;
             }).ToList();
             if (existingDocuments != null)
