@@ -45,9 +45,9 @@ namespace Fendezo.Muitine.Resources
 
         public static Bitmap CmrPart01a => Blank(390, 470);
 
-        public static Bitmap CmrPart01b => Blank(16, 16);
+        public static Bitmap CmrPart01b => Blank(390, 355);
 
-        public static Bitmap CmrPart01c => Blank(16, 16);
+        public static Bitmap CmrPart01c => Blank(395, 118);
 
         public static Bitmap CmrPart02a => Blank(16, 16);
 
@@ -55,11 +55,11 @@ namespace Fendezo.Muitine.Resources
 
         public static Bitmap CmrPart02b2 => Blank(390, 190);
 
-        public static Bitmap CmrPart03a => Blank(16, 16);
+        public static Bitmap CmrPart03a => Blank(770, 218);
 
-        public static Bitmap CmrPart03a2 => Blank(16, 16);
+        public static Bitmap CmrPart03a2 => Blank(770, 218);
 
-        public static Bitmap CmrPart03b => Blank(16, 16);
+        public static Bitmap CmrPart03b => Blank(370, 102);
 
         public static Bitmap CmrPart11a => Blank(390, 430);
 
@@ -153,11 +153,11 @@ namespace Fendezo.Muitine.Resources
 
         public static Bitmap airw_32 => Blank(770, 410);
 
-        public static Bitmap atrdoc11 => Blank(16, 16);
+        public static Bitmap atrdoc11 => Blank(770, 393);
 
-        public static Bitmap atrdoc12 => Blank(16, 16);
+        public static Bitmap atrdoc12 => Blank(770, 442);
 
-        public static Bitmap atrdoc13 => Blank(16, 16);
+        public static Bitmap atrdoc13 => Blank(770, 230);
 
         public static Bitmap bdkbnd1113 => Blank(770, 260);
 
@@ -205,9 +205,9 @@ namespace Fendezo.Muitine.Resources
 
         public static Bitmap envelope1 => Blank(16, 16);
 
-        public static Bitmap eurdoc11 => Blank(770, 170);
+        public static Bitmap eurdoc11 => Blank(770, 393);
 
-        public static Bitmap eurdoc12 => Blank(770, 170);
+        public static Bitmap eurdoc12 => Blank(770, 299);
 
         public static Bitmap eurdoc13 => Blank(770, 170);
 
