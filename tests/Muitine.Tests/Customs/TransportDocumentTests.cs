@@ -131,5 +131,28 @@ namespace Muitine.Tests.Customs
                 Assert.Equal("XA123", reopened.Header.T02.T02M1.Value);
             });
         }
+    
+        /// <summary>
+        /// The A.TR form always has its 18 goods rows; only those up to the last filled one are
+        /// goods of the archive (the archive list shows a certificate once a goods row).
+        /// </summary>
+        [Fact]
+        public void AtrKeepsOnlyItsFilledGoodsRows()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                var document = new global::Fendezo.Muitine.Customs.ATR.AtrDocument();
+                document.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.New }, true);
+                document.Goods[1].A09.A09N.Value = "Prekes";
+                document.ToArchive();
+
+                var reopened = new global::Fendezo.Muitine.Customs.ATR.AtrDocument();
+                reopened.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.Edit, Identity = document.Header.Atr_id.Value }, true);
+                Assert.Equal(document.MAX_GOODS_IN_FORM, reopened.Goods.Count);
+                Assert.Equal("Prekes", reopened.Goods[1].A09.A09N.Value);
+                Assert.Equal(2, DocumentRowMapper.ReadGoods<global::Fendezo.Muitine.Customs.ATR.atr_arc2>(MuitineApplication.Environment, "ATR_ID", document.Header.Atr_id.Value, "EIL_NR").Count);
+            });
+        }
     }
 }
