@@ -33,7 +33,7 @@ namespace Fendezo.Muitine.Customs.Module
             MuitineDocumentTypeExtension.Register(typeof(BDDocument), typeof(arch_01), MuitineDocumentType.Package, MuitineDocumentType.BD, MuitineDocumentType.DKR, MuitineDocumentType.PDKT, MuitineDocumentType.Bd);
             MuitineDocumentTypeExtension.Register(typeof(TirDocument), typeof(tir_arc1), MuitineDocumentType.Tir, MuitineDocumentType.TRN);
             MuitineDocumentTypeExtension.Register(typeof(CmrDocument), typeof(cmr_arc1), MuitineDocumentType.Cmr, MuitineDocumentType.CRN);
-            MuitineDocumentTypeExtension.Register(typeof(Eur1Document), typeof(eur_arc1), MuitineDocumentType.Eur1Declaration, MuitineDocumentType.EUR1);
+            MuitineDocumentTypeExtension.Register(typeof(Eur1Document), typeof(eur_arc1), MuitineDocumentType.Eur1Declaration, MuitineDocumentType.EUR1, MuitineDocumentType.Eur2);
             MuitineDocumentTypeExtension.Register(typeof(AtrDocument), typeof(atr_arc1), MuitineDocumentType.Atr, MuitineDocumentType.ATR);
             MuitineDocumentTypeExtension.Register(typeof(AirDocument), typeof(air_arc1), MuitineDocumentType.Air, MuitineDocumentType.AwDG);
             MuitineDocumentTypeExtension.Register(typeof(ApsDocument), typeof(paz_arc1), MuitineDocumentType.APS, MuitineDocumentType.AD);
