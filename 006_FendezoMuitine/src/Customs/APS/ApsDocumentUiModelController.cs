@@ -469,9 +469,8 @@ namespace Fendezo.Muitine.Customs.APS
 		public override IUiControl GetDocumentCaption(string caption, int fontSize = 0, int width = 0, Func<bool> isVisible = null)
 		{
 			var control = base.GetDocumentCaption(caption, fontSize, width, isVisible);
-			// fontSize defaults to 0, and a zero-size Font throws ArgumentException, so callers
-			// relying on the default will fail here.
-			control.Font = new Font(FontFamily.GenericSansSerif, fontSize, System.Drawing.FontStyle.Bold);
+			// fontSize 0 (the default) keeps the size the base gave.
+			control.Font = new Font(FontFamily.GenericSansSerif, fontSize > 0 ? fontSize : control.Font.Size, System.Drawing.FontStyle.Bold);
 			return control;
 		}
 
@@ -481,7 +480,7 @@ namespace Fendezo.Muitine.Customs.APS
 		public IUiControl GetDocumentToolTip(string caption, int fontSize = 0, int width = 0, Func<bool> isVisible = null)
 		{
 			var control = base.GetDocumentCaption(caption, fontSize, width, isVisible);
-			control.Font = new Font(FontFamily.GenericSansSerif, fontSize, System.Drawing.FontStyle.Regular);
+			control.Font = new Font(FontFamily.GenericSansSerif, fontSize > 0 ? fontSize : control.Font.Size, System.Drawing.FontStyle.Regular);
 			return control;
 		}
 		#endregion
