@@ -118,19 +118,20 @@ namespace Muitine.Tests.Application
                 timers.Add(timer);
                 timer.Tick += (sender, e) =>
                 {
-                    var form = System.Windows.Forms.Application.OpenForms.OfType<Form>().LastOrDefault(item => item.Visible);
-                    if (form == null) return;
-                    var passwordBox = AllControls(form).OfType<TextBox>().FirstOrDefault(item => item.UseSystemPasswordChar);
-                    if (passwordBox == null)
+                    // The dialogs only: a window an earlier test left open doesn't count.
+                    var dialogs = System.Windows.Forms.Application.OpenForms.OfType<Form>().Where(item => item.Visible && item.Modal).ToList();
+                    var box = dialogs.LastOrDefault(item => !AllControls(item).OfType<TextBox>().Any(text => text.UseSystemPasswordChar));
+                    var passwordBox = dialogs.SelectMany(AllControls).OfType<TextBox>().FirstOrDefault(item => item.UseSystemPasswordChar);
+                    if (box != null)
                     {
                         refusals++;
-                        form.Close();
+                        box.Close();
                     }
-                    else if (tries == refusals)
+                    else if (passwordBox != null && tries == refusals)
                     {
                         tries++;
                         passwordBox.Text = tries == 1 ? "neteisingas" : "slaptas";
-                        ((Button)form.AcceptButton).PerformClick();
+                        ((Button)passwordBox.FindForm().AcceptButton).PerformClick();
                     }
                 };
                 timer.Start();
