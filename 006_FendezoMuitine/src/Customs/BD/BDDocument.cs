@@ -579,6 +579,13 @@ namespace Fendezo.Muitine.Customs.BD
                     Goods.Clear();
                     AddFirstGood();
                     break;
+                case BdGoodOperationMode.DeleteTaxes:
+                    foreach (var item in Goods)
+                    {
+                        item.Taxes.Clear();
+                        item.Taxes.CalculateTotals();
+                    }
+                    break;
                 default:
                     return;
             }

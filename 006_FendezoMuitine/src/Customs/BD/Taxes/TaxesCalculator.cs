@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Customs.Bd;
@@ -47,12 +48,53 @@ namespace Fendezo.Muitine.Customs.BD.Taxes
         public TaxesList ResultData { get; private set; }
 
         /// <summary>
-        /// The tariff rules the taxes are calculated by are not in the repository: the result is
-        /// the goods item's own taxes rows.
+        /// The rows' rates are the measures entered on the goods item (MTipas A.. duty, 1.. excise,
+        /// B.. VAT); duty is charged on the customs value (box 42 times the box 23 rate), excise on
+        /// its entered base and VAT on the customs value with duty and excise. Rows entered by
+        /// hand (MPagrNo) keep their sums. For a whole declaration every item's rows are replaced.
         /// </summary>
         protected override void RunAction()
         {
-            ResultData = new TaxesList(Good != null ? (System.Collections.Generic.IEnumerable<TaxesItem>)Good.Taxes : new TaxesItem[0]);
+            if (Good != null)
+            {
+                ResultData = new TaxesList(Calculate(Good));
+                return;
+            }
+            foreach (var good in Document.Goods)
+            {
+                var rows = Calculate(good);
+                good.Taxes.Clear();
+                good.Taxes.AddRange(rows);
+                good.Taxes.CalculateTotals();
+            }
+            Document.IsChanged = true;
+        }
+
+        private System.Collections.Generic.List<TaxesItem> Calculate(BDGood good)
+        {
+            var rows = good.Taxes.ToList();
+            var rate = Document?.Header.D23.D23.Value ?? 0m;
+            var value = Math.Round(good.D42.D42.Value * (rate == 0m ? 1m : rate), 2, MidpointRounding.AwayFromZero);
+            var added = 0m;
+            foreach (var row in rows.Where(row => !IsVat(row)))
+            {
+                if (!row.MPagrNo.Value && !(row.MTipas.Value ?? "").StartsWith("1"))
+                    row.MPagr.Value = value;
+                row.CalculateDutyTax();
+                added += row.MSuma.Value;
+            }
+            foreach (var row in rows.Where(IsVat))
+            {
+                if (!row.MPagrNo.Value)
+                    row.MPagr.Value = value + added;
+                row.CalculateDutyTax();
+            }
+            return rows;
+        }
+
+        private static bool IsVat(TaxesItem row)
+        {
+            return (row.MTipas.Value ?? "").StartsWith("B");
         }
 
         public void Dispose()

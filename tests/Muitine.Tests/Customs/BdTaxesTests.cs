@@ -1,0 +1,119 @@
+using System;
+using System.IO;
+using System.Linq;
+using Fendezo.Klevas.Core.Orm;
+using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Core.Security;
+using Fendezo.Muitine.Core.View;
+using Fendezo.Muitine.Customs;
+using Fendezo.Muitine.Customs.BD;
+using Fendezo.Muitine.Customs.BD.Goods;
+using Fendezo.Muitine.Customs.BD.Taxes;
+using Muitine.Tests.Application;
+using MySqlConnector;
+using Xunit;
+
+namespace Muitine.Tests.Customs
+{
+    /// <summary>
+    /// The BD's taxes (job 19) through its document and calculator classes, behind a passed
+    /// licence check, on a database of the test's own.
+    /// </summary>
+    public class BdTaxesTests : IDisposable
+    {
+        private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
+        private readonly string Database = "muitine_test_taxes_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-taxes-" + Guid.NewGuid().ToString("N"))).FullName;
+
+        public BdTaxesTests()
+        {
+            using (var connection = new MySqlConnection(Server))
+            {
+                connection.Open();
+                new MySqlCommand("DROP DATABASE IF EXISTS " + Database + "; CREATE DATABASE " + Database + " CHARACTER SET utf8mb4", connection).ExecuteNonQuery();
+            }
+            Directory.CreateDirectory(Path.Combine(home, "cfg"));
+            File.WriteAllText(Path.Combine(home, "cfg", "muitine.config.json"),
+                "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:5000\" } }");
+            var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
+            var environment = (MuitineEnvironment)runner.Prepare();
+            var user = new muitvart { user_kod = "01", user_name = "Test 01", IsPasswordRequired = true };
+            user.ChangePassword("slaptas");
+            environment.ConnectionData.CreateDatabase().Save(user, true);
+            Assert.True(environment.ConnectUser());
+            PassedLicence.Leave(environment);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(home, true);
+            using (var connection = new MySqlConnection(Server))
+            {
+                connection.Open();
+                new MySqlCommand("DROP DATABASE IF EXISTS " + Database, connection).ExecuteNonQuery();
+            }
+        }
+
+        private static BDDocument Open(object identity, DocumentEngineMode mode = DocumentEngineMode.Edit, MuitineDocumentEditArgs source = null)
+        {
+            var package = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Bd, Mode = identity == null && source == null ? DocumentEngineMode.New : mode, Identity = identity, Source = source });
+            Assert.True(package.Documents[0].PrepareData(null));
+            return (BDDocument)package.Documents[0].DataSource;
+        }
+
+        private static TaxesItem AddTax(BDGood good, string type, decimal rate)
+        {
+            var row = (TaxesItem)good.Taxes.CreateAndAddNewRecord();
+            row.MTipas.Value = type;
+            row.MNorma.Value = rate;
+            return row;
+        }
+
+        [Fact]
+        public void SumsAreRecalculatedSavedAndRemoved()
+        {
+            var package = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Bd, Mode = DocumentEngineMode.New });
+            Assert.True(package.Documents[0].PrepareData(null));
+            var bd = (BDDocument)package.Documents[0].DataSource;
+            bd.Header.D23.D23.Value = 2m;
+            bd.Goods[0].D42.D42.Value = 1000m;
+            AddTax(bd.Goods[0], "A00", 0.12m);
+            AddTax(bd.Goods[0], "B00", 0.21m);
+
+            new TaxesCalculator(bd, TaxesCalculatorMode.Post) { ThrowsException = true }.Run();
+            Assert.Equal(new[] { 2000m, 2240m }, bd.Goods[0].Taxes.Select(row => row.MPagr.Value));
+            Assert.Equal(new[] { 240m, 470m }, bd.Goods[0].Taxes.Select(row => row.MSuma.Value));
+            Assert.Equal(710m, bd.Goods[0].D47.D47S.Value);
+
+            package.ToArchive();
+            var kept = Open(bd.Header.D07.D07.Value);
+            Assert.Equal(new[] { 240m, 470m }, kept.Goods[0].Taxes.Select(row => row.MSuma.Value));
+            Assert.Equal(710m, kept.Goods[0].D47.D47S.Value);
+
+            kept.GoodFunctionRun(kept.Goods[0], BdGoodOperationMode.DeleteTaxes);
+            Assert.Empty(kept.Goods[0].Taxes);
+            Assert.Equal(0m, kept.Goods[0].D47.D47S.Value);
+        }
+
+        [Fact]
+        public void ExciseKeepsItsBaseHandSumsStayAndVatTakesThemIn()
+        {
+            var bd = Open(null);
+            var good = bd.Goods[0];
+            good.D42.D42.Value = 100.5m;
+            var excise = AddTax(good, "101", 3m);
+            excise.MPagr.Value = 10m;
+            var duty = AddTax(good, "A00", 0m);
+            duty.MPagrNo.Value = true;
+            duty.MSuma.Value = 7m;
+            AddTax(good, "B00", 0.1m);
+
+            // Without a currency rate the value is taken as it is; one item is calculated on its own.
+            good.CalculateTaxes();
+            Assert.Equal(new[] { 10m, 0m, 137.5m }, good.Taxes.Select(row => row.MPagr.Value));
+            Assert.Equal(new[] { 30m, 7m, 14m }, good.Taxes.Select(row => row.MSuma.Value));
+            Assert.Equal(51m, good.D47.D47S.Value);
+        }
+    }
+}
