@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using Fendezo.Klevas.Core.Orm;
+using Fendezo.Muitine.Basic.Classification.Salys;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Security;
@@ -114,6 +115,22 @@ namespace Muitine.Tests.Customs
             Assert.Equal(new[] { 10m, 0m, 137.5m }, good.Taxes.Select(row => row.MPagr.Value));
             Assert.Equal(new[] { 30m, 7m, 14m }, good.Taxes.Select(row => row.MSuma.Value));
             Assert.Equal(51m, good.D47.D47S.Value);
+        }
+        [Fact]
+        public void LogicalControlNamesTheFaultAndPassesACorrectBd()
+        {
+            MuitineApplication.Environment.ConnectionData.CreateDatabase().Save(new salys { kodas = "DE", pavad = "Vokietija" }, true);
+            var bd = Open(null);
+            MuitineDocument finished = null;
+            bd.LogicValidateFinished += document => finished = document;
+            bd.Goods[0].D15A.Value = "ZZ";
+            bd.GetLogicValidateRunner().Run();
+            Assert.Same(bd, finished);
+            Assert.Same(bd.Goods[0].D15A, Assert.Single(bd.ValidationResults.Messages).DataSource);
+
+            bd.Goods[0].D15A.Value = "DE";
+            bd.GetLogicValidateRunner().Run();
+            Assert.Empty(bd.ValidationResults.Messages);
         }
     }
 }

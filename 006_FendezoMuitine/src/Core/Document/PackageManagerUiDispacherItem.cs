@@ -354,6 +354,7 @@ namespace Fendezo.Muitine.Core.Document
 				container.SuspendDrawing();
 				button = new PackegeManagerDispatcherItemButton(this, form, isFormAvailable);
 				this.buttons.Add(button);
+				form.LogicValidateFinished += PerformLogicValidateFinished;
 
 				container.AddControl(button.Control);
 				button.IsActive = false;
