@@ -128,7 +128,9 @@ namespace Muitine.Tests.Customs
             Assert.Same(bd, finished);
             Assert.Same(bd.Goods[0].D15A, Assert.Single(bd.ValidationResults.Messages).DataSource);
 
+            // A box with no classifier behind it has nothing to be looked up in.
             bd.Goods[0].D15A.Value = "DE";
+            bd.Goods[0].D36.Value = "100";
             bd.GetLogicValidateRunner().Run();
             Assert.Empty(bd.ValidationResults.Messages);
         }

@@ -110,7 +110,7 @@ namespace Fendezo.Muitine.Core.Document
         {
             base.Validate();
             lastReferenceObject = null;
-            if (ValidationResults.Status == ValidationStatus.Error || IsEmpty())
+            if (ValidationResults.Status == ValidationStatus.Error || IsEmpty() || referenceListType == null)
                 return ValidationResults;
             lastReferenceObject = GetRecordByKey(Value);
             if (lastReferenceObject == null)
