@@ -18,7 +18,7 @@ using Xunit;
 namespace Muitine.Tests.Customs
 {
     /// <summary>
-    /// The BD's taxes (job 19) through its document and calculator classes, behind a passed
+    /// The BD's taxes and logical control (jobs 19, 20) through its document classes, behind a passed
     /// licence check, on a database of the test's own.
     /// </summary>
     public class BdTaxesTests : IDisposable
