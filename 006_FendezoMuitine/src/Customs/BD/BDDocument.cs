@@ -71,6 +71,8 @@ namespace Fendezo.Muitine.Customs.BD
         {
             EnvironmentCore = MuitineApplication.Environment;
             var source = editArgs.Source;
+            if (editArgs.Mode == DocumentEngineMode.MDF && editArgs.PmfFile != null)
+                return ReadPmf(editArgs.PmfFile);
             if (editArgs.Identity != null && (editArgs.Mode == DocumentEngineMode.Copy || editArgs.Mode == DocumentEngineMode.Clone || editArgs.Mode == DocumentEngineMode.CloneRecord))
                 source = new MuitineDocumentEditArgs { DocumentKind = editArgs.DocumentKind, Identity = editArgs.Identity, Mode = DocumentEngineMode.Read };
             if (editArgs.Mode == DocumentEngineMode.New || editArgs.Identity == null || source != null)
@@ -124,13 +126,42 @@ namespace Fendezo.Muitine.Customs.BD
         }
 
         /// <summary>
+        /// Reads the declaration from a PPM exchange file (BdPPMFormat); saving it writes its
+        /// arch_01 row as for one read from the archive.
+        /// </summary>
+        private bool ReadPmf(string file)
+        {
+            var data = BdPPMFormat.ReadFile(file);
+            IsPrepareDataExecuting = true;
+            try
+            {
+                SetValues(Header, (JObject)data["Header"]);
+                Header.D07.D07.Value = (string)data["Reference"];
+                foreach (var values in data["Goods"].OfType<JObject>())
+                {
+                    var good = new BDGood(Goods);
+                    SetValues(good, values);
+                    Goods.Add(good);
+                }
+                AddFirstGood();
+            }
+            finally
+            {
+                IsPrepareDataExecuting = false;
+            }
+            IsNew = string.IsNullOrEmpty(Header.D07.D07.Value);
+            IsConvertedFromPmf = true;
+            return true;
+        }
+
+        /// <summary>
         /// A copy (of the document open, or of an archived one) takes its header and goods under a
         /// number of its own.
         /// </summary>
         private void CopyFrom(MuitineDocumentEditArgs source)
         {
             var sourceBd = source?.DataSource as BDDocument;
-            if (sourceBd == null && source?.Identity != null)
+            if (sourceBd == null && (source?.Identity != null || source?.PmfFile != null))
             {
                 sourceBd = new BDDocument();
                 if (!sourceBd.PrepareData(source, true))
@@ -225,7 +256,7 @@ namespace Fendezo.Muitine.Customs.BD
         /// The stored items of a part (by column name) and the rows of its lists and of its
         /// sub-parts' lists (by property path).
         /// </summary>
-        private static JObject GetValues(DocumentGroup group)
+        internal static JObject GetValues(DocumentGroup group)
         {
             var values = new JObject();
             foreach (var pair in DocumentRowMapper.GetColumns(group))
@@ -242,7 +273,7 @@ namespace Fendezo.Muitine.Customs.BD
                 SetValues(group, JsonConvert.DeserializeObject<JObject>(json, new JsonSerializerSettings { FloatParseHandling = FloatParseHandling.Decimal, DateParseHandling = DateParseHandling.None }));
         }
 
-        private static void SetValues(DocumentGroup group, JObject values)
+        internal static void SetValues(DocumentGroup group, JObject values)
         {
             foreach (var pair in DocumentRowMapper.GetColumns(group))
                 if (values[pair.Key] is JValue value)

@@ -1,5 +1,11 @@
+using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Core.Document;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 
 namespace Fendezo.Muitine.Customs.BD
 {
@@ -29,9 +35,38 @@ namespace Fendezo.Muitine.Customs.BD
         /// </summary>
         public void Save(PPMDocumentLocation location, string fileName, bool showResult)
         {
+            var folder = MuitineApplication.Environment?.WorkDirectory ?? Path.GetTempPath();
+            var file = SaveTo(folder, fileName);
+            if (showResult)
+                Document.ShowWarning(file);
+        }
+
+        /// <summary>
+        /// Writes the declaration as one .pmf file of the folder: its kind, number, header and goods.
+        /// </summary>
+        public string SaveTo(string folder, string fileName)
+        {
             savedFiles.Clear();
-            // The PPM file layout is not in the repository (see PPMExporter and PPMExchangeEngine).
-            throw new NotSupportedException($"PPM export of {nameof(BDDocument)}: the PPM file format is not part of this program's sources.");
+            Directory.CreateDirectory(folder);
+            var data = new JObject
+            {
+                ["Kind"] = MuitineDocumentType.BD.ToString(),
+                ["Reference"] = Document.Header.D07.D07.Value,
+                ["Header"] = BDDocument.GetValues(Document.Header),
+                ["Goods"] = new JArray(Document.Goods.Select(BDDocument.GetValues))
+            };
+            var file = Path.Combine(folder, (fileName ?? "BD_" + (Document.Header.D07.D07.Value ?? Guid.NewGuid().ToString("N"))) + ".pmf");
+            File.WriteAllText(file, data.ToString(Formatting.Indented));
+            savedFiles.Add(file);
+            return file;
+        }
+
+        /// <summary>
+        /// Reads a .pmf file the way SaveTo wrote it.
+        /// </summary>
+        public static JObject ReadFile(string file)
+        {
+            return JsonConvert.DeserializeObject<JObject>(File.ReadAllText(file), new JsonSerializerSettings { FloatParseHandling = FloatParseHandling.Decimal, DateParseHandling = DateParseHandling.None });
         }
     }
 }

@@ -1,6 +1,7 @@
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Customs.BD;
+using Fendezo.Muitine.Core.Document;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -75,11 +76,33 @@ namespace Fendezo.Muitine.Customs.PPMExchange
                 case PPMExchangeMode.ZoneDeleteToArchive:
                     SaveToArchive(true);
                     break;
+                case PPMExchangeMode.Write:
+                    Write(Document);
+                    break;
+                case PPMExchangeMode.CopyFromMdfToPmfFolder:
+                    foreach (var identity in Identities ?? new List<string>())
+                    {
+                        var document = MuitineDocumentHead.GetEmptyDocumentByType(DocumentKind);
+                        if (!document.PrepareData(new MuitineDocumentEditArgs { DocumentKind = DocumentKind, Identity = identity, Mode = Fendezo.Klevas.Core.Orm.DocumentEngineMode.Read }, true))
+                            throw document.LoadException ?? new InvalidOperationException(identity);
+                        Write(document);
+                    }
+                    break;
                 default:
-                    // Writing a document as a PPM file and converting one to MDAS XML, DBF or
-                    // JSON need the PPM file layout, which is not in the repository.
+                    // Converting a PPM file to MDAS XML, DBF or JSON is not in the repository.
                     throw new NotSupportedException($"PPM {Mode}: the PPM file format is not part of this program's sources.");
             }
+        }
+
+        /// <summary>
+        /// Writes the document as a .pmf file of the exchange folder (declarations only: the
+        /// PPM layout of the other kinds is not in the repository).
+        /// </summary>
+        private void Write(MuitineDocumentHead document)
+        {
+            if (!(document is BDDocument bd))
+                throw new NotSupportedException($"PPM {Mode} of {document?.DocumentKind}: the PPM file format of this document kind is not part of this program's sources.");
+            new BdPPMFormat(bd).SaveTo(Folder, null);
         }
 
         private List<IArchInfoHolder> ReadFolder()
@@ -89,8 +112,11 @@ namespace Fendezo.Muitine.Customs.PPMExchange
                 return result;
             foreach (var file in Directory.EnumerateFiles(Folder, "*" + PmfExtension).OrderBy(item => item))
             {
+                var data = BdPPMFormat.ReadFile(file);
                 result.Add(new PpmDocumentInfo
                 {
+                    DocumentKind = (MuitineDocumentType)Enum.Parse(typeof(MuitineDocumentType), (string)data["Kind"]),
+                    DocumentReference = (string)data["Reference"],
                     FullFileName = file,
                     DocumentDate = File.GetLastWriteTime(file)
                 });

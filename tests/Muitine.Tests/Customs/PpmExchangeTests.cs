@@ -1,0 +1,165 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using Fendezo.Klevas.Core.Orm;
+using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Core.Security;
+using Fendezo.Muitine.Core.Support;
+using Fendezo.Muitine.Core.View;
+using Fendezo.Muitine.Customs.BD;
+using Fendezo.Muitine.Customs.BD.Archive;
+using Fendezo.Muitine.Customs.PPMExchange;
+using Muitine.Tests.Application;
+using MySqlConnector;
+using Xunit;
+
+namespace Muitine.Tests.Customs
+{
+    /// <summary>
+    /// The PPM exchange folder, the archive's copy to it and the BD mailed to support (jobs 28 and
+    /// 29), behind a passed licence check, on a database of the test's own.
+    /// </summary>
+    public class PpmExchangeTests : IDisposable
+    {
+        private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
+        private readonly string Database = "muitine_test_ppm_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-ppm-" + Guid.NewGuid().ToString("N"))).FullName;
+        private readonly string folder;
+        private readonly int mailPort = FreePort();
+        private Process mailServer;
+
+        public PpmExchangeTests()
+        {
+            using (var connection = new MySqlConnection(Server))
+            {
+                connection.Open();
+                new MySqlCommand("DROP DATABASE IF EXISTS " + Database + "; CREATE DATABASE " + Database + " CHARACTER SET utf8mb4", connection).ExecuteNonQuery();
+            }
+            Directory.CreateDirectory(Path.Combine(home, "cfg"));
+            File.WriteAllText(Path.Combine(home, "cfg", "muitine.config.json"),
+                "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:5000\", " +
+                "\"SupportMailServer\": \"127.0.0.1\", \"SupportMailPort\": " + mailPort + ", \"SupportMailAddress\": \"support@localhost\" } }");
+            var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
+            var environment = (MuitineEnvironment)runner.Prepare();
+            var user = new muitvart { user_kod = "01", user_name = "Test 01", IsPasswordRequired = true };
+            user.ChangePassword("slaptas");
+            environment.ConnectionData.CreateDatabase().Save(user, true);
+            Assert.True(environment.ConnectUser());
+            PassedLicence.Leave(environment);
+            folder = Directory.CreateDirectory(Path.Combine(home, "pmf")).FullName;
+            environment.CustomsModule.ExportFolder.Value = folder;
+        }
+
+        public void Dispose()
+        {
+            if (mailServer != null && !mailServer.HasExited) mailServer.Kill();
+            Directory.Delete(home, true);
+            using (var connection = new MySqlConnection(Server))
+            {
+                connection.Open();
+                new MySqlCommand("DROP DATABASE IF EXISTS " + Database, connection).ExecuteNonQuery();
+            }
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        private static BDDocument Open(MuitineDocumentEditArgs args)
+        {
+            var package = new PackageManager(args);
+            Assert.True(package.Documents[0].PrepareData(null));
+            return (BDDocument)package.Documents[0].DataSource;
+        }
+
+        private static BDDocument NewBd(string remark)
+        {
+            var bd = Open(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Bd, Mode = DocumentEngineMode.New });
+            bd.Header.Pastab.Value = remark;
+            bd.Goods[0].D35.Value = 12.5m;
+            bd.Goods[0].D33.D33.Value = "84713000";
+            return bd;
+        }
+
+        private static PPMExchangeEngine Run(PPMExchangeMode mode, Action<PPMExchangeEngine> set = null)
+        {
+            var engine = new PPMExchangeEngine { Mode = mode };
+            set?.Invoke(engine);
+            engine.Run();
+            Assert.Null(engine.Exception);
+            return engine;
+        }
+
+        [Fact]
+        public void BdCopiedToTheFolderIsListedOpenedClonedAndMovedToTheArchive()
+        {
+            Run(PPMExchangeMode.Write, engine => engine.Document = NewBd("Per PPM"));
+
+            var info = (PpmDocumentInfo)Assert.Single(Run(PPMExchangeMode.DocumentReload).CurrentList);
+            Assert.Equal(MuitineDocumentType.BD, info.DocumentKind);
+            var opened = Open(info.GetEditArgs());
+            Assert.Equal("Per PPM", opened.Header.Pastab.Value);
+            Assert.Equal("84713000", Assert.Single(opened.Goods).D33.D33.Value);
+            var clone = Open(info.GetCloneArgs());
+            Assert.True(clone.IsNew);
+            Assert.Equal(12.5m, clone.Goods[0].D35.Value);
+
+            Run(PPMExchangeMode.ZoneDeleteToArchive, engine => engine.CurrentList = new[] { info });
+            Assert.False(File.Exists(info.FullFileName));
+            Assert.Empty(Run(PPMExchangeMode.DocumentReload).CurrentList);
+            Assert.Equal("Per PPM", Assert.Single(MuitineApplication.Environment.Database.Select<arch_01>(null)).pastab);
+        }
+
+        [Fact]
+        public void ArchivedBdCopiedToTheFolderReadsBackUnderItsNumber()
+        {
+            var bd = NewBd("Is archyvo");
+            bd.ToArchive();
+            var number = bd.Header.D07.D07.Value;
+
+            Run(PPMExchangeMode.CopyFromMdfToPmfFolder, engine => { engine.DocumentKind = MuitineDocumentType.BD; engine.Identities = new List<string> { number }; });
+            var info = (PpmDocumentInfo)Assert.Single(Run(PPMExchangeMode.DocumentReload).CurrentList);
+            Assert.Equal(number, info.DocumentReference);
+            // Saved from the file, it is the archived one again, not a second.
+            Run(PPMExchangeMode.ZoneDocumentSaveToArchive, engine => engine.CurrentList = new[] { info });
+            Assert.Equal("Is archyvo", Assert.Single(MuitineApplication.Environment.Database.Select<arch_01>(null)).pastab);
+            Assert.True(File.Exists(info.FullFileName));
+        }
+
+        [Fact]
+        public void BdMailedToSupportCarriesItsPpmFile()
+        {
+            var root = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            var name = root.Name;
+            while (!File.Exists(Path.Combine(root.FullName, "Muitine.sln"))) root = root.Parent;
+            var mail = Path.Combine(home, "mail");
+            mailServer = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(root.FullName, "stubs", "MailServer", "bin", name, "mailserver.exe")}\" {mailPort} \"{mail}\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            for (int tries = 0; ; tries++)
+            {
+                try { using (new TcpClient("127.0.0.1", mailPort)) break; }
+                catch (SocketException) when (tries < 50) { System.Threading.Thread.Sleep(200); }
+            }
+
+            var bd = NewBd("Pagalbai");
+            bd.PreparePpmFormat();
+            bd.PpmFormat.Save(PPMDocumentLocation.Temp, null, false);
+            var message = new SupportMailMessage { UserMail = "tester@example.lt" };
+            message.FillFromActiveBd(bd.PpmFormat);
+            message.Send();
+
+            var sent = File.ReadAllText(Directory.GetFiles(mail, "*.eml").Single());
+            Assert.Contains("X-Envelope-To: support@localhost", sent);
+            Assert.Contains(".pmf", sent);
+        }
+    }
+}
