@@ -217,8 +217,6 @@ namespace Muitine.Tests.Application
 
                 Assert.False(runner.IsClosedWithException, runner.CloseException?.ToString());
                 Assert.True(sweep.Clicked > 50, sweep.Clicked + " commands clicked");
-                // Sending the BD by mail attaches it in the PPM exchange format, which the exchange issue writes.
-                failures.RemoveAll(failure => failure.StartsWith("QuickAccess >  > SiustiPastu: PPM export", StringComparison.Ordinal));
                 Assert.True(failures.Count == 0, sweep.Clicked + " commands clicked, " + failures.Count + " failed:\n" + string.Join("\n\n", failures));
             });
         }
