@@ -6,7 +6,8 @@
 # the EMV gateway / MDAS stand-in (stubs/EmvGateway) on 127.0.0.1:5015 and the IMDAS data source stand-in
 # (stubs/ImdasDataSource) on 127.0.0.1:5016, holding the folder imdas-data/ beside this script,
 # the vehicle register stand-in (stubs/VehicleRegister) on 127.0.0.1:5011 with the folder vehicles/ beside it,
-# and the print server stand-in (stubs/PrintServer) on 127.0.0.1:6310 (CUPS_SERVER), writing print jobs into printed/.
+# the print server stand-in (stubs/PrintServer) on 127.0.0.1:6310 (CUPS_SERVER), writing print jobs into printed/,
+# and the Lamantinas server stand-in (stubs/LamantinasServer) on 127.0.0.1:5024, keeping declarations in lamantinas/.
 # Without a display it runs under Xvfb. Build first: dotnet build Muitine.sln
 set -e
 cd "$(dirname "$0")"
@@ -33,7 +34,9 @@ mono stubs/VehicleRegister/bin/Debug/vehicleregister.exe 5011 vehicles > /tmp/ve
 REGISTER=$!
 mono stubs/PrintServer/bin/Debug/printserver.exe 6310 printed > /tmp/printserver.log 2>&1 &
 PRINT=$!
-trap 'kill $LAN $SITE $MAIL $EMV $IMDAS $REGISTER $PRINT' EXIT
+mono stubs/LamantinasServer/bin/Debug/lamantinasserver.exe 5024 lamantinas > /tmp/lamantinasserver.log 2>&1 &
+LAMANTINAS=$!
+trap 'kill $LAN $SITE $MAIL $EMV $IMDAS $REGISTER $PRINT $LAMANTINAS' EXIT
 export CUPS_SERVER=127.0.0.1:6310
 export MONO_IOMAP=all
 if [ -n "$DISPLAY" ]; then

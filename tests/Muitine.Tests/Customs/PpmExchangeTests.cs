@@ -13,6 +13,7 @@ using Fendezo.Muitine.Core.Support;
 using Fendezo.Muitine.Core.View;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.Archive;
+using Fendezo.Muitine.Customs.Messages;
 using Fendezo.Muitine.Customs.PPMExchange;
 using Muitine.Tests.Application;
 using MySqlConnector;
@@ -31,7 +32,7 @@ namespace Muitine.Tests.Customs
         private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-ppm-" + Guid.NewGuid().ToString("N"))).FullName;
         private readonly string folder;
         private readonly int mailPort = FreePort();
-        private Process mailServer;
+        private readonly List<Process> stubs = new List<Process>();
 
         public PpmExchangeTests()
         {
@@ -57,7 +58,7 @@ namespace Muitine.Tests.Customs
 
         public void Dispose()
         {
-            if (mailServer != null && !mailServer.HasExited) mailServer.Kill();
+            stubs.Where(stub => !stub.HasExited).ToList().ForEach(stub => stub.Kill());
             Directory.Delete(home, true);
             using (var connection = new MySqlConnection(Server))
             {
@@ -73,6 +74,23 @@ namespace Muitine.Tests.Customs
             var port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
             return port;
+        }
+
+        /// <summary>
+        /// Starts a stand-in of stubs/ from its build output on the port with a folder of its own.
+        /// </summary>
+        private string StartStub(string project, string program, int port)
+        {
+            var directory = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            var root = directory;
+            while (!File.Exists(Path.Combine(root.FullName, "Muitine.sln"))) root = root.Parent;
+            var folder = Path.Combine(home, project);
+            stubs.Add(Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(root.FullName, "stubs", project, "bin", directory.Name, program)}\" {port} \"{folder}\"") { UseShellExecute = false, RedirectStandardOutput = true }));
+            for (int tries = 0; ; tries++)
+            {
+                try { using (new TcpClient("127.0.0.1", port)) return folder; }
+                catch (SocketException) when (tries < 50) { System.Threading.Thread.Sleep(200); }
+            }
         }
 
         private static BDDocument Open(MuitineDocumentEditArgs args)
@@ -139,16 +157,7 @@ namespace Muitine.Tests.Customs
         [Fact]
         public void BdMailedToSupportCarriesItsPpmFile()
         {
-            var root = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            var name = root.Name;
-            while (!File.Exists(Path.Combine(root.FullName, "Muitine.sln"))) root = root.Parent;
-            var mail = Path.Combine(home, "mail");
-            mailServer = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(root.FullName, "stubs", "MailServer", "bin", name, "mailserver.exe")}\" {mailPort} \"{mail}\"") { UseShellExecute = false, RedirectStandardOutput = true });
-            for (int tries = 0; ; tries++)
-            {
-                try { using (new TcpClient("127.0.0.1", mailPort)) break; }
-                catch (SocketException) when (tries < 50) { System.Threading.Thread.Sleep(200); }
-            }
+            var mail = StartStub("MailServer", "mailserver.exe", mailPort);
 
             var bd = NewBd("Pagalbai");
             bd.PreparePpmFormat();
@@ -160,6 +169,30 @@ namespace Muitine.Tests.Customs
             var sent = File.ReadAllText(Directory.GetFiles(mail, "*.eml").Single());
             Assert.Contains("X-Envelope-To: support@localhost", sent);
             Assert.Contains(".pmf", sent);
+        }
+
+        [Fact]
+        public void ImportBdSentToLamantinasIsAnsweredFromWhatTheServerGot()
+        {
+            var port = FreePort();
+            var folder = StartStub("LamantinasServer", "lamantinasserver.exe", port);
+            MuitineApplication.Environment.CustomsModule.LamantinasAddress.Value = "http://127.0.0.1:" + port + "/";
+            var bd = NewBd("Lamantinui");
+            bd.ToArchive();
+            bd.Header.D001.Value = "IM";
+            Assert.Equal(CustomsDocumentKind.Import, bd.BdKind);
+
+            var client = new LamantinasClient(MuitineApplication.Environment) { BD = bd, Send = true };
+            client.Run();
+
+            Assert.Null(client.Exception);
+            Assert.Equal("Received 1: declaration " + bd.Header.D07.D07.Value + ", type IM, goods 1", client.Answer);
+            Assert.Contains("Lamantinui", File.ReadAllText(Path.Combine(folder, "1.pmf")));
+            // Only import and transit declarations go to the server.
+            bd.Header.D001.Value = "TR";
+            Assert.Equal(CustomsDocumentKind.Transit, bd.BdKind);
+            bd.Header.D001.Value = "EK";
+            Assert.NotEqual(CustomsDocumentKind.Import, bd.BdKind);
         }
     }
 }

@@ -42,7 +42,16 @@ namespace Fendezo.Muitine.Customs.BD
 
         public VDHeaderClass VDHeader { get; set; }
 
-        public CustomsDocumentKind BdKind { get; set; }
+        private CustomsDocumentKind? bdKind;
+
+        /// <summary>
+        /// The kind of the declaration; unless set, its type (D001) says it: IM import, TR transit.
+        /// </summary>
+        public CustomsDocumentKind BdKind
+        {
+            get => bdKind ?? (Header.D001.Value == "IM" ? CustomsDocumentKind.Import : Header.D001.Value == "TR" ? CustomsDocumentKind.Transit : default(CustomsDocumentKind));
+            set => bdKind = value;
+        }
 
         public bool IsIMdas { get; set; }
 

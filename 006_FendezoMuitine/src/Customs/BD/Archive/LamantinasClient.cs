@@ -1,5 +1,9 @@
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Muitine.Core.Application;
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
 
 namespace Fendezo.Muitine.Customs.BD.Archive
 {
@@ -17,8 +21,30 @@ namespace Fendezo.Muitine.Customs.BD.Archive
 
         public bool Send { get; set; }
 
+        /// <summary>
+        /// The server's answer to the last sending.
+        /// </summary>
+        public string Answer { get; private set; }
+
+        /// <summary>
+        /// Posts the declaration in its PPM form to the server and logs the server's answer.
+        /// </summary>
         protected override void RunAction()
         {
+            if (!Send)
+                return;
+            var address = ((MuitineEnvironment)Environment).CustomsModule.LamantinasAddress.Value;
+            BD.PreparePpmFormat();
+            BD.PpmFormat.Save(PPMDocumentLocation.Temp, null, false);
+            var file = BD.PpmFormat.SavedFiles.Single();
+            LogBegin(Path.GetFileName(file), 0);
+            using (var client = new WebClient())
+            {
+                client.Headers[HttpRequestHeader.ContentType] = "application/json";
+                Answer = client.UploadString(new Uri(new Uri(address.TrimEnd('/') + "/"), "declarations"), File.ReadAllText(file));
+            }
+            LogMessage(Answer);
+            LogEnd(Path.GetFileName(file));
         }
     }
 }
