@@ -23,7 +23,7 @@ namespace Fendezo.Muitine.Core.Support
 
         protected override IUiModelController GetController(Factory factory, OrmEntityRowCore dataSource)
         {
-            return new SupportMailMessageUiModelController(factory, dataSource) { IsEditMode = true };
+            return new SupportMailMessageUiModelController(factory, dataSource) { IsEditMode = true, IsDatabaseRowEditMode = false };
         }
 
         protected override IUiModelDescriptor GetDataDescriptor()
