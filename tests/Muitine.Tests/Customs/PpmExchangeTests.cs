@@ -15,6 +15,7 @@ using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.Archive;
 using Fendezo.Muitine.Customs.Messages;
 using Fendezo.Muitine.Customs.PPMExchange;
+using Fendezo.Muitine.Customs.Smgs;
 using Muitine.Tests.Application;
 using MySqlConnector;
 using Xunit;
@@ -193,6 +194,36 @@ namespace Muitine.Tests.Customs
             Assert.Equal(CustomsDocumentKind.Transit, bd.BdKind);
             bd.Header.D001.Value = "EK";
             Assert.NotEqual(CustomsDocumentKind.Import, bd.BdKind);
+        }
+    
+        /// <summary>
+        /// Each other document kind is written to the folder whole and read back from its file
+        /// with every text typed; moved to the archive, it leaves the folder.
+        /// </summary>
+        [Theory]
+        [InlineData(MuitineDocumentType.Cmr)]
+        [InlineData(MuitineDocumentType.Tir)]
+        [InlineData(MuitineDocumentType.Eur1Declaration)]
+        [InlineData(MuitineDocumentType.Atr)]
+        [InlineData(MuitineDocumentType.Air)]
+        [InlineData(MuitineDocumentType.Smgs)]
+        public void OtherDocumentRoundTripsThroughTheFolder(MuitineDocumentType kind)
+        {
+            var document = MuitineDocumentHead.GetEmptyDocumentByType(kind);
+            Assert.True(document.PrepareData(new MuitineDocumentEditArgs { DocumentKind = kind, Mode = DocumentEngineMode.New }, true));
+            var texts = DocumentRowMapper.GetColumns(document).Where(pair => pair.Value.ValueObject == null && pair.Value is DocumentItem<string>).ToList();
+            foreach (var pair in texts)
+                pair.Value.ValueObject = pair.Key.Length > 12 ? pair.Key.Substring(0, 12) : pair.Key;
+            Run(PPMExchangeMode.Write, engine => engine.Document = document);
+
+            var info = (PpmDocumentInfo)Assert.Single(Run(PPMExchangeMode.DocumentReload).CurrentList);
+            Assert.Equal(kind.GetClrType(), info.DocumentKind.GetClrType());
+            var opened = MuitineDocumentHead.GetEmptyDocumentByType(info.DocumentType);
+            Assert.True(opened.PrepareData(info.GetEditArgs(), true));
+            var values = DocumentRowMapper.GetColumns(opened).ToDictionary(pair => pair.Key, pair => pair.Value.ValueObject);
+            Assert.Empty(texts.Where(pair => !Equals(values[pair.Key], pair.Value.ValueObject)).Select(pair => pair.Key));
+            Run(PPMExchangeMode.ZoneDeleteToArchive, engine => engine.CurrentList = new[] { info });
+            Assert.Empty(Run(PPMExchangeMode.DocumentReload).CurrentList);
         }
     }
 }

@@ -95,14 +95,26 @@ namespace Fendezo.Muitine.Customs.PPMExchange
         }
 
         /// <summary>
-        /// Writes the document as a .pmf file of the exchange folder (declarations only: the
-        /// PPM layout of the other kinds is not in the repository).
+        /// Writes the document as a .pmf file of the exchange folder: a declaration as its
+        /// BdPPMFormat writes it, another document whole under its kind and identity.
         /// </summary>
         private void Write(MuitineDocumentHead document)
         {
-            if (!(document is BDDocument bd))
-                throw new NotSupportedException($"PPM {Mode} of {document?.DocumentKind}: the PPM file format of this document kind is not part of this program's sources.");
-            new BdPPMFormat(bd).SaveTo(Folder, null);
+            if (document is BDDocument bd)
+            {
+                new BdPPMFormat(bd).SaveTo(Folder, null);
+                return;
+            }
+            // The kind its class is registered under opens it again (an EUR.1 calls itself Eur1).
+            var kind = MuitineDocumentTypeExtension.ClrTypePackageTypeMap[document.GetType()];
+            var data = new Newtonsoft.Json.Linq.JObject
+            {
+                ["Kind"] = kind.ToString(),
+                ["Reference"] = document.IdentityString,
+                ["Document"] = BDDocument.GetValues(document)
+            };
+            Directory.CreateDirectory(Folder);
+            File.WriteAllText(Path.Combine(Folder, kind + "_" + Guid.NewGuid().ToString("N") + PmfExtension), data.ToString());
         }
 
         private List<IArchInfoHolder> ReadFolder()

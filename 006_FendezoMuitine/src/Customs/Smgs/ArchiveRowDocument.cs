@@ -51,11 +51,20 @@ namespace Fendezo.Muitine.Customs.Smgs
         protected abstract void WriteRow(TRow row, ApplicationEnvironmentCore environment);
 
         /// <summary>
-        /// Creates a new document, or reads the one editArgs.Identity names from the archive.
+        /// Creates a new document, reads the one editArgs.Identity names from the archive, or the
+        /// one of a PPM exchange file.
         /// </summary>
         protected override bool LoadData(MuitineDocumentEditArgs editArgs)
         {
             EnvironmentCore = MuitineApplication.Environment;
+            if (editArgs.Mode == DocumentEngineMode.MDF && editArgs.PmfFile != null)
+            {
+                // A file of the PPM exchange folder (PPMExchangeEngine) holds the whole document.
+                BDDocument.SetValues(this, (Newtonsoft.Json.Linq.JObject)BdPPMFormat.ReadFile(editArgs.PmfFile)["Document"]);
+                IsNew = RowKey == null;
+                IsConvertedFromPmf = true;
+                return true;
+            }
             if (editArgs.Mode == DocumentEngineMode.New || editArgs.Identity == null)
             {
                 IsNew = true;
