@@ -1,10 +1,19 @@
 // Stand-in for the customs side's EMV gateway and MDAS web service (the module parameters PAR_EMVADDRESS
 // and PAR_WSADDRESS, e.g. http://127.0.0.1:5015/emv and http://127.0.0.1:5015/mdas), listening on
-// 127.0.0.1 only. It answers the calls the program makes today:
+// 127.0.0.1 only. It answers the calls the program makes:
 //   GET <address>/ping   the ping of the service: 200 with the service's path it was asked on
+//   POST <address>/messages   a declaration's message (<Message kind lrn><Item name>value</Item>...):
+//     400 <Answer status="Malformed"> when it is no such XML or has no LRN; <Answer status="Refused">
+//     when it has no declaration type (item D001); else it is registered under a new MRN, kept while
+//     the stand-in runs and answered <Answer status="Accepted" lrn mrn/>
+//   GET <address>/messages/<lrn>   the state of a registered declaration, 404 Refused when unknown
 // Anything else is answered 404.
 // usage: mono emvgateway.exe [port]   (default 5015)
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
 using System.Net;
 using System.Text;
 
@@ -12,6 +21,37 @@ namespace Muitine.Stubs.EmvGateway
 {
     public static class Program
     {
+        private static readonly Dictionary<string, string> registered = new Dictionary<string, string>();
+
+        private static XElement Register(string text, HttpListenerResponse response)
+        {
+            XElement message;
+            try { message = XElement.Parse(text); }
+            catch (Exception ex)
+            {
+                response.StatusCode = 400;
+                return new XElement("Answer", new XAttribute("status", "Malformed"), ex.Message);
+            }
+            string lrn = (string)message.Attribute("lrn");
+            if (message.Name != "Message" || string.IsNullOrWhiteSpace(lrn))
+            {
+                response.StatusCode = 400;
+                return new XElement("Answer", new XAttribute("status", "Malformed"), "No Message with an LRN");
+            }
+            if (!message.Elements("Item").Any(item => ((string)item.Attribute("name")).EndsWith("D001")))
+                return new XElement("Answer", new XAttribute("status", "Refused"), new XAttribute("lrn", lrn), "No declaration type (D001)");
+            if (!registered.TryGetValue(lrn, out string mrn))
+                registered[lrn] = mrn = DateTime.Now.ToString("yy") + "LT" + (registered.Count + 1).ToString("D12");
+            return new XElement("Answer", new XAttribute("status", "Accepted"), new XAttribute("lrn", lrn), new XAttribute("mrn", mrn));
+        }
+
+        private static void Answer(HttpListenerContext context, XElement answer)
+        {
+            Console.WriteLine(answer);
+            var body = Encoding.UTF8.GetBytes(answer.ToString());
+            context.Response.OutputStream.Write(body, 0, body.Length);
+        }
+
         public static void Main(string[] args)
         {
             int port = args.Length > 0 ? int.Parse(args[0]) : 5015;
@@ -28,6 +68,19 @@ namespace Muitine.Stubs.EmvGateway
                 {
                     var body = Encoding.UTF8.GetBytes(path.Substring(0, path.Length - "/ping".Length));
                     context.Response.OutputStream.Write(body, 0, body.Length);
+                }
+                else if (context.Request.HttpMethod == "POST" && path.EndsWith("/messages", StringComparison.OrdinalIgnoreCase))
+                    Answer(context, Register(new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd(), context.Response));
+                else if (context.Request.HttpMethod == "GET" && path.Contains("/messages/"))
+                {
+                    string lrn = Uri.UnescapeDataString(path.Substring(path.LastIndexOf('/') + 1));
+                    if (registered.TryGetValue(lrn, out string mrn))
+                        Answer(context, new XElement("Answer", new XAttribute("status", "Accepted"), new XAttribute("lrn", lrn), new XAttribute("mrn", mrn)));
+                    else
+                    {
+                        context.Response.StatusCode = 404;
+                        Answer(context, new XElement("Answer", new XAttribute("status", "Refused"), new XAttribute("lrn", lrn), "No declaration of this LRN"));
+                    }
                 }
                 else
                     context.Response.StatusCode = 404;

@@ -1,5 +1,16 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+using System.Xml.Linq;
+using Fendezo.Framework.Core;
+using Fendezo.Framework.Core.Documents;
+using Fendezo.Klevas.Core.Orm;
+using Fendezo.Klevas.Core.Query;
+using Fendezo.Muitine.Core.Document;
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Muitine.Core.Application;
@@ -65,17 +76,121 @@ namespace Fendezo.Muitine.Core.Messages
         }
 
         /// <summary>
-        /// The gateway's message exchange (its message formats and addresses) is not part of the
-        /// repository, so the run ends with that error in Result.
+        /// Saving writes the document's message to FileName; Send posts it to the gateway
+        /// (PAR_EMVADDRESS/messages) and keeps it and the answer in the trader log; Synchronize
+        /// asks the gateway the state of each record still awaiting messages.
         /// </summary>
         protected override void RunAction()
         {
             Result = new EmvSystemCommunicatorResult();
             LogHeader(Lang.GetString("AtnaujintiPranesimuBukle"));
-            Result.Exception = new NotSupportedException(Lang.GetString("EmvGatewayExchangeIsNotAvailable"));
-            Result.ExecuteLog = Result.Exception.Message;
+            try
+            {
+                var document = Source as MuitineDocumentHead;
+                if (Mode == TraderApplicationMode.Saving || Mode == TraderApplicationMode.Send)
+                    Result.GeneratedXmlContents = BuildMessage(document);
+                if (Mode == TraderApplicationMode.Saving)
+                    File.WriteAllBytes(FileName, Result.GeneratedXmlContents);
+                else if (Mode == TraderApplicationMode.Send)
+                    Send(document);
+                else
+                    foreach (var log in OrmEntityRowCore.CreateList<TraderLog>(Environment, new Expression().Eq(nameof(TraderLog.lreceive), true)).ToList())
+                        Apply(log, null, Exchange(HttpMethod.Get, "messages/" + Uri.EscapeDataString(log.LRN), null));
+            }
+            catch (Exception ex)
+            {
+                Result.Exception = ex;
+            }
+            if (Result.Exception != null && !(Result.ExecuteLog ?? "").Contains(Result.Exception.Message))
+            {
+                Result.ExecuteLog += Result.Exception.Message;
+                LogMessage(Result.Exception.Message, true);
+            }
             Result.FullExecuteLog = Result.ExecuteLog;
-            LogMessage(Result.Exception.Message, true);
+        }
+
+        /// <summary>
+        /// The document as a message: its filled items under their groups' names.
+        /// </summary>
+        public static byte[] BuildMessage(MuitineDocumentHead document)
+        {
+            var root = new XElement("Message", new XAttribute("kind", document.DocumentKind), new XAttribute("lrn", document.RegistrationNumber ?? ""));
+            foreach (var item in document.GetDocumentItems().OfType<IDocument>())
+            {
+                var value = Convert.ToString(((IDocumentItem)item).ValueObject, CultureInfo.InvariantCulture);
+                if (string.IsNullOrWhiteSpace(value) || item is DocumentGroup || item.Name == null)
+                    continue;
+                var path = item.Name;
+                for (var parent = item.Parent; parent != null && parent != document; parent = parent.Parent)
+                    path = parent.Name + "." + path;
+                root.Add(new XElement("Item", new XAttribute("name", path), value.Trim()));
+            }
+            return Encoding.UTF8.GetBytes(root.ToString());
+        }
+
+        private void Send(MuitineDocumentHead document)
+        {
+            var lrn = document.RegistrationNumber;
+            var log = OrmEntityRowCore.CreateList<TraderLog>(Environment, new Expression().Eq(nameof(TraderLog.LRN), lrn)).FirstOrDefault()
+                ?? new TraderLog { EnvironmentCore = Environment, LRN = lrn, cbdidnr = (document as BDDocument)?.Header.D07.D07.Value ?? lrn, clrnnum = lrn, ddekl = DateTime.Now, ExternalSystem = CustomsSystemName.MDAS };
+            var answer = Exchange(HttpMethod.Post, "messages", Result.GeneratedXmlContents);
+            Apply(log, Result.GeneratedXmlContents, answer);
+        }
+
+        /// <summary>
+        /// The gateway's answer: an Answer element with a status (Accepted, Refused, Malformed),
+        /// the LRN and MRN, and the reason as text.
+        /// </summary>
+        private XElement Exchange(HttpMethod method, string path, byte[] body)
+        {
+            using (var client = new HttpClient())
+            using (var request = new HttpRequestMessage(method, MuitineApplication.Environment.EmvModule.PAR_EMVADDRESS.Value.TrimEnd('/') + "/" + path))
+            {
+                if (body != null)
+                    request.Content = new ByteArrayContent(body);
+                var response = client.SendAsync(request).Result;
+                return XElement.Parse(response.Content.ReadAsStringAsync().Result);
+            }
+        }
+
+        /// <summary>
+        /// Keeps the answer (and the message it answers) in the record's log and files; an answer
+        /// other than Accepted ends the run with its reason.
+        /// </summary>
+        private void Apply(TraderLog log, byte[] sent, XElement answer)
+        {
+            var status = (string)answer.Attribute("status");
+            var reason = answer.Value;
+            var text = log.LRN + ": " + status + " " + (string)answer.Attribute("mrn") + " " + reason;
+            Result.ExecuteLog += text + "\r\n";
+            LogMessage(text, status != "Accepted");
+            if (status == "Accepted" && log.MRN == (string)answer.Attribute("mrn") && sent == null)
+                return;
+            log.cstatus = status + (reason.Length > 0 ? ": " + reason : "");
+            log.claststat = status == "Accepted" ? "" : "E";
+            log.tlaststat = DateTime.Now;
+            log.lreceive = log.lactive = status == "Accepted";
+            if (status == "Accepted")
+            {
+                log.MRN = log.cmrnnum = (string)answer.Attribute("mrn");
+                log.dmrn = log.dmrn ?? DateTime.Now;
+            }
+            log.Save();
+            var directory = Directory.CreateDirectory(MuitineApplication.Environment.EmvModule.EmvSystemDirectory).FullName;
+            if (sent != null)
+                Keep(log, directory, "sent", sent);
+            Keep(log, directory, status, Encoding.UTF8.GetBytes(answer.ToString()));
+            Result.LastUpdated.Add(log);
+            Result.LastUpdatedBd = log;
+            if (status != "Accepted")
+                Result.Exception = new FendezoException(log.LRN + ": " + log.cstatus);
+        }
+
+        private void Keep(TraderLog log, string directory, string name, byte[] contents)
+        {
+            var file = Path.Combine(directory, log.ilogid + "-" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + "-" + name + ".xml");
+            File.WriteAllBytes(file, contents);
+            new TraderLogMessages { EnvironmentCore = Environment, ilogid = log.ilogid, tmessage = DateTime.Now, cmessage = name, cfile = file }.Save();
         }
     }
 }

@@ -282,6 +282,8 @@ namespace Fendezo.Muitine.Customs.BD
 
         public bool OnlySave2Xml { get; set; }
 
+        public override string RegistrationNumber => string.IsNullOrWhiteSpace(Header.D07.RegistrationNumber.Value) ? Header.D07.D07.Value : Header.D07.RegistrationNumber.Value;
+
         public DocumentItem<bool> IsContinuityProcedure { get; }
 
         public event Action<DataSourceEventArgs> CarFormRequest;

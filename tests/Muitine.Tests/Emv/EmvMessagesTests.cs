@@ -1,0 +1,163 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Xml.Linq;
+using Fendezo.Klevas.Core.Orm;
+using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Core.Messages;
+using Fendezo.Muitine.Core.Security;
+using Fendezo.Muitine.Core.View;
+using Fendezo.Muitine.Customs;
+using Fendezo.Muitine.Customs.BD;
+using Fendezo.Muitine.Mdas.Messages;
+using Muitine.Tests.Application;
+using MySqlConnector;
+using Xunit;
+
+namespace Muitine.Tests.Emv
+{
+    /// <summary>
+    /// A BD sent to customs through the EMV gateway's stand-in (job 26), behind a passed licence
+    /// check, on a database of the test's own.
+    /// </summary>
+    public class EmvMessagesTests : IDisposable
+    {
+        private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
+        private readonly string Database = "muitine_test_emv_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-emv-" + Guid.NewGuid().ToString("N"))).FullName;
+        private readonly int port;
+        private readonly MuitineEnvironment environment;
+        private Process gateway;
+
+        public EmvMessagesTests()
+        {
+            using (var connection = new MySqlConnection(Server))
+            {
+                connection.Open();
+                new MySqlCommand("DROP DATABASE IF EXISTS " + Database + "; CREATE DATABASE " + Database + " CHARACTER SET utf8mb4", connection).ExecuteNonQuery();
+            }
+            Directory.CreateDirectory(Path.Combine(home, "cfg"));
+            File.WriteAllText(Path.Combine(home, "cfg", "muitine.config.json"),
+                "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:5000\" } }");
+            var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
+            environment = (MuitineEnvironment)runner.Prepare();
+            var user = new muitvart { user_kod = "01", user_name = "Test 01", IsPasswordRequired = true };
+            user.ChangePassword("slaptas");
+            environment.ConnectionData.CreateDatabase().Save(user, true);
+            Assert.True(environment.ConnectUser());
+            PassedLicence.Leave(environment);
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            environment.EmvModule.PAR_EMVADDRESS.Value = $"http://127.0.0.1:{port}/emv";
+            StartGateway();
+        }
+
+        public void Dispose()
+        {
+            StopGateway();
+            Directory.Delete(home, true);
+            using (var connection = new MySqlConnection(Server))
+            {
+                connection.Open();
+                new MySqlCommand("DROP DATABASE IF EXISTS " + Database, connection).ExecuteNonQuery();
+            }
+        }
+
+        private void StartGateway()
+        {
+            var directory = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            var root = directory;
+            while (!File.Exists(Path.Combine(root.FullName, "Muitine.sln"))) root = root.Parent;
+            var program = Path.Combine(root.FullName, "stubs", "EmvGateway", "bin", directory.Name, "emvgateway.exe");
+            gateway = Process.Start(new ProcessStartInfo("mono", $"\"{program}\" {port}") { UseShellExecute = false, RedirectStandardOutput = true });
+            for (int tries = 0; ; tries++)
+            {
+                try
+                {
+                    using (new TcpClient("127.0.0.1", port)) return;
+                }
+                catch (SocketException) when (tries < 50)
+                {
+                    System.Threading.Thread.Sleep(200);
+                }
+            }
+        }
+
+        private void StopGateway()
+        {
+            if (gateway == null || gateway.HasExited) return;
+            gateway.Kill();
+            gateway.WaitForExit();
+        }
+
+        private static BDDocument NewBd(string type)
+        {
+            var package = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Bd, Mode = DocumentEngineMode.New });
+            Assert.True(package.Documents[0].PrepareData(null));
+            var bd = (BDDocument)package.Documents[0].DataSource;
+            bd.Header.D001.Value = type;
+            bd.Goods[0].D33.D33.Value = "84713000";
+            bd.ToArchive();
+            return bd;
+        }
+
+        private static EmvSystemCommunicator Run(TraderApplicationMode mode, object source = null, string fileName = null)
+        {
+            var runner = new EmvSystemCommunicator { Caller = EmvSystemCommunicatorCaller.DeclarationCreateEmvForm, Mode = mode, Source = source, FileName = fileName };
+            runner.Run();
+            return runner;
+        }
+
+        [Fact]
+        public void SentBdIsRegisteredLoggedAndSavedAsXml()
+        {
+            var bd = NewBd("IM");
+            var sent = Run(TraderApplicationMode.Send, bd);
+            Assert.False(sent.Result.IsError, sent.Result.ExecuteLog);
+            var log = Assert.Single(OrmEntityRowCore.CreateList<TraderLog>(environment).ToList());
+            Assert.Equal(bd.RegistrationNumber, log.LRN);
+            Assert.Matches("^[0-9]{2}LT[0-9]{12}$", log.MRN);
+            Assert.True(log.lreceive);
+            Assert.Contains(log.MRN, sent.Result.ExecuteLog);
+            Assert.Equal(new[] { "sent", "Accepted" }, log.MessagesList.OrderBy(message => message.imessid).Select(message => message.cmessage));
+            Assert.Contains("84713000", File.ReadAllText(log.MessagesList.First(message => message.cmessage == "sent").cfile));
+
+            // The start-up refresh asks the gateway and finds nothing new.
+            var refreshed = Run(TraderApplicationMode.Synchronize);
+            Assert.False(refreshed.Result.IsError);
+            Assert.Empty(refreshed.Result.LastUpdated);
+
+            var file = Path.Combine(home, "bd.xml");
+            Run(TraderApplicationMode.Saving, bd, file);
+            var message = XElement.Load(file);
+            Assert.Equal(bd.RegistrationNumber, (string)message.Attribute("lrn"));
+            Assert.Contains(message.Elements("Item"), item => item.Value == "IM" && ((string)item.Attribute("name")).EndsWith("D001"));
+        }
+
+        [Fact]
+        public void RefusedDeclarationsAndUnknownOnesAreMarkedAsErrors()
+        {
+            var refused = Run(TraderApplicationMode.Send, NewBd(""));
+            Assert.True(refused.Result.IsError);
+            Assert.Contains("D001", refused.Result.Exception.Message);
+            var log = Assert.Single(OrmEntityRowCore.CreateList<TraderLog>(environment).ToList());
+            Assert.Equal("E", log.claststat);
+            Assert.Null(log.MRN);
+
+            // A gateway that lost the registration refuses the state of the declaration.
+            Assert.False(Run(TraderApplicationMode.Send, NewBd("EX")).Result.IsError);
+            StopGateway();
+            Assert.True(Run(TraderApplicationMode.Synchronize).Result.IsError);
+            StartGateway();
+            var lost = Run(TraderApplicationMode.Synchronize);
+            Assert.True(lost.Result.IsError);
+            Assert.False(Assert.Single(lost.Result.LastUpdated).lreceive);
+        }
+    }
+}
