@@ -117,12 +117,15 @@ namespace Fendezo.Muitine.Core.Messages
             var root = new XElement("Message", new XAttribute("kind", document.DocumentKind), new XAttribute("lrn", document.RegistrationNumber ?? ""));
             foreach (var item in document.GetDocumentItems().OfType<IDocument>())
             {
-                var value = Convert.ToString(((IDocumentItem)item).ValueObject, CultureInfo.InvariantCulture);
-                if (string.IsNullOrWhiteSpace(value) || item is DocumentGroup || item.Name == null)
+                var valueObject = ((IDocumentItem)item).ValueObject;
+                var value = Convert.ToString(valueObject, CultureInfo.InvariantCulture);
+                if (string.IsNullOrWhiteSpace(value) || item is DocumentGroup || item.Name == null
+                    || valueObject is ValueType && valueObject.Equals(Activator.CreateInstance(valueObject.GetType())))
                     continue;
                 var path = item.Name;
                 for (var parent = item.Parent; parent != null && parent != document; parent = parent.Parent)
-                    path = parent.Name + "." + path;
+                    if (!string.IsNullOrEmpty(parent.Name))
+                        path = parent.Name + "." + path;
                 root.Add(new XElement("Item", new XAttribute("name", path), value.Trim()));
             }
             return Encoding.UTF8.GetBytes(root.ToString());
