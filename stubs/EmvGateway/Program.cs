@@ -4,8 +4,9 @@
 //   GET <address>/ping   the ping of the service: 200 with the service's path it was asked on
 //   POST <address>/messages   a declaration's message (<Message kind lrn><Item name>value</Item>...):
 //     400 <Answer status="Malformed"> when it is no such XML or has no LRN; <Answer status="Refused">
-//     when it has no declaration type (item D001); else it is registered under a new MRN, kept while
-//     the stand-in runs and answered <Answer status="Accepted" lrn mrn/>
+//     when it has neither a declaration type (item D001) nor an MRN (an arrival of a transit); else it is
+//     registered under its MRN or a new one, kept while the stand-in runs, and answered
+//     <Answer status="Accepted" lrn mrn/>
 //   GET <address>/messages/<lrn>   the state of a registered declaration, 404 Refused when unknown
 // Anything else is answered 404.
 // usage: mono emvgateway.exe [port]   (default 5015)
@@ -38,10 +39,11 @@ namespace Muitine.Stubs.EmvGateway
                 response.StatusCode = 400;
                 return new XElement("Answer", new XAttribute("status", "Malformed"), "No Message with an LRN");
             }
-            if (!message.Elements("Item").Any(item => ((string)item.Attribute("name")).EndsWith("D001")))
-                return new XElement("Answer", new XAttribute("status", "Refused"), new XAttribute("lrn", lrn), "No declaration type (D001)");
+            string sentMrn = message.Elements("Item").Where(item => (string)item.Attribute("name") == "MRN").Select(item => item.Value).FirstOrDefault();
+            if (sentMrn == null && !message.Elements("Item").Any(item => ((string)item.Attribute("name")).EndsWith("D001")))
+                return new XElement("Answer", new XAttribute("status", "Refused"), new XAttribute("lrn", lrn), "No declaration type (D001) nor MRN");
             if (!registered.TryGetValue(lrn, out string mrn))
-                registered[lrn] = mrn = DateTime.Now.ToString("yy") + "LT" + (registered.Count + 1).ToString("D12");
+                registered[lrn] = mrn = sentMrn ?? DateTime.Now.ToString("yy") + "LT" + (registered.Count + 1).ToString("D12");
             return new XElement("Answer", new XAttribute("status", "Accepted"), new XAttribute("lrn", lrn), new XAttribute("mrn", mrn));
         }
 

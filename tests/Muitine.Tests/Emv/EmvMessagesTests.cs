@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Xml.Linq;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Application;
@@ -14,6 +15,7 @@ using Fendezo.Muitine.Core.View;
 using Fendezo.Muitine.Customs;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Mdas.Messages;
+using Fendezo.Muitine.TraderRegister.IE07;
 using Muitine.Tests.Application;
 using MySqlConnector;
 using Xunit;
@@ -107,9 +109,9 @@ namespace Muitine.Tests.Emv
             return bd;
         }
 
-        private static EmvSystemCommunicator Run(TraderApplicationMode mode, object source = null, string fileName = null)
+        private static EmvSystemCommunicator Run(TraderApplicationMode mode, object source = null, string fileName = null, TraderMessagesFilter filter = null)
         {
-            var runner = new EmvSystemCommunicator { Caller = EmvSystemCommunicatorCaller.DeclarationCreateEmvForm, Mode = mode, Source = source, FileName = fileName };
+            var runner = new EmvSystemCommunicator { Caller = EmvSystemCommunicatorCaller.DeclarationCreateEmvForm, Mode = mode, Source = source, FileName = fileName, Filter = filter };
             runner.Run();
             return runner;
         }
@@ -158,6 +160,23 @@ namespace Muitine.Tests.Emv
             var lost = Run(TraderApplicationMode.Synchronize);
             Assert.True(lost.Result.IsError);
             Assert.False(Assert.Single(lost.Result.LastUpdated).lreceive);
+        }
+    
+        [Fact]
+        public void ArrivalIsSentUnderItsTransitMrnAndItsStateIsAskedByIt()
+        {
+            var arrival = new ie07_1 { EnvironmentCore = environment, MRN = "26LT000000000000123", csandkod = "LTS1" };
+            arrival.Save();
+            var sent = Run(TraderApplicationMode.Send, arrival.LoadFromDatabaseClean());
+            Assert.False(sent.Result.IsError, sent.Result.ExecuteLog);
+            Assert.Contains("LTS1", Encoding.UTF8.GetString(sent.Result.GeneratedXmlContents));
+            Assert.Equal("26LT000000000000123", Assert.Single(OrmEntityRowCore.CreateList<TraderLog>(environment).ToList()).MRN);
+
+            StopGateway();
+            StartGateway();
+            var other = Run(TraderApplicationMode.Reconnect, filter: new TraderMessagesFilter { Mrn = "26LT000000000000999" });
+            Assert.False(other.Result.IsError);
+            Assert.True(Run(TraderApplicationMode.Reconnect, filter: new TraderMessagesFilter { Mrn = "26LT000000000000123" }).Result.IsError);
         }
     }
 }

@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
+using System.Reflection;
 using System.Text;
 using System.Xml.Linq;
 using Fendezo.Framework.Core;
@@ -94,7 +95,8 @@ namespace Fendezo.Muitine.Core.Messages
                 else if (Mode == TraderApplicationMode.Send)
                     Send(document);
                 else
-                    foreach (var log in OrmEntityRowCore.CreateList<TraderLog>(Environment, new Expression().Eq(nameof(TraderLog.lreceive), true)).ToList())
+                    foreach (var log in OrmEntityRowCore.CreateList<TraderLog>(Environment, new Expression().Eq(nameof(TraderLog.lreceive), true)).ToList()
+                        .Where(log => string.IsNullOrEmpty(Filter?.Lrn) || log.LRN == Filter.Lrn).Where(log => string.IsNullOrEmpty(Filter?.Mrn) || log.MRN == Filter.Mrn))
                         Apply(log, null, Exchange(HttpMethod.Get, "messages/" + Uri.EscapeDataString(log.LRN), null));
             }
             catch (Exception ex)
@@ -128,6 +130,15 @@ namespace Fendezo.Muitine.Core.Messages
                         path = parent.Name + "." + path;
                 root.Add(new XElement("Item", new XAttribute("name", path), value.Trim()));
             }
+            // A document without items (a register row) is sent as its own values.
+            if (!root.HasElements)
+                foreach (var property in document.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+                {
+                    var valueObject = property.CanRead && property.CanWrite && (property.PropertyType.IsPrimitive || property.PropertyType == typeof(string) || property.PropertyType == typeof(DateTime) || property.PropertyType == typeof(decimal))
+                        ? property.GetValue(document, null) : null;
+                    if (valueObject != null && !string.IsNullOrWhiteSpace(valueObject.ToString()) && !(valueObject is ValueType && valueObject.Equals(Activator.CreateInstance(valueObject.GetType()))))
+                        root.Add(new XElement("Item", new XAttribute("name", property.Name), Convert.ToString(valueObject, CultureInfo.InvariantCulture).Trim()));
+                }
             return Encoding.UTF8.GetBytes(root.ToString());
         }
 

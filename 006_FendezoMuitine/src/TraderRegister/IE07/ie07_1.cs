@@ -45,6 +45,11 @@ namespace Fendezo.Muitine.TraderRegister.IE07
 
         public string MRN { get; set; }
 
+        /// <summary>
+        /// The arrival is told to customs under the transit declaration's MRN.
+        /// </summary>
+        public override string RegistrationNumber => MRN;
+
         public string cmrn { get; set; }
 
         public DateTime dmrndata { get; set; }
