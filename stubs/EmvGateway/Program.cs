@@ -7,6 +7,8 @@
 //     when it has neither a declaration type (item D001) nor an MRN (an arrival of a transit); else it is
 //     registered under its MRN or a new one, kept while the stand-in runs, and answered
 //     <Answer status="Accepted" lrn mrn/>
+//   POST <address>/certificates   a trader's certificate (DER): Accepted with its thumbprint and kept,
+//     Refused when it is not valid now, 400 Malformed when it is no certificate
 //   GET <address>/messages/<lrn>   the state of a registered declaration, 404 Refused when unknown
 // Anything else is answered 404.
 // usage: mono emvgateway.exe [port]   (default 5015)
@@ -14,6 +16,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography.X509Certificates;
 using System.Xml.Linq;
 using System.Net;
 using System.Text;
@@ -23,6 +26,7 @@ namespace Muitine.Stubs.EmvGateway
     public static class Program
     {
         private static readonly Dictionary<string, string> registered = new Dictionary<string, string>();
+        private static readonly Dictionary<string, string> certificates = new Dictionary<string, string>();
 
         private static XElement Register(string text, HttpListenerResponse response)
         {
@@ -45,6 +49,23 @@ namespace Muitine.Stubs.EmvGateway
             if (!registered.TryGetValue(lrn, out string mrn))
                 registered[lrn] = mrn = sentMrn ?? DateTime.Now.ToString("yy") + "LT" + (registered.Count + 1).ToString("D12");
             return new XElement("Answer", new XAttribute("status", "Accepted"), new XAttribute("lrn", lrn), new XAttribute("mrn", mrn));
+        }
+
+        private static XElement RegisterCertificate(Stream body, HttpListenerResponse response)
+        {
+            var data = new MemoryStream();
+            body.CopyTo(data);
+            X509Certificate2 certificate;
+            try { certificate = new X509Certificate2(data.ToArray()); }
+            catch (Exception ex)
+            {
+                response.StatusCode = 400;
+                return new XElement("Answer", new XAttribute("status", "Malformed"), ex.Message);
+            }
+            if (certificate.NotBefore > DateTime.Now || certificate.NotAfter < DateTime.Now)
+                return new XElement("Answer", new XAttribute("status", "Refused"), "The certificate is not valid now");
+            certificates[certificate.Thumbprint] = certificate.Subject;
+            return new XElement("Answer", new XAttribute("status", "Accepted"), new XAttribute("thumbprint", certificate.Thumbprint), certificate.Subject);
         }
 
         private static void Answer(HttpListenerContext context, XElement answer)
@@ -73,6 +94,8 @@ namespace Muitine.Stubs.EmvGateway
                 }
                 else if (context.Request.HttpMethod == "POST" && path.EndsWith("/messages", StringComparison.OrdinalIgnoreCase))
                     Answer(context, Register(new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd(), context.Response));
+                else if (context.Request.HttpMethod == "POST" && path.EndsWith("/certificates", StringComparison.OrdinalIgnoreCase))
+                    Answer(context, RegisterCertificate(context.Request.InputStream, context.Response));
                 else if (context.Request.HttpMethod == "GET" && path.Contains("/messages/"))
                 {
                     string lrn = Uri.UnescapeDataString(path.Substring(path.LastIndexOf('/') + 1));

@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Net.Http;
+using System.Xml.Linq;
 using System.Security.Cryptography.X509Certificates;
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Application;
@@ -40,9 +42,15 @@ namespace Fendezo.Muitine.Mdas
                 case MdasCertificateCheckerMode.AttachByThumbprintFromStorage:
                     Attach(ThumbprintToAttachFromStorage);
                     break;
+                case MdasCertificateCheckerMode.ImportOldCertificate:
+                case MdasCertificateCheckerMode.FindAll:
+                    var certificate = new Fendezo.MDAS.MDASCertificate { m_lPrivateKeyRequired = true };
+                    if (certificate.SetCertificate(Lang.GetString("SertifikatoRegistravimas")))
+                        Register(certificate.m_certificate);
+                    break;
                 default:
-                    // Registering, importing and searching go through the MDAS service, whose
-                    // exchange is not part of the repository.
+                    // Generating a certificate goes through the MDAS service's certificate
+                    // authority, which the stand-in does not have.
                     throw new NotSupportedException(Lang.GetString("MdasCertificateServiceIsNotAvailable"));
             }
         }
@@ -75,6 +83,23 @@ namespace Fendezo.Muitine.Mdas
                 throw new InvalidOperationException(Lang.GetString("MdasSertifikatasNerastas"));
             if (certificate.NotAfter < DateTime.Now || certificate.NotBefore > DateTime.Now)
                 throw new InvalidOperationException(Lang.GetString("MdasSertifikatasNegalioja"));
+        }
+
+        /// <summary>
+        /// Registers the certificate's public part with the MDAS service (PAR_WSADDRESS/certificates)
+        /// and, once it is accepted, signs with it.
+        /// </summary>
+        private void Register(X509Certificate2 certificate)
+        {
+            using (var client = new HttpClient())
+            {
+                var response = client.PostAsync(MuitineApplication.Environment.MdasModule.PAR_WSADDRESS.Value.TrimEnd('/') + "/certificates",
+                    new ByteArrayContent(certificate.Export(X509ContentType.Cert))).Result;
+                var answer = XElement.Parse(response.Content.ReadAsStringAsync().Result);
+                if ((string)answer.Attribute("status") != "Accepted")
+                    throw new InvalidOperationException(answer.Value);
+            }
+            Attach(certificate.Thumbprint);
         }
 
         private void Attach(string thumbprint)
