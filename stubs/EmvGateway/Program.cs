@@ -1,10 +1,23 @@
 // Stand-in for the customs side's EMV gateway and MDAS web service (the module parameters PAR_EMVADDRESS
 // and PAR_WSADDRESS, e.g. http://127.0.0.1:5015/emv and http://127.0.0.1:5015/mdas), listening on
-// 127.0.0.1 only. It answers the calls the program makes today:
+// 127.0.0.1 only. It answers the calls the program makes:
 //   GET <address>/ping   the ping of the service: 200 with the service's path it was asked on
+//   POST <address>/messages   a declaration's message (<Message kind lrn><Item name>value</Item>...):
+//     400 <Answer status="Malformed"> when it is no such XML or has no LRN; <Answer status="Refused">
+//     when it has neither a declaration type (item D001) nor an MRN (an arrival of a transit); else it is
+//     registered under its MRN or a new one, kept while the stand-in runs, and answered
+//     <Answer status="Accepted" lrn mrn/>
+//   POST <address>/certificates   a trader's certificate (DER): Accepted with its thumbprint and kept,
+//     Refused when it is not valid now, 400 Malformed when it is no certificate
+//   GET <address>/messages/<lrn>   the state of a registered declaration, 404 Refused when unknown
 // Anything else is answered 404.
 // usage: mono emvgateway.exe [port]   (default 5015)
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography.X509Certificates;
+using System.Xml.Linq;
 using System.Net;
 using System.Text;
 
@@ -12,6 +25,56 @@ namespace Muitine.Stubs.EmvGateway
 {
     public static class Program
     {
+        private static readonly Dictionary<string, string> registered = new Dictionary<string, string>();
+        private static readonly Dictionary<string, string> certificates = new Dictionary<string, string>();
+
+        private static XElement Register(string text, HttpListenerResponse response)
+        {
+            XElement message;
+            try { message = XElement.Parse(text); }
+            catch (Exception ex)
+            {
+                response.StatusCode = 400;
+                return new XElement("Answer", new XAttribute("status", "Malformed"), ex.Message);
+            }
+            string lrn = (string)message.Attribute("lrn");
+            if (message.Name != "Message" || string.IsNullOrWhiteSpace(lrn))
+            {
+                response.StatusCode = 400;
+                return new XElement("Answer", new XAttribute("status", "Malformed"), "No Message with an LRN");
+            }
+            string sentMrn = message.Elements("Item").Where(item => (string)item.Attribute("name") == "MRN").Select(item => item.Value).FirstOrDefault();
+            if (sentMrn == null && !message.Elements("Item").Any(item => ((string)item.Attribute("name")).EndsWith("D001")))
+                return new XElement("Answer", new XAttribute("status", "Refused"), new XAttribute("lrn", lrn), "No declaration type (D001) nor MRN");
+            if (!registered.TryGetValue(lrn, out string mrn))
+                registered[lrn] = mrn = sentMrn ?? DateTime.Now.ToString("yy") + "LT" + (registered.Count + 1).ToString("D12");
+            return new XElement("Answer", new XAttribute("status", "Accepted"), new XAttribute("lrn", lrn), new XAttribute("mrn", mrn));
+        }
+
+        private static XElement RegisterCertificate(Stream body, HttpListenerResponse response)
+        {
+            var data = new MemoryStream();
+            body.CopyTo(data);
+            X509Certificate2 certificate;
+            try { certificate = new X509Certificate2(data.ToArray()); }
+            catch (Exception ex)
+            {
+                response.StatusCode = 400;
+                return new XElement("Answer", new XAttribute("status", "Malformed"), ex.Message);
+            }
+            if (certificate.NotBefore > DateTime.Now || certificate.NotAfter < DateTime.Now)
+                return new XElement("Answer", new XAttribute("status", "Refused"), "The certificate is not valid now");
+            certificates[certificate.Thumbprint] = certificate.Subject;
+            return new XElement("Answer", new XAttribute("status", "Accepted"), new XAttribute("thumbprint", certificate.Thumbprint), certificate.Subject);
+        }
+
+        private static void Answer(HttpListenerContext context, XElement answer)
+        {
+            Console.WriteLine(answer);
+            var body = Encoding.UTF8.GetBytes(answer.ToString());
+            context.Response.OutputStream.Write(body, 0, body.Length);
+        }
+
         public static void Main(string[] args)
         {
             int port = args.Length > 0 ? int.Parse(args[0]) : 5015;
@@ -28,6 +91,21 @@ namespace Muitine.Stubs.EmvGateway
                 {
                     var body = Encoding.UTF8.GetBytes(path.Substring(0, path.Length - "/ping".Length));
                     context.Response.OutputStream.Write(body, 0, body.Length);
+                }
+                else if (context.Request.HttpMethod == "POST" && path.EndsWith("/messages", StringComparison.OrdinalIgnoreCase))
+                    Answer(context, Register(new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd(), context.Response));
+                else if (context.Request.HttpMethod == "POST" && path.EndsWith("/certificates", StringComparison.OrdinalIgnoreCase))
+                    Answer(context, RegisterCertificate(context.Request.InputStream, context.Response));
+                else if (context.Request.HttpMethod == "GET" && path.Contains("/messages/"))
+                {
+                    string lrn = Uri.UnescapeDataString(path.Substring(path.LastIndexOf('/') + 1));
+                    if (registered.TryGetValue(lrn, out string mrn))
+                        Answer(context, new XElement("Answer", new XAttribute("status", "Accepted"), new XAttribute("lrn", lrn), new XAttribute("mrn", mrn)));
+                    else
+                    {
+                        context.Response.StatusCode = 404;
+                        Answer(context, new XElement("Answer", new XAttribute("status", "Refused"), new XAttribute("lrn", lrn), "No declaration of this LRN"));
+                    }
                 }
                 else
                     context.Response.StatusCode = 404;
