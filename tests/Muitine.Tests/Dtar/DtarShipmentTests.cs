@@ -1,0 +1,162 @@
+using System;
+using System.IO;
+using System.Linq;
+using Fendezo.Klevas.Core.Orm;
+using Fendezo.Muitine.Basic.Classification;
+using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Core.Orm;
+using Fendezo.Muitine.Core.Security;
+using Fendezo.Muitine.Core.View;
+using Fendezo.Muitine.Customs.BD;
+using Fendezo.Muitine.Dtar;
+using Muitine.Tests.Application;
+using MySqlConnector;
+using Xunit;
+
+namespace Muitine.Tests.Dtar
+{
+    /// <summary>
+    /// DTAR registers behind a passed licence check with its signatures, on a database of the
+    /// test's own: the arrival of a shipment and the declarations made from its goods lines.
+    /// </summary>
+    public class DtarShipmentTests : IDisposable
+    {
+        private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
+        private readonly string Database = "muitine_test_integ_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-integ-" + Guid.NewGuid().ToString("N"))).FullName;
+
+        public DtarShipmentTests()
+        {
+            using (var connection = new MySqlConnection(Server))
+            {
+                connection.Open();
+                new MySqlCommand("CREATE DATABASE " + Database + " CHARACTER SET utf8mb4", connection).ExecuteNonQuery();
+            }
+            Directory.CreateDirectory(Path.Combine(home, "cfg"));
+            File.WriteAllText(Path.Combine(home, "cfg", "muitine.config.json"),
+                "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:5000\" } }");
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(home, true);
+            using (var connection = new MySqlConnection(Server))
+            {
+                connection.Open();
+                new MySqlCommand("DROP DATABASE IF EXISTS " + Database, connection).ExecuteNonQuery();
+            }
+        }
+
+        private void Connected(Action<MuitineEnvironment> test)
+        {
+            UiThread.Run(() =>
+            {
+                var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { ShowSplashScreen = false, DefaultApplicationUser = "01" };
+                runner.SetWithoutPasswordMode("5CAN");
+                var environment = (MuitineEnvironment)runner.Prepare();
+                var database = environment.ConnectionData.CreateDatabase();
+                database.EnsureTable(typeof(muitvart));
+                database.Save(new muitvart { user_kod = "01", user_name = "Test 01" }, true);
+                Assert.True(environment.ConnectUser());
+                PassedLicence.Leave(environment);
+                Assert.True(environment.DtarModule.IsActive);
+                test(environment);
+            });
+        }
+
+        /// <summary>
+        /// A shipment as its screen saves it, with goods lines (declaration sequence, code, value).
+        /// </summary>
+        private static DtarHead Shipment(MuitineEnvironment environment, string reference, params (int declaration, string code, decimal value)[] lines)
+        {
+            var head = new DtarHead();
+            head.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.DtarHead, Mode = DocumentEngineMode.New }, true);
+            head.ReferenceUCR.Value = reference;
+            head.ToArchive();
+            foreach (var line in lines)
+            {
+                var detail = OrmEntityRowCore.CreateRecordByIdentity<DtarDetail>(environment, null);
+                detail.Id = Guid.NewGuid().ToString();
+                detail.HeadId = head.Id;
+                detail.SequenceNumber = Array.IndexOf(lines, line) + 1;
+                detail.DeclarationSequence = line.declaration;
+                detail.CommodityCode = line.code;
+                detail.InvoiceValue = line.value;
+                detail.Currency = "EUR";
+                detail.Save();
+            }
+            new DtarDeclarationCreator(head, null).Run();
+            return head;
+        }
+
+        private static DtarHead Read(MuitineEnvironment environment, DtarHead head) =>
+            new OrmEntityRow().GetRecordByIdentity<DtarHead>(environment, head.Id);
+
+        private static BDDocument Bd(string d07)
+        {
+            var bd = new BDDocument();
+            Assert.True(bd.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.BD, Identity = d07, Mode = DocumentEngineMode.Read }, true));
+            return bd;
+        }
+
+        [Fact]
+        public void ArrivalIsRegisteredForTheConfirmedShipmentOnlyAndNotWhenCanceled()
+        {
+            Connected(environment =>
+            {
+                var first = Shipment(environment, "UCR-1");
+                var second = Shipment(environment, "UCR-2");
+                var data = new DtarArrivalShipmentData { ReferenceUCR = "UCR-1" };
+                var registrator = new DtarArrivalRegistrator(environment, data);
+                registrator.ShipmentDataEditRequest += args => args.Cancel = true;
+                registrator.Run();
+                Assert.False(registrator.IsCompleted);
+                Assert.False(Read(environment, first).IsRegistered);
+
+                registrator = new DtarArrivalRegistrator(environment, data);
+                registrator.ShipmentDataEditRequest += args => args.Cancel = false;
+                registrator.Run();
+                Assert.True(registrator.IsCompleted);
+                Assert.True(Read(environment, first).IsRegistered);
+                Assert.Equal(DateTime.Today, Read(environment, first).RegistrationDate.Value);
+                Assert.False(Read(environment, second).IsRegistered);
+            });
+        }
+
+        [Fact]
+        public void EachDeclarationOfAShipmentBecomesADeclarationWithItsLines()
+        {
+            Connected(environment =>
+            {
+                var head = Shipment(environment, "UCR-3", (1, "0101210000", 10m), (2, "0201100000", 5m), (1, "8471300000", 7m));
+                var creator = new DtarBdDocumentCreator(environment, null) { Source = Read(environment, head), Mode = DtarBdDocumentCreatorMode.FullDocument };
+                creator.Run();
+                Assert.True(creator.IsCompleted);
+
+                var source = Read(environment, head);
+                source.ReloadReferences();
+                Assert.Equal(2, source.Declarations.Count);
+                var first = Bd(source.Declarations[0].D07);
+                Assert.Equal(new[] { "0101210000", "8471300000" }, first.Goods.Select(good => good.D33.D33.Value));
+                Assert.Equal(new[] { 1, 2 }, first.Goods.Select(good => good.D321.Value));
+                Assert.Equal(17m, first.Header.D22.D22B.Value);
+                Assert.Equal(new[] { "0201100000" }, Bd(source.Declarations[1].D07).Goods.Select(good => good.D33.D33.Value));
+
+                // A line changed after saving the shipment is written into its declaration; one
+                // declaration replaced by a new one gets another number, the other keeps its own.
+                var line = new OrmEntityRow().GetList<DtarDetail>(environment, new Expression().Eq(nameof(DtarDetail.HeadId), head.Id)).Single(item => item.SequenceNumber == 2);
+                line.CommodityCode = "0202100000";
+                line.Save();
+                new DtarBdDocumentCreator(environment, null) { Source = Read(environment, head), Mode = DtarBdDocumentCreatorMode.CreateBdFolder }.Run();
+                Assert.Equal(new[] { "0202100000" }, Bd(source.Declarations[1].D07).Goods.Select(good => good.D33.D33.Value));
+
+                new DtarBdDocumentCreator(environment, null) { Source = Read(environment, head), Mode = DtarBdDocumentCreatorMode.NewByOldDocument, DeclarationsList = new[] { 2 }.ToList() }.Run();
+                var replaced = Read(environment, head);
+                replaced.ReloadReferences();
+                Assert.Equal(source.Declarations[0].D07, replaced.Declarations[0].D07);
+                Assert.NotEqual(source.Declarations[1].D07, replaced.Declarations[1].D07);
+            });
+        }
+    }
+}
