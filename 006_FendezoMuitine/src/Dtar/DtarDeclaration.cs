@@ -19,6 +19,18 @@ namespace Fendezo.Muitine.Dtar
         /// </summary>
         public string D07 { get; set; }
 
+        public string State { get; set; }
+
+        public string Currency { get; set; }
+
+        public decimal Brutto { get; set; }
+
+        public int AmountOfPieces { get; set; }
+
+        public string Lrn { get; set; }
+
+        public string Mrn { get; set; }
+
         [NotMapped]
         public List<DtarDetail> Details { get; } = new List<DtarDetail>();
     }

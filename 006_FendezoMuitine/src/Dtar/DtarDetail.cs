@@ -15,6 +15,16 @@ namespace Fendezo.Muitine.Dtar
 
         public int DeclarationSequence { get; set; }
 
+        /// <summary>
+        /// The declaration (DtarDeclaration.Id) of the declaration sequence.
+        /// </summary>
+        public string DeclarationId { get; set; }
+
+        /// <summary>
+        /// Number of the goods item (D321) the line is in its declaration.
+        /// </summary>
+        public int D321 { get; set; }
+
         public string CommodityCode { get; set; }
 
         public string Description { get; set; }

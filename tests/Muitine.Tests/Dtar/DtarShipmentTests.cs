@@ -142,6 +142,8 @@ namespace Muitine.Tests.Dtar
                 Assert.Equal(new[] { 1, 2 }, first.Goods.Select(good => good.D321.Value));
                 Assert.Equal(17m, first.Header.D22.D22B.Value);
                 Assert.Equal(new[] { "0201100000" }, Bd(source.Declarations[1].D07).Goods.Select(good => good.D33.D33.Value));
+                var third = source.Declarations[0].Details[1];
+                Assert.Equal((3, 2, source.Declarations[0].Id), (third.SequenceNumber, third.D321, third.DeclarationId));
 
                 // A line changed after saving the shipment is written into its declaration; one
                 // declaration replaced by a new one gets another number, the other keeps its own.

@@ -97,8 +97,10 @@ namespace Fendezo.Muitine.Customs.BD
                 good.D41.D41K.Value = detail.AdditionalAmount;
                 good.D41.D41MatVnt.Value = detail.AdditionalUnit;
                 bd.Goods.Add(good);
+                detail.D321 = good.D321.Value;
+                detail.Save();
             }
-            bd.Header.D22.D22V.Value = declaration.Details.FirstOrDefault()?.Currency;
+            bd.Header.D22.D22V.Value = declaration.Currency = declaration.Details.FirstOrDefault()?.Currency;
             bd.Header.D22.D22B.Value = declaration.Details.Sum(item => item.InvoiceValue);
         }
     }

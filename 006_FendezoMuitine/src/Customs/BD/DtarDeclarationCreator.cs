@@ -41,6 +41,13 @@ namespace Fendezo.Muitine.Customs.BD
                 declaration.HeadId = head.Id;
                 declaration.SequenceNumber = sequence;
                 declaration.Save();
+                declarations.Add(declaration);
+            }
+
+            foreach (var detail in details)
+            {
+                detail.DeclarationId = declarations.First(item => item.SequenceNumber == detail.DeclarationSequence).Id;
+                detail.Save();
             }
         }
     }
