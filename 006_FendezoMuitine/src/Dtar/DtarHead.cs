@@ -52,7 +52,7 @@ namespace Fendezo.Muitine.Dtar
         /// </summary>
         public string ValidateInfo { get; set; }
 
-        public string ReferenceUCRType { get; set; }
+        public Basic.UserDB.Organizacijos.DtarReferenceUCRType ReferenceUCRType { get; set; }
 
         /// <summary>
         /// Set when the links of the goods lines to the declarations' goods no longer hold.
@@ -93,6 +93,20 @@ namespace Fendezo.Muitine.Dtar
             var row = LoadFromDatabaseClean(mode) as DtarHead;
             if (row != null)
                 FillFrom(row, true);
+        }
+
+        /// <summary>
+        /// A new shipment is not in its table yet: its edit copy is a copy of it.
+        /// </summary>
+        public override OrmEntityRowCore LoadFromDatabaseClean(DocumentEngineMode engineMode = DocumentEngineMode.Default)
+        {
+            var row = base.LoadFromDatabaseClean(engineMode);
+            if (row != null || !IsNew)
+                return row;
+            var copy = new DtarHead { EnvironmentCore = EnvironmentCore };
+            copy.FillFrom(this, true);
+            copy.IsNew = true;
+            return copy;
         }
 
         /// <summary>
