@@ -171,6 +171,21 @@ namespace Fendezo.Muitine.Dtar
             Validate();
         }
 
+        /// <summary>
+        /// The declarations made from the shipment open with it.
+        /// </summary>
+        public override IEnumerable<MuitineDocumentEditArgs> GetAdditionalDocuments(MuitineDocumentEditArgs editArgs)
+        {
+            ReloadReferences();
+            return Declarations.Where(item => !string.IsNullOrEmpty(item.D07)).Select(item => new MuitineDocumentEditArgs
+            {
+                DocumentKind = MuitineDocumentType.BD,
+                DocumentLocation = MuitineDocumentLocation.Archive,
+                Identity = item.D07,
+                Mode = DocumentEngineMode.Read
+            }).ToList();
+        }
+
         protected override bool LoadData(MuitineDocumentEditArgs editArgs)
         {
             EnvironmentCore = MuitineApplication.Environment;
