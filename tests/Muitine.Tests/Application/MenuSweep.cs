@@ -155,7 +155,7 @@ namespace Muitine.Tests.Application
 
         private void CloseDialogs()
         {
-            foreach (var form in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(form => form != main && form.Modal).ToList())
+            foreach (var form in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(form => form != main && form.Modal && form.Visible).ToList())
                 Close(form);
         }
 
