@@ -34,7 +34,7 @@ namespace Muitine.Tests.Administration
         private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
         private readonly string Database = "muitine_test_admin_" + Guid.NewGuid().ToString("N").Substring(0, 8);
         private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-admin-" + Guid.NewGuid().ToString("N"))).FullName;
-        private readonly int mailPort = FreePort();
+        private readonly int mailPort = StandIns.FreePort();
         private readonly List<Process> stubs = new List<Process>();
 
         public AdministrationTests()
@@ -61,31 +61,15 @@ namespace Muitine.Tests.Administration
             }
         }
 
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
         /// <summary>
         /// Starts a stand-in of stubs/ from its build output on the port, with a folder of its own,
         /// and waits until it answers.
         /// </summary>
         private string StartStub(string project, string program, int port)
         {
-            var directory = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            var root = directory;
-            while (!File.Exists(Path.Combine(root.FullName, "Muitine.sln"))) root = root.Parent;
             var folder = Path.Combine(home, project);
-            stubs.Add(Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(root.FullName, "stubs", project, "bin", directory.Name, program)}\" {port} \"{folder}\"") { UseShellExecute = false, RedirectStandardOutput = true }));
-            for (int tries = 0; ; tries++)
-            {
-                try { using (new TcpClient("127.0.0.1", port)) return folder; }
-                catch (SocketException) when (tries < 50) { System.Threading.Thread.Sleep(200); }
-            }
+            stubs.Add(StandIns.Start(project, program, port, $"\"{folder}\""));
+            return folder;
         }
 
         private MuitineApplicationRunner NewRunner(string user, string password = "slaptas") =>
@@ -215,7 +199,7 @@ namespace Muitine.Tests.Administration
         [Fact]
         public void LanServerClientsKeepUsersFilesAndBackupsOnTheServer()
         {
-            var port = FreePort();
+            var port = StandIns.FreePort();
             StartStub("MuitineLanServer", "muitinelanserver.exe", port);
             var server = new MuitineServerClient(new HttpClient()) { BaseAddress = new Uri("http://127.0.0.1:" + port) };
 

@@ -26,7 +26,7 @@ namespace Muitine.Tests.Application
         private readonly string Database = "muitine_test_upd_" + Guid.NewGuid().ToString("N").Substring(0, 8);
         private readonly List<Timer> timers = new List<Timer>();
         private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-upd-" + Guid.NewGuid().ToString("N"))).FullName;
-        private readonly int port = FreePort();
+        private readonly int port = StandIns.FreePort();
         private Process site;
 
         public ProgramModeTests()
@@ -53,37 +53,13 @@ namespace Muitine.Tests.Application
             }
         }
 
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
         /// <summary>
         /// Starts the update site's stand-in on the test's port, serving the folder, and waits
         /// until it answers.
         /// </summary>
         private void StartSite(string folder)
         {
-            var directory = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            var root = directory;
-            while (!File.Exists(Path.Combine(root.FullName, "Muitine.sln"))) root = root.Parent;
-            var program = Path.Combine(root.FullName, "stubs", "UpdateSite", "bin", directory.Name, "updatesite.exe");
-            site = Process.Start(new ProcessStartInfo("mono", $"\"{program}\" {port} \"{folder}\"") { UseShellExecute = false, RedirectStandardOutput = true });
-            for (int tries = 0; ; tries++)
-            {
-                try
-                {
-                    using (var client = new TcpClient("127.0.0.1", port)) return;
-                }
-                catch (SocketException) when (tries < 50)
-                {
-                    System.Threading.Thread.Sleep(200);
-                }
-            }
+            site = StandIns.Start("UpdateSite", "updatesite.exe", port, $"\"{folder}\"");
         }
 
         /// <summary>

@@ -33,7 +33,7 @@ namespace Muitine.Tests.Basic
         private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
         private readonly string Database = "muitine_test_ref_" + Guid.NewGuid().ToString("N").Substring(0, 8);
         private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-ref-" + Guid.NewGuid().ToString("N"))).FullName;
-        private readonly int port = FreePort();
+        private readonly int port = StandIns.FreePort();
         private Process site;
 
         public ReferenceDataTests()
@@ -59,15 +59,6 @@ namespace Muitine.Tests.Basic
             }
         }
 
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
         private MuitineEnvironment Connect()
         {
             var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home) { ShowSplashScreen = false, DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
@@ -84,22 +75,7 @@ namespace Muitine.Tests.Basic
 
         private void StartSite(string folder)
         {
-            var directory = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            var root = directory;
-            while (!File.Exists(Path.Combine(root.FullName, "Muitine.sln"))) root = root.Parent;
-            var program = Path.Combine(root.FullName, "stubs", "UpdateSite", "bin", directory.Name, "updatesite.exe");
-            site = Process.Start(new ProcessStartInfo("mono", $"\"{program}\" {port} \"{folder}\"") { UseShellExecute = false, RedirectStandardOutput = true });
-            for (int tries = 0; ; tries++)
-            {
-                try
-                {
-                    using (new TcpClient("127.0.0.1", port)) return;
-                }
-                catch (SocketException) when (tries < 50)
-                {
-                    System.Threading.Thread.Sleep(200);
-                }
-            }
+            site = StandIns.Start("UpdateSite", "updatesite.exe", port, $"\"{folder}\"");
         }
 
         /// <summary>

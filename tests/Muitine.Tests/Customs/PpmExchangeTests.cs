@@ -32,7 +32,7 @@ namespace Muitine.Tests.Customs
         private readonly string Database = "muitine_test_ppm_" + Guid.NewGuid().ToString("N").Substring(0, 8);
         private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-ppm-" + Guid.NewGuid().ToString("N"))).FullName;
         private readonly string folder;
-        private readonly int mailPort = FreePort();
+        private readonly int mailPort = StandIns.FreePort();
         private readonly List<Process> stubs = new List<Process>();
 
         public PpmExchangeTests()
@@ -68,30 +68,14 @@ namespace Muitine.Tests.Customs
             }
         }
 
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
         /// <summary>
         /// Starts a stand-in of stubs/ from its build output on the port with a folder of its own.
         /// </summary>
         private string StartStub(string project, string program, int port)
         {
-            var directory = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            var root = directory;
-            while (!File.Exists(Path.Combine(root.FullName, "Muitine.sln"))) root = root.Parent;
             var folder = Path.Combine(home, project);
-            stubs.Add(Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(root.FullName, "stubs", project, "bin", directory.Name, program)}\" {port} \"{folder}\"") { UseShellExecute = false, RedirectStandardOutput = true }));
-            for (int tries = 0; ; tries++)
-            {
-                try { using (new TcpClient("127.0.0.1", port)) return folder; }
-                catch (SocketException) when (tries < 50) { System.Threading.Thread.Sleep(200); }
-            }
+            stubs.Add(StandIns.Start(project, program, port, $"\"{folder}\""));
+            return folder;
         }
 
         private static BDDocument Open(MuitineDocumentEditArgs args)
@@ -175,7 +159,7 @@ namespace Muitine.Tests.Customs
         [Fact]
         public void ImportBdSentToLamantinasIsAnsweredFromWhatTheServerGot()
         {
-            var port = FreePort();
+            var port = StandIns.FreePort();
             var folder = StartStub("LamantinasServer", "lamantinasserver.exe", port);
             MuitineApplication.Environment.CustomsModule.LamantinasAddress.Value = "http://127.0.0.1:" + port + "/";
             var bd = NewBd("Lamantinui");

@@ -52,10 +52,7 @@ namespace Muitine.Tests.Emv
             environment.ConnectionData.CreateDatabase().Save(user, true);
             Assert.True(environment.ConnectUser());
             PassedLicence.Leave(environment);
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            port = StandIns.FreePort();
             environment.EmvModule.PAR_EMVADDRESS.Value = $"http://127.0.0.1:{port}/emv";
             StartGateway();
         }
@@ -73,22 +70,7 @@ namespace Muitine.Tests.Emv
 
         private void StartGateway()
         {
-            var directory = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            var root = directory;
-            while (!File.Exists(Path.Combine(root.FullName, "Muitine.sln"))) root = root.Parent;
-            var program = Path.Combine(root.FullName, "stubs", "EmvGateway", "bin", directory.Name, "emvgateway.exe");
-            gateway = Process.Start(new ProcessStartInfo("mono", $"\"{program}\" {port}") { UseShellExecute = false, RedirectStandardOutput = true });
-            for (int tries = 0; ; tries++)
-            {
-                try
-                {
-                    using (new TcpClient("127.0.0.1", port)) return;
-                }
-                catch (SocketException) when (tries < 50)
-                {
-                    System.Threading.Thread.Sleep(200);
-                }
-            }
+            gateway = StandIns.Start("EmvGateway", "emvgateway.exe", port, "");
         }
 
         private void StopGateway()

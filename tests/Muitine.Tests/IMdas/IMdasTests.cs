@@ -31,7 +31,7 @@ namespace Muitine.Tests.IMdas
         private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
         private readonly string Database = "muitine_test_imdas_" + Guid.NewGuid().ToString("N").Substring(0, 8);
         private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-imdas-" + Guid.NewGuid().ToString("N"))).FullName;
-        private readonly int port = FreePort();
+        private readonly int port = StandIns.FreePort();
         private Process stub;
 
         public IMdasTests()
@@ -57,33 +57,9 @@ namespace Muitine.Tests.IMdas
             }
         }
 
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
         private void StartStub(string project, string exe, string arguments = "")
         {
-            var directory = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            var root = directory;
-            while (!File.Exists(Path.Combine(root.FullName, "Muitine.sln"))) root = root.Parent;
-            var program = Path.Combine(root.FullName, "stubs", project, "bin", directory.Name, exe);
-            stub = Process.Start(new ProcessStartInfo("mono", $"\"{program}\" {port} {arguments}") { UseShellExecute = false, RedirectStandardOutput = true });
-            for (int tries = 0; ; tries++)
-            {
-                try
-                {
-                    using (new TcpClient("127.0.0.1", port)) return;
-                }
-                catch (SocketException) when (tries < 50)
-                {
-                    System.Threading.Thread.Sleep(200);
-                }
-            }
+            stub = StandIns.Start(project, exe, port, arguments);
         }
 
         private void StopStub()
