@@ -14,11 +14,14 @@ using Fendezo.Muitine.Basic.UserDB.Organizacijos;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Application.Backup;
 using Fendezo.Muitine.Core.Application.Server;
+using Fendezo.Muitine.Core.Application.Update;
+using Fendezo.Muitine.Core.Application.Updater;
 using Fendezo.Muitine.Core.Runners;
 using Fendezo.Muitine.Core.Security;
 using Fendezo.Muitine.Core.View;
 using Fendezo.Muitine.Customs.Bd;
 using Muitine.Tests.Application;
+using Microsoft.Extensions.DependencyInjection;
 using MySqlConnector;
 using Xunit;
 
@@ -35,6 +38,7 @@ namespace Muitine.Tests.Administration
         private readonly string Database = "muitine_test_admin_" + Guid.NewGuid().ToString("N").Substring(0, 8);
         private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-admin-" + Guid.NewGuid().ToString("N"))).FullName;
         private readonly int mailPort = StandIns.FreePort();
+        private readonly int sitePort = StandIns.FreePort();
         private readonly List<Process> stubs = new List<Process>();
 
         public AdministrationTests()
@@ -47,7 +51,7 @@ namespace Muitine.Tests.Administration
             Directory.CreateDirectory(Path.Combine(home, "cfg"));
             File.WriteAllText(Path.Combine(home, "cfg", "muitine.config.json"),
                 "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:5000\", " +
-                "\"SupportMailServer\": \"127.0.0.1\", \"SupportMailPort\": " + mailPort + ", \"SupportMailAddress\": \"support@localhost\" } }");
+                "\"UpdatesAddress\": \"http://127.0.0.1:" + sitePort + "\", \"SupportMailServer\": \"127.0.0.1\", \"SupportMailPort\": " + mailPort + ", \"SupportMailAddress\": \"support@localhost\" } }");
         }
 
         public void Dispose()
@@ -341,6 +345,46 @@ namespace Muitine.Tests.Administration
                 var rows = environment.Database.Select<orgalie>(null).OrderBy(row => row.kodas).Select(row => row.kodas.Trim() + " " + row.pavad1.Trim()).ToArray();
                 Assert.Equal(new[] { "LT100 UAB Dabartinis", "LT200 UAB Naujas" }, rows);
             });
+        }
+
+        [Fact]
+        public void NewerVersionIsDownloadedAndHandedToTheUpdateRunnerAndTheInstalledOneIsNot()
+        {
+            var site = StartStub("UpdateSite", "updatesite.exe", sitePort);
+            Directory.CreateDirectory(site);
+            File.WriteAllText(Path.Combine(site, "muitine-setup.exe"), "installer 9.1.0");
+            var started = Path.Combine(home, "runner.txt");
+            File.WriteAllText(Path.Combine(home, ClientUpdateRunner.UpdatesRunnerFile), "#!/bin/sh\necho \"$1\" > \"" + started + "\"\n");
+            Process.Start("chmod", "+x \"" + Path.Combine(home, ClientUpdateRunner.UpdatesRunnerFile) + "\"").WaitForExit();
+
+            UiThread.Run(() =>
+            {
+                Connect(NewRunner("00"), "00");
+                var updater = global::Fendezo.Klevas.FendezoApplication.Services.GetRequiredService<IApplicationUpdater>();
+                var info = new MuitineUpdateInfo();
+                File.WriteAllText(Path.Combine(site, "clientupdateinfo.xml"), "<UpdateInfo><Version>0.0.0.0</Version><FileName>muitine-setup.exe</FileName></UpdateInfo>");
+                updater.Mode = ApplicationUpdaterMode.ReadServerVersion;
+                updater.Run();
+                info.FillByDownloaded(updater.UpdateInfo).Wait();
+                Assert.False(info.IsValidUpdate);
+                Assert.Equal("JusNaudojatesNaujausiaVersija", info.ErrorMessage);
+
+                File.WriteAllText(Path.Combine(site, "clientupdateinfo.xml"), "<UpdateInfo><Version>9.1.0</Version><FileName>muitine-setup.exe</FileName></UpdateInfo>");
+                updater.Run();
+                info.FillByDownloaded(updater.UpdateInfo).Wait();
+                Assert.True(info.IsValidUpdate);
+                updater.Mode = ApplicationUpdaterMode.NewVersion;
+                updater.Run();
+                Assert.Null(((SimpleDataTaskRunner)updater).Exception);
+                Assert.True(updater.MustCloseApplication);
+            });
+
+            var download = Path.Combine(home, "SYSTEM", "DOWNLOAD");
+            Assert.Equal("installer 9.1.0", File.ReadAllText(Path.Combine(download, "update.exe")));
+            Assert.True(File.Exists(Path.Combine(download, "cache", "muitine-9.1.0.exe")));
+            Assert.Equal(new[] { Path.Combine(download, "update.exe"), "", "--user=\"00\"" }, File.ReadAllLines(Path.Combine(download, "updaterun.ini")).Take(3));
+            for (int i = 0; i < 50 && !File.Exists(started); i++) System.Threading.Thread.Sleep(100);
+            Assert.Equal(Process.GetCurrentProcess().Id.ToString(), File.ReadAllText(started).Trim());
         }
     }
 }

@@ -71,6 +71,11 @@ namespace Fendezo.Muitine.Core.View
 			};
 			form.Shown += (sender, e) =>
 			{
+				// A form placed before it grew is moved back within the screen.
+				var area = Screen.FromControl(form).WorkingArea;
+				var inside = new Point(Math.Max(area.Left, Math.Min(form.Left, area.Right - form.Width)), Math.Max(area.Top, Math.Min(form.Top, area.Bottom - form.Height)));
+				if (!form.IsMdiChild && form.TopLevel && form.WindowState == FormWindowState.Normal && inside != form.Location)
+					form.Location = inside;
 				if (ForbidFocusFirstControl)
 					form.ActiveControl = null;
 				else if (!form.ContainsFocus)

@@ -44,6 +44,11 @@ namespace Fendezo.Muitine.Core.Application.Updater
                 ErrorMessage = Lang.GetString("AtnaujinimuNerasta");
                 return;
             }
+            if (MuitineApplication.Environment?.Version != null && info.Version <= MuitineApplication.Environment.Version)
+            {
+                ErrorMessage = Lang.GetString("JusNaudojatesNaujausiaVersija");
+                return;
+            }
 
             Version = info.Version;
             Date = info.Date;
