@@ -8,6 +8,8 @@
 // <folder>/storage), backups (zip files of the storage and the users in <folder>/backups, restored back), health
 // reports (each report sent is kept in <folder>/reports), IMDAS data and certificates (<folder>/certificates);
 // the background tasks they start are finished at once and kept for taskinfo.
+// Updates (updates/clientupdateinfo, clientdatainfo) are the descriptions clientupdateinfo.xml and clientdatainfo.xml
+// in <folder>/updates, as on the update site; downloadinstall and downloadclassification the files they name (FileName).
 // usage: mono muitinelanserver.exe [port] [folder]   (default 5000, the folder "lanserver" in the current one)
 using Fendezo.Muitine.Core;
 using Fendezo.Muitine.Core.Application.Server;
@@ -38,7 +40,7 @@ namespace Muitine.Stubs.LanServer
         {
             int port = args.Length > 0 ? int.Parse(args[0]) : 5000;
             folder = Path.GetFullPath(args.Length > 1 ? args[1] : "lanserver");
-            foreach (var name in new[] { "storage", "backups", "reports", "certificates" })
+            foreach (var name in new[] { "storage", "backups", "reports", "certificates", "updates" })
                 Directory.CreateDirectory(Path.Combine(folder, name));
             var listener = new HttpListener();
             listener.Prefixes.Add($"http://127.0.0.1:{port}/");
@@ -242,10 +244,30 @@ namespace Muitine.Stubs.LanServer
                     Read<IMDASData>(context);
                     Write(context, 200, Task("No H6/H7 documents kept by the stand-in", true));
                     break;
+                case "api/muitinelan/updates/clientupdateinfo":
+                case "api/muitinelan/updates/clientdatainfo":
+                    WriteFile(context, Path.Combine(folder, "updates", path.Substring(path.LastIndexOf('/') + 1) + ".xml"));
+                    break;
+                case "api/muitinelan/updates/downloadinstall":
+                    WriteFile(context, UpdateFile("clientupdateinfo.xml"));
+                    break;
+                case "api/muitinelan/updates/downloadclassification":
+                    WriteFile(context, UpdateFile("clientdatainfo.xml"));
+                    break;
                 default:
                     context.Response.StatusCode = 404;
                     break;
             }
+        }
+
+        /// <summary>
+        /// The file that an update description of the updates folder names in FileName.
+        /// </summary>
+        private static string UpdateFile(string description)
+        {
+            var path = Path.Combine(folder, "updates", description);
+            var name = File.Exists(path) ? System.Xml.Linq.XDocument.Load(path).Root?.Element("FileName")?.Value : null;
+            return Path.Combine(folder, "updates", Path.GetFileName(name?.Trim() ?? ""));
         }
 
         private static void Authenticate(HttpListenerContext context, AuthenticateRequest request)
