@@ -262,7 +262,7 @@ namespace Muitine.Tests.Administration
     
 
         [Fact]
-        public void UserWithoutCodeIsRefusedAndANewAdministratorLogsInWithHisPassword()
+        public void UserWithoutCodeOrWithAnUnrepeatedPasswordIsRefusedAndANewAdministratorLogsIn()
         {
             UiThread.Run(() =>
             {
@@ -285,9 +285,15 @@ namespace Muitine.Tests.Administration
                 Assert.True(environment.ConnectUser());
                 Assert.True(environment.UserManager.IsAdministrator);
 
-                // The connected user changes his password, as Parametrai > KeistiSlaptazodi saves it.
-                environment.UserManager.UserRecord.ChangePassword("kitas");
-                environment.UserManager.UserRecord.Save();
+                // The connected user changes his password, as Parametrai > KeistiSlaptazodi saves it,
+                // once its confirmation repeats it.
+                var record = environment.UserManager.UserRecord;
+                record.Password = "kitas";
+                record.ConfirmPassword = "kitass";
+                record.ChangePassword(record.Password);
+                Assert.Equal("NesutampaSlaptazodziai", Assert.Throws<OrmIntegrityException>(() => record.Save()).Message);
+                record.ConfirmPassword = "kitas";
+                record.Save();
                 environment = (MuitineEnvironment)NewRunner("03", "kitas").Prepare();
                 Assert.True(environment.ConnectUser());
             });

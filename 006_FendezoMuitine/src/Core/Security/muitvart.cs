@@ -99,13 +99,15 @@ namespace Fendezo.Muitine.Core.Security
         }
 
         /// <summary>
-        /// A user is kept only under a code.
+        /// A user is kept only under a code, and a new password only as its confirmation repeats it.
         /// </summary>
         public override void DefaultValidate()
         {
             base.DefaultValidate();
             if (string.IsNullOrWhiteSpace(user_kod))
                 throw new OrmIntegrityException(Lang.GetString("NenurodytasVartotojoKodas"), this, nameof(user_kod));
+            if ((Password ?? "") != (ConfirmPassword ?? ""))
+                throw new OrmIntegrityException(Lang.GetString("NesutampaSlaptazodziai"), this, nameof(ConfirmPassword));
         }
 
         private void ChangeEncoded(Action<MuitinePassword> change)
