@@ -13,6 +13,7 @@ using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Basic.UserDB.Organizacijos;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Application.Backup;
+using Fendezo.Muitine.Core.Application.Registration;
 using Fendezo.Muitine.Core.Application.Server;
 using Fendezo.Muitine.Core.Application.Update;
 using Fendezo.Muitine.Core.Application.Updater;
@@ -39,6 +40,7 @@ namespace Muitine.Tests.Administration
         private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-admin-" + Guid.NewGuid().ToString("N"))).FullName;
         private readonly int mailPort = StandIns.FreePort();
         private readonly int sitePort = StandIns.FreePort();
+        private readonly int lanPort = StandIns.FreePort();
         private readonly List<Process> stubs = new List<Process>();
 
         public AdministrationTests()
@@ -50,13 +52,13 @@ namespace Muitine.Tests.Administration
             }
             Directory.CreateDirectory(Path.Combine(home, "cfg"));
             File.WriteAllText(Path.Combine(home, "cfg", "muitine.config.json"),
-                "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:5000\", " +
+                "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:" + lanPort + "\", " +
                 "\"UpdatesAddress\": \"http://127.0.0.1:" + sitePort + "\", \"SupportMailServer\": \"127.0.0.1\", \"SupportMailPort\": " + mailPort + ", \"SupportMailAddress\": \"support@localhost\" } }");
         }
 
         public void Dispose()
         {
-            stubs.Where(stub => !stub.HasExited).ToList().ForEach(stub => stub.Kill());
+            stubs.Where(stub => !stub.HasExited).ToList().ForEach(stub => { stub.Kill(); stub.WaitForExit(); });
             Directory.Delete(home, true);
             using (var connection = new MySqlConnection(Server))
             {
@@ -357,6 +359,8 @@ namespace Muitine.Tests.Administration
         public void NewerVersionIsDownloadedAndHandedToTheUpdateRunnerAndTheInstalledOneIsNot()
         {
             var site = StartStub("UpdateSite", "updatesite.exe", sitePort);
+            var lan = StartStub("MuitineLanServer", "muitinelanserver.exe", lanPort);
+            File.WriteAllText(Path.Combine(lan, "updates", "clientupdateinfo.xml"), "<UpdateInfo><Version>9.2.0</Version></UpdateInfo>");
             Directory.CreateDirectory(site);
             File.WriteAllText(Path.Combine(site, "muitine-setup.exe"), "installer 9.1.0");
             var started = Path.Combine(home, "runner.txt");
@@ -365,7 +369,7 @@ namespace Muitine.Tests.Administration
 
             UiThread.Run(() =>
             {
-                Connect(NewRunner("00"), "00");
+                var environment = Connect(NewRunner("00"), "00");
                 var updater = global::Fendezo.Klevas.FendezoApplication.Services.GetRequiredService<IApplicationUpdater>();
                 var info = new MuitineUpdateInfo();
                 File.WriteAllText(Path.Combine(site, "clientupdateinfo.xml"), "<UpdateInfo><Version>0.0.0.0</Version><FileName>muitine-setup.exe</FileName></UpdateInfo>");
@@ -383,6 +387,14 @@ namespace Muitine.Tests.Administration
                 updater.Run();
                 Assert.Null(((SimpleDataTaskRunner)updater).Exception);
                 Assert.True(updater.MustCloseApplication);
+
+                // Under a LAN licence the version is the LAN server's.
+                typeof(LicenceManager).GetProperty(nameof(LicenceManager.LicenceEngine)).SetValue(environment.LicenceManager, new ServerLicenceEngine(environment));
+                environment.ConfigureHttp();
+                updater = global::Fendezo.Klevas.FendezoApplication.Services.GetRequiredService<IApplicationUpdater>();
+                updater.Mode = ApplicationUpdaterMode.ReadServerVersion;
+                updater.Run();
+                Assert.Equal(new Version(9, 2, 0), updater.FendezoVersion);
             });
 
             var download = Path.Combine(home, "SYSTEM", "DOWNLOAD");
