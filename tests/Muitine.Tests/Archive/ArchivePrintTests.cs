@@ -18,6 +18,9 @@ using Fendezo.Muitine.Core.Runners;
 using Fendezo.Muitine.Core.Security;
 using Fendezo.Muitine.Core.View;
 using Fendezo.Muitine.Customs.BD;
+using Fendezo.Muitine.Customs.ATR;
+using Fendezo.Muitine.Customs.ATR.Print;
+using Fendezo.Muitine.Customs.Bd.Print;
 using Fendezo.Muitine.Customs.Tir;
 using Fendezo.Muitine.Customs.Tir.Print;
 using MiniExcelLibs;
@@ -108,15 +111,21 @@ namespace Muitine.Tests.Archive
             });
         }
 
-        [Fact]
-        public void PrintDialogOfADocumentOpenedFromTheMenuShowsItsPrinterPage()
+        [Theory]
+        [InlineData(MuitineDocumentType.TRN)]
+        [InlineData(MuitineDocumentType.ATR)]
+        [InlineData(MuitineDocumentType.BD)]
+        [InlineData(MuitineDocumentType.DKR)]
+        public void PrintDialogOfADocumentOpenedFromTheMenuShowsItsPage(MuitineDocumentType kind)
         {
             UiThread.Run(() =>
             {
                 Connect();
-                var document = (TirDocument)MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.TRN);
-                Assert.True(document.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.TRN, DocumentLocation = MuitineDocumentLocation.archive, Mode = DocumentEngineMode.New }, true));
-                var form = new TirPrintUiModelForm(document, TirDocumentPrintArgs.FromTir(document));
+                var document = MuitineDocumentHead.GetEmptyDocumentByType(kind);
+                Assert.True(document.PrepareData(new MuitineDocumentEditArgs { DocumentKind = kind, DocumentLocation = MuitineDocumentLocation.archive, Mode = DocumentEngineMode.New }, true));
+                UiModelForm form = document is TirDocument tir ? new TirPrintUiModelForm(tir, TirDocumentPrintArgs.FromTir(tir))
+                    : document is AtrDocument atr ? new AtrPrintUiModelForm(atr, AtrDocumentPrintArgs.FromAtr(atr))
+                    : (UiModelForm)new BdPrintUiModellForm((BDDocument)document);
                 form.Initialize(UiSystem.Instance.Factory);
                 var controller = (PrintUiModelController)form.Controller;
                 var shown = new List<string>();
@@ -125,7 +134,8 @@ namespace Muitine.Tests.Archive
                 {
                     timer.Stop();
                     var dialog = System.Windows.Forms.Application.OpenForms.OfType<Form>().Last();
-                    shown.Add(((Control)controller.PrintersComboBox.Control.NativeControl).Visible ? "printer" : "");
+                    var destination = (Control)controller.DestinationComboBox.Control.NativeControl;
+                    shown.Add(destination.Visible && destination.FindForm() == dialog ? "shown" : "");
                     shown.AddRange(((ComboBox)controller.DestinationComboBox.Control.NativeControl).Items.Cast<object>().Select(item => item.ToString()));
                     dialog.Close();
                 };
@@ -133,7 +143,7 @@ namespace Muitine.Tests.Archive
                 UiSystem.ShowDialog(() => form.GetControl());
                 timer.Dispose();
 
-                Assert.Equal(new[] { "printer", "PdfFailas", "Printer" }, shown);
+                Assert.Equal(new[] { "shown", "PdfFailas", "Printer" }, shown);
             });
         }
 

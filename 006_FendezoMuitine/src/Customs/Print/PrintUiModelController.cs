@@ -388,6 +388,9 @@ namespace Fendezo.Muitine.Customs.Print
                     if (this.dataSource.SourceDocument.DocumentKind == MuitineDocumentType.Air)
                         return new AirPrintUiModelDescriptor(this);
                     if (this.dataSource.SourceDocument.DocumentKind == MuitineDocumentType.Bd
+                        || this.dataSource.SourceDocument.DocumentKind == MuitineDocumentType.BD
+                        || this.dataSource.SourceDocument.DocumentKind == MuitineDocumentType.DKR
+                        || this.dataSource.SourceDocument.DocumentKind == MuitineDocumentType.PDKT
                         || this.dataSource.SourceDocument.DocumentKind == MuitineDocumentType.Own
                         || this.dataSource.SourceDocument.DocumentKind == MuitineDocumentType.CROTraffic
                         || this.dataSource.SourceDocument.DocumentKind == MuitineDocumentType.SubSeq)
@@ -403,7 +406,7 @@ namespace Fendezo.Muitine.Customs.Print
                     if (this.dataSource.SourceDocument.DocumentKind == MuitineDocumentType.Hx
                         || this.dataSource.SourceDocument.DocumentKind == MuitineDocumentType.H7)
                         return new HxPrintUiModelDescriptor(this);
-                    if (this.dataSource.SourceDocument.DocumentKind == MuitineDocumentType.Ata)
+                    if (this.dataSource.SourceDocument.DocumentKind == MuitineDocumentType.Atr)
                         return new AtrPrintUiModelDescriptor(this);
                     if (this.dataSource.SourceDocument.DocumentKind == MuitineDocumentType.Aps)
                         return new ApsPrintUiModelDescriptor(this);
@@ -477,7 +480,7 @@ namespace Fendezo.Muitine.Customs.Print
 
         private string GetLastFolderOfPath(MuitineDocumentType documentKind)
         {
-            if (documentKind == MuitineDocumentType.Own || documentKind == MuitineDocumentType.CROTraffic || documentKind == MuitineDocumentType.SubSeq)
+            if (documentKind == MuitineDocumentType.BD || documentKind == MuitineDocumentType.Own || documentKind == MuitineDocumentType.CROTraffic || documentKind == MuitineDocumentType.SubSeq)
                 documentKind = MuitineDocumentType.Bd;
             return documentKind + "";
         }
