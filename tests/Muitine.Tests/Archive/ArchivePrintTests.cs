@@ -23,6 +23,10 @@ using Fendezo.Muitine.Customs.ATR.Print;
 using Fendezo.Muitine.Customs.Bd.Print;
 using Fendezo.Muitine.Customs.Tir;
 using Fendezo.Muitine.Customs.Tir.Print;
+using Fendezo.Framework.Core.Reports.Office;
+using Fendezo.Klevas.Core.Reports.QueryReport;
+using Fendezo.Muitine.Core.Reports;
+using Fendezo.Muitine.Core.Reports.QueryReport;
 using MiniExcelLibs;
 using Muitine.Tests.Application;
 using MySqlConnector;
@@ -204,6 +208,32 @@ namespace Muitine.Tests.Archive
                 var engine = new QueryEngine(MuitineApplication.Environment, new TirQuery());
                 engine.Initialize();
                 Assert.Equal(new[] { "NEW1" }, engine.Execute().Rows.Cast<System.Data.DataRow>().Select(row => row["TIR_NRHE"].ToString()));
+            });
+        }
+
+        [Fact]
+        public void ASavedReportRunsOverTheArchiveRowsIntoItsFile()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                SaveTir("XR0001");
+                SaveTir("XR0002");
+                var list = new TirArchiveListUiModelDescriptor(args => null);
+                list.Initialize(UiSystem.Instance.Factory);
+                list.GetControl();
+                var template = Path.Combine(home, "template.xlsx");
+                MiniExcel.SaveAs(template, new[] { new { Numeris = "{{tir_arc1.TIR_NRHE}}" } });
+                var report = new QueryReportEngine(MuitineApplication.Environment) { Name = "TIR", OutputType = GridExportType.Excel, TemplateData = Convert.ToBase64String(File.ReadAllBytes(template)) };
+                report.QueryData.Add(new QueryReportData { QueryName = typeof(tir_arc1).FullName });
+                report.Save();
+
+                var form = new QueryReportRunUiModelForm();
+                form.Initialize(UiSystem.Instance.Factory, ((MuitineReportSystemManager)MuitineApplication.Environment.ReportSystemManager).LoadReport(report.ReportId));
+                var output = Path.Combine(home, "report.xlsx");
+                DocumentGenerator.Generate(form.GetReportData(), template, output);
+
+                Assert.Equal(new[] { "XR0001", "XR0002" }, MiniExcel.Query(output, true).Cast<IDictionary<string, object>>().Select(row => row["Numeris"]?.ToString()).OrderBy(number => number));
             });
         }
 

@@ -84,13 +84,14 @@ namespace Fendezo.Klevas.Core.Reports.QueryReport
 
 		/// <summary>
 		/// The template data of the report: under the root, the rows of every query of the
-		/// report, named by the query.
+		/// report, named by the query's table (the last part of the query's name, as a template
+		/// field cannot hold the dots of the full name: {{tir_arc1.TIR_NRHE}}).
 		/// </summary>
 		public DataRootReportTemplate GetReportData()
 		{
 			var root = new DataRootReportTemplate();
 			foreach (QueryReportData query in Report.QueryData)
-				root.Add(new ReportTemplate(query.QueryName, ExecuteQuery(query)));
+				root.Add(new ReportTemplate(query.QueryName.Split('.').Last(), ExecuteQuery(query)));
 			return root;
 		}
 
