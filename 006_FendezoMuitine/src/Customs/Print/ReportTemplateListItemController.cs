@@ -50,9 +50,9 @@ namespace Fendezo.Muitine.Customs.Print
 		{
 			DataRootReportTemplate template = new DataRootReportTemplate(this.source);
 			FixSourceByTemplateFile(template, this.source as MuitineDocumentHead);
-			// Colons in the UTC time are replaced with underscores so the name is a valid Windows
-			// file name, e.g. "Form 1_05_07 PM.docx".
-			string fileName = $"{Path.GetFileNameWithoutExtension(dataSource.TemplateFile)} {DateTime.Now.ToUniversalTime()}{Path.GetExtension(dataSource.TemplateFile)}".Replace(':', '_');
+			// Colons of the UTC time and slashes of the date are replaced with underscores so the
+			// name is a valid file name, e.g. "Form 12_14_2026 1_05_07 PM.docx".
+			string fileName = $"{Path.GetFileNameWithoutExtension(dataSource.TemplateFile)} {DateTime.Now.ToUniversalTime()}{Path.GetExtension(dataSource.TemplateFile)}".Replace(':', '_').Replace('/', '_');
 			// Generation is deferred to the opener, which writes the file into the temporary files
 			// folder and then opens it.
 			TemporaryFilesOpener opener = new TemporaryFilesOpener(MuitineApplication.Environment, fileName, () => DocumentGenerator.Generate(template, dataSource.TemplateFile, Path.Combine(TemporaryFilesOpener.TmpFilesPath, fileName)));
