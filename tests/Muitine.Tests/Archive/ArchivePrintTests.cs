@@ -152,6 +152,44 @@ namespace Muitine.Tests.Archive
         }
 
         [Fact]
+        public void PrintDialogListsTheUserTemplatesAndTheProgramOnesOfTheKind()
+        {
+            UiThread.Run(() =>
+            {
+                var environment = Connect();
+                var user = Directory.CreateDirectory(Path.Combine(environment.UserDirectory, "Templates", "Tir")).FullName;
+                var program = Directory.CreateDirectory(Path.Combine(environment.SystemReportsDirectory, "Tir")).FullName;
+                File.WriteAllText(Path.Combine(user, "Knygele.docx"), "");
+                File.WriteAllText(Path.Combine(program, "Knygele.docx"), "");
+                File.WriteAllText(Path.Combine(program, "Programos.docx"), "");
+                var document = (TirDocument)MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.Tir);
+                Assert.True(document.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Tir, DocumentLocation = MuitineDocumentLocation.archive, Mode = DocumentEngineMode.New }, true));
+                var form = new TirPrintUiModelForm(document, TirDocumentPrintArgs.FromTir(document));
+                form.Initialize(UiSystem.Instance.Factory);
+                var texts = new List<string>();
+                var timer = new Timer { Interval = 500 };
+                timer.Tick += (sender, e) =>
+                {
+                    timer.Stop();
+                    var dialog = System.Windows.Forms.Application.OpenForms.OfType<Form>().Last();
+                    var tabs = Descendants(dialog).OfType<TabControl>().First();
+                    tabs.SelectedIndex = tabs.TabCount - 1;
+                    System.Windows.Forms.Application.DoEvents();
+                    texts.AddRange(Descendants(tabs.SelectedTab).Select(control => control.Text).Where(text => text != ""));
+                    dialog.Close();
+                };
+                timer.Start();
+                UiSystem.ShowDialog(() => form.GetControl());
+                timer.Dispose();
+
+                Assert.Equal(new[] { "Knygele", "Programos" }, texts.OrderBy(text => text));
+            });
+        }
+
+        private static IEnumerable<Control> Descendants(Control control) =>
+            control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Descendants(child)));
+
+        [Fact]
         public void ArchiveIsFilteredByParametersAndTheSavedQueryLoadsAgain()
         {
             UiThread.Run(() =>
