@@ -18,8 +18,15 @@ using Fendezo.Muitine.Core.Runners;
 using Fendezo.Muitine.Core.Security;
 using Fendezo.Muitine.Core.View;
 using Fendezo.Muitine.Customs.BD;
+using Fendezo.Muitine.Customs.ATR;
+using Fendezo.Muitine.Customs.ATR.Print;
+using Fendezo.Muitine.Customs.Bd.Print;
 using Fendezo.Muitine.Customs.Tir;
 using Fendezo.Muitine.Customs.Tir.Print;
+using Fendezo.Framework.Core.Reports.Office;
+using Fendezo.Klevas.Core.Reports.QueryReport;
+using Fendezo.Muitine.Core.Reports;
+using Fendezo.Muitine.Core.Reports.QueryReport;
 using MiniExcelLibs;
 using Muitine.Tests.Application;
 using MySqlConnector;
@@ -108,15 +115,21 @@ namespace Muitine.Tests.Archive
             });
         }
 
-        [Fact]
-        public void PrintDialogOfADocumentOpenedFromTheMenuShowsItsPrinterPage()
+        [Theory]
+        [InlineData(MuitineDocumentType.TRN)]
+        [InlineData(MuitineDocumentType.ATR)]
+        [InlineData(MuitineDocumentType.BD)]
+        [InlineData(MuitineDocumentType.DKR)]
+        public void PrintDialogOfADocumentOpenedFromTheMenuShowsItsPage(MuitineDocumentType kind)
         {
             UiThread.Run(() =>
             {
                 Connect();
-                var document = (TirDocument)MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.TRN);
-                Assert.True(document.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.TRN, DocumentLocation = MuitineDocumentLocation.archive, Mode = DocumentEngineMode.New }, true));
-                var form = new TirPrintUiModelForm(document, TirDocumentPrintArgs.FromTir(document));
+                var document = MuitineDocumentHead.GetEmptyDocumentByType(kind);
+                Assert.True(document.PrepareData(new MuitineDocumentEditArgs { DocumentKind = kind, DocumentLocation = MuitineDocumentLocation.archive, Mode = DocumentEngineMode.New }, true));
+                UiModelForm form = document is TirDocument tir ? new TirPrintUiModelForm(tir, TirDocumentPrintArgs.FromTir(tir))
+                    : document is AtrDocument atr ? new AtrPrintUiModelForm(atr, AtrDocumentPrintArgs.FromAtr(atr))
+                    : (UiModelForm)new BdPrintUiModellForm((BDDocument)document);
                 form.Initialize(UiSystem.Instance.Factory);
                 var controller = (PrintUiModelController)form.Controller;
                 var shown = new List<string>();
@@ -125,7 +138,8 @@ namespace Muitine.Tests.Archive
                 {
                     timer.Stop();
                     var dialog = System.Windows.Forms.Application.OpenForms.OfType<Form>().Last();
-                    shown.Add(((Control)controller.PrintersComboBox.Control.NativeControl).Visible ? "printer" : "");
+                    var destination = (Control)controller.DestinationComboBox.Control.NativeControl;
+                    shown.Add(destination.Visible && destination.FindForm() == dialog ? "shown" : "");
                     shown.AddRange(((ComboBox)controller.DestinationComboBox.Control.NativeControl).Items.Cast<object>().Select(item => item.ToString()));
                     dialog.Close();
                 };
@@ -133,9 +147,47 @@ namespace Muitine.Tests.Archive
                 UiSystem.ShowDialog(() => form.GetControl());
                 timer.Dispose();
 
-                Assert.Equal(new[] { "printer", "PdfFailas", "Printer" }, shown);
+                Assert.Equal(new[] { "shown", "PdfFailas", "Printer" }, shown);
             });
         }
+
+        [Fact]
+        public void PrintDialogListsTheUserTemplatesAndTheProgramOnesOfTheKind()
+        {
+            UiThread.Run(() =>
+            {
+                var environment = Connect();
+                var user = Directory.CreateDirectory(Path.Combine(environment.UserDirectory, "Templates", "Tir")).FullName;
+                var program = Directory.CreateDirectory(Path.Combine(environment.SystemReportsDirectory, "Tir")).FullName;
+                File.WriteAllText(Path.Combine(user, "Knygele.docx"), "");
+                File.WriteAllText(Path.Combine(program, "Knygele.docx"), "");
+                File.WriteAllText(Path.Combine(program, "Programos.docx"), "");
+                var document = (TirDocument)MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.Tir);
+                Assert.True(document.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Tir, DocumentLocation = MuitineDocumentLocation.archive, Mode = DocumentEngineMode.New }, true));
+                var form = new TirPrintUiModelForm(document, TirDocumentPrintArgs.FromTir(document));
+                form.Initialize(UiSystem.Instance.Factory);
+                var texts = new List<string>();
+                var timer = new Timer { Interval = 500 };
+                timer.Tick += (sender, e) =>
+                {
+                    timer.Stop();
+                    var dialog = System.Windows.Forms.Application.OpenForms.OfType<Form>().Last();
+                    var tabs = Descendants(dialog).OfType<TabControl>().First();
+                    tabs.SelectedIndex = tabs.TabCount - 1;
+                    System.Windows.Forms.Application.DoEvents();
+                    texts.AddRange(Descendants(tabs.SelectedTab).Select(control => control.Text).Where(text => text != ""));
+                    dialog.Close();
+                };
+                timer.Start();
+                UiSystem.ShowDialog(() => form.GetControl());
+                timer.Dispose();
+
+                Assert.Equal(new[] { "Knygele", "Programos" }, texts.OrderBy(text => text));
+            });
+        }
+
+        private static IEnumerable<Control> Descendants(Control control) =>
+            control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Descendants(child)));
 
         [Fact]
         public void ArchiveIsFilteredByParametersAndTheSavedQueryLoadsAgain()
@@ -194,6 +246,32 @@ namespace Muitine.Tests.Archive
                 var engine = new QueryEngine(MuitineApplication.Environment, new TirQuery());
                 engine.Initialize();
                 Assert.Equal(new[] { "NEW1" }, engine.Execute().Rows.Cast<System.Data.DataRow>().Select(row => row["TIR_NRHE"].ToString()));
+            });
+        }
+
+        [Fact]
+        public void ASavedReportRunsOverTheArchiveRowsIntoItsFile()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                SaveTir("XR0001");
+                SaveTir("XR0002");
+                var list = new TirArchiveListUiModelDescriptor(args => null);
+                list.Initialize(UiSystem.Instance.Factory);
+                list.GetControl();
+                var template = Path.Combine(home, "template.xlsx");
+                MiniExcel.SaveAs(template, new[] { new { Numeris = "{{tir_arc1.TIR_NRHE}}" } });
+                var report = new QueryReportEngine(MuitineApplication.Environment) { Name = "TIR", OutputType = GridExportType.Excel, TemplateData = Convert.ToBase64String(File.ReadAllBytes(template)) };
+                report.QueryData.Add(new QueryReportData { QueryName = typeof(tir_arc1).FullName });
+                report.Save();
+
+                var form = new QueryReportRunUiModelForm();
+                form.Initialize(UiSystem.Instance.Factory, ((MuitineReportSystemManager)MuitineApplication.Environment.ReportSystemManager).LoadReport(report.ReportId));
+                var output = Path.Combine(home, "report.xlsx");
+                DocumentGenerator.Generate(form.GetReportData(), template, output);
+
+                Assert.Equal(new[] { "XR0001", "XR0002" }, MiniExcel.Query(output, true).Cast<IDictionary<string, object>>().Select(row => row["Numeris"]?.ToString()).OrderBy(number => number));
             });
         }
 
