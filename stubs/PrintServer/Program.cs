@@ -30,6 +30,7 @@ namespace PrintServer
             folder = Path.GetFullPath(args.Length > 1 ? args[1] : "printed");
             printers = args.Length > 2 ? args.Skip(2).ToList() : new List<string> { "Muitine-Printer" };
             Directory.CreateDirectory(folder);
+            lastJob = Directory.GetFiles(folder, "*.prn").Length;
             var listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
             Console.WriteLine($"Print server stand-in on 127.0.0.1:{port}, printers {string.Join(", ", printers)}, jobs into {folder}");
