@@ -7,7 +7,8 @@
 # (stubs/ImdasDataSource) on 127.0.0.1:5016, holding the folder imdas-data/ beside this script,
 # the vehicle register stand-in (stubs/VehicleRegister) on 127.0.0.1:5011 with the folder vehicles/ beside it,
 # the print server stand-in (stubs/PrintServer) on 127.0.0.1:6310 (CUPS_SERVER), writing print jobs into printed/,
-# and the Lamantinas server stand-in (stubs/LamantinasServer) on 127.0.0.1:5024, keeping declarations in lamantinas/.
+# the Lamantinas server stand-in (stubs/LamantinasServer) on 127.0.0.1:5024, keeping declarations in lamantinas/,
+# and the external order service stand-in (stubs/ExternalOrderServer) on 127.0.0.1:5026, keeping orders in orders/.
 # Without a display it runs under Xvfb. Build first: dotnet build Muitine.sln
 set -e
 cd "$(dirname "$0")"
@@ -36,7 +37,9 @@ mono stubs/PrintServer/bin/Debug/printserver.exe 6310 printed > /tmp/printserver
 PRINT=$!
 mono stubs/LamantinasServer/bin/Debug/lamantinasserver.exe 5024 lamantinas > /tmp/lamantinasserver.log 2>&1 &
 LAMANTINAS=$!
-trap 'kill $LAN $SITE $MAIL $EMV $IMDAS $REGISTER $PRINT $LAMANTINAS' EXIT
+mono stubs/ExternalOrderServer/bin/Debug/externalorderserver.exe 5026 orders > /tmp/externalorderserver.log 2>&1 &
+ORDERS=$!
+trap 'kill $LAN $SITE $MAIL $EMV $IMDAS $REGISTER $PRINT $LAMANTINAS $ORDERS' EXIT
 export CUPS_SERVER=127.0.0.1:6310
 export MONO_IOMAP=all
 if [ -n "$DISPLAY" ]; then

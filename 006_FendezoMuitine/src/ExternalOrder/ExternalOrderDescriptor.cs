@@ -31,5 +31,22 @@ namespace Fendezo.Muitine.ExternalOrder
 
         [NotMapped]
         public Exception LoadException { get; set; }
+
+        /// <summary>
+        /// Takes the order received into this one: its documents go into this order's own list (the
+        /// list the form's grid shows) and it is loaded as the received one is.
+        /// </summary>
+        public override void FillFrom(IOrmDataRow source)
+        {
+            var documents = Documents;
+            base.FillFrom(source);
+            Documents = documents;
+            Documents.Clear();
+            if (source is ExternalOrderDescriptor order)
+            {
+                Documents.AddRange(order.Documents);
+                IsLoaded = order.IsLoaded;
+            }
+        }
     }
 }

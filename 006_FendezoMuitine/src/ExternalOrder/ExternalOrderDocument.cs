@@ -9,6 +9,12 @@ namespace Fendezo.Muitine.ExternalOrder
     /// </summary>
     public class ExternalOrderDocument : OrmEntityRow
     {
+        public string FileName { get; set; }
+
+        public string Lrn { get; set; }
+
+        public string Mrn { get; set; }
+
         [NotMapped]
         public ICustomsMessage CustomsMessage { get; set; }
 

@@ -10,6 +10,7 @@ using Fendezo.Muitine.Core.Security;
 using Fendezo.Muitine.Core.View;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Dtar;
+using Fendezo.Muitine.ExternalOrder;
 using Muitine.Tests.Application;
 using MySqlConnector;
 using Xunit;
@@ -17,8 +18,9 @@ using Xunit;
 namespace Muitine.Tests.Dtar
 {
     /// <summary>
-    /// DTAR registers behind a passed licence check with its signatures, on a database of the
-    /// test's own: the arrival of a shipment and the declarations made from its goods lines.
+    /// DTAR registers and the external order service behind a passed licence check with their
+    /// signatures, on a database of the test's own: the arrival of a shipment, the declarations
+    /// made from its goods lines, and the declarations of an order.
     /// </summary>
     public class DtarShipmentTests : IDisposable
     {
@@ -159,6 +161,55 @@ namespace Muitine.Tests.Dtar
                 Assert.Equal(source.Declarations[0].D07, replaced.Declarations[0].D07);
                 Assert.NotEqual(source.Declarations[1].D07, replaced.Declarations[1].D07);
             });
+        }
+
+        private static ExternalOrderOperationsRunner Order(MuitineEnvironment environment, ExternalOrderOperationMode mode, string pin, Action<ExternalOrderOperationsRunner> set = null)
+        {
+            var runner = new ExternalOrderOperationsRunner(environment) { Mode = mode, Source = new ExternalOrderDescriptor { Pin = pin }, ThrowsException = false };
+            set?.Invoke(runner);
+            runner.Run();
+            return runner;
+        }
+
+        [Fact]
+        public void AnOrderListsTheDeclarationsSentUnderItsPinAndGivesNewOnesFromThem()
+        {
+            var port = StandIns.FreePort();
+            var service = StandIns.Start("ExternalOrderServer", "externalorderserver.exe", port, "\"" + Path.Combine(home, "orders") + "\"");
+            try
+            {
+                Connected(environment =>
+                {
+                    Assert.True(environment.ExternalOrderModule.IsActive);
+                    environment.CoreModule.PAR_CCLOUDAPIURL.Value = $"http://127.0.0.1:{port}/";
+                    var bd = new BDDocument();
+                    bd.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.BD, Mode = DocumentEngineMode.New }, true);
+                    bd.Goods[0].D33.D33.Value = "0101210000";
+                    bd.ToArchive();
+                    Assert.True(Order(environment, ExternalOrderOperationMode.SendBdDocument, null, runner => runner.Document = bd).IsError);
+
+                    // A PIN no order has is refused; a confirmed PIN of an order is the declaration's.
+                    Assert.True(Order(environment, ExternalOrderOperationMode.Receive, "1234").IsError);
+                    Assert.True(Order(environment, ExternalOrderOperationMode.AssignPin, "1234", runner => runner.Document = bd).IsError);
+                    Directory.CreateDirectory(Path.Combine(home, "orders", "1234"));
+                    Order(environment, ExternalOrderOperationMode.AssignPin, "1234", runner => { runner.Document = bd; runner.AssignPINformCaller += (sender, args) => args.Cancel = true; });
+                    Assert.Null(Bd(bd.Header.D07.D07.Value).Header.CCCloudPin.Value);
+                    Assert.False(Order(environment, ExternalOrderOperationMode.AssignPin, "1234", runner => runner.Document = bd).IsError);
+                    Assert.Equal("1234", Bd(bd.Header.D07.D07.Value).Header.CCCloudPin.Value);
+
+                    Assert.False(Order(environment, ExternalOrderOperationMode.SendBdDocument, null, runner => runner.Document = bd).IsError);
+                    var order = Order(environment, ExternalOrderOperationMode.Receive, "1234").Source;
+                    Assert.True(order.IsLoaded);
+                    Assert.Equal(bd.Header.D07.D07.Value, order.Documents.Single().Lrn);
+                    var created = Order(environment, ExternalOrderOperationMode.Declare, "1234", runner => runner.LrnList = order.Documents).Source.BD;
+                    Assert.Equal(("0101210000", "1234"), (created.Goods.Single().D33.D33.Value, created.Header.CCCloudPin.Value));
+                    Assert.True(created.IsNew);
+                });
+            }
+            finally
+            {
+                service.Kill();
+            }
         }
     }
 }
