@@ -41,12 +41,9 @@ namespace Fendezo.Muitine.ExternalOrder
             var documents = Documents;
             base.FillFrom(source);
             Documents = documents;
-            Documents.Clear();
-            if (source is ExternalOrderDescriptor order)
-            {
-                Documents.AddRange(order.Documents);
-                IsLoaded = order.IsLoaded;
-            }
+            var order = source as ExternalOrderDescriptor;
+            Documents.FillFrom(order?.Documents);
+            IsLoaded = order?.IsLoaded == true;
         }
     }
 }

@@ -103,8 +103,8 @@ namespace Fendezo.Muitine.ExternalOrder
                     break;
                 case ExternalOrderOperationMode.AssignPin:
                     var args = new CancelEventArgs();
-                    AssignPINformCaller?.Invoke(this, args);
-                    if (args.Cancel)
+                    // The PIN form is shown on the UI thread; the runner runs on its own.
+                    if (UiSystem.Invoke(() => { AssignPINformCaller?.Invoke(this, args); return args.Cancel; }))
                         return;
                     if (string.IsNullOrWhiteSpace(Source.Pin))
                         throw new ExternalOrderException(Lang.GetString("MustEnterPIN"));

@@ -204,6 +204,17 @@ namespace Muitine.Tests.Dtar
                     var created = Order(environment, ExternalOrderOperationMode.Declare, "1234", runner => runner.LrnList = order.Documents).Source.BD;
                     Assert.Equal(("0101210000", "1234"), (created.Goods.Single().D33.D33.Value, created.Header.CCCloudPin.Value));
                     Assert.True(created.IsNew);
+
+                    // The form's order takes the received one into the list its grid shows, and
+                    // opens the new declaration given by its source alone.
+                    var shown = new ExternalOrderDescriptor();
+                    var list = shown.Documents;
+                    shown.FillFrom(order);
+                    Assert.True(shown.IsLoaded);
+                    Assert.Same(list, shown.Documents);
+                    Assert.Single(list);
+                    var package = new PackageManager(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.Edit, Source = new MuitineDocumentEditArgs { DocumentKind = created.DocumentKind, DataSource = created } });
+                    Assert.IsType<BDDocument>(package.Documents[0].DataSource);
                 });
             }
             finally

@@ -10,8 +10,13 @@ namespace Fendezo.Muitine.Core.Document
     {
         private MuitineDocumentHead dataSource;
 
+        /// <summary>
+        /// A new document given by its source alone is of its source's kind.
+        /// </summary>
         public dok_pak(MuitineDocumentEditArgs editArgs)
         {
+            if (editArgs.DocumentKind == MuitineDocumentType.Undefined && editArgs.Source != null)
+                editArgs.DocumentKind = editArgs.Source.DocumentKind;
             EditArgs = editArgs;
             dataSource = editArgs.DataSource ?? MuitineDocumentHead.GetEmptyDocumentByType(editArgs.DocumentKind);
         }
