@@ -19,9 +19,13 @@ namespace Fendezo.Muitine.Core.Messages
             this.system = system;
         }
 
+        /// <summary>
+        /// The wizard's fields are no database row: the certificate it registers goes into the
+        /// parameters.
+        /// </summary>
         protected override IUiModelController GetController(Factory factory, OrmEntityRowCore dataSource)
         {
-            return new CreateBAPcertificateUiModelController(factory, dataSource as MdasRepresentativeData, system) { IsEditMode = true };
+            return new CreateBAPcertificateUiModelController(factory, dataSource as MdasRepresentativeData, system) { IsEditMode = true, IsDatabaseRowEditMode = false };
         }
     }
 }
