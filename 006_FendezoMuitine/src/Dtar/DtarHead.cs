@@ -138,13 +138,14 @@ namespace Fendezo.Muitine.Dtar
 
         /// <summary>
         /// Copies the values of source; with withDocumentItems also the values of its document
-        /// items (after the head was edited in a copy).
+        /// items and whether it is stored yet (after the head was edited and saved in a copy).
         /// </summary>
         public void FillFrom(DtarHead source, bool withDocumentItems)
         {
             FillFrom(source);
             if (!withDocumentItems || source == null)
                 return;
+            IsNew = source.IsNew;
             foreach (var property in typeof(DtarHead).GetProperties(BindingFlags.Public | BindingFlags.Instance))
             {
                 if (!typeof(Framework.Core.Documents.IDocumentItem).IsAssignableFrom(property.PropertyType))

@@ -62,13 +62,14 @@ namespace Fendezo.Muitine.Warehouse
 
         /// <summary>
         /// Copies the values of source (a copy of the row that was edited); with
-        /// withDocumentItems also the values of its document items.
+        /// withDocumentItems also the values of its document items and whether it is stored yet.
         /// </summary>
         public void FillFrom(WarehouseTable source, bool withDocumentItems)
         {
             FillFrom(source);
             if (!withDocumentItems || source == null)
                 return;
+            IsNew = source.IsNew;
             var items = GetDocumentItems().ToList();
             var values = source.GetDocumentItems().ToList();
             for (int index = 0; index < items.Count && index < values.Count; index++)

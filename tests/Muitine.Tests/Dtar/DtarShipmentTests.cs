@@ -127,6 +127,22 @@ namespace Muitine.Tests.Dtar
         }
 
         [Fact]
+        public void ANewShipmentSavedInItsHeaderIsSavedToItsArchiveOnce()
+        {
+            Connected(environment =>
+            {
+                var head = new DtarHead();
+                head.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.DtarHead, Mode = DocumentEngineMode.New }, true);
+                var copy = (DtarHead)head.LoadFromDatabaseClean();
+                copy.ReferenceUCR.Value = "UCR-9";
+                copy.Save();
+                head.FillFrom(copy, true);
+                head.ToArchive();
+                Assert.Equal("UCR-9", Read(environment, head).ReferenceUCR.Value);
+            });
+        }
+
+        [Fact]
         public void EachDeclarationOfAShipmentBecomesADeclarationWithItsLines()
         {
             Connected(environment =>
