@@ -16,6 +16,7 @@ using Fendezo.Muitine.Customs.BD.Archive;
 using Fendezo.Muitine.Customs.Messages;
 using Fendezo.Muitine.Customs.PPMExchange;
 using Fendezo.Muitine.Customs.Smgs;
+using Fendezo.Muitine.Customs.Tir;
 using Muitine.Tests.Application;
 using MySqlConnector;
 using Xunit;
@@ -116,6 +117,11 @@ namespace Muitine.Tests.Customs
             var clone = Open(info.GetCloneArgs());
             Assert.True(clone.IsNew);
             Assert.Equal(12.5m, clone.Goods[0].D35.Value);
+            // Converted as the list offers: to an MDAS XML message and to JSON.
+            var xml = Path.Combine(home, "bd.xml");
+            Run(PPMExchangeMode.ZoneDocumentExportMdasXml, engine => { engine.Current = info; engine.ExportFolder = xml; });
+            Assert.Contains("Per PPM", File.ReadAllText(xml));
+            Assert.Contains("84713000", File.ReadAllText(Run(PPMExchangeMode.ZonePpmJsonExport, engine => { engine.Current = info; engine.ExportFolder = home; }).ExportFolder));
 
             Run(PPMExchangeMode.ZoneDeleteToArchive, engine => engine.CurrentList = new[] { info });
             Assert.False(File.Exists(info.FullFileName));
@@ -191,6 +197,8 @@ namespace Muitine.Tests.Customs
         [InlineData(MuitineDocumentType.Atr)]
         [InlineData(MuitineDocumentType.Air)]
         [InlineData(MuitineDocumentType.Smgs)]
+        [InlineData(MuitineDocumentType.H6)]
+        [InlineData(MuitineDocumentType.H7)]
         public void OtherDocumentRoundTripsThroughTheFolder(MuitineDocumentType kind)
         {
             var document = MuitineDocumentHead.GetEmptyDocumentByType(kind);
@@ -208,6 +216,23 @@ namespace Muitine.Tests.Customs
             Assert.Empty(texts.Where(pair => !Equals(values[pair.Key], pair.Value.ValueObject)).Select(pair => pair.Key));
             Run(PPMExchangeMode.ZoneDeleteToArchive, engine => engine.CurrentList = new[] { info });
             Assert.Empty(Run(PPMExchangeMode.DocumentReload).CurrentList);
+        }
+
+        /// <summary>
+        /// A transport document cloned from its file is a new one with the file's values.
+        /// </summary>
+        [Fact]
+        public void TransportDocumentClonedFromItsFileTakesItsValues()
+        {
+            var tir = new TirDocument();
+            tir.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Tir, Mode = DocumentEngineMode.New }, true);
+            tir.Header.T04.Title1.Value = "UAB Vezejas";
+            Run(PPMExchangeMode.Write, engine => engine.Document = tir);
+
+            var clone = new TirDocument();
+            Assert.True(clone.PrepareData(((PpmDocumentInfo)Assert.Single(Run(PPMExchangeMode.DocumentReload).CurrentList)).GetCloneArgs(), true));
+            Assert.True(clone.IsNew);
+            Assert.Equal("UAB Vezejas", clone.Header.T04.Title1.Value);
         }
     }
 }

@@ -2,6 +2,7 @@ using Fendezo.Klevas.Core.Application;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Core.Messages;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -88,8 +89,15 @@ namespace Fendezo.Muitine.Customs.PPMExchange
                         Write(document);
                     }
                     break;
+                case PPMExchangeMode.ZoneDocumentExportMdasXml:
+                    File.WriteAllBytes(ExportFolder, EmvSystemCommunicator.BuildMessage(Open(Current)));
+                    break;
+                case PPMExchangeMode.ZonePpmJsonExport:
+                    ExportFolder = Path.Combine(ExportFolder, Path.ChangeExtension(Current.FileName, ".json"));
+                    File.WriteAllText(ExportFolder, BdPPMFormat.ReadFile(Current.FullFileName).ToString());
+                    break;
                 default:
-                    // Converting a PPM file to MDAS XML, DBF or JSON is not in the repository.
+                    // Converting a PPM file to DBF is not in the repository.
                     throw new NotSupportedException($"PPM {Mode}: the PPM file format is not part of this program's sources.");
             }
         }
@@ -105,8 +113,9 @@ namespace Fendezo.Muitine.Customs.PPMExchange
                 new BdPPMFormat(bd).SaveTo(Folder, null);
                 return;
             }
-            // The kind its class is registered under opens it again (an EUR.1 calls itself Eur1).
-            var kind = MuitineDocumentTypeExtension.ClrTypePackageTypeMap[document.GetType()];
+            // The kind its class is registered under opens it again (an EUR.1 calls itself Eur1);
+            // a class of several kinds (H6, H7) keeps the document's own.
+            var kind = document.DocumentKind.GetClrType() == document.GetType() ? document.DocumentKind : MuitineDocumentTypeExtension.ClrTypePackageTypeMap[document.GetType()];
             var data = new Newtonsoft.Json.Linq.JObject
             {
                 ["Kind"] = kind.ToString(),
@@ -137,6 +146,17 @@ namespace Fendezo.Muitine.Customs.PPMExchange
         }
 
         /// <summary>
+        /// The document of a file of the folder, opened without the user interface.
+        /// </summary>
+        private static MuitineDocumentHead Open(PpmDocumentInfo info)
+        {
+            var document = MuitineDocumentHead.GetEmptyDocumentByType(info.DocumentType);
+            if (!document.PrepareData(info.GetEditArgs(), true))
+                throw document.LoadException ?? new InvalidOperationException(info.FileName);
+            return document;
+        }
+
+        /// <summary>
         /// Opens each file's document without the user interface and saves it to the archive;
         /// with removeFile the file leaves the exchange folder afterwards.
         /// </summary>
@@ -149,10 +169,7 @@ namespace Fendezo.Muitine.Customs.PPMExchange
                     return;
                 var info = items[index];
                 LogBegin(info.FileName, (index + 1) * 100m / items.Count);
-                var document = MuitineDocumentHead.GetEmptyDocumentByType(info.DocumentType);
-                if (!document.PrepareData(info.GetEditArgs(), true))
-                    throw document.LoadException ?? new InvalidOperationException(info.FileName);
-                document.ToArchive();
+                Open(info).ToArchive();
                 if (removeFile && File.Exists(info.FullFileName))
                     File.Delete(info.FullFileName);
                 LogEnd(info.FileName);

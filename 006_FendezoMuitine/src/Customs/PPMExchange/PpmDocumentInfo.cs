@@ -43,16 +43,14 @@ namespace Fendezo.Muitine.Customs.PPMExchange
         public string FileName => Path.GetFileName(FullFileName ?? "");
 
         /// <summary>
-        /// The document can be written as an MDAS XML message (the repository holds no such
-        /// conversion of a PPM file).
+        /// The document can be written as an MDAS XML message: a declaration (BD, H6/H7).
         /// </summary>
-        public bool IsMdasXmlSupported => false;
+        public bool IsMdasXmlSupported => DocumentKind.GetClrType() == typeof(BDDocument) || DocumentKind.GetClrType() == typeof(IMdas.Hx.HxDocument);
 
         /// <summary>
-        /// The document can be written as JSON (the repository holds no such conversion of a PPM
-        /// file).
+        /// The document can be written as JSON.
         /// </summary>
-        public bool IsPpmJsonSupported => false;
+        public bool IsPpmJsonSupported => true;
 
         public static PpmDocumentInfo FromIArchInfoHolder(IArchInfoHolder item)
         {

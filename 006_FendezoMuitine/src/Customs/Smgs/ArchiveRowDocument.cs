@@ -98,6 +98,8 @@ namespace Fendezo.Muitine.Customs.Smgs
                 for (int index = 0; index < Parts.Count; index++)
                     DocumentRowMapper.CopyGroup(document.Parts[index], Parts[index]);
             }
+            else if (source.Mode == DocumentEngineMode.MDF && source.PmfFile != null)
+                BDDocument.SetValues(this, (Newtonsoft.Json.Linq.JObject)BdPPMFormat.ReadFile(source.PmfFile)["Document"]);
             else if (source.Identity != null && DocumentRowMapper.Read<TRow>(EnvironmentCore, GetRowKey(source.Identity)) is TRow row)
                 ReadRow(row);
             var key = typeof(TRow).GetProperties().FirstOrDefault(property => property.IsDefined(typeof(KeyAttribute), true));

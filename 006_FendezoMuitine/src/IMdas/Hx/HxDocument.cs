@@ -110,7 +110,8 @@ namespace Fendezo.Muitine.IMdas.Hx
 
         /// <summary>
         /// A new declaration; one opened from the trader log (location EXT, identity ilogid)
-        /// takes the record's LRN, MRN and state; one opened from the archive reads hxarch1/hxarch2.
+        /// takes the record's LRN, MRN and state; one of a PPM exchange file reads the file; one opened
+        /// from the archive reads hxarch1/hxarch2.
         /// </summary>
         protected override bool LoadData(MuitineDocumentEditArgs editArgs)
         {
@@ -126,6 +127,8 @@ namespace Fendezo.Muitine.IMdas.Hx
                     IMdasState.Value = EmvRecord.cstatus;
                 }
             }
+            else if (editArgs?.Mode == DocumentEngineMode.MDF && editArgs.PmfFile != null)
+                BDDocument.SetValues(this, (Newtonsoft.Json.Linq.JObject)BdPPMFormat.ReadFile(editArgs.PmfFile)["Document"]);
             else if (editArgs?.Identity != null && editArgs.Mode != DocumentEngineMode.New)
             {
                 var row = new OrmEntityRow().GetRecordByIdentity<hxarch1>(EnvironmentCore, editArgs.Identity);
