@@ -16,7 +16,7 @@ using Fendezo.Muitine.Customs.BD.Archive;
 using Fendezo.Muitine.Customs.Messages;
 using Fendezo.Muitine.Customs.PPMExchange;
 using Fendezo.Muitine.Customs.Smgs;
-using Fendezo.Muitine.Customs.Tir;
+using Fendezo.Muitine.Customs.Cmr;
 using Muitine.Tests.Application;
 using MySqlConnector;
 using Xunit;
@@ -219,20 +219,22 @@ namespace Muitine.Tests.Customs
         }
 
         /// <summary>
-        /// A transport document cloned from its file is a new one with the file's values.
+        /// A transport document cloned from its file is a new one with the file's values and blank.
         /// </summary>
         [Fact]
-        public void TransportDocumentClonedFromItsFileTakesItsValues()
+        public void TransportDocumentClonedFromItsFileTakesItsValuesAndBlank()
         {
-            var tir = new TirDocument();
-            tir.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Tir, Mode = DocumentEngineMode.New }, true);
-            tir.Header.T04.Title1.Value = "UAB Vezejas";
-            Run(PPMExchangeMode.Write, engine => engine.Document = tir);
+            var cmr = new CmrDocument();
+            cmr.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Cmr, Mode = DocumentEngineMode.New }, true);
+            cmr.Header.Cmr_Nr.Value = "CMR-7";
+            cmr.Header.CmrType = CmrDocumentType._1;
+            Run(PPMExchangeMode.Write, engine => engine.Document = cmr);
 
-            var clone = new TirDocument();
+            var clone = new CmrDocument();
             Assert.True(clone.PrepareData(((PpmDocumentInfo)Assert.Single(Run(PPMExchangeMode.DocumentReload).CurrentList)).GetCloneArgs(), true));
             Assert.True(clone.IsNew);
-            Assert.Equal("UAB Vezejas", clone.Header.T04.Title1.Value);
+            Assert.Equal("CMR-7", clone.Header.Cmr_Nr.Value);
+            Assert.Equal(CmrDocumentType._1, clone.Header.CmrType);
         }
     }
 }

@@ -129,6 +129,13 @@ namespace Muitine.Tests.Customs
                 var reopened = new TirDocument();
                 reopened.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.Edit, Identity = source.Header.Tir_id.Value }, true);
                 Assert.Equal("XA123", reopened.Header.T02.T02M1.Value);
+                // A CMR's copy keeps the blank its form is laid out by.
+                var cmr = new global::Fendezo.Muitine.Customs.Cmr.CmrDocument();
+                cmr.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.New }, true);
+                cmr.Header.CmrType = global::Fendezo.Muitine.Customs.Cmr.CmrDocumentType._1;
+                var cmrCopy = new global::Fendezo.Muitine.Customs.Cmr.CmrDocument();
+                cmrCopy.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.CloneRecord, Source = new MuitineDocumentEditArgs { DocumentKind = cmr.DocumentKind, DataSource = cmr } }, true);
+                Assert.Equal(cmr.Header.CmrType, cmrCopy.Header.CmrType);
             });
         }
     

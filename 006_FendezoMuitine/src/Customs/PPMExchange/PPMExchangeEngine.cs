@@ -104,7 +104,8 @@ namespace Fendezo.Muitine.Customs.PPMExchange
 
         /// <summary>
         /// Writes the document as a .pmf file of the exchange folder: a declaration as its
-        /// BdPPMFormat writes it, another document whole under its kind and identity.
+        /// BdPPMFormat writes it, another document whole under its kind and identity, with the
+        /// kinds of its first part.
         /// </summary>
         private void Write(MuitineDocumentHead document)
         {
@@ -120,7 +121,9 @@ namespace Fendezo.Muitine.Customs.PPMExchange
             {
                 ["Kind"] = kind.ToString(),
                 ["Reference"] = document.IdentityString,
-                ["Document"] = BDDocument.GetValues(document)
+                ["Document"] = BDDocument.GetValues(document),
+                ["Kinds"] = new Newtonsoft.Json.Linq.JObject(document.Parts.Take(1).SelectMany(part => Smgs.DocumentRowMapper.GetKinds(part)
+                    .Select(property => new Newtonsoft.Json.Linq.JProperty(property.Name, property.GetValue(part).ToString()))))
             };
             Directory.CreateDirectory(Folder);
             File.WriteAllText(Path.Combine(Folder, kind + "_" + Guid.NewGuid().ToString("N") + PmfExtension), data.ToString());

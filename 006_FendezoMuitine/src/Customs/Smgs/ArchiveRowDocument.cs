@@ -62,7 +62,7 @@ namespace Fendezo.Muitine.Customs.Smgs
             if (editArgs.Mode == DocumentEngineMode.MDF && editArgs.PmfFile != null)
             {
                 // A file of the PPM exchange folder (PPMExchangeEngine) holds the whole document.
-                BDDocument.SetValues(this, (Newtonsoft.Json.Linq.JObject)BdPPMFormat.ReadFile(editArgs.PmfFile)["Document"]);
+                ReadFile(editArgs.PmfFile);
                 IsNew = RowKey == null;
                 IsConvertedFromPmf = true;
                 return true;
@@ -99,7 +99,7 @@ namespace Fendezo.Muitine.Customs.Smgs
                     DocumentRowMapper.CopyGroup(document.Parts[index], Parts[index]);
             }
             else if (source.Mode == DocumentEngineMode.MDF && source.PmfFile != null)
-                BDDocument.SetValues(this, (Newtonsoft.Json.Linq.JObject)BdPPMFormat.ReadFile(source.PmfFile)["Document"]);
+                ReadFile(source.PmfFile);
             else if (source.Identity != null && DocumentRowMapper.Read<TRow>(EnvironmentCore, GetRowKey(source.Identity)) is TRow row)
                 ReadRow(row);
             var key = typeof(TRow).GetProperties().FirstOrDefault(property => property.IsDefined(typeof(KeyAttribute), true));
@@ -107,6 +107,18 @@ namespace Fendezo.Muitine.Customs.Smgs
                 if (string.Equals(pair.Key, key?.Name, StringComparison.OrdinalIgnoreCase))
                     pair.Value.ValueObject = null;
             CreateRowKey();
+        }
+
+        /// <summary>
+        /// Reads the document and the kinds of its first part from a file of the PPM exchange folder.
+        /// </summary>
+        private void ReadFile(string file)
+        {
+            var data = BdPPMFormat.ReadFile(file);
+            BDDocument.SetValues(this, (Newtonsoft.Json.Linq.JObject)data["Document"]);
+            foreach (var property in DocumentRowMapper.GetKinds(Parts[0]))
+                if (data["Kinds"]?[property.Name] != null)
+                    property.SetValue(Parts[0], Enum.Parse(property.PropertyType, (string)data["Kinds"][property.Name]));
         }
 
         /// <summary>

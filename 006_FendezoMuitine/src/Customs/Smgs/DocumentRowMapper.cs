@@ -93,6 +93,17 @@ namespace Fendezo.Muitine.Customs.Smgs
             foreach (var pair in GetColumns(to))
                 if (values.TryGetValue(pair.Key, out var value))
                     pair.Value.ValueObject = value;
+            foreach (var property in GetKinds(from))
+                property.SetValue(to, property.GetValue(from));
+        }
+
+        /// <summary>
+        /// The kinds a group holds beside its items (the blank of a CMR or TIR, which its form
+        /// is chosen by).
+        /// </summary>
+        public static IEnumerable<PropertyInfo> GetKinds(DocumentGroup group)
+        {
+            return group.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly).Where(property => property.PropertyType.IsEnum && property.CanWrite);
         }
 
         /// <summary>
