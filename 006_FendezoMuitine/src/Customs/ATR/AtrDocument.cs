@@ -12,7 +12,8 @@ namespace Fendezo.Muitine.Customs.ATR
     {
         public AtrDocument()
         {
-            SetDocumentKind(MuitineDocumentType.Atr);
+            // The print dialog knows the certificate as Ata (its print page), the menu and archive as Atr.
+            SetDocumentKind(MuitineDocumentType.Ata);
             Header = new AtrHeader(this);
             Goods = new DocumentCollection<AtrGood>(this, nameof(Goods));
             while (Goods.Count < MAX_GOODS_IN_FORM)
