@@ -161,5 +161,23 @@ namespace Muitine.Tests.Customs
                 Assert.Equal(2, DocumentRowMapper.ReadGoods<global::Fendezo.Muitine.Customs.ATR.atr_arc2>(MuitineApplication.Environment, "ATR_ID", document.Header.Atr_id.Value, "EIL_NR").Count);
             });
         }
+
+        /// <summary>
+        /// A new CLE document (its module licensed, as Naujas > NewCleDocument opens it) is the
+        /// declaration the CLE archive keeps: ds4 = 9.
+        /// </summary>
+        [Fact]
+        public void CleDocumentIsSavedToTheCleArchive()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                PassedLicence.Leave((MuitineEnvironment)MuitineApplication.Environment);
+                var package = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.CleRekvizitas, Mode = DocumentEngineMode.New });
+                Assert.True(package.Documents[0].PrepareData(null));
+                ((BDDocument)package.Documents[0].DataSource).ToArchive();
+                Assert.Equal(9, Assert.Single(MuitineApplication.Environment.Database.Select<global::Fendezo.Muitine.Customs.BD.Archive.arch_01>(null)).ds4);
+            });
+        }
     }
 }

@@ -215,7 +215,8 @@ namespace Fendezo.Muitine.Customs.BD
             Header.D004.Value = module._defa_D004.Value;
             Header.D005.Value = module._defa_D005.Value;
             Header.IsNtks.Value = module._defa_NCTS.Value;
-            Header.Ds4.Value = module._defa_ds4.Value;
+            // A CLE document is the declaration the CLE archive keeps under ds4 = 9.
+            Header.Ds4.Value = EditArgs?.DocumentKind == MuitineDocumentType.CleRekvizitas ? 9 : module._defa_ds4.Value;
             Header.SimplificationType.Value = module._defa_SUPTIP.Value;
         }
 
