@@ -164,7 +164,7 @@ namespace Muitine.Tests.Customs
 
         /// <summary>
         /// A new CLE document (its module licensed, as Naujas > NewCleDocument opens it) is the
-        /// declaration the CLE archive keeps: ds4 = 9.
+        /// declaration the CLE archive keeps (ds4 = 9) and opens again.
         /// </summary>
         [Fact]
         public void CleDocumentIsSavedToTheCleArchive()
@@ -175,8 +175,14 @@ namespace Muitine.Tests.Customs
                 PassedLicence.Leave((MuitineEnvironment)MuitineApplication.Environment);
                 var package = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.CleRekvizitas, Mode = DocumentEngineMode.New });
                 Assert.True(package.Documents[0].PrepareData(null));
-                ((BDDocument)package.Documents[0].DataSource).ToArchive();
+                var cle = (BDDocument)package.Documents[0].DataSource;
+                cle.Header.Pastab.Value = "Konsoliduotas";
+                cle.ToArchive();
                 Assert.Equal(9, Assert.Single(MuitineApplication.Environment.Database.Select<global::Fendezo.Muitine.Customs.BD.Archive.arch_01>(null)).ds4);
+                // The CLE archive opens its rows as CLE documents.
+                package = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Cle, Mode = DocumentEngineMode.Edit, Identity = cle.Header.D07.D07.Value });
+                Assert.True(package.Documents[0].PrepareData(null));
+                Assert.Equal("Konsoliduotas", ((BDDocument)package.Documents[0].DataSource).Header.Pastab.Value);
             });
         }
     }
