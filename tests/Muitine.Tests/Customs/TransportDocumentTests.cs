@@ -180,7 +180,7 @@ namespace Muitine.Tests.Customs
                 cle.ToArchive();
                 Assert.Equal(9, Assert.Single(MuitineApplication.Environment.Database.Select<global::Fendezo.Muitine.Customs.BD.Archive.arch_01>(null)).ds4);
                 // The CLE archive opens its rows as CLE documents.
-                package = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Cle, Mode = DocumentEngineMode.Edit, Identity = cle.Header.D07.D07.Value });
+                package = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.BDArchive, Mode = DocumentEngineMode.Edit, Identity = cle.Header.D07.D07.Value });
                 Assert.True(package.Documents[0].PrepareData(null));
                 Assert.Equal("Konsoliduotas", ((BDDocument)package.Documents[0].DataSource).Header.Pastab.Value);
             });
