@@ -107,10 +107,13 @@ namespace Muitine.Tests.Customs
         [Fact]
         public void BdCopiedToTheFolderIsListedOpenedClonedAndMovedToTheArchive()
         {
-            Run(PPMExchangeMode.Write, engine => engine.Document = NewBd("Per PPM"));
+            var bd = NewBd("Per PPM");
+            bd.Header.D02.Title1.Value = "UAB Siuntejas";
+            Run(PPMExchangeMode.Write, engine => engine.Document = bd);
 
             var info = (PpmDocumentInfo)Assert.Single(Run(PPMExchangeMode.DocumentReload).CurrentList);
             Assert.Equal(MuitineDocumentType.BD, info.DocumentKind);
+            Assert.Equal("UAB Siuntejas", info.DocumentExporter);
             var opened = Open(info.GetEditArgs());
             Assert.Equal("Per PPM", opened.Header.Pastab.Value);
             Assert.Equal("84713000", Assert.Single(opened.Goods).D33.D33.Value);

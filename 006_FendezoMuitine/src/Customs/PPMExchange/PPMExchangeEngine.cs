@@ -141,6 +141,9 @@ namespace Fendezo.Muitine.Customs.PPMExchange
                 {
                     DocumentKind = (MuitineDocumentType)Enum.Parse(typeof(MuitineDocumentType), (string)data["Kind"]),
                     DocumentReference = (string)data["Reference"],
+                    // A declaration's exporter (box 2) and importer (box 8), which the list shows and searches.
+                    DocumentExporter = (string)data["Header"]?["D02_Title1"],
+                    DocumentImporter = (string)data["Header"]?["D08_Title1"],
                     FullFileName = file,
                     DocumentDate = File.GetLastWriteTime(file)
                 });
