@@ -16,6 +16,7 @@ using Fendezo.Muitine.Customs.BD.Archive;
 using Fendezo.Muitine.Customs.Messages;
 using Fendezo.Muitine.Customs.PPMExchange;
 using Fendezo.Muitine.Customs.Smgs;
+using Fendezo.Muitine.Customs.Cmr;
 using Muitine.Tests.Application;
 using MySqlConnector;
 using Xunit;
@@ -106,16 +107,24 @@ namespace Muitine.Tests.Customs
         [Fact]
         public void BdCopiedToTheFolderIsListedOpenedClonedAndMovedToTheArchive()
         {
-            Run(PPMExchangeMode.Write, engine => engine.Document = NewBd("Per PPM"));
+            var bd = NewBd("Per PPM");
+            bd.Header.D02.Title1.Value = "UAB Siuntejas";
+            Run(PPMExchangeMode.Write, engine => engine.Document = bd);
 
             var info = (PpmDocumentInfo)Assert.Single(Run(PPMExchangeMode.DocumentReload).CurrentList);
             Assert.Equal(MuitineDocumentType.BD, info.DocumentKind);
+            Assert.Equal("UAB Siuntejas", info.DocumentExporter);
             var opened = Open(info.GetEditArgs());
             Assert.Equal("Per PPM", opened.Header.Pastab.Value);
             Assert.Equal("84713000", Assert.Single(opened.Goods).D33.D33.Value);
             var clone = Open(info.GetCloneArgs());
             Assert.True(clone.IsNew);
             Assert.Equal(12.5m, clone.Goods[0].D35.Value);
+            // Converted as the list offers: to an MDAS XML message and to JSON.
+            var xml = Path.Combine(home, "bd.xml");
+            Run(PPMExchangeMode.ZoneDocumentExportMdasXml, engine => { engine.Current = info; engine.ExportFolder = xml; });
+            Assert.Contains("Per PPM", File.ReadAllText(xml));
+            Assert.Contains("84713000", File.ReadAllText(Run(PPMExchangeMode.ZonePpmJsonExport, engine => { engine.Current = info; engine.ExportFolder = home; }).ExportFolder));
 
             Run(PPMExchangeMode.ZoneDeleteToArchive, engine => engine.CurrentList = new[] { info });
             Assert.False(File.Exists(info.FullFileName));
@@ -191,6 +200,8 @@ namespace Muitine.Tests.Customs
         [InlineData(MuitineDocumentType.Atr)]
         [InlineData(MuitineDocumentType.Air)]
         [InlineData(MuitineDocumentType.Smgs)]
+        [InlineData(MuitineDocumentType.H6)]
+        [InlineData(MuitineDocumentType.H7)]
         public void OtherDocumentRoundTripsThroughTheFolder(MuitineDocumentType kind)
         {
             var document = MuitineDocumentHead.GetEmptyDocumentByType(kind);
@@ -208,6 +219,25 @@ namespace Muitine.Tests.Customs
             Assert.Empty(texts.Where(pair => !Equals(values[pair.Key], pair.Value.ValueObject)).Select(pair => pair.Key));
             Run(PPMExchangeMode.ZoneDeleteToArchive, engine => engine.CurrentList = new[] { info });
             Assert.Empty(Run(PPMExchangeMode.DocumentReload).CurrentList);
+        }
+
+        /// <summary>
+        /// A transport document cloned from its file is a new one with the file's values and blank.
+        /// </summary>
+        [Fact]
+        public void TransportDocumentClonedFromItsFileTakesItsValuesAndBlank()
+        {
+            var cmr = new CmrDocument();
+            cmr.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Cmr, Mode = DocumentEngineMode.New }, true);
+            cmr.Header.Cmr_Nr.Value = "CMR-7";
+            cmr.Header.CmrType = CmrDocumentType._1;
+            Run(PPMExchangeMode.Write, engine => engine.Document = cmr);
+
+            var clone = new CmrDocument();
+            Assert.True(clone.PrepareData(((PpmDocumentInfo)Assert.Single(Run(PPMExchangeMode.DocumentReload).CurrentList)).GetCloneArgs(), true));
+            Assert.True(clone.IsNew);
+            Assert.Equal("CMR-7", clone.Header.Cmr_Nr.Value);
+            Assert.Equal(CmrDocumentType._1, clone.Header.CmrType);
         }
     }
 }

@@ -129,6 +129,13 @@ namespace Muitine.Tests.Customs
                 var reopened = new TirDocument();
                 reopened.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.Edit, Identity = source.Header.Tir_id.Value }, true);
                 Assert.Equal("XA123", reopened.Header.T02.T02M1.Value);
+                // A CMR's copy keeps the blank its form is laid out by.
+                var cmr = new global::Fendezo.Muitine.Customs.Cmr.CmrDocument();
+                cmr.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.New }, true);
+                cmr.Header.CmrType = global::Fendezo.Muitine.Customs.Cmr.CmrDocumentType._1;
+                var cmrCopy = new global::Fendezo.Muitine.Customs.Cmr.CmrDocument();
+                cmrCopy.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.CloneRecord, Source = new MuitineDocumentEditArgs { DocumentKind = cmr.DocumentKind, DataSource = cmr } }, true);
+                Assert.Equal(cmr.Header.CmrType, cmrCopy.Header.CmrType);
             });
         }
     
@@ -152,6 +159,30 @@ namespace Muitine.Tests.Customs
                 Assert.Equal(document.MAX_GOODS_IN_FORM, reopened.Goods.Count);
                 Assert.Equal("Prekes", reopened.Goods[1].A09.A09N.Value);
                 Assert.Equal(2, DocumentRowMapper.ReadGoods<global::Fendezo.Muitine.Customs.ATR.atr_arc2>(MuitineApplication.Environment, "ATR_ID", document.Header.Atr_id.Value, "EIL_NR").Count);
+            });
+        }
+
+        /// <summary>
+        /// A new CLE document (its module licensed, as Naujas > NewCleDocument opens it) is the
+        /// declaration the CLE archive keeps (ds4 = 9) and opens again.
+        /// </summary>
+        [Fact]
+        public void CleDocumentIsSavedToTheCleArchive()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                PassedLicence.Leave((MuitineEnvironment)MuitineApplication.Environment);
+                var package = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.CleRekvizitas, Mode = DocumentEngineMode.New });
+                Assert.True(package.Documents[0].PrepareData(null));
+                var cle = (BDDocument)package.Documents[0].DataSource;
+                cle.Header.Pastab.Value = "Konsoliduotas";
+                cle.ToArchive();
+                Assert.Equal(9, Assert.Single(MuitineApplication.Environment.Database.Select<global::Fendezo.Muitine.Customs.BD.Archive.arch_01>(null)).ds4);
+                // The CLE archive opens its rows as CLE documents.
+                package = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.BDArchive, Mode = DocumentEngineMode.Edit, Identity = cle.Header.D07.D07.Value });
+                Assert.True(package.Documents[0].PrepareData(null));
+                Assert.Equal("Konsoliduotas", ((BDDocument)package.Documents[0].DataSource).Header.Pastab.Value);
             });
         }
     }

@@ -2,6 +2,7 @@ using Fendezo.Klevas.Core.Application;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Core.Messages;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -88,15 +89,23 @@ namespace Fendezo.Muitine.Customs.PPMExchange
                         Write(document);
                     }
                     break;
+                case PPMExchangeMode.ZoneDocumentExportMdasXml:
+                    File.WriteAllBytes(ExportFolder, EmvSystemCommunicator.BuildMessage(Open(Current)));
+                    break;
+                case PPMExchangeMode.ZonePpmJsonExport:
+                    ExportFolder = Path.Combine(ExportFolder, Path.ChangeExtension(Current.FileName, ".json"));
+                    File.WriteAllText(ExportFolder, BdPPMFormat.ReadFile(Current.FullFileName).ToString());
+                    break;
                 default:
-                    // Converting a PPM file to MDAS XML, DBF or JSON is not in the repository.
+                    // Converting a PPM file to DBF is not in the repository.
                     throw new NotSupportedException($"PPM {Mode}: the PPM file format is not part of this program's sources.");
             }
         }
 
         /// <summary>
         /// Writes the document as a .pmf file of the exchange folder: a declaration as its
-        /// BdPPMFormat writes it, another document whole under its kind and identity.
+        /// BdPPMFormat writes it, another document whole under its kind and identity, with the
+        /// kinds of its first part.
         /// </summary>
         private void Write(MuitineDocumentHead document)
         {
@@ -105,13 +114,16 @@ namespace Fendezo.Muitine.Customs.PPMExchange
                 new BdPPMFormat(bd).SaveTo(Folder, null);
                 return;
             }
-            // The kind its class is registered under opens it again (an EUR.1 calls itself Eur1).
-            var kind = MuitineDocumentTypeExtension.ClrTypePackageTypeMap[document.GetType()];
+            // The kind its class is registered under opens it again (an EUR.1 calls itself Eur1);
+            // a class of several kinds (H6, H7) keeps the document's own.
+            var kind = document.DocumentKind.GetClrType() == document.GetType() ? document.DocumentKind : MuitineDocumentTypeExtension.ClrTypePackageTypeMap[document.GetType()];
             var data = new Newtonsoft.Json.Linq.JObject
             {
                 ["Kind"] = kind.ToString(),
                 ["Reference"] = document.IdentityString,
-                ["Document"] = BDDocument.GetValues(document)
+                ["Document"] = BDDocument.GetValues(document),
+                ["Kinds"] = new Newtonsoft.Json.Linq.JObject(document.Parts.Take(1).SelectMany(part => Smgs.DocumentRowMapper.GetKinds(part)
+                    .Select(property => new Newtonsoft.Json.Linq.JProperty(property.Name, property.GetValue(part).ToString()))))
             };
             Directory.CreateDirectory(Folder);
             File.WriteAllText(Path.Combine(Folder, kind + "_" + Guid.NewGuid().ToString("N") + PmfExtension), data.ToString());
@@ -129,11 +141,25 @@ namespace Fendezo.Muitine.Customs.PPMExchange
                 {
                     DocumentKind = (MuitineDocumentType)Enum.Parse(typeof(MuitineDocumentType), (string)data["Kind"]),
                     DocumentReference = (string)data["Reference"],
+                    // A declaration's exporter (box 2) and importer (box 8), which the list shows and searches.
+                    DocumentExporter = (string)data["Header"]?["D02_Title1"],
+                    DocumentImporter = (string)data["Header"]?["D08_Title1"],
                     FullFileName = file,
                     DocumentDate = File.GetLastWriteTime(file)
                 });
             }
             return result;
+        }
+
+        /// <summary>
+        /// The document of a file of the folder, opened without the user interface.
+        /// </summary>
+        private static MuitineDocumentHead Open(PpmDocumentInfo info)
+        {
+            var document = MuitineDocumentHead.GetEmptyDocumentByType(info.DocumentType);
+            if (!document.PrepareData(info.GetEditArgs(), true))
+                throw document.LoadException ?? new InvalidOperationException(info.FileName);
+            return document;
         }
 
         /// <summary>
@@ -149,10 +175,7 @@ namespace Fendezo.Muitine.Customs.PPMExchange
                     return;
                 var info = items[index];
                 LogBegin(info.FileName, (index + 1) * 100m / items.Count);
-                var document = MuitineDocumentHead.GetEmptyDocumentByType(info.DocumentType);
-                if (!document.PrepareData(info.GetEditArgs(), true))
-                    throw document.LoadException ?? new InvalidOperationException(info.FileName);
-                document.ToArchive();
+                Open(info).ToArchive();
                 if (removeFile && File.Exists(info.FullFileName))
                     File.Delete(info.FullFileName);
                 LogEnd(info.FileName);
