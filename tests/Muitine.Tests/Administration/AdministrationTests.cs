@@ -23,7 +23,6 @@ using Fendezo.Muitine.Core.View;
 using Fendezo.Muitine.Customs.Bd;
 using Muitine.Tests.Application;
 using Microsoft.Extensions.DependencyInjection;
-using MySqlConnector;
 using Xunit;
 
 namespace Muitine.Tests.Administration
@@ -33,38 +32,23 @@ namespace Muitine.Tests.Administration
     /// the test's own, the administrator 00 connected: backups, the health report by mail, the
     /// Core module's commands on the main window.
     /// </summary>
-    public class AdministrationTests : IDisposable
+    public class AdministrationTests : TestDatabase
     {
-        private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
-        private readonly string Database = "muitine_test_admin_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-        private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-admin-" + Guid.NewGuid().ToString("N"))).FullName;
         private readonly int mailPort = StandIns.FreePort();
         private readonly int sitePort = StandIns.FreePort();
         private readonly int lanPort = StandIns.FreePort();
         private readonly List<Process> stubs = new List<Process>();
 
-        public AdministrationTests()
+        public AdministrationTests() : base("admin")
         {
-            using (var connection = new MySqlConnection(Server))
-            {
-                connection.Open();
-                new MySqlCommand("DROP DATABASE IF EXISTS " + Database + "; CREATE DATABASE " + Database + " CHARACTER SET utf8mb4", connection).ExecuteNonQuery();
-            }
-            Directory.CreateDirectory(Path.Combine(home, "cfg"));
-            File.WriteAllText(Path.Combine(home, "cfg", "muitine.config.json"),
-                "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:" + lanPort + "\", " +
-                "\"UpdatesAddress\": \"http://127.0.0.1:" + sitePort + "\", \"SupportMailServer\": \"127.0.0.1\", \"SupportMailPort\": " + mailPort + ", \"SupportMailAddress\": \"support@localhost\" } }");
+            WriteSettings(", \"UpdatesAddress\": \"http://127.0.0.1:" + sitePort + "\", \"SupportMailServer\": \"127.0.0.1\", \"SupportMailPort\": " + mailPort +
+                ", \"SupportMailAddress\": \"support@localhost\"", "http://127.0.0.1:" + lanPort);
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             stubs.Where(stub => !stub.HasExited).ToList().ForEach(stub => { stub.Kill(); stub.WaitForExit(); });
-            Directory.Delete(home, true);
-            using (var connection = new MySqlConnection(Server))
-            {
-                connection.Open();
-                new MySqlCommand("DROP DATABASE IF EXISTS " + Database, connection).ExecuteNonQuery();
-            }
+            base.Dispose();
         }
 
         /// <summary>

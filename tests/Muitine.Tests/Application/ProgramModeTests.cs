@@ -10,7 +10,6 @@ using Fendezo.Klevas.Core.Application;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Security;
 using Fendezo.Muitine.Core.View;
-using MySqlConnector;
 using Xunit;
 
 namespace Muitine.Tests.Application
@@ -20,37 +19,22 @@ namespace Muitine.Tests.Application
     /// update site down, and with the update site's stand-in (stubs/UpdateSite, started from its
     /// build output) serving a folder of the test's own; then every menu command.
     /// </summary>
-    public class ProgramModeTests : IDisposable
+    public class ProgramModeTests : TestDatabase
     {
-        private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
-        private readonly string Database = "muitine_test_upd_" + Guid.NewGuid().ToString("N").Substring(0, 8);
         private readonly List<Timer> timers = new List<Timer>();
-        private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-upd-" + Guid.NewGuid().ToString("N"))).FullName;
         private readonly int port = StandIns.FreePort();
         private Process site;
 
-        public ProgramModeTests()
+        public ProgramModeTests() : base("upd")
         {
-            using (var connection = new MySqlConnection(Server))
-            {
-                connection.Open();
-                new MySqlCommand("DROP DATABASE IF EXISTS " + Database + "; CREATE DATABASE " + Database + " CHARACTER SET utf8mb4", connection).ExecuteNonQuery();
-            }
-            Directory.CreateDirectory(Path.Combine(home, "cfg"));
-            File.WriteAllText(Path.Combine(home, "cfg", "muitine.config.json"),
-                "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:5000\", \"UpdatesAddress\": \"http://127.0.0.1:" + port + "\" } }");
+            WriteSettings(", \"UpdatesAddress\": \"http://127.0.0.1:" + port + "\"");
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             timers.ForEach(timer => timer.Dispose());
             if (site != null && !site.HasExited) site.Kill();
-            Directory.Delete(home, true);
-            using (var connection = new MySqlConnection(Server))
-            {
-                connection.Open();
-                new MySqlCommand("DROP DATABASE IF EXISTS " + Database, connection).ExecuteNonQuery();
-            }
+            base.Dispose();
         }
 
         /// <summary>

@@ -38,33 +38,12 @@ namespace Muitine.Tests.Archive
     /// <summary>
     /// Archives, printing and reports behind a passed licence check, on a database of the test's own.
     /// </summary>
-    public class ArchivePrintTests : IDisposable
+    public class ArchivePrintTests : TestDatabase
     {
-        private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
-        private readonly string Database = "muitine_test_arch_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-        private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-arch-" + Guid.NewGuid().ToString("N"))).FullName;
-
-        public ArchivePrintTests()
+        public ArchivePrintTests() : base("arch")
         {
-            using (var connection = new MySqlConnection(Server))
-            {
-                connection.Open();
-                new MySqlCommand("DROP DATABASE IF EXISTS " + Database + "; CREATE DATABASE " + Database + " CHARACTER SET utf8mb4", connection).ExecuteNonQuery();
-            }
-            Directory.CreateDirectory(Path.Combine(home, "cfg"));
-            File.WriteAllText(Path.Combine(home, "cfg", "muitine.config.json"),
-                "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:5000\" } }");
         }
 
-        public void Dispose()
-        {
-            Directory.Delete(home, true);
-            using (var connection = new MySqlConnection(Server))
-            {
-                connection.Open();
-                new MySqlCommand("DROP DATABASE IF EXISTS " + Database, connection).ExecuteNonQuery();
-            }
-        }
 
         private MuitineEnvironment Connect(string code = "01")
         {

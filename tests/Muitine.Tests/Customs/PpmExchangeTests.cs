@@ -18,7 +18,6 @@ using Fendezo.Muitine.Customs.PPMExchange;
 using Fendezo.Muitine.Customs.Smgs;
 using Fendezo.Muitine.Customs.Cmr;
 using Muitine.Tests.Application;
-using MySqlConnector;
 using Xunit;
 
 namespace Muitine.Tests.Customs
@@ -27,26 +26,15 @@ namespace Muitine.Tests.Customs
     /// The PPM exchange folder, the archive's copy to it and the BD mailed to support (jobs 28 and
     /// 29), behind a passed licence check, on a database of the test's own.
     /// </summary>
-    public class PpmExchangeTests : IDisposable
+    public class PpmExchangeTests : TestDatabase
     {
-        private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
-        private readonly string Database = "muitine_test_ppm_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-        private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-ppm-" + Guid.NewGuid().ToString("N"))).FullName;
         private readonly string folder;
         private readonly int mailPort = StandIns.FreePort();
         private readonly List<Process> stubs = new List<Process>();
 
-        public PpmExchangeTests()
+        public PpmExchangeTests() : base("ppm")
         {
-            using (var connection = new MySqlConnection(Server))
-            {
-                connection.Open();
-                new MySqlCommand("DROP DATABASE IF EXISTS " + Database + "; CREATE DATABASE " + Database + " CHARACTER SET utf8mb4", connection).ExecuteNonQuery();
-            }
-            Directory.CreateDirectory(Path.Combine(home, "cfg"));
-            File.WriteAllText(Path.Combine(home, "cfg", "muitine.config.json"),
-                "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:5000\", " +
-                "\"SupportMailServer\": \"127.0.0.1\", \"SupportMailPort\": " + mailPort + ", \"SupportMailAddress\": \"support@localhost\" } }");
+            WriteSettings(", \"SupportMailServer\": \"127.0.0.1\", \"SupportMailPort\": " + mailPort + ", \"SupportMailAddress\": \"support@localhost\"");
             var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
             var environment = (MuitineEnvironment)runner.Prepare();
             var user = new muitvart { user_kod = "01", user_name = "Test 01", IsPasswordRequired = true };
@@ -58,15 +46,10 @@ namespace Muitine.Tests.Customs
             environment.CustomsModule.ExportFolder.Value = folder;
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             stubs.Where(stub => !stub.HasExited).ToList().ForEach(stub => stub.Kill());
-            Directory.Delete(home, true);
-            using (var connection = new MySqlConnection(Server))
-            {
-                connection.Open();
-                new MySqlCommand("DROP DATABASE IF EXISTS " + Database, connection).ExecuteNonQuery();
-            }
+            base.Dispose();
         }
 
         /// <summary>

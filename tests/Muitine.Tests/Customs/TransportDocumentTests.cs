@@ -10,7 +10,6 @@ using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.Smgs;
 using Fendezo.Muitine.Customs.Tir;
 using Muitine.Tests.Application;
-using MySqlConnector;
 using Xunit;
 
 namespace Muitine.Tests.Customs
@@ -19,33 +18,12 @@ namespace Muitine.Tests.Customs
     /// The transport and origin documents (CMR, TIR, EUR.1, A.TR, air waybill, APS, SMGS) saved to
     /// their archives and opened from them again, on a test database of the class's own.
     /// </summary>
-    public class TransportDocumentTests : IDisposable
+    public class TransportDocumentTests : TestDatabase
     {
-        private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
-        private readonly string Database = "muitine_test_trans_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-        private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-trans-" + Guid.NewGuid().ToString("N"))).FullName;
-
-        public TransportDocumentTests()
+        public TransportDocumentTests() : base("trans")
         {
-            using (var connection = new MySqlConnection(Server))
-            {
-                connection.Open();
-                new MySqlCommand("CREATE DATABASE " + Database + " CHARACTER SET utf8mb4", connection).ExecuteNonQuery();
-            }
-            Directory.CreateDirectory(Path.Combine(home, "cfg"));
-            File.WriteAllText(Path.Combine(home, "cfg", "muitine.config.json"),
-                "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:5000\" } }");
         }
 
-        public void Dispose()
-        {
-            Directory.Delete(home, true);
-            using (var connection = new MySqlConnection(Server))
-            {
-                connection.Open();
-                new MySqlCommand("DROP DATABASE IF EXISTS " + Database, connection).ExecuteNonQuery();
-            }
-        }
 
         private void Connect()
         {

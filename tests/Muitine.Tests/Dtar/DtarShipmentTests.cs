@@ -12,7 +12,6 @@ using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Dtar;
 using Fendezo.Muitine.ExternalOrder;
 using Muitine.Tests.Application;
-using MySqlConnector;
 using Xunit;
 
 namespace Muitine.Tests.Dtar
@@ -22,33 +21,12 @@ namespace Muitine.Tests.Dtar
     /// signatures, on a database of the test's own: the arrival of a shipment, the declarations
     /// made from its goods lines, and the declarations of an order.
     /// </summary>
-    public class DtarShipmentTests : IDisposable
+    public class DtarShipmentTests : TestDatabase
     {
-        private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
-        private readonly string Database = "muitine_test_integ_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-        private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-integ-" + Guid.NewGuid().ToString("N"))).FullName;
-
-        public DtarShipmentTests()
+        public DtarShipmentTests() : base("integ")
         {
-            using (var connection = new MySqlConnection(Server))
-            {
-                connection.Open();
-                new MySqlCommand("CREATE DATABASE " + Database + " CHARACTER SET utf8mb4", connection).ExecuteNonQuery();
-            }
-            Directory.CreateDirectory(Path.Combine(home, "cfg"));
-            File.WriteAllText(Path.Combine(home, "cfg", "muitine.config.json"),
-                "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:5000\" } }");
         }
 
-        public void Dispose()
-        {
-            Directory.Delete(home, true);
-            using (var connection = new MySqlConnection(Server))
-            {
-                connection.Open();
-                new MySqlCommand("DROP DATABASE IF EXISTS " + Database, connection).ExecuteNonQuery();
-            }
-        }
 
         private void Connected(Action<MuitineEnvironment> test)
         {

@@ -406,7 +406,7 @@ namespace Fendezo.Muitine.Customs.Print
                     if (this.dataSource.SourceDocument.DocumentKind == MuitineDocumentType.Hx
                         || this.dataSource.SourceDocument.DocumentKind == MuitineDocumentType.H7)
                         return new HxPrintUiModelDescriptor(this);
-                    if (this.dataSource.SourceDocument.DocumentKind == MuitineDocumentType.Atr)
+                    if (this.dataSource.SourceDocument.DocumentKind == MuitineDocumentType.Ata)
                         return new AtrPrintUiModelDescriptor(this);
                     if (this.dataSource.SourceDocument.DocumentKind == MuitineDocumentType.Aps)
                         return new ApsPrintUiModelDescriptor(this);
