@@ -14,10 +14,16 @@ using Fendezo.Muitine.Basic.Classification.MuitinesSandeliai;
 using Fendezo.Muitine.Basic.UserDB.Organizacijos;
 using Fendezo.Muitine.Basic.Classification.Salys;
 using Fendezo.Muitine.Basic.Classification.ValiutuKursai;
+using Fendezo.Muitine.Basic.Kpn;
+using Fendezo.Muitine.Basic.UserDB;
+using Fendezo.Muitine.Basic.UserDB.Organizacijos;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Application.Updater;
 using Fendezo.Muitine.Core.Security;
+using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.View;
+using Fendezo.Muitine.Customs;
+using Fendezo.Muitine.Customs.BD;
 using Muitine.Tests.Application;
 using MySqlConnector;
 using Xunit;
@@ -197,6 +203,91 @@ namespace Muitine.Tests.Basic
                 company.Save();
 
                 Assert.Equal("300000001 SF-1", environment.Database.Select<orgadok>(new Expression()).Select(row => row.kodas + " " + row.cnumer).Single());
+            });
+        }
+        private static void Nomenclature(MuitineEnvironment environment)
+        {
+            environment.Database.EnsureTable(typeof(pkodai8));
+            foreach (var row in new[] { new pkodai8 { ident = "I", ident2 = "A", kodas = "I", pavfu = "GYVI GYVUNAI", lygis = 1 },
+                new pkodai8 { ident = "01", ident2 = "A1", kodas = "01", pavfu = "Gyvi arkliai", lygis = 2 },
+                new pkodai8 { ident = "01012100", ident2 = "A11", kodas = "0101 21 00", pavfu = "Grynaveisliai", lygis = 3, IsGood = true },
+                new pkodai8 { ident = "01012900", ident2 = "A12", kodas = "0101 29 00", pavfu = "Kiti arkliai", lygis = 3, IsGood = true },
+                new pkodai8 { ident = "II", ident2 = "B", kodas = "II", pavfu = "AUGALAI", lygis = 1 } })
+                environment.Database.Save(row, true);
+        }
+
+        [Fact]
+        public void TheNomenclatureGoesDownAndUpItsLevelsTellingItsListsAndFindsByNameOrCode()
+        {
+            UiThread.Run(() =>
+            {
+                var environment = Connect();
+                Nomenclature(environment);
+                var manager = new KpnManager<pkodai8>();
+                int shown = 0;
+                manager.Children.ListUpdated += () => shown++;
+
+                manager.Navigate(null);
+                Assert.Equal(new[] { "I", "II" }, manager.Children.Select(row => row.kodas));
+                manager.Navigate(manager.Children[0]);
+                manager.Navigate(manager.Children[0]);
+                Assert.Equal(new[] { "I", "01" }, manager.HeadHierarchy.Select(row => row.kodas));
+                Assert.Equal(new[] { "01012100", "01012900" }, manager.Children.Select(row => row.ident));
+                Assert.Equal(3, shown);
+                Assert.Equal("I", manager.GetParent(manager.CurrentParent).kodas);
+
+                Assert.Equal("01012900", manager.Find("Kiti").Single().ident);
+                Assert.Equal(new[] { "01012100", "01012900" }, manager.Find("0101").Select(row => row.ident));
+            });
+        }
+
+        [Fact]
+        public void ACodePickedFromTheNomenclatureGoesIntoTheGoodsLineAndACancelledPickLeavesIt()
+        {
+            UiThread.Run(() =>
+            {
+                var environment = Connect();
+                Nomenclature(environment);
+                var package = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Bd, Mode = DocumentEngineMode.New });
+                Assert.True(package.Documents[0].PrepareData(null));
+                var bd = (BDDocument)package.Documents[0].DataSource;
+                var code = bd.Goods[0].D33.D33;
+                var picked = new KpnManager<pkodai8>().Find("Kiti").Single();
+                bool cancel = false;
+                bd.ChooseKpnCode8FormRequest += args =>
+                {
+                    // As the nomenclature's picker leaves its arguments when a row is picked or the form cancelled.
+                    args.Cancel = cancel;
+                    args.DataSource = cancel ? null : picked;
+                };
+
+                code.Value = "0101";
+                code.MustShowForm = true;
+                code.Validate();
+                Assert.Equal("01012900", code.Value);
+                Assert.Same(picked, code.KpnRecord);
+
+                cancel = true;
+                code.Value = "0102";
+                code.MustShowForm = true;
+                code.Validate();
+                Assert.Equal("0102", code.Value);
+            });
+        }
+
+        [Fact]
+        public void AGoodsCatalogueRowKeepsItsCodeAndDescription()
+        {
+            UiThread.Run(() =>
+            {
+                var environment = Connect();
+                SynchronizationContext.SetSynchronizationContext(null);
+                var row = OrmEntityRowCore.CreateRecordByIdentity<orgaprk>(environment, null, DocumentEngineMode.Insert);
+                row.kodas = "0101290000";
+                row.FullDescription = "Arkliai sportui";
+                new PrekUiModelController(UiSystem.Instance.Factory, row) { IsEditMode = true }.Save().Wait();
+
+                Assert.Equal("0101290000 Arkliai sportui", environment.Database.Select<orgaprk>(new Expression()).Select(item => item.kodas + " " + item.FullDescription).Single());
             });
         }
     }

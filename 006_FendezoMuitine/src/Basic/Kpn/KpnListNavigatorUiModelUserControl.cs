@@ -223,6 +223,7 @@ namespace Fendezo.Muitine.Basic.Kpn
             this.childrenFullListDescriptor.Behaviour = ListBehaviour.Grid;
             this.childrenFullListControl = this.childrenFullListDescriptor.GetControl();
             this.childrenFullListDescriptor.Control.Pick += this.OnRecordPick;
+            this.childrenFullListDescriptor.Control.KeyUpped += this.Control_KeyUpped;
             this.childrenFullListControl.UiDockStyle = UiDockStyle.Fill;
 
             this.childrenListDescriptor = new KpnChildrenListUiModelDescriptor<T>(this.manager.Children);
@@ -231,6 +232,7 @@ namespace Fendezo.Muitine.Basic.Kpn
             this.childrenListDescriptor.Behaviour = ListBehaviour.Grid;
             this.childrenListControl = this.childrenListDescriptor.GetControl();
             this.childrenListDescriptor.Control.Pick += this.OnRecordPick;
+            this.childrenListDescriptor.Control.KeyUpped += this.Control_KeyUpped;
             this.childrenListControl.UiDockStyle = UiDockStyle.Fill;
 
             this.childrenContainer = this.Factory.UserInterface.Containers.Panel;

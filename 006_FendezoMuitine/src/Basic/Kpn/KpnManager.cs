@@ -9,7 +9,7 @@ namespace Fendezo.Muitine.Basic.Kpn
     /// <summary>
     /// Walks the nomenclature one level at a time: HeadHierarchy holds the records from the top
     /// down to the current parent, Children the records one level below it. Both lists are kept
-    /// and refilled, so the lists showing them only need to be told of the change.
+    /// and refilled, which tells the lists showing them.
     /// </summary>
     public class KpnManager<T> where T : KpnBase, new()
     {
@@ -24,15 +24,15 @@ namespace Fendezo.Muitine.Basic.Kpn
         /// </summary>
         public void Navigate(T head)
         {
-            HeadHierarchy.Clear();
+            var hierarchy = new OrmEntity<T>();
             if (head != null)
             {
-                HeadHierarchy.AddRange(GetAncestors(head));
-                HeadHierarchy.Add(head);
+                hierarchy.AddRange(GetAncestors(head));
+                hierarchy.Add(head);
             }
 
-            Children.Clear();
-            Children.AddRange(GetChildren(head));
+            HeadHierarchy.FillFrom(hierarchy);
+            Children.FillFrom(new OrmEntity<T>(GetChildren(head)));
         }
 
         /// <summary>

@@ -72,9 +72,9 @@ namespace Fendezo.Muitine.Core.View
 		public bool TrySetSplitterDistance(int distance)
 		{
 			var size = IsHorizontalOrientation ? Control.Height : Control.Width;
-			if (distance < Control.Panel1MinSize || distance > size - Control.Panel2MinSize - Control.SplitterWidth)
+			if (distance < Control.Panel1MinSize || distance > size - Control.Panel2MinSize)
 				return false;
-			Control.SplitterDistance = distance;
+			Control.SplitterDistance = System.Math.Min(distance, size - Control.Panel2MinSize - Control.SplitterWidth);
 			return true;
 		}
 	}

@@ -7,5 +7,7 @@ namespace Fendezo.Muitine.Basic.UserDB.Organizacijos
     {
         [Key]
         public string kodas { get; set; }
+
+        public string FullDescription { get; set; }
     }
 }

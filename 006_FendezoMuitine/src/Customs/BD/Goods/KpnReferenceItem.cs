@@ -10,7 +10,7 @@ namespace Fendezo.Muitine.Customs.BD.Goods
     /// The goods code (KPN) of an item: a reference item that also remembers how its picker
     /// is to be shown. A validation with MustShowForm set opens the picker: the 10 digit code
     /// list (ChooseKpn10FormActivated) when ForceKpn10 is set, otherwise the declaration's goods
-    /// code form.
+    /// code form, whose picked code becomes the value.
     /// </summary>
     public class KpnReferenceItem : DocumentReferenceItem<string>
     {
@@ -70,6 +70,8 @@ namespace Fendezo.Muitine.Customs.BD.Goods
             {
                 var bd = (Good ?? Parent as BDGood)?.Bd ?? FindDocument();
                 bd?.ChooseKpnCode8(args);
+                if (!args.Cancel && args.DataSource is KpnBase picked)
+                    Value = picked.ident?.Trim();
             }
             if (!args.Cancel && args.DataSource is KpnBase record)
                 KpnRecord = record;
