@@ -312,6 +312,9 @@ namespace Fendezo.Klevas.Core.Controls
 
 			Control = GetListControl();
 			Control.Contents = GridContents;
+			// A list that fits its rows fits again once the grid shows them (a load while drawing
+			// is suspended shows them later).
+			GridContents.ListUpdated += (sender, e) => { if (AutoHeight) FitHeightToRows(); };
 			Control.CanReorderColumns = CanReorderColumns;
 			if (!CanResizeColumns)
 				Control.CanResizeColumns = false;
@@ -529,6 +532,8 @@ namespace Fendezo.Klevas.Core.Controls
 					height += strip.Height;
 			}
 			container.Height = height;
+			// A container that sizes itself (AutoSize) keeps the height too.
+			container.MinimumSize = new Size(0, height);
 		}
 
 		protected virtual void SetDefaultRow()
