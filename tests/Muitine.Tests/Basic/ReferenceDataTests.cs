@@ -199,12 +199,14 @@ namespace Muitine.Tests.Basic
                 var company = OrmEntityRowCore.CreateRecordByIdentity<orgalie>(environment, null, DocumentEngineMode.Insert);
                 company.kodas = "300000001";
                 company.pavad1 = "UAB Testas";
-                company.Documents.Add(new orgadok { cnumer = "SF-1" });
+                var document = new orgadok { cnumer = "SF-1" };
+                document.PavReference.Value = "N380";
+                company.Documents.Add(document);
                 company.Guarantees.Add(new orgagar { ctipas = "1", cgrn = "20LT0000001", cnumer = "G-77" });
                 company.Guarantees.Add(new orgagar { ctipas = "2", cgrn = "20LT0000002" });
                 company.Save();
 
-                Assert.Equal("300000001 SF-1", environment.Database.Select<orgadok>(new Expression()).Select(row => row.kodas + " " + row.cnumer).Single());
+                Assert.Equal("300000001 N380 SF-1", environment.Database.Select<orgadok>(new Expression()).Select(row => row.kodas + " " + row.cpavad + " " + row.cnumer).Single());
                 Assert.Equal(new[] { "300000001 20LT0000001 G-77", "300000001 20LT0000002 " },
                     environment.Database.Select<orgagar>(new Expression()).Select(row => row.kodas + " " + row.cgrn + " " + row.cnumer).OrderBy(row => row));
             });

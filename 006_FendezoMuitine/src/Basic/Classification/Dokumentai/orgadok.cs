@@ -19,7 +19,7 @@ namespace Fendezo.Muitine.Basic.Classification.Dokumentai
 
         public string kodas { get; set; }
 
-        public string cpavad { get; set; }
+        public string cpavad { get => PavReference.Value; set => PavReference.Value = value; }
 
         public string cnumer { get; set; }
 
@@ -28,7 +28,7 @@ namespace Fendezo.Muitine.Basic.Classification.Dokumentai
         public string cpastab { get; set; }
 
         /// <summary>
-        /// The document kind (cpavad) as a reference into the document names.
+        /// The document kind (cpavad, kept here) as a reference into the document names.
         /// </summary>
         [NotMapped]
         public DocumentReferenceItem<string> PavReference { get; }
