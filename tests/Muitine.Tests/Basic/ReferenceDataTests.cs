@@ -209,6 +209,13 @@ namespace Muitine.Tests.Basic
                 Assert.Equal("300000001 N380 SF-1", environment.Database.Select<orgadok>(new Expression()).Select(row => row.kodas + " " + row.cpavad + " " + row.cnumer).Single());
                 Assert.Equal(new[] { "300000001 20LT0000001 G-77", "300000001 20LT0000002 " },
                     environment.Database.Select<orgagar>(new Expression()).Select(row => row.kodas + " " + row.cgrn + " " + row.cnumer).OrderBy(row => row));
+
+                // Saved again: an edited guarantee is updated, a document taken out is deleted.
+                company.Guarantees[1].cnumer = "G-78";
+                company.Documents.Clear();
+                company.Save();
+                Assert.Equal(0, environment.Database.Count<orgadok>(new Expression()));
+                Assert.Equal("G-77 G-78", string.Join(" ", environment.Database.Select<orgagar>(new Expression()).Select(row => row.cnumer).OrderBy(row => row)));
             });
         }
         private static void Nomenclature(MuitineEnvironment environment)

@@ -8,7 +8,7 @@ namespace Fendezo.Muitine.Basic.Classification.Dokumentai
 {
     /// <summary>
     /// A document of a company of the register: its kind (a dokpavad code), number, date and
-    /// remarks; kodas is the company's code.
+    /// remarks; kodas is the company's code, Id the row's own number.
     /// </summary>
     public class orgadok : ClassificationOrmEntityRow
     {
@@ -16,6 +16,8 @@ namespace Fendezo.Muitine.Basic.Classification.Dokumentai
         {
             PavReference = new DocumentReferenceItem<string>(typeof(dokpavad), "kodas", null, nameof(cpavad), this);
         }
+
+        public int Id { get; set; }
 
         public string kodas { get; set; }
 
