@@ -8,7 +8,7 @@ namespace Fendezo.Muitine.Basic.Classification.Dokumentai
 {
     /// <summary>
     /// A document of a company of the register: its kind (a dokpavad code), number, date and
-    /// remarks; kodas is the company's code.
+    /// remarks; kodas is the company's code, Id the row's own number.
     /// </summary>
     public class orgadok : ClassificationOrmEntityRow
     {
@@ -17,9 +17,11 @@ namespace Fendezo.Muitine.Basic.Classification.Dokumentai
             PavReference = new DocumentReferenceItem<string>(typeof(dokpavad), "kodas", null, nameof(cpavad), this);
         }
 
+        public int Id { get; set; }
+
         public string kodas { get; set; }
 
-        public string cpavad { get; set; }
+        public string cpavad { get => PavReference.Value; set => PavReference.Value = value; }
 
         public string cnumer { get; set; }
 
@@ -28,7 +30,7 @@ namespace Fendezo.Muitine.Basic.Classification.Dokumentai
         public string cpastab { get; set; }
 
         /// <summary>
-        /// The document kind (cpavad) as a reference into the document names.
+        /// The document kind (cpavad, kept here) as a reference into the document names.
         /// </summary>
         [NotMapped]
         public DocumentReferenceItem<string> PavReference { get; }
