@@ -4,7 +4,8 @@
 //   GET <address>/ping   the ping of the service: 200 with the service's path it was asked on
 //   POST <address>/messages   a declaration's message (<Message kind lrn><Item name>value</Item>...):
 //     400 <Answer status="Malformed"> when it is no such XML or has no LRN; <Answer status="Refused">
-//     when it has neither a declaration type (item D001) nor an MRN (an arrival of a transit); else it is
+//     when it has neither a declaration type (item D001, or the kind H6/H7 of an IMDAS declaration) nor
+//     an MRN (an arrival of a transit); else it is
 //     registered under its MRN or a new one, kept while the stand-in runs, and answered
 //     <Answer status="Accepted" lrn mrn/>
 //   POST <address>/certificates   a trader's certificate (DER): Accepted with its thumbprint and kept,
@@ -44,7 +45,8 @@ namespace Muitine.Stubs.EmvGateway
                 return new XElement("Answer", new XAttribute("status", "Malformed"), "No Message with an LRN");
             }
             string sentMrn = message.Elements("Item").Where(item => (string)item.Attribute("name") == "MRN").Select(item => item.Value).FirstOrDefault();
-            if (sentMrn == null && !message.Elements("Item").Any(item => ((string)item.Attribute("name")).EndsWith("D001")))
+            string kind = (string)message.Attribute("kind");
+            if (sentMrn == null && kind != "H6" && kind != "H7" && !message.Elements("Item").Any(item => ((string)item.Attribute("name")).EndsWith("D001")))
                 return new XElement("Answer", new XAttribute("status", "Refused"), new XAttribute("lrn", lrn), "No declaration type (D001) nor MRN");
             if (!registered.TryGetValue(lrn, out string mrn))
                 registered[lrn] = mrn = sentMrn ?? DateTime.Now.ToString("yy") + "LT" + (registered.Count + 1).ToString("D12");

@@ -2,6 +2,7 @@ using Alranix.Muitine.Core.Application;
 using Fendezo.Klevas.Core.Parameters;
 using Fendezo.Muitine.Core;
 using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Core.Messages;
 using muitine.server.Shared.Enums.CloudHasp;
 using System;
 using System.IO;
@@ -17,7 +18,8 @@ namespace Fendezo.Muitine.Emv
         public EmvModule(MuitineEnvironment environment, MuitineModulesController modules) : base(environment, modules, "Emv")
         {
             Factory = new EmvModuleFactory(modules);
-            PAR_EMVADDRESS = Parameter(nameof(PAR_EMVADDRESS), "");
+            // The gateway's address is the one its settings page keeps (EmvParameters.ServiceAddress).
+            PAR_EMVADDRESS = new ParameterEngineCore<string>(environment, nameof(EmvParameters.ServiceAddress), "", "", nameof(EmvParameters)) { AccessType = ParameterAccessType.SystemMaster };
             PAR_EMVAUTOREFRESH = Parameter(nameof(PAR_EMVAUTOREFRESH), false);
             PAR_EMVSHOWDOCUMENTINHTML = Parameter(nameof(PAR_EMVSHOWDOCUMENTINHTML), true);
         }

@@ -2,6 +2,7 @@ using Alranix.Muitine.Core.Application;
 using Fendezo.Klevas.Core.Parameters;
 using Fendezo.Muitine.Core;
 using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Mdas.Messages;
 using muitine.server.Shared.Enums.CloudHasp;
 using System;
 
@@ -14,7 +15,8 @@ namespace Fendezo.Muitine.Emv
     {
         public MdasModule(MuitineEnvironment environment, MuitineModulesController modules) : base(environment, modules, "Mdas")
         {
-            PAR_WSADDRESS = Parameter(nameof(PAR_WSADDRESS), "");
+            // The service's address is the one its settings page keeps (MdasParameters.ServiceAddress).
+            PAR_WSADDRESS = new ParameterEngineCore<string>(environment, nameof(MdasParameters.ServiceAddress), "", "", nameof(MdasParameters)) { AccessType = ParameterAccessType.SystemMaster };
         }
 
         public override bool IsActive => IsLicensed(Signatures.Mdas);

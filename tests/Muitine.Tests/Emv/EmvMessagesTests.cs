@@ -14,6 +14,7 @@ using Fendezo.Muitine.Core.Security;
 using Fendezo.Muitine.Core.View;
 using Fendezo.Muitine.Customs;
 using Fendezo.Muitine.Customs.BD;
+using Fendezo.Muitine.IMdas.Hx;
 using Fendezo.Muitine.Mdas.Messages;
 using Fendezo.Muitine.TraderRegister.IE07;
 using Muitine.Tests.Application;
@@ -53,7 +54,10 @@ namespace Muitine.Tests.Emv
             Assert.True(environment.ConnectUser());
             PassedLicence.Leave(environment);
             port = StandIns.FreePort();
-            environment.EmvModule.PAR_EMVADDRESS.Value = $"http://127.0.0.1:{port}/emv";
+            // The gateway's address as the EMV settings page keeps it (Parametrai > BdParametrai > EmVartai).
+            var settings = new EmvLoginData(new EmvSystemCommunicator { Mode = TraderApplicationMode.ModuleContext }.GetCommunicators(EmvSystems.Esis), true);
+            settings.Main.ServiceAddress = $"http://127.0.0.1:{port}/emv";
+            settings.Save();
             StartGateway();
         }
 
@@ -122,6 +126,20 @@ namespace Muitine.Tests.Emv
             var message = XElement.Load(file);
             Assert.Equal(bd.RegistrationNumber, (string)message.Attribute("lrn"));
             Assert.Contains(message.Elements("Item"), item => item.Value == "IM" && ((string)item.Attribute("name")).EndsWith("D001"));
+        }
+
+        [Fact]
+        public void H7IsSentUnderItsArchiveNumberUntilItHasAnLrn()
+        {
+            var hx = (HxDocument)MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.H7);
+            hx.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.H7, Mode = DocumentEngineMode.New }, true);
+            hx.Declaration.GoodsShipment.referenceNumberUCR.Value = "UCR-1";
+            hx.ToArchiveAsync().Wait();
+            var sent = Run(TraderApplicationMode.Send, hx);
+            Assert.False(sent.Result.IsError, sent.Result.ExecuteLog);
+            var log = Assert.Single(OrmEntityRowCore.CreateList<TraderLog>(environment).ToList());
+            Assert.Equal(hx.IdentityString, log.LRN);
+            Assert.Contains("UCR-1", Encoding.UTF8.GetString(sent.Result.GeneratedXmlContents));
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Orm;
 
 namespace Fendezo.Muitine.Core.Messages
@@ -81,6 +82,7 @@ namespace Fendezo.Muitine.Core.Messages
         public void SaveParameters()
         {
             TraderParametersStorage.Save(this);
+            MuitineApplication.Environment.EmvModule?.PAR_EMVADDRESS.Load();
         }
 
         /// <summary>

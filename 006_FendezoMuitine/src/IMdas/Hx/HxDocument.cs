@@ -98,7 +98,11 @@ namespace Fendezo.Muitine.IMdas.Hx
         [NotMapped]
         public string Owner { get; private set; }
 
-        public override string RegistrationNumber => string.IsNullOrEmpty(Declaration.mrn.Value) ? Declaration.lrn.Value : Declaration.mrn.Value;
+        /// <summary>
+        /// The MRN, else the LRN, else (not yet sent) the declaration's key in the archive.
+        /// </summary>
+        public override string RegistrationNumber => !string.IsNullOrEmpty(Declaration.mrn.Value) ? Declaration.mrn.Value
+            : !string.IsNullOrEmpty(Declaration.lrn.Value) || ArchiveId == 0 ? Declaration.lrn.Value : ArchiveId.ToString();
 
         /// <summary>
         /// The declaration's key in the archive (hxarch1.id); 0 while it is not archived.

@@ -22,7 +22,8 @@ namespace Fendezo.Muitine.Mdas.Messages
 
         protected override UiModelForm GetUiModelForm(IUiModelController controller, Rectangle rectangle, IList<IUiListColumn> columns)
         {
-            var form = new MdasPreviewUiModelForm(controller as MdasPreviewUiModelController);
+            // The preview's panels have no size of their own: the window gets one.
+            var form = new MdasPreviewUiModelForm(controller as MdasPreviewUiModelController) { InitialSize = new Size(1000, 700) };
             form.Initialize(controller, false);
             return form;
         }

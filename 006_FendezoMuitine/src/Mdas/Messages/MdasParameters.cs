@@ -1,4 +1,5 @@
 using Fendezo.Muitine.Core.Messages;
+using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Orm;
 
 namespace Fendezo.Muitine.Mdas.Messages
@@ -89,6 +90,7 @@ namespace Fendezo.Muitine.Mdas.Messages
         public void SaveParameters()
         {
             TraderParametersStorage.Save(this);
+            MuitineApplication.Environment.MdasModule?.PAR_WSADDRESS.Load();
         }
 
         /// <summary>
