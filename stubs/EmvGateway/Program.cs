@@ -44,7 +44,7 @@ namespace Muitine.Stubs.EmvGateway
                 response.StatusCode = 400;
                 return new XElement("Answer", new XAttribute("status", "Malformed"), "No Message with an LRN");
             }
-            string sentMrn = message.Elements("Item").Where(item => (string)item.Attribute("name") == "MRN").Select(item => item.Value).FirstOrDefault();
+            string sentMrn = message.Elements("Item").Where(item => string.Equals((string)item.Attribute("name"), "MRN", StringComparison.OrdinalIgnoreCase)).Select(item => item.Value).FirstOrDefault();
             string kind = (string)message.Attribute("kind");
             if (sentMrn == null && kind != "H6" && kind != "H7" && !message.Elements("Item").Any(item => ((string)item.Attribute("name")).EndsWith("D001")))
                 return new XElement("Answer", new XAttribute("status", "Refused"), new XAttribute("lrn", lrn), "No declaration type (D001) nor MRN");

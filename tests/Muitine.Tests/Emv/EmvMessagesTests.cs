@@ -15,6 +15,8 @@ using Fendezo.Muitine.Core.View;
 using Fendezo.Muitine.Customs;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.IMdas.Hx;
+using Fendezo.Muitine.Ncts.IELB20LT;
+using Fendezo.Muitine.Warehouse;
 using Fendezo.Muitine.Mdas.Messages;
 using Fendezo.Muitine.TraderRegister.IE07;
 using Muitine.Tests.Application;
@@ -140,6 +142,23 @@ namespace Muitine.Tests.Emv
             var log = Assert.Single(OrmEntityRowCore.CreateList<TraderLog>(environment).ToList());
             Assert.Equal(hx.IdentityString, log.LRN);
             Assert.Contains("UCR-1", Encoding.UTF8.GetString(sent.Result.GeneratedXmlContents));
+        }
+
+        [Fact]
+        public void Lb20OfAWarehouseReleaseIsSentUnderItsDeclarationsNumbers()
+        {
+            var release = new MsReleaseHead();
+            release.DeclarationLrn.Value = "LRN-REL-1";
+            release.DeclarationMrn.Value = "26LT000000000000777";
+            release.Reference.Value = "VZ-1";
+            var batch = new NewMdas(typeof(IELB20LT)) { IsNew = true };
+            batch.FillLb20ByWarehouseRelease(release);
+            var sent = new EmvSystemCommunicator { Mode = TraderApplicationMode.MessageSending, Source = batch, TargetType = batch.MessagesType };
+            sent.Run();
+            Assert.False(sent.Result.IsError, sent.Result.ExecuteLog);
+            var log = Assert.Single(OrmEntityRowCore.CreateList<TraderLog>(environment).ToList());
+            Assert.Equal(("LRN-REL-1", "26LT000000000000777"), (log.LRN, log.MRN));
+            Assert.Contains("VZ-1", Encoding.UTF8.GetString(sent.Result.GeneratedXmlContents));
         }
 
         [Fact]

@@ -151,9 +151,9 @@ namespace Fendezo.Muitine.Core.Application
         /// <summary>
         /// Runs the EMV gateway (send, read, save, ... as mode says) in the progress window, then
         /// announces the result as a TraderLog data change so the open lists and documents
-        /// refresh; with logInfoControl a failed run shows its log.
+        /// refresh; with logInfoControl a failed run shows its log. Gives the run's result.
         /// </summary>
-        public Task RunEmvSystemCommunicatorTask(EmvSystemCommunicatorCaller caller, TraderApplicationMode mode, object source = null,
+        public Task<EmvSystemCommunicatorResult> RunEmvSystemCommunicatorTask(EmvSystemCommunicatorCaller caller, TraderApplicationMode mode, object source = null,
             Type targetType = null, TraderMessagesFilter filterMessages = null, string fileName = null, object additionalData = null,
             bool logInfoControl = false, MuitineDocumentType documentType = default)
         {
@@ -180,7 +180,7 @@ namespace Fendezo.Muitine.Core.Application
                     return form.GetControl() as IUiForm;
                 });
             }
-            return Task.CompletedTask;
+            return Task.FromResult(runner.Result);
         }
     }
 }

@@ -88,12 +88,14 @@ namespace Fendezo.Muitine.Core.Messages
             try
             {
                 var document = Source as MuitineDocumentHead;
-                if (Mode == TraderApplicationMode.Saving || Mode == TraderApplicationMode.Send)
-                    Result.GeneratedXmlContents = BuildMessage(document);
+                // A new message (NewMdas) is sent as its own values, as the class TargetType, under its LRN.
+                var message = Source as NewMdas;
+                if (Mode == TraderApplicationMode.Saving || Mode == TraderApplicationMode.Send || Mode == TraderApplicationMode.MessageSending)
+                    Result.GeneratedXmlContents = message == null ? BuildMessage(document) : BuildMessage(message, TargetType?.Name ?? "", message.DivLrn);
                 if (Mode == TraderApplicationMode.Saving)
                     File.WriteAllBytes(FileName, Result.GeneratedXmlContents);
-                else if (Mode == TraderApplicationMode.Send)
-                    Send(document);
+                else if (Mode == TraderApplicationMode.Send || Mode == TraderApplicationMode.MessageSending)
+                    Send(message?.DivLrn ?? document.RegistrationNumber, (document as BDDocument)?.Header.D07.D07.Value);
                 else
                     foreach (var log in OrmEntityRowCore.CreateList<TraderLog>(Environment, new Expression().Eq(nameof(TraderLog.lreceive), true)).ToList()
                         .Where(log => string.IsNullOrEmpty(Filter?.Lrn) || log.LRN == Filter.Lrn).Where(log => string.IsNullOrEmpty(Filter?.Mrn) || log.MRN == Filter.Mrn))
@@ -116,7 +118,12 @@ namespace Fendezo.Muitine.Core.Messages
         /// </summary>
         public static byte[] BuildMessage(MuitineDocumentHead document)
         {
-            var root = new XElement("Message", new XAttribute("kind", document.DocumentKind), new XAttribute("lrn", document.RegistrationNumber ?? ""));
+            return BuildMessage(document, document.DocumentKind.ToString(), document.RegistrationNumber);
+        }
+
+        private static byte[] BuildMessage(DocumentGroup document, string kind, string lrn)
+        {
+            var root = new XElement("Message", new XAttribute("kind", kind), new XAttribute("lrn", lrn ?? ""));
             foreach (var item in document.GetDocumentItems().OfType<IDocument>())
             {
                 var valueObject = ((IDocumentItem)item).ValueObject;
@@ -142,11 +149,10 @@ namespace Fendezo.Muitine.Core.Messages
             return Encoding.UTF8.GetBytes(root.ToString());
         }
 
-        private void Send(MuitineDocumentHead document)
+        private void Send(string lrn, string number)
         {
-            var lrn = document.RegistrationNumber;
             var log = OrmEntityRowCore.CreateList<TraderLog>(Environment, new Expression().Eq(nameof(TraderLog.LRN), lrn)).FirstOrDefault()
-                ?? new TraderLog { EnvironmentCore = Environment, LRN = lrn, cbdidnr = (document as BDDocument)?.Header.D07.D07.Value ?? lrn, clrnnum = lrn, ddekl = DateTime.Now, ExternalSystem = CustomsSystemName.MDAS };
+                ?? new TraderLog { EnvironmentCore = Environment, LRN = lrn, cbdidnr = number ?? lrn, clrnnum = lrn, ddekl = DateTime.Now, ExternalSystem = CustomsSystemName.MDAS };
             var answer = Exchange(HttpMethod.Post, "messages", Result.GeneratedXmlContents);
             Apply(log, Result.GeneratedXmlContents, answer);
         }

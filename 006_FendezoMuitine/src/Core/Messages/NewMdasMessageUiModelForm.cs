@@ -1,7 +1,9 @@
 using System;
+using System.Threading.Tasks;
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
+using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Controls.Forms;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Mdas.Messages;
@@ -29,6 +31,20 @@ namespace Fendezo.Muitine.Core.Messages
         protected override IUiModelController GetController(Factory factory, OrmEntityRowCore dataSource)
         {
             return new NewMdasMessagesUiModelController(factory, dataSource) { IsEditMode = true };
+        }
+
+        /// <summary>
+        /// The accepted message is sent through the EMV gateway, as the IMDAS message forms send theirs;
+        /// a refused one keeps the window open.
+        /// </summary>
+        protected override async Task AcceptAction()
+        {
+            await base.AcceptAction();
+            if (!IsAcceptActionSuccess) return;
+
+            var result = await ((ModelCommandsFactory)MuitineApplication.Environment.EmvModule.Factory).RunEmvSystemCommunicatorTask(EmvSystemCommunicatorCaller.Emv,
+                TraderApplicationMode.MessageSending, document, document.MessagesType, logInfoControl: true);
+            IsAcceptActionSuccess = !result.IsError;
         }
     }
 }
