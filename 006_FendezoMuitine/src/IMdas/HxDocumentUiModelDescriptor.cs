@@ -5,7 +5,7 @@ using Fendezo.Muitine.Core.Document;
 namespace Fendezo.Muitine.IMdas
 {
     /// <summary>
-    /// The declaration's page: its numbers, the exporter and the importer, then the goods.
+    /// The declaration's page: its numbers and IMDAS state, the exporter and the importer, then the goods.
     /// </summary>
     public class HxDocumentUiModelDescriptor : MuitineDocumentUiModelDescriptor<HxDocumentUiModelController>
     {
@@ -20,6 +20,9 @@ namespace Fendezo.Muitine.IMdas
             Add(controller.LrnTextBox, new Rectangle(100, 5, 200, 19));
             Add(controller.GetDocumentCaption(Lang.GetString("MRN")), new Rectangle(310, 5, 90, 19));
             Add(controller.MrnTextBox, new Rectangle(405, 5, 200, 19));
+            // The IMDAS state, and its actions (the messages to send).
+            Add(controller.IMdasStateTextBox, new Rectangle(615, 5, 200, 19));
+            Add(controller.IMdasStateButton, new Rectangle(820, 5, 60, 19));
             Add(controller.GetDocumentCaption(Lang.GetString("SiuntosNr")), new Rectangle(5, 30, 90, 19));
             Add(controller.ReferenceNumberUCRTextBox, new Rectangle(100, 30, 200, 19));
             Add(controller.GetDocumentCaption(Lang.GetString("PrekiuKiekis")), new Rectangle(310, 30, 90, 19));
