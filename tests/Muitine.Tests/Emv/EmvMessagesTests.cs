@@ -117,6 +117,8 @@ namespace Muitine.Tests.Emv
             Assert.Contains(log.MRN, sent.Result.ExecuteLog);
             Assert.Equal(new[] { "sent", "Accepted" }, log.MessagesList.OrderBy(message => message.imessid).Select(message => message.cmessage));
             Assert.Contains("84713000", File.ReadAllText(log.MessagesList.First(message => message.cmessage == "sent").cfile));
+            // The message log's preview lists both (MdasPranesimai, a record opened).
+            Assert.Equal(new[] { "sent", "Accepted" }, MdasTreeCollection.Create(log).Select(node => node.Caption));
 
             // The start-up refresh asks the gateway and finds nothing new.
             var refreshed = Run(TraderApplicationMode.Synchronize);

@@ -67,13 +67,13 @@ namespace Fendezo.Muitine.Mdas.Messages
         private CustomsMessageInfo info;
 
         /// <summary>
-        /// What the message is: the registered message class of cmessage, or null for a message
-        /// the program does not know.
+        /// What the message is: the registered message class of cmessage; a message of no class (the
+        /// EMV gateway's own, kept as it was exchanged) is an EMV message.
         /// </summary>
         [NotMapped]
         public CustomsMessageInfo Info
         {
-            get { return info ?? (info = CustomsMessageInfo.Registered.FirstOrDefault(item => item.Type?.Name == cmessage)); }
+            get { return info ?? (info = CustomsMessageInfo.Registered.FirstOrDefault(item => item.Type?.Name == cmessage) ?? new CustomsMessageInfo { System = CustomsSystemName.EMV }); }
             set { info = value; }
         }
 
@@ -98,8 +98,13 @@ namespace Fendezo.Muitine.Mdas.Messages
         [NotMapped]
         public string Key => string.IsNullOrEmpty(cmetaid) ? imessid.ToString() : cmetaid;
 
+        private string caption;
+
+        /// <summary>
+        /// The message's name in the tree: its kind (cmessage) unless given.
+        /// </summary>
         [NotMapped]
-        public string Caption { get; set; }
+        public string Caption { get { return caption ?? cmessage; } set { caption = value; } }
 
         public IEnumerable<ITreeNode> TreeNodes => childNodes;
 
