@@ -17,6 +17,7 @@ using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.IMdas.Hx;
 using Fendezo.Muitine.Ncts.IELB20LT;
 using Fendezo.Muitine.Warehouse;
+using Fendezo.Muitine.Mdas;
 using Fendezo.Muitine.Mdas.Messages;
 using Fendezo.Muitine.TraderRegister.IE07;
 using Muitine.Tests.Application;
@@ -161,6 +162,20 @@ namespace Muitine.Tests.Emv
             var log = Assert.Single(OrmEntityRowCore.CreateList<TraderLog>(environment).ToList());
             Assert.Equal(("LRN-REL-1", "26LT000000000000777"), (log.LRN, log.MRN));
             Assert.Contains("VZ-1", Encoding.UTF8.GetString(sent.Result.GeneratedXmlContents));
+        }
+
+        [Fact]
+        public void CertificateCheckRefusesAMissingOrUnknownSigningCertificate()
+        {
+            var check = new MdasCertificateChecker { Mode = MdasCertificateCheckerMode.Check };
+            check.Run();
+            Assert.Equal("MdasSertifikatasNenurodytas", check.Exception?.Message);
+            var attach = new MdasCertificateChecker { Mode = MdasCertificateCheckerMode.AttachByThumbprintFromStorage, ThumbprintToAttachFromStorage = "00" };
+            attach.Run();
+            Assert.Equal("MdasSertifikatasNerastas", attach.Exception?.Message);
+            var parameters = new MdasParameters();
+            parameters.Initialize();
+            Assert.True(string.IsNullOrEmpty(parameters.SignCert));
         }
 
         [Fact]
