@@ -33,9 +33,11 @@ namespace Muitine
 
             applicationRunner.ApplicationId = mainApplicationArguments.ApplicationId;
             applicationRunner.IgnoreUpdate = mainApplicationArguments.IgnoreUpdate;
-            // The checksum argument is handed to SetWithoutPasswordMode rather than stored as a
-            // property, so it sets the password mode before Run starts.
+            // The checksum argument is handed to SetWithoutPasswordMode and SetAuthorizedTraderMode
+            // rather than stored as a property, so it sets the password mode (5CAN) or the
+            // authorized-trader mode (5QAN) before Run starts.
             applicationRunner.SetWithoutPasswordMode(mainApplicationArguments.CheckSum);
+            applicationRunner.SetAuthorizedTraderMode(mainApplicationArguments.CheckSum);
             applicationRunner.Signature = mainApplicationArguments.Signature;
 
             applicationRunner.Run();

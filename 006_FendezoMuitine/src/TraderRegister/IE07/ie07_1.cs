@@ -98,9 +98,12 @@ namespace Fendezo.Muitine.TraderRegister.IE07
 
         public DateTime d44iskrdat { get; set; }
 
-        public string c44iskrrez { get; set; }
+        /// <summary>
+        /// Texts the arrival's screen trims: never null, as a new arrival starts.
+        /// </summary>
+        public string c44iskrrez { get; set; } = "";
 
-        public string c44pastaba { get; set; }
+        public string c44pastaba { get; set; } = "";
 
         public bool lsend { get; set; }
 
@@ -109,7 +112,7 @@ namespace Fendezo.Muitine.TraderRegister.IE07
         /// </summary>
         public string cntksstat { get; set; }
 
-        public string cccloudpin { get; set; }
+        public string cccloudpin { get; set; } = "";
 
         public bool hasevent { get; set; }
 
