@@ -31,9 +31,14 @@ namespace Fendezo.Muitine.Core.Messages
             container.UiDockStyle = UiDockStyle.Fill;
             container.AutoSize = false;
             container.MustCreateDockedControls = false;
+            // The pages on top, the unloading remarks below them, the goods fill the rest (the last
+            // added docks first).
             container.AddControl(ie07Controller.GoodsContainer);
             container.AddControl(ie07Controller.BaseInfoContainer);
             container.AddControl(ie07Controller.PageFrameControl);
+            ie07Controller.BaseInfoContainer.UiDockStyle = UiDockStyle.Top;
+            ie07Controller.PageFrameControl.UiDockStyle = UiDockStyle.Top;
+            ie07Controller.PageFrameControl.Height = 370;
             return container;
         }
     }
