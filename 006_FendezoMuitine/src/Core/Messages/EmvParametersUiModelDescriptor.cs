@@ -4,8 +4,8 @@ using Fendezo.Muitine.Emv.Messages;
 namespace Fendezo.Muitine.Core.Messages
 {
     /// <summary>
-    /// The settings of the EMV gateway's connections: the gateway's own, then NTKS and MDAS when
-    /// the gateway has them.
+    /// The settings of the EMV gateway's connections, one a line: the gateway's own, then NTKS and
+    /// MDAS when the gateway has them.
     /// </summary>
     public class EmvParametersUiModelDescriptor : UiModelDescriptor<EmvParametersUiModelController>
     {
@@ -21,45 +21,45 @@ namespace Fendezo.Muitine.Core.Messages
         {
             base.InitializeComponents();
             var main = controller.EmvMain;
-            Add(main.ServiceAddressTextBox);
-            Add(main.TinTextBox);
-            Add(main.UserTextBox);
-            Add(main.PasswordTextBox);
-            Add(main.SslCertTextBox);
-            Add(main.CustomsPicker);
-            Add(main.UserForMessageTextBox);
-            Add(main.ListRefreshIntervalTextBox);
-            Add(main.AutomaticRefreshCheckBox);
-            Add(main.NewRecordsUpCheckBox);
-            Add(main.ShowDocumentInHTMLcheckBox);
-            Add(main.IMDASActivateCheckBox);
-            Add(main.NTKSActivateCheckBox);
-            Add(main.GVSActivateCheckBox);
-            Add(main.UseProxyCheckBox);
-            Add(main.UseWindowsProxyCheckBox);
-            Add(main.ProxyBypassCheckBox);
-            Add(main.ProxyAddressTextBox);
-            Add(main.ProxyUserTextBox);
-            Add(main.ProxyPasswordTextBox);
+            Add(main.ServiceAddressTextBox, false).Add(new UiModelNextLine(), false);
+            Add(main.TinTextBox, false).Add(new UiModelNextLine(), false);
+            Add(main.UserTextBox, false).Add(new UiModelNextLine(), false);
+            Add(main.PasswordTextBox, false).Add(new UiModelNextLine(), false);
+            Add(main.SslCertTextBox, false).Add(new UiModelNextLine(), false);
+            Add(main.CustomsPicker, false).Add(new UiModelNextLine(), false);
+            Add(main.UserForMessageTextBox, false).Add(new UiModelNextLine(), false);
+            Add(main.ListRefreshIntervalTextBox, false).Add(new UiModelNextLine(), false);
+            Add(main.AutomaticRefreshCheckBox, false).Add(new UiModelNextLine(), false);
+            Add(main.NewRecordsUpCheckBox, false).Add(new UiModelNextLine(), false);
+            Add(main.ShowDocumentInHTMLcheckBox, false).Add(new UiModelNextLine(), false);
+            Add(main.IMDASActivateCheckBox, false).Add(new UiModelNextLine(), false);
+            Add(main.NTKSActivateCheckBox, false).Add(new UiModelNextLine(), false);
+            Add(main.GVSActivateCheckBox, false).Add(new UiModelNextLine(), false);
+            Add(main.UseProxyCheckBox, false).Add(new UiModelNextLine(), false);
+            Add(main.UseWindowsProxyCheckBox, false).Add(new UiModelNextLine(), false);
+            Add(main.ProxyBypassCheckBox, false).Add(new UiModelNextLine(), false);
+            Add(main.ProxyAddressTextBox, false).Add(new UiModelNextLine(), false);
+            Add(main.ProxyUserTextBox, false).Add(new UiModelNextLine(), false);
+            Add(main.ProxyPasswordTextBox, false).Add(new UiModelNextLine(), false);
             if (controller.NtksController != null)
             {
                 Add(new UiModelGroupSeparator());
-                Add(controller.NtksController.IsActiveCheckBox);
-                Add(controller.NtksController.ServiceAddressTextBox);
-                Add(controller.NtksController.UserTextBox);
-                Add(controller.NtksController.PasswordTextBox);
+                Add(controller.NtksController.IsActiveCheckBox, false).Add(new UiModelNextLine(), false);
+                Add(controller.NtksController.ServiceAddressTextBox, false).Add(new UiModelNextLine(), false);
+                Add(controller.NtksController.UserTextBox, false).Add(new UiModelNextLine(), false);
+                Add(controller.NtksController.PasswordTextBox, false).Add(new UiModelNextLine(), false);
             }
             if (controller.MdasController != null)
             {
                 Add(new UiModelGroupSeparator());
-                Add(controller.MdasController.IsActiveCheckBox);
-                Add(controller.MdasController.CertificatePicker);
-                Add(controller.MdasController.CertificateWarningTextBox);
-                Add(controller.MdasController.ContactPersonTextBox);
-                Add(controller.MdasController.ContactEmailTextBox);
-                Add(controller.MdasController.ContactPhoneTextBox);
-                Add(controller.MdasController.ContactServerTextBox);
-                Add(controller.MdasController.ContactPortTextBox);
+                Add(controller.MdasController.IsActiveCheckBox, false).Add(new UiModelNextLine(), false);
+                Add(controller.MdasController.CertificatePicker, false).Add(new UiModelNextLine(), false);
+                Add(controller.MdasController.CertificateWarningTextBox, false).Add(new UiModelNextLine(), false);
+                Add(controller.MdasController.ContactPersonTextBox, false).Add(new UiModelNextLine(), false);
+                Add(controller.MdasController.ContactEmailTextBox, false).Add(new UiModelNextLine(), false);
+                Add(controller.MdasController.ContactPhoneTextBox, false).Add(new UiModelNextLine(), false);
+                Add(controller.MdasController.ContactServerTextBox, false).Add(new UiModelNextLine(), false);
+                Add(controller.MdasController.ContactPortTextBox, false).Add(new UiModelNextLine(), false);
             }
         }
     }
