@@ -14,6 +14,10 @@ using Fendezo.Muitine.Core.Security;
 using Fendezo.Muitine.Core.View;
 using Fendezo.Muitine.Customs;
 using Fendezo.Muitine.Customs.BD;
+using Fendezo.Muitine.IMdas.Hx;
+using Fendezo.Muitine.Ncts.IELB20LT;
+using Fendezo.Muitine.Warehouse;
+using Fendezo.Muitine.Mdas;
 using Fendezo.Muitine.Mdas.Messages;
 using Fendezo.Muitine.TraderRegister.IE07;
 using Muitine.Tests.Application;
@@ -53,7 +57,10 @@ namespace Muitine.Tests.Emv
             Assert.True(environment.ConnectUser());
             PassedLicence.Leave(environment);
             port = StandIns.FreePort();
-            environment.EmvModule.PAR_EMVADDRESS.Value = $"http://127.0.0.1:{port}/emv";
+            // The gateway's address as the EMV settings page keeps it (Parametrai > BdParametrai > EmVartai).
+            var settings = new EmvLoginData(new EmvSystemCommunicator { Mode = TraderApplicationMode.ModuleContext }.GetCommunicators(EmvSystems.Esis), true);
+            settings.Main.ServiceAddress = $"http://127.0.0.1:{port}/emv";
+            settings.Save();
             StartGateway();
         }
 
@@ -111,6 +118,8 @@ namespace Muitine.Tests.Emv
             Assert.Contains(log.MRN, sent.Result.ExecuteLog);
             Assert.Equal(new[] { "sent", "Accepted" }, log.MessagesList.OrderBy(message => message.imessid).Select(message => message.cmessage));
             Assert.Contains("84713000", File.ReadAllText(log.MessagesList.First(message => message.cmessage == "sent").cfile));
+            // The message log's preview lists both (MdasPranesimai, a record opened).
+            Assert.Equal(new[] { "sent", "Accepted" }, MdasTreeCollection.Create(log).Select(node => node.Caption));
 
             // The start-up refresh asks the gateway and finds nothing new.
             var refreshed = Run(TraderApplicationMode.Synchronize);
@@ -122,6 +131,51 @@ namespace Muitine.Tests.Emv
             var message = XElement.Load(file);
             Assert.Equal(bd.RegistrationNumber, (string)message.Attribute("lrn"));
             Assert.Contains(message.Elements("Item"), item => item.Value == "IM" && ((string)item.Attribute("name")).EndsWith("D001"));
+        }
+
+        [Fact]
+        public void H7IsSentUnderItsArchiveNumberUntilItHasAnLrn()
+        {
+            var hx = (HxDocument)MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.H7);
+            hx.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.H7, Mode = DocumentEngineMode.New }, true);
+            hx.Declaration.GoodsShipment.referenceNumberUCR.Value = "UCR-1";
+            hx.ToArchiveAsync().Wait();
+            var sent = Run(TraderApplicationMode.Send, hx);
+            Assert.False(sent.Result.IsError, sent.Result.ExecuteLog);
+            var log = Assert.Single(OrmEntityRowCore.CreateList<TraderLog>(environment).ToList());
+            Assert.Equal(hx.IdentityString, log.LRN);
+            Assert.Contains("UCR-1", Encoding.UTF8.GetString(sent.Result.GeneratedXmlContents));
+        }
+
+        [Fact]
+        public void Lb20OfAWarehouseReleaseIsSentUnderItsDeclarationsNumbers()
+        {
+            var release = new MsReleaseHead();
+            release.DeclarationLrn.Value = "LRN-REL-1";
+            release.DeclarationMrn.Value = "26LT000000000000777";
+            release.Reference.Value = "VZ-1";
+            var batch = new NewMdas(typeof(IELB20LT)) { IsNew = true };
+            batch.FillLb20ByWarehouseRelease(release);
+            var sent = new EmvSystemCommunicator { Mode = TraderApplicationMode.MessageSending, Source = batch, TargetType = batch.MessagesType };
+            sent.Run();
+            Assert.False(sent.Result.IsError, sent.Result.ExecuteLog);
+            var log = Assert.Single(OrmEntityRowCore.CreateList<TraderLog>(environment).ToList());
+            Assert.Equal(("LRN-REL-1", "26LT000000000000777"), (log.LRN, log.MRN));
+            Assert.Contains("VZ-1", Encoding.UTF8.GetString(sent.Result.GeneratedXmlContents));
+        }
+
+        [Fact]
+        public void CertificateCheckRefusesAMissingOrUnknownSigningCertificate()
+        {
+            var check = new MdasCertificateChecker { Mode = MdasCertificateCheckerMode.Check };
+            check.Run();
+            Assert.Equal("MdasSertifikatasNenurodytas", check.Exception?.Message);
+            var attach = new MdasCertificateChecker { Mode = MdasCertificateCheckerMode.AttachByThumbprintFromStorage, ThumbprintToAttachFromStorage = "00" };
+            attach.Run();
+            Assert.Equal("MdasSertifikatasNerastas", attach.Exception?.Message);
+            var parameters = new MdasParameters();
+            parameters.Initialize();
+            Assert.True(string.IsNullOrEmpty(parameters.SignCert));
         }
 
         [Fact]
