@@ -25,7 +25,6 @@ using Fendezo.Muitine.Core.View;
 using Fendezo.Muitine.Customs;
 using Fendezo.Muitine.Customs.BD;
 using Muitine.Tests.Application;
-using MySqlConnector;
 using Xunit;
 
 namespace Muitine.Tests.Basic
@@ -34,35 +33,20 @@ namespace Muitine.Tests.Basic
     /// Reference data (Basic/) behind a passed check, on a database of the test's own; the update
     /// site's stand-in (stubs/UpdateSite) serves the classifiers.
     /// </summary>
-    public class ReferenceDataTests : IDisposable
+    public class ReferenceDataTests : TestDatabase
     {
-        private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
-        private readonly string Database = "muitine_test_ref_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-        private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-ref-" + Guid.NewGuid().ToString("N"))).FullName;
         private readonly int port = StandIns.FreePort();
         private Process site;
 
-        public ReferenceDataTests()
+        public ReferenceDataTests() : base("ref")
         {
-            using (var connection = new MySqlConnection(Server))
-            {
-                connection.Open();
-                new MySqlCommand("CREATE DATABASE " + Database + " CHARACTER SET utf8mb4", connection).ExecuteNonQuery();
-            }
-            Directory.CreateDirectory(Path.Combine(home, "cfg"));
-            File.WriteAllText(Path.Combine(home, "cfg", "muitine.config.json"),
-                "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:5000\", \"UpdatesAddress\": \"http://127.0.0.1:" + port + "\" } }");
+            WriteSettings(", \"UpdatesAddress\": \"http://127.0.0.1:" + port + "\"");
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             if (site != null && !site.HasExited) site.Kill();
-            Directory.Delete(home, true);
-            using (var connection = new MySqlConnection(Server))
-            {
-                connection.Open();
-                new MySqlCommand("DROP DATABASE IF EXISTS " + Database, connection).ExecuteNonQuery();
-            }
+            base.Dispose();
         }
 
         private MuitineEnvironment Connect()

@@ -21,7 +21,6 @@ using Fendezo.Muitine.Mdas;
 using Fendezo.Muitine.Mdas.Messages;
 using Fendezo.Muitine.TraderRegister.IE07;
 using Muitine.Tests.Application;
-using MySqlConnector;
 using Xunit;
 
 namespace Muitine.Tests.Emv
@@ -30,25 +29,14 @@ namespace Muitine.Tests.Emv
     /// A BD sent to customs through the EMV gateway's stand-in (job 26), behind a passed licence
     /// check, on a database of the test's own.
     /// </summary>
-    public class EmvMessagesTests : IDisposable
+    public class EmvMessagesTests : TestDatabase
     {
-        private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
-        private readonly string Database = "muitine_test_emv_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-        private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-emv-" + Guid.NewGuid().ToString("N"))).FullName;
         private readonly int port;
         private readonly MuitineEnvironment environment;
         private Process gateway;
 
-        public EmvMessagesTests()
+        public EmvMessagesTests() : base("emv")
         {
-            using (var connection = new MySqlConnection(Server))
-            {
-                connection.Open();
-                new MySqlCommand("DROP DATABASE IF EXISTS " + Database + "; CREATE DATABASE " + Database + " CHARACTER SET utf8mb4", connection).ExecuteNonQuery();
-            }
-            Directory.CreateDirectory(Path.Combine(home, "cfg"));
-            File.WriteAllText(Path.Combine(home, "cfg", "muitine.config.json"),
-                "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:5000\" } }");
             var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
             environment = (MuitineEnvironment)runner.Prepare();
             var user = new muitvart { user_kod = "01", user_name = "Test 01", IsPasswordRequired = true };
@@ -64,15 +52,10 @@ namespace Muitine.Tests.Emv
             StartGateway();
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             StopGateway();
-            Directory.Delete(home, true);
-            using (var connection = new MySqlConnection(Server))
-            {
-                connection.Open();
-                new MySqlCommand("DROP DATABASE IF EXISTS " + Database, connection).ExecuteNonQuery();
-            }
+            base.Dispose();
         }
 
         private void StartGateway()

@@ -17,7 +17,6 @@ using Fendezo.Muitine.Dtar;
 using Fendezo.Muitine.IMdas.Hx;
 using Fendezo.Muitine.IMdas.Hx.HxImport;
 using Muitine.Tests.Application;
-using MySqlConnector;
 using Xunit;
 
 namespace Muitine.Tests.IMdas
@@ -26,35 +25,20 @@ namespace Muitine.Tests.IMdas
     /// H6/H7 declarations and the IMDAS updater (001) behind a passed licence check, on a database of the test's own, with
     /// the EMV/MDAS gateway and data source stand-ins started from their build output.
     /// </summary>
-    public class IMdasTests : IDisposable
+    public class IMdasTests : TestDatabase
     {
-        private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
-        private readonly string Database = "muitine_test_imdas_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-        private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-imdas-" + Guid.NewGuid().ToString("N"))).FullName;
         private readonly int port = StandIns.FreePort();
         private Process stub;
 
-        public IMdasTests()
+        public IMdasTests() : base("imdas")
         {
-            using (var connection = new MySqlConnection(Server))
-            {
-                connection.Open();
-                new MySqlCommand("DROP DATABASE IF EXISTS " + Database + "; CREATE DATABASE " + Database + " CHARACTER SET utf8mb4", connection).ExecuteNonQuery();
-            }
-            Directory.CreateDirectory(Path.Combine(home, "cfg"));
-            File.WriteAllText(Path.Combine(home, "cfg", "muitine.config.json"),
-                "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:5000\", \"IMdasDataSourceAddress\": \"http://127.0.0.1:" + port + "\" } }");
+            WriteSettings(", \"IMdasDataSourceAddress\": \"http://127.0.0.1:" + port + "\"");
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             StopStub();
-            Directory.Delete(home, true);
-            using (var connection = new MySqlConnection(Server))
-            {
-                connection.Open();
-                new MySqlCommand("DROP DATABASE IF EXISTS " + Database, connection).ExecuteNonQuery();
-            }
+            base.Dispose();
         }
 
         private void StartStub(string project, string exe, string arguments = "")
