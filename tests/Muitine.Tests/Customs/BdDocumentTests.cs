@@ -172,5 +172,28 @@ namespace Muitine.Tests.Customs
             again.ToArchiveAsync().Wait();
             Assert.Single(Open(identity).Goods);
         }
+
+        [Fact]
+        public void LogicControlReportsTheGoodsRequiredBoxesLeftEmpty()
+        {
+            var bd = Open(null);
+            bd.GoodFunctionRun(bd.Goods[0], BdGoodOperationMode.Insert);
+            bd.Goods[0].D15A.Value = "DE";
+            bd.Goods[0].D17A.Value = "LT";
+            bd.Goods[0].D013.Value = "A";
+            var finished = false;
+            bd.LogicValidateFinished += document => finished = true;
+
+            var runner = bd.GetLogicValidateRunner();
+            runner.Run();
+
+            Assert.False(runner.IsError);
+            Assert.True(finished);
+            var required = bd.ValidationResults.ErrorMessages.Where(message => message.Text == global::Fendezo.Klevas.Lang.GetString("LaukasPrivalomas")).Select(message => message.DataSource).ToList();
+            Assert.Contains(bd.Goods[1].D013, required);
+            Assert.Contains(bd.Goods[1].D15A, required);
+            Assert.Contains(bd.Goods[1].D17A, required);
+            Assert.DoesNotContain(required, item => item.Parent == bd.Goods[0]);
+        }
     }
 }
