@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
@@ -194,6 +196,42 @@ namespace Muitine.Tests.Customs
             Assert.Contains(bd.Goods[1].D15A, required);
             Assert.Contains(bd.Goods[1].D17A, required);
             Assert.DoesNotContain(required, item => item.Parent == bd.Goods[0]);
+        }
+
+        [Fact]
+        public void Box44GridTakesADocumentTypedIntoItsEmptyRow()
+        {
+            var bd = Open(null);
+            var good = bd.Goods[0];
+            UiThread.Run(() =>
+            {
+                var descriptor = new global::Fendezo.Muitine.Customs.Bis.ProducedDocumentsUiModelListDescriptor(good, good.D44.DocumentList);
+                descriptor.Initialize(UiSystem.Instance.Factory);
+                using (var form = new Form())
+                {
+                    var list = (Control)descriptor.GetControl().NativeControl;
+                    list.Dock = DockStyle.Fill;
+                    form.Controls.Add(list);
+                    form.Show();
+                    var grid = Find<DataGridView>(form);
+                    var column = grid.Columns.Cast<DataGridViewColumn>().First(item => item.HeaderText == global::Fendezo.Klevas.Lang.GetString("Numeris")).Index;
+                    grid.CurrentCell = grid[column, grid.RowCount - 1];
+                    grid.BeginEdit(false);
+                    for (var i = 0; i < 20 && grid.Controls.OfType<TextBox>().All(box => box.Parent != grid || !box.Visible); i++)
+                        System.Windows.Forms.Application.DoEvents();
+                    var editor = grid.Controls.OfType<TextBox>().Last();
+                    editor.Text = "SF-7";
+                    editor.Focus();
+                    grid.Focus();
+                    System.Windows.Forms.Application.DoEvents();
+                }
+            });
+            Assert.Equal("SF-7", Assert.Single(good.D44.DocumentList).INUMER.Value);
+        }
+
+        private static T Find<T>(Control parent) where T : Control
+        {
+            return parent as T ?? parent.Controls.Cast<Control>().Select(Find<T>).FirstOrDefault(found => found != null);
         }
     }
 }

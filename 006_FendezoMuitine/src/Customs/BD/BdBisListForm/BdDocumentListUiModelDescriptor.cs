@@ -94,6 +94,11 @@ namespace Fendezo.Muitine.Customs.BD.BdBisListForm
             GridContents.PerformNotifySummaryUpdated();
         }
 
+        /// <summary>
+        /// A new row (the empty row's too) is made for an insert, as GetOrmEntityRow makes them.
+        /// </summary>
+        protected override UiGridEditOperationType NewRecordOperationType => UiGridEditOperationType.Insert;
+
         /// <inheritdoc />
         protected override OrmEntityRowCore GetOrmEntityRow(UiGridEditOperationType uiGridEditOperationType, object data, AdditionalValuesSetDelegate setAdditionalValuesFunction)
         {

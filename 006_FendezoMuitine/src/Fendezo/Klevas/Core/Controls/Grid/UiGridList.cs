@@ -523,7 +523,20 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 			{
 				IUiListColumn column = Control.Columns[e.ColumnIndex].Tag as IUiListColumn;
 				if (column?.EditControlGetter != null)
+				{
+					// The empty row gets its record first; the column's control then edits it.
 					e.Cancel = true;
+					object data = contents.TemporaryRowDataGetter();
+					int columnIndex = e.ColumnIndex;
+					if (data != null)
+						Control.BeginInvoke(new Action(() =>
+						{
+							contents.TemporaryRowCommit?.Invoke(data);
+							int rowIndex = contents.Rows.FindIndex(row => row.Data == data);
+							if (rowIndex >= 0)
+								ShowEditControl(GetCell(columnIndex, rowIndex, null), columnIndex, rowIndex);
+						}));
+				}
 				return;
 			}
 			UiGridCell cell = GetCell(e.ColumnIndex, e.RowIndex, Control[e.ColumnIndex, e.RowIndex].Value);
