@@ -81,6 +81,7 @@ namespace Muitine.Tests.Customs
             bd.GoodFunctionRun(bd.Goods[0], BdGoodOperationMode.Insert);
             bd.GoodFunctionRun(bd.Goods[1], BdGoodOperationMode.Insert);
             Assert.Equal(new[] { 1, 2, 3 }, bd.Goods.Select(good => good.D321.Value));
+            Assert.Equal(3, bd.Header.D05.Value);
 
             bd.GoodFunctionRun(bd.Goods[2], BdGoodOperationMode.ImportFirst);
             Assert.Equal(12.5m, bd.Goods[2].D35.Value);

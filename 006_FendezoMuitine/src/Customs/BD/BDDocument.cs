@@ -633,6 +633,9 @@ namespace Fendezo.Muitine.Customs.BD
             }
             for (int i = 0; i < Goods.Count; i++)
                 Goods[i].D321.Value = i + 1;
+            // Box 5 follows the goods; flagged, the forms take the new count (GoodsCountChanged).
+            Header.D05.Value = Goods.Count;
+            Header.D05.SetMustUpdate();
             IsChanged = true;
             OnGoodsCountChanged();
         }
