@@ -225,6 +225,7 @@ namespace Muitine.Tests.Customs
                     editor.Focus();
                     grid.Focus();
                     System.Windows.Forms.Application.DoEvents();
+                    Assert.Equal("SF-7", grid[column, 0].FormattedValue);
                 }
             });
             Assert.Equal("SF-7", Assert.Single(good.D44.DocumentList).INUMER.Value);

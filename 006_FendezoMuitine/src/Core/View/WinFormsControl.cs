@@ -310,6 +310,9 @@ namespace Fendezo.Muitine.Core.View
 				var wrapper = GetWrapper(parent) as IUiContainer;
 				if (wrapper != null)
 					root = wrapper;
+				// The root is the form the control is on: an MDI child's, not the main window.
+				if (parent is Form)
+					break;
 			}
 			return root ?? this as IUiContainer;
 		}

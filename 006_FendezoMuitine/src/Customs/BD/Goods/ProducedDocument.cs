@@ -1,3 +1,4 @@
+using System;
 using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Basic.Classification.iMDASclassification;
 using Fendezo.Muitine.Core.Document;
@@ -31,5 +32,23 @@ namespace Fendezo.Muitine.Customs.BD.Goods
         public IMDASD44Destination CustomIMDASD44Destination { get; set; }
 
         public D44IMDASReferenceItem D44IMDASPicker { get; }
+
+        public string IPAVADText
+        {
+            get { return D44IMPicker.Value; }
+            set { D44IMPicker.Value = value; }
+        }
+
+        public string ReferencePlain
+        {
+            get { return INUMER.Value; }
+            set { INUMER.Value = value; }
+        }
+
+        public DateTime IssueDatePlain
+        {
+            get { return IDATA.Value; }
+            set { IDATA.Value = value; }
+        }
     }
 }
