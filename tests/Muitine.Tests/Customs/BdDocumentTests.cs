@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
@@ -79,6 +81,7 @@ namespace Muitine.Tests.Customs
             bd.GoodFunctionRun(bd.Goods[0], BdGoodOperationMode.Insert);
             bd.GoodFunctionRun(bd.Goods[1], BdGoodOperationMode.Insert);
             Assert.Equal(new[] { 1, 2, 3 }, bd.Goods.Select(good => good.D321.Value));
+            Assert.Equal(3, bd.Header.D05.Value);
 
             bd.GoodFunctionRun(bd.Goods[2], BdGoodOperationMode.ImportFirst);
             Assert.Equal(12.5m, bd.Goods[2].D35.Value);
@@ -171,6 +174,66 @@ namespace Muitine.Tests.Customs
             again.GoodFunctionRun(again.Goods[0], BdGoodOperationMode.DeleteAll);
             again.ToArchiveAsync().Wait();
             Assert.Single(Open(identity).Goods);
+        }
+
+        [Fact]
+        public void LogicControlReportsTheGoodsRequiredBoxesLeftEmpty()
+        {
+            var bd = Open(null);
+            bd.GoodFunctionRun(bd.Goods[0], BdGoodOperationMode.Insert);
+            bd.Goods[0].D15A.Value = "DE";
+            bd.Goods[0].D17A.Value = "LT";
+            bd.Goods[0].D013.Value = "A";
+            var finished = false;
+            bd.LogicValidateFinished += document => finished = true;
+
+            var runner = bd.GetLogicValidateRunner();
+            runner.Run();
+
+            Assert.False(runner.IsError);
+            Assert.True(finished);
+            var required = bd.ValidationResults.ErrorMessages.Where(message => message.Text == global::Fendezo.Klevas.Lang.GetString("LaukasPrivalomas")).Select(message => message.DataSource).ToList();
+            Assert.Contains(bd.Goods[1].D013, required);
+            Assert.Contains(bd.Goods[1].D15A, required);
+            Assert.Contains(bd.Goods[1].D17A, required);
+            Assert.DoesNotContain(required, item => item.Parent == bd.Goods[0]);
+        }
+
+        [Fact]
+        public void Box44GridTakesADocumentTypedIntoItsEmptyRow()
+        {
+            var bd = Open(null);
+            var good = bd.Goods[0];
+            UiThread.Run(() =>
+            {
+                var descriptor = new global::Fendezo.Muitine.Customs.Bis.ProducedDocumentsUiModelListDescriptor(good, good.D44.DocumentList);
+                descriptor.Initialize(UiSystem.Instance.Factory);
+                using (var form = new Form())
+                {
+                    var list = (Control)descriptor.GetControl().NativeControl;
+                    list.Dock = DockStyle.Fill;
+                    form.Controls.Add(list);
+                    form.Show();
+                    var grid = Find<DataGridView>(form);
+                    var column = grid.Columns.Cast<DataGridViewColumn>().First(item => item.HeaderText == global::Fendezo.Klevas.Lang.GetString("Numeris")).Index;
+                    grid.CurrentCell = grid[column, grid.RowCount - 1];
+                    grid.BeginEdit(false);
+                    for (var i = 0; i < 20 && grid.Controls.OfType<TextBox>().All(box => box.Parent != grid || !box.Visible); i++)
+                        System.Windows.Forms.Application.DoEvents();
+                    var editor = grid.Controls.OfType<TextBox>().Last();
+                    editor.Text = "SF-7";
+                    editor.Focus();
+                    grid.Focus();
+                    System.Windows.Forms.Application.DoEvents();
+                    Assert.Equal("SF-7", grid[column, 0].FormattedValue);
+                }
+            });
+            Assert.Equal("SF-7", Assert.Single(good.D44.DocumentList).INUMER.Value);
+        }
+
+        private static T Find<T>(Control parent) where T : Control
+        {
+            return parent as T ?? parent.Controls.Cast<Control>().Select(Find<T>).FirstOrDefault(found => found != null);
         }
     }
 }
