@@ -44,7 +44,6 @@ namespace Muitine.Tests.Archive
         {
         }
 
-
         private MuitineEnvironment Connect(string code = "01")
         {
             var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home) { ShowSplashScreen = false, DefaultApplicationUser = code, DefaultApplicationPassword = "slaptas" };

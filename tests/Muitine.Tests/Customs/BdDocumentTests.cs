@@ -12,7 +12,6 @@ using Fendezo.Muitine.Customs;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.Goods;
 using Muitine.Tests.Application;
-using MySqlConnector;
 using Xunit;
 
 namespace Muitine.Tests.Customs
@@ -21,22 +20,10 @@ namespace Muitine.Tests.Customs
     /// The BD (jobs 17, 18 and 25) through its package and document classes, behind a passed
     /// licence check, on a database of the test's own.
     /// </summary>
-    public class BdDocumentTests : IDisposable
+    public class BdDocumentTests : TestDatabase
     {
-        private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
-        private readonly string Database = "muitine_test_bd_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-        private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-bd-" + Guid.NewGuid().ToString("N"))).FullName;
-
-        public BdDocumentTests()
+        public BdDocumentTests() : base("bd")
         {
-            using (var connection = new MySqlConnection(Server))
-            {
-                connection.Open();
-                new MySqlCommand("DROP DATABASE IF EXISTS " + Database + "; CREATE DATABASE " + Database + " CHARACTER SET utf8mb4", connection).ExecuteNonQuery();
-            }
-            Directory.CreateDirectory(Path.Combine(home, "cfg"));
-            File.WriteAllText(Path.Combine(home, "cfg", "muitine.config.json"),
-                "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:5000\" } }");
             var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
             var environment = (MuitineEnvironment)runner.Prepare();
             var user = new muitvart { user_kod = "01", user_name = "Test 01", IsPasswordRequired = true };
@@ -44,16 +31,6 @@ namespace Muitine.Tests.Customs
             environment.ConnectionData.CreateDatabase().Save(user, true);
             Assert.True(environment.ConnectUser());
             PassedLicence.Leave(environment);
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(home, true);
-            using (var connection = new MySqlConnection(Server))
-            {
-                connection.Open();
-                new MySqlCommand("DROP DATABASE IF EXISTS " + Database, connection).ExecuteNonQuery();
-            }
         }
 
         private static BDDocument Open(object identity, DocumentEngineMode mode = DocumentEngineMode.Edit, MuitineDocumentEditArgs source = null)

@@ -24,7 +24,6 @@ namespace Muitine.Tests.Customs
         {
         }
 
-
         private void Connect()
         {
             var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { ShowSplashScreen = false, DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };

@@ -27,7 +27,6 @@ namespace Muitine.Tests.Dtar
         {
         }
 
-
         private void Connected(Action<MuitineEnvironment> test)
         {
             UiThread.Run(() =>
