@@ -22,24 +22,7 @@ namespace Muitine.Stubs.ImdasDataSource
             int port = args.Length > 0 ? int.Parse(args[0]) : 5016;
             folder = Path.GetFullPath(args.Length > 1 ? args[1] : "imdas-data");
             Directory.CreateDirectory(folder);
-            var listener = new HttpListener();
-            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-            listener.Start();
-            Console.WriteLine($"IMDAS data source stand-in on http://127.0.0.1:{port}/ holding {folder}");
-            while (true)
-            {
-                var context = listener.GetContext();
-                try
-                {
-                    Answer(context);
-                }
-                catch (Exception exception)
-                {
-                    Console.WriteLine(exception);
-                    context.Response.StatusCode = 500;
-                }
-                context.Response.Close();
-            }
+            HttpStandIn.Serve(port, $"IMDAS data source stand-in on http://127.0.0.1:{port}/ holding {folder}", Answer);
         }
 
         private static void Answer(HttpListenerContext context)

@@ -42,24 +42,7 @@ namespace Muitine.Stubs.LanServer
             folder = Path.GetFullPath(args.Length > 1 ? args[1] : "lanserver");
             foreach (var name in new[] { "storage", "backups", "reports", "certificates", "updates" })
                 Directory.CreateDirectory(Path.Combine(folder, name));
-            var listener = new HttpListener();
-            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-            listener.Start();
-            Console.WriteLine($"Muitine LAN server stand-in on http://127.0.0.1:{port}/");
-            while (true)
-            {
-                var context = listener.GetContext();
-                try
-                {
-                    Answer(context);
-                }
-                catch (Exception exception)
-                {
-                    Console.WriteLine(exception);
-                    context.Response.StatusCode = 500;
-                }
-                context.Response.Close();
-            }
+            HttpStandIn.Serve(port, $"Muitine LAN server stand-in on http://127.0.0.1:{port}/", Answer);
         }
 
         private static void Answer(HttpListenerContext context)

@@ -22,24 +22,7 @@ namespace Muitine.Stubs.UpdateSite
         {
             int port = args.Length > 0 ? int.Parse(args[0]) : 5001;
             folder = Path.GetFullPath(args.Length > 1 ? args[1] : "updates");
-            var listener = new HttpListener();
-            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-            listener.Start();
-            Console.WriteLine($"Update site stand-in on http://127.0.0.1:{port}/ serving {folder}");
-            while (true)
-            {
-                var context = listener.GetContext();
-                try
-                {
-                    Answer(context);
-                }
-                catch (Exception exception)
-                {
-                    Console.WriteLine(exception);
-                    context.Response.StatusCode = 500;
-                }
-                context.Response.Close();
-            }
+            HttpStandIn.Serve(port, $"Update site stand-in on http://127.0.0.1:{port}/ serving {folder}", Answer);
         }
 
         private static void Answer(HttpListenerContext context)

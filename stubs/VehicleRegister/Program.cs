@@ -21,24 +21,7 @@ namespace Muitine.Stubs.VehicleRegister
         {
             int port = args.Length > 0 ? int.Parse(args[0]) : 5011;
             folder = Path.GetFullPath(args.Length > 1 ? args[1] : "vehicles");
-            var listener = new HttpListener();
-            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-            listener.Start();
-            Console.WriteLine($"Vehicle register stand-in on http://127.0.0.1:{port}/ with {folder}");
-            while (true)
-            {
-                var context = listener.GetContext();
-                try
-                {
-                    Answer(context);
-                }
-                catch (Exception exception)
-                {
-                    Console.WriteLine(exception);
-                    context.Response.StatusCode = 500;
-                }
-                context.Response.Close();
-            }
+            HttpStandIn.Serve(port, $"Vehicle register stand-in on http://127.0.0.1:{port}/ with {folder}", Answer);
         }
 
         private static void Answer(HttpListenerContext context)
