@@ -18,8 +18,8 @@ using Xunit;
 namespace Muitine.Tests.Customs
 {
     /// <summary>
-    /// The BD's taxes and logical control (jobs 19, 20) through its document classes, behind a passed
-    /// licence check, on a database of the test's own.
+    /// The BD's taxes, logical control, amendments, VD and BDK (jobs 19, 20, 22-24) through its document
+    /// classes, behind a passed licence check, on a database of the test's own.
     /// </summary>
     public class BdTaxesTests : IDisposable
     {
@@ -56,9 +56,9 @@ namespace Muitine.Tests.Customs
             }
         }
 
-        private static BDDocument Open(object identity, DocumentEngineMode mode = DocumentEngineMode.Edit, MuitineDocumentEditArgs source = null)
+        private static BDDocument Open(object identity, DocumentEngineMode mode = DocumentEngineMode.Edit, MuitineDocumentEditArgs source = null, MuitineDocumentType kind = MuitineDocumentType.Bd, string bdkType = null)
         {
-            var package = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Bd, Mode = identity == null && source == null ? DocumentEngineMode.New : mode, Identity = identity, Source = source });
+            var package = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = kind, BdkType = bdkType, Mode = identity == null && source == null ? DocumentEngineMode.New : mode, Identity = identity, Source = source });
             Assert.True(package.Documents[0].PrepareData(null));
             return (BDDocument)package.Documents[0].DataSource;
         }
@@ -133,6 +133,80 @@ namespace Muitine.Tests.Customs
             bd.Goods[0].D36.Value = "100";
             bd.GetLogicValidateRunner().Run();
             Assert.Empty(bd.ValidationResults.Messages);
+        }
+        [Fact]
+        public void AmendmentsAreKeptAndAdditionalInformationRemoved()
+        {
+            var bd = Open(null);
+            bd.Header.D07.Drn1.Value = "LTKA1000";
+            bd.Header.D07.Drn2.Value = "123";
+            bd.Header.Pastab.Value = "Pastaba";
+            var info = (AdditionalInformation)bd.Goods[0].D44.AdditionalInformationList.CreateAndAddNewRecord();
+            info.text.Value = "10200";
+            bd.GoodFunctionRun(bd.Goods[0], BdGoodOperationMode.DeleteAdditionalInfo);
+            Assert.Empty(bd.Goods[0].D44.AdditionalInformationList);
+            bd.ToArchiveAsync().Wait();
+
+            var kept = Open(bd.Header.D07.D07.Value);
+            Assert.Equal(new[] { "LTKA1000", "123", "Pastaba" }, new[] { kept.Header.D07.Drn1.Value, kept.Header.D07.Drn2.Value, kept.Header.Pastab.Value });
+        }
+
+        [Fact]
+        public void VdTakesTheMarkedGoodsOnItsSheetsIsKeptAndRemoved()
+        {
+            var bd = Open(null);
+            bd.Header.D02.Title1.Value = "Siuntejas";
+            for (int i = 0; i < 3; i++)
+                bd.GoodFunctionRun(bd.Goods[0], BdGoodOperationMode.Insert);
+            foreach (var good in bd.Goods)
+                good.VDWAS.Value = good.D321.Value != 2;
+            bd.PrepareVdBis();
+            bd.VDHeader.FillByBD(bd.Header, true);
+            Assert.Equal(1, bd.VDHeader.V10A1.Value);
+            bd.Goods[1].VDWAS.Value = true;
+            bd.PrepareVdBis();
+            Assert.Equal(2, bd.VDHeader.V10A1.Value);
+            bd.ToArchiveAsync().Wait();
+
+            var kept = Open(bd.Header.D07.D07.Value);
+            Assert.Equal(2, kept.VDHeader.V10A1.Value);
+            Assert.Equal("Siuntejas", kept.VDHeader.VdSender.Title1.Value);
+            Assert.Equal(4, kept.VDHeader.VDGoodsCount);
+            kept.VdDeleteAll();
+            Assert.Equal(0, kept.VDHeader.V10A1.Value);
+            Assert.Equal(0, kept.VDHeader.VDGoodsCount);
+        }
+
+        [Fact]
+        public void BdkDeclarationsAreFoundInTheirOwnArchives()
+        {
+            var import = Open(null, kind: MuitineDocumentType.DKR, bdkType: "IM");
+            var export = Open(null, kind: MuitineDocumentType.DKR, bdkType: "EX");
+            var temporary = Open(null, kind: MuitineDocumentType.PDKT);
+            var bd = Open(null);
+            foreach (var document in new[] { import, export, temporary, bd })
+                document.ToArchiveAsync().Wait();
+
+            // The archives' own filters (ArchiveKindExtensions): BDK, temporary BDK, BD.
+            Assert.Equal(new[] { "EX", "IM" }, Query("SELECT d001 FROM arch_01 WHERE bdk_poz ORDER BY d001"));
+            Assert.Equal(new[] { temporary.Header.D07.D07.Value }, Query("SELECT d07 FROM arch_01 WHERE (not bdk_poz) AND ds4 = 6"));
+            Assert.Equal(new[] { bd.Header.D07.D07.Value }, Query("SELECT d07 FROM arch_01 WHERE (not bdk_poz) AND ds4 != 6 AND ds4 != 9"));
+            Assert.Equal("IM", Open(import.Header.D07.D07.Value).Header.D001.Value);
+        }
+
+        private string[] Query(string sql)
+        {
+            using (var connection = new MySqlConnection(Server + ";Database=" + Database))
+            {
+                connection.Open();
+                using (var reader = new MySqlCommand(sql, connection).ExecuteReader())
+                {
+                    var values = new System.Collections.Generic.List<string>();
+                    while (reader.Read())
+                        values.Add(reader.GetString(0));
+                    return values.ToArray();
+                }
+            }
         }
     }
 }

@@ -92,6 +92,7 @@ namespace Fendezo.Muitine.Customs.BD
                 try
                 {
                     SetDefaultType();
+                    SetBdkType(editArgs);
                     CopyFrom(source);
                     AddFirstGood();
                 }
@@ -111,6 +112,8 @@ namespace Fendezo.Muitine.Customs.BD
             {
                 DocumentRowMapper.CopyFromRow(row, Header);
                 SetValues(Header, row.duomenys);
+                if (!string.IsNullOrEmpty(row.duomenys) && JObject.Parse(row.duomenys)[nameof(VDHeader)] is JObject vd)
+                    SetValues(VDHeader, vd);
                 Header.D07.D07.Value = row.d07;
                 Header.D07.Drn1.Value = row.drn1;
                 Header.D07.Drn2.Value = row.drn2;
@@ -201,6 +204,21 @@ namespace Fendezo.Muitine.Customs.BD
         }
 
         /// <summary>
+        /// An import/export BDK (DKR) is kept in the BDK archive with its direction (IM, EX) in box
+        /// 1; a temporary BDK (PDKT) is of kind 6.
+        /// </summary>
+        private void SetBdkType(MuitineDocumentEditArgs editArgs)
+        {
+            if (editArgs.DocumentKind == MuitineDocumentType.DKR)
+            {
+                Header.IsBdk.Value = true;
+                Header.D001.Value = editArgs.BdkType;
+            }
+            else if (editArgs.DocumentKind == MuitineDocumentType.PDKT)
+                Header.Ds4.Value = 6;
+        }
+
+        /// <summary>
         /// The header takes the customs module's default declaration type (the "Tipas" settings).
         /// </summary>
         private void SetDefaultType()
@@ -243,7 +261,10 @@ namespace Fendezo.Muitine.Customs.BD
                 row.drn2 = Header.D07.Drn2.Value;
                 row.regnum = Header.D07.RegistrationNumber.Value;
                 row.pastab = Header.Pastab.Value;
-                row.duomenys = GetValues(Header).ToString(Formatting.None);
+                row.bdk_poz = Header.IsBdk.Value;
+                var values = GetValues(Header);
+                values[nameof(VDHeader)] = GetValues(VDHeader);
+                row.duomenys = values.ToString(Formatting.None);
                 row.Save();
                 var goodRows = DocumentRowMapper.ReadGoods<arch_02>(environment, nameof(arch_02.d07), row.d07, nameof(arch_02.id));
                 goodRows.Clear();
@@ -621,6 +642,10 @@ namespace Fendezo.Muitine.Customs.BD
                     Goods.Clear();
                     AddFirstGood();
                     break;
+                case BdGoodOperationMode.DeleteAdditionalInfo:
+                    foreach (var item in Goods)
+                        item.D44.AdditionalInformationList.Clear();
+                    break;
                 case BdGoodOperationMode.DeleteTaxes:
                     foreach (var item in Goods)
                     {
@@ -673,6 +698,7 @@ namespace Fendezo.Muitine.Customs.BD
         /// </summary>
         public void PrepareVdBis()
         {
+            VDHeader.V10A1.Value = (VDHeader.VDGoodsCount + 2) / 3;
         }
 
         /// <summary>

@@ -59,6 +59,15 @@ namespace Fendezo.Muitine.Customs.Vd
             InitialSize = new Size(340, 390);
         }
 
+        /// <summary>
+        /// The goods marked are laid out on the VD's additional sheets.
+        /// </summary>
+        protected override async System.Threading.Tasks.Task AcceptAction()
+        {
+            await base.AcceptAction();
+            bd?.PrepareVdBis();
+        }
+
         public new IUiForm GetControl()
         {
             return (IUiForm)base.GetControl();
