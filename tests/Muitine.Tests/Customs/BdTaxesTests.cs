@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Basic.Classification.Salys;
 using Fendezo.Muitine.Core.Application;
@@ -8,6 +9,7 @@ using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Security;
 using Fendezo.Muitine.Core.View;
 using Fendezo.Muitine.Customs;
+using Fendezo.Muitine.Customs.Bd.Summary;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Muitine.Customs.BD.Taxes;
@@ -86,6 +88,12 @@ namespace Muitine.Tests.Customs
             Assert.Equal(new[] { 2000m, 2240m }, bd.Goods[0].Taxes.Select(row => row.MPagr.Value));
             Assert.Equal(new[] { 240m, 470m }, bd.Goods[0].Taxes.Select(row => row.MSuma.Value));
             Assert.Equal(710m, bd.Goods[0].D47.D47S.Value);
+
+            // The summary (Pildymas > PrekiuSuvestine) shows the item's duty, VAT and the totals.
+            var summary = new BdSummaryViewRenderer(bd);
+            summary.Run();
+            Assert.Equal(2, Regex.Matches(summary.Result, ">240(\\.00)?<").Count);
+            Assert.Equal(2, Regex.Matches(summary.Result, ">710(\\.00)?<").Count);
 
             package.ToArchive();
             var kept = Open(bd.Header.D07.D07.Value);

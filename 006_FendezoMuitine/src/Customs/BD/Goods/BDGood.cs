@@ -142,6 +142,8 @@ namespace Fendezo.Muitine.Customs.BD.Goods
 
         public TaxesList Taxes { get; }
 
+        public BDGoodPrint Print => new BDGoodPrint(this);
+
         public ExternalInformationList ExternalInformationList { get; }
 
         public VdbisMifGroup VdbisPart { get; }

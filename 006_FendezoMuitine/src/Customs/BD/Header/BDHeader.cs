@@ -137,6 +137,8 @@ namespace Fendezo.Muitine.Customs.BD.Header
 
         public DocumentItem<string> Pastab { get; }
 
+        public BDHeaderPrint Print => new BDHeaderPrint(this);
+
         public DocumentItem<string> TrnDokNr { get; }
 
         public DocumentItem<bool> D004 { get; }
