@@ -6,11 +6,13 @@ using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Basic.Classification.Salys;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Core.Orm;
 using Fendezo.Muitine.Core.Security;
 using Fendezo.Muitine.Core.View;
 using Fendezo.Muitine.Customs;
 using Fendezo.Muitine.Customs.Bd.Summary;
 using Fendezo.Muitine.Customs.BD;
+using Fendezo.Muitine.Customs.BD.Archive;
 using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Muitine.Customs.BD.Taxes;
 using Muitine.Tests.Application;
@@ -157,6 +159,14 @@ namespace Muitine.Tests.Customs
 
             var kept = Open(bd.Header.D07.D07.Value);
             Assert.Equal(new[] { "LTKA1000", "123", "Pastaba" }, new[] { kept.Header.D07.Drn1.Value, kept.Header.D07.Drn2.Value, kept.Header.Pastab.Value });
+
+            // PakeistiRegNr refuses a number another declaration holds, looked up by its boxes.
+            var other = Open(null);
+            other.Header.D07.Drn1.Value = "LTKA1000";
+            other.Header.D07.Drn2.Value = "123";
+            var holder = new OrmEntityRow().GetRecord<arch_01>(MuitineApplication.Environment, new Expression().Eq("drn1", other.Header.D07.Drn1).And()
+                .Eq("drn2", other.Header.D07.Drn2).And().Ne("d07", other.Header.D07.D07.Value));
+            Assert.Equal(bd.Header.D07.D07.Value, holder.d07);
         }
 
         [Fact]

@@ -37,6 +37,8 @@ namespace Fendezo.Muitine.Core.Controls
 
         public MuitineUiModelController(Factory factory, IOrmDataRow dataSource) : base(factory, dataSource)
         {
+            // A part of a declaration is kept when the declaration is saved, not as a row of its own.
+            IsDatabaseRowEditMode = !(dataSource is DocumentGroup part && part.Bd != null && part.Bd != part);
         }
 
         /// <summary>

@@ -112,6 +112,9 @@ namespace Fendezo.Klevas.Core.Orm
         private string AddParameter(DatabaseCore database, object value, List<DbParameter> parameters)
         {
             string name = "@p" + parameters.Count;
+            // A document's item (box) stands for its value.
+            if (value is Fendezo.Framework.Core.Documents.IDocumentItem item)
+                value = item.ValueObject;
             parameters.Add(database.GetDbParameter(name, value));
             return name;
         }
