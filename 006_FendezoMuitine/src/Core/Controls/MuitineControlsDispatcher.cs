@@ -128,6 +128,12 @@ namespace Fendezo.Muitine.Core.Controls
             }
         }
 
+        /// <summary>
+        /// The screen elements are being brought up to date on this thread.
+        /// </summary>
+        [ThreadStatic]
+        internal static bool IsUpdatingScreen;
+
         public void UpdateFields(bool isFullViewStateUpdate)
         {
             List<IUiBindableControl> items;
@@ -166,7 +172,19 @@ namespace Fendezo.Muitine.Core.Controls
             // Screen-wide elements are refreshed once, after every control, so they see the final
             // state.
             if(controller != null)
-                controller.UpdateScreenElements();
+            {
+                // State changes the controller raises while following them start no new update.
+                var updating = IsUpdatingScreen;
+                IsUpdatingScreen = true;
+                try
+                {
+                    controller.UpdateScreenElements();
+                }
+                finally
+                {
+                    IsUpdatingScreen = updating;
+                }
+            }
         }
 
         internal void FocusControl(object sender)

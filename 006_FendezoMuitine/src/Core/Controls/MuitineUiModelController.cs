@@ -1017,7 +1017,19 @@ namespace Fendezo.Muitine.Core.Controls
         /// </summary>
         public virtual void OnDocumentStateChanged(object sender)
         {
-            UpdateScreenElements();
+            // A change raised while the screen follows one (the VD header's UpdateScreenElements
+            // raises it) is part of that one.
+            if (MuitineControlsDispatcher.IsUpdatingScreen)
+                return;
+            MuitineControlsDispatcher.IsUpdatingScreen = true;
+            try
+            {
+                UpdateScreenElements();
+            }
+            finally
+            {
+                MuitineControlsDispatcher.IsUpdatingScreen = false;
+            }
             DocumentStateChanged?.Invoke(sender, EventArgs.Empty);
         }
 
