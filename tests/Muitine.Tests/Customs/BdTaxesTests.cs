@@ -10,6 +10,8 @@ using Fendezo.Muitine.Core.Orm;
 using Fendezo.Muitine.Core.Security;
 using Fendezo.Muitine.Core.View;
 using Fendezo.Muitine.Customs;
+using Fendezo.Muitine.Customs.Bd;
+using Fendezo.Muitine.Customs.Bd.Taxes;
 using Fendezo.Muitine.Customs.Bd.Summary;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.Archive;
@@ -126,6 +128,26 @@ namespace Muitine.Tests.Customs
             Assert.Equal(new[] { 30m, 7m, 14m }, good.Taxes.Select(row => row.MSuma.Value));
             Assert.Equal(51m, good.D47.D47S.Value);
         }
+        [Fact]
+        public void GuaranteeIsChargedOnTheTransitValueAndSummedByKind()
+        {
+            var bd = Open(null);
+            bd.Header.D23.D23.Value = 2m;
+            bd.Goods[0].D42.D42.Value = 1000m;
+            AddTax(bd.Goods[0], "A00", 0.1m);
+            AddTax(bd.Goods[0], "B00", 0.2m);
+            bd.ToArchiveAsync().Wait();
+            var transit = new TransitGoodsList(bd.Goods);
+            transit[0].ItemValueDecimal.Value = 500m;
+
+            // MokesciaiGarantija > Calculate: 500 at rate 2 gives duty 100 and VAT 220 on 1100.
+            new TransitTaxesCalculatorRunner(MuitineApplication.Environment, transit) { MustOpenReportAfterCalculation = false, ThrowsException = true }.Run();
+            Assert.Equal(new[] { 100m, 220m }, transit[0].CalculatedTaxes.Select(row => row.Suma));
+            Assert.All(bd.Goods[0].Taxes, row => Assert.Equal(0m, row.MSuma.Value));
+            var summary = new OrmEntityRow().GetRecord<arch_01summary>(MuitineApplication.Environment, new Expression().Eq("d07", bd.Header.D07.D07.Value));
+            Assert.Equal(new[] { 100m, 0m, 220m, 320m }, new[] { summary.CustomsDutyValue, summary.ExciseDutyValue, summary.VatDutyValue, summary.AllDutyValue });
+        }
+
         [Fact]
         public void LogicalControlNamesTheFaultAndPassesACorrectBd()
         {

@@ -52,6 +52,8 @@ namespace Fendezo.Muitine.Customs.BD.Taxes
         /// B.. VAT); duty is charged on the customs value (box 42 times the box 23 rate), excise on
         /// its entered base and VAT on the customs value with duty and excise. Rows entered by
         /// hand (MPagrNo) keep their sums. For a whole declaration every item's rows are replaced.
+        /// A transit goods item (the guarantee) is charged on copies of its item's rows, its own
+        /// value standing for box 42. Each row is named by its kind (Mokest +Muitas, +Akc, +PVM).
         /// </summary>
         protected override void RunAction()
         {
@@ -72,10 +74,13 @@ namespace Fendezo.Muitine.Customs.BD.Taxes
 
         private System.Collections.Generic.List<TaxesItem> Calculate(BDGood good)
         {
-            var rows = good.Taxes.ToList();
+            var rows = TransitGood == null ? good.Taxes.ToList() : good.Taxes.Select(row => Copy(good, row)).ToList();
             var rate = Document?.Header.D23.D23.Value ?? 0m;
-            var value = Math.Round(good.D42.D42.Value * (rate == 0m ? 1m : rate), 2, MidpointRounding.AwayFromZero);
+            var amount = TransitGood == null ? good.D42.D42.Value : TransitGood.ItemValueDecimal.Value;
+            var value = Math.Round(amount * (rate == 0m ? 1m : rate), 2, MidpointRounding.AwayFromZero);
             var added = 0m;
+            foreach (var row in rows.Where(row => string.IsNullOrEmpty(row.Mokest.Value)))
+                row.Mokest.Value = IsVat(row) ? "+PVM" : (row.MTipas.Value ?? "").StartsWith("1") ? "+Akc" : "+Muitas";
             foreach (var row in rows.Where(row => !IsVat(row)))
             {
                 if (!row.MPagrNo.Value && !(row.MTipas.Value ?? "").StartsWith("1"))
@@ -90,6 +95,13 @@ namespace Fendezo.Muitine.Customs.BD.Taxes
                 row.CalculateDutyTax();
             }
             return rows;
+        }
+
+        private static TaxesItem Copy(BDGood good, TaxesItem row)
+        {
+            var copy = new TaxesItem(good.Taxes);
+            BDDocument.SetValues(copy, BDDocument.GetValues(row));
+            return copy;
         }
 
         private static bool IsVat(TaxesItem row)
