@@ -31,6 +31,7 @@ namespace Fendezo.Klevas.Core.Controls
 		public UiListColumn(string caption, string dataSource, QueryFieldType fieldType, int width, Func<UiGridCell, IUiBindableControl> editControlGetter)
 			: this(caption, dataSource, fieldType, width, false, null, editControlGetter)
 		{
+			IsEditable = editControlGetter != null;
 		}
 
 		public string Caption { get; set; }
