@@ -171,7 +171,7 @@ namespace Muitine.Tests.Customs
         {
             var bd = Open(null);
             bd.Header.D07.Drn1.Value = "LTKA1000";
-            bd.Header.D07.Drn2.Value = "123";
+            bd.Header.D07.Drn2Original.Value = "123";
             bd.Header.Pastab.Value = "Pastaba";
             var info = (AdditionalInformation)bd.Goods[0].D44.AdditionalInformationList.CreateAndAddNewRecord();
             info.text.Value = "10200";
@@ -185,7 +185,7 @@ namespace Muitine.Tests.Customs
             // PakeistiRegNr refuses a number another declaration holds, looked up by its boxes.
             var other = Open(null);
             other.Header.D07.Drn1.Value = "LTKA1000";
-            other.Header.D07.Drn2.Value = "123";
+            other.Header.D07.Drn2Original.Value = "123";
             var holder = new OrmEntityRow().GetRecord<arch_01>(MuitineApplication.Environment, new Expression().Eq("drn1", other.Header.D07.Drn1).And()
                 .Eq("drn2", other.Header.D07.Drn2).And().Ne("d07", other.Header.D07.D07.Value));
             Assert.Equal(bd.Header.D07.D07.Value, holder.d07);

@@ -13,6 +13,8 @@ namespace Fendezo.Muitine.Customs.BD.Header
             Drn2 = new DocumentItem<string>(this, nameof(Drn2));
             Drn2Original = new DocumentItem<string>(this, nameof(Drn2Original));
             RegistrationNumber = new DocumentItem<string>(this, nameof(RegistrationNumber));
+            // The number's end is typed in Drn2Original (PakeistiRegNr); the declaration keeps it as Drn2.
+            Drn2Original.ValueChanged += (sender, e) => Drn2.Value = Drn2Original.Value;
         }
 
         public D07Group(IDocument parent) : base(parent)
@@ -23,6 +25,8 @@ namespace Fendezo.Muitine.Customs.BD.Header
             Drn2 = new DocumentItem<string>(this, nameof(Drn2));
             Drn2Original = new DocumentItem<string>(this, nameof(Drn2Original));
             RegistrationNumber = new DocumentItem<string>(this, nameof(RegistrationNumber));
+            // The number's end is typed in Drn2Original (PakeistiRegNr); the declaration keeps it as Drn2.
+            Drn2Original.ValueChanged += (sender, e) => Drn2.Value = Drn2Original.Value;
         }
 
         public DocumentItem<string> D07 { get; }
