@@ -222,8 +222,9 @@ namespace Muitine.Tests.Customs
         {
             var import = Open(null, kind: MuitineDocumentType.DKR, bdkType: "IM");
             var export = Open(null, kind: MuitineDocumentType.DKR, bdkType: "EX");
-            var temporary = Open(null, kind: MuitineDocumentType.PDKT);
             var bd = Open(null);
+            // One made from an open BD (PagalEinamaji) is still a temporary BDK.
+            var temporary = Open(null, source: new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.BD, DataSource = bd }, kind: MuitineDocumentType.PDKT);
             foreach (var document in new[] { import, export, temporary, bd })
                 document.ToArchiveAsync().Wait();
 

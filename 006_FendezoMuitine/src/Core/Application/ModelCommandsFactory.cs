@@ -132,7 +132,9 @@ namespace Fendezo.Muitine.Core.Application
             };
             if (mode == DocumentEngineMode.CloneRecord) args.DocumentLocation = MuitineDocumentLocation.Local;
 
-            PrepareEditArgsByActiveDocument(args);
+            // Only a document made from the active one takes it as its source; a blank one (Tuscias) is new.
+            if (mode == DocumentEngineMode.CloneRecord)
+                PrepareEditArgsByActiveDocument(args);
             if (mode == DocumentEngineMode.CloneRecord && MuitineApplication.Environment.CoreModule.IsPackageMode)
                 AttachToCurrentPackage(args);
             else

@@ -92,8 +92,8 @@ namespace Fendezo.Muitine.Customs.BD
                 try
                 {
                     SetDefaultType();
-                    SetBdkType(editArgs);
                     CopyFrom(source);
+                    SetBdkType(editArgs);
                     AddFirstGood();
                 }
                 finally

@@ -30,6 +30,8 @@ namespace Fendezo.Klevas.Core.Orm
 
         private Expression AddCondition(string field, string op, params object[] values)
         {
+            // A document's item (box) stands for its value.
+            values = values.Select(value => value is Fendezo.Framework.Core.Documents.IDocumentItem item ? item.ValueObject : value).ToArray();
             parts.Add(new Part { Kind = PartKind.Condition, Field = field, Operator = op, Values = values });
             return this;
         }
@@ -112,9 +114,6 @@ namespace Fendezo.Klevas.Core.Orm
         private string AddParameter(DatabaseCore database, object value, List<DbParameter> parameters)
         {
             string name = "@p" + parameters.Count;
-            // A document's item (box) stands for its value.
-            if (value is Fendezo.Framework.Core.Documents.IDocumentItem item)
-                value = item.ValueObject;
             parameters.Add(database.GetDbParameter(name, value));
             return name;
         }
