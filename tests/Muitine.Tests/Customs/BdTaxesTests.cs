@@ -1,14 +1,20 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Basic.Classification.Salys;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Core.Orm;
 using Fendezo.Muitine.Core.Security;
 using Fendezo.Muitine.Core.View;
 using Fendezo.Muitine.Customs;
+using Fendezo.Muitine.Customs.Bd;
+using Fendezo.Muitine.Customs.Bd.Taxes;
+using Fendezo.Muitine.Customs.Bd.Summary;
 using Fendezo.Muitine.Customs.BD;
+using Fendezo.Muitine.Customs.BD.Archive;
 using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Muitine.Customs.BD.Taxes;
 using Muitine.Tests.Application;
@@ -18,8 +24,8 @@ using Xunit;
 namespace Muitine.Tests.Customs
 {
     /// <summary>
-    /// The BD's taxes and logical control (jobs 19, 20) through its document classes, behind a passed
-    /// licence check, on a database of the test's own.
+    /// The BD's taxes, logical control, amendments, VD and BDK (jobs 19, 20, 22-24) through its document
+    /// classes, behind a passed licence check, on a database of the test's own.
     /// </summary>
     public class BdTaxesTests : IDisposable
     {
@@ -56,9 +62,9 @@ namespace Muitine.Tests.Customs
             }
         }
 
-        private static BDDocument Open(object identity, DocumentEngineMode mode = DocumentEngineMode.Edit, MuitineDocumentEditArgs source = null)
+        private static BDDocument Open(object identity, DocumentEngineMode mode = DocumentEngineMode.Edit, MuitineDocumentEditArgs source = null, MuitineDocumentType kind = MuitineDocumentType.Bd, string bdkType = null)
         {
-            var package = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Bd, Mode = identity == null && source == null ? DocumentEngineMode.New : mode, Identity = identity, Source = source });
+            var package = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = kind, BdkType = bdkType, Mode = identity == null && source == null ? DocumentEngineMode.New : mode, Identity = identity, Source = source });
             Assert.True(package.Documents[0].PrepareData(null));
             return (BDDocument)package.Documents[0].DataSource;
         }
@@ -86,6 +92,12 @@ namespace Muitine.Tests.Customs
             Assert.Equal(new[] { 2000m, 2240m }, bd.Goods[0].Taxes.Select(row => row.MPagr.Value));
             Assert.Equal(new[] { 240m, 470m }, bd.Goods[0].Taxes.Select(row => row.MSuma.Value));
             Assert.Equal(710m, bd.Goods[0].D47.D47S.Value);
+
+            // The summary (Pildymas > PrekiuSuvestine) shows the item's duty, VAT and the totals.
+            var summary = new BdSummaryViewRenderer(bd);
+            summary.Run();
+            Assert.Equal(2, Regex.Matches(summary.Result, ">240(\\.00)?<").Count);
+            Assert.Equal(2, Regex.Matches(summary.Result, ">710(\\.00)?<").Count);
 
             package.ToArchive();
             var kept = Open(bd.Header.D07.D07.Value);
@@ -117,6 +129,26 @@ namespace Muitine.Tests.Customs
             Assert.Equal(51m, good.D47.D47S.Value);
         }
         [Fact]
+        public void GuaranteeIsChargedOnTheTransitValueAndSummedByKind()
+        {
+            var bd = Open(null);
+            bd.Header.D23.D23.Value = 2m;
+            bd.Goods[0].D42.D42.Value = 1000m;
+            AddTax(bd.Goods[0], "A00", 0.1m);
+            AddTax(bd.Goods[0], "B00", 0.2m);
+            bd.ToArchiveAsync().Wait();
+            var transit = new TransitGoodsList(bd.Goods);
+            transit[0].ItemValueDecimal.Value = 500m;
+
+            // MokesciaiGarantija > Calculate: 500 at rate 2 gives duty 100 and VAT 220 on 1100.
+            new TransitTaxesCalculatorRunner(MuitineApplication.Environment, transit) { MustOpenReportAfterCalculation = false, ThrowsException = true }.Run();
+            Assert.Equal(new[] { 100m, 220m }, transit[0].CalculatedTaxes.Select(row => row.Suma));
+            Assert.All(bd.Goods[0].Taxes, row => Assert.Equal(0m, row.MSuma.Value));
+            var summary = new OrmEntityRow().GetRecord<arch_01summary>(MuitineApplication.Environment, new Expression().Eq("d07", bd.Header.D07.D07.Value));
+            Assert.Equal(new[] { 100m, 0m, 220m, 320m }, new[] { summary.CustomsDutyValue, summary.ExciseDutyValue, summary.VatDutyValue, summary.AllDutyValue });
+        }
+
+        [Fact]
         public void LogicalControlNamesTheFaultAndPassesACorrectBd()
         {
             MuitineApplication.Environment.ConnectionData.CreateDatabase().Save(new salys { kodas = "DE", pavad = "Vokietija" }, true);
@@ -133,6 +165,89 @@ namespace Muitine.Tests.Customs
             bd.Goods[0].D36.Value = "100";
             bd.GetLogicValidateRunner().Run();
             Assert.Empty(bd.ValidationResults.Messages);
+        }
+        [Fact]
+        public void AmendmentsAreKeptAndAdditionalInformationRemoved()
+        {
+            var bd = Open(null);
+            bd.Header.D07.Drn1.Value = "LTKA1000";
+            bd.Header.D07.Drn2Original.Value = "123";
+            bd.Header.Pastab.Value = "Pastaba";
+            var info = (AdditionalInformation)bd.Goods[0].D44.AdditionalInformationList.CreateAndAddNewRecord();
+            info.text.Value = "10200";
+            bd.GoodFunctionRun(bd.Goods[0], BdGoodOperationMode.DeleteAdditionalInfo);
+            Assert.Empty(bd.Goods[0].D44.AdditionalInformationList);
+            bd.ToArchiveAsync().Wait();
+
+            var kept = Open(bd.Header.D07.D07.Value);
+            Assert.Equal(new[] { "LTKA1000", "123", "Pastaba" }, new[] { kept.Header.D07.Drn1.Value, kept.Header.D07.Drn2.Value, kept.Header.Pastab.Value });
+
+            // PakeistiRegNr refuses a number another declaration holds, looked up by its boxes.
+            var other = Open(null);
+            other.Header.D07.Drn1.Value = "LTKA1000";
+            other.Header.D07.Drn2Original.Value = "123";
+            var holder = new OrmEntityRow().GetRecord<arch_01>(MuitineApplication.Environment, new Expression().Eq("drn1", other.Header.D07.Drn1).And()
+                .Eq("drn2", other.Header.D07.Drn2).And().Ne("d07", other.Header.D07.D07.Value));
+            Assert.Equal(bd.Header.D07.D07.Value, holder.d07);
+        }
+
+        [Fact]
+        public void VdTakesTheMarkedGoodsOnItsSheetsIsKeptAndRemoved()
+        {
+            var bd = Open(null);
+            bd.Header.D02.Title1.Value = "Siuntejas";
+            for (int i = 0; i < 3; i++)
+                bd.GoodFunctionRun(bd.Goods[0], BdGoodOperationMode.Insert);
+            foreach (var good in bd.Goods)
+                good.VDWAS.Value = good.D321.Value != 2;
+            bd.PrepareVdBis();
+            bd.VDHeader.FillByBD(bd.Header, true);
+            Assert.Equal(1, bd.VDHeader.V10A1.Value);
+            bd.Goods[1].VDWAS.Value = true;
+            bd.PrepareVdBis();
+            Assert.Equal(2, bd.VDHeader.V10A1.Value);
+            bd.ToArchiveAsync().Wait();
+
+            var kept = Open(bd.Header.D07.D07.Value);
+            Assert.Equal(2, kept.VDHeader.V10A1.Value);
+            Assert.Equal("Siuntejas", kept.VDHeader.VdSender.Title1.Value);
+            Assert.Equal(4, kept.VDHeader.VDGoodsCount);
+            kept.VdDeleteAll();
+            Assert.Equal(0, kept.VDHeader.V10A1.Value);
+            Assert.Equal(0, kept.VDHeader.VDGoodsCount);
+        }
+
+        [Fact]
+        public void BdkDeclarationsAreFoundInTheirOwnArchives()
+        {
+            var import = Open(null, kind: MuitineDocumentType.DKR, bdkType: "IM");
+            var export = Open(null, kind: MuitineDocumentType.DKR, bdkType: "EX");
+            var bd = Open(null);
+            // One made from an open BD (PagalEinamaji) is still a temporary BDK.
+            var temporary = Open(null, source: new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.BD, DataSource = bd }, kind: MuitineDocumentType.PDKT);
+            foreach (var document in new[] { import, export, temporary, bd })
+                document.ToArchiveAsync().Wait();
+
+            // The archives' own filters (ArchiveKindExtensions): BDK, temporary BDK, BD.
+            Assert.Equal(new[] { "EX", "IM" }, Query("SELECT d001 FROM arch_01 WHERE bdk_poz ORDER BY d001"));
+            Assert.Equal(new[] { temporary.Header.D07.D07.Value }, Query("SELECT d07 FROM arch_01 WHERE (not bdk_poz) AND ds4 = 6"));
+            Assert.Equal(new[] { bd.Header.D07.D07.Value }, Query("SELECT d07 FROM arch_01 WHERE (not bdk_poz) AND ds4 != 6 AND ds4 != 9"));
+            Assert.Equal("IM", Open(import.Header.D07.D07.Value).Header.D001.Value);
+        }
+
+        private string[] Query(string sql)
+        {
+            using (var connection = new MySqlConnection(Server + ";Database=" + Database))
+            {
+                connection.Open();
+                using (var reader = new MySqlCommand(sql, connection).ExecuteReader())
+                {
+                    var values = new System.Collections.Generic.List<string>();
+                    while (reader.Read())
+                        values.Add(reader.GetString(0));
+                    return values.ToArray();
+                }
+            }
         }
     }
 }

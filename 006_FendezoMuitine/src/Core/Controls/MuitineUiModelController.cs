@@ -37,6 +37,8 @@ namespace Fendezo.Muitine.Core.Controls
 
         public MuitineUiModelController(Factory factory, IOrmDataRow dataSource) : base(factory, dataSource)
         {
+            // A part of a declaration is kept when the declaration is saved, not as a row of its own.
+            IsDatabaseRowEditMode = !(dataSource is DocumentGroup part && part.Bd != null && part.Bd != part);
         }
 
         /// <summary>
@@ -1015,7 +1017,19 @@ namespace Fendezo.Muitine.Core.Controls
         /// </summary>
         public virtual void OnDocumentStateChanged(object sender)
         {
-            UpdateScreenElements();
+            // A change raised while the screen follows one (the VD header's UpdateScreenElements
+            // raises it) is part of that one.
+            if (MuitineControlsDispatcher.IsUpdatingScreen)
+                return;
+            MuitineControlsDispatcher.IsUpdatingScreen = true;
+            try
+            {
+                UpdateScreenElements();
+            }
+            finally
+            {
+                MuitineControlsDispatcher.IsUpdatingScreen = false;
+            }
             DocumentStateChanged?.Invoke(sender, EventArgs.Empty);
         }
 

@@ -144,6 +144,8 @@ namespace Fendezo.Muitine.Customs.BD.Goods
 
         public TaxesList Taxes { get; }
 
+        public BDGoodPrint Print => new BDGoodPrint(this);
+
         public ExternalInformationList ExternalInformationList { get; }
 
         public VdbisMifGroup VdbisPart { get; }
