@@ -27,22 +27,10 @@ namespace Muitine.Tests.Customs
     /// The BD's taxes, logical control, amendments, VD and BDK (jobs 19, 20, 22-24) through its document
     /// classes, behind a passed licence check, on a database of the test's own.
     /// </summary>
-    public class BdTaxesTests : IDisposable
+    public class BdTaxesTests : TestDatabase
     {
-        private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
-        private readonly string Database = "muitine_test_taxes_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-        private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-taxes-" + Guid.NewGuid().ToString("N"))).FullName;
-
-        public BdTaxesTests()
+        public BdTaxesTests() : base("taxes")
         {
-            using (var connection = new MySqlConnection(Server))
-            {
-                connection.Open();
-                new MySqlCommand("DROP DATABASE IF EXISTS " + Database + "; CREATE DATABASE " + Database + " CHARACTER SET utf8mb4", connection).ExecuteNonQuery();
-            }
-            Directory.CreateDirectory(Path.Combine(home, "cfg"));
-            File.WriteAllText(Path.Combine(home, "cfg", "muitine.config.json"),
-                "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:5000\" } }");
             var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
             var environment = (MuitineEnvironment)runner.Prepare();
             var user = new muitvart { user_kod = "01", user_name = "Test 01", IsPasswordRequired = true };
@@ -50,16 +38,6 @@ namespace Muitine.Tests.Customs
             environment.ConnectionData.CreateDatabase().Save(user, true);
             Assert.True(environment.ConnectUser());
             PassedLicence.Leave(environment);
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(home, true);
-            using (var connection = new MySqlConnection(Server))
-            {
-                connection.Open();
-                new MySqlCommand("DROP DATABASE IF EXISTS " + Database, connection).ExecuteNonQuery();
-            }
         }
 
         private static BDDocument Open(object identity, DocumentEngineMode mode = DocumentEngineMode.Edit, MuitineDocumentEditArgs source = null, MuitineDocumentType kind = MuitineDocumentType.Bd, string bdkType = null)
@@ -155,6 +133,8 @@ namespace Muitine.Tests.Customs
             var bd = Open(null);
             MuitineDocument finished = null;
             bd.LogicValidateFinished += document => finished = document;
+            bd.Goods[0].D013.Value = "IM";
+            bd.Goods[0].D17A.Value = "DE";
             bd.Goods[0].D15A.Value = "ZZ";
             bd.GetLogicValidateRunner().Run();
             Assert.Same(bd, finished);
@@ -166,6 +146,7 @@ namespace Muitine.Tests.Customs
             bd.GetLogicValidateRunner().Run();
             Assert.Empty(bd.ValidationResults.Messages);
         }
+
         [Fact]
         public void AmendmentsAreKeptAndAdditionalInformationRemoved()
         {
