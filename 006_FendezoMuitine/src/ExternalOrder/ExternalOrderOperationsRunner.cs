@@ -6,6 +6,7 @@ using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
@@ -71,7 +72,12 @@ namespace Fendezo.Muitine.ExternalOrder
                     Source.Pin = (string)order["Pin"];
                     Source.Url = (string)order["Url"];
                     Source.Documents.Clear();
-                    Source.Documents.AddRange(order["Documents"].Select(item => new ExternalOrderDocument { FileName = (string)item["FileName"], Lrn = (string)item["Lrn"], Mrn = (string)item["Mrn"] }));
+                    // Each document comes with its declaration in XML, the form the list's Open writes and opens.
+                    Source.Documents.AddRange(order["Documents"].Select(item => new ExternalOrderDocument
+                    {
+                        FileName = (string)item["FileName"], Lrn = (string)item["Lrn"], Mrn = (string)item["Mrn"],
+                        XmlData = new ExternalOrderXmlData { Identity = (string)item["Lrn"], Content = JsonConvert.DeserializeXNode(Download($"orders/{Uri.EscapeDataString(Source.Pin)}/{Uri.EscapeDataString((string)item["FileName"])}"), "Document", true).Root }
+                    }));
                     Source.IsLoaded = true;
                     LogMessage($"PIN {Source.Pin}: {Source.Documents.Count}");
                     break;

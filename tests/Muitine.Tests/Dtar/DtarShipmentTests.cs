@@ -195,6 +195,14 @@ namespace Muitine.Tests.Dtar
                     var order = Order(environment, ExternalOrderOperationMode.Receive, "1234").Source;
                     Assert.True(order.IsLoaded);
                     Assert.Equal(bd.Header.D07.D07.Value, order.Documents.Single().Lrn);
+
+                    // Open writes the order's declaration as XML and opens it as its PMF file.
+                    var file = Path.Combine(home, "order.xml");
+                    using (var writer = System.Xml.XmlWriter.Create(file))
+                        order.Documents.Single().XmlData.Serialize(writer);
+                    var opened = new BDDocument();
+                    Assert.True(opened.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.BD, Identity = order.Documents.Single().XmlData.Identity, PmfFile = file, Mode = DocumentEngineMode.MDF }, true));
+                    Assert.Equal(("0101210000", bd.Header.D07.D07.Value), (opened.Goods.Single().D33.D33.Value, opened.Header.D07.D07.Value));
                     var created = Order(environment, ExternalOrderOperationMode.Declare, "1234", runner => runner.LrnList = order.Documents).Source.BD;
                     Assert.Equal(("0101210000", "1234"), (created.Goods.Single().D33.D33.Value, created.Header.CCCloudPin.Value));
                     Assert.True(created.IsNew);

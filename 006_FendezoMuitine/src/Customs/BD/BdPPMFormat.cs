@@ -62,11 +62,15 @@ namespace Fendezo.Muitine.Customs.BD
         }
 
         /// <summary>
-        /// Reads a .pmf file the way SaveTo wrote it.
+        /// Reads a .pmf file the way SaveTo wrote it, or its XML form (root Document) as an
+        /// external order holds it.
         /// </summary>
         public static JObject ReadFile(string file)
         {
-            return JsonConvert.DeserializeObject<JObject>(File.ReadAllText(file), new JsonSerializerSettings { FloatParseHandling = FloatParseHandling.Decimal, DateParseHandling = DateParseHandling.None });
+            var text = File.ReadAllText(file);
+            if (text.TrimStart().StartsWith("<"))
+                text = JsonConvert.SerializeXNode(System.Xml.Linq.XDocument.Parse(text).Root, Formatting.None, true);
+            return JsonConvert.DeserializeObject<JObject>(text, new JsonSerializerSettings { FloatParseHandling = FloatParseHandling.Decimal, DateParseHandling = DateParseHandling.None });
         }
     }
 }
