@@ -200,8 +200,9 @@ namespace Muitine.Tests.Dtar
                     var file = Path.Combine(home, "order.xml");
                     using (var writer = System.Xml.XmlWriter.Create(file))
                         order.Documents.Single().XmlData.Serialize(writer);
-                    var opened = new BDDocument();
-                    Assert.True(opened.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.BD, Identity = order.Documents.Single().XmlData.Identity, PmfFile = file, Mode = DocumentEngineMode.MDF }, true));
+                    var item = new PackageManager(new MuitineDocumentEditArgs { DocumentLocation = MuitineDocumentLocation.CustomsDocumentArchive, Identity = order.Documents.Single().XmlData.Identity, PmfFile = file, Mode = DocumentEngineMode.MDF }).Documents[0];
+                    Assert.True(item.PrepareData(null));
+                    var opened = (BDDocument)item.DataSource;
                     Assert.Equal(("0101210000", bd.Header.D07.D07.Value), (opened.Goods.Single().D33.D33.Value, opened.Header.D07.D07.Value));
                     var created = Order(environment, ExternalOrderOperationMode.Declare, "1234", runner => runner.LrnList = order.Documents).Source.BD;
                     Assert.Equal(("0101210000", "1234"), (created.Goods.Single().D33.D33.Value, created.Header.CCCloudPin.Value));

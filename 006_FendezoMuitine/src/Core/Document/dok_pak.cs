@@ -11,12 +11,15 @@ namespace Fendezo.Muitine.Core.Document
         private MuitineDocumentHead dataSource;
 
         /// <summary>
-        /// A new document given by its source alone is of its source's kind.
+        /// A new document given by its source alone is of its source's kind, one given by its PMF
+        /// file alone of its file's kind.
         /// </summary>
         public dok_pak(MuitineDocumentEditArgs editArgs)
         {
             if (editArgs.DocumentKind == MuitineDocumentType.Undefined && editArgs.Source != null)
                 editArgs.DocumentKind = editArgs.Source.DocumentKind;
+            else if (editArgs.DocumentKind == MuitineDocumentType.Undefined && editArgs.PmfFile != null)
+                editArgs.DocumentKind = (MuitineDocumentType)Enum.Parse(typeof(MuitineDocumentType), (string)BdPPMFormat.ReadFile(editArgs.PmfFile)["Kind"]);
             EditArgs = editArgs;
             dataSource = editArgs.DataSource ?? MuitineDocumentHead.GetEmptyDocumentByType(editArgs.DocumentKind);
         }
