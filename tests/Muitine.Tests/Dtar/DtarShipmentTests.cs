@@ -11,6 +11,7 @@ using Fendezo.Muitine.Core.View;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Dtar;
 using Fendezo.Muitine.ExternalOrder;
+using Fendezo.Muitine.Warehouse;
 using Muitine.Tests.Application;
 using Xunit;
 
@@ -154,6 +155,29 @@ namespace Muitine.Tests.Dtar
                 replaced.ReloadReferences();
                 Assert.Equal(source.Declarations[0].D07, replaced.Declarations[0].D07);
                 Assert.NotEqual(source.Declarations[1].D07, replaced.Declarations[1].D07);
+            });
+        }
+
+        [Fact]
+        public void ADeclarationIsForTheWarehouseWhoseCodeItsBox49Holds()
+        {
+            Connected(environment =>
+            {
+                foreach (var (code, svs) in new[] { ("LTA001", false), ("LTA002", true) })
+                {
+                    var warehouse = OrmEntityRowCore.CreateRecordByIdentity<MsWarehouses>(environment, null);
+                    warehouse.WarehouseCode.Value = code;
+                    warehouse.IsSVSWarehouse.Value = svs;
+                    warehouse.Save();
+                }
+                MsWarehouses.ClearCache();
+                var bd = new BDDocument();
+                bd.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.BD, Mode = DocumentEngineMode.New }, true);
+                Assert.Null(bd.Warehouse);
+                bd.Header.D49.D49K.Value = "LTA002";
+                Assert.True(bd.Warehouse.IsSVSWarehouse.Value);
+                bd.Header.D49.D49K.Value = "LTA009";
+                Assert.Null(bd.Warehouse);
             });
         }
 

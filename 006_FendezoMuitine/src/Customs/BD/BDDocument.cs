@@ -406,9 +406,9 @@ namespace Fendezo.Muitine.Customs.BD
         /// Some good of the declaration is in the value declaration.
         /// </summary>
         /// <summary>
-        /// The customs warehouse the declaration is for.
+        /// The customs warehouse the declaration is for: the one whose customs code box 49 holds.
         /// </summary>
-        public MsWarehouses Warehouse { get; set; }
+        public MsWarehouses Warehouse => string.IsNullOrEmpty(Header.D49.D49K.Value) ? null : MsWarehouses.Cache?.FirstOrDefault(item => item.WarehouseCode.Value == Header.D49.D49K.Value);
 
         /// <summary>
         /// The kind of document under which the declaration goes to SVS.
