@@ -11,6 +11,7 @@ using Fendezo.Muitine.Core.View;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Dtar;
 using Fendezo.Muitine.ExternalOrder;
+using Fendezo.Muitine.Warehouse;
 using Muitine.Tests.Application;
 using Xunit;
 
@@ -156,6 +157,29 @@ namespace Muitine.Tests.Dtar
             });
         }
 
+        [Fact]
+        public void ADeclarationIsForTheWarehouseWhoseCodeItsBox49Holds()
+        {
+            Connected(environment =>
+            {
+                foreach (var (code, svs) in new[] { ("LTA001", false), ("LTA002", true) })
+                {
+                    var warehouse = OrmEntityRowCore.CreateRecordByIdentity<MsWarehouses>(environment, null);
+                    warehouse.WarehouseCode.Value = code;
+                    warehouse.IsSVSWarehouse.Value = svs;
+                    warehouse.Save();
+                }
+                MsWarehouses.ClearCache();
+                var bd = new BDDocument();
+                bd.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.BD, Mode = DocumentEngineMode.New }, true);
+                Assert.Null(bd.Warehouse);
+                bd.Header.D49.D49K.Value = "LTA002";
+                Assert.True(bd.Warehouse.IsSVSWarehouse.Value);
+                bd.Header.D49.D49K.Value = "LTA009";
+                Assert.Null(bd.Warehouse);
+            });
+        }
+
         private static ExternalOrderOperationsRunner Order(MuitineEnvironment environment, ExternalOrderOperationMode mode, string pin, Action<ExternalOrderOperationsRunner> set = null)
         {
             var runner = new ExternalOrderOperationsRunner(environment) { Mode = mode, Source = new ExternalOrderDescriptor { Pin = pin }, ThrowsException = false };
@@ -194,6 +218,15 @@ namespace Muitine.Tests.Dtar
                     var order = Order(environment, ExternalOrderOperationMode.Receive, "1234").Source;
                     Assert.True(order.IsLoaded);
                     Assert.Equal(bd.Header.D07.D07.Value, order.Documents.Single().Lrn);
+
+                    // Open writes the order's declaration as XML and opens it as its PMF file.
+                    var file = Path.Combine(home, "order.xml");
+                    using (var writer = System.Xml.XmlWriter.Create(file))
+                        order.Documents.Single().XmlData.Serialize(writer);
+                    var item = new PackageManager(new MuitineDocumentEditArgs { DocumentLocation = MuitineDocumentLocation.CustomsDocumentArchive, Identity = order.Documents.Single().XmlData.Identity, PmfFile = file, Mode = DocumentEngineMode.MDF }).Documents[0];
+                    Assert.True(item.PrepareData(null));
+                    var opened = (BDDocument)item.DataSource;
+                    Assert.Equal(("0101210000", bd.Header.D07.D07.Value), (opened.Goods.Single().D33.D33.Value, opened.Header.D07.D07.Value));
                     var created = Order(environment, ExternalOrderOperationMode.Declare, "1234", runner => runner.LrnList = order.Documents).Source.BD;
                     Assert.Equal(("0101210000", "1234"), (created.Goods.Single().D33.D33.Value, created.Header.CCCloudPin.Value));
                     Assert.True(created.IsNew);
