@@ -101,12 +101,12 @@ namespace Fendezo.Muitine.Warehouse
         }
 
         /// <summary>
-        /// A line without a currency takes the currency of its head.
+        /// A line without a currency takes the currency of its head, or EUR when the head has none.
         /// </summary>
         public void FillDefaultUnits()
         {
-            if (string.IsNullOrEmpty(Total.Currency.Value) && Header != null)
-                Total.Currency.Value = Header.Currency.Value;
+            if (string.IsNullOrEmpty(Total.Currency.Value))
+                Total.Currency.Value = string.IsNullOrEmpty(Header?.Currency.Value) ? "EUR" : Header.Currency.Value;
         }
 
         /// <summary>

@@ -112,7 +112,7 @@ namespace Fendezo.Muitine.Warehouse
 		{
 			MsStorageHead head = Head as MsStorageHead;
 			MsStorageDetail storageDetail = null;
-			if (uiGridEditOperationType == UiGridEditOperationType.New)
+			if (IsNewOperation(uiGridEditOperationType))
 			{
 				storageDetail = GetNewDetailRecord();
 				// A new good takes its consignment owner from the head.

@@ -52,6 +52,15 @@ namespace Fendezo.Klevas.Core.Controls
         /// </summary>
         public new OrmEntityRowCore DataSource => Controller?.OrmDataRow as OrmEntityRowCore;
 
+        /// <summary>
+        /// The save button is there once the controller is set (callers set its mode before the window is built).
+        /// </summary>
+        public override void Initialize(IUiModelController controller, bool isFromBase = false)
+        {
+            base.Initialize(controller, isFromBase);
+            SaveButton = SaveButton ?? Factory.UserInterface.Buttons.Button;
+        }
+
         public virtual void Initialize(Factory factory, OrmEntityRowCore dataSource)
         {
             Factory = factory;
@@ -125,7 +134,7 @@ namespace Fendezo.Klevas.Core.Controls
             container.UiDockStyle = UiDockStyle.None;
             container.Initialize(2, 1);
 
-            SaveButton = Factory.UserInterface.Buttons.Button;
+            SaveButton = SaveButton ?? Factory.UserInterface.Buttons.Button;
             SaveButton.Text = Lang.GetString("Issaugoti");
             SaveButton.Click += OnAcceptClick;
             AcceptButton = SaveButton;
