@@ -82,6 +82,8 @@ namespace Fendezo.Muitine.Warehouse
 
         public bool HasRelatedConsignments { get; set; }
 
+        public DateTime ConfirmDate { get; set; }
+
         /// <summary>
         /// The consignment's state (a WarehouseState number), the lists' STATE column.
         /// </summary>
@@ -265,6 +267,7 @@ namespace Fendezo.Muitine.Warehouse
                 detail.Save();
             }
             IsConfirmed.Value = true;
+            ConfirmDate = DateTime.Now;
             LastCorrectionTime.Value = DateTime.Now;
             Save();
         }

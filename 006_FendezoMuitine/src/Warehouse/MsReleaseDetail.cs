@@ -54,6 +54,11 @@ namespace Fendezo.Muitine.Warehouse
         public string AdditionalMeasurementUnit => Total.AdditionalUnit.Value;
 
         /// <summary>
+        /// What the stored line held after this release was confirmed.
+        /// </summary>
+        public decimal BalanceAfter { get; set; }
+
+        /// <summary>
         /// What of the stored line would be left after this release.
         /// </summary>
         [NotMapped]
@@ -103,6 +108,7 @@ namespace Fendezo.Muitine.Warehouse
             if (stored == null)
                 return;
             stored.Balance.Amount.Value -= Amount;
+            BalanceAfter = stored.Balance.Amount.Value;
             stored.LeftToRelease.Amount.Value -= Amount;
             stored.Balance.AdditionalAmount.Value -= AdditionalAmount;
             stored.LeftToRelease.AdditionalAmount.Value -= AdditionalAmount;

@@ -28,8 +28,6 @@ namespace Fendezo.Muitine.Warehouse
 
         public string OwnerName { get; set; }
 
-        public DateTime ConfirmDate { get; set; }
-
         /// <summary>
         /// Every good of the consignment has been released.
         /// </summary>

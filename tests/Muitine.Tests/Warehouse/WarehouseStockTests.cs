@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using Fendezo.Klevas.Core.Application;
+using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Orm;
@@ -123,14 +125,41 @@ namespace Muitine.Tests.Warehouse
                 Assert.Equal(new[] { 10m, 3m }, lines.Select(it => it.Balance.Amount.Value));
                 Assert.Equal(new[] { 10m, 3m }, lines.Select(it => it.LeftToRelease.Amount.Value));
 
-                Release(environment, warehouse, lines[0], 4m);
+                var release = Release(environment, warehouse, lines[0], 4m);
                 Assert.Equal(new[] { 6m, 3m }, Lines(environment, head).Select(it => it.Balance.Amount.Value));
+                Assert.Equal(6m, new OrmEntityRow().GetRecord<MsReleaseDetail>(environment, new Expression().Eq(nameof(MsDetail.HeadId), release.Id)).BalanceAfter);
+                Assert.NotEqual(default(DateTime), new OrmEntityRow().GetRecordByIdentity<MsReleaseHead>(environment, release.Id).ConfirmDate);
                 Assert.False(new OrmEntityRow().GetRecordByIdentity<MsStorageHead>(environment, head.Id).FullyReleased);
 
                 Release(environment, warehouse, Lines(environment, head)[0], 6m);
                 Release(environment, warehouse, Lines(environment, head)[1], 3m);
                 Assert.All(Lines(environment, head), line => Assert.Equal(0m, line.LeftToRelease.Amount.Value));
                 Assert.True(new OrmEntityRow().GetRecordByIdentity<MsStorageHead>(environment, head.Id).FullyReleased);
+            });
+        }
+
+        [Fact]
+        public void ALineAddedInTheConsignmentsListIsItsNextLineAndGoesIntoStock()
+        {
+            Connected((environment, warehouse) =>
+            {
+                var head = NewStorage(environment, warehouse, WarehouseProcedure.CustomsStorage, 4m);
+                var list = new MsStorageDetailListForPreviewUiModelDescriptor(() => head);
+                list.Initialize(UiSystem.Instance.Factory);
+                list.GetControl();
+                IUiForm form = null;
+                list.EditModeStarted += shown => form = shown;
+                list.OnNewRecord(null, null);
+
+                Assert.NotNull(form);
+                var line = Assert.IsType<MsStorageDetail>(list.CurrentEditRow);
+                Assert.Equal((head.Id, 2, "EUR"), (line.HeadId, line.SequenceNumber.Value, line.Total.Currency.Value));
+                line.CommodityCode.Value = "8471300000";
+                line.Total.Amount.Value = 10m;
+                line.Save();
+                form.UiClose();
+                head.ConfirmConsignment();
+                Assert.Equal(new[] { 4m, 10m }, Lines(environment, head).Select(it => it.Balance.Amount.Value));
             });
         }
 
