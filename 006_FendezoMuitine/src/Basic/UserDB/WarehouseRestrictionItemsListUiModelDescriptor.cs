@@ -81,7 +81,7 @@ namespace Fendezo.Muitine.Basic.UserDB
         }
         protected override OrmEntityRowCore GetOrmEntityRow(UiGridEditOperationType uiGridEditOperationType, object data, AdditionalValuesSetDelegate setAdditionalValuesFunction)
         {
-            if (uiGridEditOperationType == UiGridEditOperationType.New)
+            if (IsNewOperation(uiGridEditOperationType))
             {
                 // A new entry starts as a fresh record. The default warehouse procedure is filled
                 // in from module settings, and the type from this descriptor.
