@@ -14,7 +14,6 @@ using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Muitine.Warehouse;
 using Fendezo.Muitine.Warehouse.Runners;
 using Muitine.Tests.Application;
-using MySqlConnector;
 using Xunit;
 
 namespace Muitine.Tests.Warehouse
@@ -24,32 +23,10 @@ namespace Muitine.Tests.Warehouse
     /// the test's own: storage and release consignments as their forms confirm them, the stock
     /// they leave, the expired storage warning, lines from a declaration and their taxes.
     /// </summary>
-    public class WarehouseStockTests : IDisposable
+    public class WarehouseStockTests : TestDatabase
     {
-        private const string Server = "Server=127.0.0.1;Port=3306;User ID=muitine_test;Password=muitine_test";
-        private readonly string Database = "muitine_test_ware_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-        private readonly string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "muitine-ware-" + Guid.NewGuid().ToString("N"))).FullName;
-
-        public WarehouseStockTests()
+        public WarehouseStockTests() : base("ware")
         {
-            using (var connection = new MySqlConnection(Server))
-            {
-                connection.Open();
-                new MySqlCommand("CREATE DATABASE " + Database + " CHARACTER SET utf8mb4", connection).ExecuteNonQuery();
-            }
-            Directory.CreateDirectory(Path.Combine(home, "cfg"));
-            File.WriteAllText(Path.Combine(home, "cfg", "muitine.config.json"),
-                "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"http://127.0.0.1:5000\" } }");
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(home, true);
-            using (var connection = new MySqlConnection(Server))
-            {
-                connection.Open();
-                new MySqlCommand("DROP DATABASE IF EXISTS " + Database, connection).ExecuteNonQuery();
-            }
         }
 
         /// <summary>
