@@ -5,7 +5,7 @@ namespace Fendezo.Muitine.Core.View
 {
 	public class WinFormsContainersFactory : UiContainersFactory
 	{
-		public override IUiContainer Panel { get { return new WinFormsPanel(new Panel()); } }
+		public override IUiContainer Panel { get { return new WinFormsPanel(new WinFormsPanel.DockPanel()); } }
 
 		public override IUiInputContainer InputContainer { get { return new WinFormsInputContainer(new TableLayoutPanel()); } }
 

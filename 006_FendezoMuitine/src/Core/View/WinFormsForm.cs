@@ -56,7 +56,7 @@ namespace Fendezo.Muitine.Core.View
 				{
 					// Grows (never shrinks) to what the controls need, within the screen.
 					var area = Screen.FromControl(form).WorkingArea;
-					var needed = form.PreferredSize;
+					var needed = Size.Subtract(form.Size, form.ClientSize) + WinFormsPanel.NeededSize(form);
 					form.Size = new Size(Math.Min(area.Width, Math.Max(form.Width, needed.Width)), Math.Min(area.Height, Math.Max(form.Height, needed.Height)));
 				}
 				Rectangle saved;
