@@ -25,6 +25,15 @@ namespace Fendezo.Muitine.Core.View
 
 		public BindCollation Collation { get; set; }
 
+		/// <summary>
+		/// A button shows its caption as its own text.
+		/// </summary>
+		public override string Caption
+		{
+			get { return Control.Text; }
+			set { Control.Text = value ?? ""; }
+		}
+
 		public char ShortcutKeyChar { get; set; }
 
 		public void SetImage(Image image)
