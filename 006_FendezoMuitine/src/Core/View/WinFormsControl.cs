@@ -24,6 +24,7 @@ namespace Fendezo.Muitine.Core.View
 		private int drawingSuspended;
 		private bool isUpdatingBinding;
 		private bool isDirty;
+		private bool hasError;
 		private bool visible = true;
 
 		public WinFormsControl(TControl control)
@@ -545,13 +546,21 @@ namespace Fendezo.Muitine.Core.View
 
 		public void SetError(Exception exception, bool focus)
 		{
+			hasError = true;
 			WinFormsWrappers.ErrorProvider.SetError(Control, exception?.Message ?? "");
 			if (focus)
 				Control.Focus();
 		}
 
+		/// <summary>
+		/// Clears only an error that was set: Mono puts the error icon's window into the parent on any
+		/// SetError, where it takes a cell of a table layout.
+		/// </summary>
 		public void ClearError()
 		{
+			if (!hasError)
+				return;
+			hasError = false;
 			WinFormsWrappers.ErrorProvider.SetError(Control, "");
 		}
 

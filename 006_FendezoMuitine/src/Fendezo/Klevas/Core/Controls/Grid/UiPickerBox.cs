@@ -13,7 +13,7 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 	{
 		private IUiBindableControl input;
 
-		public UiPickerBox() : base(new TableLayoutPanel { AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, RowCount = 1, ColumnCount = 0, Margin = Padding.Empty, Padding = Padding.Empty })
+		public UiPickerBox() : base(new TableLayoutPanel { RowCount = 1, ColumnCount = 0, Margin = Padding.Empty, Padding = Padding.Empty })
 		{
 			SearchMode = PickerSearchMode.Default;
 		}
@@ -41,15 +41,23 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 		public void SetParts(IUiControl searchControl, IUiControl valueControl, IUiControl pickerButton)
 		{
 			Control.SuspendLayout();
+			var size = System.Drawing.Size.Empty;
 			foreach (IUiControl part in new[] { searchControl, valueControl, pickerButton })
 			{
 				if (part == null)
 					continue;
+				// The input takes the width the picker is given; the other parts keep their own.
+				var native = (Control)part.NativeControl;
+				native.Margin = Padding.Empty;
+				size = new System.Drawing.Size(size.Width + native.Width, Math.Max(size.Height, native.Height));
+				if (part == searchControl)
+					native.Dock = DockStyle.Fill;
 				Control.ColumnCount++;
-				Control.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
+				Control.ColumnStyles.Add(part == searchControl ? new ColumnStyle(SizeType.Percent, 100) : new ColumnStyle(SizeType.AutoSize));
 				AddControl(part);
 			}
 			Control.ResumeLayout();
+			Control.Size = size;
 			input = searchControl as IUiBindableControl;
 			if (input != null)
 			{
