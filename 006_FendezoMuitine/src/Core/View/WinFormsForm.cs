@@ -53,12 +53,7 @@ namespace Fendezo.Muitine.Core.View
 				if ((Model as UiModelForm)?.InitialMaximized == true)
 					form.WindowState = FormWindowState.Maximized;
 				if (AutoAdjustDimensions)
-				{
-					// Grows (never shrinks) to what the controls need, within the screen.
-					var area = Screen.FromControl(form).WorkingArea;
-					var needed = Size.Subtract(form.Size, form.ClientSize) + WinFormsPanel.NeededSize(form);
-					form.Size = new Size(Math.Min(area.Width, Math.Max(form.Width, needed.Width)), Math.Min(area.Height, Math.Max(form.Height, needed.Height)));
-				}
+					GrowToContents(form);
 				Rectangle saved;
 				if (IsSaveLocationMode && savedBounds.TryGetValue(LocationKey, out saved))
 				{
@@ -84,6 +79,19 @@ namespace Fendezo.Muitine.Core.View
 			};
 			form.Activated += (sender, e) => UiActivated?.Invoke(this, e);
 			form.Resize += (sender, e) => Resize?.Invoke(this, e);
+		}
+
+		/// <summary>
+		/// Grows the form (never shrinks it) to what its controls need, within the screen (a child
+		/// window within its main window); a shown form is moved back inside.
+		/// </summary>
+		public static void GrowToContents(Form form)
+		{
+			var area = form.IsMdiChild && form.Parent != null ? form.Parent.ClientRectangle : Screen.FromControl(form).WorkingArea;
+			var needed = Size.Subtract(form.Size, form.ClientSize) + WinFormsPanel.NeededSize(form);
+			form.Size = new Size(Math.Min(area.Width, Math.Max(form.Width, needed.Width)), Math.Min(area.Height, Math.Max(form.Height, needed.Height)));
+			if (form.Visible)
+				form.Location = new Point(Math.Max(area.Left, Math.Min(form.Left, area.Right - form.Width)), Math.Max(area.Top, Math.Min(form.Top, area.Bottom - form.Height)));
 		}
 
 		public UiFormStyle UiFormStyle

@@ -89,6 +89,15 @@ namespace Fendezo.Muitine.Core.View
 				var needed = Size.Subtract(control.Size, control.ClientSize) + NeededSize(control);
 				return control.AutoSize ? needed : new Size(Math.Max(needed.Width, control.Width), Math.Max(needed.Height, control.Height));
 			}
+			var split = control as SplitContainer;
+			if (split != null)
+			{
+				var first = OuterSize(split.Panel1);
+				var second = OuterSize(split.Panel2);
+				return split.Orientation == Orientation.Vertical
+					? new Size(first.Width + split.SplitterWidth + second.Width, Math.Max(first.Height, second.Height))
+					: new Size(Math.Max(first.Width, second.Width), first.Height + split.SplitterWidth + second.Height);
+			}
 			var tabs = control as TabControl;
 			if (tabs != null && tabs.TabPages.Count > 0)
 			{

@@ -60,6 +60,10 @@ namespace Fendezo.Klevas.Core.Parameters
                 panel.AddControl(pageControl);
             }
             panel.ResumeLayout();
+            // The window was sized before any page was shown; it grows to the page.
+            var form = (panel.NativeControl as System.Windows.Forms.Control)?.FindForm();
+            if (page != null && form != null && form.Visible && form.WindowState == System.Windows.Forms.FormWindowState.Normal)
+                Fendezo.Muitine.Core.View.WinFormsForm.GrowToContents(form);
         }
     }
 }
