@@ -1,0 +1,103 @@
+using System.Drawing;
+using System.Windows.Forms;
+using Fendezo.Klevas.Core.Controls;
+using Fendezo.Klevas.Core.Controls.Grid;
+using Fendezo.Muitine.Core.View;
+using Muitine.Tests.Application;
+using Xunit;
+
+namespace Muitine.Tests.Fendezo
+{
+    /// <summary>
+    /// Layout rules of the framework's windows under Mono, checked on shown windows.
+    /// </summary>
+    public class LayoutTests
+    {
+        private readonly WinFormsFactory factory = new WinFormsFactory();
+
+        private static void Show(WinFormsForm form)
+        {
+            form.UiShow();
+            System.Windows.Forms.Application.DoEvents();
+        }
+
+        [Fact]
+        public void WindowGrowsToItsDockedBarsAndAutoSizedPanelsToTheirFilledChildren()
+        {
+            UiThread.Run(() =>
+            {
+                // The PPM list: a fill-docked list under a top bar holding a 600 wide picker.
+                var form = new WinFormsForm { Caption = "PPM" };
+                var list = factory.UserInterface.Containers.Panel;
+                list.UiDockStyle = UiDockStyle.Fill;
+                var bar = factory.UserInterface.Containers.GradientGroupSeparator;
+                bar.UiDockStyle = UiDockStyle.Top;
+                var folder = factory.UserInterface.TextBoxes.TextBox;
+                folder.Width = 600;
+                folder.UiDockStyle = UiDockStyle.Left;
+                bar.AddControl(folder);
+                // The archive's clone request: an auto-sized bottom panel holding a filled panel with the buttons.
+                var status = factory.UserInterface.Containers.Panel;
+                status.AutoSize = true;
+                status.UiDockStyle = UiDockStyle.Bottom;
+                var request = factory.UserInterface.Containers.Panel;
+                request.UiDockStyle = UiDockStyle.Fill;
+                var create = factory.UserInterface.Buttons.Button;
+                create.Caption = "Sukurti";
+                create.Location = new Point(10, 10);
+                request.AddControl(create);
+                status.AddControl(request);
+                form.AddControl(list);
+                form.AddControl(bar);
+                form.AddControl(status);
+                Show(form);
+                try
+                {
+                    Assert.True(((Form)form.NativeControl).ClientSize.Width >= 600, "width " + ((Form)form.NativeControl).ClientSize.Width);
+                    Assert.True(status.Height >= create.Height + 10, "status height " + status.Height);
+                    Assert.Equal("Sukurti", ((Control)create.NativeControl).Text);
+                }
+                finally
+                {
+                    form.UiClose();
+                }
+            });
+        }
+
+        [Fact]
+        public void PickerKeepsItsButtonBesideTheInputWithinTheWidthGiven()
+        {
+            UiThread.Run(() =>
+            {
+                var form = new WinFormsForm { Caption = "Picker" };
+                var picker = new UiPickerBox();
+                var input = factory.UserInterface.TextBoxes.TextBox;
+                var button = factory.UserInterface.Buttons.Button;
+                button.AutoSize = false;
+                button.MinimumSize = Size.Empty;
+                button.Size = new Size(24, 21);
+                picker.SetParts(input, null, button);
+                picker.Width = 80;
+                var panel = factory.UserInterface.Containers.Panel;
+                panel.UiDockStyle = UiDockStyle.Fill;
+                panel.AddControl(picker);
+                form.AddControl(panel);
+                // A written binding clears the input's error; no error icon may take a cell of the picker.
+                input.ClearError();
+                Show(form);
+                try
+                {
+                    var inputBounds = ((Control)input.NativeControl).Bounds;
+                    var buttonBounds = ((Control)button.NativeControl).Bounds;
+                    Assert.Equal(inputBounds.Top, buttonBounds.Top);
+                    Assert.True(buttonBounds.Left >= inputBounds.Right && buttonBounds.Right <= 80, inputBounds + " " + buttonBounds);
+                    Assert.True(picker.Height < 2 * buttonBounds.Height, "picker height " + picker.Height);
+                }
+                finally
+                {
+                    form.UiClose();
+                }
+            });
+        }
+    }
+}
