@@ -57,6 +57,10 @@ namespace Fendezo.Klevas.Core.Parameters
             {
                 var pageControl = page.GetControl();
                 pageControl.UiDockStyle = UiDockStyle.DockFill;
+                // A page taller than the screen scrolls.
+                var pagePanel = pageControl as IUiContainer;
+                if (pagePanel != null)
+                    pagePanel.AutoScroll = true;
                 panel.AddControl(pageControl);
             }
             panel.ResumeLayout();
