@@ -57,9 +57,17 @@ namespace Fendezo.Klevas.Core.Parameters
             {
                 var pageControl = page.GetControl();
                 pageControl.UiDockStyle = UiDockStyle.DockFill;
+                // A page taller than the screen scrolls.
+                var pagePanel = pageControl as IUiContainer;
+                if (pagePanel != null)
+                    pagePanel.AutoScroll = true;
                 panel.AddControl(pageControl);
             }
             panel.ResumeLayout();
+            // The window was sized before any page was shown; it grows to the page.
+            var form = (panel.NativeControl as System.Windows.Forms.Control)?.FindForm();
+            if (page != null && form != null && form.Visible && form.WindowState == System.Windows.Forms.FormWindowState.Normal)
+                Fendezo.Muitine.Core.View.WinFormsForm.GrowToContents(form);
         }
     }
 }
