@@ -117,6 +117,32 @@ namespace Muitine.Tests.Emv
         }
 
         [Fact]
+        public void LoggedMessageIsShownThroughTheShippedStylesheet()
+        {
+            // The stylesheets ship beside the program in SYSTEM/xslt, as the build puts them.
+            var xslt = Directory.CreateDirectory(environment.EmvModule.XsltDirectory).FullName;
+            var root = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!File.Exists(Path.Combine(root.FullName, "Muitine.sln"))) root = root.Parent;
+            foreach (var file in Directory.GetFiles(Path.Combine(root.FullName, "002_Muitine", "SYSTEM", "xslt")))
+                File.Copy(file, Path.Combine(xslt, Path.GetFileName(file)));
+            Run(TraderApplicationMode.Send, NewBd("IM"));
+            var log = Assert.Single(OrmEntityRowCore.CreateList<TraderLog>(environment).ToList());
+            foreach (var stylesheet in new[] { "mdas.xslt", "ncts.xslt", "imdas.xslt" })
+            {
+                var sent = log.MessagesList.First(message => message.cmessage == "sent");
+                var transformator = new MessageTranformator(environment);
+                transformator.SetTransform(Path.Combine(xslt, stylesheet), environment.EmvModule.EmvSystemDirectory);
+                using (var reader = System.Xml.XmlReader.Create(new StringReader(Encoding.UTF8.GetString(sent.Storage.Bytes))))
+                {
+                    transformator.SetSource(reader);
+                    transformator.Run();
+                }
+                Assert.Contains("84713000", transformator.Result);
+                Assert.Contains("<table>", transformator.Result);
+            }
+        }
+
+        [Fact]
         public void H7IsSentUnderItsArchiveNumberUntilItHasAnLrn()
         {
             var hx = (HxDocument)MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.H7);
