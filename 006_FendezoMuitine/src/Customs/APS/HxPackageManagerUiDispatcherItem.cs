@@ -1,5 +1,12 @@
+using System.Collections.Generic;
+using System.Linq;
+using Fendezo.Klevas.Core.Application;
+using Fendezo.Klevas.Core.Controls;
+using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Core.Messages;
 using Fendezo.Muitine.IMdas.Hx;
+using Fendezo.Muitine.Mdas.Messages;
 
 namespace Fendezo.Muitine.Customs.APS
 {
@@ -29,6 +36,47 @@ namespace Fendezo.Muitine.Customs.APS
                     return EditArgs?.DocumentKind.ToString() ?? "";
                 return $"{hx.DocumentKind} - {hx.RegistrationNumber}";
             }
+        }
+
+        protected override void RegisterEvents()
+        {
+            base.RegisterEvents();
+            MuitineApplication.Environment.DataChangeRegistrator.DataChanged += OnDataChange;
+        }
+
+        protected override void UnregisterEvents()
+        {
+            base.UnregisterEvents();
+            MuitineApplication.Environment.DataChangeRegistrator.DataChanged -= OnDataChange;
+        }
+
+        /// <summary>
+        /// The gateway's answer for this declaration (sent under its LRN, else its archive number)
+        /// gives it its MRN and IMDAS state, as opening it from the trader log does.
+        /// </summary>
+        private void OnDataChange(DataChangeEventArgs data)
+        {
+            var hx = DataSource as HxDocument;
+            var results = data?.IdentityObject as EmvSystemCommunicatorResult;
+            if (hx == null || data.Type != typeof(TraderLog) || results == null)
+                return;
+            var log = (results.LastUpdated ?? new List<TraderLog>()).Concat(results.MustUpdateDocuments ?? new List<TraderLog>())
+                .FirstOrDefault(item => item?.clrnnum?.Trim() == hx.IdentityString || item?.clrnnum?.Trim() == hx.Declaration.lrn.Value);
+            if (log == null)
+                return;
+            hx.EmvRecord = log;
+            hx.Declaration.mrn.Value = log.cmrnnum;
+            hx.IMdasState.Value = log.cstatus;
+            // The form's boxes of both are read-only text boxes, which the controls dispatcher leaves
+            // out as edit controls: they re-read their values here.
+            UiSystem.Context.Post((state) =>
+            {
+                foreach (var button in Buttons)
+                    foreach (var control in (button.Form?.UiForm as IUiContainer)?.GetIUiControls(true).OfType<IUiBindableControl>() ?? Enumerable.Empty<IUiBindableControl>())
+                        if (control.BindingObject == hx.Declaration.mrn || control.BindingObject == hx.IMdasState)
+                            control.UpdateBinding();
+                FullUpdate(false);
+            }, null);
         }
 
         public override void DefineDocumentForms()
