@@ -1,15 +1,22 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
+using System.Windows.Forms;
+using Fendezo.Klevas.Core.Application;
+using Fendezo.Klevas.Core.Controls;
 using Fendezo.IMDAS.Core.Application;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Core.Messages;
+using Fendezo.Muitine.Mdas.Messages;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Core.Security;
 using Fendezo.Muitine.Core.View;
@@ -55,9 +62,9 @@ namespace Muitine.Tests.IMdas
         /// <summary>
         /// The environment user 01 connects, behind a passed check with the IMDAS signature.
         /// </summary>
-        private MuitineEnvironment Connect()
+        private MuitineEnvironment Connect(MuitineApplicationRunner runner = null)
         {
-            var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home) { ShowSplashScreen = false, DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
+            runner = runner ?? new MuitineApplicationRunner(new WinFormsFactory(), home, home) { ShowSplashScreen = false, DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
             var environment = (MuitineEnvironment)runner.Prepare();
             var user = new muitvart { user_kod = "01", user_name = "Test 01", IsPasswordRequired = true };
             user.ChangePassword("slaptas");
@@ -88,6 +95,73 @@ namespace Muitine.Tests.IMdas
                 Console.SetOut(console);
             }
             return output.ToString();
+        }
+
+        private static IEnumerable<IUiRibbonButton> Buttons(IEnumerable<IUiRibbonItem> items)
+        {
+            return items.OfType<IUiRibbonButton>().SelectMany(button => new[] { button }.Concat(Buttons(button.UiDropDownItems)));
+        }
+
+        private static void Click(string text, string parent = null)
+        {
+            var panels = UiSystem.MainForm.Ribbon.UiTabs.SelectMany(tab => tab.UiPanels).Concat(UiSystem.MainForm.Ribbon.UiControls.OfType<IUiRibbonPanel>());
+            var buttons = Buttons(panels.SelectMany(panel => panel.UiItems));
+            if (parent != null)
+                buttons = Buttons(buttons.First(button => button.Text == parent).UiDropDownItems);
+            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke((Control)buttons.First(button => button.Text == text).NativeControl, new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// A new H7 sent from the main window (Naujas > NaujasH7Dokumentas > Tuscias, then
+        /// SiustiPranesimaMdas) shows the MRN and state the gateway gave on its form.
+        /// </summary>
+        [Fact]
+        public void SentH7ShowsTheGatewaysMrnAndStateOnItsForm()
+        {
+            UiThread.Run(() =>
+            {
+                var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home) { ShowSplashScreen = false, DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
+                var environment = Connect(runner);
+                StartStub("EmvGateway", "emvgateway.exe");
+                var settings = new EmvLoginData(new EmvSystemCommunicator { Mode = TraderApplicationMode.ModuleContext }.GetCommunicators(EmvSystems.Esis), true);
+                settings.Main.ServiceAddress = $"http://127.0.0.1:{port}/emv";
+                settings.Save();
+                var shown = new List<string>();
+                var steps = new Queue<System.Action>(new System.Action[]
+                {
+                    () => Click("Tuscias", "NaujasH7Dokumentas"),
+                    () => Click("SiustiPranesimaMdas"),
+                    () => { },
+                    () => shown.AddRange(System.Windows.Forms.Application.OpenForms.Cast<Form>().SelectMany(form => AllControls(form)).OfType<TextBox>().Select(box => box.Text)),
+                });
+                var timer = new Timer { Interval = 1000 };
+                timer.Tick += (sender, e) =>
+                {
+                    var form = System.Windows.Forms.Application.OpenForms.OfType<Form>().LastOrDefault(item => item.Visible);
+                    if (form != null && form.Text.EndsWith("Exception", StringComparison.Ordinal))
+                        form.Close();
+                    else if (UiSystem.MainForm == null || form.Modal)
+                        return;
+                    else if (steps.Count > 0)
+                        steps.Dequeue()();
+                    else
+                    {
+                        timer.Stop();
+                        ((Form)UiSystem.MainForm.NativeControl).Close();
+                    }
+                };
+                timer.Start();
+                runner.RunConnected(environment);
+
+                var log = Assert.Single(OrmEntityRowCore.CreateList<TraderLog>(environment).ToList());
+                Assert.Contains(log.MRN, shown);
+                Assert.Contains("Accepted", shown);
+            });
+        }
+
+        private static IEnumerable<Control> AllControls(Control control)
+        {
+            return new[] { control }.Concat(control.Controls.Cast<Control>().SelectMany(AllControls));
         }
 
         [Fact]
