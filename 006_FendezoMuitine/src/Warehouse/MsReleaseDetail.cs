@@ -45,6 +45,9 @@ namespace Fendezo.Muitine.Warehouse
         }
 
         [NotMapped]
+        public string ConsignmentNumber => Storage?.HeadDocument?.Reference.Value;
+
+        [NotMapped]
         public string CommodityCodeString => CommodityCode.Value;
 
         [NotMapped]

@@ -15,6 +15,26 @@ namespace Fendezo.Muitine.Warehouse
         {
         }
 
+        /// <summary>
+        /// A new line of this release taking what is left of a stored line.
+        /// </summary>
+        public MsReleaseDetail CreateNewDetailRecord(MsStorageDetail stored)
+        {
+            var detail = OrmEntityRowCore.CreateRecordByIdentity<MsReleaseDetail>(MuitineApplication.Environment, null);
+            detail.HeadId = Id;
+            detail.Storage = stored;
+            detail.OwnerCode = stored.OwnerCode;
+            detail.SequenceNumber.Value = GetDetails().Select(item => item.SequenceNumber.Value).DefaultIfEmpty(0).Max() + 1;
+            detail.CommodityCode.Value = stored.CommodityCode.Value;
+            detail.Description.Value = stored.Description.Value;
+            detail.Total.Unit.Value = stored.Total.Unit.Value;
+            detail.Total.AdditionalUnit.Value = stored.Total.AdditionalUnit.Value;
+            detail.Total.Currency.Value = stored.Total.Currency.Value;
+            detail.Amount = stored.LeftToRelease.Amount.Value;
+            detail.AdditionalAmount = stored.LeftToRelease.AdditionalAmount.Value;
+            return detail;
+        }
+
         protected override IEnumerable<MsDetail> GetDetails()
         {
             if (Id == 0 || MuitineApplication.Environment?.Database == null)

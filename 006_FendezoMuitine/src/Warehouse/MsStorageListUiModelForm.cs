@@ -21,8 +21,6 @@ namespace Fendezo.Muitine.Warehouse
 	{
 		protected override UiModelBaseListDescriptor GetListDescriptor()
 		{
-			// listDescriptorGetter is never assigned in this class, so this returns null unless it
-			// is set elsewhere.
 			var descriptor = listDescriptorGetter?.Invoke(dataSource) as UiModelBaseListDescriptor;
 			return descriptor;
 		}
@@ -30,10 +28,11 @@ namespace Fendezo.Muitine.Warehouse
 		private Func<IUiModelController, IUiModelDescriptor> descriptorGetter;
 		private readonly Func<DocumentGroup, IUiModelListDescriptor> listDescriptorGetter = null;
 
-		public MsStorageListUiModelForm(WarehouseTable dataSource, Func<IUiModelController, IUiModelDescriptor> descriptorGetter = null)
+		public MsStorageListUiModelForm(WarehouseTable dataSource, Func<IUiModelController, IUiModelDescriptor> descriptorGetter = null, Func<DocumentGroup, IUiModelListDescriptor> listDescriptorGetter = null)
 		{
 			this.dataSource = dataSource;
 			this.descriptorGetter = descriptorGetter;
+			this.listDescriptorGetter = listDescriptorGetter;
 			// Sets the list style and the Escape behaviour before SetFormCaption, so a subclass
 			// caption override runs after the form is configured.
 			UiFormStyle = UiFormStyle.ListForm | UiFormStyle.FormEnabled;
