@@ -183,11 +183,12 @@ namespace Muitine.Tests.Warehouse
         {
             Connected((environment, warehouse) =>
             {
-                var storage = NewStorage(environment, warehouse, WarehouseProcedure.CustomsStorage, 10m);
+                var storage = NewStorage(environment, warehouse, WarehouseProcedure.CustomsStorage, 10m, 3m);
                 storage.ConfirmConsignment();
                 Release(environment, warehouse, Lines(environment, storage)[0], 4m);
                 var release = OrmEntityRowCore.CreateRecordByIdentity<MsReleaseHead>(environment, null);
                 release.Save();
+                release.CreateNewDetailRecord(Lines(environment, storage)[1]).Save();
                 var line = release.CreateNewDetailRecord(Lines(environment, storage)[0]);
                 Assert.Equal(6m, line.Amount);
                 var lines = new OrmEntity<MsReleaseDetail> { line };
