@@ -150,8 +150,13 @@ namespace Muitine.Tests.Warehouse
         [Fact]
         public void StoredLinesPickedForAReleaseLeaveTheStockWhenItIsConfirmed()
         {
-            Connected((environment, warehouse) =>
+            Connected((environment, first) =>
             {
+                var warehouse = OrmEntityRowCore.CreateRecordByIdentity<MsWarehouses>(environment, null);
+                warehouse.WarehouseCode.Value = "LTA002";
+                warehouse.IsActive.Value = true;
+                warehouse.Save();
+                environment.WarehouseModule.CurrentWarehouse = warehouse;
                 var storage = NewStorage(environment, warehouse, WarehouseProcedure.CustomsStorage, 10m, 3m);
                 NewStorage(environment, warehouse, WarehouseProcedure.CustomsStorage, 7m);
                 storage.ConfirmConsignment();

@@ -60,7 +60,7 @@ namespace Fendezo.Muitine.Warehouse.UIModelDescriptors.Storages
             // Remove the default filters before adding them again, so repeated loads do not pile
             // up duplicate filters.
             QueryEngineCore.DefaultFilters.Clear();
-            var defaultFilter = new FilterExpression(null, QueryEngineCore.Fields["ISCONFIRMEDSDSH"], "=", new FilterValue(Head.WarehouseId));
+            var defaultFilter = new FilterExpression(null, QueryEngineCore.Fields["ISCONFIRMEDSDSH"], "YES", null);
             QueryEngineCore.DefaultFilters.Add(defaultFilter);
             defaultFilter = new FilterExpression(null, QueryEngineCore.Fields["CANRELEASESD"], "YES", null);
             QueryEngineCore.DefaultFilters.Add(defaultFilter);
