@@ -15,6 +15,28 @@ namespace Fendezo.Muitine.Warehouse
         {
         }
 
+        /// <summary>
+        /// A new line of this release taking what is left of a stored line.
+        /// </summary>
+        public MsReleaseDetail CreateNewDetailRecord(MsStorageDetail stored)
+        {
+            var detail = OrmEntityRowCore.CreateRecordByIdentity<MsReleaseDetail>(MuitineApplication.Environment, null);
+            detail.HeadId = Id;
+            detail.Storage = stored;
+            detail.OwnerCode = stored.OwnerCode;
+            // The number is the part of its stored line: the release-amount list takes part 1 as the
+            // one whose amount gives way when the parts would release more than is left.
+            detail.SequenceNumber.Value = GetDetails().OfType<MsReleaseDetail>().Count(item => item.StorageId == stored.Id) + 1;
+            detail.CommodityCode.Value = stored.CommodityCode.Value;
+            detail.Description.Value = stored.Description.Value;
+            detail.Total.Unit.Value = stored.Total.Unit.Value;
+            detail.Total.AdditionalUnit.Value = stored.Total.AdditionalUnit.Value;
+            detail.Total.Currency.Value = stored.Total.Currency.Value;
+            detail.Amount = stored.LeftToRelease.Amount.Value;
+            detail.AdditionalAmount = stored.LeftToRelease.AdditionalAmount.Value;
+            return detail;
+        }
+
         protected override IEnumerable<MsDetail> GetDetails()
         {
             if (Id == 0 || MuitineApplication.Environment?.Database == null)
