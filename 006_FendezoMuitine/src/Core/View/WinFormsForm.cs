@@ -17,7 +17,6 @@ namespace Fendezo.Muitine.Core.View
 		private UiFormStyle uiFormStyle;
 		private IUiButtonControl uiAcceptButton;
 		private IUiButtonControl uiCancelButton;
-		private bool isClosingByProgram;
 		// Places of the forms kept with IsSaveLocationMode, for the time the program runs.
 		private static readonly Dictionary<string, Rectangle> savedBounds = new Dictionary<string, Rectangle>();
 
@@ -33,7 +32,7 @@ namespace Fendezo.Muitine.Core.View
 			AutoAdjustDimensions = true;
 			form.FormClosing += (sender, e) =>
 			{
-				IsClosedByUser = e.CloseReason == CloseReason.UserClosing && !isClosingByProgram;
+				IsClosedByUser = e.CloseReason == CloseReason.UserClosing;
 				IsMdiFormClosing = e.CloseReason == CloseReason.MdiFormClosing;
 				var args = new CancelEventArgs(e.Cancel);
 				UiClosing?.Invoke(this, args);
@@ -222,6 +221,10 @@ namespace Fendezo.Muitine.Core.View
 			{
 				uiCancelButton = value;
 				Control.CancelButton = value?.NativeControl as IButtonControl;
+				// The button's own click decides (asks) whether the window closes; a cancel button
+				// would otherwise close a dialog at once as well.
+				if (Control.CancelButton != null)
+					Control.CancelButton.DialogResult = DialogResult.None;
 			}
 		}
 
@@ -305,15 +308,7 @@ namespace Fendezo.Muitine.Core.View
 
 		public void UiClose()
 		{
-			isClosingByProgram = true;
-			try
-			{
-				Control.Close();
-			}
-			finally
-			{
-				isClosingByProgram = false;
-			}
+			Control.Close();
 		}
 
 		public void Activate()

@@ -259,6 +259,7 @@ namespace Fendezo.Muitine.Customs.BD
                 goodRows.Save();
                 IsNew = false;
                 ResetIsChanged();
+                environment.RegisterDataChange(typeof(arch_01), row.d07);
             });
         }
 

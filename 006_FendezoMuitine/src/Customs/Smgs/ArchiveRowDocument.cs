@@ -141,6 +141,8 @@ namespace Fendezo.Muitine.Customs.Smgs
                 WriteRow(row, environment);
                 IsNew = false;
                 ResetIsChanged();
+                // The open archive lists of the kind show the saved document.
+                environment.RegisterDataChange(typeof(TRow), RowKey);
             });
         }
 
