@@ -169,6 +169,29 @@ namespace Muitine.Tests.Customs
             });
         }
         /// <summary>
+        /// A save to the archive tells the open lists of the archive's table (the archive list
+        /// shows the saved document without being opened again).
+        /// </summary>
+        [Fact]
+        public void SaveToTheArchiveTellsTheArchiveLists()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                var notices = new List<Type>();
+                MuitineApplication.Environment.DataChangeRegistrator.DataChanged += notice => notices.Add(notice.Type);
+                var cmr = new global::Fendezo.Muitine.Customs.Cmr.CmrDocument();
+                cmr.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.New }, true);
+                cmr.ToArchive();
+                var bd = new BDDocument();
+                bd.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Bd, Mode = DocumentEngineMode.New }, true);
+                bd.ToArchive();
+                System.Windows.Forms.Application.DoEvents();
+                Assert.Equal(new[] { typeof(global::Fendezo.Muitine.Customs.Cmr.cmr_arc1), typeof(global::Fendezo.Muitine.Customs.BD.Archive.arch_01) }, notices);
+            });
+        }
+
+        /// <summary>
         /// Cancel on a changed edit dialog asks once whether to save; answered with its first
         /// button, the record is saved and the dialog closes.
         /// </summary>
