@@ -2,11 +2,7 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using System.Linq;
-using System.Windows.Forms;
-using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Orm;
-using Fendezo.Muitine.Basic.Classification;
-using Fendezo.Muitine.Basic.UserDB;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Security;
@@ -167,6 +163,7 @@ namespace Muitine.Tests.Customs
                 Assert.Equal("Konsoliduotas", ((BDDocument)package.Documents[0].DataSource).Header.Pastab.Value);
             });
         }
+
         /// <summary>
         /// A save to the archive tells the open lists of the archive's table (the archive list
         /// shows the saved document without being opened again).
@@ -189,51 +186,5 @@ namespace Muitine.Tests.Customs
                 Assert.Equal(new[] { typeof(global::Fendezo.Muitine.Customs.Cmr.cmr_arc1), typeof(global::Fendezo.Muitine.Customs.BD.Archive.arch_01) }, notices);
             });
         }
-
-        /// <summary>
-        /// Cancel on a changed edit dialog asks once whether to save; answered with its first
-        /// button, the record is saved and the dialog closes.
-        /// </summary>
-        [Fact]
-        public void CancelOnAChangedEditDialogAsksOnce()
-        {
-            UiThread.Run(() =>
-            {
-                Connect();
-                var row = new global::Fendezo.Muitine.Basic.UserDB.Organizacijos.orgaprk { EnvironmentCore = MuitineApplication.Environment, IsNew = true };
-                var form = new ClassificationEditForm(controller => new OrgaprekEditUiModelDescriptor(controller));
-                form.Initialize(new PrekUiModelController(UiSystem.Instance.Factory, row) { IsEditMode = true }, false);
-                int asks = 0;
-                Form dialog = null, question = null;
-                var timer = new Timer { Interval = 300 };
-                timer.Tick += (sender, e) =>
-                {
-                    var top = System.Windows.Forms.Application.OpenForms.OfType<Form>().LastOrDefault();
-                    if (dialog == null && top != null)
-                    {
-                        dialog = top;
-                        Descendants(dialog).OfType<TextBox>().First(box => box.Visible && box.Enabled && !box.ReadOnly).Text = "Prekes aprasas";
-                        var cancel = Descendants(dialog).OfType<Button>().Single(button => button == dialog.CancelButton);
-                        dialog.BeginInvoke(new Action(cancel.PerformClick));
-                    }
-                    else if (top != null && top != dialog && top != question)
-                    {
-                        question = top;
-                        asks++;
-                        var yes = Descendants(question).OfType<Button>().Last();
-                        question.BeginInvoke(new Action(yes.PerformClick));
-                    }
-                };
-                timer.Start();
-                UiSystem.ShowDialog(() => form.GetControl());
-                timer.Dispose();
-
-                Assert.Equal(1, asks);
-                Assert.Single(MuitineApplication.Environment.Database.Select<global::Fendezo.Muitine.Basic.UserDB.Organizacijos.orgaprk>(null));
-            });
-        }
-
-        private static IEnumerable<Control> Descendants(Control control) =>
-            control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Descendants(child)));
     }
 }

@@ -17,6 +17,7 @@ namespace Fendezo.Muitine.Core.View
 		private UiFormStyle uiFormStyle;
 		private IUiButtonControl uiAcceptButton;
 		private IUiButtonControl uiCancelButton;
+		private bool isClosingByProgram;
 		// Places of the forms kept with IsSaveLocationMode, for the time the program runs.
 		private static readonly Dictionary<string, Rectangle> savedBounds = new Dictionary<string, Rectangle>();
 
@@ -32,7 +33,7 @@ namespace Fendezo.Muitine.Core.View
 			AutoAdjustDimensions = true;
 			form.FormClosing += (sender, e) =>
 			{
-				IsClosedByUser = e.CloseReason == CloseReason.UserClosing;
+				IsClosedByUser = e.CloseReason == CloseReason.UserClosing && !isClosingByProgram;
 				IsMdiFormClosing = e.CloseReason == CloseReason.MdiFormClosing;
 				var args = new CancelEventArgs(e.Cancel);
 				UiClosing?.Invoke(this, args);
@@ -229,10 +230,6 @@ namespace Fendezo.Muitine.Core.View
 			{
 				uiCancelButton = value;
 				Control.CancelButton = value?.NativeControl as IButtonControl;
-				// The button's own click decides (asks) whether the window closes; a cancel button
-				// would otherwise close a dialog at once as well.
-				if (Control.CancelButton != null)
-					Control.CancelButton.DialogResult = DialogResult.None;
 			}
 		}
 
@@ -316,7 +313,15 @@ namespace Fendezo.Muitine.Core.View
 
 		public void UiClose()
 		{
-			Control.Close();
+			isClosingByProgram = true;
+			try
+			{
+				Control.Close();
+			}
+			finally
+			{
+				isClosingByProgram = false;
+			}
 		}
 
 		public void Activate()
