@@ -24,13 +24,16 @@ namespace Muitine.Tests.Customs
     {
         public BdDocumentTests() : base("bd")
         {
-            var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
-            var environment = (MuitineEnvironment)runner.Prepare();
-            var user = new muitvart { user_kod = "01", user_name = "Test 01", IsPasswordRequired = true };
-            user.ChangePassword("slaptas");
-            environment.ConnectionData.CreateDatabase().Save(user, true);
-            Assert.True(environment.ConnectUser());
-            PassedLicence.Leave(environment);
+            UiThread.Run(() =>
+            {
+                var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
+                var environment = (MuitineEnvironment)runner.Prepare();
+                var user = new muitvart { user_kod = "01", user_name = "Test 01", IsPasswordRequired = true };
+                user.ChangePassword("slaptas");
+                environment.ConnectionData.CreateDatabase().Save(user, true);
+                Assert.True(environment.ConnectUser());
+                PassedLicence.Leave(environment);
+            });
         }
 
         private static BDDocument Open(object identity, DocumentEngineMode mode = DocumentEngineMode.Edit, MuitineDocumentEditArgs source = null)

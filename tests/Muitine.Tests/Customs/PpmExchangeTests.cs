@@ -28,22 +28,25 @@ namespace Muitine.Tests.Customs
     /// </summary>
     public class PpmExchangeTests : TestDatabase
     {
-        private readonly string folder;
+        private string folder;
         private readonly int mailPort = StandIns.FreePort();
         private readonly List<Process> stubs = new List<Process>();
 
         public PpmExchangeTests() : base("ppm")
         {
-            WriteSettings(", \"SupportMailServer\": \"127.0.0.1\", \"SupportMailPort\": " + mailPort + ", \"SupportMailAddress\": \"support@localhost\"");
-            var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
-            var environment = (MuitineEnvironment)runner.Prepare();
-            var user = new muitvart { user_kod = "01", user_name = "Test 01", IsPasswordRequired = true };
-            user.ChangePassword("slaptas");
-            environment.ConnectionData.CreateDatabase().Save(user, true);
-            Assert.True(environment.ConnectUser());
-            PassedLicence.Leave(environment);
-            folder = Directory.CreateDirectory(Path.Combine(home, "pmf")).FullName;
-            environment.CustomsModule.ExportFolder.Value = folder;
+            UiThread.Run(() =>
+            {
+                WriteSettings(", \"SupportMailServer\": \"127.0.0.1\", \"SupportMailPort\": " + mailPort + ", \"SupportMailAddress\": \"support@localhost\"");
+                var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
+                var environment = (MuitineEnvironment)runner.Prepare();
+                var user = new muitvart { user_kod = "01", user_name = "Test 01", IsPasswordRequired = true };
+                user.ChangePassword("slaptas");
+                environment.ConnectionData.CreateDatabase().Save(user, true);
+                Assert.True(environment.ConnectUser());
+                PassedLicence.Leave(environment);
+                folder = Directory.CreateDirectory(Path.Combine(home, "pmf")).FullName;
+                environment.CustomsModule.ExportFolder.Value = folder;
+            });
         }
 
         public override void Dispose()

@@ -31,25 +31,28 @@ namespace Muitine.Tests.Emv
     /// </summary>
     public class EmvMessagesTests : TestDatabase
     {
-        private readonly int port;
-        private readonly MuitineEnvironment environment;
+        private int port;
+        private MuitineEnvironment environment;
         private Process gateway;
 
         public EmvMessagesTests() : base("emv")
         {
-            var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
-            environment = (MuitineEnvironment)runner.Prepare();
-            var user = new muitvart { user_kod = "01", user_name = "Test 01", IsPasswordRequired = true };
-            user.ChangePassword("slaptas");
-            environment.ConnectionData.CreateDatabase().Save(user, true);
-            Assert.True(environment.ConnectUser());
-            PassedLicence.Leave(environment);
-            port = StandIns.FreePort();
-            // The gateway's address as the EMV settings page keeps it (Parametrai > BdParametrai > EmVartai).
-            var settings = new EmvLoginData(new EmvSystemCommunicator { Mode = TraderApplicationMode.ModuleContext }.GetCommunicators(EmvSystems.Esis), true);
-            settings.Main.ServiceAddress = $"http://127.0.0.1:{port}/emv";
-            settings.Save();
-            StartGateway();
+            UiThread.Run(() =>
+            {
+                var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
+                environment = (MuitineEnvironment)runner.Prepare();
+                var user = new muitvart { user_kod = "01", user_name = "Test 01", IsPasswordRequired = true };
+                user.ChangePassword("slaptas");
+                environment.ConnectionData.CreateDatabase().Save(user, true);
+                Assert.True(environment.ConnectUser());
+                PassedLicence.Leave(environment);
+                port = StandIns.FreePort();
+                // The gateway's address as the EMV settings page keeps it (Parametrai > BdParametrai > EmVartai).
+                var settings = new EmvLoginData(new EmvSystemCommunicator { Mode = TraderApplicationMode.ModuleContext }.GetCommunicators(EmvSystems.Esis), true);
+                settings.Main.ServiceAddress = $"http://127.0.0.1:{port}/emv";
+                settings.Save();
+                StartGateway();
+            });
         }
 
         public override void Dispose()
