@@ -1,6 +1,10 @@
 using System;
 using System.IO;
+using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Core.Security;
+using Muitine.Tests.Application;
 using MySqlConnector;
+using Xunit;
 
 namespace Muitine.Tests
 {
@@ -31,6 +35,23 @@ namespace Muitine.Tests
         {
             File.WriteAllText(Path.Combine(home, "cfg", "muitine.config.json"),
                 "{ \"AppSettings\": { \"ConnectionString\": \"" + Server + ";Database=" + Database + "\", \"MuitineServerAddress\": \"" + lanServer + "\"" + more + " } }");
+        }
+
+        /// <summary>
+        /// Prepares the runner's environment, saves the user (with the password, when one is given)
+        /// and connects it behind a passed licence check.
+        /// </summary>
+        protected static MuitineEnvironment ConnectUser(MuitineApplicationRunner runner, string code = "01", string password = "slaptas")
+        {
+            var environment = (MuitineEnvironment)runner.Prepare();
+            var user = new muitvart { user_kod = code, user_name = "Test " + code, IsPasswordRequired = password != null };
+            if (password != null) user.ChangePassword(password);
+            var database = environment.ConnectionData.CreateDatabase();
+            database.EnsureTable(typeof(muitvart));
+            database.Save(user, true);
+            Assert.True(environment.ConnectUser());
+            PassedLicence.Leave(environment);
+            return environment;
         }
 
         public virtual void Dispose()

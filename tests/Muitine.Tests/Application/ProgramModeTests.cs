@@ -51,15 +51,7 @@ namespace Muitine.Tests.Application
         /// </summary>
         private MuitineEnvironment Connect(MuitineApplicationRunner runner)
         {
-            var environment = (MuitineEnvironment)runner.Prepare();
-            var user = new muitvart { user_kod = "01", user_name = "Test 01", IsPasswordRequired = true };
-            user.ChangePassword("slaptas");
-            var database = environment.ConnectionData.CreateDatabase();
-            database.EnsureTable(typeof(muitvart));
-            database.Save(user, true);
-            Assert.True(environment.ConnectUser());
-            PassedLicence.Leave(environment);
-            return environment;
+            return ConnectUser(runner);
         }
 
         private MuitineApplicationRunner NewRunner()

@@ -47,15 +47,7 @@ namespace Muitine.Tests.Archive
         private MuitineEnvironment Connect(string code = "01")
         {
             var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home) { ShowSplashScreen = false, DefaultApplicationUser = code, DefaultApplicationPassword = "slaptas" };
-            var environment = (MuitineEnvironment)runner.Prepare();
-            var user = new muitvart { user_kod = code, user_name = "Test " + code, IsPasswordRequired = true };
-            user.ChangePassword("slaptas");
-            var database = environment.ConnectionData.CreateDatabase();
-            database.EnsureTable(typeof(muitvart));
-            database.Save(user, true);
-            Assert.True(environment.ConnectUser());
-            PassedLicence.Leave(environment);
-            return environment;
+            return ConnectUser(runner, code);
         }
 
         private static TirDocument SaveTir(string number)

@@ -27,12 +27,7 @@ namespace Muitine.Tests.Customs
             UiThread.Run(() =>
             {
                 var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
-                var environment = (MuitineEnvironment)runner.Prepare();
-                var user = new muitvart { user_kod = "01", user_name = "Test 01", IsPasswordRequired = true };
-                user.ChangePassword("slaptas");
-                environment.ConnectionData.CreateDatabase().Save(user, true);
-                Assert.True(environment.ConnectUser());
-                PassedLicence.Leave(environment);
+                ConnectUser(runner);
             });
         }
 

@@ -38,12 +38,7 @@ namespace Muitine.Tests.Customs
             {
                 WriteSettings(", \"SupportMailServer\": \"127.0.0.1\", \"SupportMailPort\": " + mailPort + ", \"SupportMailAddress\": \"support@localhost\"");
                 var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
-                var environment = (MuitineEnvironment)runner.Prepare();
-                var user = new muitvart { user_kod = "01", user_name = "Test 01", IsPasswordRequired = true };
-                user.ChangePassword("slaptas");
-                environment.ConnectionData.CreateDatabase().Save(user, true);
-                Assert.True(environment.ConnectUser());
-                PassedLicence.Leave(environment);
+                var environment = ConnectUser(runner);
                 folder = Directory.CreateDirectory(Path.Combine(home, "pmf")).FullName;
                 environment.CustomsModule.ExportFolder.Value = folder;
             });

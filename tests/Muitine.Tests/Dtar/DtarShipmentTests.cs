@@ -34,12 +34,7 @@ namespace Muitine.Tests.Dtar
             {
                 var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { ShowSplashScreen = false, DefaultApplicationUser = "01" };
                 runner.SetWithoutPasswordMode("5CAN");
-                var environment = (MuitineEnvironment)runner.Prepare();
-                var database = environment.ConnectionData.CreateDatabase();
-                database.EnsureTable(typeof(muitvart));
-                database.Save(new muitvart { user_kod = "01", user_name = "Test 01" }, true);
-                Assert.True(environment.ConnectUser());
-                PassedLicence.Leave(environment);
+                var environment = ConnectUser(runner, password: null);
                 Assert.True(environment.DtarModule.IsActive);
                 test(environment);
             });

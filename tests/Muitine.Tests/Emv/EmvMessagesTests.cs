@@ -40,12 +40,7 @@ namespace Muitine.Tests.Emv
             UiThread.Run(() =>
             {
                 var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
-                environment = (MuitineEnvironment)runner.Prepare();
-                var user = new muitvart { user_kod = "01", user_name = "Test 01", IsPasswordRequired = true };
-                user.ChangePassword("slaptas");
-                environment.ConnectionData.CreateDatabase().Save(user, true);
-                Assert.True(environment.ConnectUser());
-                PassedLicence.Leave(environment);
+                environment = ConnectUser(runner);
                 port = StandIns.FreePort();
                 // The gateway's address as the EMV settings page keeps it (Parametrai > BdParametrai > EmVartai).
                 var settings = new EmvLoginData(new EmvSystemCommunicator { Mode = TraderApplicationMode.ModuleContext }.GetCommunicators(EmvSystems.Esis), true);

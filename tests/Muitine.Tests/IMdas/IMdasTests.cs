@@ -65,15 +65,7 @@ namespace Muitine.Tests.IMdas
         private MuitineEnvironment Connect(MuitineApplicationRunner runner = null)
         {
             runner = runner ?? new MuitineApplicationRunner(new WinFormsFactory(), home, home) { ShowSplashScreen = false, DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
-            var environment = (MuitineEnvironment)runner.Prepare();
-            var user = new muitvart { user_kod = "01", user_name = "Test 01", IsPasswordRequired = true };
-            user.ChangePassword("slaptas");
-            var database = environment.ConnectionData.CreateDatabase();
-            database.EnsureTable(typeof(muitvart));
-            database.Save(user, true);
-            Assert.True(environment.ConnectUser());
-            PassedLicence.Leave(environment);
-            return environment;
+            return ConnectUser(runner);
         }
 
         /// <summary>
