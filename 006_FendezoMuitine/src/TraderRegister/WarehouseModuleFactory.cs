@@ -120,6 +120,8 @@ namespace Fendezo.Muitine.TraderRegister
                 () => TurnoverReportTemplate());
             menu.AddCommand(MuitinesSandelisBar, "ApyvartAtask", Lang.GetString("ApyvartAtask"),
                 () => RunCirculationReport());
+            menu.AddCommand(MuitinesSandelisBar, "ReportOfWarehouseDetails", Lang.GetString("ReportOfWarehouseDetails"),
+                () => ShowWarehouseDetailsReport());
             menu.AddSeparator(MuitinesSandelisBar, "", "");
             menu.AddCommand(MuitinesSandelisBar, "EinDokLapai", Lang.GetString("EinDokLapai"), null);
             menu.AddSeparator(MuitinesSandelisBar, "", "");
@@ -161,6 +163,13 @@ namespace Fendezo.Muitine.TraderRegister
         void ShowOldWarehouseDataImport()
         {
             var formLayout = new WarehouseDataImportUiModelForm();
+            formLayout.Initialize(UiSystem.Instance.Factory);
+            UiSystem.ShowDialog(() => (IUiForm) formLayout.GetControl());
+        }
+
+        void ShowWarehouseDetailsReport()
+        {
+            var formLayout = new CirculationWarehouseDetailsReportUiModelForm();
             formLayout.Initialize(UiSystem.Instance.Factory);
             UiSystem.ShowDialog(() => (IUiForm) formLayout.GetControl());
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Fendezo.Klevas.Core.Application;
@@ -13,8 +14,12 @@ using Fendezo.Muitine.Core.View;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Muitine.Warehouse;
+using Fendezo.Muitine.Warehouse.Print;
+using Fendezo.Muitine.Warehouse.Print.Circulation;
 using Fendezo.Muitine.Warehouse.Runners;
 using Fendezo.Muitine.Warehouse.UIModelDescriptors.Storages;
+using Fendezo.Muitine.Customs.Bd;
+using MiniExcelLibs;
 using Muitine.Tests.Application;
 using Xunit;
 
@@ -262,6 +267,103 @@ namespace Muitine.Tests.Warehouse
                 Assert.Equal(new[] { 0m, 0m }, Lines(environment, head).Select(it => it.Total.Duty.Value));
                 Assert.Equal(7m, lines[0].Total.Duty.Value);
                 Assert.Equal(0m, lines[1].Total.Duty.Value);
+            });
+        }
+
+        private static CirculationReportManager Report(MuitineEnvironment environment, MsWarehouses warehouse, DateTime from, DateTime to)
+        {
+            var properties = new CirculationReportProperties(warehouse);
+            properties.MakeNew();
+            properties.DateFrom = from;
+            properties.DateTo = to;
+            properties.SetOutputFileName();
+            properties.CirculationReportName = "WarehouseCirculation.xlsx";
+            var manager = new CirculationReportManager(environment) { Action = CirculationReportManagerAction.GenrateFullReport, Properties = properties };
+            manager.Run();
+            return manager;
+        }
+
+        [Fact]
+        public void CirculationReportsAreArchivedListedAndJoined()
+        {
+            Connected((environment, warehouse) =>
+            {
+                var root = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+                while (!File.Exists(Path.Combine(root.FullName, "Muitine.sln"))) root = root.Parent;
+                var template = Path.Combine(environment.SystemReportsDirectory, "WarehouseCirculation", "WarehouseCirculation.xlsx");
+                Directory.CreateDirectory(Path.GetDirectoryName(template));
+                File.Copy(Path.Combine(root.FullName, "002_Muitine", "SYSTEM", "reports", "WarehouseCirculation", "WarehouseCirculation.xlsx"), template);
+                environment.WarehouseModule.ExportReportsFolder.Value = Directory.CreateDirectory(Path.Combine(home, "reports")).FullName;
+                var storage = NewStorage(environment, warehouse, WarehouseProcedure.CustomsStorage, 10m, 3m);
+                storage.DeclarationDate.Value = new DateTime(2026, 11, 2);
+                storage.ConfirmConsignment();
+                var release = Release(environment, warehouse, Lines(environment, storage)[0], 4m);
+                release.DeclarationDate.Value = new DateTime(2026, 12, 3);
+                release.Save();
+
+                var november = Report(environment, warehouse, new DateTime(2026, 11, 1), new DateTime(2026, 11, 30)).ResultFile;
+                var december = Report(environment, warehouse, new DateTime(2026, 12, 1), new DateTime(2026, 12, 31)).ResultFile;
+                var list = new CirculationReportsUiModelListDescriptor(new WhReportExchangeData());
+                var listed = list.GetData().Cast<WhReportInfo>().OrderBy(it => it.ReportDateFrom).ToList();
+                Assert.Equal(new[] { Path.GetFileName(november), Path.GetFileName(december) }, listed.Select(it => it.FileName));
+                Assert.All(listed, it => Assert.Equal("LTA001", it.WarehouseCode));
+                Assert.Equal(new DateTime(2026, 12, 31), listed[1].ReportDateTo);
+
+                // Opening, entered, released, left: the line of 10 released by 4 in December.
+                var sheet = ReadReport(december);
+                Assert.Equal("LTA001", sheet[0]["A"]);
+                Assert.Equal(new object[] { 10d, 0d, 4d, 6d }, new[] { "G", "H", "I", "J" }.Select(column => sheet[2][column]));
+                Assert.Equal(new object[] { 3d, 0d, 0d, 3d }, new[] { "G", "H", "I", "J" }.Select(column => sheet[3][column]));
+                Assert.Equal(new object[] { 0d, 10d, 0d, 10d }, new[] { "G", "H", "I", "J" }.Select(column => ReadReport(november)[2][column]));
+
+                var joiner = new CirculationReportManager(environment) { Action = CirculationReportManagerAction.JoinMultipleTemplates, PathToZipFiles = new List<string> { december, november } };
+                joiner.Run();
+                var joined = list.GetData().Cast<WhReportInfo>().Single(it => it.FileName == Path.GetFileName(joiner.ResultFile));
+                Assert.Equal((new DateTime(2026, 11, 1), new DateTime(2026, 12, 31)), (joined.ReportDateFrom, joined.ReportDateTo));
+                Assert.Equal(6, ReadReport(joiner.ResultFile).Count);
+            });
+        }
+
+        private static List<IDictionary<string, object>> ReadReport(string zipFile)
+        {
+            using (var zip = Ionic.Zip.ZipFile.Read(zipFile))
+            using (var stream = new MemoryStream())
+            {
+                zip.Entries.Single(entry => entry.FileName.EndsWith(".xlsx")).Extract(stream);
+                stream.Position = 0;
+                return stream.Query().Cast<IDictionary<string, object>>().ToList();
+            }
+        }
+
+        [Fact]
+        public void PmfFilesHoldTheWarehousesLinesOfTheInterval()
+        {
+            Connected((environment, warehouse) =>
+            {
+                var storage = NewStorage(environment, warehouse, WarehouseProcedure.CustomsStorage, 10m, 3m);
+                storage.Reference.Value = "IV-1";
+                storage.DeclarationDate.Value = new DateTime(2026, 11, 2);
+                storage.ConfirmConsignment();
+                var release = Release(environment, warehouse, Lines(environment, storage)[1], 1m);
+                release.DeclarationDate.Value = new DateTime(2026, 11, 3);
+                release.Save();
+                var older = NewStorage(environment, warehouse, WarehouseProcedure.CustomsStorage, 5m);
+                older.DeclarationDate.Value = new DateTime(2026, 10, 2);
+                older.ConfirmConsignment();
+
+                var properties = new CirculationReportProperties(warehouse) { DateFrom = new DateTime(2026, 11, 1), DateTo = new DateTime(2026, 11, 30) };
+                var output = Directory.CreateDirectory(Path.Combine(home, "pmf")).FullName;
+                new PMFconverter(properties, environment, true) { OutputDirectory = output }.Run();
+                var stored = new OldMuitineDbfTable(Path.Combine(output, "sand_ivez.dbf")).ReadRecords().ToList();
+                Assert.Equal(new object[] { 10m, 3m }, stored.Select(it => it["KIEKIS"]));
+                Assert.Equal(new object[] { 10m, 2m }, stored.Select(it => it["LIKUTIS"]));
+                Assert.Equal(("IV-1", new DateTime(2026, 11, 2), "8471300000"), ((string)stored[0]["NR"], (DateTime)stored[0]["DATA"], (string)stored[0]["KODAS"]));
+                var released = new OldMuitineDbfTable(Path.Combine(output, "sand_isvez.dbf")).ReadRecords().Single();
+                Assert.Equal((1m, 2m, "IV-1"), ((decimal)released["KIEKIS"], (decimal)released["LIKUTIS"], (string)released["SAND_NR"]));
+
+                new PMFconverter(properties, environment, true) { OutputDirectory = output, MustZipFiles = true }.Run();
+                using (var zip = Ionic.Zip.ZipFile.Read(Path.Combine(output, "sand_20261101_20261130.zip")))
+                    Assert.Equal(new[] { "sand_isvez.dbf", "sand_ivez.dbf" }, zip.EntryFileNames.OrderBy(it => it));
             });
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace Fendezo.Muitine.Warehouse.Print
 {
@@ -12,5 +13,14 @@ namespace Fendezo.Muitine.Warehouse.Print
         public DateTime ReportTo { get; set; }
 
         public MsGuaranteeInfo GuaranteeInfo { get; set; }
+
+        public string Department { get; set; }
+
+        public string WarehouseCode { get; set; }
+
+        /// <summary>
+        /// The circulation report's goods lines, column name -> value.
+        /// </summary>
+        public List<Dictionary<string, object>> Lines { get; set; } = new List<Dictionary<string, object>>();
     }
 }
