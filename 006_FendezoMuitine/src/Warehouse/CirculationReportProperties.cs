@@ -20,6 +20,7 @@ namespace Fendezo.Muitine.Warehouse
 
         public CirculationReportProperties(MsWarehouses warehouse)
         {
+            EnvironmentCore = MuitineApplication.Environment;
             Warehouse = warehouse;
         }
 

@@ -15,6 +15,7 @@ namespace Fendezo.Muitine.Warehouse
         public ExportPMFArgs() : base()
         {
             // The export folder defaults to the user directory.
+            EnvironmentCore = MuitineApplication.Environment;
             this.PMFexportPath = EnvironmentCore.UserDirectory;
             this.ZipFilesParameter = new MuitineEnvironmentParameter<bool>(MuitineApplication.Environment, "ZipFilesParameter", false, "", "");
         }

@@ -451,7 +451,7 @@ namespace Fendezo.Muitine.Warehouse.Print.Circulation
         {
             // New starts full report generation, and Edit opens the main Excel of the selected
             // row; other operations are ignored.
-            if (operation == UiGridEditOperationType.New) RunGenerateReport();
+            if (IsNewOperation(operation)) RunGenerateReport();
             if (operation == UiGridEditOperationType.Edit) RunOpenMainExcel();
         }
 
