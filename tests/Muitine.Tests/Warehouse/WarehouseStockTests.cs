@@ -366,5 +366,21 @@ namespace Muitine.Tests.Warehouse
                     Assert.Equal(new[] { "sand_isvez.dbf", "sand_ivez.dbf" }, zip.EntryFileNames.OrderBy(it => it));
             });
         }
+
+        [Fact]
+        public void ATableOfAnEarlierVersionGetsTheColumnsItLacks()
+        {
+            Connected((environment, warehouse) =>
+            {
+                var storage = NewStorage(environment, warehouse, WarehouseProcedure.CustomsStorage, 10m);
+                storage.ConfirmConsignment();
+                Release(environment, warehouse, Lines(environment, storage)[0], 4m);
+                environment.ConnectionData.CreateDatabase().ExecuteNonQuery("ALTER TABLE MsReleaseDetail DROP COLUMN BalanceAfter");
+
+                environment.ConnectionData.CreateDatabase().EnsureTable(typeof(MsReleaseDetail));
+                var release = Release(environment, warehouse, Lines(environment, storage)[0], 1m);
+                Assert.Equal(5m, new OrmEntityRow().GetRecord<MsReleaseDetail>(environment, new Expression().Eq(nameof(MsDetail.HeadId), release.Id)).BalanceAfter);
+            });
+        }
     }
 }

@@ -50,6 +50,10 @@ namespace Fendezo.Klevas.Core.Orm
 
         protected abstract bool TableExists(DbConnection connection, string tableName);
 
+        protected abstract IEnumerable<string> GetColumnNames(DbConnection connection, string tableName);
+
+        protected abstract string GetAddColumnSql(Table table, OrmField field);
+
         public DbConnection OpenConnection()
         {
             var connection = CreateConnection();
@@ -64,7 +68,8 @@ namespace Fendezo.Klevas.Core.Orm
         }
 
         /// <summary>
-        /// Creates the row class's table in its plainest form when the database lacks it.
+        /// Creates the row class's table in its plainest form when the database lacks it, and adds
+        /// the columns of the row class's fields that a table made by an earlier version lacks.
         /// </summary>
         public Table EnsureTable(Type rowType)
         {
@@ -81,6 +86,16 @@ namespace Fendezo.Klevas.Core.Orm
                         command.CommandText = GetCreateTableSql(table);
                         command.ExecuteNonQuery();
                     }
+                }
+                else
+                {
+                    var columns = new HashSet<string>(GetColumnNames(connection, table.Name), StringComparer.OrdinalIgnoreCase);
+                    foreach (var field in table.Fields.Where(item => !columns.Contains(item.Name)))
+                        using (var command = connection.CreateCommand())
+                        {
+                            command.CommandText = GetAddColumnSql(table, field);
+                            command.ExecuteNonQuery();
+                        }
                 }
             }
             checkedTables[table.Name] = true;

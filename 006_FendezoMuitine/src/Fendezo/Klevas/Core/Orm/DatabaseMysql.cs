@@ -116,6 +116,25 @@ namespace Fendezo.Klevas.Core.Orm
             }
         }
 
+        protected override IEnumerable<string> GetColumnNames(DbConnection connection, string tableName)
+        {
+            using (var command = connection.CreateCommand())
+            {
+                command.CommandText = "SELECT COLUMN_NAME FROM information_schema.COLUMNS WHERE TABLE_SCHEMA = DATABASE() AND TABLE_NAME = @name";
+                command.Parameters.Add(GetDbParameter("@name", tableName));
+                using (var reader = command.ExecuteReader())
+                {
+                    var names = new List<string>();
+                    while (reader.Read())
+                        names.Add(reader.GetString(0));
+                    return names;
+                }
+            }
+        }
+
+        protected override string GetAddColumnSql(Table table, OrmField field) =>
+            "ALTER TABLE " + QuoteName(table.Name) + " ADD COLUMN " + QuoteName(field.Name) + " " + GetColumnType(field) + " NULL";
+
         protected override string GetCreateTableSql(Table table)
         {
             var columns = table.Fields.Select(field => QuoteName(field.Name) + " " + GetColumnType(field)
