@@ -1,5 +1,6 @@
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Orm;
 using System.Collections.Generic;
 using System.Linq;
@@ -35,6 +36,26 @@ namespace Fendezo.Muitine.Warehouse
             detail.Amount = stored.LeftToRelease.Amount.Value;
             detail.AdditionalAmount = stored.LeftToRelease.AdditionalAmount.Value;
             return detail;
+        }
+
+        /// <summary>
+        /// A release started from a storage consignment (its source) is kept with a line for each
+        /// of the consignment's lines that has something left to release.
+        /// </summary>
+        protected override bool LoadData(MuitineDocumentEditArgs editArgs)
+        {
+            if (!base.LoadData(editArgs))
+                return false;
+            var source = editArgs.Mode == DocumentEngineMode.New && editArgs.Source?.DocumentLocation == MuitineDocumentLocation.MemorySource
+                ? new OrmEntityRow().GetRecordByIdentity<Storage>(MuitineApplication.Environment, editArgs.Source.Identity)
+                : null;
+            if (source == null)
+                return true;
+            Save();
+            foreach (var stored in source.Details.Where(item => item.IsConfirmed.Value && item.LeftToRelease.Amount.Value > 0))
+                CreateNewDetailRecord(stored).Save();
+            GoodsCount.Value = GetDetails().Count();
+            return true;
         }
 
         protected override IEnumerable<MsDetail> GetDetails()

@@ -7,6 +7,7 @@ using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Controls.Grid;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Orm;
 using Fendezo.Muitine.Core.Reports;
 using Fendezo.Muitine.Core.Security;
@@ -380,6 +381,28 @@ namespace Muitine.Tests.Warehouse
                 environment.ConnectionData.CreateDatabase().EnsureTable(typeof(MsReleaseDetail));
                 var release = Release(environment, warehouse, Lines(environment, storage)[0], 1m);
                 Assert.Equal(5m, new OrmEntityRow().GetRecord<MsReleaseDetail>(environment, new Expression().Eq(nameof(MsDetail.HeadId), release.Id)).BalanceAfter);
+            });
+        }
+
+        [Fact]
+        public void AReleaseStartedFromAStorageTakesWhatIsLeftOfItsLines()
+        {
+            Connected((environment, warehouse) =>
+            {
+                var storage = NewStorage(environment, warehouse, WarehouseProcedure.CustomsStorage, 10m, 3m, 2m);
+                storage.ConfirmConsignment();
+                Release(environment, warehouse, Lines(environment, storage)[0], 4m);
+                Release(environment, warehouse, Lines(environment, storage)[2], 2m);
+
+                var release = new MsReleaseHead();
+                Assert.True(release.PrepareData(new MuitineDocumentEditArgs
+                {
+                    DocumentKind = MuitineDocumentType.AibesRelease, DocumentLocation = MuitineDocumentLocation.Database, Mode = DocumentEngineMode.New,
+                    Source = new MuitineDocumentEditArgs { DocumentKind = storage.DocumentKind, Identity = storage.Id, DocumentLocation = MuitineDocumentLocation.MemorySource }
+                }, true));
+                var lines = new OrmEntityRow().GetList<MsReleaseDetail>(environment, new Expression().Eq(nameof(MsDetail.HeadId), release.Id));
+                Assert.Equal(new[] { 6m, 3m }, lines.OrderBy(it => it.Amount).Reverse().Select(it => it.Amount));
+                Assert.Equal(2, release.GoodsCount.Value);
             });
         }
     }
