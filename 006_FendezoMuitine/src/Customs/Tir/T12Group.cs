@@ -1,5 +1,6 @@
 using Fendezo.Framework.Core.Documents;
 using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Core.Document.Validation;
 
 namespace Fendezo.Muitine.Customs.Tir
 {
@@ -25,6 +26,9 @@ namespace Fendezo.Muitine.Customs.Tir
             T12V3 = new DocumentItem<int>(this, nameof(T12V3));
             T12V32 = new DocumentItem<string>(this, nameof(T12V32));
             T12VB = new DocumentItem<int>(this, nameof(T12VB));
+            // The total of box 12 is checked against the packages of its rows.
+            T12VB.Validators.Add(value => T12V1.Value + T12V2.Value + T12V3.Value is int sum && sum != 0 && value != sum
+                ? new MuitineMessage(Klevas.Lang.GetString("T12TotalIsNotEqualToPackagesSum"), ValidationStatus.Error, T12VB) : null);
         }
 
         /// <summary>
