@@ -14,41 +14,40 @@ namespace Muitine.Stubs.LamantinasServer
 {
     public static class Program
     {
+        private static string folder;
+        private static int count;
+
         public static void Main(string[] args)
         {
             int port = args.Length > 0 ? int.Parse(args[0]) : 5024;
-            var folder = Path.GetFullPath(args.Length > 1 ? args[1] : "lamantinas");
+            folder = Path.GetFullPath(args.Length > 1 ? args[1] : "lamantinas");
             Directory.CreateDirectory(folder);
-            var listener = new HttpListener();
-            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-            listener.Start();
-            Console.WriteLine($"Lamantinas server stand-in on 127.0.0.1:{port} keeping declarations in {folder}");
-            int count = Directory.GetFiles(folder, "*.pmf").Length;
-            while (true)
+            count = Directory.GetFiles(folder, "*.pmf").Length;
+            HttpStandIn.Serve(port, $"Lamantinas server stand-in on 127.0.0.1:{port} keeping declarations in {folder}", Answer);
+        }
+
+        private static void Answer(HttpListenerContext context)
+        {
+            var response = context.Response;
+            string answer;
+            if (context.Request.HttpMethod == "POST" && context.Request.Url.AbsolutePath.TrimEnd('/').EndsWith("/declarations"))
             {
-                var context = listener.GetContext();
-                var response = context.Response;
-                string answer;
-                if (context.Request.HttpMethod == "POST" && context.Request.Url.AbsolutePath.TrimEnd('/').EndsWith("/declarations"))
-                {
-                    string body;
-                    using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
-                        body = reader.ReadToEnd();
-                    count++;
-                    File.WriteAllText(Path.Combine(folder, count + ".pmf"), body);
-                    answer = $"Received {count}: declaration {Value(body, "Reference")}, type {Value(body, "D001")}, goods {Regex.Matches(Goods(body), "\\{").Count}";
-                }
-                else
-                {
-                    response.StatusCode = 404;
-                    answer = "Not found";
-                }
-                Console.WriteLine(answer);
-                var bytes = Encoding.UTF8.GetBytes(answer);
-                response.ContentType = "text/plain; charset=utf-8";
-                response.OutputStream.Write(bytes, 0, bytes.Length);
-                response.Close();
+                string body;
+                using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
+                    body = reader.ReadToEnd();
+                count++;
+                File.WriteAllText(Path.Combine(folder, count + ".pmf"), body);
+                answer = $"Received {count}: declaration {Value(body, "Reference")}, type {Value(body, "D001")}, goods {Regex.Matches(Goods(body), "\\{").Count}";
             }
+            else
+            {
+                response.StatusCode = 404;
+                answer = "Not found";
+            }
+            Console.WriteLine(answer);
+            var bytes = Encoding.UTF8.GetBytes(answer);
+            response.ContentType = "text/plain; charset=utf-8";
+            response.OutputStream.Write(bytes, 0, bytes.Length);
         }
 
         /// <summary>
