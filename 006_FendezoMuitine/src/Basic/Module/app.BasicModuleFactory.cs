@@ -363,7 +363,9 @@ namespace Fendezo.Muitine.Basic.Module
 
 			if (activeMdiChild != null)
 			{
-				activeMdiChild.UiClose();
+				// Ctrl+W is the user's close, as the window's close box is (a document closed with
+				// it goes to its archive); UiClose is the program's.
+				(activeMdiChild.NativeControl as Form)?.Close();
 			}
 		}
 
