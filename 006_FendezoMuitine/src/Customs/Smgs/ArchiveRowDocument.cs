@@ -28,6 +28,12 @@ namespace Fendezo.Muitine.Customs.Smgs
         protected abstract object RowKey { get; }
 
         /// <summary>
+        /// The key of its archive row once the document has one (also when it was saved after it
+        /// was opened new or from a PPM file).
+        /// </summary>
+        public override string IdentityString => RowKey?.ToString() ?? base.IdentityString;
+
+        /// <summary>
         /// Gives a document without a key one before its first row is written; kinds whose key
         /// the archive gives leave it.
         /// </summary>
