@@ -220,5 +220,19 @@ namespace Muitine.Tests.Customs
             Assert.Equal("CMR-7", clone.Header.Cmr_Nr.Value);
             Assert.Equal(CmrDocumentType._1, clone.Header.CmrType);
         }
+
+        /// <summary>
+        /// A transport document saved to its archive, then copied to the folder, is listed under
+        /// its archive number.
+        /// </summary>
+        [Fact]
+        public void SavedTransportDocumentIsListedUnderItsArchiveNumber()
+        {
+            var tir = new global::Fendezo.Muitine.Customs.Tir.TirDocument();
+            tir.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Tir, Mode = DocumentEngineMode.New }, true);
+            tir.ToArchive();
+            Run(PPMExchangeMode.Write, engine => engine.Document = tir);
+            Assert.Equal(tir.Header.Tir_id.Value.ToString(), ((PpmDocumentInfo)Assert.Single(Run(PPMExchangeMode.DocumentReload).CurrentList)).DocumentReference);
+        }
     }
 }

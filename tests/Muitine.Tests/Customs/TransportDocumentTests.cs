@@ -2,12 +2,15 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using System.Linq;
+using Fendezo.Klevas.Core.Application;
+using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Security;
 using Fendezo.Muitine.Core.View;
 using Fendezo.Muitine.Customs.BD;
+using Fendezo.Muitine.Customs.Bd;
 using Fendezo.Muitine.Customs.Smgs;
 using Fendezo.Muitine.Customs.Tir;
 using Muitine.Tests.Application;
@@ -185,6 +188,81 @@ namespace Muitine.Tests.Customs
                 System.Windows.Forms.Application.DoEvents();
                 Assert.Equal(new[] { typeof(global::Fendezo.Muitine.Customs.Cmr.cmr_arc1), typeof(global::Fendezo.Muitine.Customs.BD.Archive.arch_01) }, notices);
             });
+        }
+
+        /// <summary>
+        /// A carnet keeps the blank it was filled on; the total of box 12 must be the packages of
+        /// its rows.
+        /// </summary>
+        [Fact]
+        public void TirKeepsItsBlankAndChecksTheTotalOfBox12()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                var tir = new TirDocument();
+                tir.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.New }, true);
+                tir.Header.TirType = TirDocumentType._14;
+                tir.Header.T12.T12V1.Value = 3;
+                tir.Header.T12.T12V2.Value = 2;
+                tir.Header.T12.T12VB.Value = 6;
+                Assert.True(tir.Header.T12.T12VB.Validate().HasErrors);
+                tir.Header.T12.T12VB.Value = 5;
+                Assert.False(tir.Header.T12.T12VB.Validate().HasErrors);
+                tir.ToArchive();
+
+                var reopened = new TirDocument();
+                reopened.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.Edit, Identity = tir.Header.Tir_id.Value }, true);
+                Assert.Equal(TirDocumentType._14, reopened.Header.TirType);
+            });
+        }
+
+        /// <summary>
+        /// A document closed with UzdarytiDokumenta (Ctrl+W) goes to its archive, as one closed
+        /// with its window's close box does.
+        /// </summary>
+        [Fact]
+        public void DocumentClosedWithCtrlWGoesToItsArchive()
+        {
+            UiThread.Run(() =>
+            {
+                var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { ShowSplashScreen = false, DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
+                var environment = ConnectUser(runner);
+                var steps = new Queue<Action>(new Action[] { () => Click("Tuscias", "NaujasCMRVazt"), () => Click("UzdarytiDokumenta") });
+                var timer = new System.Windows.Forms.Timer { Interval = 1000 };
+                timer.Tick += (sender, e) =>
+                {
+                    if (UiSystem.MainForm == null)
+                        return;
+                    if (steps.Count > 0)
+                        steps.Dequeue()();
+                    else
+                    {
+                        timer.Stop();
+                        ((System.Windows.Forms.Form)UiSystem.MainForm.NativeControl).Close();
+                    }
+                };
+                timer.Start();
+                runner.RunConnected(environment);
+                timer.Dispose();
+
+                Assert.Single(environment.Database.Select<global::Fendezo.Muitine.Customs.Cmr.cmr_arc1>(null));
+            });
+        }
+
+        private static IEnumerable<IUiRibbonButton> Buttons(IEnumerable<IUiRibbonItem> items)
+        {
+            return items.OfType<IUiRibbonButton>().SelectMany(button => new[] { button }.Concat(Buttons(button.UiDropDownItems)));
+        }
+
+        private static void Click(string text, string parent = null)
+        {
+            var panels = UiSystem.MainForm.Ribbon.UiTabs.SelectMany(tab => tab.UiPanels).Concat(UiSystem.MainForm.Ribbon.UiControls.OfType<IUiRibbonPanel>());
+            var buttons = Buttons(panels.SelectMany(panel => panel.UiItems));
+            if (parent != null)
+                buttons = Buttons(buttons.First(button => button.Text == parent).UiDropDownItems);
+            typeof(System.Windows.Forms.Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke((System.Windows.Forms.Control)buttons.First(button => button.Text == text).NativeControl, new object[] { EventArgs.Empty });
         }
     }
 }
