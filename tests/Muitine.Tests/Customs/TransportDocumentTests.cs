@@ -192,7 +192,7 @@ namespace Muitine.Tests.Customs
 
         /// <summary>
         /// A carnet keeps the blank it was filled on; the total of box 12 must be the packages of
-        /// its rows.
+        /// its rows; its cover page is filled from it.
         /// </summary>
         [Fact]
         public void TirKeepsItsBlankAndChecksTheTotalOfBox12()
@@ -209,6 +209,13 @@ namespace Muitine.Tests.Customs
                 Assert.True(tir.Header.T12.T12VB.Validate().HasErrors);
                 tir.Header.T12.T12VB.Value = 5;
                 Assert.False(tir.Header.T12.T12VB.Validate().HasErrors);
+                // The cover page takes the countries and the road vehicles of the carnet (IkeltiDuomIsTIR).
+                tir.Header.T05S.Value = "LT";
+                tir.Header.T06S.Value = "DE";
+                tir.Header.T07.T07T1.Value = "ABC123";
+                tir.Header.T07.T07T2.Value = "XY45";
+                Assert.Null(tir.TirHomePageParameters.IkeltiTir());
+                Assert.Equal(("LT", "DE", "ABC123 XY45"), (tir.TirHomePageParameters.Tit06S.Value, tir.TirHomePageParameters.Tit07S1.Value, tir.TirHomePageParameters.Tit08N.Value));
                 tir.ToArchive();
 
                 var reopened = new TirDocument();

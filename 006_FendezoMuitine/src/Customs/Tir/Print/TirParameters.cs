@@ -54,12 +54,15 @@ namespace Fendezo.Muitine.Customs.Tir.Print
         public TirDocument TirDocument => Parent as TirDocument;
 
         /// <summary>
-        /// Fills the cover page from the carnet; returns a message for the user, or null. Which
-        /// carnet boxes go to which cover page boxes is not in the repository, so nothing is
-        /// copied.
+        /// Fills the cover page from the carnet: the countries of departure and destination and
+        /// the road vehicles' registration numbers; returns a message for the user, or null.
         /// </summary>
         public string IkeltiTir()
         {
+            var header = TirDocument.Header;
+            Tit06S.Value = header.T05S.Value;
+            Tit07S1.Value = header.T06S.Value;
+            Tit08N.Value = Smgs.DocumentRowMapper.JoinText(header.T07.T07T1.Value, header.T07.T07T2.Value, header.T07.T07T3.Value);
             return null;
         }
     }
