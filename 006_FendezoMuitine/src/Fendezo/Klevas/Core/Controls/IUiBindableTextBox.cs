@@ -3,7 +3,7 @@ namespace Fendezo.Klevas.Core.Controls
 	/// <summary>
 	/// A bindable text box.
 	/// </summary>
-	public interface IUiBindableTextBox : IUiBindableEditControl
+	public interface IUiBindableTextBox : IUiBindableControl
 	{
 		int SelectionStart { get; set; }
 		/// <summary>
