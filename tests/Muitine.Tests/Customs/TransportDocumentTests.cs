@@ -191,8 +191,9 @@ namespace Muitine.Tests.Customs
         }
 
         /// <summary>
-        /// A carnet keeps the blank it was filled on; the total of box 12 must be the packages of
-        /// its rows; its cover page is filled from it.
+        /// A new carnet takes the place of box 14 from the settings and keeps the blank it was
+        /// filled on; the total of box 12 must be the packages of its rows; its cover page is
+        /// filled from it.
         /// </summary>
         [Fact]
         public void TirKeepsItsBlankAndChecksTheTotalOfBox12()
@@ -200,8 +201,10 @@ namespace Muitine.Tests.Customs
             UiThread.Run(() =>
             {
                 Connect();
+                MuitineApplication.Environment.CustomsModule.Tir_T14V.Value = "Vilnius";
                 var tir = new TirDocument();
                 tir.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.New }, true);
+                Assert.Equal("Vilnius", tir.Header.T14.T14V.Value);
                 tir.Header.TirType = TirDocumentType._14;
                 tir.Header.T12.T12V1.Value = 3;
                 tir.Header.T12.T12V2.Value = 2;

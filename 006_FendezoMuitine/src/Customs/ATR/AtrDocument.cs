@@ -3,6 +3,7 @@ using Fendezo.Muitine.Customs.ATR.Print;
 using Fendezo.Framework.Core.Application;
 using System;
 using System.Linq;
+using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
 
@@ -43,6 +44,15 @@ namespace Fendezo.Muitine.Customs.ATR
         protected override object GetRowKey(object identity) => Convert.ToInt32(identity);
 
         protected override object RowKey => Header.Atr_id.Value != 0 ? (object)Header.Atr_id.Value : null;
+
+        /// <summary>
+        /// A new certificate takes the place of box 13 from the settings.
+        /// </summary>
+        protected override void OnNewDocument()
+        {
+            if (!string.IsNullOrEmpty(MuitineApplication.Environment.CustomsModule.ATR_A13V.Value))
+                Header.A13.A13V.Value = MuitineApplication.Environment.CustomsModule.ATR_A13V.Value;
+        }
 
         /// <summary>
         /// Reads the document from atr_arc1 and its goods from atr_arc2.

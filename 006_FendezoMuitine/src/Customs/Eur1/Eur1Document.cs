@@ -2,6 +2,7 @@ using Fendezo.Muitine.Customs.Smgs;
 using Fendezo.Framework.Core.Application;
 using System;
 using System.Linq;
+using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
 
@@ -50,6 +51,15 @@ namespace Fendezo.Muitine.Customs.EUR1
         protected override object GetRowKey(object identity) => Convert.ToInt32(identity);
 
         protected override object RowKey => Header.Eur1_id.Value != 0 ? (object)Header.Eur1_id.Value : null;
+
+        /// <summary>
+        /// A new certificate takes the place of box 12 from the settings.
+        /// </summary>
+        protected override void OnNewDocument()
+        {
+            if (!string.IsNullOrEmpty(MuitineApplication.Environment.CustomsModule.Eur1_E12V.Value))
+                Header.E12.E12V.Value = MuitineApplication.Environment.CustomsModule.Eur1_E12V.Value;
+        }
 
         /// <summary>
         /// Reads the document from eur_arc1 and its goods from eur_arc2.

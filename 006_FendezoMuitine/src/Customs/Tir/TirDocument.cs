@@ -5,6 +5,7 @@ using Fendezo.Muitine.Customs.Tir.Print;
 using Fendezo.Muitine.Customs.Bd;
 using System;
 using System.Collections.Generic;
+using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
 
@@ -51,10 +52,13 @@ namespace Fendezo.Muitine.Customs.Tir
         protected override object RowKey => Header.Tir_id.Value != 0 ? (object)Header.Tir_id.Value : null;
 
         /// <summary>
-        /// With the TIR_AskTemplate setting the dispatcher asks the user for the blank of a new carnet.
+        /// A new carnet takes the place of box 14 from the settings; with the TIR_AskTemplate
+        /// setting the dispatcher asks the user for its blank.
         /// </summary>
         protected override void OnNewDocument()
         {
+            if (!string.IsNullOrEmpty(MuitineApplication.Environment.CustomsModule.Tir_T14V.Value))
+                Header.T14.T14V.Value = MuitineApplication.Environment.CustomsModule.Tir_T14V.Value;
             if (!IsSilentMode)
                 TirTypeFormRequest?.Invoke(this, new DataSourceEventArgs(this));
         }
