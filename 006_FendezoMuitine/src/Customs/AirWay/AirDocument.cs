@@ -1,6 +1,7 @@
 using Fendezo.Muitine.Customs.Smgs;
 using Fendezo.Framework.Core.Application;
 using System;
+using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
 
@@ -23,6 +24,15 @@ namespace Fendezo.Muitine.Customs.AirWay
         protected override object GetRowKey(object identity) => Convert.ToInt32(identity);
 
         protected override object RowKey => Header.Air_id.Value != 0 ? (object)Header.Air_id.Value : null;
+
+        /// <summary>
+        /// A new waybill takes the place the carrier executes it at from the settings.
+        /// </summary>
+        protected override void OnNewDocument()
+        {
+            if (!string.IsNullOrEmpty(MuitineApplication.Environment.CustomsModule.Air_Vieta.Value))
+                Header.Pl_Carr.Value = MuitineApplication.Environment.CustomsModule.Air_Vieta.Value;
+        }
 
         /// <summary>
         /// Reads the document from air_arc1 and its goods from air_arc2.
