@@ -108,6 +108,11 @@ namespace Fendezo.Muitine.Warehouse
         public DocumentReferenceItem<string> WarehouseType { get; }
 
         /// <summary>
+        /// The folder name of the old warehouse program's data this warehouse was imported from.
+        /// </summary>
+        public string OldDataName { get; set; }
+
+        /// <summary>
         /// The warehouses of the database, read once and kept until ClearCache.
         /// </summary>
         public static List<MsWarehouses> Cache

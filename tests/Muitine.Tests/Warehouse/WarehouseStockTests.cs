@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Controls.Grid;
@@ -10,12 +12,15 @@ using Fendezo.Muitine.Core.Orm;
 using Fendezo.Muitine.Core.Reports;
 using Fendezo.Muitine.Core.Security;
 using Fendezo.Muitine.Core.View;
+using Fendezo.Muitine.Customs.Bd;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Muitine.Warehouse;
 using Fendezo.Muitine.Warehouse.Runners;
 using Fendezo.Muitine.Warehouse.UIModelDescriptors.Storages;
 using Muitine.Tests.Application;
+using NetTopologySuite.IO.Esri.Dbf;
+using NetTopologySuite.IO.Esri.Dbf.Fields;
 using Xunit;
 
 namespace Muitine.Tests.Warehouse
@@ -264,5 +269,53 @@ namespace Muitine.Tests.Warehouse
                 Assert.Equal(0m, lines[1].Total.Duty.Value);
             });
         }
+
+        #region Old warehouse data import
+
+        private static void WriteDbf(string folder, string table, Action<List<DbfField>> fields, params Dictionary<string, object>[] records)
+        {
+            var list = new List<DbfField>();
+            fields(list);
+            using (var writer = new DbfWriter(Path.Combine(folder, table + ".dbf"), list, Encoding.ASCII))
+                foreach (var record in records)
+                    writer.Write(record);
+        }
+
+        [Fact]
+        public void AnOldWarehouseFolderBecomesAWarehouseWithItsConsignmentsLinkedToTheirNewRows()
+        {
+            var old = Directory.CreateDirectory(Path.Combine(home, "Sandelis1")).FullName;
+            WriteDbf(old, "MsWarehouses", f => f.AddCharacterField("Name", 30), new Dictionary<string, object> { ["Name"] = "Senas sandelis" });
+            WriteDbf(old, "MsStorageHead", f => { f.AddNumericInt32Field("Id"); f.AddCharacterField("Reference", 20); },
+                new Dictionary<string, object> { ["Id"] = 5, ["Reference"] = "SAND-5" });
+            WriteDbf(old, "MsStorageDetail", f => { f.AddNumericInt32Field("Id"); f.AddNumericInt32Field("HeadId"); f.AddCharacterField("Descriptio", 30); },
+                new Dictionary<string, object> { ["Id"] = 9, ["HeadId"] = 5, ["Descriptio"] = "Kompiuteriai" },
+                new Dictionary<string, object> { ["Id"] = 10, ["HeadId"] = 5, ["Descriptio"] = "Monitoriai" },
+                new Dictionary<string, object> { ["Id"] = 11, ["HeadId"] = 6, ["Descriptio"] = "Be galvos" });
+            WriteDbf(old, "MsReleaseHead", f => f.AddNumericInt32Field("Id"), new Dictionary<string, object> { ["Id"] = 3 });
+            WriteDbf(old, "MsReleaseDetail", f => { f.AddNumericInt32Field("Id"); f.AddNumericInt32Field("HeadId"); f.AddNumericInt32Field("StorageId"); },
+                new Dictionary<string, object> { ["Id"] = 4, ["HeadId"] = 3, ["StorageId"] = 10 });
+
+            Connected((environment, current) =>
+            {
+                var importer = new WarehouseDataImporter(environment, old, null);
+                importer.Run();
+
+                Assert.Null(importer.Exception);
+                var warehouse = environment.Database.Select<MsWarehouses>(new Expression().Eq("olddataname", "Sandelis1")).Single();
+                Assert.Equal("Senas sandelis", warehouse.Name.Value);
+                Assert.NotEqual(current.Id, warehouse.Id);
+                var head = environment.Database.Select<MsStorageHead>(new Expression().Eq(nameof(MsHead.WarehouseId), warehouse.Id)).Single();
+                Assert.Equal("SAND-5", head.Reference.Value);
+                var lines = Lines(environment, head);
+                Assert.Equal(new[] { "Kompiuteriai", "Monitoriai" }, lines.Select(it => it.Description.Value));
+                Assert.Equal(2, environment.Database.Select<MsStorageDetail>(null).Count);
+                var release = environment.Database.Select<MsReleaseHead>(new Expression().Eq(nameof(MsHead.WarehouseId), warehouse.Id)).Single();
+                var released = environment.Database.Select<MsReleaseDetail>(new Expression().Eq(nameof(MsDetail.HeadId), release.Id)).Single();
+                Assert.Equal(lines[1].Id, released.StorageId);
+            });
+        }
+
+        #endregion
     }
 }
