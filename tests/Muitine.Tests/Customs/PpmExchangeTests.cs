@@ -11,6 +11,7 @@ using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Security;
 using Fendezo.Muitine.Core.Support;
 using Fendezo.Muitine.Core.View;
+using Fendezo.Muitine.Customs.Bd;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.Archive;
 using Fendezo.Muitine.Customs.Messages;
@@ -101,11 +102,16 @@ namespace Muitine.Tests.Customs
             var clone = Open(info.GetCloneArgs());
             Assert.True(clone.IsNew);
             Assert.Equal(12.5m, clone.Goods[0].D35.Value);
-            // Converted as the list offers: to an MDAS XML message and to JSON.
+            // Converted as the list offers: to an MDAS XML message, to JSON and to .dbf tables.
             var xml = Path.Combine(home, "bd.xml");
             Run(PPMExchangeMode.ZoneDocumentExportMdasXml, engine => { engine.Current = info; engine.ExportFolder = xml; });
             Assert.Contains("Per PPM", File.ReadAllText(xml));
             Assert.Contains("84713000", File.ReadAllText(Run(PPMExchangeMode.ZonePpmJsonExport, engine => { engine.Current = info; engine.ExportFolder = home; }).ExportFolder));
+            var dbf = Run(PPMExchangeMode.ZonePpmDbfExport, engine => { engine.Current = info; engine.ExportFolder = home; }).ExportFolder;
+            Assert.Contains("Per PPM", new OldMuitineDbfTable(dbf).ReadRecords().Single().Values);
+            var good = new OldMuitineDbfTable(Path.ChangeExtension(dbf, null) + "_goods.dbf").ReadRecords().Single().Values;
+            Assert.Contains("84713000", good);
+            Assert.Contains(12.5m, good);
 
             Run(PPMExchangeMode.ZoneDeleteToArchive, engine => engine.CurrentList = new[] { info });
             Assert.False(File.Exists(info.FullFileName));

@@ -3,10 +3,14 @@ using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Messages;
+using NetTopologySuite.IO.Esri.Dbf;
+using NetTopologySuite.IO.Esri.Dbf.Fields;
+using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text;
 
 namespace Fendezo.Muitine.Customs.PPMExchange
 {
@@ -96,8 +100,10 @@ namespace Fendezo.Muitine.Customs.PPMExchange
                     ExportFolder = Path.Combine(ExportFolder, Path.ChangeExtension(Current.FileName, ".json"));
                     File.WriteAllText(ExportFolder, BdPPMFormat.ReadFile(Current.FullFileName).ToString());
                     break;
+                case PPMExchangeMode.ZonePpmDbfExport:
+                    ExportFolder = WriteDbf(Current, ExportFolder);
+                    break;
                 default:
-                    // Converting a PPM file to DBF is not in the repository.
                     throw new NotSupportedException($"PPM {Mode}: the PPM file format is not part of this program's sources.");
             }
         }
@@ -127,6 +133,52 @@ namespace Fendezo.Muitine.Customs.PPMExchange
             };
             Directory.CreateDirectory(Folder);
             File.WriteAllText(Path.Combine(Folder, kind + "_" + Guid.NewGuid().ToString("N") + PmfExtension), data.ToString());
+        }
+
+        /// <summary>
+        /// Writes a file of the folder as .dbf tables into folder and gives the first: a table named
+        /// as the file with the declaration's header (another document's values) as its record, and
+        /// for a declaration the table of that name and "_goods" with a record a good.
+        /// </summary>
+        private static string WriteDbf(PpmDocumentInfo info, string folder)
+        {
+            var data = BdPPMFormat.ReadFile(info.FullFileName);
+            var file = Path.Combine(folder, Path.GetFileNameWithoutExtension(info.FileName));
+            WriteDbf(file + ".dbf", new[] { (JObject)(data["Header"] ?? data["Document"]) });
+            if (data["Goods"] is JArray goods)
+                WriteDbf(file + "_goods.dbf", goods.OfType<JObject>().ToList());
+            return file + ".dbf";
+        }
+
+        /// <summary>
+        /// A field for each value of the records that is not a list: named by its first ten
+        /// characters (the most a .dbf field name holds; a later name that cuts to the same one is
+        /// left out), text of at most 254 characters, a number, a logical.
+        /// </summary>
+        private static void WriteDbf(string file, IList<JObject> records)
+        {
+            var fields = new List<KeyValuePair<string, DbfField>>();
+            foreach (var property in records.SelectMany(record => record.Properties()))
+            {
+                var name = property.Name.Length > 10 ? property.Name.Substring(0, 10) : property.Name;
+                if (!(property.Value is JValue value) || value.Value == null || fields.Any(item => string.Equals(item.Value.Name, name, StringComparison.OrdinalIgnoreCase)))
+                    continue;
+                var type = value.Value is bool ? typeof(bool) : value.Value is string ? typeof(string) : typeof(double);
+                fields.Add(new KeyValuePair<string, DbfField>(property.Name, DbfField.Create(name, type)));
+            }
+
+            using (var writer = new DbfWriter(file, fields.Select(item => item.Value).ToList(), Encoding.GetEncoding(1257)))
+                foreach (var record in records)
+                    writer.Write(fields.ToDictionary(item => item.Value.Name, item => GetDbfValue(record[item.Key] as JValue, item.Value)));
+        }
+
+        private static object GetDbfValue(JValue value, DbfField field)
+        {
+            if (value?.Value == null)
+                return null;
+            if (field.FieldType == DbfType.Character)
+                return value.ToString();
+            return field.FieldType == DbfType.Logical ? (object)Convert.ToBoolean(value.Value) : Convert.ToDouble(value.Value);
         }
 
         private List<IArchInfoHolder> ReadFolder()

@@ -205,6 +205,11 @@ namespace Fendezo.Muitine.Customs.PPMExchange
             ppmJson.IsEnabledGetter = () => SelectedDocument?.IsPpmJsonSupported ?? false;
             header.ActionsButton.UiDropDownItems.Add(ppmJson);
 
+            var ppmDbf = header.GetEditButton(BitmapResources.empty, (sender, e) => RunConvertToPpmDbf(),
+                Lang.GetString("PagalDBF"), Lang.GetString("PagalDBF"), true);
+            ppmDbf.IsEnabledGetter = () => SelectedDocument != null;
+            header.ActionsButton.UiDropDownItems.Add(ppmDbf);
+
             var cloneButton = GetCloneButton(header);
             // Index 1 and 2 are read before anything is removed; the removals below shift
             // positions, so reading after a Remove would pick up the wrong buttons.
