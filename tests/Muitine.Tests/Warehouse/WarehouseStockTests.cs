@@ -7,7 +7,9 @@ using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Controls.Grid;
 using Fendezo.Klevas.Core.Orm;
+using Fendezo.Framework.Core.Application.DataDispatcher;
 using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Core.Archive;
 using Fendezo.Muitine.Core.Orm;
 using Fendezo.Muitine.Core.Reports;
 using Fendezo.Muitine.Core.Security;
@@ -313,6 +315,27 @@ namespace Muitine.Tests.Warehouse
                 var release = environment.Database.Select<MsReleaseHead>(new Expression().Eq(nameof(MsHead.WarehouseId), warehouse.Id)).Single();
                 var released = environment.Database.Select<MsReleaseDetail>(new Expression().Eq(nameof(MsDetail.HeadId), release.Id)).Single();
                 Assert.Equal(lines[1].Id, released.StorageId);
+            });
+        }
+
+        [Fact]
+        public void TheStartUpConversionGivesAnEarlierVersionsWarehouseTablesTheirNewColumns()
+        {
+            Connected((environment, current) =>
+            {
+                environment.Database.ExecuteNonQuery("ALTER TABLE MsWarehouses DROP COLUMN OldDataName");
+                environment.Database.EnsureTable(typeof(MsReleaseDetail));
+                environment.Database.ExecuteNonQuery("ALTER TABLE MsReleaseDetail DROP COLUMN BalanceAfter");
+                var converter = new MsWarehousesDataConverter(environment) { Mode = ModuleDataDispatcherMode.MustUpdate, LogLevel = 1 };
+                var log = new List<string>();
+                converter.MessageLogged += (sender, e) => log.Add(e.Text);
+                converter.Run();
+
+                Assert.Null(converter.Exception);
+                Assert.Contains("MsWarehouses: OldDataName", log);
+                Assert.Contains("MsReleaseDetail: BalanceAfter", log);
+                Assert.Equal(current.Id, environment.Database.Select<MsWarehouses>(new Expression().Eq("olddataname", null)).Single().Id);
+                Assert.Empty(environment.Database.AddMissingColumns(typeof(MsReleaseDetail)));
             });
         }
 

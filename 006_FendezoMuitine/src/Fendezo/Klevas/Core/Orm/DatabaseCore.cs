@@ -50,6 +50,8 @@ namespace Fendezo.Klevas.Core.Orm
 
         protected abstract bool TableExists(DbConnection connection, string tableName);
 
+        protected abstract string GetAddColumnSql(Table table, OrmField field);
+
         public DbConnection OpenConnection()
         {
             var connection = CreateConnection();
@@ -85,6 +87,20 @@ namespace Fendezo.Klevas.Core.Orm
             }
             checkedTables[table.Name] = true;
             return table;
+        }
+
+        /// <summary>
+        /// Adds to the row class's table, when an earlier version made it, the columns it lacks;
+        /// gives their names.
+        /// </summary>
+        public List<string> AddMissingColumns(Type rowType)
+        {
+            var table = EnsureTable(rowType);
+            var columns = ExecuteDataTable("SELECT * FROM " + QuoteName(table.Name) + " WHERE 1 = 0").Columns;
+            var missing = table.Fields.Where(field => !columns.Contains(field.Name)).ToList();
+            foreach (var field in missing)
+                ExecuteNonQuery(GetAddColumnSql(table, field));
+            return missing.Select(field => field.Name).ToList();
         }
 
         private DbCommand CreateCommand(DbConnection connection, string sql, IEnumerable<DbParameter> parameters)

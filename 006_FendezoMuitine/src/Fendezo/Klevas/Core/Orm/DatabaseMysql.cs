@@ -128,6 +128,9 @@ namespace Fendezo.Klevas.Core.Orm
                 + (AlwaysUtf8 ? " DEFAULT CHARSET=utf8mb4" : "");
         }
 
+        protected override string GetAddColumnSql(Table table, OrmField field) =>
+            "ALTER TABLE " + QuoteName(table.Name) + " ADD COLUMN " + QuoteName(field.Name) + " " + GetColumnType(field) + " NULL";
+
         private static string GetColumnType(OrmField field)
         {
             var type = Nullable.GetUnderlyingType(field.Type) ?? field.Type;
