@@ -1,6 +1,7 @@
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Customs.BD;
+using Fendezo.Muitine.Customs.PPMExchange;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -83,16 +84,66 @@ namespace Fendezo.Muitine.Customs
         protected override void RunAction()
         {
             CheckResultsMessage = "";
-            if (Mode == PPMExporterMode.Check)
+            switch (Mode)
             {
-                if (string.IsNullOrWhiteSpace(Folder) || !Directory.Exists(Folder))
-                    CheckResultsMessage = Fendezo.Klevas.Lang.GetString("PMFKatalogas") + ": " + Folder;
-                if (!string.IsNullOrEmpty(CheckResultsMessage))
-                    throw new InvalidOperationException(CheckResultsMessage);
-                return;
+                case PPMExporterMode.Check:
+                    if (string.IsNullOrWhiteSpace(Folder) || !Directory.Exists(Folder))
+                        CheckResultsMessage = Fendezo.Klevas.Lang.GetString("PMFKatalogas") + ": " + Folder;
+                    if (!string.IsNullOrEmpty(CheckResultsMessage))
+                        throw new InvalidOperationException(CheckResultsMessage);
+                    return;
+                case PPMExporterMode.Head:
+                case PPMExporterMode.ExportToPpm:
+                    // The open documents, then the archived ones of the identities, into the folder.
+                    foreach (var document in HeadDocument.Where(item => item != null))
+                        RunEngine(PPMExchangeMode.Write, engine => engine.Document = document);
+                    if (Identities?.Count > 0)
+                        RunEngine(PPMExchangeMode.CopyFromMdfToPmfFolder, engine => { engine.DocumentKind = MuitineDocumentTypeExtension.ClrTypePackageTypeMap[HeadDocumentType]; engine.Identities = Identities; });
+                    return;
+                case PPMExporterMode.ImportFromPpm:
+                    RunEngine(PPMExchangeMode.ZoneDocumentSaveToArchive, engine => engine.CurrentList = GetFolderDocuments().ToList());
+                    return;
+                case PPMExporterMode.DeleteFromPpm:
+                    var files = GetFolderDocuments().Where(item => Identities?.Contains(item.DocumentReference) == true).ToList();
+                    if (files.Count == 0 || !Confirm(Fendezo.Klevas.Lang.GetString("DeklaracijuSalinimas") + ": " + files.Count))
+                        return;
+                    foreach (var file in files)
+                        File.Delete(file.FullFileName);
+                    return;
+                case PPMExporterMode.PPMSend:
+                    // Each declaration goes to support in its PPM file, with the sender's contacts.
+                    foreach (var bd in HeadDocument.OfType<BDDocument>())
+                    {
+                        bd.PreparePpmFormat();
+                        bd.PpmFormat.Save(PPMDocumentLocation.Temp, null, false);
+                        var message = new Core.Support.SupportMailMessage { UserName = ContactPerson ?? "", UserMail = EmailAddress ?? "", UserPhone = PhoneNo ?? "", Subject = KeyName + " " + bd.RegistrationNumber, Body = Remarks ?? "" };
+                        message.FillFromActiveBd(bd.PpmFormat);
+                        message.Send();
+                    }
+                    return;
+                default:
+                    // What an exported project holds is not known from the callers.
+                    throw new NotSupportedException($"PPM {Mode} of {KeyName}");
             }
-            // The PPM file layout and the server's protocol are not in the repository.
-            throw new NotSupportedException($"PPM {Mode} of {KeyName}: the PPM exchange format is not part of this program's sources.");
+        }
+
+        private void RunEngine(PPMExchangeMode mode, Action<PPMExchangeEngine> set)
+        {
+            var engine = new PPMExchangeEngine { Mode = mode, Folder = Folder };
+            set(engine);
+            engine.Run();
+            if (engine.IsError)
+                throw engine.Exception;
+        }
+
+        /// <summary>
+        /// The folder's files of the exporter's kind of document.
+        /// </summary>
+        private IEnumerable<PpmDocumentInfo> GetFolderDocuments()
+        {
+            var engine = new PPMExchangeEngine { Mode = PPMExchangeMode.DocumentReload, Folder = Folder };
+            engine.Run();
+            return engine.CurrentList.Select(PpmDocumentInfo.FromIArchInfoHolder).Where(item => HeadDocumentType == null || item.DocumentKind.GetClrType() == HeadDocumentType);
         }
     }
 }

@@ -13,7 +13,9 @@ using Fendezo.Muitine.Core.Support;
 using Fendezo.Muitine.Core.View;
 using Fendezo.Muitine.Customs.Bd;
 using Fendezo.Muitine.Customs.BD;
+using Fendezo.Muitine.Customs;
 using Fendezo.Muitine.Customs.BD.Archive;
+using Fendezo.Muitine.Customs.EUR1;
 using Fendezo.Muitine.Customs.Messages;
 using Fendezo.Muitine.Customs.PPMExchange;
 using Fendezo.Muitine.Customs.Smgs;
@@ -150,6 +152,31 @@ namespace Muitine.Tests.Customs
             var sent = File.ReadAllText(Directory.GetFiles(mail, "*.eml").Single());
             Assert.Contains("X-Envelope-To: support@localhost", sent);
             Assert.Contains(".pmf", sent);
+        }
+
+        [Fact]
+        public void BdExporterCopiesToTheFolderSavesToTheArchiveAndDeletesOnlyWhenConfirmed()
+        {
+            var bd = NewBd("Eksportuotojas");
+            bd.ToArchive();
+            var number = bd.Header.D07.D07.Value;
+            var eur1 = MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.Eur1Declaration);
+            Assert.True(eur1.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Eur1Declaration, Mode = DocumentEngineMode.New }, true));
+            new Eur1PPMExporter { Mode = PPMExporterMode.ExportToPpm, HeadDocument = { eur1 } }.Run();
+            new BdPPMExporter { Mode = PPMExporterMode.ExportToPpm, Identities = new List<string> { number } }.Run();
+            Assert.Equal(2, Directory.GetFiles(folder).Length);
+
+            MuitineApplication.Environment.Database.Delete(Assert.Single(MuitineApplication.Environment.Database.Select<arch_01>(null)));
+            new BdPPMExporter { Mode = PPMExporterMode.ImportFromPpm }.Run();
+            Assert.Equal("Eksportuotojas", Assert.Single(MuitineApplication.Environment.Database.Select<arch_01>(null)).pastab);
+
+            var delete = new BdPPMExporter { Mode = PPMExporterMode.DeleteFromPpm, Identities = new List<string> { number } };
+            delete.ShowConfirmRequest += (text, args) => args.Cancel = true;
+            delete.Run();
+            Assert.Equal(2, Directory.GetFiles(folder).Length);
+            delete = new BdPPMExporter { Mode = PPMExporterMode.DeleteFromPpm, Identities = new List<string> { number } };
+            delete.Run();
+            Assert.StartsWith("Eur1", Path.GetFileName(Assert.Single(Directory.GetFiles(folder))));
         }
 
         [Fact]
