@@ -104,7 +104,7 @@ namespace Fendezo.Muitine.Customs.PPMExchange
                     ExportFolder = WriteDbf(Current, ExportFolder);
                     break;
                 default:
-                    throw new NotSupportedException($"PPM {Mode}: the PPM file format is not part of this program's sources.");
+                    throw new NotSupportedException($"PPM {Mode}");
             }
         }
 
