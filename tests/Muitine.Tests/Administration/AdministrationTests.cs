@@ -340,6 +340,25 @@ namespace Muitine.Tests.Administration
         }
 
         [Fact]
+        public void ParametersFromTheOldUsersFolderAreKeptForTheUser()
+        {
+            UiThread.Run(() =>
+            {
+                var environment = Connect(NewRunner("00"), "00");
+                var user = Directory.CreateDirectory(Path.Combine(home, "vartotojas")).FullName;
+                WriteDbf(Path.Combine(user, "klevas_parameters.dbf"), new[] { ("GROUP_KEY", 20), ("NAME", 30), ("VALUE", 60) },
+                    new[] { "Customs", "ExportFolder", "/senas/pmf" });
+
+                var importer = new OldMuitineDataImporter(ImportDataType.Parameters, null, user, null);
+                importer.Run();
+
+                Assert.Null(importer.Exception);
+                environment.CustomsModule.ExportFolder.Load();
+                Assert.Equal("/senas/pmf", environment.CustomsModule.ExportFolder.Value);
+            });
+        }
+
+        [Fact]
         public void NewerVersionIsDownloadedAndHandedToTheUpdateRunnerAndTheInstalledOneIsNot()
         {
             var site = StartStub("UpdateSite", "updatesite.exe", sitePort);

@@ -16,7 +16,7 @@ namespace Fendezo.Muitine.Customs.Bd
     /// whose name is the table of one of the program's row classes is copied into that table,
     /// column by column of the same name; rows whose key is already there are left as they are.
     /// The archives and the user's registers come from the old program's folder, the EMV data
-    /// from the user's folder. ImportToDaysBack above 0 leaves out the archive documents older
+    /// and the parameters from the user's folder. ImportToDaysBack above 0 leaves out the archive documents older
     /// than that many days.
     /// </summary>
     public class OldMuitineDataImporter : SimpleDataTaskRunner
@@ -62,10 +62,32 @@ namespace Fendezo.Muitine.Customs.Bd
                 ImportFolder(database, OldMuitinePath, rowTypes.Where(type => IsInNamespace(type, UserDbNamespace)), false);
             if (DataType.HasFlag(ImportDataType.Emv))
                 ImportFolder(database, UserPath, rowTypes.Where(type => EmvNamespaces.Any(name => IsInNamespace(type, name))), false);
-            // The old program's parameter tables have no counterpart among the row classes (the
-            // parameters are kept as names and values), so they are not taken.
             if (DataType.HasFlag(ImportDataType.Parameters))
-                LogMessage($"{Lang.GetString("Parameters")}: {UserPath}", true);
+                ImportParameters(UserPath);
+        }
+
+        /// <summary>
+        /// The user's parameters: the rows (group_key, name, value) of the folder's table of the
+        /// program's parameters, klevas_parameters.dbf, kept for the connected user; the modules
+        /// read them when they start again.
+        /// </summary>
+        private void ImportParameters(string folder)
+        {
+            if (string.IsNullOrWhiteSpace(folder) || !Directory.Exists(folder))
+                throw new DirectoryNotFoundException(folder);
+
+            var file = Directory.GetFiles(folder, "*.dbf").FirstOrDefault(item => string.Equals(Path.GetFileNameWithoutExtension(item), "klevas_parameters", StringComparison.OrdinalIgnoreCase));
+            LogBegin(Lang.GetString("Parameters").PadRight(Math.Max(0, LogWidth - 20)), 100);
+            int count = 0;
+            foreach (var record in file == null ? Enumerable.Empty<Dictionary<string, object>>() : new OldMuitineDbfTable(file).ReadRecords())
+            {
+                record.TryGetValue("group_key", out object group);
+                record.TryGetValue("name", out object name);
+                record.TryGetValue("value", out object value);
+                Fendezo.Klevas.Core.Parameters.ParametersStorage.Write(Environment, Environment.UserName ?? "", group as string, name as string, value?.ToString());
+                count++;
+            }
+            LogEnd(count.ToString());
         }
 
         private void ImportFolder(DatabaseCore database, string folder, IEnumerable<Type> rowTypes, bool isArchive)
