@@ -11,8 +11,11 @@ using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Security;
 using Fendezo.Muitine.Core.Support;
 using Fendezo.Muitine.Core.View;
+using Fendezo.Muitine.Customs.Bd;
 using Fendezo.Muitine.Customs.BD;
+using Fendezo.Muitine.Customs;
 using Fendezo.Muitine.Customs.BD.Archive;
+using Fendezo.Muitine.Customs.EUR1;
 using Fendezo.Muitine.Customs.Messages;
 using Fendezo.Muitine.Customs.PPMExchange;
 using Fendezo.Muitine.Customs.Smgs;
@@ -101,11 +104,16 @@ namespace Muitine.Tests.Customs
             var clone = Open(info.GetCloneArgs());
             Assert.True(clone.IsNew);
             Assert.Equal(12.5m, clone.Goods[0].D35.Value);
-            // Converted as the list offers: to an MDAS XML message and to JSON.
+            // Converted as the list offers: to an MDAS XML message, to JSON and to .dbf tables.
             var xml = Path.Combine(home, "bd.xml");
             Run(PPMExchangeMode.ZoneDocumentExportMdasXml, engine => { engine.Current = info; engine.ExportFolder = xml; });
             Assert.Contains("Per PPM", File.ReadAllText(xml));
             Assert.Contains("84713000", File.ReadAllText(Run(PPMExchangeMode.ZonePpmJsonExport, engine => { engine.Current = info; engine.ExportFolder = home; }).ExportFolder));
+            var dbf = Run(PPMExchangeMode.ZonePpmDbfExport, engine => { engine.Current = info; engine.ExportFolder = home; }).ExportFolder;
+            Assert.Contains("Per PPM", new OldMuitineDbfTable(dbf).ReadRecords().Single().Values);
+            var good = new OldMuitineDbfTable(Path.ChangeExtension(dbf, null) + "_goods.dbf").ReadRecords().Single().Values;
+            Assert.Contains("84713000", good);
+            Assert.Contains(12.5m, good);
 
             Run(PPMExchangeMode.ZoneDeleteToArchive, engine => engine.CurrentList = new[] { info });
             Assert.False(File.Exists(info.FullFileName));
@@ -144,6 +152,31 @@ namespace Muitine.Tests.Customs
             var sent = File.ReadAllText(Directory.GetFiles(mail, "*.eml").Single());
             Assert.Contains("X-Envelope-To: support@localhost", sent);
             Assert.Contains(".pmf", sent);
+        }
+
+        [Fact]
+        public void BdExporterCopiesToTheFolderSavesToTheArchiveAndDeletesOnlyWhenConfirmed()
+        {
+            var bd = NewBd("Eksportuotojas");
+            bd.ToArchive();
+            var number = bd.Header.D07.D07.Value;
+            var eur1 = MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.Eur1Declaration);
+            Assert.True(eur1.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Eur1Declaration, Mode = DocumentEngineMode.New }, true));
+            new Eur1PPMExporter { Mode = PPMExporterMode.ExportToPpm, HeadDocument = { eur1 } }.Run();
+            new BdPPMExporter { Mode = PPMExporterMode.ExportToPpm, Identities = new List<string> { number } }.Run();
+            Assert.Equal(2, Directory.GetFiles(folder).Length);
+
+            MuitineApplication.Environment.Database.Delete(Assert.Single(MuitineApplication.Environment.Database.Select<arch_01>(null)));
+            new BdPPMExporter { Mode = PPMExporterMode.ImportFromPpm }.Run();
+            Assert.Equal("Eksportuotojas", Assert.Single(MuitineApplication.Environment.Database.Select<arch_01>(null)).pastab);
+
+            var delete = new BdPPMExporter { Mode = PPMExporterMode.DeleteFromPpm, Identities = new List<string> { number } };
+            delete.ShowConfirmRequest += (text, args) => args.Cancel = true;
+            delete.Run();
+            Assert.Equal(2, Directory.GetFiles(folder).Length);
+            delete = new BdPPMExporter { Mode = PPMExporterMode.DeleteFromPpm, Identities = new List<string> { number } };
+            delete.Run();
+            Assert.StartsWith("Eur1", Path.GetFileName(Assert.Single(Directory.GetFiles(folder))));
         }
 
         [Fact]

@@ -2,11 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Controls.Grid;
 using Fendezo.Klevas.Core.Orm;
+using Fendezo.Framework.Core.Application.DataDispatcher;
 using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Core.Archive;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Orm;
 using Fendezo.Muitine.Core.Reports;
@@ -21,6 +24,8 @@ using Fendezo.Muitine.Warehouse.Runners;
 using Fendezo.Muitine.Warehouse.UIModelDescriptors.Storages;
 using Fendezo.Muitine.Customs.Bd;
 using MiniExcelLibs;
+using NetTopologySuite.IO.Esri.Dbf.Fields;
+using NetTopologySuite.IO.Esri.Dbf;
 using Muitine.Tests.Application;
 using Xunit;
 
@@ -405,5 +410,74 @@ namespace Muitine.Tests.Warehouse
                 Assert.Equal(2, release.GoodsCount.Value);
             });
         }
+
+        #region Old warehouse data import
+
+        private static void WriteDbf(string folder, string table, Action<List<DbfField>> fields, params Dictionary<string, object>[] records)
+        {
+            var list = new List<DbfField>();
+            fields(list);
+            using (var writer = new DbfWriter(Path.Combine(folder, table + ".dbf"), list, Encoding.ASCII))
+                foreach (var record in records)
+                    writer.Write(record);
+        }
+
+        [Fact]
+        public void AnOldWarehouseFolderBecomesAWarehouseWithItsConsignmentsLinkedToTheirNewRows()
+        {
+            var old = Directory.CreateDirectory(Path.Combine(home, "Sandelis1")).FullName;
+            WriteDbf(old, "MsWarehouses", f => f.AddCharacterField("Name", 30), new Dictionary<string, object> { ["Name"] = "Senas sandelis" });
+            WriteDbf(old, "MsStorageHead", f => { f.AddNumericInt32Field("Id"); f.AddCharacterField("Reference", 20); },
+                new Dictionary<string, object> { ["Id"] = 5, ["Reference"] = "SAND-5" });
+            WriteDbf(old, "MsStorageDetail", f => { f.AddNumericInt32Field("Id"); f.AddNumericInt32Field("HeadId"); f.AddCharacterField("Descriptio", 30); },
+                new Dictionary<string, object> { ["Id"] = 9, ["HeadId"] = 5, ["Descriptio"] = "Kompiuteriai" },
+                new Dictionary<string, object> { ["Id"] = 10, ["HeadId"] = 5, ["Descriptio"] = "Monitoriai" },
+                new Dictionary<string, object> { ["Id"] = 11, ["HeadId"] = 6, ["Descriptio"] = "Be galvos" });
+            WriteDbf(old, "MsReleaseHead", f => f.AddNumericInt32Field("Id"), new Dictionary<string, object> { ["Id"] = 3 });
+            WriteDbf(old, "MsReleaseDetail", f => { f.AddNumericInt32Field("Id"); f.AddNumericInt32Field("HeadId"); f.AddNumericInt32Field("StorageId"); },
+                new Dictionary<string, object> { ["Id"] = 4, ["HeadId"] = 3, ["StorageId"] = 10 });
+
+            Connected((environment, current) =>
+            {
+                var importer = new WarehouseDataImporter(environment, old, null);
+                importer.Run();
+
+                Assert.Null(importer.Exception);
+                var warehouse = environment.Database.Select<MsWarehouses>(new Expression().Eq("olddataname", "Sandelis1")).Single();
+                Assert.Equal("Senas sandelis", warehouse.Name.Value);
+                Assert.NotEqual(current.Id, warehouse.Id);
+                var head = environment.Database.Select<MsStorageHead>(new Expression().Eq(nameof(MsHead.WarehouseId), warehouse.Id)).Single();
+                Assert.Equal("SAND-5", head.Reference.Value);
+                var lines = Lines(environment, head);
+                Assert.Equal(new[] { "Kompiuteriai", "Monitoriai" }, lines.Select(it => it.Description.Value));
+                Assert.Equal(2, environment.Database.Select<MsStorageDetail>(null).Count);
+                var release = environment.Database.Select<MsReleaseHead>(new Expression().Eq(nameof(MsHead.WarehouseId), warehouse.Id)).Single();
+                var released = environment.Database.Select<MsReleaseDetail>(new Expression().Eq(nameof(MsDetail.HeadId), release.Id)).Single();
+                Assert.Equal(lines[1].Id, released.StorageId);
+            });
+        }
+
+        [Fact]
+        public void TheStartUpConversionGivesAnEarlierVersionsWarehouseTablesTheirNewColumns()
+        {
+            Connected((environment, current) =>
+            {
+                environment.Database.ExecuteNonQuery("ALTER TABLE MsWarehouses DROP COLUMN OldDataName");
+                environment.Database.EnsureTable(typeof(MsReleaseDetail));
+                environment.Database.ExecuteNonQuery("ALTER TABLE MsReleaseDetail DROP COLUMN BalanceAfter");
+                var converter = new MsWarehousesDataConverter(environment) { Mode = ModuleDataDispatcherMode.MustUpdate, LogLevel = 1 };
+                var log = new List<string>();
+                converter.MessageLogged += (sender, e) => log.Add(e.Text);
+                converter.Run();
+
+                Assert.Null(converter.Exception);
+                Assert.Contains("MsWarehouses: OldDataName", log);
+                Assert.Contains("MsReleaseDetail: BalanceAfter", log);
+                Assert.Equal(current.Id, environment.Database.Select<MsWarehouses>(new Expression().Eq("olddataname", null)).Single().Id);
+                Assert.Empty(environment.Database.AddMissingColumns(typeof(MsReleaseDetail)));
+            });
+        }
+
+        #endregion
     }
 }

@@ -88,18 +88,34 @@ namespace Fendezo.Klevas.Core.Orm
                     }
                 }
                 else
-                {
-                    var columns = new HashSet<string>(GetColumnNames(connection, table.Name), StringComparer.OrdinalIgnoreCase);
-                    foreach (var field in table.Fields.Where(item => !columns.Contains(item.Name)))
-                        using (var command = connection.CreateCommand())
-                        {
-                            command.CommandText = GetAddColumnSql(table, field);
-                            command.ExecuteNonQuery();
-                        }
-                }
+                    AddMissingColumns(connection, table);
             }
             checkedTables[table.Name] = true;
             return table;
+        }
+
+        /// <summary>
+        /// Adds to the row class's table, when an earlier version made it, the columns it lacks;
+        /// gives their names.
+        /// </summary>
+        public List<string> AddMissingColumns(Type rowType)
+        {
+            var table = EnsureTable(rowType);
+            using (var connection = OpenConnection())
+                return AddMissingColumns(connection, table);
+        }
+
+        private List<string> AddMissingColumns(DbConnection connection, Table table)
+        {
+            var columns = new HashSet<string>(GetColumnNames(connection, table.Name), StringComparer.OrdinalIgnoreCase);
+            var missing = table.Fields.Where(field => !columns.Contains(field.Name)).ToList();
+            foreach (var field in missing)
+                using (var command = connection.CreateCommand())
+                {
+                    command.CommandText = GetAddColumnSql(table, field);
+                    command.ExecuteNonQuery();
+                }
+            return missing.Select(field => field.Name).ToList();
         }
 
         private DbCommand CreateCommand(DbConnection connection, string sql, IEnumerable<DbParameter> parameters)
