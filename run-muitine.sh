@@ -8,7 +8,8 @@
 # the vehicle register stand-in (stubs/VehicleRegister) on 127.0.0.1:5011 with the folder vehicles/ beside it,
 # the print server stand-in (stubs/PrintServer) on 127.0.0.1:6310 (CUPS_SERVER), writing print jobs into printed/,
 # the Lamantinas server stand-in (stubs/LamantinasServer) on 127.0.0.1:5024, keeping declarations in lamantinas/,
-# and the external order service stand-in (stubs/ExternalOrderServer) on 127.0.0.1:5026, keeping orders in orders/.
+# the external order service stand-in (stubs/ExternalOrderServer) on 127.0.0.1:5026, keeping orders in orders/,
+# and the SVS service stand-in (stubs/SvsServer) on 127.0.0.1:5027, keeping documents in svs/.
 # Without a display it runs under Xvfb. Build first: dotnet build Muitine.sln
 set -e
 cd "$(dirname "$0")"
@@ -39,7 +40,9 @@ mono stubs/LamantinasServer/bin/Debug/lamantinasserver.exe 5024 lamantinas > /tm
 LAMANTINAS=$!
 mono stubs/ExternalOrderServer/bin/Debug/externalorderserver.exe 5026 orders > /tmp/externalorderserver.log 2>&1 &
 ORDERS=$!
-trap 'kill $LAN $SITE $MAIL $EMV $IMDAS $REGISTER $PRINT $LAMANTINAS $ORDERS' EXIT
+mono stubs/SvsServer/bin/Debug/svsserver.exe 5027 svs > /tmp/svsserver.log 2>&1 &
+SVS=$!
+trap 'kill $LAN $SITE $MAIL $EMV $IMDAS $REGISTER $PRINT $LAMANTINAS $ORDERS $SVS' EXIT
 export CUPS_SERVER=127.0.0.1:6310
 export MONO_IOMAP=all
 if [ -n "$DISPLAY" ]; then

@@ -4,6 +4,7 @@ using System.Linq;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Core.Archive;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Orm;
 using Fendezo.Muitine.Core.Security;
@@ -173,6 +174,56 @@ namespace Muitine.Tests.Dtar
                 bd.Header.D49.D49K.Value = "LTA009";
                 Assert.Null(bd.Warehouse);
             });
+        }
+
+        [Fact]
+        public void ADeclarationIsSentToTheSvsServiceOfItsWarehouse()
+        {
+            var port = StandIns.FreePort();
+            var service = StandIns.Start("SvsServer", "svsserver.exe", port, "\"" + Path.Combine(home, "svs") + "\"");
+            try
+            {
+                Connected(environment =>
+                {
+                    var warehouse = OrmEntityRowCore.CreateRecordByIdentity<MsWarehouses>(environment, null);
+                    warehouse.WarehouseCode.Value = "LTA002";
+                    warehouse.IsSVSWarehouse.Value = true;
+                    warehouse.SVSHost.Value = "127.0.0.1";
+                    warehouse.SVSPort.Value = port;
+                    warehouse.SVSDatabase.Value = "svs";
+                    warehouse.SVSUserName.Value = "sandelis";
+                    warehouse.Save();
+                    MsWarehouses.ClearCache();
+                    var bd = new BDDocument();
+                    bd.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.BD, SvsType = "Storage", Mode = DocumentEngineMode.New }, true);
+                    bd.Header.D49.D49K.Value = "LTA002";
+                    bd.Goods[0].D33.D33.Value = "0101210000";
+                    bd.Goods[0].D35.Value = 12.5m;
+                    bd.ToArchive();
+                    var factory = global::Fendezo.Klevas.FendezoApplication.Services.GetService(typeof(ISvsClientFactory)) as ISvsClientFactory;
+                    var runner = new SvsOperationsRunner(factory) { Operation = SvsOperation.Export, Document = bd, SvsDocumentKind = bd.SvsDocumentKind, ThrowsException = false };
+                    runner.Run();
+                    Assert.False(runner.IsError);
+                    Assert.True(bd.IsMadeSVSSoftware);
+                    var sent = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(Path.Combine(home, "svs", "svs", "1.json")));
+                    Assert.Equal(("Storage", bd.Header.D07.D07.Value, "LTA002"), ((string)sent["Head"]["DeclarationKind"], (string)sent["Head"]["CargoReference"], (string)sent["Head"]["WarehouseCode"]));
+                    Assert.Equal(("0101210000", 12.5m), ((string)sent["Details"][0]["CommodityCode"], (decimal)sent["Details"][0]["Brutto"]));
+
+                    // A warehouse whose SVS service doesn't answer leaves the declaration unsent.
+                    warehouse.SVSPort.Value = StandIns.FreePort();
+                    warehouse.Save();
+                    MsWarehouses.ClearCache();
+                    bd.IsMadeSVSSoftware = false;
+                    runner = new SvsOperationsRunner(factory) { Operation = SvsOperation.Export, Document = bd, ThrowsException = false };
+                    runner.Run();
+                    Assert.True(runner.IsError);
+                    Assert.False(bd.IsMadeSVSSoftware);
+                });
+            }
+            finally
+            {
+                service.Kill();
+            }
         }
 
         private static ExternalOrderOperationsRunner Order(MuitineEnvironment environment, ExternalOrderOperationMode mode, string pin, Action<ExternalOrderOperationsRunner> set = null)

@@ -94,6 +94,7 @@ namespace Fendezo.Muitine.Customs.BD
                     SetDefaultType();
                     CopyFrom(source);
                     SetBdkType(editArgs);
+                    SvsDocumentKind = editArgs.SvsType;
                     AddFirstGood();
                 }
                 finally
