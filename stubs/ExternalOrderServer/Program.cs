@@ -19,55 +19,47 @@ namespace Muitine.Stubs.ExternalOrderServer
 {
     public static class Program
     {
+        private static string folder;
+
+        private static int port;
+
         public static void Main(string[] args)
         {
-            int port = args.Length > 0 ? int.Parse(args[0]) : 5026;
-            var folder = Path.GetFullPath(args.Length > 1 ? args[1] : "orders");
+            port = args.Length > 0 ? int.Parse(args[0]) : 5026;
+            folder = Path.GetFullPath(args.Length > 1 ? args[1] : "orders");
             Directory.CreateDirectory(folder);
-            var listener = new HttpListener();
-            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-            listener.Start();
-            Console.WriteLine($"External order service stand-in on 127.0.0.1:{port} keeping orders in {folder}");
-            while (true)
+            HttpStandIn.Serve(port, $"External order service stand-in on 127.0.0.1:{port} keeping orders in {folder}", Answer);
+        }
+
+        private static void Answer(HttpListenerContext context)
+        {
+            var request = context.Request;
+            var response = context.Response;
+            var parts = request.Url.AbsolutePath.Trim('/').Split('/').Select(Uri.UnescapeDataString).ToArray();
+            string answer = null;
+            if (request.HttpMethod == "GET" && parts.Length == 1 && parts[0] == "orders")
+                answer = Find(folder, request.QueryString["pin"], request.QueryString["lrn"], request.QueryString["mrn"], $"http://127.0.0.1:{port}/orders/");
+            else if (request.HttpMethod == "GET" && parts.Length == 3 && parts[0] == "orders" && File.Exists(Path.Combine(folder, Path.GetFileName(parts[1]), Path.GetFileName(parts[2]))))
+                answer = File.ReadAllText(Path.Combine(folder, Path.GetFileName(parts[1]), Path.GetFileName(parts[2])));
+            else if (request.HttpMethod == "POST" && parts.Length == 3 && parts[0] == "orders" && parts[2] == "declarations" && parts[1].Trim() != "")
             {
-                var context = listener.GetContext();
-                var request = context.Request;
-                var response = context.Response;
-                var parts = request.Url.AbsolutePath.Trim('/').Split('/').Select(Uri.UnescapeDataString).ToArray();
-                string answer = null;
-                try
-                {
-                    if (request.HttpMethod == "GET" && parts.Length == 1 && parts[0] == "orders")
-                        answer = Find(folder, request.QueryString["pin"], request.QueryString["lrn"], request.QueryString["mrn"], $"http://127.0.0.1:{port}/orders/");
-                    else if (request.HttpMethod == "GET" && parts.Length == 3 && parts[0] == "orders" && File.Exists(Path.Combine(folder, Path.GetFileName(parts[1]), Path.GetFileName(parts[2]))))
-                        answer = File.ReadAllText(Path.Combine(folder, Path.GetFileName(parts[1]), Path.GetFileName(parts[2])));
-                    else if (request.HttpMethod == "POST" && parts.Length == 3 && parts[0] == "orders" && parts[2] == "declarations" && parts[1].Trim() != "")
-                    {
-                        string body;
-                        using (var reader = new StreamReader(request.InputStream, Encoding.UTF8))
-                            body = reader.ReadToEnd();
-                        var order = Directory.CreateDirectory(Path.Combine(folder, Path.GetFileName(parts[1]))).FullName;
-                        var file = (Directory.GetFiles(order).Length + 1) + ".pmf";
-                        File.WriteAllText(Path.Combine(order, file), body);
-                        answer = $"Order {parts[1]}: declaration {Value(body, "Reference")} kept as {file}";
-                    }
-                }
-                catch (Exception e)
-                {
-                    response.StatusCode = 500;
-                    answer = e.Message;
-                }
-                if (answer == null)
-                {
-                    response.StatusCode = 404;
-                    answer = "Not found";
-                }
-                Console.WriteLine($"{request.HttpMethod} {request.Url.PathAndQuery}: {response.StatusCode}");
-                var bytes = Encoding.UTF8.GetBytes(answer);
-                response.ContentType = answer.StartsWith("{") ? "application/json; charset=utf-8" : "text/plain; charset=utf-8";
-                response.OutputStream.Write(bytes, 0, bytes.Length);
-                response.Close();
+                string body;
+                using (var reader = new StreamReader(request.InputStream, Encoding.UTF8))
+                    body = reader.ReadToEnd();
+                var order = Directory.CreateDirectory(Path.Combine(folder, Path.GetFileName(parts[1]))).FullName;
+                var file = (Directory.GetFiles(order).Length + 1) + ".pmf";
+                File.WriteAllText(Path.Combine(order, file), body);
+                answer = $"Order {parts[1]}: declaration {Value(body, "Reference")} kept as {file}";
             }
+            if (answer == null)
+            {
+                response.StatusCode = 404;
+                answer = "Not found";
+            }
+            Console.WriteLine($"{request.HttpMethod} {request.Url.PathAndQuery}: {response.StatusCode}");
+            var bytes = Encoding.UTF8.GetBytes(answer);
+            response.ContentType = answer.StartsWith("{") ? "application/json; charset=utf-8" : "text/plain; charset=utf-8";
+            response.OutputStream.Write(bytes, 0, bytes.Length);
         }
 
         /// <summary>
