@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Fendezo.Framework;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Controls.Grid;
@@ -60,9 +61,14 @@ namespace Fendezo.Muitine.Dtar
             // The cast assumes the base row is a DtarDetail. Any other type fails with a null
             // reference on the next line.
             var row = base.GetOrmEntityRow(uiGridEditOperationType, data) as DtarDetail;
-            // Only new rows get HeadId. Existing rows keep theirs, but every row gets Header so it
-            // can see its shipment.
-            if (uiGridEditOperationType == UiGridEditOperationType.New) row.HeadId = Head.Id;
+            // Only new rows get HeadId, a key and the next line number of the shipment. Existing
+            // rows keep theirs, but every row gets Header so it can see its shipment.
+            if (IsNewOperation(uiGridEditOperationType))
+            {
+                row.HeadId = Head.Id;
+                row.Id = Guid.NewGuid().ToString();
+                row.SequenceNumber = new Core.Orm.OrmEntityRow().GetList<DtarDetail>(Head.EnvironmentCore, new Expression().Eq(nameof(DtarDetail.HeadId), Head.Id)).Select(item => item.SequenceNumber).DefaultIfEmpty().Max() + 1;
+            }
             row.Header = Head;
             row.IsInteractiveMode = true;
             // Remembered so OnEditFormClosed can tell the form which row was last edited.

@@ -76,16 +76,6 @@ namespace Fendezo.Muitine.Dtar
             ?.OrderBy(item => item.Title).ToList();
         }
 
-        protected override UiModelForm GetUiModelForm(IUiModelController controller, Rectangle rectangle, IList<IUiListColumn> columns)
-        {
-            var form = new DtarDetailEditUiModelForm(rectangle);
-            form.Initialize(controller, false);
-            // The save button is set to edit mode even though the list itself does not allow
-            // creating rows.
-            form.SaveButton.IsEditMode = true;
-            return form;
-        }
-
         public override void DefineDefaultFilter(ParametersDictionary queryParameters)
         {
             base.DefineDefaultFilter(queryParameters);

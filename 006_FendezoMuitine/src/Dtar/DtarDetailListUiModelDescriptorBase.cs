@@ -3,6 +3,8 @@ using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas.Core.Parameters;
 using Fendezo.Klevas.Core.Query;
 using Fendezo.Muitine.Core.Controls.Forms;
+using System.Collections.Generic;
+using System.Drawing;
 
 namespace Fendezo.Muitine.Dtar
 {
@@ -33,6 +35,19 @@ namespace Fendezo.Muitine.Dtar
             // The row is switched to interactive mode before the controller gets it. A source that
             // is not a DtarDetail throws here.
             return new DtarDetailUiModelController(Factory, dataSource);
+        }
+
+        /// <summary>
+        /// Rows open in the detail edit form, in both the register and a shipment's own list.
+        /// </summary>
+        protected override UiModelForm GetUiModelForm(IUiModelController controller, Rectangle rectangle, IList<IUiListColumn> columns)
+        {
+            var form = new DtarDetailEditUiModelForm(rectangle);
+            form.Initialize(controller, false);
+            // The save button is set to edit mode even though the register itself does not allow
+            // creating rows.
+            form.SaveButton.IsEditMode = true;
+            return form;
         }
 
 

@@ -62,7 +62,6 @@ namespace Muitine.Tests.Dtar
                 detail.Currency = "EUR";
                 detail.Save();
             }
-            new DtarDeclarationCreator(head, null).Run();
             return head;
         }
 

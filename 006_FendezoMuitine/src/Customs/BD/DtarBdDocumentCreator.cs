@@ -52,6 +52,9 @@ namespace Fendezo.Muitine.Customs.BD
         protected override void RunAction()
         {
             IsCompleted = false;
+            // The shipment's declarations follow its lines as they are now (lines are added and
+            // changed in the shipment's own list, which does not rebuild them).
+            new DtarDeclarationCreator(Source, Logger).Run();
             Source.ReloadReferences();
             foreach (var declaration in Source.Declarations)
             {
