@@ -113,6 +113,8 @@ namespace Fendezo.Muitine.Dtar
             GridContents.CanCloneRecord = false;
             GridContents.CanEditRecord = !isViewMode;
             GridContents.CanDeleteRecord = !isViewMode;
+            // The list's own flags follow: they are the ones its new, edit and delete actions check.
+            CanCreateNewRecord = CanEditRecord = CanDeleteRecord = !isViewMode;
 
             // Raised by hand so toolbar buttons re-read the new Can* flags for the current row.
             GridContents.OnSelectedRowChange(this, new EventArgs());
