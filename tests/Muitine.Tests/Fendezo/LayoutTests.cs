@@ -99,5 +99,31 @@ namespace Muitine.Tests.Fendezo
                 }
             });
         }
+
+        [Fact]
+        public void TheControlThatHadTheKeyboardHasItAgainAfterADialogCloses()
+        {
+            UiThread.Run(() =>
+            {
+                var form = new WinFormsForm { Caption = "Sandeliai" };
+                var list = new UiGridList();
+                form.AddControl(list);
+                Show(form);
+                try
+                {
+                    ((Control)list.NativeControl).Focus();
+                    var dialog = new WinFormsForm { Caption = "Sandelis" };
+                    dialog.AddControl(factory.UserInterface.TextBoxes.TextBox);
+                    ((Form)dialog.NativeControl).Shown += (sender, e) => dialog.UiClose();
+                    dialog.UiShowDialog();
+                    System.Windows.Forms.Application.DoEvents();
+                    Assert.True(list.Focused);
+                }
+                finally
+                {
+                    form.UiClose();
+                }
+            });
+        }
     }
 }

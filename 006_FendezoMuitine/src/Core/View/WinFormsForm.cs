@@ -300,10 +300,26 @@ namespace Fendezo.Muitine.Core.View
 		public Klevas.Core.Controls.UiDialogResult UiShowDialog()
 		{
 			var owner = UiSystem.MainForm?.NativeControl as Form;
+			var focused = System.Windows.Forms.Application.OpenForms.Cast<Form>().Select(FocusedControl).FirstOrDefault(item => item != null);
 			var result = owner != null && owner != Control && owner.Visible ? Control.ShowDialog(owner) : Control.ShowDialog();
+			// The control that had the keyboard gets it back: Mono's X11 driver gives it back only
+			// through a window manager, so without one the keys of the window went nowhere.
+			if (focused != null && !focused.IsDisposed)
+				focused.Focus();
 			if (UiDialogResult == 0)
 				UiDialogResult = (Klevas.Core.Controls.UiDialogResult)result;
 			return new Klevas.Core.Controls.UiDialogResult(UiDialogResult);
+		}
+
+		/// <summary>
+		/// The form's innermost active control, when it has the focus.
+		/// </summary>
+		private static Control FocusedControl(Form form)
+		{
+			Control control = form;
+			while (control is ContainerControl container && container.ActiveControl != null)
+				control = container.ActiveControl;
+			return control.Focused ? control : null;
 		}
 
 		public void Hide()
