@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.IO;
 using System.Linq;
 using Fendezo.Klevas.Core.Orm;
@@ -9,6 +10,8 @@ using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Orm;
 using Fendezo.Muitine.Core.Security;
 using Fendezo.Muitine.Core.View;
+using Fendezo.Muitine.Customs.BD.Archive;
+using Fendezo.Klevas.Core.Application;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Dtar;
 using Fendezo.Muitine.ExternalOrder;
@@ -96,6 +99,23 @@ namespace Muitine.Tests.Dtar
                 Assert.True(Read(environment, first).IsRegistered);
                 Assert.Equal(DateTime.Today, Read(environment, first).RegistrationDate.Value);
                 Assert.False(Read(environment, second).IsRegistered);
+            });
+        }
+
+        [Fact]
+        public void AnOpenShipmentsListShowsTheShipmentRegisteredAfterItsArrival()
+        {
+            Connected(environment =>
+            {
+                Shipment(environment, "UCR-4");
+                var list = new DtarHeadArchiveListUiModelDescriptor(null);
+                list.Initialize(UiSystem.Instance.Factory);
+                using ((IDisposable)list.GetControl())
+                {
+                    new DtarArrivalRegistrator(environment, new DtarArrivalShipmentData { ReferenceUCR = "UCR-4" }).Run();
+                    System.Windows.Forms.Application.DoEvents();
+                    Assert.Equal(true, ((DataRow)list.GridContents.Rows.Single().Data)["ISREGISTERED"]);
+                }
             });
         }
 

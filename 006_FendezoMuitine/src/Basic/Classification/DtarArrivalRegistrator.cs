@@ -45,6 +45,7 @@ namespace Fendezo.Muitine.Basic.Classification
                 head.IsRegistered = true;
                 head.RegistrationDate.Value = DateTime.Today;
                 head.Save();
+                Environment.RegisterDataChange(typeof(DtarHead), head.Id);
                 IsCompleted = true;
             }
         }
