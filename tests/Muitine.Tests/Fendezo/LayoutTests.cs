@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
+using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Controls.Grid;
 using Fendezo.Muitine.Core.View;
@@ -123,6 +124,32 @@ namespace Muitine.Tests.Fendezo
                 {
                     form.UiClose();
                 }
+            });
+        }
+
+        private class FailingImport : SimpleDataTaskRunner
+        {
+            public FailingImport() : base(null)
+            {
+            }
+
+            protected override void RunAction()
+            {
+                throw new System.IO.DirectoryNotFoundException("senos");
+            }
+        }
+
+        [Fact]
+        public void AFailedRunOfTheProgressWindowIsThrownOnToItsCallerOnceTheWindowClosedItself()
+        {
+            UiThread.Run(() =>
+            {
+                UiSystem.Initialize(factory);
+                var runner = new FailingImport();
+                Assert.Throws<System.IO.DirectoryNotFoundException>(() => UiSystem.RunDataTaskForm(new DataTaskEventArgs("Importas", runner), true));
+                Assert.True(runner.IsError);
+                runner.ThrowsException = false;
+                UiSystem.RunDataTaskForm(new DataTaskEventArgs("Importas", runner), true);
             });
         }
     }

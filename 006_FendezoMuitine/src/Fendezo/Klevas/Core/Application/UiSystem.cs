@@ -180,7 +180,8 @@ namespace Fendezo.Klevas.Core.Application
 
 		/// <summary>
 		/// Runs the task in a progress window and returns when the window is closed.
-		/// closeOnFinish makes the window close as soon as the task has ended without error.
+		/// closeOnFinish makes the window close as soon as the task has ended. The failure of a
+		/// runner that throws is thrown on to the caller, unless the window was left open with it.
 		/// </summary>
 		public static void RunDataTaskForm(DataTaskEventArgs args, bool closeOnFinish = false)
 		{
@@ -192,6 +193,9 @@ namespace Fendezo.Klevas.Core.Application
 				form.Initialize(Instance.Factory);
 				return (IUiForm)form.GetControl();
 			});
+			var runner = args.Runner;
+			if (runner != null && runner.IsError && runner.ThrowsException && runner.Exception != null && !args.LeaveOpenAfterException)
+				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(runner.Exception).Throw();
 		}
 
 		public static UiDialogResult ShowWarning(string text, string buttons, string caption, UiMessageBoxIcon icon = UiMessageBoxIcon.Warning, bool playSound = true)
