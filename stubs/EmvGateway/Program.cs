@@ -10,6 +10,10 @@
 //     <Answer status="Accepted" lrn mrn/>
 //   POST <address>/certificates   a trader's certificate (DER): Accepted with its thumbprint and kept,
 //     Refused when it is not valid now, 400 Malformed when it is no certificate
+//   POST <address>/certificates/request   the certificate authority: a trader's certificate request (PKCS#10,
+//     DER) is signed by the stand-in's own authority (a key made at its start) for two years and kept, answered
+//     Accepted with its thumbprint and the certificate (DER, base64); Refused when it names no holder (CN),
+//     400 Malformed when it is no request or its signature does not match its key
 //   GET <address>/messages/<lrn>   the state of a registered declaration, 404 Refused when unknown
 // Anything else is answered 404.
 // usage: mono emvgateway.exe [port]   (default 5015)
@@ -21,6 +25,14 @@ using System.Security.Cryptography.X509Certificates;
 using System.Xml.Linq;
 using System.Net;
 using System.Text;
+using Org.BouncyCastle.Asn1.X509;
+using Org.BouncyCastle.Crypto;
+using Org.BouncyCastle.Crypto.Generators;
+using Org.BouncyCastle.Crypto.Operators;
+using Org.BouncyCastle.Math;
+using Org.BouncyCastle.Pkcs;
+using Org.BouncyCastle.Security;
+using Org.BouncyCastle.X509;
 
 namespace Muitine.Stubs.EmvGateway
 {
@@ -28,6 +40,8 @@ namespace Muitine.Stubs.EmvGateway
     {
         private static readonly Dictionary<string, string> registered = new Dictionary<string, string>();
         private static readonly Dictionary<string, string> certificates = new Dictionary<string, string>();
+        private static readonly X509Name authorityName = new X509Name("CN=EMV gateway stand-in authority");
+        private static AsymmetricCipherKeyPair authority;
 
         private static XElement Register(string text, HttpListenerResponse response)
         {
@@ -70,6 +84,37 @@ namespace Muitine.Stubs.EmvGateway
             return new XElement("Answer", new XAttribute("status", "Accepted"), new XAttribute("thumbprint", certificate.Thumbprint), certificate.Subject);
         }
 
+        private static XElement IssueCertificate(Stream body, HttpListenerResponse response)
+        {
+            var data = new MemoryStream();
+            body.CopyTo(data);
+            Pkcs10CertificationRequest request;
+            try
+            {
+                request = new Pkcs10CertificationRequest(data.ToArray());
+                if (!request.Verify())
+                    throw new InvalidDataException("The request's signature does not match its key");
+            }
+            catch (Exception ex)
+            {
+                response.StatusCode = 400;
+                return new XElement("Answer", new XAttribute("status", "Malformed"), ex.Message);
+            }
+            var subject = request.GetCertificationRequestInfo().Subject;
+            if (subject.GetValueList(X509Name.CN).All(string.IsNullOrWhiteSpace))
+                return new XElement("Answer", new XAttribute("status", "Refused"), "The request names no holder (CN)");
+            var generator = new X509V3CertificateGenerator();
+            generator.SetSerialNumber(BigInteger.ValueOf(DateTime.UtcNow.Ticks));
+            generator.SetIssuerDN(authorityName);
+            generator.SetSubjectDN(subject);
+            generator.SetNotBefore(DateTime.UtcNow.AddMinutes(-5));
+            generator.SetNotAfter(DateTime.UtcNow.AddYears(2));
+            generator.SetPublicKey(request.GetPublicKey());
+            var certificate = new X509Certificate2(generator.Generate(new Asn1SignatureFactory("SHA256WITHRSA", authority.Private)).GetEncoded());
+            certificates[certificate.Thumbprint] = certificate.Subject;
+            return new XElement("Answer", new XAttribute("status", "Accepted"), new XAttribute("thumbprint", certificate.Thumbprint), Convert.ToBase64String(certificate.RawData));
+        }
+
         private static void Answer(HttpListenerContext context, XElement answer)
         {
             Console.WriteLine(answer);
@@ -80,39 +125,40 @@ namespace Muitine.Stubs.EmvGateway
         public static void Main(string[] args)
         {
             int port = args.Length > 0 ? int.Parse(args[0]) : 5015;
-            var listener = new HttpListener();
-            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-            listener.Start();
-            Console.WriteLine($"EMV gateway / MDAS stand-in on http://127.0.0.1:{port}/");
-            while (true)
+            var keys = new RsaKeyPairGenerator();
+            keys.Init(new KeyGenerationParameters(new SecureRandom(), 2048));
+            authority = keys.GenerateKeyPair();
+            HttpStandIn.Serve(port, $"EMV gateway / MDAS stand-in on http://127.0.0.1:{port}/", Answer);
+        }
+
+        private static void Answer(HttpListenerContext context)
+        {
+            string path = context.Request.Url.AbsolutePath.TrimEnd('/');
+            Console.WriteLine($"{context.Request.HttpMethod} {path}");
+            if (context.Request.HttpMethod == "GET" && path.EndsWith("/ping", StringComparison.OrdinalIgnoreCase))
             {
-                var context = listener.GetContext();
-                string path = context.Request.Url.AbsolutePath.TrimEnd('/');
-                Console.WriteLine($"{context.Request.HttpMethod} {path}");
-                if (context.Request.HttpMethod == "GET" && path.EndsWith("/ping", StringComparison.OrdinalIgnoreCase))
-                {
-                    var body = Encoding.UTF8.GetBytes(path.Substring(0, path.Length - "/ping".Length));
-                    context.Response.OutputStream.Write(body, 0, body.Length);
-                }
-                else if (context.Request.HttpMethod == "POST" && path.EndsWith("/messages", StringComparison.OrdinalIgnoreCase))
-                    Answer(context, Register(new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd(), context.Response));
-                else if (context.Request.HttpMethod == "POST" && path.EndsWith("/certificates", StringComparison.OrdinalIgnoreCase))
-                    Answer(context, RegisterCertificate(context.Request.InputStream, context.Response));
-                else if (context.Request.HttpMethod == "GET" && path.Contains("/messages/"))
-                {
-                    string lrn = Uri.UnescapeDataString(path.Substring(path.LastIndexOf('/') + 1));
-                    if (registered.TryGetValue(lrn, out string mrn))
-                        Answer(context, new XElement("Answer", new XAttribute("status", "Accepted"), new XAttribute("lrn", lrn), new XAttribute("mrn", mrn)));
-                    else
-                    {
-                        context.Response.StatusCode = 404;
-                        Answer(context, new XElement("Answer", new XAttribute("status", "Refused"), new XAttribute("lrn", lrn), "No declaration of this LRN"));
-                    }
-                }
-                else
-                    context.Response.StatusCode = 404;
-                context.Response.Close();
+                var body = Encoding.UTF8.GetBytes(path.Substring(0, path.Length - "/ping".Length));
+                context.Response.OutputStream.Write(body, 0, body.Length);
             }
+            else if (context.Request.HttpMethod == "POST" && path.EndsWith("/messages", StringComparison.OrdinalIgnoreCase))
+                Answer(context, Register(new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd(), context.Response));
+            else if (context.Request.HttpMethod == "POST" && path.EndsWith("/certificates", StringComparison.OrdinalIgnoreCase))
+                Answer(context, RegisterCertificate(context.Request.InputStream, context.Response));
+            else if (context.Request.HttpMethod == "POST" && path.EndsWith("/certificates/request", StringComparison.OrdinalIgnoreCase))
+                Answer(context, IssueCertificate(context.Request.InputStream, context.Response));
+            else if (context.Request.HttpMethod == "GET" && path.Contains("/messages/"))
+            {
+                string lrn = Uri.UnescapeDataString(path.Substring(path.LastIndexOf('/') + 1));
+                if (registered.TryGetValue(lrn, out string mrn))
+                    Answer(context, new XElement("Answer", new XAttribute("status", "Accepted"), new XAttribute("lrn", lrn), new XAttribute("mrn", mrn)));
+                else
+                {
+                    context.Response.StatusCode = 404;
+                    Answer(context, new XElement("Answer", new XAttribute("status", "Refused"), new XAttribute("lrn", lrn), "No declaration of this LRN"));
+                }
+            }
+            else
+                context.Response.StatusCode = 404;
         }
     }
 }

@@ -2,11 +2,18 @@ using System;
 using System.Linq;
 using System.Net.Http;
 using System.Xml.Linq;
+using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Application;
+using Fendezo.Klevas.Core.Controls;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Mdas.Messages;
+using Org.BouncyCastle.Asn1.X509;
+using Org.BouncyCastle.Pkcs;
+using Org.BouncyCastle.Security;
+using Org.BouncyCastle.Utilities.Encoders;
+using Org.BouncyCastle.X509;
 
 namespace Fendezo.Muitine.Mdas
 {
@@ -48,10 +55,9 @@ namespace Fendezo.Muitine.Mdas
                     if (certificate.SetCertificate(Lang.GetString("SertifikatoRegistravimas")))
                         Register(certificate.m_certificate);
                     break;
-                default:
-                    // Generating a certificate goes through the MDAS service's certificate
-                    // authority, which the stand-in does not have.
-                    throw new NotSupportedException(Lang.GetString("MdasCertificateServiceIsNotAvailable"));
+                case MdasCertificateCheckerMode.Register:
+                    Generate();
+                    break;
             }
         }
 
@@ -100,6 +106,49 @@ namespace Fendezo.Muitine.Mdas
                     throw new InvalidOperationException(answer.Value);
             }
             Attach(certificate.Thumbprint);
+        }
+
+        /// <summary>
+        /// Makes a new key and has the MDAS service's certificate authority (PAR_WSADDRESS/certificates/request)
+        /// sign a certificate of it for the trader (MdasParameters.Tin); the certificate goes into the store
+        /// with its key and is signed with from then on.
+        /// </summary>
+        private void Generate()
+        {
+            var warning = new DataSourceEventArgs { SearchText = Lang.GetString("Taipne") };
+            ShowWarning(WarningText, Lang.GetString("SertifikatoGeneravimas"), UiMessageBoxIcon.Warning, warning);
+            if (warning.Cancel)
+                return;
+            var parameters = new MdasParameters();
+            parameters.Initialize();
+            var key = new RSACryptoServiceProvider(2048);
+            var keys = DotNetUtilities.GetRsaKeyPair(key);
+            var request = new Pkcs10CertificationRequest("SHA256WITHRSA", new X509Name("CN=" + parameters.Tin), keys.Public, null, keys.Private);
+            X509Certificate2 certificate;
+            using (var client = new HttpClient())
+            {
+                var response = client.PostAsync(MuitineApplication.Environment.MdasModule.PAR_WSADDRESS.Value.TrimEnd('/') + "/certificates/request",
+                    new ByteArrayContent(request.GetEncoded())).Result;
+                var answer = XElement.Parse(response.Content.ReadAsStringAsync().Result);
+                if ((string)answer.Attribute("status") != "Accepted")
+                    throw new InvalidOperationException(answer.Value);
+                certificate = new X509Certificate2(Convert.FromBase64String(answer.Value));
+            }
+            var storedKey = new RSACryptoServiceProvider(new CspParameters { KeyContainerName = KeyContainerName(certificate) }) { PersistKeyInCsp = true };
+            storedKey.ImportParameters(key.ExportParameters(true));
+            new Fendezo.MDAS.MDASCertificate { m_certificate = certificate.CopyWithPrivateKey(storedKey) }.AddCertificateToStore();
+            Attach(certificate.Thumbprint);
+        }
+
+        /// <summary>
+        /// The key container a store certificate's key is kept in: the hash of the certificate's signed
+        /// part, by which Mono's store finds the key again (the store itself keeps the certificate only).
+        /// </summary>
+        private static string KeyContainerName(X509Certificate2 certificate)
+        {
+            var parsed = new X509CertificateParser().ReadCertificate(certificate.RawData);
+            var digest = parsed.SigAlgName.Substring(0, parsed.SigAlgName.IndexOf("WITH", StringComparison.OrdinalIgnoreCase));
+            return Hex.ToHexString(DigestUtilities.CalculateDigest(digest, parsed.GetTbsCertificate())).ToUpperInvariant();
         }
 
         private void Attach(string thumbprint)

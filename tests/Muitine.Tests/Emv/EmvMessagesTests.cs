@@ -4,9 +4,11 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Xml.Linq;
 using Fendezo.Klevas.Core.Orm;
+using Fendezo.MDAS;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Messages;
@@ -183,6 +185,45 @@ namespace Muitine.Tests.Emv
             var parameters = new MdasParameters();
             parameters.Initialize();
             Assert.True(string.IsNullOrEmpty(parameters.SignCert));
+        }
+
+        [Fact]
+        public void GeneratedCertificateIsIssuedByTheServiceAndSignedWith()
+        {
+            var parameters = new MdasParameters();
+            parameters.Initialize();
+            parameters.ServiceAddress = $"http://127.0.0.1:{port}/mdas";
+            parameters.SaveParameters();
+            // Without the trader's EORI the certificate authority has no holder to name.
+            var refused = new MdasCertificateChecker { Mode = MdasCertificateCheckerMode.Register };
+            refused.Run();
+            Assert.Contains("(CN)", refused.Exception?.Message);
+
+            parameters.Tin = "LT100001234567";
+            parameters.SaveParameters();
+            var generated = new MdasCertificateChecker { Mode = MdasCertificateCheckerMode.Register };
+            generated.Run();
+            Assert.False(generated.IsError, generated.Exception?.ToString());
+            var saved = new MdasParameters();
+            saved.Initialize();
+            var certificate = new MDASCertificate();
+            certificate.SetThumbPrint(saved.SignCert);
+            Assert.True(certificate.FindCertificateInStore());
+            try
+            {
+                Assert.Equal("CN=LT100001234567", certificate.m_certificate.Subject);
+                Assert.True(certificate.m_certificate.HasPrivateKey);
+                var check = new MdasCertificateChecker { Mode = MdasCertificateCheckerMode.Check };
+                check.Run();
+                Assert.False(check.IsError, check.Exception?.Message);
+            }
+            finally
+            {
+                var store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
+                store.Open(OpenFlags.ReadWrite);
+                store.Remove(certificate.m_certificate);
+                store.Close();
+            }
         }
 
         [Fact]
