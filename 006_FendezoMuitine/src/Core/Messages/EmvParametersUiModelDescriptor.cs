@@ -53,6 +53,8 @@ namespace Fendezo.Muitine.Core.Messages
             {
                 Add(new UiModelGroupSeparator());
                 Add(controller.MdasController.IsActiveCheckBox, false).Add(new UiModelNextLine(), false);
+                Add(controller.MdasController.ServiceAddressTextBox, false).Add(new UiModelNextLine(), false);
+                Add(controller.MdasController.TinTextBox, false).Add(new UiModelNextLine(), false);
                 Add(controller.MdasController.CertificatePicker, false).Add(new UiModelNextLine(), false);
                 Add(controller.MdasController.CertificateWarningTextBox, false).Add(new UiModelNextLine(), false);
                 Add(controller.MdasController.ContactPersonTextBox, false).Add(new UiModelNextLine(), false);
