@@ -154,6 +154,11 @@ namespace Muitine.Tests.Emv
             var log = Assert.Single(OrmEntityRowCore.CreateList<TraderLog>(environment).ToList());
             Assert.Equal(hx.IdentityString, log.LRN);
             Assert.Contains("UCR-1", Encoding.UTF8.GetString(sent.Result.GeneratedXmlContents));
+
+            // Reopened from the archive, it shows the state of its trader log record.
+            var opened = (HxDocument)MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.ARCHYVAS7);
+            Assert.True(opened.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.ARCHYVAS7, Identity = hx.ArchiveId, Mode = DocumentEngineMode.Edit }, true));
+            Assert.Equal("Accepted", opened.IMdasState.Value);
         }
 
         [Fact]

@@ -154,6 +154,10 @@ namespace Fendezo.Muitine.IMdas.Hx
                 EditArgs.DocumentKind = kind;
             Declaration.lrn.Value = row.lrn;
             Declaration.mrn.Value = row.mrn;
+            // The IMDAS state is the one of its trader log record (sent under its LRN, else its archive number).
+            EmvRecord = new OrmEntityRow().GetRecord<TraderLog>(EnvironmentCore, new Expression()
+                .In(nameof(TraderLog.clrnnum), new[] { row.lrn, row.id.ToString() }).Order(nameof(TraderLog.ilogid), false));
+            IMdasState.Value = EmvRecord?.cstatus;
             Declaration.GoodsShipment.referenceNumberUCR.Value = row.referenceNumberUCR;
             preparationDateAndTime.Value = row.preparationDateAndTime;
             ReadCompany(Declaration.GoodsShipment.Exporter, row.exporter_identificationNumber, row.exporter_name, row.exporter_streetAndNumber, row.exporter_city);
