@@ -21,6 +21,7 @@ namespace Fendezo.Muitine.Core.Messages
         {
             base.InitializeComponents();
             var main = controller.EmvMain;
+            Add(main.IsActiveCheckBox, false).Add(new UiModelNextLine(), false);
             Add(main.ServiceAddressTextBox, false).Add(new UiModelNextLine(), false);
             Add(main.TinTextBox, false).Add(new UiModelNextLine(), false);
             Add(main.UserTextBox, false).Add(new UiModelNextLine(), false);
