@@ -148,6 +148,8 @@ namespace Muitine.Tests.IMdas
                 var log = Assert.Single(OrmEntityRowCore.CreateList<TraderLog>(environment).ToList());
                 Assert.Contains(log.MRN, shown);
                 Assert.Contains("Accepted", shown);
+                // Sent under its archive number, it takes that as its LRN, by which the archive lists join the log.
+                Assert.Contains(log.LRN, shown);
             });
         }
 

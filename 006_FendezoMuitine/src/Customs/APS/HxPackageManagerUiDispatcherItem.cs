@@ -52,7 +52,8 @@ namespace Fendezo.Muitine.Customs.APS
 
         /// <summary>
         /// The gateway's answer for this declaration (sent under its LRN, else its archive number)
-        /// gives it its MRN and IMDAS state, as opening it from the trader log does.
+        /// gives it the LRN it was sent under (the archive lists join the trader log by it), its MRN
+        /// and IMDAS state, as opening it from the trader log does.
         /// </summary>
         private void OnDataChange(DataChangeEventArgs data)
         {
@@ -65,15 +66,16 @@ namespace Fendezo.Muitine.Customs.APS
             if (log == null)
                 return;
             hx.EmvRecord = log;
+            hx.Declaration.lrn.Value = log.clrnnum.Trim();
             hx.Declaration.mrn.Value = log.cmrnnum;
             hx.IMdasState.Value = log.cstatus;
-            // The form's boxes of both are read-only text boxes, which the controls dispatcher leaves
+            // The form's boxes of these are read-only text boxes, which the controls dispatcher leaves
             // out as edit controls: they re-read their values here.
             UiSystem.Context.Post((state) =>
             {
                 foreach (var button in Buttons)
                     foreach (var control in (button.Form?.UiForm as IUiContainer)?.GetIUiControls(true).OfType<IUiBindableControl>() ?? Enumerable.Empty<IUiBindableControl>())
-                        if (control.BindingObject == hx.Declaration.mrn || control.BindingObject == hx.IMdasState)
+                        if (control.BindingObject == hx.Declaration.lrn || control.BindingObject == hx.Declaration.mrn || control.BindingObject == hx.IMdasState)
                             control.UpdateBinding();
                 FullUpdate(false);
             }, null);
