@@ -209,7 +209,6 @@ namespace Muitine.Tests.IMdas
             hx.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.H7, Mode = DocumentEngineMode.New }, true);
             hx.Declaration.GoodsShipment.referenceNumberUCR.Value = "UCR-7";
             hx.Declaration.GoodsShipment.GoodsCount.Value = 2;
-            hx.Declaration.GoodsShipment.GoodsItem[1].descriptionOfGoods.Value = "Knygos";
             hx.ToArchive();
 
             // As the H7 archive opens its row.
@@ -228,6 +227,35 @@ namespace Muitine.Tests.IMdas
             opened.ToArchive();
             var row = new global::Fendezo.Muitine.Core.Orm.OrmEntityRow().GetList<hxarch1>(environment, new Expression()).Single();
             Assert.Equal(("H7", "UCR-8"), (row.declarationType, row.referenceNumberUCR));
+        }
+
+        [Fact]
+        public void H7GoodsListShowsEachGoodInItsOwnForm()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                var hx = (HxDocument)MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.H7);
+                hx.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.H7, Mode = DocumentEngineMode.New }, true);
+                var controller = new global::Fendezo.Muitine.IMdas.HxDocumentUiModelController(UiSystem.Instance.Factory, hx);
+                var form = new Form { Width = 1250, Height = 900 };
+                form.Controls.Add((Control)controller.GoodsContainer.NativeControl);
+                form.Show();
+                try
+                {
+                    // A goods count typed in shows that many goods, each in its own form.
+                    hx.Declaration.GoodsShipment.GoodsCount.Value = 2;
+                    System.Windows.Forms.Application.DoEvents();
+                    var grid = AllControls(form).OfType<DataGridView>().Single();
+                    Assert.Equal(2, grid.RowCount);
+                    Assert.Contains(AllControls(grid).OfType<TextBox>(), box => box.Text == "2");
+                    Assert.True(grid.Rows[1].Height > 50);
+                }
+                finally
+                {
+                    form.Close();
+                }
+            });
         }
 
         [Fact]

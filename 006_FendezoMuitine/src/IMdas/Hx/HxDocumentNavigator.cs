@@ -102,9 +102,8 @@ namespace Fendezo.Muitine.IMdas.Hx
         {
             currentGoodIndex = Math.Max(1, Math.Min(index, TotalGoods));
             currentPageIndex = TotalGoods == 0 ? 1 : (currentGoodIndex - 1) / PageSize + 1;
-            View.Clear();
-            if (Pages.Count >= currentPageIndex)
-                View.AddRange(Pages[currentPageIndex - 1]);
+            // FillFrom tells the goods list to show the page.
+            View.FillFrom(new OrmEntity<GoodsItemGroup>(Pages.Count >= currentPageIndex ? Pages[currentPageIndex - 1] : new List<GoodsItemGroup>()));
         }
     }
 }

@@ -311,6 +311,8 @@ namespace Fendezo.Klevas.Core.Controls
 			container.SuspendLayout();
 
 			Control = GetListControl();
+			if (Control is UiGridList itemForms && itemForms.ShowsItemForms)
+				itemForms.RowControlGetter = row => GetItemDataContainer(row, null);
 			Control.Contents = GridContents;
 			// A list that fits its rows fits again once the grid shows them (a load while drawing
 			// is suspended shows them later).

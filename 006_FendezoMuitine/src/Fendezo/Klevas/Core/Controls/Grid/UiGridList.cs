@@ -109,6 +109,16 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 
 		public bool HideSelection { get; set; }
 
+		/// <summary>
+		/// The rows show their records' edit forms (a list of item forms), which RowControlGetter gives.
+		/// </summary>
+		public bool ShowsItemForms { get; set; }
+
+		/// <summary>
+		/// The control a row shows over its whole width, at the control's height.
+		/// </summary>
+		public Func<UiGridDataRow, IUiControl> RowControlGetter { get; set; }
+
 		public bool WordWrap
 		{
 			get { return Control.DefaultCellStyle.WrapMode == DataGridViewTriState.True; }
@@ -331,6 +341,11 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 				// Rows of a grid with no columns get one column, as .NET gives them (Mono fails).
 				if (Control.ColumnCount == 0 && contents.Rows.Count + (HasTemporaryRow ? 1 : 0) > 0)
 					Control.ColumnCount = 1;
+				if (RowControlGetter != null && Control.ColumnCount > 0)
+				{
+					Control.ColumnHeadersVisible = false;
+					Control.Columns[0].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+				}
 				Control.RowCount = contents.Rows.Count + (HasTemporaryRow ? 1 : 0);
 			}
 			finally
@@ -345,10 +360,12 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 
 		/// <summary>
 		/// The getter of the controls the cells of a query column show (the field's
-		/// CustomCellGetterFunction); null for plain columns.
+		/// CustomCellGetterFunction), or of the rows' item forms; null for plain columns.
 		/// </summary>
-		private static Func<UiGridCell, IUiControl> GetCellControlGetter(DataGridViewColumn column)
+		private Func<UiGridCell, IUiControl> GetCellControlGetter(DataGridViewColumn column)
 		{
+			if (RowControlGetter != null)
+				return cell => RowControlGetter(cell.Row as UiGridDataRow);
 			return (column.Tag as Query.ColumnItem)?.Field?.CustomCellGetterFunction;
 		}
 
@@ -391,6 +408,8 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 							continue;
 						cellControls.Add(key, cellControl);
 						Control.Controls.Add(cellControl);
+						if (RowControlGetter != null)
+							Control.Rows[rowIndex].Height = Math.Max(cellControl.Height, cellControl.PreferredSize.Height) + 1;
 					}
 					Rectangle bounds = Control.GetCellDisplayRectangle(column.Index, rowIndex, true);
 					cellControl.Bounds = bounds;

@@ -21,13 +21,13 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 		}
 
 		/// <summary>
-		/// A list edited in its cells, one keystroke starting the edit.
+		/// A list edited in place: each row shows its record's edit form.
 		/// </summary>
 		public IUiList DirectEditList
 		{
 			get
 			{
-				UiGridList list = new UiGridList();
+				UiGridList list = new UiGridList { ShowsItemForms = true };
 				list.Control.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
 				return list;
 			}
