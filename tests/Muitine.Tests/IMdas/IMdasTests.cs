@@ -209,6 +209,7 @@ namespace Muitine.Tests.IMdas
             hx.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.H7, Mode = DocumentEngineMode.New }, true);
             hx.Declaration.GoodsShipment.referenceNumberUCR.Value = "UCR-7";
             hx.Declaration.GoodsShipment.GoodsCount.Value = 2;
+            hx.Declaration.GoodsShipment.GoodsItem[1].descriptionOfGoods.Value = "Knygos";
             hx.ToArchive();
 
             // As the H7 archive opens its row.
@@ -222,6 +223,8 @@ namespace Muitine.Tests.IMdas
             summary.Run();
             Assert.Contains("UCR-7", summary.Result);
             Assert.Contains("Knygos", summary.Result);
+            // Its print holds its goods too.
+            Assert.Contains(global::Fendezo.Muitine.Core.Print.MuitineDocumentDataPdfCreator.GetLines(opened), line => line.EndsWith("[2].descriptionOfGoods: Knygos"));
 
             opened.Declaration.GoodsShipment.referenceNumberUCR.Value = "UCR-8";
             opened.ToArchive();

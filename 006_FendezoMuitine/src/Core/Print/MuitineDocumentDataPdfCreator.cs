@@ -90,6 +90,14 @@ namespace Fendezo.Muitine.Core.Print
                     foreach (var line in GetItemLines(child, $"{path}.{child.Name}".Trim('.'), visited))
                         yield return line;
             }
+            // A list of groups (the goods, ...): each of its groups, numbered.
+            if (node is IEnumerable list && !(node is IDocumentItem))
+            {
+                var number = 0;
+                foreach (var child in list.OfType<IDocument>())
+                    foreach (var line in GetItemLines(child, $"{path}[{++number}]", visited))
+                        yield return line;
+            }
         }
 
         private static PrintDocument GetPrintDocument(DocumentPrintArgsBase args, List<string> lines)
