@@ -17,8 +17,8 @@ namespace Fendezo.Muitine.Core.Messages
 
         private static PropertyInfo[] GetProperties(Type type)
         {
-            return type.GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)
-                .Where(item => item.CanRead && item.CanWrite && (item.PropertyType == typeof(string) || item.PropertyType == typeof(bool) || item.PropertyType == typeof(int)))
+            return type.GetProperties(BindingFlags.Public | BindingFlags.Instance)
+                .Where(item => typeof(TraderParameters).IsAssignableFrom(item.DeclaringType) && item.CanRead && item.CanWrite && (item.PropertyType == typeof(string) || item.PropertyType == typeof(bool) || item.PropertyType == typeof(int)))
                 .ToArray();
         }
 
