@@ -153,6 +153,29 @@ namespace Muitine.Tests.Administration
             Assert.Contains("filename=", mail);
         }
 
+        /// <summary>
+        /// Opens the main window and gives its ribbon's commands ("tab > command") once shown,
+        /// closing it then.
+        /// </summary>
+        private static string[] RibbonCommands(MuitineApplicationRunner runner, MuitineEnvironment environment)
+        {
+            string[] commands = null;
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (sender, e) =>
+            {
+                if (UiSystem.MainForm == null || !((Form)UiSystem.MainForm.NativeControl).Visible) return;
+                timer.Stop();
+                commands = UiSystem.MainForm.Ribbon.UiTabs
+                    .SelectMany(tab => tab.UiPanels.SelectMany(panel => panel.UiItems.Select(item => tab.Text + " > " + item.Text))).ToArray();
+                ((Form)UiSystem.MainForm.NativeControl).Close();
+            };
+            timer.Start();
+
+            runner.RunConnected(environment);
+            timer.Dispose();
+            return commands;
+        }
+
         [Theory]
         [InlineData("00", true)]
         [InlineData("01", false)]
@@ -161,27 +184,39 @@ namespace Muitine.Tests.Administration
             UiThread.Run(() =>
             {
                 var runner = NewRunner(user);
-                var environment = Connect(runner, user);
-                string[] commands = null;
-                var timer = new Timer { Interval = 200 };
-                timer.Tick += (sender, e) =>
-                {
-                    if (UiSystem.MainForm == null || !((Form)UiSystem.MainForm.NativeControl).Visible) return;
-                    timer.Stop();
-                    commands = UiSystem.MainForm.Ribbon.UiTabs
-                        .SelectMany(tab => tab.UiPanels.SelectMany(panel => panel.UiItems.Select(item => tab.Text + " > " + item.Text))).ToArray();
-                    ((Form)UiSystem.MainForm.NativeControl).Close();
-                };
-                timer.Start();
-
-                runner.RunConnected(environment);
-                timer.Dispose();
+                var commands = RibbonCommands(runner, Connect(runner, user));
 
                 Assert.Contains("Parametrai > KeistiSlaptazodi", commands);
                 Assert.Contains("Kita > SistemosTikrinimas", commands);
                 Assert.Contains("Pagalba > Kontaktai", commands);
                 Assert.Equal(isAdministrator, commands.Contains("Parametrai > DuomSaug"));
                 Assert.Equal(isAdministrator, commands.Contains("Parametrai > DuomenuBaziuTvarkymas"));
+            });
+        }
+
+        [Fact]
+        public void BarsRestrictedToAUserAreLeftOutOfHisMenuAndAnAdministratorKeepsThem()
+        {
+            UiThread.Run(() =>
+            {
+                var environment = Connect(NewRunner("00"), "00");
+                AddUser(environment, "02");
+                foreach (var user in new muitvart().GetList<muitvart>(environment, new Expression()))
+                {
+                    user.Apribojimai = "Archyvas;Pn";
+                    user.Save();
+                }
+
+                foreach (var user in new[] { "02", "00" })
+                {
+                    var runner = NewRunner(user);
+                    environment = (MuitineEnvironment)runner.Prepare();
+                    Assert.True(environment.ConnectUser());
+                    var commands = RibbonCommands(runner, environment);
+                    Assert.Contains("Parametrai > KeistiSlaptazodi", commands);
+                    Assert.Equal(user == "00", commands.Any(command => command.StartsWith("Archyvas > ")));
+                    Assert.Equal(user == "00", commands.Any(command => command.StartsWith("Pn > ")));
+                }
             });
         }
     

@@ -32,5 +32,10 @@ namespace Fendezo.Muitine.Core.Application
         /// password check sums.
         /// </summary>
         public bool IsAdministrator => UserCode == "00" || (UserRecord != null && new MuitinePassword(UserRecord.EncodedPassword).IsAdministrator);
+
+        /// <summary>
+        /// The top menu bars the administrator closed to the user; an administrator has none.
+        /// </summary>
+        public string[] Restrictions => IsAdministrator || UserRecord == null ? new string[0] : UserRecord.GetApribojimai();
     }
 }

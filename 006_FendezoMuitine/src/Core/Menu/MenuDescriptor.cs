@@ -1,5 +1,6 @@
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Menu;
+using Fendezo.Muitine.Core.Application;
 
 namespace Fendezo.Muitine.Core.Menu
 {
@@ -18,6 +19,12 @@ namespace Fendezo.Muitine.Core.Menu
         public static MenuDescriptorCore Create(Factory factory, bool createModulesMenu = true, bool removeNotImplemented = false)
         {
             MenuDescriptorCore menu = new MenuDescriptor(factory, createModulesMenu, removeNotImplemented);
+            // The bars closed to the user (Vartotojai > Apribojimai) are left out.
+            foreach (var key in MuitineApplication.Environment?.UserManager?.Restrictions ?? new string[0])
+            {
+                var bar = menu.Find(key);
+                if (bar != null) menu.Remove(bar);
+            }
             return menu;
         }
     }

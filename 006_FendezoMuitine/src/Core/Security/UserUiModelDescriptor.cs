@@ -41,8 +41,9 @@ namespace Fendezo.Muitine.Core.Security
 
         /// <summary>
         /// Each Add places an element on the current line, and UiModelNextLine starts a new one.
-        /// Group separators head the working-folder and password sections. The password-required
-        /// checkbox and the password button share one line.
+        /// Group separators head the working-folder and password sections. The administrator checkbox
+        /// and the restrictions button share one line, as do the password-required checkbox and the
+        /// password button.
         /// </summary>
         protected override void InitializeComponents()
         {
@@ -53,6 +54,7 @@ namespace Fendezo.Muitine.Core.Security
                 .Add(new UiModelNextLine());
 
             Add(controller.IsAdministratorCheckBox)
+                .Add(controller.RestrictionsButton)
                 .Add(new UiModelNextLine());
 
             Add(new UiModelGroupSeparator(Lang.GetString("DarbinisKatalogas")));

@@ -3,6 +3,8 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Orm;
+using Fendezo.Klevas.Core.Parameters;
+using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Orm;
 using muitine.server.Shared.Core.Utilities;
 
@@ -84,6 +86,19 @@ namespace Fendezo.Muitine.Core.Security
             set => ChangeEncoded(password => password.IsAdministrator = value);
         }
 
+        /// <summary>
+        /// The top menu bars closed to the user, ';' between their keys, as the restrictions form
+        /// set them; null while unchanged. They are kept with the user's parameters.
+        /// </summary>
+        [NotMapped]
+        public string Apribojimai { get; set; }
+
+        public string[] GetApribojimai()
+        {
+            var restrictions = Apribojimai ?? ParametersStorage.Read(MuitineApplication.Environment, user_kod?.Trim(), "Apribojimai", "Meniu");
+            return (restrictions ?? "").Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+        }
+
         public void ChangePassword(string password)
         {
             ChangeEncoded(muitinePassword => muitinePassword.ChangePassword(password));
@@ -96,6 +111,8 @@ namespace Fendezo.Muitine.Core.Security
         {
             ChangeEncoded(password => { });
             base.Save(fromCache);
+            if (Apribojimai != null)
+                ParametersStorage.Write(MuitineApplication.Environment, user_kod.Trim(), "Apribojimai", "Meniu", Apribojimai);
         }
 
         /// <summary>
