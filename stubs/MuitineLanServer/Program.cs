@@ -3,7 +3,7 @@
 // refused; there is no licence to give.
 // Sign-in (authenticate, authenticateticket, checklogin, logout, info, ping) is plain: a user it holds with the
 // same password, or anyone while it holds no users, gets a session and its token; loginticket?id=<token> is the
-// administration page of that session (the users and sessions it holds).
+// administration page of that session (the users and sessions it holds, and its backups).
 // The calls of 004's clients do their work on what it holds: users (kept in memory), storage (files in
 // <folder>/storage), backups (zip files of the storage and the users in <folder>/backups, restored back), health
 // reports (each report sent is kept in <folder>/reports), IMDAS data and certificates (<folder>/certificates);
@@ -84,6 +84,9 @@ namespace Muitine.Stubs.LanServer
                     if (admin == null || !admin.IsAdministrator) { Write(context, 401, new MuitineServerValidationError("Ticket", "Unknown ticket")); break; }
                     var page = new StringBuilder("<html><head><meta charset=\"utf-8\"></head><body><h3>Muitine LAN server</h3><table border=\"1\">");
                     foreach (var user in users.Values) page.Append($"<tr><td>{WebUtility.HtmlEncode(user.Code)}</td><td>{WebUtility.HtmlEncode(user.Name)}</td><td>{(sessions.Values.Any(item => item.Username == user.Code) ? "connected" : "")}</td></tr>");
+                    page.Append("</table><h3>Backups</h3><table border=\"1\">");
+                    foreach (var backup in Directory.GetFiles(Path.Combine(folder, "backups"), "*.zip").Select(Backup).OrderByDescending(item => item.Time))
+                        page.Append($"<tr><td>{WebUtility.HtmlEncode(backup.Name)}</td><td>{backup.Time}</td><td>{backup.Size}</td></tr>");
                     page.Append("</table></body></html>");
                     WriteBytes(context, 200, "text/html", Encoding.UTF8.GetBytes(page.ToString()));
                     break;
