@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace Fendezo.Muitine.Core.View
@@ -9,7 +10,7 @@ namespace Fendezo.Muitine.Core.View
 		public WinFormsTextBox(TextBox control, bool upperCase = false) : base(control)
 		{
 			IsUpperCase = upperCase;
-			control.TextChanged += (sender, e) => FitWidth();
+			control.TextChanged += (sender, e) => { FitWidth(); FitHeight(); };
 			control.FontChanged += (sender, e) => FitWidth();
 		}
 
@@ -48,6 +49,18 @@ namespace Fendezo.Muitine.Core.View
 				return;
 			var border = Control.BorderStyle == BorderStyle.None ? 2 : 8;
 			Control.Width = TextRenderer.MeasureText(Control.Text.Length == 0 ? " " : Control.Text, Control.Font).Width + border;
+		}
+
+		/// <summary>
+		/// A multiline label docked at the top or the bottom is made as high as its text when the text
+		/// changes.
+		/// </summary>
+		private void FitHeight()
+		{
+			if (!Control.Multiline || !Control.ReadOnly || (Control.Dock != DockStyle.Top && Control.Dock != DockStyle.Bottom))
+				return;
+			Control.Height = TextRenderer.MeasureText(Control.Text.Length == 0 ? " " : Control.Text, Control.Font, new Size(Control.ClientSize.Width, 0),
+				TextFormatFlags.WordBreak | TextFormatFlags.TextBoxControl).Height + 2;
 		}
 
 		public override bool IsUpperCase
