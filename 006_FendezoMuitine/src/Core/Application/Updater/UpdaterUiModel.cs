@@ -90,7 +90,8 @@ namespace Fendezo.Muitine.Core.Application.Updater
                 else
                     updater.ClientFileName = DataSource.UpdateFileName;
 
-                DataTaskEventArgs args = new DataTaskEventArgs(Lang.GetString("Pakeitimai"), updater as SimpleDataTaskRunner, true);
+                // A failed update keeps its progress window open, with the failure in its log.
+                DataTaskEventArgs args = new DataTaskEventArgs(Lang.GetString("Pakeitimai"), updater as SimpleDataTaskRunner, true) { LeaveOpenAfterException = true };
                 UiSystem.RunDataTaskForm(args, false);
 
                 await Task.CompletedTask;
