@@ -65,6 +65,9 @@ namespace Fendezo.Klevas.Core.Application
 
 		public static IUiMdiForm MainForm { get; set; }
 
+		private static int dialogDepth;
+		private static bool closeAfterDialogs;
+
 		/// <summary>
 		/// Set when the program is to close without asking about open work.
 		/// </summary>
@@ -152,9 +155,22 @@ namespace Fendezo.Klevas.Core.Application
 			IUiForm form = formGetter() as IUiForm;
 			if (form == null)
 				return UiDialogResult.Cancel;
-			using (form)
+			dialogDepth++;
+			try
 			{
-				return form.UiShowDialog();
+				using (form)
+				{
+					return form.UiShowDialog();
+				}
+			}
+			finally
+			{
+				dialogDepth--;
+				if (dialogDepth == 0 && closeAfterDialogs)
+				{
+					closeAfterDialogs = false;
+					Close();
+				}
 			}
 		}
 
@@ -205,10 +221,16 @@ namespace Fendezo.Klevas.Core.Application
 		}
 
 		/// <summary>
-		/// Closes the main window, which ends the program.
+		/// Closes the main window, which ends the program; asked from an open dialog (which keeps
+		/// the main window from closing), once the dialogs have ended.
 		/// </summary>
 		public static void Close()
 		{
+			if (dialogDepth > 0)
+			{
+				closeAfterDialogs = true;
+				return;
+			}
 			if (MainForm != null)
 				MainForm.UiClose();
 		}
