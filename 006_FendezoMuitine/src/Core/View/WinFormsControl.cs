@@ -196,6 +196,9 @@ namespace Fendezo.Muitine.Core.View
 			get { return (Control.Anchor & AnchorStyles.Right) != 0 && (Control.Anchor & AnchorStyles.Left) != 0; }
 			set
 			{
+				// A docked control follows its parent already; an anchor would take its dock away.
+				if (Control.Dock != DockStyle.None)
+					return;
 				if (value)
 					Control.Anchor |= AnchorStyles.Left | AnchorStyles.Right;
 				else

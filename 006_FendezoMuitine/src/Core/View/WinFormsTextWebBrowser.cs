@@ -1,0 +1,66 @@
+using System;
+using System.Net;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using Fendezo.Klevas.Core.Controls;
+
+namespace Fendezo.Muitine.Core.View
+{
+	/// <summary>
+	/// Stands in for the web page viewer where Windows Forms has no browser engine (Mono): the page
+	/// is shown as its text, a line for each line break, paragraph, heading or table row. It prints
+	/// nothing and its page never calls back.
+	/// </summary>
+	public class WinFormsTextWebBrowser : WinFormsControl<TextBox>, IUiWebBrowser
+	{
+		private string documentText = "";
+
+		public WinFormsTextWebBrowser(TextBox control) : base(control)
+		{
+			control.Multiline = true;
+			control.ReadOnly = true;
+			control.ScrollBars = ScrollBars.Vertical;
+		}
+
+		public string DocumentText
+		{
+			get { return documentText; }
+			set
+			{
+				documentText = value ?? "";
+				var text = Regex.Replace(documentText, @"<(head|script|style)[^>]*>.*?</\1>", "", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+				text = Regex.Replace(text, @"<(br|/p|/div|/h\d|/tr|/li|/title)[^>]*>", "\n", RegexOptions.IgnoreCase);
+				text = Regex.Replace(text, @"</t[dh]>", "\t", RegexOptions.IgnoreCase);
+				text = WebUtility.HtmlDecode(Regex.Replace(text, "<[^>]*>", ""));
+				Control.Text = text.Replace("\r\n", "\n").Replace("\n", Environment.NewLine);
+			}
+		}
+
+		public bool ShortcutsEnabled { get; set; }
+
+		public void ShowPrintPreviewDialog()
+		{
+		}
+
+		public event EventHandler CsharpEventRaised
+		{
+			add { }
+			remove { }
+		}
+
+		public override void Clear()
+		{
+			DocumentText = "";
+		}
+
+		protected override object ReadValue()
+		{
+			return DocumentText;
+		}
+
+		protected override void ShowValue(object value)
+		{
+			DocumentText = value == null ? "" : Convert.ToString(value);
+		}
+	}
+}
