@@ -9,6 +9,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Windows.Forms;
 using Fendezo.Klevas.Core.Application;
+using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Basic.UserDB.Organizacijos;
 using Fendezo.Muitine.Core.Application;
@@ -371,6 +372,45 @@ namespace Muitine.Tests.Administration
                 Assert.Null(importer.Exception);
                 var rows = environment.Database.Select<orgalie>(null).OrderBy(row => row.kodas).Select(row => row.kodas.Trim() + " " + row.pavad1.Trim()).ToArray();
                 Assert.Equal(new[] { "LT100 UAB Dabartinis", "LT200 UAB Naujas" }, rows);
+            });
+        }
+
+        /// <summary>
+        /// The update dialog asks the program to end from inside itself once the runner has the
+        /// installer: the main window closes when the dialog has ended.
+        /// </summary>
+        [Fact]
+        public void CloseAskedFromADialogEndsTheProgramWhenTheDialogHasEnded()
+        {
+            UiThread.Run(() =>
+            {
+                var runner = NewRunner("00");
+                var environment = Connect(runner, "00");
+                bool? openWhileAsked = null, closed = null;
+                var timer = new Timer { Interval = 200 };
+                timer.Tick += (sender, e) =>
+                {
+                    if (UiSystem.MainForm == null || !((Form)UiSystem.MainForm.NativeControl).Visible) return;
+                    timer.Stop();
+                    var main = (Form)UiSystem.MainForm.NativeControl;
+                    UiSystem.ShowDialog(() =>
+                    {
+                        var dialog = new WhatsNewUiModelForm("9.1.0");
+                        dialog.Initialize(UiSystem.Instance.Factory);
+                        var form = (IUiForm)dialog.GetControl();
+                        form.UiShown += (s, a) => { UiSystem.Close(); openWhileAsked = main.Visible; form.UiClose(); };
+                        return form;
+                    });
+                    closed = main.IsDisposed || !main.Visible;
+                    if (closed == false) main.Close();
+                };
+                timer.Start();
+
+                runner.RunConnected(environment);
+                timer.Dispose();
+
+                Assert.True(openWhileAsked);
+                Assert.True(closed);
             });
         }
 
