@@ -5,8 +5,8 @@ namespace Fendezo.Framework.Resources
 {
     /// <summary>
     /// The framework's pictures. No picture came with the code, so each one is a blank bitmap
-    /// (16x16 for icons; the splash logo 450x150, room for the text drawn on it), made anew on each
-    /// read like a resource would be.
+    /// (16x16 for icons; the logo 430x230, the contact window's size, room for the text drawn on
+    /// it), made anew on each read like a resource would be.
     /// </summary>
     public static class BitmapResources
     {
@@ -57,7 +57,7 @@ namespace Fendezo.Framework.Resources
             return new Icon(stream);
         }
 
-        public static Bitmap FendezoLogo => Blank(450, 150);
+        public static Bitmap FendezoLogo => Blank(430, 230);
 
         public static Bitmap ActivityIndicator => Blank(16, 16);
 
