@@ -20,6 +20,8 @@ namespace Fendezo.Muitine.Core.View
 			control.Multiline = true;
 			control.ReadOnly = true;
 			control.ScrollBars = ScrollBars.Vertical;
+			// A page is read, not selected: the text box would select all of it on focus.
+			control.GotFocus += (sender, e) => control.BeginInvoke(new Action(() => control.Select(0, 0)));
 		}
 
 		public string DocumentText
