@@ -31,6 +31,9 @@ namespace Muitine.Tests
             while (!File.Exists(Path.Combine(root.FullName, "Muitine.sln"))) root = root.Parent;
             var path = Path.Combine(root.FullName, "stubs", project, "bin", directory.Name, program);
             var process = Process.Start(new ProcessStartInfo("mono", $"\"{path}\" {port} {arguments}") { UseShellExecute = false, RedirectStandardOutput = true });
+            // What it prints is read and let go, so that its output never fills the pipe.
+            process.OutputDataReceived += (sender, e) => { };
+            process.BeginOutputReadLine();
             for (int tries = 0; ; tries++)
             {
                 try
