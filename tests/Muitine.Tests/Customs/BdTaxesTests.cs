@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Fendezo.Framework.Core.Application;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Basic.Classification.Salys;
 using Fendezo.Muitine.Core.Application;
@@ -18,6 +21,7 @@ using Fendezo.Muitine.Customs.BD.Archive;
 using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Muitine.Customs.BD.Taxes;
 using Muitine.Tests.Application;
+using MiniExcelLibs;
 using MySqlConnector;
 using Xunit;
 
@@ -116,12 +120,19 @@ namespace Muitine.Tests.Customs
             var transit = new TransitGoodsList(bd.Goods);
             transit[0].ItemValueDecimal.Value = 500m;
 
-            // MokesciaiGarantija > Calculate: 500 at rate 2 gives duty 100 and VAT 220 on 1100.
-            new TransitTaxesCalculatorRunner(MuitineApplication.Environment, transit) { MustOpenReportAfterCalculation = false, ThrowsException = true }.Run();
+            // MokesciaiGarantija > Calculate: 500 at rate 2 gives duty 100 and VAT 220 on 1100, written into the report
+            // from the program's template (opening it fails here: no program for it on this machine).
+            var reports = Directory.CreateDirectory(Path.Combine(home, "SYSTEM", "reports")).FullName;
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SYSTEM", "reports", "TransitTemplate.xlsx"), Path.Combine(reports, "TransitTemplate.xlsx"));
+            new TransitTaxesCalculatorRunner(MuitineApplication.Environment, transit) { ThrowsException = false }.Run();
             Assert.Equal(new[] { 100m, 220m }, transit[0].CalculatedTaxes.Select(row => row.Suma));
             Assert.All(bd.Goods[0].Taxes, row => Assert.Equal(0m, row.MSuma.Value));
             var summary = new OrmEntityRow().GetRecord<arch_01summary>(MuitineApplication.Environment, new Expression().Eq("d07", bd.Header.D07.D07.Value));
             Assert.Equal(new[] { 100m, 0m, 220m, 320m }, new[] { summary.CustomsDutyValue, summary.ExciseDutyValue, summary.VatDutyValue, summary.AllDutyValue });
+            var report = Directory.GetFiles(TemporaryFilesOpener.TmpFilesPath, "TransitTemplate *.xlsx").OrderBy(File.GetLastWriteTimeUtc).Last();
+            var rows = MiniExcel.Query(report).Cast<IDictionary<string, object>>().ToList();
+            Assert.Equal("500", Convert.ToString(rows[1]["H"], CultureInfo.InvariantCulture));
+            Assert.Equal(new[] { "1", "100", "0", "220", "320" }, "ABCDE".Select(c => Convert.ToString(rows[4][c.ToString()], CultureInfo.InvariantCulture)));
         }
 
         [Fact]

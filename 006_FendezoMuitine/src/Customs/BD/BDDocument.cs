@@ -125,6 +125,8 @@ namespace Fendezo.Muitine.Customs.BD
                     var good = new BDGood(Goods);
                     DocumentRowMapper.CopyFromRow(goodRow, good);
                     SetValues(good, goodRow.duomenys);
+                    if (!string.IsNullOrEmpty(goodRow.duomenys))
+                        good.Guid = (string)JObject.Parse(goodRow.duomenys)[nameof(BDGood.Guid)];
                     Goods.Add(good);
                 }
                 AddFirstGood();
@@ -274,7 +276,11 @@ namespace Fendezo.Muitine.Customs.BD
                     var goodRow = new arch_02 { EnvironmentCore = environment, IsNew = true };
                     DocumentRowMapper.CopyToRow(good, goodRow);
                     goodRow.d07 = row.d07;
-                    goodRow.duomenys = GetValues(good).ToString(Formatting.None);
+                    if (string.IsNullOrEmpty(good.Guid))
+                        good.Guid = Guid.NewGuid().ToString("N");
+                    var goodValues = GetValues(good);
+                    goodValues[nameof(BDGood.Guid)] = good.Guid;
+                    goodRow.duomenys = goodValues.ToString(Formatting.None);
                     goodRows.Add(goodRow);
                 }
                 goodRows.Save();
