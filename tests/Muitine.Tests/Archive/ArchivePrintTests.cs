@@ -111,13 +111,17 @@ namespace Muitine.Tests.Archive
                     var destination = (Control)controller.DestinationComboBox.Control.NativeControl;
                     shown.Add(destination.Visible && destination.FindForm() == dialog ? "shown" : "");
                     shown.AddRange(((ComboBox)controller.DestinationComboBox.Control.NativeControl).Items.Cast<object>().Select(item => item.ToString()));
+                    // A BD offers the BD's sheets, a BDK the BDK's.
+                    if (document is BDDocument)
+                        shown.AddRange(new[] { controller.PrintBdCheckBox, controller.PrintBdkCheckBox }.Select(box => ((Control)box.NativeControl).FindForm() == dialog ? "sheets" : ""));
                     dialog.Close();
                 };
                 timer.Start();
                 UiSystem.ShowDialog(() => form.GetControl());
                 timer.Dispose();
 
-                Assert.Equal(new[] { "shown", "PdfFailas", "Printer" }, shown);
+                var sheets = kind == MuitineDocumentType.BD ? new[] { "sheets", "" } : kind == MuitineDocumentType.DKR ? new[] { "", "sheets" } : new string[0];
+                Assert.Equal(new[] { "shown", "PdfFailas", "Printer" }.Concat(sheets), shown);
             });
         }
 

@@ -51,9 +51,27 @@ namespace Fendezo.Muitine.Customs.BD
             PrintTaxes = false;
         }
 
+        /// <summary>
+        /// The declaration's sheets are offered by its kind: a BD's or a BDK's (main and additional
+        /// sheets), and its value declaration's when it has one.
+        /// </summary>
         public static BdDocumentPrintArgs FromBd(BDDocument document)
         {
-            return new BdDocumentPrintArgs { Bd = document, SourceDocument = document };
+            bool isBdk = document?.Header.IsBdk.Value ?? false;
+            bool hasVd = document?.HasVd ?? false;
+            return new BdDocumentPrintArgs
+            {
+                Bd = document,
+                SourceDocument = document,
+                IsBdPartVisible = !isBdk,
+                IsPrintBdVisible = !isBdk,
+                IsPrintBdBisVisible = !isBdk,
+                IsBdkPartVisible = isBdk,
+                IsPrintBdkVisible = isBdk,
+                IsPrintBdkBisVisible = isBdk,
+                IsOtherPartVisible = hasVd,
+                IsPrintVdVisible = hasVd
+            };
         }
 
         /// <summary>

@@ -106,8 +106,7 @@ namespace Fendezo.Muitine.Customs.Print
 				// back into PrintBdk from the same parameter.
 				isBdkPartVisible.Value = ba.PrintBdk;
 				print2ndSide.Value = ba.Print2ndSide;
-				// IsBdPartVisible is saved into isPrintBdVisible but restored from
-				// isBdPartVisible, so the two keys are not a round trip.
+				// IsBdPartVisible is saved but not restored: the args set it by the document's kind.
 				isPrintBdVisible.Value = ba.IsBdPartVisible;
 				printBd.Value = ba.PrintBd;
 				printBdBis.Value = ba.PrintBdBis;
@@ -186,7 +185,6 @@ namespace Fendezo.Muitine.Customs.Print
 				ba.IsVdAllVisible = isVdAllVisible.Value;
 				ba.IsPrintTaxesVisible = isPrintTaxesVisible.Value;
 				ba.Printer = printer.Value;
-				ba.IsBdPartVisible = isBdPartVisible.Value;
 				ba.Print2ndSide = print2ndSide.Value;
 				ba.PrintBdk = isBdkPartVisible.Value;
 				sendToPrinter = destination.Value == "Printer";
