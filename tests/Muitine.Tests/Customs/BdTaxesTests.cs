@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Fendezo.Framework.Core.Application;
+using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Basic.Classification.Salys;
 using Fendezo.Muitine.Core.Application;
@@ -179,6 +180,22 @@ namespace Muitine.Tests.Customs
             var holder = new OrmEntityRow().GetRecord<arch_01>(MuitineApplication.Environment, new Expression().Eq("drn1", other.Header.D07.Drn1).And()
                 .Eq("drn2", other.Header.D07.Drn2).And().Ne("d07", other.Header.D07.D07.Value));
             Assert.Equal(bd.Header.D07.D07.Value, holder.d07);
+        }
+
+        [Fact]
+        public void TheBdTakesAFontChosenInItsPicker()
+        {
+            UiThread.Run(() =>
+            {
+                // PakeistiSrifta is offered for a BD; the picker's choice is no table row to save.
+                Assert.IsAssignableFrom<IDocumentWithCustomFont>(Open(null));
+                var font = new FontDataSource { FontName = "DejaVu Sans" };
+                var picker = new FontPickerUiModelForm();
+                picker.Initialize(UiSystem.Instance.Factory, font);
+                Assert.False(picker.Controller.IsDatabaseRowEditMode);
+                picker.Controller.Save().Wait();
+                Assert.True(picker.Controller.IsSaveActionSuccess);
+            });
         }
 
         [Fact]

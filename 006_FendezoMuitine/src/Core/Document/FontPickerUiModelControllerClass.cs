@@ -23,6 +23,8 @@ namespace Fendezo.Muitine.Core.Document
 
         public FontPickerUiModelController(Factory factory, IOrmDataRow dataSource) : base(factory, dataSource)
         {
+            // The chosen font goes back to the document; it is no table row to save.
+            IsDatabaseRowEditMode = false;
         }
 
         public UiModelControl FontPicker => fontPicker.Value;

@@ -24,7 +24,7 @@ using Newtonsoft.Json.Linq;
 
 namespace Fendezo.Muitine.Customs.BD
 {
-    public class BDDocument : MuitineDocumentHead
+    public class BDDocument : MuitineDocumentHead, IDocumentWithCustomFont
     {
         public BDDocument()
         {
