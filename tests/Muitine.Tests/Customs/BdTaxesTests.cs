@@ -110,6 +110,56 @@ namespace Muitine.Tests.Customs
             Assert.Equal(51m, good.D47.D47S.Value);
         }
         [Fact]
+        public void AVatRowIsCalculatedInItsManualFormAndTheResultKept()
+        {
+            UiThread.Run(() =>
+            {
+                var good = Open(null).Goods[0];
+                var vat = AddTax(good, "B00", 0.21m);
+                vat.Parent = good.Taxes;
+                vat.MPagr.Value = 1002.5m;
+                vat.MSuma.Value = 210.525m;
+                var duty = AddTax(good, "A00", 0.1m);
+                Assert.Equal(new[] { ManualTaxType.Pvm, ManualTaxType.Duty }, new[] { vat.ManualTax, duty.ManualTax });
+
+                // The row form's Calculate opens the VAT form: Pasirinkta takes the sum (rounded), Suskaiciuota returns it.
+                var row = new BdBisTaxesUiModelController(UiSystem.Instance.Factory, vat) { IsEditMode = true };
+                var clicked = new List<string>();
+                var timer = new System.Windows.Forms.Timer { Interval = 500 };
+                timer.Tick += (sender, e) =>
+                {
+                    timer.Stop();
+                    var dialog = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Last();
+                    foreach (var caption in new[] { "Pasirinkta", "Suskaiciuota" })
+                    {
+                        var button = Find(dialog, caption);
+                        clicked.Add(button?.Enabled == true ? caption : "");
+                        button?.PerformClick();
+                    }
+                    if (System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Contains(dialog))
+                        dialog.Close();
+                };
+                timer.Start();
+                row.CalculateTaxes();
+                timer.Dispose();
+
+                Assert.Equal(new[] { "Pasirinkta", "Suskaiciuota" }, clicked);
+                Assert.Equal(211m, vat.MSuma.Value);
+            });
+        }
+
+        private static System.Windows.Forms.Button Find(System.Windows.Forms.Control parent, string text)
+        {
+            foreach (System.Windows.Forms.Control child in parent.Controls)
+            {
+                var found = child is System.Windows.Forms.Button button && button.Text == text ? button : Find(child, text);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        [Fact]
         public void GuaranteeIsChargedOnTheTransitValueAndSummedByKind()
         {
             var bd = Open(null);

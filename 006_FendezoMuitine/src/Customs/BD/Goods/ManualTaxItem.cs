@@ -40,6 +40,11 @@ namespace Fendezo.Muitine.Customs.BD.Goods
 
         public bool ExciseCalculated { get; set; }
 
+        /// <summary>
+        /// The taxes row this row was made from: a committed edit goes back to it.
+        /// </summary>
+        public TaxesItem Source { get; private set; }
+
         public DocumentItem<decimal> C11Norma2 { get; }
 
         public DocumentItem<decimal> C12Norma { get; }
@@ -123,6 +128,7 @@ namespace Fendezo.Muitine.Customs.BD.Goods
         public static ManualTaxItem FromTaxItem(TaxesItem source)
         {
             var result = new ManualTaxItem(source.Parent);
+            result.Source = source;
             result.ManualTax = source.ManualTax;
             result.TaxCode.Value = source.TaxCode.Value;
             result.EilNr.Value = source.EilNr.Value;
@@ -138,6 +144,18 @@ namespace Fendezo.Muitine.Customs.BD.Goods
             result.OriginalTaxSum.Value = source.MSuma.Value;
             result.SourceList = (List<TaxesItem>)source.Good?.Taxes ?? new List<TaxesItem>();
             return result;
+        }
+
+        public override void CommitEdit()
+        {
+            base.CommitEdit();
+            if (Source == null)
+                return;
+            Source.MTipas.Value = MTipas.Value;
+            Source.MPagr.Value = MPagr.Value;
+            Source.MNorma.Value = MNorma.Value;
+            Source.MSuma.Value = MSuma.Value;
+            Source.MPagrNo.Value = MPagrNo.Value;
         }
 
         /// <summary>

@@ -5,9 +5,10 @@ namespace Fendezo.Muitine.Customs.BD.Taxes
         Akcizas,
         AkcizasSumosNustatymas,
         Duty,
-        Excise,
         MokestisAkcizu,
         PVM,
-        Pvm
+        // The row forms call the excise and VAT kinds so, the manual calculation form Akcizas and PVM.
+        Excise = Akcizas,
+        Pvm = PVM
     }
 }
