@@ -164,7 +164,6 @@ namespace Fendezo.Muitine.Customs.BD.Goods
         public TaxesItem CloneAsTaxesItem()
         {
             var result = new TaxesItem(Parent);
-            result.ManualTax = ManualTax;
             result.TaxCode.Value = TaxCode.Value;
             result.EilNr.Value = EilNr.Value;
             result.MTipas.Value = MTipas.Value;

@@ -41,17 +41,12 @@ namespace Fendezo.Muitine.Customs.BD.Taxes
         /// </summary>
         public decimal Suma => MSuma.Value;
 
-        private ManualTaxType? manualTax;
-
         /// <summary>
-        /// The row's kind for its manual calculation: unless set, VAT for a B.. type, excise for a
-        /// 1.. type, else duty (as the taxes calculator tells its rows apart).
+        /// The row's kind for its manual calculation: VAT for a B.. type, excise for a 1.. type,
+        /// else duty (as the taxes calculator tells its rows apart).
         /// </summary>
-        public ManualTaxType ManualTax
-        {
-            get => manualTax ?? ((MTipas.Value ?? "").StartsWith("B") ? ManualTaxType.Pvm : (MTipas.Value ?? "").StartsWith("1") ? ManualTaxType.Excise : ManualTaxType.Duty);
-            set => manualTax = value;
-        }
+        public ManualTaxType ManualTax => (MTipas.Value ?? "").StartsWith("B") ? ManualTaxType.Pvm
+            : (MTipas.Value ?? "").StartsWith("1") ? ManualTaxType.Excise : ManualTaxType.Duty;
 
         /// <summary>
         /// Duty is base times rate, rounded to whole units away from zero; a row whose sum is
