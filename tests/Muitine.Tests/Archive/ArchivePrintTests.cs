@@ -97,6 +97,8 @@ namespace Muitine.Tests.Archive
                 Connect();
                 var document = MuitineDocumentHead.GetEmptyDocumentByType(kind);
                 Assert.True(document.PrepareData(new MuitineDocumentEditArgs { DocumentKind = kind, DocumentLocation = MuitineDocumentLocation.archive, Mode = DocumentEngineMode.New }, true));
+                if (kind == MuitineDocumentType.BD)
+                    ((BDDocument)document).Goods[0].VDWAS.Value = true;
                 UiModelForm form = document is TirDocument tir ? new TirPrintUiModelForm(tir, TirDocumentPrintArgs.FromTir(tir))
                     : document is AtrDocument atr ? new AtrPrintUiModelForm(atr, AtrDocumentPrintArgs.FromAtr(atr))
                     : (UiModelForm)new BdPrintUiModellForm((BDDocument)document);
@@ -111,16 +113,17 @@ namespace Muitine.Tests.Archive
                     var destination = (Control)controller.DestinationComboBox.Control.NativeControl;
                     shown.Add(destination.Visible && destination.FindForm() == dialog ? "shown" : "");
                     shown.AddRange(((ComboBox)controller.DestinationComboBox.Control.NativeControl).Items.Cast<object>().Select(item => item.ToString()));
-                    // A BD offers the BD's sheets, a BDK the BDK's.
+                    // A BD offers the BD's sheets, a BDK the BDK's; the BD with a value declaration its sheets too.
                     if (document is BDDocument)
-                        shown.AddRange(new[] { controller.PrintBdCheckBox, controller.PrintBdkCheckBox }.Select(box => ((Control)box.NativeControl).FindForm() == dialog ? "sheets" : ""));
+                        shown.AddRange(new[] { controller.PrintBdCheckBox, controller.PrintBdkCheckBox, controller.PrintVdCheckBox, controller.PrintAllVdCheckBox }
+                            .Select(box => ((Control)box.NativeControl).FindForm() == dialog ? "sheets" : ""));
                     dialog.Close();
                 };
                 timer.Start();
                 UiSystem.ShowDialog(() => form.GetControl());
                 timer.Dispose();
 
-                var sheets = kind == MuitineDocumentType.BD ? new[] { "sheets", "" } : kind == MuitineDocumentType.DKR ? new[] { "", "sheets" } : new string[0];
+                var sheets = kind == MuitineDocumentType.BD ? new[] { "sheets", "", "sheets", "sheets" } : kind == MuitineDocumentType.DKR ? new[] { "", "sheets", "", "" } : new string[0];
                 Assert.Equal(new[] { "shown", "PdfFailas", "Printer" }.Concat(sheets), shown);
             });
         }

@@ -106,7 +106,8 @@ namespace Fendezo.Muitine.Customs.Print
 				// back into PrintBdk from the same parameter.
 				isBdkPartVisible.Value = ba.PrintBdk;
 				print2ndSide.Value = ba.Print2ndSide;
-				// IsBdPartVisible is saved but not restored: the args set it by the document's kind.
+				// IsBdPartVisible and IsVdAllVisible are saved but not restored: the args and the BD's
+				// print form set them by the declaration.
 				isPrintBdVisible.Value = ba.IsBdPartVisible;
 				printBd.Value = ba.PrintBd;
 				printBdBis.Value = ba.PrintBdBis;
@@ -182,7 +183,6 @@ namespace Fendezo.Muitine.Customs.Print
 				ba.PrintVd = printVd.Value;
 				ba.PrintBd = printBd.Value;
 				ba.PrintBdBis = printBdBis.Value;
-				ba.IsVdAllVisible = isVdAllVisible.Value;
 				ba.IsPrintTaxesVisible = isPrintTaxesVisible.Value;
 				ba.Printer = printer.Value;
 				ba.Print2ndSide = print2ndSide.Value;
