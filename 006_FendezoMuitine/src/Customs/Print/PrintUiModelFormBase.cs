@@ -106,8 +106,8 @@ namespace Fendezo.Muitine.Customs.Print
 				// back into PrintBdk from the same parameter.
 				isBdkPartVisible.Value = ba.PrintBdk;
 				print2ndSide.Value = ba.Print2ndSide;
-				// IsBdPartVisible is saved into isPrintBdVisible but restored from
-				// isBdPartVisible, so the two keys are not a round trip.
+				// IsBdPartVisible and IsVdAllVisible are saved but not restored: the args and the BD's
+				// print form set them by the declaration.
 				isPrintBdVisible.Value = ba.IsBdPartVisible;
 				printBd.Value = ba.PrintBd;
 				printBdBis.Value = ba.PrintBdBis;
@@ -183,10 +183,8 @@ namespace Fendezo.Muitine.Customs.Print
 				ba.PrintVd = printVd.Value;
 				ba.PrintBd = printBd.Value;
 				ba.PrintBdBis = printBdBis.Value;
-				ba.IsVdAllVisible = isVdAllVisible.Value;
 				ba.IsPrintTaxesVisible = isPrintTaxesVisible.Value;
 				ba.Printer = printer.Value;
-				ba.IsBdPartVisible = isBdPartVisible.Value;
 				ba.Print2ndSide = print2ndSide.Value;
 				ba.PrintBdk = isBdkPartVisible.Value;
 				sendToPrinter = destination.Value == "Printer";
