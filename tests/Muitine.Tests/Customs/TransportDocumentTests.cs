@@ -114,9 +114,15 @@ namespace Muitine.Tests.Customs
                 var cmr = new global::Fendezo.Muitine.Customs.Cmr.CmrDocument();
                 cmr.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.New }, true);
                 cmr.Header.CmrType = global::Fendezo.Muitine.Customs.Cmr.CmrDocumentType._1;
+                cmr.Header.C13.C13P_V0.Value = "Moketojas";
                 var cmrCopy = new global::Fendezo.Muitine.Customs.Cmr.CmrDocument();
                 cmrCopy.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.CloneRecord, Source = new MuitineDocumentEditArgs { DocumentKind = cmr.DocumentKind, DataSource = cmr } }, true);
                 Assert.Equal(cmr.Header.CmrType, cmrCopy.Header.CmrType);
+                // With CMR_C13 box 13 is not carried over.
+                MuitineApplication.Environment.CustomsModule.CMR_C13.Value = true;
+                var cmrNoC13 = new global::Fendezo.Muitine.Customs.Cmr.CmrDocument();
+                cmrNoC13.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.CloneRecord, Source = new MuitineDocumentEditArgs { DocumentKind = cmr.DocumentKind, DataSource = cmr } }, true);
+                Assert.Equal(("Moketojas", null), (cmrCopy.Header.C13.C13P_V0.Value, cmrNoC13.Header.C13.C13P_V0.Value));
             });
         }
     
@@ -212,6 +218,10 @@ namespace Muitine.Tests.Customs
                 Assert.True(tir.Header.T12.T12VB.Validate().HasErrors);
                 tir.Header.T12.T12VB.Value = 5;
                 Assert.False(tir.Header.T12.T12VB.Validate().HasErrors);
+                // With Tir_12_Sum the total takes the sum of the packages.
+                MuitineApplication.Environment.CustomsModule.Tir_12_Sum.Value = true;
+                tir.Header.T12.T12V3.Value = 4;
+                Assert.Equal(9, tir.Header.T12.T12VB.Value);
                 // The cover page takes the countries and the road vehicles of the carnet (IkeltiDuomIsTIR).
                 tir.Header.T05S.Value = "LT";
                 tir.Header.T06S.Value = "DE";

@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Linq;
+using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
 
@@ -86,6 +87,16 @@ namespace Fendezo.Muitine.Customs.Cmr
         {
             if (!IsSilentMode)
                 CmrTypeFormRequest?.Invoke(this, new DataSourceEventArgs(this));
+        }
+
+        /// <summary>
+        /// With the CMR_C13 setting box 13 is not carried over to a note made from another.
+        /// </summary>
+        protected override void OnDocumentCopied()
+        {
+            if (MuitineApplication.Environment.CustomsModule.CMR_C13)
+                foreach (var column in DocumentRowMapper.GetColumns(Header.C13))
+                    column.Value.ValueObject = null;
         }
 
         /// <summary>

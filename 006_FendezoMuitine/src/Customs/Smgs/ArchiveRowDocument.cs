@@ -49,6 +49,13 @@ namespace Fendezo.Muitine.Customs.Smgs
         }
 
         /// <summary>
+        /// Called when a new document has taken the values of another of its kind.
+        /// </summary>
+        protected virtual void OnDocumentCopied()
+        {
+        }
+
+        /// <summary>
         /// Reads the document (and its goods) from its archive row.
         /// </summary>
         protected abstract void ReadRow(TRow row);
@@ -113,6 +120,7 @@ namespace Fendezo.Muitine.Customs.Smgs
                 if (string.Equals(pair.Key, key?.Name, StringComparison.OrdinalIgnoreCase))
                     pair.Value.ValueObject = null;
             CreateRowKey();
+            OnDocumentCopied();
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using Fendezo.Framework.Core.Documents;
+using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Document.Validation;
 
@@ -29,6 +30,13 @@ namespace Fendezo.Muitine.Customs.Tir
             // The total of box 12 is checked against the packages of its rows.
             T12VB.Validators.Add(value => T12V1.Value + T12V2.Value + T12V3.Value is int sum && sum != 0 && value != sum
                 ? new MuitineMessage(Klevas.Lang.GetString("T12TotalIsNotEqualToPackagesSum"), ValidationStatus.Error, T12VB) : null);
+            // With the Tir_12_Sum setting the total is the sum of the rows' packages.
+            foreach (var count in new[] { T12V1, T12V2, T12V3 })
+                count.ValueChanged += (sender, e) =>
+                {
+                    if (MuitineApplication.Environment?.CustomsModule.Tir_12_Sum.Value == true)
+                        T12VB.Value = T12V1.Value + T12V2.Value + T12V3.Value;
+                };
         }
 
         /// <summary>
