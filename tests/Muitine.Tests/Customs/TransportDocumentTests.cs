@@ -238,6 +238,37 @@ namespace Muitine.Tests.Customs
         }
 
         /// <summary>
+        /// A new CMR takes box 21's place from its settings page, a new APS the trading company
+        /// and, numbered automatically, its series and the next number.
+        /// </summary>
+        [Fact]
+        public void NewCmrAndApsTakeTheirSettings()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                var module = MuitineApplication.Environment.CustomsModule;
+                module.CMR_C21Txt.Value = "Kaunas";
+                module.CMR_C21Flg.Value = true;
+                var cmr = new global::Fendezo.Muitine.Customs.Cmr.CmrDocument();
+                cmr.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.New }, true);
+                Assert.Equal("Kaunas", cmr.Header.C21.C21S.Value);
+
+                module.PAZ_ImPav.Value = "UAB Auto";
+                module.PAZ_AutoNumbSerija.Value = "AB";
+                module.PAZ_AutoNumbering.Value = true;
+                var numbers = Enumerable.Range(0, 2).Select(index =>
+                {
+                    var aps = new global::Fendezo.Muitine.Customs.APS.ApsDocument();
+                    aps.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.New }, true);
+                    Assert.Equal(("UAB Auto", "AB"), (aps.Header.Trader.Value, aps.Header.NotesSeries.Value));
+                    return aps.Header.Number.Value;
+                }).ToList();
+                Assert.Equal(new[] { "1", "2" }, numbers);
+            });
+        }
+
+        /// <summary>
         /// A document closed with UzdarytiDokumenta (Ctrl+W) goes to its archive, as one closed
         /// with its window's close box does.
         /// </summary>

@@ -1,6 +1,7 @@
 using Fendezo.Muitine.Customs.Smgs;
 using Fendezo.Framework.Core.Application;
 using System;
+using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
 
@@ -22,6 +23,25 @@ namespace Fendezo.Muitine.Customs.APS
         protected override object RowKey => string.IsNullOrEmpty(Header.DokId.Value) ? null : Header.DokId.Value;
 
         protected override void CreateRowKey() => Header.DokId.Value = Guid.NewGuid().ToString("N");
+
+        /// <summary>
+        /// A new certificate takes the trading company's details from the settings and, with
+        /// PAZ_AutoNumbering, the series and the next number.
+        /// </summary>
+        protected override void OnNewDocument()
+        {
+            var module = MuitineApplication.Environment.CustomsModule;
+            foreach (var (item, value) in new[] { (Header.Trader, module.PAZ_ImPav.Value), (Header.Manager, module.PAZ_IMVAD.Value),
+                (Header.Financier, module.PAZ_IMFIN.Value), (Header.SubmittedDocument, module.PAZ_PARDDOK.Value) })
+                if (!string.IsNullOrEmpty(value))
+                    item.Value = value;
+            if (module.PAZ_AutoNumbering)
+            {
+                module.PAZ_AutoNumbNumeris.Value++;
+                Header.NotesSeries.Value = module.PAZ_AutoNumbSerija.Value;
+                Header.Number.Value = module.PAZ_AutoNumbNumeris.Value.ToString();
+            }
+        }
 
         /// <summary>
         /// Reads the document from paz_arc1.

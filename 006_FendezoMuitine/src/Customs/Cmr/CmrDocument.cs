@@ -81,10 +81,13 @@ namespace Fendezo.Muitine.Customs.Cmr
         protected override void CreateRowKey() => Header.Spec_kodas.Value = Guid.NewGuid().ToString("N");
 
         /// <summary>
-        /// With the CMR_KlaustiBlanko setting the dispatcher asks the user for the blank of a new note.
+        /// A new note takes the place of box 21 from the settings (CMR_C21Flg, CMR_C21Txt); with
+        /// the CMR_KlaustiBlanko setting the dispatcher asks the user for its blank.
         /// </summary>
         protected override void OnNewDocument()
         {
+            if (MuitineApplication.Environment.CustomsModule.CMR_C21Flg && !string.IsNullOrEmpty(MuitineApplication.Environment.CustomsModule.CMR_C21Txt.Value))
+                Header.C21.C21S.Value = MuitineApplication.Environment.CustomsModule.CMR_C21Txt.Value;
             if (!IsSilentMode)
                 CmrTypeFormRequest?.Invoke(this, new DataSourceEventArgs(this));
         }
