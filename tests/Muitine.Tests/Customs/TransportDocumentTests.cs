@@ -269,6 +269,23 @@ namespace Muitine.Tests.Customs
         }
 
         /// <summary>
+        /// An import declaration, as the menu's IvezimoBD opens it, has IM in box 1 and is an
+        /// import the Lamantinas server takes.
+        /// </summary>
+        [Fact]
+        public void ImportDeclarationHasImInBox1()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                var bd = new BDDocument();
+                bd.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.DKR, BdkType = "IM", Mode = DocumentEngineMode.New }, true);
+                Assert.Equal("IM", bd.Header.D01.D011.Value);
+                Assert.Equal(global::Fendezo.Muitine.Customs.Messages.CustomsDocumentKind.Import, bd.BdKind);
+            });
+        }
+
+        /// <summary>
         /// A document closed with UzdarytiDokumenta (Ctrl+W) goes to its archive, as one closed
         /// with its window's close box does.
         /// </summary>

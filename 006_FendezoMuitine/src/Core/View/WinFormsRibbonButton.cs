@@ -66,7 +66,11 @@ namespace Fendezo.Muitine.Core.View
 				if (button.IsEnabledGetter != null)
 					button.Enabled = button.IsEnabledGetter();
 				var menuItem = new ToolStripMenuItem(button.Text, button.SmallImage ?? button.Image) { Enabled = button.Enabled, ToolTipText = button.ToolTipText };
-				menuItem.Click += (sender, e) => button.Control.PerformClick();
+				// An item with items of its own opens them beside it (its button is on no form).
+				if (button.dropDownItems.Count > 0)
+					menuItem.DropDown = button.BuildMenu();
+				else
+					menuItem.Click += (sender, e) => button.Control.PerformClick();
 				menu.Items.Add(menuItem);
 			}
 			return menu;

@@ -205,8 +205,8 @@ namespace Fendezo.Muitine.Customs.BD
         }
 
         /// <summary>
-        /// An import/export BDK (DKR) is kept in the BDK archive with its direction (IM, EX) in box
-        /// 1; a temporary BDK (PDKT) is of kind 6.
+        /// An import/export BDK (DKR) is kept in the BDK archive with its direction (IM, EX) as its
+        /// kind and in box 1; a temporary BDK (PDKT) is of kind 6.
         /// </summary>
         private void SetBdkType(MuitineDocumentEditArgs editArgs)
         {
@@ -214,6 +214,7 @@ namespace Fendezo.Muitine.Customs.BD
             {
                 Header.IsBdk.Value = true;
                 Header.D001.Value = editArgs.BdkType;
+                Header.D01.D011.Value = editArgs.BdkType;
             }
             else if (editArgs.DocumentKind == MuitineDocumentType.PDKT)
                 Header.Ds4.Value = 6;
