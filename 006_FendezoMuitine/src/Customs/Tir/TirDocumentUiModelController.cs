@@ -295,6 +295,7 @@ namespace Fendezo.Muitine.Customs.Tir
                 {
                     tir.Header.T12.ConfigurateTabStop();
                     tir.Header.T12.T12VB.Validate();
+                    OnDocumentStateChanged(this);
                 };
                 return control;
             });
@@ -346,6 +347,7 @@ namespace Fendezo.Muitine.Customs.Tir
                 {
                     tir.Header.T12.ConfigurateTabStop();
                     tir.Header.T12.T12VB.Validate();
+                    OnDocumentStateChanged(this);
                     // Integer fields use zero as "not filled", so entering 0 does not move focus
                     // on.
                     if (tir.Header.T12.T12V2.Value != 0)
@@ -393,6 +395,7 @@ namespace Fendezo.Muitine.Customs.Tir
                 {
                     tir.Header.T12.ConfigurateTabStop();
                     tir.Header.T12.T12VB.Validate();
+                    OnDocumentStateChanged(this);
                     if (tir.Header.T12.T12V3.Value != 0)
                         t12V32TextBox.Value.Focus();
                 };
@@ -483,6 +486,7 @@ namespace Fendezo.Muitine.Customs.Tir
                 // The flag is raised before validation, so the total is marked stale even when the
                 // new value later fails validation.
                 dataSource.Goods.T11Sum.MustUpdate = true;
+                OnDocumentStateChanged(this);
             });
 
             IUiControl integerControl;
