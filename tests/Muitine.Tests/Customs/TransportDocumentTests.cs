@@ -229,11 +229,15 @@ namespace Muitine.Tests.Customs
                 tir.Header.T07.T07T2.Value = "XY45";
                 Assert.Null(tir.TirHomePageParameters.IkeltiTir());
                 Assert.Equal(("LT", "DE", "ABC123 XY45"), (tir.TirHomePageParameters.Tit06S.Value, tir.TirHomePageParameters.Tit07S1.Value, tir.TirHomePageParameters.Tit08N.Value));
+                // The form's goods rows: only those up to the last filled one are kept.
+                tir.Goods[1].T11.T11.Value = 120.5m;
                 tir.ToArchive();
 
                 var reopened = new TirDocument();
                 reopened.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.Edit, Identity = tir.Header.Tir_id.Value }, true);
                 Assert.Equal(TirDocumentType._14, reopened.Header.TirType);
+                Assert.Equal((reopened.MAX_GOODS_IN_FORM, 120.5m), (reopened.Goods.Count, reopened.Goods.T11Sum.Value));
+                Assert.Equal(2, DocumentRowMapper.ReadGoods<tir_arc2>(MuitineApplication.Environment, nameof(tir_arc2.TIR_ID), tir.Header.Tir_id.Value, nameof(tir_arc2.EIL_NR)).Count);
             });
         }
 

@@ -5,6 +5,7 @@ using Fendezo.Muitine.Customs.Tir.Print;
 using Fendezo.Muitine.Customs.Bd;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
@@ -18,6 +19,8 @@ namespace Fendezo.Muitine.Customs.Tir
             SetDocumentKind(MuitineDocumentType.Tir);
             Header = new TirHeader(this);
             Goods = new TirGoods(this, nameof(Goods));
+            while (Goods.Count < MAX_GOODS_IN_FORM)
+                Goods.Add(new TirGood(Goods));
             TirHomePageParameters = new TirParameters(this);
             Parts.Add(Header);
         }
@@ -26,6 +29,15 @@ namespace Fendezo.Muitine.Customs.Tir
 
         public TirHeader Header { get; }
 
+        /// <summary>
+        /// Goods rows the form has: as many 21 px rows as fit below y 53 of its goods part (380).
+        /// </summary>
+        public int MAX_GOODS_IN_FORM => 15;
+
+        /// <summary>
+        /// The goods rows of the carnet (boxes 9 to 11 and 16); the form always has
+        /// MAX_GOODS_IN_FORM of them.
+        /// </summary>
         public TirGoods Goods { get; }
 
         /// <summary>
@@ -77,6 +89,8 @@ namespace Fendezo.Muitine.Customs.Tir
             Header.AddDocument[3].T08D.Value = row.T08D4;
             Header.AddDocument[4].T08D.Value = row.T08D5;
             ReadGoods<tir_arc2, TirGood>(Goods, nameof(tir_arc2.TIR_ID), row.TIR_ID, nameof(tir_arc2.EIL_NR), () => new TirGood(Goods));
+            while (Goods.Count < MAX_GOODS_IN_FORM)
+                Goods.Add(new TirGood(Goods));
         }
 
         /// <summary>
@@ -99,7 +113,8 @@ namespace Fendezo.Muitine.Customs.Tir
             row.T08D5 = Header.AddDocument[4].T08D.Value;
             row.Save();
             Header.Tir_id.Value = row.TIR_ID;
-            WriteGoods(environment, Goods, nameof(tir_arc2.TIR_ID), row.TIR_ID, nameof(tir_arc2.EIL_NR),
+            // The form's blank rows after the last filled one are not goods.
+            WriteGoods(environment, Goods.AsEnumerable().Reverse().SkipWhile(good => good.IsEmpty).Reverse(), nameof(tir_arc2.TIR_ID), row.TIR_ID, nameof(tir_arc2.EIL_NR),
                 lineNo => new tir_arc2 { EnvironmentCore = environment, IsNew = true, TIR_ID = row.TIR_ID, EIL_NR = lineNo });
         }
     }
