@@ -114,9 +114,15 @@ namespace Muitine.Tests.Customs
                 var cmr = new global::Fendezo.Muitine.Customs.Cmr.CmrDocument();
                 cmr.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.New }, true);
                 cmr.Header.CmrType = global::Fendezo.Muitine.Customs.Cmr.CmrDocumentType._1;
+                cmr.Header.C13.C13P_V0.Value = "Moketojas";
                 var cmrCopy = new global::Fendezo.Muitine.Customs.Cmr.CmrDocument();
                 cmrCopy.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.CloneRecord, Source = new MuitineDocumentEditArgs { DocumentKind = cmr.DocumentKind, DataSource = cmr } }, true);
                 Assert.Equal(cmr.Header.CmrType, cmrCopy.Header.CmrType);
+                // With CMR_C13 box 13 is not carried over.
+                MuitineApplication.Environment.CustomsModule.CMR_C13.Value = true;
+                var cmrNoC13 = new global::Fendezo.Muitine.Customs.Cmr.CmrDocument();
+                cmrNoC13.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.CloneRecord, Source = new MuitineDocumentEditArgs { DocumentKind = cmr.DocumentKind, DataSource = cmr } }, true);
+                Assert.Equal(("Moketojas", null), (cmrCopy.Header.C13.C13P_V0.Value, cmrNoC13.Header.C13.C13P_V0.Value));
             });
         }
     
@@ -212,6 +218,10 @@ namespace Muitine.Tests.Customs
                 Assert.True(tir.Header.T12.T12VB.Validate().HasErrors);
                 tir.Header.T12.T12VB.Value = 5;
                 Assert.False(tir.Header.T12.T12VB.Validate().HasErrors);
+                // With Tir_12_Sum the total takes the sum of the packages.
+                MuitineApplication.Environment.CustomsModule.Tir_12_Sum.Value = true;
+                tir.Header.T12.T12V3.Value = 4;
+                Assert.Equal(9, tir.Header.T12.T12VB.Value);
                 // The cover page takes the countries and the road vehicles of the carnet (IkeltiDuomIsTIR).
                 tir.Header.T05S.Value = "LT";
                 tir.Header.T06S.Value = "DE";
@@ -219,11 +229,63 @@ namespace Muitine.Tests.Customs
                 tir.Header.T07.T07T2.Value = "XY45";
                 Assert.Null(tir.TirHomePageParameters.IkeltiTir());
                 Assert.Equal(("LT", "DE", "ABC123 XY45"), (tir.TirHomePageParameters.Tit06S.Value, tir.TirHomePageParameters.Tit07S1.Value, tir.TirHomePageParameters.Tit08N.Value));
+                // The form's goods rows: only those up to the last filled one are kept.
+                tir.Goods[1].T11.T11.Value = 120.5m;
                 tir.ToArchive();
 
                 var reopened = new TirDocument();
                 reopened.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.Edit, Identity = tir.Header.Tir_id.Value }, true);
                 Assert.Equal(TirDocumentType._14, reopened.Header.TirType);
+                Assert.Equal((reopened.MAX_GOODS_IN_FORM, 120.5m), (reopened.Goods.Count, reopened.Goods.T11Sum.Value));
+                Assert.Equal(2, DocumentRowMapper.ReadGoods<tir_arc2>(MuitineApplication.Environment, nameof(tir_arc2.TIR_ID), tir.Header.Tir_id.Value, nameof(tir_arc2.EIL_NR)).Count);
+            });
+        }
+
+        /// <summary>
+        /// A new CMR takes box 21's place from its settings page, a new APS the trading company
+        /// and, numbered automatically, its series and the next number.
+        /// </summary>
+        [Fact]
+        public void NewCmrAndApsTakeTheirSettings()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                var module = MuitineApplication.Environment.CustomsModule;
+                module.CMR_C21Txt.Value = "Kaunas";
+                module.CMR_C21Flg.Value = true;
+                var cmr = new global::Fendezo.Muitine.Customs.Cmr.CmrDocument();
+                cmr.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.New }, true);
+                Assert.Equal("Kaunas", cmr.Header.C21.C21S.Value);
+
+                module.PAZ_ImPav.Value = "UAB Auto";
+                module.PAZ_AutoNumbSerija.Value = "AB";
+                module.PAZ_AutoNumbering.Value = true;
+                var numbers = Enumerable.Range(0, 2).Select(index =>
+                {
+                    var aps = new global::Fendezo.Muitine.Customs.APS.ApsDocument();
+                    aps.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.New }, true);
+                    Assert.Equal(("UAB Auto", "AB"), (aps.Header.Trader.Value, aps.Header.NotesSeries.Value));
+                    return aps.Header.Number.Value;
+                }).ToList();
+                Assert.Equal(new[] { "1", "2" }, numbers);
+            });
+        }
+
+        /// <summary>
+        /// An import declaration, as the menu's IvezimoBD opens it, has IM in box 1 and is an
+        /// import the Lamantinas server takes.
+        /// </summary>
+        [Fact]
+        public void ImportDeclarationHasImInBox1()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                var bd = new BDDocument();
+                bd.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.DKR, BdkType = "IM", Mode = DocumentEngineMode.New }, true);
+                Assert.Equal("IM", bd.Header.D01.D011.Value);
+                Assert.Equal(global::Fendezo.Muitine.Customs.Messages.CustomsDocumentKind.Import, bd.BdKind);
             });
         }
 

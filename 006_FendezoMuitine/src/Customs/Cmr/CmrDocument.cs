@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Linq;
+using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
 
@@ -80,12 +81,25 @@ namespace Fendezo.Muitine.Customs.Cmr
         protected override void CreateRowKey() => Header.Spec_kodas.Value = Guid.NewGuid().ToString("N");
 
         /// <summary>
-        /// With the CMR_KlaustiBlanko setting the dispatcher asks the user for the blank of a new note.
+        /// A new note takes the place of box 21 from the settings (CMR_C21Flg, CMR_C21Txt); with
+        /// the CMR_KlaustiBlanko setting the dispatcher asks the user for its blank.
         /// </summary>
         protected override void OnNewDocument()
         {
+            if (MuitineApplication.Environment.CustomsModule.CMR_C21Flg && !string.IsNullOrEmpty(MuitineApplication.Environment.CustomsModule.CMR_C21Txt.Value))
+                Header.C21.C21S.Value = MuitineApplication.Environment.CustomsModule.CMR_C21Txt.Value;
             if (!IsSilentMode)
                 CmrTypeFormRequest?.Invoke(this, new DataSourceEventArgs(this));
+        }
+
+        /// <summary>
+        /// With the CMR_C13 setting box 13 is not carried over to a note made from another.
+        /// </summary>
+        protected override void OnDocumentCopied()
+        {
+            if (MuitineApplication.Environment.CustomsModule.CMR_C13)
+                foreach (var column in DocumentRowMapper.GetColumns(Header.C13))
+                    column.Value.ValueObject = null;
         }
 
         /// <summary>
