@@ -278,7 +278,7 @@ namespace Muitine.Tests.Customs
         public void BdkDeclarationsAreFoundInTheirOwnArchives()
         {
             var import = Open(null, kind: MuitineDocumentType.DKR, bdkType: "IM");
-            var export = Open(null, kind: MuitineDocumentType.DKR, bdkType: "EX");
+            var export = Open(null, kind: MuitineDocumentType.DKR, bdkType: "EK");
             var bd = Open(null);
             // One made from an open BD (PagalEinamaji) is still a temporary BDK.
             var temporary = Open(null, source: new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.BD, DataSource = bd }, kind: MuitineDocumentType.PDKT);
@@ -286,7 +286,7 @@ namespace Muitine.Tests.Customs
                 document.ToArchiveAsync().Wait();
 
             // The archives' own filters (ArchiveKindExtensions): BDK, temporary BDK, BD.
-            Assert.Equal(new[] { "EX", "IM" }, Query("SELECT d001 FROM arch_01 WHERE bdk_poz ORDER BY d001"));
+            Assert.Equal(new[] { "EK", "IM" }, Query("SELECT d001 FROM arch_01 WHERE bdk_poz ORDER BY d001"));
             Assert.Equal(new[] { temporary.Header.D07.D07.Value }, Query("SELECT d07 FROM arch_01 WHERE (not bdk_poz) AND ds4 = 6"));
             Assert.Equal(new[] { bd.Header.D07.D07.Value }, Query("SELECT d07 FROM arch_01 WHERE (not bdk_poz) AND ds4 != 6 AND ds4 != 9"));
             Assert.Equal("IM", Open(import.Header.D07.D07.Value).Header.D001.Value);

@@ -207,7 +207,7 @@ namespace Fendezo.Muitine.Customs.BD
         }
 
         /// <summary>
-        /// An import/export BDK (DKR) is kept in the BDK archive with its direction (IM, EX) as its
+        /// An import/export BDK (DKR) is kept in the BDK archive with its direction (IM, EK) as its
         /// kind and in box 1; a temporary BDK (PDKT) is of kind 6.
         /// </summary>
         private void SetBdkType(MuitineDocumentEditArgs editArgs)

@@ -508,13 +508,13 @@ namespace Fendezo.Muitine.Customs.Module
             menu.AddBar(NewBar, NewBarNaujaDeklaracijaBar.Split('.').LastOrDefault(), Lang.GetString("NaujaBendrojiDeklaracija"));
 
             // Import and export declarations share the DKR type and the Bdk archive. Only the "IM"
-            // or "EX" argument tells them apart.
+            // or "EK" argument tells them apart.
             AddNewDocumentCommands(menu, NewBarNaujaDeklaracijaBar,
                NewBarIvezimoBDBar, Lang.GetString("IvezimoBD"),
                MuitineDocumentType.DKR, "IM", ArchiveKind.Bdk);
             AddNewDocumentCommands(menu, NewBarNaujaDeklaracijaBar,
                NewBarIsvezimoBDBar, Lang.GetString("IsvezimoBD"),
-               MuitineDocumentType.DKR, "EX", ArchiveKind.Bdk);
+               MuitineDocumentType.DKR, "EK", ArchiveKind.Bdk);
             AddNewDocumentCommands(menu, NewBar,
                NewBarBDKLaikinaBar, Lang.GetString("NaujaBDKLaikina"),
                MuitineDocumentType.PDKT, string.Empty, ArchiveKind.BdkLaikina);
