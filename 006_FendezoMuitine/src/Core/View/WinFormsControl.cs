@@ -35,10 +35,16 @@ namespace Fendezo.Muitine.Core.View
 			control.DoubleClick += (sender, e) => DoubleClick?.Invoke(this, e);
 			control.Enter += (sender, e) =>
 			{
+				if (WinFormsRibbon.IsSwitchingTab)
+					return;
 				OnEnter();
 				Enter?.Invoke(this, e);
 			};
-			control.Leave += (sender, e) => Leave?.Invoke(this, e);
+			control.Leave += (sender, e) =>
+			{
+				if (!WinFormsRibbon.IsSwitchingTab)
+					Leave?.Invoke(this, e);
+			};
 			control.TextChanged += (sender, e) => TextChanged?.Invoke(this, e);
 			control.SizeChanged += (sender, e) => SizeChanged?.Invoke(this, e);
 			control.EnabledChanged += (sender, e) => EnabledChanged?.Invoke(this, e);

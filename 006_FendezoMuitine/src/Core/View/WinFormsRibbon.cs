@@ -20,6 +20,20 @@ namespace Fendezo.Muitine.Core.View
 			control.Dock = DockStyle.Top;
 			control.AutoSize = true;
 			control.AutoSizeMode = AutoSizeMode.GrowAndShrink;
+			WinFormsRibbonItem<Control>.TakeNoFocus(tabs);
+			Control focused = null;
+			tabs.Deselecting += (sender, e) =>
+			{
+				IsSwitchingTab = true;
+				focused = tabs.FindForm()?.ActiveMdiChild;
+				while (focused is ContainerControl container && container.ActiveControl != null)
+					focused = container.ActiveControl;
+			};
+			tabs.SelectedIndexChanged += (sender, e) =>
+			{
+				focused?.Focus();
+				IsSwitchingTab = false;
+			};
 			control.Controls.Add(tabs);
 			control.Controls.Add(directItems);
 			uiTabs = new WinFormsItemCollection<IUiRibbonTab>(
@@ -34,6 +48,12 @@ namespace Fendezo.Muitine.Core.View
 					tabs.Visible = tabs.TabPages.Count > 0;
 				});
 		}
+
+		/// <summary>
+		/// While a tab is switched. Mono's tab control takes the focus then, which a ribbon doesn't:
+		/// the controls' Leave and Enter are not handed on, and the window's field gets the focus back.
+		/// </summary>
+		internal static bool IsSwitchingTab { get; private set; }
 
 		protected override Control ClientControl { get { return directItems; } }
 

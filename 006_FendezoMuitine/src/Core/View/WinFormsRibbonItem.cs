@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using Fendezo.Klevas.Core.Controls;
 
@@ -15,6 +16,16 @@ namespace Fendezo.Muitine.Core.View
 
 		public WinFormsRibbonItem(TControl control) : base(control)
 		{
+		}
+
+		/// <summary>
+		/// A click on the ribbon leaves the focus where it was, so the document keeps its field
+		/// (and its active good) while the command runs. (A drop-down item stays selectable: its
+		/// menu item runs it by PerformClick.)
+		/// </summary>
+		internal static void TakeNoFocus(Control control)
+		{
+			typeof(Control).GetMethod("SetStyle", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { ControlStyles.Selectable, false });
 		}
 
 		public UiRibbonElementSizeMode UiMinSizeMode { get; set; }

@@ -26,6 +26,7 @@ namespace Fendezo.Muitine.Core.View
 			uiItems = new WinFormsItemCollection<IUiRibbonItem>(
 				(index, item) =>
 				{
+					TakeNoFocus((Control)item.NativeControl);
 					items.Controls.Add((Control)item.NativeControl);
 					items.Controls.SetChildIndex((Control)item.NativeControl, index);
 				},
