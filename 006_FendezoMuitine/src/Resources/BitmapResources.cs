@@ -6,7 +6,8 @@ namespace Fendezo.Muitine.Resources
     /// <summary>
     /// The program's pictures. No picture came with the code, so each one is a blank bitmap made
     /// anew on each read: 16x16 for icons, 32x32 for large ones, and for a document part's
-    /// background the area its fields take.
+    /// background the area its fields take (the BD's header and goods parts: the place their
+    /// form's layout gives them, up to the next part).
     /// </summary>
     public static class BitmapResources
     {
@@ -25,11 +26,11 @@ namespace Fendezo.Muitine.Resources
 
         public static Bitmap BAPuploadIcon => Blank(16, 16);
 
-        public static Bitmap Bnd12 => Blank(370, 130);
+        public static Bitmap Bnd12 => Blank(380, 122);
 
-        public static Bitmap Bnd14_ek => Blank(380, 310);
+        public static Bitmap Bnd14_ek => Blank(380, 306);
 
-        public static Bitmap Bnd14_im => Blank(380, 310);
+        public static Bitmap Bnd14_im => Blank(380, 306);
 
         public static Bitmap Bnd21 => Blank(370, 210);
 
@@ -117,15 +118,15 @@ namespace Fendezo.Muitine.Resources
 
         public static Bitmap Print => Blank(16, 16);
 
-        public static Bitmap Prk11 => Blank(480, 160);
+        public static Bitmap Prk11 => Blank(475, 153);
 
         public static Bitmap Prk12 => Blank(16, 16);
 
-        public static Bitmap Prk13 => Blank(480, 90);
+        public static Bitmap Prk13 => Blank(475, 85);
 
-        public static Bitmap Prk14_ek => Blank(370, 210);
+        public static Bitmap Prk14_ek => Blank(305, 204);
 
-        public static Bitmap Prk14_im => Blank(370, 210);
+        public static Bitmap Prk14_im => Blank(305, 204);
 
         public static Bitmap Properties => Blank(16, 16);
 
@@ -177,11 +178,11 @@ namespace Fendezo.Muitine.Resources
 
         public static Bitmap bdkprk14 => Blank(480, 190);
 
-        public static Bitmap bnd1113_ek => Blank(510, 430);
+        public static Bitmap bnd1113_ek => Blank(400, 428);
 
-        public static Bitmap bnd1113_im => Blank(510, 430);
+        public static Bitmap bnd1113_im => Blank(400, 428);
 
-        public static Bitmap bnd1113_tr => Blank(510, 430);
+        public static Bitmap bnd1113_tr => Blank(400, 428);
 
         public static Bitmap book => Blank(16, 16);
 

@@ -26,6 +26,32 @@ namespace Fendezo.Muitine.Core.View
 		public BindCollation Collation { get; set; }
 
 		/// <summary>
+		/// A button given a width or size (a document's rectangle) keeps it instead of growing to
+		/// its text or its least size; only its height grows to what Mono needs to draw its text.
+		/// </summary>
+		public override int Width
+		{
+			get { return base.Width; }
+			set
+			{
+				Control.AutoSize = false;
+				Control.MinimumSize = System.Drawing.Size.Empty;
+				base.Width = value;
+			}
+		}
+
+		public override Size Size
+		{
+			get { return base.Size; }
+			set
+			{
+				Control.AutoSize = false;
+				Control.MinimumSize = System.Drawing.Size.Empty;
+				base.Size = Control.Text.Length == 0 ? value : new Size(value.Width, System.Math.Max(value.Height, Control.Font.Height + 10));
+			}
+		}
+
+		/// <summary>
 		/// A button shows its caption as its own text.
 		/// </summary>
 		public override string Caption

@@ -118,7 +118,7 @@ namespace Fendezo.Muitine.Core.View
 
 		public int Height { get { return Control.Height; } set { Control.Height = value; } }
 
-		public Size Size { get { return Control.Size; } set { Control.Size = value; } }
+		public virtual Size Size { get { return Control.Size; } set { Control.Size = value; } }
 
 		public Size ClientSize { get { return Control.ClientSize; } set { Control.ClientSize = value; } }
 
