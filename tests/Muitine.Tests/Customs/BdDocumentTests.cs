@@ -10,6 +10,7 @@ using Fendezo.Muitine.Core.Security;
 using Fendezo.Muitine.Core.View;
 using Fendezo.Muitine.Customs;
 using Fendezo.Muitine.Customs.BD;
+using Fendezo.Muitine.Customs.BD.BisImportFromTxt;
 using Fendezo.Muitine.Customs.BD.Goods;
 using Muitine.Tests.Application;
 using Xunit;
@@ -204,6 +205,41 @@ namespace Muitine.Tests.Customs
                 }
             });
             Assert.Equal("SF-7", Assert.Single(good.D44.DocumentList).INUMER.Value);
+        }
+
+        [Fact]
+        public void TxtImportPutsTheFileGoodsIntoTheBdByItsImportFields()
+        {
+            var bd = Open(null);
+            var file = Path.Combine(home, "prekes.txt");
+            File.WriteAllLines(file, new[] { "84713000\tNesiojamas kompiuteris\t2.5\t2", "", "85171300\tTelefonas\t0.4\t0.3" });
+            var engine = new BDGoodImportEngine(MuitineApplication.Environment, bd);
+            engine.Options.FileName = file;
+            engine.Options.FileEncoding = FileEncoding.UTF8;
+            engine.Run();
+            Assert.False(engine.IsError, engine.Exception?.ToString());
+            Assert.Equal(new[] { "84713000", "85171300" }, bd.Goods.Select(good => good.D33.D33.Value));
+            Assert.Equal("Nesiojamas kompiuteris", bd.Goods[0].D31.D311.D311R.Value);
+            Assert.Equal(2.5m, bd.Goods[0].D35.Value);
+            Assert.Equal(0.3m, bd.Goods[1].D38.Value);
+            Assert.Equal(2, bd.Header.D05.Value);
+
+            // The edited import fields are kept: the second import reads the code from column 2, its
+            // separator is ";", and answered no, the goods there stay.
+            var fields = engine.Options.ImportFieldsOrmCollection.Cast<ImportField>().ToList();
+            fields[0].EilNr = 2;
+            fields[1].EilNr = 1;
+            engine.Options.SaveImportFields();
+            File.WriteAllLines(file, new[] { "Spausdintuvas;84433210" });
+            var again = new BDGoodImportEngine(MuitineApplication.Environment, bd);
+            again.Options.FileName = file;
+            again.Options.SeparatorMark = ";";
+            again.Options.ShowQuestionRequest += args => args.Cancel = true;
+            again.Run();
+            Assert.False(again.IsError, again.Exception?.ToString());
+            Assert.Equal(new[] { 1, 2, 3 }, bd.Goods.Select(good => good.D321.Value));
+            Assert.Equal("84433210", bd.Goods[2].D33.D33.Value);
+            Assert.Equal("Spausdintuvas", bd.Goods[2].D31.D311.D311R.Value);
         }
 
         private static T Find<T>(Control parent) where T : Control

@@ -69,5 +69,15 @@ namespace Fendezo.Muitine.Customs.BD.BisImportFromTxt
         }
 
         public event Action<DataSourceEventArgs> ShowQuestionRequest;
+
+        /// <summary>
+        /// Asks the question of the import (ShowQuestionRequest); true unless it is cancelled.
+        /// </summary>
+        public bool AskQuestion()
+        {
+            var args = new DataSourceEventArgs();
+            ShowQuestionRequest?.Invoke(args);
+            return !args.Cancel;
+        }
     }
 }
