@@ -120,7 +120,7 @@ namespace Fendezo.Muitine.Resources
 
         public static Bitmap Prk11 => Blank(475, 153);
 
-        public static Bitmap Prk12 => Blank(16, 16);
+        public static Bitmap Prk12 => Blank(305, 34);
 
         public static Bitmap Prk13 => Blank(475, 85);
 

@@ -219,7 +219,7 @@ namespace Muitine.Tests.Customs
             engine.Run();
             Assert.False(engine.IsError, engine.Exception?.ToString());
             Assert.Equal(new[] { "84713000", "85171300" }, bd.Goods.Select(good => good.D33.D33.Value));
-            Assert.Equal("Nesiojamas kompiuteris", bd.Goods[0].D31.D311.D311R.Value);
+            Assert.Equal("Nesiojamas kompiuteris", bd.Goods[0].D31.D312.D312P1.Value);
             Assert.Equal(2.5m, bd.Goods[0].D35.Value);
             Assert.Equal(0.3m, bd.Goods[1].D38.Value);
             Assert.Equal(2, bd.Header.D05.Value);
@@ -239,7 +239,7 @@ namespace Muitine.Tests.Customs
             Assert.False(again.IsError, again.Exception?.ToString());
             Assert.Equal(new[] { 1, 2, 3 }, bd.Goods.Select(good => good.D321.Value));
             Assert.Equal("84433210", bd.Goods[2].D33.D33.Value);
-            Assert.Equal("Spausdintuvas", bd.Goods[2].D31.D311.D311R.Value);
+            Assert.Equal("Spausdintuvas", bd.Goods[2].D31.D312.D312P1.Value);
         }
 
         private static T Find<T>(Control parent) where T : Control

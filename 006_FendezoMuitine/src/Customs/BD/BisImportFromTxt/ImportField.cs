@@ -18,7 +18,7 @@ namespace Fendezo.Muitine.Customs.BD.BisImportFromTxt
         /// </summary>
         private static readonly Dictionary<string, string[]> defaultFields = new Dictionary<string, string[]>
         {
-            ["BDGood"] = new[] { "D33", "D311R", "D35", "D38", "D42" },
+            ["BDGood"] = new[] { "D33", "D312P1", "D35", "D38", "D42" },
             ["Container"] = new[] { "ContainerNumber" },
             ["ProducedDocument"] = new[] { "D44IMPicker", "INUMER", "IDATA" },
         };

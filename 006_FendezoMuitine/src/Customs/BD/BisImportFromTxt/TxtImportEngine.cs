@@ -20,6 +20,8 @@ namespace Fendezo.Muitine.Customs.BD.BisImportFromTxt
         protected TxtImportEngine(ApplicationEnvironmentCore environment, BDDocument document) : base(environment, false)
         {
             Document = document;
+            // The import dialog takes its document's font.
+            Options.Parent = document;
             Options.OptionsDBF = typeof(TItem).Name;
             Options.ImportFieldsOrmCollection = ImportField.GetList(environment, Options.OptionsDBF);
         }
