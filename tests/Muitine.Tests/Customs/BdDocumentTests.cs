@@ -93,8 +93,16 @@ namespace Muitine.Tests.Customs
             Assert.False(cmr.DataSource.IsNew);
             Assert.Equal("Rinkinys", Open(bd.Header.D07.D07.Value).Header.Pastab.Value);
 
+            // Reopened from the archive, the BD comes with the CMR of its package.
+            var reopened = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Bd, Mode = DocumentEngineMode.Edit, Identity = bd.Header.D07.D07.Value });
+            Assert.Equal(new[] { "Bd", "Cmr" }, reopened.Documents.Select(item => item.EditArgs.DocumentKind.ToString()));
+            Assert.True(reopened.Documents[1].PrepareData(null));
+            Assert.Equal(cmr.DataSource.IdentityString, reopened.Documents[1].DataSource.IdentityString);
+
             package.RemoveDocument(cmr);
             Assert.Same(bd, Assert.Single(package.Documents).DataSource);
+            package.ToArchive();
+            Assert.Single(new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Bd, Mode = DocumentEngineMode.Edit, Identity = bd.Header.D07.D07.Value }).Documents);
         }
 
         [Fact]

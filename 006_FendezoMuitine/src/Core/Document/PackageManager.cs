@@ -1,6 +1,10 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Fendezo.Klevas.Core.Orm;
+using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Customs.BD;
 
 namespace Fendezo.Muitine.Core.Document
 {
@@ -31,6 +35,12 @@ namespace Fendezo.Muitine.Core.Document
 
         public bool HasAdditionalDocuments => documents.Count > 1;
 
+        /// <summary>
+        /// The package its documents are kept under (dok_pak.Rinkinys): read with the document it
+        /// was opened for, or given when a package of more than one document is first saved.
+        /// </summary>
+        public string PackageId { get; private set; }
+
         public Task PrepareDocumentsListAsync()
         {
             return Task.Run(() => PrepareDocumentsList());
@@ -43,6 +53,17 @@ namespace Fendezo.Muitine.Core.Document
                 if (IsPrepared)
                     return;
                 documents.Add(new dok_pak(editArgs));
+                // A document opened from the archive comes with the other documents of its package.
+                if (editArgs.Identity != null && (editArgs.Mode == DocumentEngineMode.Edit || editArgs.Mode == DocumentEngineMode.Read))
+                {
+                    var kind = editArgs.DocumentKind.ToString();
+                    var identity = editArgs.Identity.ToString();
+                    PackageId = OrmEntityRowCore.CreateRecord<dok_pak>(MuitineApplication.Environment, new Expression().Eq(nameof(dok_pak.DokTip), kind).And().Eq(nameof(dok_pak.DokId), identity))?.Rinkinys;
+                    if (PackageId != null)
+                        foreach (var row in OrmEntityRowCore.CreateList<dok_pak>(MuitineApplication.Environment, new Expression().Eq(nameof(dok_pak.Rinkinys), PackageId).Order(nameof(dok_pak.Id))))
+                            if (row.DokTip != kind || row.DokId != identity)
+                                documents.Add(new dok_pak(new MuitineDocumentEditArgs { DocumentKind = (MuitineDocumentType)Enum.Parse(typeof(MuitineDocumentType), row.DokTip), Identity = row.DokId, Mode = editArgs.Mode, DocumentLocation = editArgs.DocumentLocation }));
+                }
                 IsPrepared = true;
             }
         }
@@ -90,6 +111,25 @@ namespace Fendezo.Muitine.Core.Document
                 if (document != null && document.CanSaveDirect)
                     Task.Run(() => document.ToArchiveAsync()).Wait();
             }
+            SavePackage();
+        }
+
+        /// <summary>
+        /// Keeps which archived documents the package holds (dok_pak), when it holds more than one.
+        /// </summary>
+        private void SavePackage()
+        {
+            var environment = MuitineApplication.Environment;
+            var rows = PackageId == null ? new OrmEntity<dok_pak>() : OrmEntityRowCore.CreateList<dok_pak>(environment, new Expression().Eq(nameof(dok_pak.Rinkinys), PackageId));
+            rows.Clear();
+            var archived = documents.Where(item => item.DataSource != null && !item.DataSource.IsNew && item.DataSource.IdentityString != null).ToList();
+            if (archived.Count > 1)
+            {
+                PackageId = PackageId ?? Guid.NewGuid().ToString("N");
+                foreach (var item in archived)
+                    rows.Add(new dok_pak { EnvironmentCore = environment, Rinkinys = PackageId, DokTip = item.EditArgs.DocumentKind.ToString(), DokId = item.DataSource.IdentityString });
+            }
+            rows.Save();
         }
 
         /// <summary>
@@ -106,8 +146,10 @@ namespace Fendezo.Muitine.Core.Document
                 var document = item.DataSource;
                 if (item.MustMoveToArchive && document.CanSaveDirect)
                     Task.Run(() => document.ToArchiveAsync()).Wait();
-                item.Dispose();
             }
+            SavePackage();
+            foreach (var item in documents.ToList())
+                item.Dispose();
         }
     }
 }

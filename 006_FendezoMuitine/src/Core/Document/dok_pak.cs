@@ -1,14 +1,22 @@
+using Fendezo.Muitine.Core.Orm;
 using Fendezo.Muitine.Customs.BD;
 using System;
+using System.ComponentModel.DataAnnotations.Schema;
 
 namespace Fendezo.Muitine.Core.Document
 {
     /// <summary>
-    /// One document of a package: the arguments it is opened with and the document itself.
+    /// One document of a package: the arguments it is opened with and the document itself. As a
+    /// row of table dok_pak it keeps that the document (DokTip, DokId) belongs to the package
+    /// Rinkinys.
     /// </summary>
-    public class dok_pak : IDisposable
+    public class dok_pak : OrmEntityRow, IDisposable
     {
         private MuitineDocumentHead dataSource;
+
+        public dok_pak()
+        {
+        }
 
         /// <summary>
         /// A new document given by its source alone is of its source's kind, one given by its PMF
@@ -33,19 +41,30 @@ namespace Fendezo.Muitine.Core.Document
 
         public MuitineDocumentHead DataSource => dataSource;
 
+        public int Id { get; set; }
+
+        public string Rinkinys { get; set; }
+
+        public string DokTip { get; set; }
+
+        public string DokId { get; set; }
+
         /// <summary>
         /// The user closed the document's window.
         /// </summary>
+        [NotMapped]
         public bool IsDocumentClosed { get; set; }
 
         /// <summary>
         /// The document closes because the main window closes.
         /// </summary>
+        [NotMapped]
         public bool IsMdiFormClosing { get; set; }
 
         /// <summary>
         /// Keep the document out of the archive on close.
         /// </summary>
+        [NotMapped]
         public bool NotMoveToArchive { get; set; }
 
         /// <summary>
@@ -64,8 +83,9 @@ namespace Fendezo.Muitine.Core.Document
         /// </summary>
         public bool MustMoveToArchive => IsDocumentClosed && !IsMdiFormClosing && !NotMoveToArchive && dataSource != null && dataSource.IsLoaded;
 
-        public void Dispose()
+        public override void Dispose()
         {
+            base.Dispose();
             dataSource?.ClearSubscribers();
         }
     }

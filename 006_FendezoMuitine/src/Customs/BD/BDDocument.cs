@@ -345,6 +345,8 @@ namespace Fendezo.Muitine.Customs.BD
 
         public bool OnlySave2Xml { get; set; }
 
+        public override string IdentityString => string.IsNullOrEmpty(Header.D07.D07.Value) ? base.IdentityString : Header.D07.D07.Value;
+
         public override string RegistrationNumber => string.IsNullOrWhiteSpace(Header.D07.RegistrationNumber.Value) ? Header.D07.D07.Value : Header.D07.RegistrationNumber.Value;
 
         public DocumentItem<bool> IsContinuityProcedure { get; }

@@ -27,6 +27,8 @@ namespace Fendezo.Muitine.Customs.Smgs
         /// </summary>
         protected abstract object RowKey { get; }
 
+        public override string IdentityString => RowKey?.ToString() ?? base.IdentityString;
+
         /// <summary>
         /// Gives a document without a key one before its first row is written; kinds whose key
         /// the archive gives leave it.
