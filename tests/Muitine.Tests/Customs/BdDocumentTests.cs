@@ -80,11 +80,12 @@ namespace Muitine.Tests.Customs
         [Fact]
         public void PackageSavesItsDocumentsAndLetsOneGo()
         {
-            var package = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Bd, Mode = DocumentEngineMode.New });
+            // Made as the menu makes them (kinds BD and CRN), reopened as the BD archive opens it (Bd).
+            var package = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.BD, Mode = DocumentEngineMode.New });
             Assert.True(package.Documents[0].PrepareData(null));
             var bd = (BDDocument)package.Documents[0].DataSource;
             bd.Header.Pastab.Value = "Rinkinys";
-            var cmr = package.AddDocument(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Cmr, Mode = DocumentEngineMode.New }, true);
+            var cmr = package.AddDocument(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.CRN, Mode = DocumentEngineMode.New }, true);
             Assert.True(package.HasAdditionalDocuments);
             Assert.Equal(MuitineDocumentType.Cmr, cmr.Type);
 
@@ -95,7 +96,7 @@ namespace Muitine.Tests.Customs
 
             // Reopened from the archive, the BD comes with the CMR of its package.
             var reopened = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Bd, Mode = DocumentEngineMode.Edit, Identity = bd.Header.D07.D07.Value });
-            Assert.Equal(new[] { "Bd", "Cmr" }, reopened.Documents.Select(item => item.EditArgs.DocumentKind.ToString()));
+            Assert.Equal(new[] { MuitineDocumentType.Bd, MuitineDocumentType.CRN }.Select(kind => kind.ToString()), reopened.Documents.Select(item => item.EditArgs.DocumentKind.ToString()));
             Assert.True(reopened.Documents[1].PrepareData(null));
             Assert.Equal(cmr.DataSource.IdentityString, reopened.Documents[1].DataSource.IdentityString);
 

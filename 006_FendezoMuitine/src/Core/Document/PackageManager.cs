@@ -53,16 +53,19 @@ namespace Fendezo.Muitine.Core.Document
                 if (IsPrepared)
                     return;
                 documents.Add(new dok_pak(editArgs));
-                // A document opened from the archive comes with the other documents of its package.
+                // A document opened from the archive comes with the other documents of its package
+                // (a kind counts as the class that opens it: BD and Bd are one).
                 if (editArgs.Identity != null && (editArgs.Mode == DocumentEngineMode.Edit || editArgs.Mode == DocumentEngineMode.Read))
                 {
-                    var kind = editArgs.DocumentKind.ToString();
+                    Func<dok_pak, MuitineDocumentType> kindOf = row => (MuitineDocumentType)Enum.Parse(typeof(MuitineDocumentType), row.DokTip);
                     var identity = editArgs.Identity.ToString();
-                    PackageId = OrmEntityRowCore.CreateRecord<dok_pak>(MuitineApplication.Environment, new Expression().Eq(nameof(dok_pak.DokTip), kind).And().Eq(nameof(dok_pak.DokId), identity))?.Rinkinys;
+                    var clrType = editArgs.DocumentKind.GetClrType();
+                    PackageId = OrmEntityRowCore.CreateList<dok_pak>(MuitineApplication.Environment, new Expression().Eq(nameof(dok_pak.DokId), identity))
+                        .FirstOrDefault(row => kindOf(row).GetClrType() == clrType)?.Rinkinys;
                     if (PackageId != null)
                         foreach (var row in OrmEntityRowCore.CreateList<dok_pak>(MuitineApplication.Environment, new Expression().Eq(nameof(dok_pak.Rinkinys), PackageId).Order(nameof(dok_pak.Id))))
-                            if (row.DokTip != kind || row.DokId != identity)
-                                documents.Add(new dok_pak(new MuitineDocumentEditArgs { DocumentKind = (MuitineDocumentType)Enum.Parse(typeof(MuitineDocumentType), row.DokTip), Identity = row.DokId, Mode = editArgs.Mode, DocumentLocation = editArgs.DocumentLocation }));
+                            if (row.DokId != identity || kindOf(row).GetClrType() != clrType)
+                                documents.Add(new dok_pak(new MuitineDocumentEditArgs { DocumentKind = kindOf(row), Identity = row.DokId, Mode = editArgs.Mode, DocumentLocation = editArgs.DocumentLocation }));
                 }
                 IsPrepared = true;
             }

@@ -184,12 +184,14 @@ namespace Fendezo.Muitine.Core.View
 			return button;
 		}
 
-		private static void Execute(MenuItemDescriptor item)
+		private void Execute(MenuItemDescriptor item)
 		{
 			if (item.Action == null || !item.IsEnabled)
 				return;
 			try
 			{
+				// The focus stays in the document's box while a command runs: what was typed there is taken first.
+				(WinFormsWrappers.Get(WinFormsWrappers.GetFocusedDocumentControl(Control)) as IUiBindableControl)?.Validate();
 				item.Action();
 			}
 			catch (Exception ex)

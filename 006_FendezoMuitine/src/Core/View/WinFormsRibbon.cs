@@ -25,9 +25,7 @@ namespace Fendezo.Muitine.Core.View
 			tabs.Deselecting += (sender, e) =>
 			{
 				IsSwitchingTab = true;
-				focused = tabs.FindForm()?.ActiveMdiChild;
-				while (focused is ContainerControl container && container.ActiveControl != null)
-					focused = container.ActiveControl;
+				focused = WinFormsWrappers.GetFocusedDocumentControl(tabs);
 			};
 			tabs.SelectedIndexChanged += (sender, e) =>
 			{

@@ -29,5 +29,16 @@ namespace Fendezo.Muitine.Core.View
 			IUiControl wrapper;
 			return control != null && wrappers.TryGetValue(control, out wrapper) ? wrapper : null;
 		}
+
+		/// <summary>
+		/// The control of the main window's active document window that has the focus, or null.
+		/// </summary>
+		internal static Control GetFocusedDocumentControl(Control control)
+		{
+			Control focused = control.FindForm()?.ActiveMdiChild;
+			while (focused is ContainerControl container && container.ActiveControl != null)
+				focused = container.ActiveControl;
+			return focused;
+		}
 	}
 }
