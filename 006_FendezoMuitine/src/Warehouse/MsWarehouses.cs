@@ -50,6 +50,11 @@ namespace Fendezo.Muitine.Warehouse
 
         public int Id { get; set; }
 
+        /// <summary>
+        /// The old program's warehouse folder the warehouse was imported from.
+        /// </summary>
+        public string olddataname { get; set; }
+
         public WarehouseProcedure StorageProcedure { get; set; }
 
         public DocumentItem<bool> IsActive { get; }

@@ -251,6 +251,35 @@ namespace Muitine.Tests.Customs
             Assert.Equal("Spausdintuvas", bd.Goods[2].D31.D312.D312P1.Value);
         }
 
+        [Fact]
+        public void WarehouseDataOfAnOldFolderIsImportedOnceUnderItsName()
+        {
+            var old = Directory.CreateDirectory(Path.Combine(home, "SAND1")).FullName;
+            using (var writer = new BinaryWriter(File.Create(Path.Combine(old, "MsWarehouses.dbf"))))
+            {
+                // A dBase table: header, the field descriptors CODE and NAME (type C, 10 and 20 long), one record.
+                writer.Write(new byte[] { 0x03, 126, 12, 14, 1, 0, 0, 0, 32 + 64 + 1, 0, 31, 0 });
+                writer.Write(new byte[20]);
+                foreach (var field in new[] { ("CODE", 10), ("NAME", 20) })
+                {
+                    var descriptor = new byte[32];
+                    System.Text.Encoding.ASCII.GetBytes(field.Item1).CopyTo(descriptor, 0);
+                    descriptor[11] = (byte)'C';
+                    descriptor[16] = (byte)field.Item2;
+                    writer.Write(descriptor);
+                }
+                writer.Write(System.Text.Encoding.ASCII.GetBytes("\r LT0001    Senas sandelis      "));
+            }
+
+            var importer = new global::Fendezo.Muitine.Customs.Bd.WarehouseDataImporter(MuitineApplication.Environment, old, null);
+            importer.Run();
+
+            Assert.Null(importer.Exception);
+            var warehouse = Assert.Single(new global::Fendezo.Muitine.Core.Orm.OrmEntityRow().GetList<global::Fendezo.Muitine.Warehouse.MsWarehouses>(MuitineApplication.Environment));
+            Assert.Equal("LT0001", warehouse.Code.Value.Trim());
+            Assert.Equal("SAND1", warehouse.olddataname);
+        }
+
         private static T Find<T>(Control parent) where T : Control
         {
             return parent as T ?? parent.Controls.Cast<Control>().Select(Find<T>).FirstOrDefault(found => found != null);

@@ -68,7 +68,7 @@ namespace Fendezo.Muitine.Customs.Bd
                 LogMessage($"{Lang.GetString("Parameters")}: {UserPath}", true);
         }
 
-        private void ImportFolder(DatabaseCore database, string folder, IEnumerable<Type> rowTypes, bool isArchive)
+        protected void ImportFolder(DatabaseCore database, string folder, IEnumerable<Type> rowTypes, bool isArchive)
         {
             if (string.IsNullOrWhiteSpace(folder) || !Directory.Exists(folder))
                 throw new DirectoryNotFoundException(folder);
@@ -149,7 +149,7 @@ namespace Fendezo.Muitine.Customs.Bd
         /// <summary>
         /// The program's row classes that can be made anew.
         /// </summary>
-        private static List<Type> GetRowTypes()
+        protected static List<Type> GetRowTypes()
         {
             return typeof(OldMuitineDataImporter).Assembly.GetTypes()
                 .Where(type => type.IsClass && !type.IsAbstract && !type.IsGenericTypeDefinition

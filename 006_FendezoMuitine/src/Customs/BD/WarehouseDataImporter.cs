@@ -1,35 +1,42 @@
 using Fendezo.Framework.Core.Application;
-using Fendezo.Klevas.Core.Application;
+using Fendezo.Klevas;
+using Fendezo.Muitine.Core.Orm;
+using Fendezo.Muitine.Warehouse;
 using Microsoft.Extensions.Logging;
 using System;
+using System.IO;
+using System.Linq;
 
 namespace Fendezo.Muitine.Customs.Bd
 {
     /// <summary>
     /// Imports the warehouse data of an old Muitine installation (its folder).
     /// </summary>
-    public class WarehouseDataImporter : SimpleDataTaskRunner
+    public class WarehouseDataImporter : OldMuitineDataImporter
     {
         public WarehouseDataImporter(ApplicationEnvironmentCore environment, string oldMuitinePath, ILogger logger)
-            : base(environment)
+            : base(ImportDataType.None, oldMuitinePath, null, logger)
         {
-            OldMuitinePath = oldMuitinePath;
-            Logger = logger;
         }
 
-        public string OldMuitinePath { get; }
-
-        public int LogWidth { get; set; }
-
-        public int LogLevel { get; set; }
-
         /// <summary>
-        /// The old installation's data layout is not in the repository, so nothing can be
-        /// imported; the runner reports that.
+        /// The folder's tables (.dbf) named as the warehouse tables go into them, as the old
+        /// program's other data does; the warehouses it adds keep the folder's name
+        /// (olddataname), so the folder is imported once.
         /// </summary>
         protected override void RunAction()
         {
-            throw new NotSupportedException(nameof(WarehouseDataImporter));
+            var database = Environment.Database;
+            if (database == null)
+                throw new InvalidOperationException(Lang.GetString("NeraRysioSuDuomenuBaze"));
+
+            var known = new OrmEntityRow().GetList<MsWarehouses>(Environment).Select(warehouse => warehouse.Id).ToList();
+            ImportFolder(database, OldMuitinePath, GetRowTypes().Where(type => type.Namespace == typeof(MsWarehouses).Namespace), false);
+            foreach (var warehouse in new OrmEntityRow().GetList<MsWarehouses>(Environment).Where(warehouse => !known.Contains(warehouse.Id)))
+            {
+                warehouse.olddataname = Path.GetFileName(OldMuitinePath);
+                warehouse.Save();
+            }
         }
     }
 }
