@@ -280,6 +280,38 @@ namespace Muitine.Tests.Customs
             Assert.Equal("SAND1", warehouse.olddataname);
         }
 
+        [Fact]
+        public void RibbonTabChangeLeavesTheFocusInTheDocumentBox()
+        {
+            UiThread.Run(() =>
+            {
+                using (var main = new Form { IsMdiContainer = true, Size = new System.Drawing.Size(600, 400) })
+                {
+                    var ribbon = new WinFormsRibbon(new Panel());
+                    ribbon.UiTabs.Add(new WinFormsRibbonTab(new TabPage { Text = "Dokumentas" }));
+                    ribbon.UiTabs.Add(new WinFormsRibbonTab(new TabPage { Text = "Pildymas" }));
+                    main.Controls.Add((Control)ribbon.NativeControl);
+                    var document = new Form { MdiParent = main };
+                    var box = new WinFormsTextBox(new TextBox());
+                    document.Controls.Add((Control)box.NativeControl);
+                    main.Show();
+                    document.Show();
+                    ((Control)box.NativeControl).Focus();
+                    System.Windows.Forms.Application.DoEvents();
+                    var left = 0;
+                    box.Leave += (sender, e) => left++;
+
+                    Find<TabControl>(main).SelectedIndex = 1;
+                    System.Windows.Forms.Application.DoEvents();
+
+                    // The document's box keeps the focus and is not left, so a good stays active.
+                    Assert.Equal(0, left);
+                    Assert.True(((Control)box.NativeControl).Focused);
+                    main.Close();
+                }
+            });
+        }
+
         private static T Find<T>(Control parent) where T : Control
         {
             return parent as T ?? parent.Controls.Cast<Control>().Select(Find<T>).FirstOrDefault(found => found != null);
