@@ -22,6 +22,7 @@ namespace Fendezo.Muitine.Core.View
 			{
 				if (control.Parent != null)
 					control.Parent.SizeChanged += (parent, args) => FitItems();
+				FitItems();
 			};
 			uiItems = new WinFormsItemCollection<IUiRibbonItem>(
 				(index, item) =>
