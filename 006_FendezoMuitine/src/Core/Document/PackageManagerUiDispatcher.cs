@@ -380,6 +380,9 @@ namespace Fendezo.Muitine.Core.Document
             // Compares the pixel width with a tab count; with two tabs of 80 pixels that fit, last
             // is 162 and the width becomes 2.
             this.Control.Size = new Size(last > MaxDocumentsForPreview ? MaxDocumentsForPreview : last, bottom);
+            // The tabs lie in the inner panel, which the (auto-sized) strip follows.
+            if ((this.Control as IUiContainer)?.UiControls?.FirstOrDefault() is IUiContainer inner)
+                inner.Size = new Size(last, bottom);
         }
 
         /// <summary>
