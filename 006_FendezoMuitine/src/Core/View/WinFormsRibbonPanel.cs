@@ -22,10 +22,12 @@ namespace Fendezo.Muitine.Core.View
 			{
 				if (control.Parent != null)
 					control.Parent.SizeChanged += (parent, args) => FitItems();
+				FitItems();
 			};
 			uiItems = new WinFormsItemCollection<IUiRibbonItem>(
 				(index, item) =>
 				{
+					TakeNoFocus((Control)item.NativeControl);
 					items.Controls.Add((Control)item.NativeControl);
 					items.Controls.SetChildIndex((Control)item.NativeControl, index);
 				},
