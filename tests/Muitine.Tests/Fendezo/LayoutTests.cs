@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Controls.Grid;
@@ -98,6 +99,35 @@ namespace Muitine.Tests.Fendezo
                     form.UiClose();
                 }
             });
+        }
+
+        [Fact]
+        public void QuestionBoxByKeyShowsEachButtonAndGivesTheOneClicked()
+        {
+            UiThread.Run(() =>
+            {
+                // UiModelDataForm's "Issaugoti?" passes its button list by key; no text is held for it.
+                var box = new WinFormsWarnBox { PlaySound = false };
+                box.Initialize("Issaugoti?", "Yesnocancel", "MSG_DEMESIO", UiMessageBoxIcon.Question);
+                Show(box);
+                var form = (Form)box.NativeControl;
+                var buttons = All(form).OfType<Button>().OrderBy(b => b.Left).ToList();
+                Assert.Equal(new[] { "&Yes", "&No", "&Cancel" }, buttons.Select(b => b.Text));
+                buttons[1].PerformClick();
+                Assert.Equal(2, box.UiDialogResult);
+
+                box = new WinFormsWarnBox { PlaySound = false };
+                box.Initialize("Issaugoti?", "Yesnocancel", "MSG_DEMESIO", UiMessageBoxIcon.Question);
+                Show(box);
+                // Closed without a button: the Escape (cancel) button's number, which keeps the document open.
+                box.UiClose();
+                Assert.Equal(3, box.UiDialogResult);
+            });
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> All(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Media;
 using System.Windows.Forms;
@@ -13,6 +14,20 @@ namespace Fendezo.Muitine.Core.View
 	public class WinFormsWarnBox : WinFormsForm, IUiWarnBox
 	{
 		private UiMessageBoxIcon icon;
+
+		/// <summary>
+		/// The button lists callers pass by key, for a key with no text held: each button is named by
+		/// its part of the key.
+		/// </summary>
+		private static readonly Dictionary<string, string> KeyButtons = new Dictionary<string, string>
+		{
+			{ "Taipne", "\\?&Taip;\\!&Ne" },
+			{ "TaipDefaultNe", "&Taip;\\?\\!&Ne" },
+			{ "TRN_MSGBTN_YESNO", "\\?&Yes;\\!&No" },
+			{ "Yesnocancel", "\\?&Yes;&No;\\!&Cancel" },
+			{ "CMD_TESTI_NUTRAUKTI", "\\?&Testi;\\!&Nutraukti" },
+			{ "L18L21Atsisakyti", "L18;L21;\\!&Atsisakyti" },
+		};
 
 		public WinFormsWarnBox()
 		{
@@ -62,6 +77,9 @@ namespace Fendezo.Muitine.Core.View
 			}
 
 			var buttonPanel = new FlowLayoutPanel { AutoSize = true, FlowDirection = FlowDirection.RightToLeft, Dock = DockStyle.Fill };
+			string keyButtons;
+			if (buttons != null && KeyButtons.TryGetValue(buttons, out keyButtons))
+				buttons = keyButtons;
 			var specs = (string.IsNullOrEmpty(buttons) ? "\\?\\!&Ok" : buttons).Split(';');
 			Button last = null;
 			for (int i = specs.Length - 1; i >= 0; i--)
