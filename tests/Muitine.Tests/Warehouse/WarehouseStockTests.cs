@@ -405,5 +405,34 @@ namespace Muitine.Tests.Warehouse
                 Assert.Equal(2, release.GoodsCount.Value);
             });
         }
+
+        [Fact]
+        public void TheGuaranteeReportOpensAtTheSizeItsFormAsks()
+        {
+            Connected((environment, warehouse) =>
+            {
+                var size = System.Drawing.Size.Empty;
+                var timer = new System.Windows.Forms.Timer { Interval = 500 };
+                timer.Tick += (sender, e) =>
+                {
+                    timer.Stop();
+                    var dialog = System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().Last();
+                    size = dialog.Size;
+                    dialog.Close();
+                };
+                timer.Start();
+                UiSystem.ShowDialog(() =>
+                {
+                    var form = new GuaranteeReportUiModelForm();
+                    var properties = new GuaranteeReportProperties(warehouse);
+                    properties.MakeNew();
+                    form.Initialize(UiSystem.Instance.Factory, properties);
+                    return form.GetControl() as IUiForm;
+                });
+                timer.Dispose();
+
+                Assert.Equal(new System.Drawing.Size(1000, 600), size);
+            });
+        }
     }
 }

@@ -286,12 +286,13 @@ namespace Fendezo.Klevas.Core.Controls
         }
 
         /// <summary>
-        /// Without an InitialSize the window is fitted to the data panel and the commands below it.
+        /// Without an InitialSize the window is fitted to the data panel and the commands below it,
+        /// unless the window keeps the size it was given (AutoAdjustDimensions off).
         /// </summary>
         public override void SetStyle(IUiForm form)
         {
             base.SetStyle(form);
-            if (InitialSize.IsEmpty && !dataSize.IsEmpty)
+            if (InitialSize.IsEmpty && form.AutoAdjustDimensions && !dataSize.IsEmpty)
             {
                 int commandsHeight = commandsPanel?.Height ?? 0;
                 int commandsWidth = commandsPanel == null ? 0 : commandsPanel.UiControls.Select(control => control.Width + 2 * CommandsMargin).DefaultIfEmpty(0).Max();
