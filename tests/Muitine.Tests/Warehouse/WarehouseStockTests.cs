@@ -10,6 +10,10 @@ using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Orm;
 using Fendezo.Muitine.Core.Reports;
+using Fendezo.Muitine.Core.Reports.QueryReport;
+using Fendezo.Framework.Core.Reports.Office;
+using Fendezo.Klevas.Core.Query;
+using Fendezo.Klevas.Core.Reports.QueryReport;
 using Fendezo.Muitine.Core.Security;
 using Fendezo.Muitine.Core.View;
 using Fendezo.Muitine.Customs.BD;
@@ -432,6 +436,34 @@ namespace Muitine.Tests.Warehouse
                 timer.Dispose();
 
                 Assert.Equal(new System.Drawing.Size(1000, 600), size);
+            });
+        }
+
+        [Fact]
+        public void TheTurnoverReportHoldsWhatEachLineBroughtAndWhatIsLeft()
+        {
+            Connected((environment, warehouse) =>
+            {
+                var root = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+                while (!File.Exists(Path.Combine(root.FullName, "Muitine.sln"))) root = root.Parent;
+                Directory.CreateDirectory(environment.SystemReportsDirectory);
+                File.Copy(Path.Combine(root.FullName, "002_Muitine", "SYSTEM", "reports", "7430a766b4c44b26af6bd813712aaacc.xml"), Path.Combine(environment.SystemReportsDirectory, "7430a766b4c44b26af6bd813712aaacc.xml"));
+                // Connected before the check's signatures were left, the warehouse's queries are made known as a licensed start does.
+                foreach (var query in environment.WarehouseModule.Factory.GetQueryTemplatesList())
+                    QueryManagerCore.Instance.RegisterTemplate(query);
+                var storage = NewStorage(environment, warehouse, WarehouseProcedure.CustomsStorage, 10m, 3m);
+                storage.ConfirmConsignment();
+                Release(environment, warehouse, Lines(environment, storage)[0], 4m);
+
+                var form = new QueryReportRunUiModelForm();
+                form.Initialize(UiSystem.Instance.Factory, ((MuitineReportSystemManager)environment.ReportSystemManager).LoadReport("7430a766b4c44b26af6bd813712aaacc"));
+                var template = Path.Combine(home, "apyvarta.template.xlsx");
+                var output = Path.Combine(home, "apyvarta.xlsx");
+                File.WriteAllBytes(template, Convert.FromBase64String(form.Report.TemplateData));
+                DocumentGenerator.Generate(form.GetReportData(), template, output);
+
+                var rows = MiniExcel.Query(output, useHeaderRow: true).Cast<IDictionary<string, object>>().ToList();
+                Assert.Equal(new[] { (1d, 10d, 6d), (2d, 3d, 3d) }, rows.Select(row => (Convert.ToDouble(row["SEQUENCENUMBER"]), Convert.ToDouble(row["AMOUNT"]), Convert.ToDouble(row["BALANCEAMOUNT"]))));
             });
         }
     }
