@@ -416,12 +416,26 @@ namespace Muitine.Tests.Warehouse
             Connected((environment, warehouse) =>
             {
                 var size = System.Drawing.Size.Empty;
+                var reachable = new List<string>();
                 var timer = new System.Windows.Forms.Timer { Interval = 500 };
                 timer.Tick += (sender, e) =>
                 {
                     timer.Stop();
                     var dialog = System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().Last();
                     size = dialog.Size;
+                    var controls = new List<System.Windows.Forms.Control> { dialog };
+                    for (var i = 0; i < controls.Count; i++)
+                        controls.AddRange(controls[i].Controls.Cast<System.Windows.Forms.Control>());
+                    // Generate and Print show whole within each panel around them, up to the window.
+                    Func<System.Windows.Forms.Control, bool> shown = button =>
+                    {
+                        var bounds = button.RectangleToScreen(button.ClientRectangle);
+                        for (var parent = button.Parent; parent != null; parent = parent.Parent)
+                            if (!parent.ClientRectangle.Contains(parent.RectangleToClient(bounds)))
+                                return false;
+                        return button.Visible;
+                    };
+                    reachable.AddRange(controls.OfType<System.Windows.Forms.Button>().Where(shown).Select(button => button.Text));
                     dialog.Close();
                 };
                 timer.Start();
@@ -436,6 +450,7 @@ namespace Muitine.Tests.Warehouse
                 timer.Dispose();
 
                 Assert.Equal(new System.Drawing.Size(1000, 600), size);
+                Assert.Equal(new[] { "Generate", "Spausdinti" }, reachable);
             });
         }
 

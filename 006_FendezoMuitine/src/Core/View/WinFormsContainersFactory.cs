@@ -29,6 +29,9 @@ namespace Fendezo.Muitine.Core.View
 
 		public override IUiInputContainer TableLayoutGrid { get { return new WinFormsInputContainer(new TableLayoutPanel()); } }
 
-		public override IUiContainer DataPanel { get { return new WinFormsPanel(new Panel { AutoScroll = true }); } }
+		/// <summary>
+		/// The panel of a window's data, filling the window above its commands.
+		/// </summary>
+		public override IUiContainer DataPanel { get { return new WinFormsPanel(new Panel { AutoScroll = true }) { UiDockStyle = UiDockStyle.Fill }; } }
 	}
 }
