@@ -10,6 +10,7 @@ using Fendezo.Muitine.Core.Security;
 using Fendezo.Muitine.Core.View;
 using Fendezo.Muitine.Customs;
 using Fendezo.Muitine.Customs.BD;
+using Fendezo.Muitine.Customs.BD.BisImportFromTxt;
 using Fendezo.Muitine.Customs.BD.Goods;
 using Muitine.Tests.Application;
 using Xunit;
@@ -79,11 +80,12 @@ namespace Muitine.Tests.Customs
         [Fact]
         public void PackageSavesItsDocumentsAndLetsOneGo()
         {
-            var package = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Bd, Mode = DocumentEngineMode.New });
+            // Made as the menu makes them (kinds BD and CRN), reopened as the BD archive opens it (Bd).
+            var package = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.BD, Mode = DocumentEngineMode.New });
             Assert.True(package.Documents[0].PrepareData(null));
             var bd = (BDDocument)package.Documents[0].DataSource;
             bd.Header.Pastab.Value = "Rinkinys";
-            var cmr = package.AddDocument(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Cmr, Mode = DocumentEngineMode.New }, true);
+            var cmr = package.AddDocument(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.CRN, Mode = DocumentEngineMode.New }, true);
             Assert.True(package.HasAdditionalDocuments);
             Assert.Equal(MuitineDocumentType.Cmr, cmr.Type);
 
@@ -92,8 +94,16 @@ namespace Muitine.Tests.Customs
             Assert.False(cmr.DataSource.IsNew);
             Assert.Equal("Rinkinys", Open(bd.Header.D07.D07.Value).Header.Pastab.Value);
 
+            // Reopened from the archive, the BD comes with the CMR of its package.
+            var reopened = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Bd, Mode = DocumentEngineMode.Edit, Identity = bd.Header.D07.D07.Value });
+            Assert.Equal(new[] { MuitineDocumentType.Bd, MuitineDocumentType.CRN }.Select(kind => kind.ToString()), reopened.Documents.Select(item => item.EditArgs.DocumentKind.ToString()));
+            Assert.True(reopened.Documents[1].PrepareData(null));
+            Assert.Equal(cmr.DataSource.IdentityString, reopened.Documents[1].DataSource.IdentityString);
+
             package.RemoveDocument(cmr);
             Assert.Same(bd, Assert.Single(package.Documents).DataSource);
+            package.ToArchive();
+            Assert.Single(new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Bd, Mode = DocumentEngineMode.Edit, Identity = bd.Header.D07.D07.Value }).Documents);
         }
 
         [Fact]
@@ -204,6 +214,73 @@ namespace Muitine.Tests.Customs
                 }
             });
             Assert.Equal("SF-7", Assert.Single(good.D44.DocumentList).INUMER.Value);
+        }
+
+        [Fact]
+        public void TxtImportPutsTheFileGoodsIntoTheBdByItsImportFields()
+        {
+            var bd = Open(null);
+            var file = Path.Combine(home, "prekes.txt");
+            File.WriteAllLines(file, new[] { "84713000\tNesiojamas kompiuteris\t2.5\t2", "", "85171300\tTelefonas\t0.4\t0.3" });
+            var engine = new BDGoodImportEngine(MuitineApplication.Environment, bd);
+            engine.Options.FileName = file;
+            engine.Options.FileEncoding = FileEncoding.UTF8;
+            engine.Run();
+            Assert.False(engine.IsError, engine.Exception?.ToString());
+            Assert.Equal(new[] { "84713000", "85171300" }, bd.Goods.Select(good => good.D33.D33.Value));
+            Assert.Equal("Nesiojamas kompiuteris", bd.Goods[0].D31.D312.D312P1.Value);
+            Assert.Equal(2.5m, bd.Goods[0].D35.Value);
+            Assert.Equal(0.3m, bd.Goods[1].D38.Value);
+            Assert.Equal(2, bd.Header.D05.Value);
+
+            // The edited import fields are kept: the second import reads the code from column 2, its
+            // separator is ";", and answered no, the goods there stay.
+            var fields = engine.Options.ImportFieldsOrmCollection.Cast<ImportField>().ToList();
+            fields[0].EilNr = 2;
+            fields[1].EilNr = 1;
+            engine.Options.SaveImportFields();
+            File.WriteAllLines(file, new[] { "Spausdintuvas;84433210" });
+            var again = new BDGoodImportEngine(MuitineApplication.Environment, bd);
+            again.Options.FileName = file;
+            again.Options.SeparatorMark = ";";
+            again.Options.ShowQuestionRequest += args => args.Cancel = true;
+            again.Run();
+            Assert.False(again.IsError, again.Exception?.ToString());
+            Assert.Equal(new[] { 1, 2, 3 }, bd.Goods.Select(good => good.D321.Value));
+            Assert.Equal("84433210", bd.Goods[2].D33.D33.Value);
+            Assert.Equal("Spausdintuvas", bd.Goods[2].D31.D312.D312P1.Value);
+        }
+
+        [Fact]
+        public void RibbonTabChangeLeavesTheFocusInTheDocumentBox()
+        {
+            UiThread.Run(() =>
+            {
+                using (var main = new Form { IsMdiContainer = true, Size = new System.Drawing.Size(600, 400) })
+                {
+                    var ribbon = new WinFormsRibbon(new Panel());
+                    ribbon.UiTabs.Add(new WinFormsRibbonTab(new TabPage { Text = "Dokumentas" }));
+                    ribbon.UiTabs.Add(new WinFormsRibbonTab(new TabPage { Text = "Pildymas" }));
+                    main.Controls.Add((Control)ribbon.NativeControl);
+                    var document = new Form { MdiParent = main };
+                    var box = new WinFormsTextBox(new TextBox());
+                    document.Controls.Add((Control)box.NativeControl);
+                    main.Show();
+                    document.Show();
+                    ((Control)box.NativeControl).Focus();
+                    System.Windows.Forms.Application.DoEvents();
+                    var left = 0;
+                    box.Leave += (sender, e) => left++;
+
+                    Find<TabControl>(main).SelectedIndex = 1;
+                    System.Windows.Forms.Application.DoEvents();
+
+                    // The document's box keeps the focus and is not left, so a good stays active.
+                    Assert.Equal(0, left);
+                    Assert.True(((Control)box.NativeControl).Focused);
+                    main.Close();
+                }
+            });
         }
 
         private static T Find<T>(Control parent) where T : Control

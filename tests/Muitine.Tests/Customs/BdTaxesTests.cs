@@ -1,7 +1,11 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Fendezo.Framework.Core.Application;
+using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Basic.Classification.Salys;
 using Fendezo.Muitine.Core.Application;
@@ -18,6 +22,7 @@ using Fendezo.Muitine.Customs.BD.Archive;
 using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Muitine.Customs.BD.Taxes;
 using Muitine.Tests.Application;
+using MiniExcelLibs;
 using MySqlConnector;
 using Xunit;
 
@@ -105,6 +110,56 @@ namespace Muitine.Tests.Customs
             Assert.Equal(51m, good.D47.D47S.Value);
         }
         [Fact]
+        public void AVatRowIsCalculatedInItsManualFormAndTheResultKept()
+        {
+            UiThread.Run(() =>
+            {
+                var good = Open(null).Goods[0];
+                var vat = AddTax(good, "B00", 0.21m);
+                vat.Parent = good.Taxes;
+                vat.MPagr.Value = 1002.5m;
+                vat.MSuma.Value = 210.525m;
+                var duty = AddTax(good, "A00", 0.1m);
+                Assert.Equal(new[] { ManualTaxType.Pvm, ManualTaxType.Duty }, new[] { vat.ManualTax, duty.ManualTax });
+
+                // The row form's Calculate opens the VAT form: Pasirinkta takes the sum (rounded), Suskaiciuota returns it.
+                var row = new BdBisTaxesUiModelController(UiSystem.Instance.Factory, vat) { IsEditMode = true };
+                var clicked = new List<string>();
+                var timer = new System.Windows.Forms.Timer { Interval = 500 };
+                timer.Tick += (sender, e) =>
+                {
+                    timer.Stop();
+                    var dialog = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Last();
+                    foreach (var caption in new[] { "Pasirinkta", "Suskaiciuota" })
+                    {
+                        var button = Find(dialog, caption);
+                        clicked.Add(button?.Enabled == true ? caption : "");
+                        button?.PerformClick();
+                    }
+                    if (System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Contains(dialog))
+                        dialog.Close();
+                };
+                timer.Start();
+                row.CalculateTaxes();
+                timer.Dispose();
+
+                Assert.Equal(new[] { "Pasirinkta", "Suskaiciuota" }, clicked);
+                Assert.Equal(211m, vat.MSuma.Value);
+            });
+        }
+
+        private static System.Windows.Forms.Button Find(System.Windows.Forms.Control parent, string text)
+        {
+            foreach (System.Windows.Forms.Control child in parent.Controls)
+            {
+                var found = child is System.Windows.Forms.Button button && button.Text == text ? button : Find(child, text);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        [Fact]
         public void GuaranteeIsChargedOnTheTransitValueAndSummedByKind()
         {
             var bd = Open(null);
@@ -116,12 +171,19 @@ namespace Muitine.Tests.Customs
             var transit = new TransitGoodsList(bd.Goods);
             transit[0].ItemValueDecimal.Value = 500m;
 
-            // MokesciaiGarantija > Calculate: 500 at rate 2 gives duty 100 and VAT 220 on 1100.
-            new TransitTaxesCalculatorRunner(MuitineApplication.Environment, transit) { MustOpenReportAfterCalculation = false, ThrowsException = true }.Run();
+            // MokesciaiGarantija > Calculate: 500 at rate 2 gives duty 100 and VAT 220 on 1100, written into the report
+            // from the program's template (opening it fails here: no program for it on this machine).
+            var reports = Directory.CreateDirectory(Path.Combine(home, "SYSTEM", "reports")).FullName;
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SYSTEM", "reports", "TransitTemplate.xlsx"), Path.Combine(reports, "TransitTemplate.xlsx"));
+            new TransitTaxesCalculatorRunner(MuitineApplication.Environment, transit) { ThrowsException = false }.Run();
             Assert.Equal(new[] { 100m, 220m }, transit[0].CalculatedTaxes.Select(row => row.Suma));
             Assert.All(bd.Goods[0].Taxes, row => Assert.Equal(0m, row.MSuma.Value));
             var summary = new OrmEntityRow().GetRecord<arch_01summary>(MuitineApplication.Environment, new Expression().Eq("d07", bd.Header.D07.D07.Value));
             Assert.Equal(new[] { 100m, 0m, 220m, 320m }, new[] { summary.CustomsDutyValue, summary.ExciseDutyValue, summary.VatDutyValue, summary.AllDutyValue });
+            var report = Directory.GetFiles(TemporaryFilesOpener.TmpFilesPath, "TransitTemplate *.xlsx").OrderBy(File.GetLastWriteTimeUtc).Last();
+            var rows = MiniExcel.Query(report).Cast<IDictionary<string, object>>().ToList();
+            Assert.Equal("500", Convert.ToString(rows[1]["H"], CultureInfo.InvariantCulture));
+            Assert.Equal(new[] { "1", "100", "0", "220", "320" }, "ABCDE".Select(c => Convert.ToString(rows[4][c.ToString()], CultureInfo.InvariantCulture)));
         }
 
         [Fact]
@@ -171,6 +233,22 @@ namespace Muitine.Tests.Customs
         }
 
         [Fact]
+        public void TheBdTakesAFontChosenInItsPicker()
+        {
+            UiThread.Run(() =>
+            {
+                // PakeistiSrifta is offered for a BD; the picker's choice is no table row to save.
+                Assert.IsAssignableFrom<IDocumentWithCustomFont>(Open(null));
+                var font = new FontDataSource { FontName = "DejaVu Sans" };
+                var picker = new FontPickerUiModelForm();
+                picker.Initialize(UiSystem.Instance.Factory, font);
+                Assert.False(picker.Controller.IsDatabaseRowEditMode);
+                picker.Controller.Save().Wait();
+                Assert.True(picker.Controller.IsSaveActionSuccess);
+            });
+        }
+
+        [Fact]
         public void VdTakesTheMarkedGoodsOnItsSheetsIsKeptAndRemoved()
         {
             var bd = Open(null);
@@ -200,7 +278,7 @@ namespace Muitine.Tests.Customs
         public void BdkDeclarationsAreFoundInTheirOwnArchives()
         {
             var import = Open(null, kind: MuitineDocumentType.DKR, bdkType: "IM");
-            var export = Open(null, kind: MuitineDocumentType.DKR, bdkType: "EX");
+            var export = Open(null, kind: MuitineDocumentType.DKR, bdkType: "EK");
             var bd = Open(null);
             // One made from an open BD (PagalEinamaji) is still a temporary BDK.
             var temporary = Open(null, source: new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.BD, DataSource = bd }, kind: MuitineDocumentType.PDKT);
@@ -208,7 +286,7 @@ namespace Muitine.Tests.Customs
                 document.ToArchiveAsync().Wait();
 
             // The archives' own filters (ArchiveKindExtensions): BDK, temporary BDK, BD.
-            Assert.Equal(new[] { "EX", "IM" }, Query("SELECT d001 FROM arch_01 WHERE bdk_poz ORDER BY d001"));
+            Assert.Equal(new[] { "EK", "IM" }, Query("SELECT d001 FROM arch_01 WHERE bdk_poz ORDER BY d001"));
             Assert.Equal(new[] { temporary.Header.D07.D07.Value }, Query("SELECT d07 FROM arch_01 WHERE (not bdk_poz) AND ds4 = 6"));
             Assert.Equal(new[] { bd.Header.D07.D07.Value }, Query("SELECT d07 FROM arch_01 WHERE (not bdk_poz) AND ds4 != 6 AND ds4 != 9"));
             Assert.Equal("IM", Open(import.Header.D07.D07.Value).Header.D001.Value);

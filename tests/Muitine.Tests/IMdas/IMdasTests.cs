@@ -148,6 +148,8 @@ namespace Muitine.Tests.IMdas
                 var log = Assert.Single(OrmEntityRowCore.CreateList<TraderLog>(environment).ToList());
                 Assert.Contains(log.MRN, shown);
                 Assert.Contains("Accepted", shown);
+                // Sent under its archive number, it takes that as its LRN, by which the archive lists join the log.
+                Assert.Contains(log.LRN, shown);
             });
         }
 
@@ -221,11 +223,42 @@ namespace Muitine.Tests.IMdas
             summary.Run();
             Assert.Contains("UCR-7", summary.Result);
             Assert.Contains("Knygos", summary.Result);
+            // Its print holds its goods too.
+            Assert.Contains(global::Fendezo.Muitine.Core.Print.MuitineDocumentDataPdfCreator.GetLines(opened), line => line.EndsWith("[2].descriptionOfGoods: Knygos"));
 
             opened.Declaration.GoodsShipment.referenceNumberUCR.Value = "UCR-8";
             opened.ToArchive();
             var row = new global::Fendezo.Muitine.Core.Orm.OrmEntityRow().GetList<hxarch1>(environment, new Expression()).Single();
             Assert.Equal(("H7", "UCR-8"), (row.declarationType, row.referenceNumberUCR));
+        }
+
+        [Fact]
+        public void H7GoodsListShowsEachGoodInItsOwnForm()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                var hx = (HxDocument)MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.H7);
+                hx.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.H7, Mode = DocumentEngineMode.New }, true);
+                var controller = new global::Fendezo.Muitine.IMdas.HxDocumentUiModelController(UiSystem.Instance.Factory, hx);
+                var form = new Form { Width = 1250, Height = 900 };
+                form.Controls.Add((Control)controller.GoodsContainer.NativeControl);
+                form.Show();
+                try
+                {
+                    // A goods count typed in shows that many goods, each in its own form.
+                    hx.Declaration.GoodsShipment.GoodsCount.Value = 2;
+                    System.Windows.Forms.Application.DoEvents();
+                    var grid = AllControls(form).OfType<DataGridView>().Single();
+                    Assert.Equal(2, grid.RowCount);
+                    Assert.Contains(AllControls(grid).OfType<TextBox>(), box => box.Text == "2");
+                    Assert.True(grid.Rows[1].Height > 50);
+                }
+                finally
+                {
+                    form.Close();
+                }
+            });
         }
 
         [Fact]

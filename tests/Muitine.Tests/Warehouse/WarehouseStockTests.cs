@@ -27,6 +27,10 @@ using MiniExcelLibs;
 using NetTopologySuite.IO.Esri.Dbf.Fields;
 using NetTopologySuite.IO.Esri.Dbf;
 using Muitine.Tests.Application;
+using Fendezo.Muitine.Core.Reports.QueryReport;
+using Fendezo.Framework.Core.Reports.Office;
+using Fendezo.Klevas.Core.Query;
+using Fendezo.Klevas.Core.Reports.QueryReport;
 using Xunit;
 
 namespace Muitine.Tests.Warehouse
@@ -479,5 +483,77 @@ namespace Muitine.Tests.Warehouse
         }
 
         #endregion
+
+        [Fact]
+        public void TheGuaranteeReportOpensAtTheSizeItsFormAsks()
+        {
+            Connected((environment, warehouse) =>
+            {
+                var size = System.Drawing.Size.Empty;
+                var reachable = new List<string>();
+                var timer = new System.Windows.Forms.Timer { Interval = 500 };
+                timer.Tick += (sender, e) =>
+                {
+                    timer.Stop();
+                    var dialog = System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().Last();
+                    size = dialog.Size;
+                    var controls = new List<System.Windows.Forms.Control> { dialog };
+                    for (var i = 0; i < controls.Count; i++)
+                        controls.AddRange(controls[i].Controls.Cast<System.Windows.Forms.Control>());
+                    // Generate and Print show whole within each panel around them, up to the window.
+                    Func<System.Windows.Forms.Control, bool> shown = button =>
+                    {
+                        var bounds = button.RectangleToScreen(button.ClientRectangle);
+                        for (var parent = button.Parent; parent != null; parent = parent.Parent)
+                            if (!parent.ClientRectangle.Contains(parent.RectangleToClient(bounds)))
+                                return false;
+                        return button.Visible;
+                    };
+                    reachable.AddRange(controls.OfType<System.Windows.Forms.Button>().Where(shown).Select(button => button.Text));
+                    dialog.Close();
+                };
+                timer.Start();
+                UiSystem.ShowDialog(() =>
+                {
+                    var form = new GuaranteeReportUiModelForm();
+                    var properties = new GuaranteeReportProperties(warehouse);
+                    properties.MakeNew();
+                    form.Initialize(UiSystem.Instance.Factory, properties);
+                    return form.GetControl() as IUiForm;
+                });
+                timer.Dispose();
+
+                Assert.Equal(new System.Drawing.Size(1000, 600), size);
+                Assert.Equal(new[] { "Generate", "Spausdinti" }, reachable);
+            });
+        }
+
+        [Fact]
+        public void TheTurnoverReportHoldsWhatEachLineBroughtAndWhatIsLeft()
+        {
+            Connected((environment, warehouse) =>
+            {
+                var root = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+                while (!File.Exists(Path.Combine(root.FullName, "Muitine.sln"))) root = root.Parent;
+                Directory.CreateDirectory(environment.SystemReportsDirectory);
+                File.Copy(Path.Combine(root.FullName, "002_Muitine", "SYSTEM", "reports", "7430a766b4c44b26af6bd813712aaacc.xml"), Path.Combine(environment.SystemReportsDirectory, "7430a766b4c44b26af6bd813712aaacc.xml"));
+                // Connected before the check's signatures were left, the warehouse's queries are made known as a licensed start does.
+                foreach (var query in environment.WarehouseModule.Factory.GetQueryTemplatesList())
+                    QueryManagerCore.Instance.RegisterTemplate(query);
+                var storage = NewStorage(environment, warehouse, WarehouseProcedure.CustomsStorage, 10m, 3m);
+                storage.ConfirmConsignment();
+                Release(environment, warehouse, Lines(environment, storage)[0], 4m);
+
+                var form = new QueryReportRunUiModelForm();
+                form.Initialize(UiSystem.Instance.Factory, ((MuitineReportSystemManager)environment.ReportSystemManager).LoadReport("7430a766b4c44b26af6bd813712aaacc"));
+                var template = Path.Combine(home, "apyvarta.template.xlsx");
+                var output = Path.Combine(home, "apyvarta.xlsx");
+                File.WriteAllBytes(template, Convert.FromBase64String(form.Report.TemplateData));
+                DocumentGenerator.Generate(form.GetReportData(), template, output);
+
+                var rows = MiniExcel.Query(output, useHeaderRow: true).Cast<IDictionary<string, object>>().ToList();
+                Assert.Equal(new[] { (1d, 10d, 6d), (2d, 3d, 3d) }, rows.Select(row => (Convert.ToDouble(row["SEQUENCENUMBER"]), Convert.ToDouble(row["AMOUNT"]), Convert.ToDouble(row["BALANCEAMOUNT"]))));
+            });
+        }
     }
 }

@@ -21,6 +21,7 @@ namespace Fendezo.Muitine.Core.Messages
         {
             base.InitializeComponents();
             var main = controller.EmvMain;
+            Add(main.IsActiveCheckBox, false).Add(new UiModelNextLine(), false);
             Add(main.ServiceAddressTextBox, false).Add(new UiModelNextLine(), false);
             Add(main.TinTextBox, false).Add(new UiModelNextLine(), false);
             Add(main.UserTextBox, false).Add(new UiModelNextLine(), false);
@@ -53,6 +54,8 @@ namespace Fendezo.Muitine.Core.Messages
             {
                 Add(new UiModelGroupSeparator());
                 Add(controller.MdasController.IsActiveCheckBox, false).Add(new UiModelNextLine(), false);
+                Add(controller.MdasController.ServiceAddressTextBox, false).Add(new UiModelNextLine(), false);
+                Add(controller.MdasController.TinTextBox, false).Add(new UiModelNextLine(), false);
                 Add(controller.MdasController.CertificatePicker, false).Add(new UiModelNextLine(), false);
                 Add(controller.MdasController.CertificateWarningTextBox, false).Add(new UiModelNextLine(), false);
                 Add(controller.MdasController.ContactPersonTextBox, false).Add(new UiModelNextLine(), false);

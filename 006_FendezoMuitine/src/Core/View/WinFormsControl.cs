@@ -35,10 +35,16 @@ namespace Fendezo.Muitine.Core.View
 			control.DoubleClick += (sender, e) => DoubleClick?.Invoke(this, e);
 			control.Enter += (sender, e) =>
 			{
+				if (WinFormsRibbon.IsSwitchingTab)
+					return;
 				OnEnter();
 				Enter?.Invoke(this, e);
 			};
-			control.Leave += (sender, e) => Leave?.Invoke(this, e);
+			control.Leave += (sender, e) =>
+			{
+				if (!WinFormsRibbon.IsSwitchingTab)
+					Leave?.Invoke(this, e);
+			};
 			control.TextChanged += (sender, e) => TextChanged?.Invoke(this, e);
 			control.SizeChanged += (sender, e) => SizeChanged?.Invoke(this, e);
 			control.EnabledChanged += (sender, e) => EnabledChanged?.Invoke(this, e);
@@ -112,7 +118,7 @@ namespace Fendezo.Muitine.Core.View
 
 		public int Height { get { return Control.Height; } set { Control.Height = value; } }
 
-		public Size Size { get { return Control.Size; } set { Control.Size = value; } }
+		public virtual Size Size { get { return Control.Size; } set { Control.Size = value; } }
 
 		public Size ClientSize { get { return Control.ClientSize; } set { Control.ClientSize = value; } }
 
@@ -196,6 +202,9 @@ namespace Fendezo.Muitine.Core.View
 			get { return (Control.Anchor & AnchorStyles.Right) != 0 && (Control.Anchor & AnchorStyles.Left) != 0; }
 			set
 			{
+				// A docked control follows its parent already; an anchor would take its dock away.
+				if (Control.Dock != DockStyle.None)
+					return;
 				if (value)
 					Control.Anchor |= AnchorStyles.Left | AnchorStyles.Right;
 				else

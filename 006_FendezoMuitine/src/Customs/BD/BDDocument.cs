@@ -24,7 +24,7 @@ using Newtonsoft.Json.Linq;
 
 namespace Fendezo.Muitine.Customs.BD
 {
-    public class BDDocument : MuitineDocumentHead
+    public class BDDocument : MuitineDocumentHead, IDocumentWithCustomFont
     {
         public BDDocument()
         {
@@ -126,6 +126,8 @@ namespace Fendezo.Muitine.Customs.BD
                     var good = new BDGood(Goods);
                     DocumentRowMapper.CopyFromRow(goodRow, good);
                     SetValues(good, goodRow.duomenys);
+                    if (!string.IsNullOrEmpty(goodRow.duomenys))
+                        good.Guid = (string)JObject.Parse(goodRow.duomenys)[nameof(BDGood.Guid)];
                     Goods.Add(good);
                 }
                 AddFirstGood();
@@ -205,8 +207,8 @@ namespace Fendezo.Muitine.Customs.BD
         }
 
         /// <summary>
-        /// An import/export BDK (DKR) is kept in the BDK archive with its direction (IM, EX) in box
-        /// 1; a temporary BDK (PDKT) is of kind 6.
+        /// An import/export BDK (DKR) is kept in the BDK archive with its direction (IM, EK) as its
+        /// kind and in box 1; a temporary BDK (PDKT) is of kind 6.
         /// </summary>
         private void SetBdkType(MuitineDocumentEditArgs editArgs)
         {
@@ -214,6 +216,7 @@ namespace Fendezo.Muitine.Customs.BD
             {
                 Header.IsBdk.Value = true;
                 Header.D001.Value = editArgs.BdkType;
+                Header.D01.D011.Value = editArgs.BdkType;
             }
             else if (editArgs.DocumentKind == MuitineDocumentType.PDKT)
                 Header.Ds4.Value = 6;
@@ -275,7 +278,11 @@ namespace Fendezo.Muitine.Customs.BD
                     var goodRow = new arch_02 { EnvironmentCore = environment, IsNew = true };
                     DocumentRowMapper.CopyToRow(good, goodRow);
                     goodRow.d07 = row.d07;
-                    goodRow.duomenys = GetValues(good).ToString(Formatting.None);
+                    if (string.IsNullOrEmpty(good.Guid))
+                        good.Guid = Guid.NewGuid().ToString("N");
+                    var goodValues = GetValues(good);
+                    goodValues[nameof(BDGood.Guid)] = good.Guid;
+                    goodRow.duomenys = goodValues.ToString(Formatting.None);
                     goodRows.Add(goodRow);
                 }
                 goodRows.Save();
@@ -345,6 +352,8 @@ namespace Fendezo.Muitine.Customs.BD
         public bool IsPrepareDataExecuting { get; set; }
 
         public bool OnlySave2Xml { get; set; }
+
+        public override string IdentityString => string.IsNullOrEmpty(Header.D07.D07.Value) ? base.IdentityString : Header.D07.D07.Value;
 
         public override string RegistrationNumber => string.IsNullOrWhiteSpace(Header.D07.RegistrationNumber.Value) ? Header.D07.D07.Value : Header.D07.RegistrationNumber.Value;
 
