@@ -14,6 +14,7 @@ using Fendezo.Klevas.Core.Controls;
 using Fendezo.IMDAS.Core.Application;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Core.Archive;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Messages;
 using Fendezo.Muitine.Mdas.Messages;
@@ -230,6 +231,39 @@ namespace Muitine.Tests.IMdas
             opened.ToArchive();
             var row = new global::Fendezo.Muitine.Core.Orm.OrmEntityRow().GetList<hxarch1>(environment, new Expression()).Single();
             Assert.Equal(("H7", "UCR-8"), (row.declarationType, row.referenceNumberUCR));
+        }
+
+        [Fact]
+        public void H7ArchiveListsADeclarationOnceAndEachOfItsGoodsInTheGoodsView()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                var hx = (HxDocument)MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.H7);
+                hx.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.H7, Mode = DocumentEngineMode.New }, true);
+                hx.Declaration.GoodsShipment.GoodsCount.Value = 2;
+                hx.Declaration.GoodsShipment.GoodsItem[0].descriptionOfGoods.Value = "Batai";
+                hx.Declaration.GoodsShipment.GoodsItem[1].descriptionOfGoods.Value = "Knygos";
+                hx.ToArchive();
+
+                // As Archyvas > H7Archyvas opens it.
+                var model = (UiModelForm)ArchiveKind.H7.GetFormGetter()();
+                model.Initialize(UiSystem.Instance.Factory);
+                var form = (Form)model.GetControl().NativeControl;
+                form.Show();
+                try
+                {
+                    var list = (UiModelBaseListDescriptor)model.GetType().GetProperty("ListDescriptor", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(model);
+                    var engine = list.GetQueryEngine();
+                    Assert.Single(engine.Execute().Rows);
+                    engine.SetCurrentSetting(engine.Settings.Single(setting => setting.Title == global::Fendezo.Klevas.Lang.GetString("PagalPrekes")));
+                    Assert.Equal(new[] { "Batai", "Knygos" }, engine.Execute().Rows.Cast<System.Data.DataRow>().Select(row => row["DESCRIPTIONOFGOODSHXPR"].ToString()));
+                }
+                finally
+                {
+                    form.Close();
+                }
+            });
         }
 
         [Fact]

@@ -247,10 +247,32 @@ namespace Fendezo.Klevas.Core.Query
         protected virtual TemplateField GetFieldForSelect(TemplateField field) => field;
 
         /// <summary>
-        /// The fields the SELECT reads: every field of the template and its joined templates.
+        /// The fields the SELECT reads: those of the template and of the joined templates it uses.
         /// </summary>
-        public IEnumerable<TemplateField> GetSelectFields() =>
-            Fields.Select(GetFieldForSelect).Where(item => item != null);
+        public IEnumerable<TemplateField> GetSelectFields()
+        {
+            var used = GetUsedTemplates();
+            return Fields.Where(item => item.Template == null || used.Contains(item.Template)).Select(GetFieldForSelect).Where(item => item != null);
+        }
+
+        /// <summary>
+        /// The template and the joined templates (with their parents) whose fields the current
+        /// setting shows, sorts, groups or filters by, or the template's row formats and quick search
+        /// read: a joined template of many rows to one (goods of a declaration) is read only by a
+        /// setting that uses it, so the other settings give one row per record.
+        /// </summary>
+        public HashSet<QueryTemplateCore> GetUsedTemplates()
+        {
+            var fields = Columns.Select(item => item.Field)
+                .Concat(DefaultSort.Concat(Sort).Select(item => item.Field))
+                .Concat(Groups.Select(item => item.Field)).Concat(GroupHeaders.Select(item => item.Field))
+                .Concat(GetActiveFilters().Concat(QueryTemplateCore.CellFormatter.SelectMany(item => item)).Select(item => item.Field))
+                .Concat(QueryTemplateCore.QuickSearch);
+            var used = new HashSet<QueryTemplateCore> { QueryTemplateCore };
+            foreach (var field in fields.Where(item => item != null))
+                for (var template = field.Template; template != null && used.Add(template); template = template.Parent) { }
+            return used;
+        }
 
         /// <summary>
         /// Every condition of the next execution: the template's and list's, the setting's, the

@@ -47,16 +47,16 @@ namespace Fendezo.Klevas.Core.Query
         public string GenerateFrom()
         {
             var template = Engine.QueryTemplateCore;
-            return "FROM " + Resolve(template.FromExpression, template) + GenerateJoins(template) + " ";
+            return "FROM " + Resolve(template.FromExpression, template) + GenerateJoins(template, Engine.GetUsedTemplates()) + " ";
         }
 
-        private string GenerateJoins(QueryTemplateCore template)
+        private string GenerateJoins(QueryTemplateCore template, HashSet<QueryTemplateCore> used)
         {
             string result = "";
-            foreach (var child in template.JoinedTemplates)
+            foreach (var child in template.JoinedTemplates.Where(used.Contains))
             {
                 result += (child.JoinType == QueryJoinType.Inner ? " INNER JOIN " : " LEFT JOIN ") + Resolve(child.FromExpression, child)
-                    + " ON " + Adjust(Resolve(child.JoinExpression, child)) + GenerateJoins(child);
+                    + " ON " + Adjust(Resolve(child.JoinExpression, child)) + GenerateJoins(child, used);
             }
             return result;
         }
