@@ -260,5 +260,38 @@ namespace Muitine.Tests.Archive
             var rows = MiniExcel.Query(runner.ResultFile, true).Cast<IDictionary<string, object>>().ToList();
             Assert.Equal(new[] { "A", "B", "C" }, rows.Select(row => row["Kodas"]?.ToString()));
         }
+
+        [Fact]
+        public void PrintDialogOwnsTheWindowItOpensSoItGetsTheKeyboardBack()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                var document = MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.BD);
+                Assert.True(document.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.BD, DocumentLocation = MuitineDocumentLocation.archive, Mode = DocumentEngineMode.New }, true));
+                var form = new BdPrintUiModellForm((BDDocument)document);
+                form.Initialize(UiSystem.Instance.Factory);
+                Form dialog = null, owner = null;
+                var timer = new Timer { Interval = 500 };
+                timer.Tick += (sender, e) =>
+                {
+                    timer.Stop();
+                    dialog = System.Windows.Forms.Application.OpenForms.OfType<Form>().Last();
+                    // As printing shows its progress window from the dialog.
+                    UiSystem.ShowDialog(() =>
+                    {
+                        var progress = new WinFormsForm();
+                        ((Form)progress.NativeControl).Shown += (s, a) => { owner = ((Form)progress.NativeControl).Owner; progress.UiClose(); };
+                        return progress;
+                    });
+                    dialog.Close();
+                };
+                timer.Start();
+                UiSystem.ShowDialog(() => form.GetControl());
+                timer.Dispose();
+
+                Assert.Same(dialog, owner);
+            });
+        }
     }
 }

@@ -299,8 +299,14 @@ namespace Fendezo.Muitine.Core.View
 
 		public Klevas.Core.Controls.UiDialogResult UiShowDialog()
 		{
-			var owner = UiSystem.MainForm?.NativeControl as Form;
+			// A dialog opened from a dialog (progress, message) belongs to it, so closing it gives
+			// the keyboard back to that dialog rather than to the main window it keeps disabled.
+			var owner = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(form => form.Modal && form.Visible && form != Control)
+				?? UiSystem.MainForm?.NativeControl as Form;
 			var result = owner != null && owner != Control && owner.Visible ? Control.ShowDialog(owner) : Control.ShowDialog();
+			// Mono asks the window manager to activate the owner again; without one the focus is set here.
+			if (owner != null && owner != Control && owner.Visible)
+				(owner.ActiveControl ?? owner).Focus();
 			if (UiDialogResult == 0)
 				UiDialogResult = (Klevas.Core.Controls.UiDialogResult)result;
 			return new Klevas.Core.Controls.UiDialogResult(UiDialogResult);
