@@ -296,6 +296,42 @@ namespace Muitine.Tests.IMdas
         }
 
         [Fact]
+        public void PreviousDocumentAddedInItsListStaysInTheGood()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                var hx = (HxDocument)MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.H7);
+                hx.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.H7, Mode = DocumentEngineMode.New }, true);
+                hx.Declaration.GoodsShipment.GoodsCount.Value = 1;
+                var good = hx.Declaration.GoodsShipment.GoodsItem[0];
+                // The list the good's Sarasas opens for its previous documents.
+                var list = new global::Fendezo.Muitine.IMdas.List.SupportingDocumentUiModelListDescriptor(good, good.PreviousDocument);
+                list.Initialize(UiSystem.Instance.Factory);
+                var form = new Form { Width = 700, Height = 400 };
+                form.Controls.Add((Control)list.GetControl().NativeControl);
+                form.Show();
+                try
+                {
+                    // Naujas, the new row's number typed, Issaugoti.
+                    list.OnNewRecord(this, null);
+                    var edit = System.Windows.Forms.Application.OpenForms.Cast<Form>().Last();
+                    Assert.NotSame(form, edit);
+                    AllControls(edit).OfType<TextBox>().ElementAt(1).Text = "XYZ9";
+                    AllControls(edit).OfType<Button>().First(button => button.Text == global::Fendezo.Klevas.Lang.GetString("Issaugoti")).PerformClick();
+                    System.Windows.Forms.Application.DoEvents();
+                }
+                finally
+                {
+                    foreach (var open in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList())
+                        open.Close();
+                }
+
+                Assert.Equal("XYZ9", good.PreviousDocument.Cast<DocumentInfoGroup>().Single().referenceNumber.Value);
+            });
+        }
+
+        [Fact]
         public void EngineKeepsTheDataSourceFailureWhenItDoesNotThrow()
         {
             var environment = Connect();

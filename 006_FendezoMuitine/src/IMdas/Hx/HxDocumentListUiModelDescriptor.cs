@@ -10,6 +10,8 @@ namespace Fendezo.Muitine.IMdas.Hx
         protected HxDocumentListUiModelDescriptor(DocumentGroup document, IOrmActionCollection list) : base(list)
         {
             Document = document;
+            // A row is edited in the controls its controller gives for the columns (GetControlByDataSource).
+            EditType = ListEditType.Zoom;
         }
 
         /// <summary>

@@ -47,7 +47,7 @@ namespace Fendezo.Muitine.IMdas.List
 
             // A new row is a fresh T; for every other operation the incoming data is handed back
             // as the row after the base call.
-            if (uiGridEditOperationType == UiGridEditOperationType.AddNew)
+            if (IsNewOperation(uiGridEditOperationType))
                 return new T();
             base.GetOrmEntityRow(uiGridEditOperationType, data);
             return documentInfoGroup;

@@ -54,14 +54,14 @@ namespace Fendezo.Muitine.IMdas.List
         }
 
         /// <summary>
-        /// An insert always gets a fresh empty DocumentInfoGroup and ignores the passed data; other
+        /// A new row (add, insert, ...) always gets a fresh empty DocumentInfoGroup and ignores the passed data; other
         /// operations run the base step and then return the passed row itself, which is null when
         /// the data is not a DocumentInfoGroup.
         /// </summary>
         protected override OrmEntityRowCore GetOrmEntityRow(Klevas.Core.Controls.Grid.UiGridEditOperationType uiGridEditOperationType, object data)
         {
             DocumentInfoGroup value = data as DocumentInfoGroup;
-            if (uiGridEditOperationType == Klevas.Core.Controls.Grid.UiGridEditOperationType.Insert) return new DocumentInfoGroup();
+            if (IsNewOperation(uiGridEditOperationType)) return new DocumentInfoGroup();
             else
             {
                 base.GetOrmEntityRow(uiGridEditOperationType, data);
