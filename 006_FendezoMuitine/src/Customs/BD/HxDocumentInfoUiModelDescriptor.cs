@@ -27,8 +27,8 @@ namespace Fendezo.Muitine.Customs.BD
             Add(controller.ListButton, new Rectangle(148, 1, 60, 19));
             // DocVarious lies under the fields; it shows when the list has more than one entry.
             Add(controller.DocVarious, new Rectangle(2, 22, 206, 21));
-            Add(controller.TypesPicker, new Rectangle(2, 22, 40, 19));
-            Add(controller.ReferenceNumberTextBox, new Rectangle(44, 22, 162, 19));
+            Add(controller.TypesPicker, new Rectangle(2, 22, 64, 19));
+            Add(controller.ReferenceNumberTextBox, new Rectangle(68, 22, 138, 19));
         }
     }
 }
