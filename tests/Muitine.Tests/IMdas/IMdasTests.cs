@@ -14,6 +14,7 @@ using Fendezo.Klevas.Core.Controls;
 using Fendezo.IMDAS.Core.Application;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Core.Archive;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Messages;
 using Fendezo.Muitine.Mdas.Messages;
@@ -233,6 +234,39 @@ namespace Muitine.Tests.IMdas
         }
 
         [Fact]
+        public void H7ArchiveListsADeclarationOnceAndEachOfItsGoodsInTheGoodsView()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                var hx = (HxDocument)MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.H7);
+                hx.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.H7, Mode = DocumentEngineMode.New }, true);
+                hx.Declaration.GoodsShipment.GoodsCount.Value = 2;
+                hx.Declaration.GoodsShipment.GoodsItem[0].descriptionOfGoods.Value = "Batai";
+                hx.Declaration.GoodsShipment.GoodsItem[1].descriptionOfGoods.Value = "Knygos";
+                hx.ToArchive();
+
+                // As Archyvas > H7Archyvas opens it.
+                var model = (UiModelForm)ArchiveKind.H7.GetFormGetter()();
+                model.Initialize(UiSystem.Instance.Factory);
+                var form = (Form)model.GetControl().NativeControl;
+                form.Show();
+                try
+                {
+                    var list = (UiModelBaseListDescriptor)model.GetType().GetProperty("ListDescriptor", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(model);
+                    var engine = list.GetQueryEngine();
+                    Assert.Single(engine.Execute().Rows);
+                    engine.SetCurrentSetting(engine.Settings.Single(setting => setting.Title == global::Fendezo.Klevas.Lang.GetString("PagalPrekes")));
+                    Assert.Equal(new[] { "Batai", "Knygos" }, engine.Execute().Rows.Cast<System.Data.DataRow>().Select(row => row["DESCRIPTIONOFGOODSHXPR"].ToString()));
+                }
+                finally
+                {
+                    form.Close();
+                }
+            });
+        }
+
+        [Fact]
         public void H7GoodsListShowsEachGoodInItsOwnForm()
         {
             UiThread.Run(() =>
@@ -258,6 +292,42 @@ namespace Muitine.Tests.IMdas
                 {
                     form.Close();
                 }
+            });
+        }
+
+        [Fact]
+        public void PreviousDocumentAddedInItsListStaysInTheGood()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                var hx = (HxDocument)MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.H7);
+                hx.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.H7, Mode = DocumentEngineMode.New }, true);
+                hx.Declaration.GoodsShipment.GoodsCount.Value = 1;
+                var good = hx.Declaration.GoodsShipment.GoodsItem[0];
+                // The list the good's Sarasas opens for its previous documents.
+                var list = new global::Fendezo.Muitine.IMdas.List.SupportingDocumentUiModelListDescriptor(good, good.PreviousDocument);
+                list.Initialize(UiSystem.Instance.Factory);
+                var form = new Form { Width = 700, Height = 400 };
+                form.Controls.Add((Control)list.GetControl().NativeControl);
+                form.Show();
+                try
+                {
+                    // Naujas, the new row's number typed, Issaugoti.
+                    list.OnNewRecord(this, null);
+                    var edit = System.Windows.Forms.Application.OpenForms.Cast<Form>().Last();
+                    Assert.NotSame(form, edit);
+                    AllControls(edit).OfType<TextBox>().ElementAt(1).Text = "XYZ9";
+                    AllControls(edit).OfType<Button>().First(button => button.Text == global::Fendezo.Klevas.Lang.GetString("Issaugoti")).PerformClick();
+                    System.Windows.Forms.Application.DoEvents();
+                }
+                finally
+                {
+                    foreach (var open in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList())
+                        open.Close();
+                }
+
+                Assert.Equal("XYZ9", good.PreviousDocument.Cast<DocumentInfoGroup>().Single().referenceNumber.Value);
             });
         }
 

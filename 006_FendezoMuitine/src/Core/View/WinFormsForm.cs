@@ -299,13 +299,18 @@ namespace Fendezo.Muitine.Core.View
 
 		public Klevas.Core.Controls.UiDialogResult UiShowDialog()
 		{
-			var owner = UiSystem.MainForm?.NativeControl as Form;
+			// A dialog opened from a dialog (progress, message) belongs to it, so closing it gives
+			// the keyboard back to that dialog rather than to the main window it keeps disabled.
+			var owner = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(form => form.Modal && form.Visible && form != Control)
+				?? UiSystem.MainForm?.NativeControl as Form;
 			var focused = System.Windows.Forms.Application.OpenForms.Cast<Form>().Select(FocusedControl).FirstOrDefault(item => item != null);
 			var result = owner != null && owner != Control && owner.Visible ? Control.ShowDialog(owner) : Control.ShowDialog();
-			// The control that had the keyboard gets it back: Mono's X11 driver gives it back only
-			// through a window manager, so without one the keys of the window went nowhere.
+			// The control that had the keyboard gets it back (else the owner): Mono's X11 driver gives
+			// it back only through a window manager, so without one the keys of the window went nowhere.
 			if (focused != null && !focused.IsDisposed)
 				focused.Focus();
+			else if (owner != null && owner != Control && owner.Visible)
+				(owner.ActiveControl ?? owner).Focus();
 			if (UiDialogResult == 0)
 				UiDialogResult = (Klevas.Core.Controls.UiDialogResult)result;
 			return new Klevas.Core.Controls.UiDialogResult(UiDialogResult);
