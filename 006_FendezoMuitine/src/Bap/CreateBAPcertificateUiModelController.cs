@@ -105,7 +105,7 @@ namespace Fendezo.Muitine.Bap
             bapLinkBox = new Lazy<IUiControl>(() =>
             {
                 var linkBox = Factory.UserInterface.Buttons.Link;
-                string bapLink = @"https://bap.lrmuitine.lt/";
+                string bapLink = MuitineApplication.Environment.AppSettings?.BapAddress + "/";
                 linkBox.Text = bapLink;
                 linkBox.Click += (sender, e) => System.Diagnostics.Process.Start(bapLink);
                 linkBox.UiPadding = new UiPadding(left: 0, top: 9, right: 0, bottom: 0);
@@ -261,7 +261,7 @@ namespace Fendezo.Muitine.Bap
             // run produced the file; if the file is missing this does not throw.
             File.Delete(reqCsrPath);
 
-            var requestInfLink = @"https://bap.lrmuitine.lt/bap-cas-app/request.inf";
+            var requestInfLink = MuitineApplication.Environment.AppSettings?.BapAddress + "/bap-cas-app/request.inf";
             using (var client = new ProxyWebClient())
             {
                 client.DownloadFile(requestInfLink, reqInfPath);
@@ -401,13 +401,14 @@ namespace Fendezo.Muitine.Bap
 
         /// <summary>
         /// Runs the given arguments through cmd.exe with stdout captured; passing "/c certreq ..."
-        /// makes cmd exit once certreq ends.
+        /// makes cmd exit once certreq ends. Off Windows the stand-in cmd.exe beside the program
+        /// (stubs/CertReq) runs them.
         /// </summary>
         private string ExecuteExe(string command)
         {
             var cmdProcess = new Process();
             var startInfo = new ProcessStartInfo();
-            startInfo.FileName = "cmd.exe";
+            startInfo.FileName = System.Environment.OSVersion.Platform == PlatformID.Win32NT ? "cmd.exe" : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "cmd.exe");
             startInfo.CreateNoWindow = true;
             startInfo.UseShellExecute = false;
             startInfo.RedirectStandardOutput = true;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -7,8 +8,10 @@ using System.Net.Sockets;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Xml.Linq;
+using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.MDAS;
+using Fendezo.Muitine.Bap;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Messages;
@@ -16,6 +19,7 @@ using Fendezo.Muitine.Core.Security;
 using Fendezo.Muitine.Core.View;
 using Fendezo.Muitine.Customs;
 using Fendezo.Muitine.Customs.BD;
+using Fendezo.Muitine.Customs.Messages;
 using Fendezo.Muitine.IMdas.Hx;
 using Fendezo.Muitine.Ncts.IELB20LT;
 using Fendezo.Muitine.Warehouse;
@@ -266,6 +270,91 @@ namespace Muitine.Tests.Emv
             var other = Run(TraderApplicationMode.Reconnect, filter: new TraderMessagesFilter { Mrn = "26LT000000000000999" });
             Assert.False(other.Result.IsError);
             Assert.True(Run(TraderApplicationMode.Reconnect, filter: new TraderMessagesFilter { Mrn = "26LT000000000000123" }).Result.IsError);
+        }
+
+        [Fact]
+        public void BapWizardMakesTheRequestFromTheSitesTemplateAndRegistersTheCertificateTheSiteIssues()
+        {
+            var sitePort = StandIns.FreePort();
+            var site = StandIns.Start("BapSite", "bapsite.exe", sitePort, "");
+            var shown = new List<string>();
+            X509Certificate2 issued = null;
+            try
+            {
+                UiThread.Run(() =>
+                {
+                    environment.AppSettings.BapAddress = "http://127.0.0.1:" + sitePort;
+                    // As the EMV settings page opens it (Veiksmai > GeneruotiNauja).
+                    var form = new RegisterBAPcertificateUiModelForm(CustomsSystemName.Emvartai);
+                    form.Initialize(UiSystem.Instance.Factory, new MdasRepresentativeData());
+                    var wizard = (CreateBAPcertificateUiModelController)form.Controller;
+                    var step = 0;
+                    System.Windows.Forms.Form dialog = null;
+                    var timer = new System.Windows.Forms.Timer { Interval = 300 };
+                    timer.Tick += (sender, e) =>
+                    {
+                        var top = System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().Last();
+                        dialog = dialog ?? top;
+                        if (top != dialog)
+                        {
+                            // A message box over the wizard: its text is kept and it is closed.
+                            shown.Add(string.Join(" ", Descendants(top).Select(control => control.Text)));
+                            top.Close();
+                            return;
+                        }
+                        step++;
+                        // The clicks run after the tick, so that the timer ticks again over the message boxes they open.
+                        if (step == 1)
+                            top.BeginInvoke(new Action(((System.Windows.Forms.Button)wizard.CreateCsrFileButton.NativeControl).PerformClick));
+                        else if (step == 2)
+                            top.BeginInvoke(new Action(() =>
+                        {
+                            wizard.NameTextBox.Value = "Jonas";
+                            wizard.SurnameTextBox.Value = "Žukauskas";
+                            wizard.EmailTextBox.Value = "jonas@imone.lt";
+                            ((System.Windows.Forms.Button)wizard.CreateCsrFileButton.NativeControl).PerformClick();
+                            // The user uploads request.csr on the BAP site and saves the certificate it gives back.
+                            using (var client = new WebClient())
+                                issued = new X509Certificate2(client.UploadFile($"http://127.0.0.1:{sitePort}/bap-cas-app/certificate", wizard.LinkTextBox.Text));
+                            var crt = Path.Combine(home, "certnew.cer");
+                            File.WriteAllBytes(crt, issued.RawData);
+                            wizard.CertificatePicker.Text = crt;
+                            ((System.Windows.Forms.Button)wizard.RegisterAndAttachCertificateButton.NativeControl).PerformClick();
+                        }));
+                        else
+                        {
+                            timer.Stop();
+                            dialog.BeginInvoke(new Action(Descendants(dialog).OfType<System.Windows.Forms.Button>().Single(button => button.Text == "Issaugoti").PerformClick));
+                        }
+                    };
+                    timer.Start();
+                    UiSystem.ShowDialog(() => form.GetControl());
+                    timer.Dispose();
+                });
+                Assert.Contains("EnterNameAndSurname", shown.First());
+                Assert.Contains("CertificateWasRegisteredSuccessfully", shown.Last());
+                Assert.Contains("CN=Jonas Žukauskas", issued.Subject);
+                Assert.Contains("jonas@imone.lt", issued.Subject);
+                var parameters = new EmvParameters();
+                parameters.Initialize();
+                Assert.Equal(issued.Thumbprint, parameters.SignCert);
+            }
+            finally
+            {
+                site.Kill();
+                if (issued != null)
+                {
+                    var store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
+                    store.Open(OpenFlags.ReadWrite);
+                    store.Remove(issued);
+                    store.Close();
+                }
+            }
+        }
+
+        private static IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control control)
+        {
+            return new[] { control }.Concat(control.Controls.Cast<System.Windows.Forms.Control>().SelectMany(Descendants));
         }
     }
 }

@@ -41,5 +41,11 @@ namespace Fendezo.Muitine.Core.Application
         /// Address of the vehicle register whose search page the car form's look-up opens.
         /// </summary>
         public string VehicleRegisterAddress { get; set; }
+
+        /// <summary>
+        /// Address of the customs BAP site, which the certificate wizard takes its request template
+        /// from and opens to have the request signed.
+        /// </summary>
+        public string BapAddress { get; set; }
     }
 }

@@ -1,0 +1,47 @@
+// Stand-in for Windows' command interpreter (cmd.exe) and its certificate request tool (certreq.exe), which are not on
+// this machine: the BAP certificate wizard runs "cmd.exe /c certreq -new <request.inf> <request.csr>", and off
+// Windows it runs this program (cmd.exe beside the program) with the same arguments. It does what certreq -new does
+// with the wizard's INF: reads the Subject (and KeyLength, default 2048) of its [NewRequest], makes a new RSA key and
+// writes a PKCS#10 request of that subject signed with it (SHA-256, base64 between certreq's own header lines). There
+// is no request store here, so the key is not kept. Any other command is refused as cmd.exe refuses an unknown one.
+// usage: mono cmd.exe /c certreq -new <inf> <csr>
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
+using Org.BouncyCastle.Asn1.X509;
+using Org.BouncyCastle.Crypto;
+using Org.BouncyCastle.Crypto.Generators;
+using Org.BouncyCastle.Pkcs;
+using Org.BouncyCastle.Security;
+
+namespace Muitine.Stubs.CertReq
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            if (args.Length != 5 || args[0].ToLowerInvariant() != "/c" || args[1].ToLowerInvariant() != "certreq" || args[2].ToLowerInvariant() != "-new")
+            {
+                Console.WriteLine($"'{(args.Length > 1 ? args[1] : "")}' is not recognized as an internal or external command, operable program or batch file.");
+                return 1;
+            }
+            var inf = File.ReadAllText(args[3]);
+            var subject = Regex.Match(inf, @"^\s*Subject\s*=\s*""(.*)""\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase);
+            if (!subject.Success)
+            {
+                Console.WriteLine($"CertReq: {args[3]}: the request has no Subject");
+                return 1;
+            }
+            var length = Regex.Match(inf, @"^\s*KeyLength\s*=\s*(\d+)", RegexOptions.Multiline | RegexOptions.IgnoreCase);
+            var keys = new RsaKeyPairGenerator();
+            keys.Init(new KeyGenerationParameters(new SecureRandom(), length.Success ? int.Parse(length.Groups[1].Value) : 2048));
+            var key = keys.GenerateKeyPair();
+            var request = new Pkcs10CertificationRequest("SHA256WITHRSA", new X509Name(subject.Groups[1].Value), key.Public, null, key.Private);
+            File.WriteAllText(args[4], "-----BEGIN NEW CERTIFICATE REQUEST-----\r\n"
+                + Convert.ToBase64String(request.GetEncoded(), Base64FormattingOptions.InsertLineBreaks)
+                + "\r\n-----END NEW CERTIFICATE REQUEST-----\r\n");
+            Console.WriteLine("CertReq: Request Created");
+            return 0;
+        }
+    }
+}
