@@ -9,7 +9,8 @@
 # the print server stand-in (stubs/PrintServer) on 127.0.0.1:6310 (CUPS_SERVER), writing print jobs into printed/,
 # the Lamantinas server stand-in (stubs/LamantinasServer) on 127.0.0.1:5024, keeping declarations in lamantinas/,
 # the external order service stand-in (stubs/ExternalOrderServer) on 127.0.0.1:5026, keeping orders in orders/,
-# and the SVS service stand-in (stubs/SvsServer) on 127.0.0.1:5027, keeping documents in svs/.
+# the SVS service stand-in (stubs/SvsServer) on 127.0.0.1:5027, keeping documents in svs/,
+# and the BAP site stand-in (stubs/BapSite) on 127.0.0.1:5028.
 # Without a display it runs under Xvfb. Build first: dotnet build Muitine.sln
 set -e
 cd "$(dirname "$0")"
@@ -42,7 +43,9 @@ mono stubs/ExternalOrderServer/bin/Debug/externalorderserver.exe 5026 orders > /
 ORDERS=$!
 mono stubs/SvsServer/bin/Debug/svsserver.exe 5027 svs > /tmp/svsserver.log 2>&1 &
 SVS=$!
-trap 'kill $LAN $SITE $MAIL $EMV $IMDAS $REGISTER $PRINT $LAMANTINAS $ORDERS $SVS' EXIT
+mono stubs/BapSite/bin/Debug/bapsite.exe 5028 > /tmp/bapsite.log 2>&1 &
+BAP=$!
+trap 'kill $LAN $SITE $MAIL $EMV $IMDAS $REGISTER $PRINT $LAMANTINAS $ORDERS $SVS $BAP' EXIT
 export CUPS_SERVER=127.0.0.1:6310
 export MONO_IOMAP=all
 if [ -n "$DISPLAY" ]; then
