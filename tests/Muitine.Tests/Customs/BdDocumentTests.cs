@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Fendezo.Klevas.Core.Application;
+using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
@@ -280,6 +281,35 @@ namespace Muitine.Tests.Customs
                     Assert.True(((Control)box.NativeControl).Focused);
                     main.Close();
                 }
+            });
+        }
+
+        [Fact]
+        public void PackageStripWidensForTheVdFormsOnceAGoodIsInTheVd()
+        {
+            UiThread.Run(() =>
+            {
+                var window = new MuitineDocumentCollectionUiModelForm(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Bd, Mode = DocumentEngineMode.New });
+                window.Initialize(UiSystem.Instance.Factory);
+                window.GetControl();
+                var prepared = window.UiDispatcher.PrepareManagerAsync();
+                while (!prepared.IsCompleted)
+                    System.Windows.Forms.Application.DoEvents();
+                var item = window.UiDispatcher.Documents[0];
+                Assert.True(item.ManagerItem.PrepareData(null));
+                var bd = (BDDocument)item.DataSource;
+                bd.GoodFunctionRun(bd.Goods[0], BdGoodOperationMode.Insert);
+                item.Refresh();
+                var strip = (IUiContainer)window.UiDispatcher.Control;
+                var tabs = (IUiContainer)strip.UiControls.First();
+                var before = item.Control.Width;
+
+                bd.Goods[1].VDWAS.Value = true;
+                item.Refresh();
+
+                // The BD's tab grows by the VD's buttons and the strip's tabs keep all of it in view.
+                Assert.True(item.Control.Width > before);
+                Assert.True(tabs.Width >= item.Control.Right);
             });
         }
 

@@ -341,6 +341,8 @@ namespace Fendezo.Muitine.Core.Document
 		{
 			this.Buttons.ForEach(button => button.UpdateVisibility());
 			this.SetSize();
+			// The strip follows, so a form's button made visible (the VD's) is not cut off.
+			this.uiDispatcher?.SetSize();
 			base.Refresh();
 		}
 		
