@@ -285,6 +285,26 @@ namespace Muitine.Tests.Customs
         }
 
         [Fact]
+        public void BisPagesHoldTheGoodsAfterTheFirstAndFollowTheEnteredGood()
+        {
+            var bd = Open(null);
+            for (var i = 0; i < 4; i++)
+                bd.GoodFunctionRun(bd.Goods[i], BdGoodOperationMode.Insert);
+            var navigator = bd.Navigator;
+            navigator.Reset();
+
+            // The first good is on the main form; the BIS pages begin with the second.
+            navigator.GoodIndex = 2;
+            Assert.Equal(1, navigator.BisPageIndex);
+            Assert.Equal(2, navigator.BisDocument.FirstGood.D321.Value);
+            // A good entered on the BIS pages becomes their current good (focused there).
+            navigator.GoodIndex = 5;
+            Assert.Equal(5, navigator.BisGood.D321.Value);
+            var page = navigator.BisDocument;
+            Assert.Contains(navigator.BisGood, new[] { page.FirstGood, page.SecondGood, page.ThirdGood, page.FourthGood, page.FifthGood, page.SixthGood });
+        }
+
+        [Fact]
         public void PackageStripWidensForTheVdFormsOnceAGoodIsInTheVd()
         {
             UiThread.Run(() =>

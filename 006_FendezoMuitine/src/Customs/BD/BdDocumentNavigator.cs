@@ -14,7 +14,6 @@ namespace Fendezo.Muitine.Customs.BD
     public class BdDocumentNavigator : DocumentGroup
     {
         private int goodIndex = 1;
-        private int bisPageIndex = 1;
         private int bisGoodIndex = 1;
 
         public BdDocumentNavigator()
@@ -45,15 +44,24 @@ namespace Fendezo.Muitine.Customs.BD
 
         public int TotalGoods => Goods.Count;
 
-        public int TotalPages => TotalGoods == 0 ? 1 : (TotalGoods + PageSize - 1) / PageSize;
+        /// <summary>
+        /// The BIS pages hold the goods after the first, which the main form shows.
+        /// </summary>
+        public int TotalPages => TotalGoods < 2 ? 1 : (TotalGoods - 1 + PageSize - 1) / PageSize;
 
         /// <summary>
-        /// Number of the good on the main form, from 1.
+        /// Number of the current good, from 1: the first is on the main form, the others on the
+        /// BIS pages, whose current good follows it.
         /// </summary>
         public int GoodIndex
         {
             get { return goodIndex; }
-            set { goodIndex = Math.Max(1, Math.Min(value, Math.Max(1, TotalGoods))); }
+            set
+            {
+                goodIndex = Math.Max(1, Math.Min(value, Math.Max(1, TotalGoods)));
+                if (goodIndex >= 2)
+                    bisGoodIndex = goodIndex;
+            }
         }
 
         public BDGood Good => GoodAt(GoodIndex);
@@ -63,12 +71,8 @@ namespace Fendezo.Muitine.Customs.BD
         /// </summary>
         public int BisPageIndex
         {
-            get { return bisPageIndex; }
-            set
-            {
-                bisPageIndex = Math.Max(1, Math.Min(value, TotalPages));
-                bisGoodIndex = Math.Min((bisPageIndex - 1) * PageSize + 1, Math.Max(1, TotalGoods));
-            }
+            get { return bisGoodIndex < 2 ? 1 : (bisGoodIndex - 2) / PageSize + 1; }
+            set { GoodIndex = (Math.Max(1, Math.Min(value, TotalPages)) - 1) * PageSize + 2; }
         }
 
         /// <summary>
@@ -77,11 +81,7 @@ namespace Fendezo.Muitine.Customs.BD
         public int BisGoodIndex
         {
             get { return bisGoodIndex; }
-            set
-            {
-                bisGoodIndex = Math.Max(1, Math.Min(value, Math.Max(1, TotalGoods)));
-                bisPageIndex = (bisGoodIndex - 1) / PageSize + 1;
-            }
+            set { GoodIndex = Math.Max(2, value); }
         }
 
         public BDGood BisGood => GoodAt(BisGoodIndex);
@@ -93,7 +93,7 @@ namespace Fendezo.Muitine.Customs.BD
         {
             get
             {
-                var first = (BisPageIndex - 1) * PageSize;
+                var first = 1 + (BisPageIndex - 1) * PageSize;
                 var page = Goods.Skip(first).Take(PageSize).ToList();
                 return new BisDocument
                 {
@@ -111,25 +111,21 @@ namespace Fendezo.Muitine.Customs.BD
         public void FirstGood()
         {
             GoodIndex = 1;
-            BisGoodIndex = 1;
         }
 
         public void PreviousGood()
         {
             GoodIndex = GoodIndex - 1;
-            BisGoodIndex = BisGoodIndex - 1;
         }
 
         public void NextGood()
         {
             GoodIndex = GoodIndex + 1;
-            BisGoodIndex = BisGoodIndex + 1;
         }
 
         public void LastGood()
         {
             GoodIndex = TotalGoods;
-            BisGoodIndex = TotalGoods;
         }
 
         /// <summary>
@@ -138,7 +134,6 @@ namespace Fendezo.Muitine.Customs.BD
         public void Reset()
         {
             goodIndex = 1;
-            bisPageIndex = 1;
             bisGoodIndex = 1;
             OneTimeFocusGood = null;
             IsGoodsCountJustChanged = false;
