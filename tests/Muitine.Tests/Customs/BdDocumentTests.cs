@@ -333,6 +333,52 @@ namespace Muitine.Tests.Customs
             });
         }
 
+        [Fact]
+        public void RibbonMadeAgainLeavesTheFocusInTheBoxLastEntered()
+        {
+            UiThread.Run(() =>
+            {
+                using (var main = new Form { IsMdiContainer = true, Size = new System.Drawing.Size(600, 400) })
+                {
+                    var ribbon = new WinFormsRibbon(new Panel());
+                    Action addTabs = () =>
+                    {
+                        ribbon.UiTabs.Add(new WinFormsRibbonTab(new TabPage { Text = "Dokumentas" }));
+                        ribbon.UiTabs.Add(new WinFormsRibbonTab(new TabPage { Text = "Pildymas" }));
+                    };
+                    addTabs();
+                    main.Controls.Add((Control)ribbon.NativeControl);
+                    // A document's page is a form inside the package window, as the goods page.
+                    var document = new Form { MdiParent = main };
+                    var page = new Form { TopLevel = false, FormBorderStyle = FormBorderStyle.None };
+                    var first = new TextBox();
+                    var second = new TextBox { Top = 30 };
+                    page.Controls.Add(first);
+                    page.Controls.Add(second);
+                    document.Controls.Add(page);
+                    main.Show();
+                    document.Show();
+                    page.Show();
+                    first.Focus();
+                    System.Windows.Forms.Application.DoEvents();
+                    Find<TabControl>(main).SelectedIndex = 1;
+                    System.Windows.Forms.Application.DoEvents();
+                    Find<TabControl>(main).SelectedIndex = 0;
+                    System.Windows.Forms.Application.DoEvents();
+                    second.Focus();
+                    System.Windows.Forms.Application.DoEvents();
+
+                    // The menu is made again (as on entering a good): the box entered keeps the focus.
+                    ribbon.UiTabs.Clear();
+                    addTabs();
+                    System.Windows.Forms.Application.DoEvents();
+
+                    Assert.True(second.Focused);
+                    main.Close();
+                }
+            });
+        }
+
         private static T Find<T>(Control parent) where T : Control
         {
             return parent as T ?? parent.Controls.Cast<Control>().Select(Find<T>).FirstOrDefault(found => found != null);

@@ -30,6 +30,9 @@ namespace Fendezo.Muitine.Core.View
 			tabs.SelectedIndexChanged += (sender, e) =>
 			{
 				focused?.Focus();
+				// Once: the tabs made again by a menu refresh change the selection without a
+				// deselection, and gave the focus back to the box held from an earlier switch.
+				focused = null;
 				IsSwitchingTab = false;
 			};
 			control.Controls.Add(tabs);
