@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Fendezo.Klevas.Core.Application;
+using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
@@ -278,6 +279,101 @@ namespace Muitine.Tests.Customs
                     // The document's box keeps the focus and is not left, so a good stays active.
                     Assert.Equal(0, left);
                     Assert.True(((Control)box.NativeControl).Focused);
+                    main.Close();
+                }
+            });
+        }
+
+        [Fact]
+        public void BisPagesHoldTheGoodsAfterTheFirstAndFollowTheEnteredGood()
+        {
+            var bd = Open(null);
+            for (var i = 0; i < 4; i++)
+                bd.GoodFunctionRun(bd.Goods[i], BdGoodOperationMode.Insert);
+            var navigator = bd.Navigator;
+            navigator.Reset();
+
+            // The first good is on the main form; the BIS pages begin with the second.
+            navigator.GoodIndex = 2;
+            Assert.Equal(1, navigator.BisPageIndex);
+            Assert.Equal(2, navigator.BisDocument.FirstGood.D321.Value);
+            // A good entered on the BIS pages becomes their current good (focused there).
+            navigator.GoodIndex = 5;
+            Assert.Equal(5, navigator.BisGood.D321.Value);
+            var page = navigator.BisDocument;
+            Assert.Contains(navigator.BisGood, new[] { page.FirstGood, page.SecondGood, page.ThirdGood, page.FourthGood, page.FifthGood, page.SixthGood });
+        }
+
+        [Fact]
+        public void PackageStripWidensForTheVdFormsOnceAGoodIsInTheVd()
+        {
+            UiThread.Run(() =>
+            {
+                var window = new MuitineDocumentCollectionUiModelForm(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Bd, Mode = DocumentEngineMode.New });
+                window.Initialize(UiSystem.Instance.Factory);
+                window.GetControl();
+                var prepared = window.UiDispatcher.PrepareManagerAsync();
+                while (!prepared.IsCompleted)
+                    System.Windows.Forms.Application.DoEvents();
+                var item = window.UiDispatcher.Documents[0];
+                Assert.True(item.ManagerItem.PrepareData(null));
+                var bd = (BDDocument)item.DataSource;
+                bd.GoodFunctionRun(bd.Goods[0], BdGoodOperationMode.Insert);
+                item.Refresh();
+                var strip = (IUiContainer)window.UiDispatcher.Control;
+                var tabs = (IUiContainer)strip.UiControls.First();
+                var before = item.Control.Width;
+
+                bd.Goods[1].VDWAS.Value = true;
+                item.Refresh();
+
+                // The BD's tab grows by the VD's buttons and the strip's tabs keep all of it in view.
+                Assert.True(item.Control.Width > before);
+                Assert.True(tabs.Width >= item.Control.Right);
+            });
+        }
+
+        [Fact]
+        public void RibbonMadeAgainLeavesTheFocusInTheBoxLastEntered()
+        {
+            UiThread.Run(() =>
+            {
+                using (var main = new Form { IsMdiContainer = true, Size = new System.Drawing.Size(600, 400) })
+                {
+                    var ribbon = new WinFormsRibbon(new Panel());
+                    Action addTabs = () =>
+                    {
+                        ribbon.UiTabs.Add(new WinFormsRibbonTab(new TabPage { Text = "Dokumentas" }));
+                        ribbon.UiTabs.Add(new WinFormsRibbonTab(new TabPage { Text = "Pildymas" }));
+                    };
+                    addTabs();
+                    main.Controls.Add((Control)ribbon.NativeControl);
+                    // A document's page is a form inside the package window, as the goods page.
+                    var document = new Form { MdiParent = main };
+                    var page = new Form { TopLevel = false, FormBorderStyle = FormBorderStyle.None };
+                    var first = new TextBox();
+                    var second = new TextBox { Top = 30 };
+                    page.Controls.Add(first);
+                    page.Controls.Add(second);
+                    document.Controls.Add(page);
+                    main.Show();
+                    document.Show();
+                    page.Show();
+                    first.Focus();
+                    System.Windows.Forms.Application.DoEvents();
+                    Find<TabControl>(main).SelectedIndex = 1;
+                    System.Windows.Forms.Application.DoEvents();
+                    Find<TabControl>(main).SelectedIndex = 0;
+                    System.Windows.Forms.Application.DoEvents();
+                    second.Focus();
+                    System.Windows.Forms.Application.DoEvents();
+
+                    // The menu is made again (as on entering a good): the box entered keeps the focus.
+                    ribbon.UiTabs.Clear();
+                    addTabs();
+                    System.Windows.Forms.Application.DoEvents();
+
+                    Assert.True(second.Focused);
                     main.Close();
                 }
             });
