@@ -717,7 +717,7 @@ namespace Fendezo.Muitine.Core.Document
 
             // The current document is matched by its identity string first; otherwise the first
             // document of the requested kind is taken.
-            var item = docs?.FirstOrDefault(it => it?.EditArgs?.Identity.ToString() == dataSource?.IdentityString) 
+            var item = docs?.FirstOrDefault(it => it?.EditArgs?.Identity?.ToString() == dataSource?.IdentityString) 
                 ?? docs?.FirstOrDefault(it => it.EditArgs.DocumentKind == activeDocument);
 
             //2017-04-26 - Tikroji grupė visad yra 0...
