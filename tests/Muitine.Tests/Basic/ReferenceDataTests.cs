@@ -279,5 +279,21 @@ namespace Muitine.Tests.Basic
                 Assert.Equal("0101290000 Arkliai sportui", environment.Database.Select<orgaprk>(new Expression()).Select(item => item.kodas + " " + item.FullDescription).Single());
             });
         }
+
+        [Fact]
+        public void ACompanysCodeEditedInItsFormIsSavedOverItsRow()
+        {
+            UiThread.Run(() =>
+            {
+                var environment = Connect();
+                SynchronizationContext.SetSynchronizationContext(null);
+                environment.Database.Save(new orgalie { kodas = "111", pavad1 = "Sena" }, true);
+                var row = OrmEntityRowCore.CreateRecordByIdentity<orgalie>(environment, "111", DocumentEngineMode.Update);
+                row.kodas = "222";
+                row.pavad1 = "Nauja";
+                new ClassificationUiModelController(UiSystem.Instance.Factory, row) { IsEditMode = true }.Save().Wait();
+                Assert.Equal("222 Nauja", environment.Database.Select<orgalie>(new Expression()).Select(item => item.kodas + " " + item.pavad1).Single());
+            });
+        }
     }
 }

@@ -15,6 +15,8 @@ namespace Fendezo.Klevas.Core.Orm
     {
         private readonly ConcurrentDictionary<Type, Table> tables = new ConcurrentDictionary<Type, Table>();
         private readonly ConcurrentDictionary<string, bool> checkedTables = new ConcurrentDictionary<string, bool>(StringComparer.OrdinalIgnoreCase);
+        // The key values each row was read or last written with, so an UPDATE finds the row after its key was edited.
+        private readonly System.Runtime.CompilerServices.ConditionalWeakTable<object, object[]> storedKeys = new System.Runtime.CompilerServices.ConditionalWeakTable<object, object[]>();
 
         protected DatabaseCore(ConnectionData connectionData)
         {
@@ -196,6 +198,7 @@ namespace Fendezo.Klevas.Core.Orm
                     var row = Activator.CreateInstance(rowType);
                     for (int index = 0; index < columns.Length; index++)
                         columns[index]?.SetValue(row, reader.GetValue(index));
+                    storedKeys.Add(row, table.KeyFields.Select(item => item.GetValue(row)).ToArray());
                     result.Add(row);
                 }
             }
@@ -234,13 +237,16 @@ namespace Fendezo.Klevas.Core.Orm
             else
             {
                 var keys = GetKeyFields(table);
-                var fields = table.Fields.Where(item => !item.IsKey).ToList();
+                storedKeys.TryGetValue(row, out var stored);
+                var fields = table.Fields.Where(item => !item.IsKey || (stored != null && !item.IsIdentity)).ToList();
                 if (fields.Count == 0) return;
                 string sql = "UPDATE " + QuoteName(table.Name) + " SET "
                     + string.Join(", ", fields.Select(item => QuoteName(item.Name) + " = " + AddParameter(parameters, item.GetValue(row))))
-                    + " WHERE " + string.Join(" AND ", keys.Select(item => QuoteName(item.Name) + " = " + AddParameter(parameters, item.GetValue(row))));
+                    + " WHERE " + string.Join(" AND ", keys.Select((item, index) => QuoteName(item.Name) + " = " + AddParameter(parameters, stored != null ? stored[index] : item.GetValue(row))));
                 ExecuteNonQuery(sql, parameters);
             }
+            storedKeys.Remove(row);
+            storedKeys.Add(row, table.KeyFields.Select(item => item.GetValue(row)).ToArray());
         }
 
         /// <summary>
