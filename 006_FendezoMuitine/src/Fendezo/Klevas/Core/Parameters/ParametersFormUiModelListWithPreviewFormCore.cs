@@ -57,6 +57,12 @@ namespace Fendezo.Klevas.Core.Parameters
             }
         }
 
+        public override void OnAfterFormLoad()
+        {
+            base.OnAfterFormLoad();
+            (Descriptor as ParametersUiModelListWithPreviewDescriptor)?.GrowToPages();
+        }
+
         public override void BeforeCloseAction()
         {
             (Descriptor as ParametersUiModelListWithPreviewDescriptor)?.SaveActivePage();

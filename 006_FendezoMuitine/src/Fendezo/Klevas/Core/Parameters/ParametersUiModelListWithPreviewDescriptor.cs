@@ -42,6 +42,25 @@ namespace Fendezo.Klevas.Core.Parameters
             ActivePage?.Save();
         }
 
+        /// <summary>
+        /// Grows the window, while no page is shown, to the largest of its pages.
+        /// </summary>
+        public void GrowToPages()
+        {
+            var form = (PreviewContainer.Control.NativeControl as System.Windows.Forms.Control)?.FindForm();
+            if (form == null || ActivePage != null) return;
+            IUiContainer panel = PreviewContainer.Control;
+            foreach (var page in tree.GetPages())
+            {
+                panel.Clear();
+                var pageControl = page.GetControl();
+                pageControl.UiDockStyle = UiDockStyle.DockFill;
+                panel.AddControl(pageControl);
+                Fendezo.Muitine.Core.View.WinFormsForm.GrowToContents(form);
+            }
+            panel.Clear();
+        }
+
         private void ShowPage()
         {
             var page = ListDescriptor.GridContents.SelectedRow?.Data as ParametersPageDataCore;
