@@ -295,5 +295,29 @@ namespace Muitine.Tests.Basic
                 Assert.Equal("222 Nauja", environment.Database.Select<orgalie>(new Expression()).Select(item => item.kodas + " " + item.pavad1).Single());
             });
         }
+
+        [Fact]
+        public void TheParametersWindowOpensAtTheSizeOfItsLargestPage()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                var model = new global::Fendezo.Muitine.Core.Parameters.ParametersFormUiModelListWithPreviewForm();
+                model.Initialize(UiSystem.Instance.Factory);
+                var form = model.GetControl() as global::Fendezo.Klevas.Core.Controls.IUiForm;
+                form.UiShow();
+                System.Windows.Forms.Application.DoEvents();
+                try
+                {
+                    var size = ((System.Windows.Forms.Form)form.NativeControl).Size;
+                    Assert.True(size.Width > 600 && size.Height > 400, size.ToString());
+                    Assert.Null(((global::Fendezo.Klevas.Core.Parameters.ParametersUiModelListWithPreviewDescriptor)model.Descriptor).ActivePage);
+                }
+                finally
+                {
+                    form.UiClose();
+                }
+            });
+        }
     }
 }
