@@ -88,6 +88,8 @@ namespace Fendezo.Muitine.Warehouse
                 IsNew = true;
                 SetDefaultDocumentValues();
                 SetNewDocumentValues();
+                // Stored at once, so its lines have its id; a new one closed unchanged is marked canceled.
+                UpdateDatabase();
                 IsNewDocumentCreated = true;
                 return true;
             }
