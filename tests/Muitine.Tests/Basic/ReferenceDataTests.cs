@@ -279,5 +279,45 @@ namespace Muitine.Tests.Basic
                 Assert.Equal("0101290000 Arkliai sportui", environment.Database.Select<orgaprk>(new Expression()).Select(item => item.kodas + " " + item.FullDescription).Single());
             });
         }
+
+        [Fact]
+        public void ACompanysCodeEditedInItsFormIsSavedOverItsRow()
+        {
+            UiThread.Run(() =>
+            {
+                var environment = Connect();
+                SynchronizationContext.SetSynchronizationContext(null);
+                environment.Database.Save(new orgalie { kodas = "111", pavad1 = "Sena" }, true);
+                var row = OrmEntityRowCore.CreateRecordByIdentity<orgalie>(environment, "111", DocumentEngineMode.Update);
+                row.kodas = "222";
+                row.pavad1 = "Nauja";
+                new ClassificationUiModelController(UiSystem.Instance.Factory, row) { IsEditMode = true }.Save().Wait();
+                Assert.Equal("222 Nauja", environment.Database.Select<orgalie>(new Expression()).Select(item => item.kodas + " " + item.pavad1).Single());
+            });
+        }
+
+        [Fact]
+        public void TheParametersWindowOpensAtTheSizeOfItsLargestPage()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                var model = new global::Fendezo.Muitine.Core.Parameters.ParametersFormUiModelListWithPreviewForm();
+                model.Initialize(UiSystem.Instance.Factory);
+                var form = model.GetControl() as global::Fendezo.Klevas.Core.Controls.IUiForm;
+                form.UiShow();
+                System.Windows.Forms.Application.DoEvents();
+                try
+                {
+                    var size = ((System.Windows.Forms.Form)form.NativeControl).Size;
+                    Assert.True(size.Width > 600 && size.Height > 400, size.ToString());
+                    Assert.Null(((global::Fendezo.Klevas.Core.Parameters.ParametersUiModelListWithPreviewDescriptor)model.Descriptor).ActivePage);
+                }
+                finally
+                {
+                    form.UiClose();
+                }
+            });
+        }
     }
 }
