@@ -136,6 +136,34 @@ namespace Muitine.Tests.Dtar
         }
 
         [Fact]
+        public void ANewShipmentSavedToItsArchiveIsThenSavedInItsHeaderOnce()
+        {
+            Connected(environment =>
+            {
+                var head = new DtarHead();
+                head.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.DtarHead, Mode = DocumentEngineMode.New }, true);
+                var header = new DtarHeadViewerEditorUiModelUserControl(new DtarHeadUiModelController(UiSystem.Instance.Factory, head));
+                header.Initialize(UiSystem.Instance.Factory);
+                using ((IDisposable)header.GetControl())
+                {
+                    Wait(header.PerformEditMode());
+                    head.ToArchive();
+                    header.EditableRow.ReferenceUCR.Value = "UCR-8";
+                    Wait(header.PerformViewMode(false));
+                    Assert.True(header.IsViewMode);
+                    Assert.Equal("UCR-8", Read(environment, head).ReferenceUCR.Value);
+                }
+            });
+        }
+
+        private static void Wait(System.Threading.Tasks.Task task)
+        {
+            while (!task.IsCompleted)
+                System.Windows.Forms.Application.DoEvents();
+            task.GetAwaiter().GetResult();
+        }
+
+        [Fact]
         public void EachDeclarationOfAShipmentBecomesADeclarationWithItsLines()
         {
             Connected(environment =>

@@ -102,6 +102,9 @@ namespace Fendezo.Muitine.Core.Controls
             var editableDocument = EditableRow as MuitineDocumentHead;
             if (editableDocument != null)
                 editableDocument.SkipSendToSvs = skipSendToSvs;
+            // The shown row may have been stored (saved to its archive) since the copy was made.
+            if (editController.DataSource is OrmEntityRowCore copy && !((mainController.DataSource as OrmEntityRowCore)?.IsNew ?? true))
+                copy.IsNew = false;
 
             await editController?.Save();
             if (!editController.IsSaveActionSuccess) return;
