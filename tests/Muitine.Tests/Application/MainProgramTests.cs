@@ -113,6 +113,7 @@ namespace Muitine.Tests.Application
                 var environment = (MuitineEnvironment)runner.Prepare();
                 AddUser(environment, "01", "slaptas");
                 int tries = 0, refusals = 0;
+                var refusingBoxes = new HashSet<Form>();
                 // One step at a time: the wrong password, the box that refuses it, then the right one.
                 var timer = new Timer { Interval = 200 };
                 timers.Add(timer);
@@ -124,7 +125,9 @@ namespace Muitine.Tests.Application
                     var passwordBox = dialogs.SelectMany(AllControls).OfType<TextBox>().FirstOrDefault(item => item.UseSystemPasswordChar);
                     if (box != null)
                     {
-                        refusals++;
+                        // A box is counted once: under load a close asked while it still opens is asked again.
+                        if (refusingBoxes.Add(box))
+                            refusals++;
                         box.Close();
                     }
                     else if (passwordBox != null && tries == refusals)
