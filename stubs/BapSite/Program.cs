@@ -11,17 +11,9 @@
 // usage: mono bapsite.exe [port]   (default 5028)
 using System;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
-using Org.BouncyCastle.Asn1.X509;
-using Org.BouncyCastle.Crypto;
-using Org.BouncyCastle.Crypto.Generators;
-using Org.BouncyCastle.Crypto.Operators;
-using Org.BouncyCastle.Math;
-using Org.BouncyCastle.Pkcs;
-using Org.BouncyCastle.Security;
 using Org.BouncyCastle.X509;
 
 namespace Muitine.Stubs.BapSite
@@ -31,15 +23,11 @@ namespace Muitine.Stubs.BapSite
         private const string RequestTemplate = "[Version]\r\nSignature=\"$Windows NT$\"\r\n\r\n[NewRequest]\r\n"
             + "Subject = \"CN=Vardenis Pavardenis, E=el.pastas@pastas.lt\"\r\nKeyLength = 2048\r\nKeySpec = 1\r\nExportable = TRUE\r\n"
             + "MachineKeySet = FALSE\r\nRequestType = PKCS10\r\nHashAlgorithm = sha256\r\nKeyUsage = 0xa0\r\n";
-        private static readonly X509Name authorityName = new X509Name("CN=BAP site stand-in authority");
-        private static AsymmetricCipherKeyPair authority;
+        private static readonly CertificateAuthority authority = new CertificateAuthority("CN=BAP site stand-in authority");
 
         public static void Main(string[] args)
         {
             int port = args.Length > 0 ? int.Parse(args[0]) : 5028;
-            var keys = new RsaKeyPairGenerator();
-            keys.Init(new KeyGenerationParameters(new SecureRandom(), 2048));
-            authority = keys.GenerateKeyPair();
             HttpStandIn.Serve(port, $"BAP site stand-in on http://127.0.0.1:{port}/", Answer);
         }
 
@@ -66,14 +54,12 @@ namespace Muitine.Stubs.BapSite
             using (var reader = new StreamReader(context.Request.InputStream, Encoding.ASCII))
                 body = reader.ReadToEnd();
             var pem = Regex.Match(body, "-----BEGIN (NEW )?CERTIFICATE REQUEST-----(.*?)-----END (NEW )?CERTIFICATE REQUEST-----", RegexOptions.Singleline);
-            Pkcs10CertificationRequest request;
+            X509Certificate certificate;
             try
             {
                 if (!pem.Success)
                     throw new InvalidDataException("No certificate request was sent");
-                request = new Pkcs10CertificationRequest(Convert.FromBase64String(pem.Groups[2].Value));
-                if (!request.Verify())
-                    throw new InvalidDataException("The request's signature does not match its key");
+                certificate = authority.Issue(Convert.FromBase64String(pem.Groups[2].Value));
             }
             catch (Exception ex)
             {
@@ -81,21 +67,12 @@ namespace Muitine.Stubs.BapSite
                 Write(context.Response, 400, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes(ex.Message));
                 return;
             }
-            var subject = request.GetCertificationRequestInfo().Subject;
-            if (subject.GetValueList(X509Name.CN).All(string.IsNullOrWhiteSpace))
+            if (certificate == null)
             {
                 Write(context.Response, 403, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes("The request names no holder (CN)"));
                 return;
             }
-            var generator = new X509V3CertificateGenerator();
-            generator.SetSerialNumber(BigInteger.ValueOf(DateTime.UtcNow.Ticks));
-            generator.SetIssuerDN(authorityName);
-            generator.SetSubjectDN(subject);
-            generator.SetNotBefore(DateTime.UtcNow.AddMinutes(-5));
-            generator.SetNotAfter(DateTime.UtcNow.AddYears(2));
-            generator.SetPublicKey(request.GetPublicKey());
-            var certificate = generator.Generate(new Asn1SignatureFactory("SHA256WITHRSA", authority.Private));
-            Console.WriteLine($"Issued to {subject}");
+            Console.WriteLine($"Issued to {certificate.SubjectDN}");
             context.Response.AddHeader("Content-Disposition", "attachment; filename=\"certnew.cer\"");
             Write(context.Response, 200, "application/pkix-cert", certificate.GetEncoded());
         }

@@ -25,14 +25,6 @@ using System.Security.Cryptography.X509Certificates;
 using System.Xml.Linq;
 using System.Net;
 using System.Text;
-using Org.BouncyCastle.Asn1.X509;
-using Org.BouncyCastle.Crypto;
-using Org.BouncyCastle.Crypto.Generators;
-using Org.BouncyCastle.Crypto.Operators;
-using Org.BouncyCastle.Math;
-using Org.BouncyCastle.Pkcs;
-using Org.BouncyCastle.Security;
-using Org.BouncyCastle.X509;
 
 namespace Muitine.Stubs.EmvGateway
 {
@@ -40,8 +32,7 @@ namespace Muitine.Stubs.EmvGateway
     {
         private static readonly Dictionary<string, string> registered = new Dictionary<string, string>();
         private static readonly Dictionary<string, string> certificates = new Dictionary<string, string>();
-        private static readonly X509Name authorityName = new X509Name("CN=EMV gateway stand-in authority");
-        private static AsymmetricCipherKeyPair authority;
+        private static readonly CertificateAuthority authority = new CertificateAuthority("CN=EMV gateway stand-in authority");
 
         private static XElement Register(string text, HttpListenerResponse response)
         {
@@ -88,29 +79,19 @@ namespace Muitine.Stubs.EmvGateway
         {
             var data = new MemoryStream();
             body.CopyTo(data);
-            Pkcs10CertificationRequest request;
+            X509Certificate2 certificate;
             try
             {
-                request = new Pkcs10CertificationRequest(data.ToArray());
-                if (!request.Verify())
-                    throw new InvalidDataException("The request's signature does not match its key");
+                var issued = authority.Issue(data.ToArray());
+                if (issued == null)
+                    return new XElement("Answer", new XAttribute("status", "Refused"), "The request names no holder (CN)");
+                certificate = new X509Certificate2(issued.GetEncoded());
             }
-            catch (Exception ex)
+            catch (InvalidDataException ex)
             {
                 response.StatusCode = 400;
                 return new XElement("Answer", new XAttribute("status", "Malformed"), ex.Message);
             }
-            var subject = request.GetCertificationRequestInfo().Subject;
-            if (subject.GetValueList(X509Name.CN).All(string.IsNullOrWhiteSpace))
-                return new XElement("Answer", new XAttribute("status", "Refused"), "The request names no holder (CN)");
-            var generator = new X509V3CertificateGenerator();
-            generator.SetSerialNumber(BigInteger.ValueOf(DateTime.UtcNow.Ticks));
-            generator.SetIssuerDN(authorityName);
-            generator.SetSubjectDN(subject);
-            generator.SetNotBefore(DateTime.UtcNow.AddMinutes(-5));
-            generator.SetNotAfter(DateTime.UtcNow.AddYears(2));
-            generator.SetPublicKey(request.GetPublicKey());
-            var certificate = new X509Certificate2(generator.Generate(new Asn1SignatureFactory("SHA256WITHRSA", authority.Private)).GetEncoded());
             certificates[certificate.Thumbprint] = certificate.Subject;
             return new XElement("Answer", new XAttribute("status", "Accepted"), new XAttribute("thumbprint", certificate.Thumbprint), Convert.ToBase64String(certificate.RawData));
         }
@@ -125,9 +106,6 @@ namespace Muitine.Stubs.EmvGateway
         public static void Main(string[] args)
         {
             int port = args.Length > 0 ? int.Parse(args[0]) : 5015;
-            var keys = new RsaKeyPairGenerator();
-            keys.Init(new KeyGenerationParameters(new SecureRandom(), 2048));
-            authority = keys.GenerateKeyPair();
             HttpStandIn.Serve(port, $"EMV gateway / MDAS stand-in on http://127.0.0.1:{port}/", Answer);
         }
 
