@@ -148,6 +148,28 @@ namespace Muitine.Tests.Customs
             });
         }
 
+        [Fact]
+        public void ATaxTypedIntoItsRowOfBox47IsTheRowsAndCalculated()
+        {
+            UiThread.Run(() =>
+            {
+                var good = Open(null).Goods[0];
+                var row = (TaxesItem)good.Taxes.CreateAndAddNewRecord();
+                var list = new TaxesUiModelListDescriptor(good, good.Taxes);
+                list.Initialize(UiSystem.Instance.Factory);
+                var control = list.GetControl();
+                var grid = (System.Windows.Forms.DataGridView)list.Control.NativeControl;
+                grid[0, 0].Value = "A00";
+                grid[1, 0].Value = 1000m;
+                grid[2, 0].Value = 0.1m;
+                Assert.Equal("A00", row.MTipas.Value);
+
+                new BdBisTaxesUiModelController(UiSystem.Instance.Factory, row) { IsEditMode = true }.CalculateTaxes();
+                Assert.Equal(100m, row.MSuma.Value);
+                ((System.Windows.Forms.Control)control.NativeControl).Dispose();
+            });
+        }
+
         private static System.Windows.Forms.Button Find(System.Windows.Forms.Control parent, string text)
         {
             foreach (System.Windows.Forms.Control child in parent.Controls)

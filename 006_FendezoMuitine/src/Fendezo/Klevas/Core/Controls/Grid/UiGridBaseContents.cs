@@ -415,6 +415,12 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 			if (current == null)
 				return;
 			PropertyInfo property = current.GetType().GetProperty(parts[parts.Length - 1], BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+			// A document's member is an item (read-only property): the cell's value is the item's.
+			if (property != null && property.GetValue(current, null) is Framework.Core.Documents.IDocumentItem item)
+			{
+				item.ValueObject = value;
+				return;
+			}
 			if (property == null || !property.CanWrite)
 				return;
 			Type target = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
