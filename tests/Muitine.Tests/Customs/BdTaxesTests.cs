@@ -163,6 +163,9 @@ namespace Muitine.Tests.Customs
                 grid[1, 0].Value = 1000m;
                 grid[2, 0].Value = 0.1m;
                 Assert.Equal("A00", row.MTipas.Value);
+                // The row's tax code is looked up in the tax names by their kodas.
+                row.TaxCode.Value = "A00";
+                Assert.Null(row.TaxCode.GetRecordByKey(row.TaxCode));
 
                 new BdBisTaxesUiModelController(UiSystem.Instance.Factory, row) { IsEditMode = true }.CalculateTaxes();
                 Assert.Equal(100m, row.MSuma.Value);
