@@ -415,6 +415,36 @@ namespace Muitine.Tests.Warehouse
             });
         }
 
+        [Fact]
+        public void ANewStorageConsignmentOpensInEditModeForItsLines()
+        {
+            Connected((environment, warehouse) =>
+            {
+                // As the menu's NewStorageConsignment > Tuscias opens it (MuitineDocumentCollectionUiModelForm.OpenOrActivate).
+                var collection = new MuitineDocumentCollectionUiModelForm(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.StorageDocument, Mode = DocumentEngineMode.New });
+                UiSystem.ShowForm(() =>
+                {
+                    collection.Initialize(UiSystem.Instance.Factory);
+                    return collection.GetControl();
+                });
+                try
+                {
+                    Func<MsStorageHeadPreviewUiModelForm> preview = () => collection.UiDispatcher.Documents.SelectMany(it => it.Buttons).Select(it => it.Form).OfType<MsStorageHeadPreviewUiModelForm>().FirstOrDefault();
+                    for (var i = 0; i < 100 && (preview()?.IsViewMode ?? true); i++)
+                    {
+                        System.Windows.Forms.Application.DoEvents();
+                        System.Threading.Thread.Sleep(50);
+                    }
+                    Assert.False(preview().IsViewMode);
+                }
+                finally
+                {
+                    foreach (var form in System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().ToList())
+                        form.Dispose();
+                }
+            });
+        }
+
         #region Old warehouse data import
 
         private static void WriteDbf(string folder, string table, Action<List<DbfField>> fields, params Dictionary<string, object>[] records)
