@@ -123,7 +123,9 @@ namespace Muitine.Tests.IMdas
                 var steps = new Queue<System.Action>(new System.Action[]
                 {
                     () => Click("Tuscias", "NaujasH7Dokumentas"),
+                    () => { },
                     () => Click("SiustiPranesimaMdas"),
+                    () => { },
                     () => { },
                     () => shown.AddRange(System.Windows.Forms.Application.OpenForms.Cast<Form>().SelectMany(form => AllControls(form)).OfType<TextBox>().Select(box => box.Text)),
                 });
