@@ -300,7 +300,7 @@ namespace Muitine.Tests.Customs
             {
                 var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { ShowSplashScreen = false, DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
                 var environment = ConnectUser(runner);
-                var steps = new Queue<Action>(new Action[] { () => Click("Tuscias", "NaujasCMRVazt"), () => Click("UzdarytiDokumenta") });
+                var steps = new Queue<Action>(new Action[] { () => Ribbon.Click("Tuscias", "NaujasCMRVazt"), () => Ribbon.Click("UzdarytiDokumenta") });
                 var timer = new System.Windows.Forms.Timer { Interval = 1000 };
                 timer.Tick += (sender, e) =>
                 {
@@ -320,21 +320,6 @@ namespace Muitine.Tests.Customs
 
                 Assert.Single(environment.Database.Select<global::Fendezo.Muitine.Customs.Cmr.cmr_arc1>(null));
             });
-        }
-
-        private static IEnumerable<IUiRibbonButton> Buttons(IEnumerable<IUiRibbonItem> items)
-        {
-            return items.OfType<IUiRibbonButton>().SelectMany(button => new[] { button }.Concat(Buttons(button.UiDropDownItems)));
-        }
-
-        private static void Click(string text, string parent = null)
-        {
-            var panels = UiSystem.MainForm.Ribbon.UiTabs.SelectMany(tab => tab.UiPanels).Concat(UiSystem.MainForm.Ribbon.UiControls.OfType<IUiRibbonPanel>());
-            var buttons = Buttons(panels.SelectMany(panel => panel.UiItems));
-            if (parent != null)
-                buttons = Buttons(buttons.First(button => button.Text == parent).UiDropDownItems);
-            typeof(System.Windows.Forms.Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke((System.Windows.Forms.Control)buttons.First(button => button.Text == text).NativeControl, new object[] { EventArgs.Empty });
         }
     }
 }

@@ -90,20 +90,6 @@ namespace Muitine.Tests.IMdas
             return output.ToString();
         }
 
-        private static IEnumerable<IUiRibbonButton> Buttons(IEnumerable<IUiRibbonItem> items)
-        {
-            return items.OfType<IUiRibbonButton>().SelectMany(button => new[] { button }.Concat(Buttons(button.UiDropDownItems)));
-        }
-
-        private static void Click(string text, string parent = null)
-        {
-            var panels = UiSystem.MainForm.Ribbon.UiTabs.SelectMany(tab => tab.UiPanels).Concat(UiSystem.MainForm.Ribbon.UiControls.OfType<IUiRibbonPanel>());
-            var buttons = Buttons(panels.SelectMany(panel => panel.UiItems));
-            if (parent != null)
-                buttons = Buttons(buttons.First(button => button.Text == parent).UiDropDownItems);
-            typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke((Control)buttons.First(button => button.Text == text).NativeControl, new object[] { EventArgs.Empty });
-        }
-
         /// <summary>
         /// A new H7 sent from the main window (Naujas > NaujasH7Dokumentas > Tuscias, then
         /// SiustiPranesimaMdas) shows the MRN and state the gateway gave on its form.
@@ -122,9 +108,9 @@ namespace Muitine.Tests.IMdas
                 var shown = new List<string>();
                 var steps = new Queue<System.Action>(new System.Action[]
                 {
-                    () => Click("Tuscias", "NaujasH7Dokumentas"),
+                    () => Ribbon.Click("Tuscias", "NaujasH7Dokumentas"),
                     () => { },
-                    () => Click("SiustiPranesimaMdas"),
+                    () => Ribbon.Click("SiustiPranesimaMdas"),
                     () => { },
                     () => { },
                     () => shown.AddRange(System.Windows.Forms.Application.OpenForms.Cast<Form>().SelectMany(form => AllControls(form)).OfType<TextBox>().Select(box => box.Text)),
