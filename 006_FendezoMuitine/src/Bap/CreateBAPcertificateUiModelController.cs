@@ -107,18 +107,7 @@ namespace Fendezo.Muitine.Bap
                 var linkBox = Factory.UserInterface.Buttons.Link;
                 string bapLink = MuitineApplication.Environment.AppSettings?.BapAddress + "/";
                 linkBox.Text = bapLink;
-                linkBox.Click += (sender, e) =>
-                {
-                    // Mono's shell finds no opener for an address: the desktop's (xdg-open) opens it.
-                    try
-                    {
-                        System.Diagnostics.Process.Start(bapLink);
-                    }
-                    catch (Win32Exception) when (Type.GetType("Mono.Runtime") != null)
-                    {
-                        System.Diagnostics.Process.Start(new ProcessStartInfo("xdg-open", bapLink) { UseShellExecute = false });
-                    }
-                };
+                linkBox.Click += (sender, e) => UiSystem.OpenAddress(bapLink);
                 linkBox.UiPadding = new UiPadding(left: 0, top: 9, right: 0, bottom: 0);
 
                 return linkBox;

@@ -215,15 +215,7 @@ namespace Fendezo.Muitine.Basic.Module
 
                 // Process.Start with a URL hands it to the shell, which opens it in the default
                 // browser; this method never shows a server administration form of its own.
-                // Mono's shell finds no opener for an address: the desktop's (xdg-open) opens it.
-                try
-                {
-                    System.Diagnostics.Process.Start(createdTicketUrl);
-                }
-                catch (System.ComponentModel.Win32Exception) when (Type.GetType("Mono.Runtime") != null)
-                {
-                    System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("xdg-open", createdTicketUrl) { UseShellExecute = false });
-                }
+                UiSystem.OpenAddress(createdTicketUrl);
             }
             catch (System.ComponentModel.Win32Exception ex)
             {

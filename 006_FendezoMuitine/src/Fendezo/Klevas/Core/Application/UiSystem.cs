@@ -238,5 +238,21 @@ namespace Fendezo.Klevas.Core.Application
 			if (MainForm != null)
 				MainForm.UiClose();
 		}
+
+		/// <summary>
+		/// Opens the address in the desktop's browser; Mono's shell finds no opener for an address,
+		/// so there the desktop's (xdg-open) opens it.
+		/// </summary>
+		public static void OpenAddress(string address)
+		{
+			try
+			{
+				System.Diagnostics.Process.Start(address);
+			}
+			catch (System.ComponentModel.Win32Exception) when (Type.GetType("Mono.Runtime") != null)
+			{
+				System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("xdg-open", address) { UseShellExecute = false });
+			}
+		}
 	}
 }
