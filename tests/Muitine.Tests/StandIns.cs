@@ -40,7 +40,7 @@ namespace Muitine.Tests
                 {
                     using (new TcpClient("127.0.0.1", port)) return process;
                 }
-                catch (SocketException) when (tries < 50)
+                catch (SocketException) when (tries < 150)
                 {
                     System.Threading.Thread.Sleep(200);
                 }

@@ -56,6 +56,9 @@ namespace Muitine.Tests
 
         public virtual void Dispose()
         {
+            // The test's database goes with its idle connections, which would otherwise stay open until
+            // the pool let them go and, over a fast run, take every connection the server allows.
+            MySqlConnection.ClearAllPools();
             Directory.Delete(home, true);
             Execute("DROP DATABASE IF EXISTS " + Database);
         }

@@ -1445,7 +1445,7 @@ namespace Fendezo.Muitine.Customs.Module
             {
                 // Only documents with CanSaveDirect are archived. A null item counts as not
                 // saveable.
-                var documents = GetActivePackageDocuments().Where(item => item?.CanSaveDirect ?? false);
+                var documents = GetActivePackageDocuments().Where(item => item?.CanSaveDirect ?? false).ToList();
 
                 // Documents are saved one at a time. The first failure stops the loop and goes to
                 // the catch, and documents already saved stay saved.
