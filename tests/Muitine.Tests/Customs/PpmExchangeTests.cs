@@ -267,5 +267,22 @@ namespace Muitine.Tests.Customs
             Run(PPMExchangeMode.Write, engine => engine.Document = tir);
             Assert.Equal(tir.Header.Tir_id.Value.ToString(), ((PpmDocumentInfo)Assert.Single(Run(PPMExchangeMode.DocumentReload).CurrentList)).DocumentReference);
         }
+
+        /// <summary>
+        /// A document copied to the folder before it was ever saved is saved first and listed under
+        /// the number its archive keeps it by; copied again, its file is replaced.
+        /// </summary>
+        [Fact]
+        public void NewDocumentCopiedToTheFolderIsListedUnderTheNumberItIsSavedUnder()
+        {
+            var tir = new global::Fendezo.Muitine.Customs.Tir.TirDocument();
+            tir.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Tir, Mode = DocumentEngineMode.New }, true);
+            Run(PPMExchangeMode.Write, engine => engine.Document = tir);
+            Run(PPMExchangeMode.Write, engine => engine.Document = tir);
+
+            var info = (PpmDocumentInfo)Assert.Single(Run(PPMExchangeMode.DocumentReload).CurrentList);
+            var row = Assert.Single(MuitineApplication.Environment.Database.Select<global::Fendezo.Muitine.Customs.Tir.tir_arc1>(null));
+            Assert.Equal(row.TIR_ID.ToString(), info.DocumentReference);
+        }
     }
 }

@@ -111,10 +111,14 @@ namespace Fendezo.Muitine.Customs.PPMExchange
         /// <summary>
         /// Writes the document as a .pmf file of the exchange folder: a declaration as its
         /// BdPPMFormat writes it, another document whole under its kind and identity, with the
-        /// kinds of its first part.
+        /// kinds of its first part. A document never saved is saved to its archive first, so the
+        /// file carries the number it is kept under (as the list's new entry waybill stores a
+        /// file's document before it refers to it), and a later copy replaces its file.
         /// </summary>
         private void Write(MuitineDocumentHead document)
         {
+            if (document.IsNew)
+                document.ToArchive();
             if (document is BDDocument bd)
             {
                 new BdPPMFormat(bd).SaveTo(Folder, null);
@@ -132,7 +136,7 @@ namespace Fendezo.Muitine.Customs.PPMExchange
                     .Select(property => new Newtonsoft.Json.Linq.JProperty(property.Name, property.GetValue(part).ToString()))))
             };
             Directory.CreateDirectory(Folder);
-            File.WriteAllText(Path.Combine(Folder, kind + "_" + Guid.NewGuid().ToString("N") + PmfExtension), data.ToString());
+            File.WriteAllText(Path.Combine(Folder, kind + "_" + document.IdentityString + PmfExtension), data.ToString());
         }
 
         /// <summary>
