@@ -111,12 +111,14 @@ namespace Fendezo.Muitine.Customs.PPMExchange
         /// <summary>
         /// Writes the document as a .pmf file of the exchange folder: a declaration as its
         /// BdPPMFormat writes it, another document whole under its kind and identity, with the
-        /// kinds of its first part. A document never saved is saved to its archive first, so the
-        /// file carries the number it is kept under (as the list's new entry waybill stores a
-        /// file's document before it refers to it), and a later copy replaces its file.
+        /// kinds of its first part. A document never saved is saved to its archive first (once the
+        /// folder is made), so the file carries the number it is kept under (as the list's new
+        /// entry waybill stores a file's document before it refers to it), and a later copy
+        /// replaces its file.
         /// </summary>
         private void Write(MuitineDocumentHead document)
         {
+            Directory.CreateDirectory(Folder);
             if (document.IsNew)
                 document.ToArchive();
             if (document is BDDocument bd)
@@ -135,7 +137,6 @@ namespace Fendezo.Muitine.Customs.PPMExchange
                 ["Kinds"] = new Newtonsoft.Json.Linq.JObject(document.Parts.Take(1).SelectMany(part => Smgs.DocumentRowMapper.GetKinds(part)
                     .Select(property => new Newtonsoft.Json.Linq.JProperty(property.Name, property.GetValue(part).ToString()))))
             };
-            Directory.CreateDirectory(Folder);
             File.WriteAllText(Path.Combine(Folder, kind + "_" + document.IdentityString + PmfExtension), data.ToString());
         }
 
