@@ -50,7 +50,7 @@ namespace Fendezo.Muitine.Dtar
             base.DefineMenuCommands(menu);
             menu.AddCommand(SvsBar, "SiustiSVS", Lang.GetString("SiustiSVS"), () => SendCurrentToSvs(), isEnabled: IsBDdocumentActive);
             menu.AddSeparator(SvsBar);
-            menu.AddCommand(SvsBar, "AtnaujintiSVS", Lang.GetString("AtnaujintiSVS"));
+            menu.AddCommand(SvsBar, "AtnaujintiSVS", Lang.GetString("AtnaujintiSVS"), () => UpdateCurrentFromSvs(), isEnabled: IsBDdocumentActive);
 
             DefineNewDocumentCommands(menu);
         }
@@ -97,6 +97,24 @@ namespace Fendezo.Muitine.Dtar
 
                 // Refreshes the active document so it shows any state the export changed.
                 UpdateActiveDocument(true);
+            }
+            catch (Exception e)
+            {
+                UiSystem.ShowException(e);
+            }
+        }
+
+        /// <summary>
+        /// The active declaration takes the SVS documents and lines picked again, from the service of
+        /// its warehouse (box 49) or else of the current one.
+        /// </summary>
+        private void UpdateCurrentFromSvs()
+        {
+            try
+            {
+                var bd = GetActiveMuitineDocument() as BDDocument;
+                bd?.TakeFromSvs(bd.Warehouse ?? CurrentWarehouse);
+                bd?.ReloadForm();
             }
             catch (Exception e)
             {

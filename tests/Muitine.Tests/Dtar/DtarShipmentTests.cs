@@ -341,5 +341,45 @@ namespace Muitine.Tests.Dtar
                 service.Kill();
             }
         }
+
+        [Fact]
+        public void ADeclarationBySvsTakesTheDocumentsAndLinesPickedFromTheSvsServiceOfTheCurrentWarehouse()
+        {
+            var port = StandIns.FreePort();
+            Directory.CreateDirectory(Path.Combine(home, "svs", "svs"));
+            File.WriteAllText(Path.Combine(home, "svs", "svs", "1.json"), "{\"Head\":{\"SvsDocumentId\":1,\"DeclarationKind\":\"Storage\",\"Country\":\"DE\"},"
+                + "\"Details\":[{\"CommodityCode\":\"0101210000\",\"Brutto\":5},{\"CommodityCode\":\"8471300000\",\"Brutto\":7.5}]}");
+            File.WriteAllText(Path.Combine(home, "svs", "svs", "2.json"), "{\"Head\":{\"SvsDocumentId\":2,\"DeclarationKind\":\"Release\"},\"Details\":[]}");
+            var service = StandIns.Start("SvsServer", "svsserver.exe", port, "\"" + Path.Combine(home, "svs") + "\"");
+            try
+            {
+                Connected(environment =>
+                {
+                    var warehouse = OrmEntityRowCore.CreateRecordByIdentity<MsWarehouses>(environment, null);
+                    warehouse.WarehouseCode.Value = "LTA002";
+                    warehouse.SVSHost.Value = "127.0.0.1";
+                    warehouse.SVSPort.Value = port;
+                    warehouse.SVSDatabase.Value = "svs";
+                    warehouse.SVSUserName.Value = "sandelis";
+                    warehouse.Save();
+                    environment.WarehouseModule.CurrentWarehouse = warehouse;
+                    var args = new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.BD, SvsType = "Storage", Mode = DocumentEngineMode.New };
+                    // A current warehouse without an SVS connection gives no declaration by SVS.
+                    Assert.Throws<SvsOperationException>(() => new BDDocument().PrepareData(args));
+
+                    warehouse.IsSVSWarehouse.Value = true;
+                    var bd = new BDDocument();
+                    bd.SvsHeadersPickRequest += heads => Assert.Equal(1, heads.SvsHead.Single().SvsDocumentId);
+                    bd.SvsLinesPickRequest += lines => lines.SvsDetail = lines.SvsDetail.Skip(1).ToList();
+                    Assert.True(bd.PrepareData(args));
+                    Assert.Equal(("8471300000", 7.5m, 1), (bd.Goods.Single().D33.D33.Value, bd.Goods.Single().D35.Value, bd.Goods.Single().D321.Value));
+                    Assert.Equal(("LTA002", "DE", true), (bd.Header.D49.D49K.Value, bd.Header.D15.D15A.Value, bd.IsMadeSVSSoftware));
+                });
+            }
+            finally
+            {
+                service.Kill();
+            }
+        }
     }
 }

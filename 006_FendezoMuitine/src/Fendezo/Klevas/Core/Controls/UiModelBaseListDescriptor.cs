@@ -985,13 +985,14 @@ namespace Fendezo.Klevas.Core.Controls
 		}
 
 		/// <summary>
-		/// A row was picked (double click or Enter): chosen in choose mode, otherwise opened.
+		/// A row was picked (double click or Enter): chosen in choose mode or when its records are
+		/// edited by hiding the list (the SVS lines picker), otherwise opened.
 		/// </summary>
 		private void OnPick(object sender, PickEventArgs e)
 		{
 			if (e.Cancel)
 				return;
-			if (IsChooseMode || Behaviour == ListBehaviour.ChooseRecord || PickerDescriptor != null)
+			if (IsChooseMode || Behaviour == ListBehaviour.ChooseRecord || PickerDescriptor != null || EditType == ListEditType.Hide)
 				PerformChoose();
 			else if (e.SelectedRow != null)
 				OnEditRecord(this, new UiGridEditEventArgs(UiGridEditOperationType.Edit, GridContents, GridContents.GetRowByData(e.SelectedRow)));
