@@ -228,6 +228,16 @@ namespace Fendezo.Muitine.Warehouse
             ChooseKpnCode10FormRequest?.Invoke(eventArgs);
         }
 
+        public void PickSvsHeaders(SvsHeadersDataEventArgs eventArgs)
+        {
+            SvsHeadersPickRequest?.Invoke(eventArgs);
+        }
+
+        public void PickSvsLines(SvsDetailDataEventArgs eventArgs)
+        {
+            SvsLinesPickRequest?.Invoke(eventArgs);
+        }
+
         /// <summary>
         /// All goods lines have the owner of the head (or there are none).
         /// </summary>

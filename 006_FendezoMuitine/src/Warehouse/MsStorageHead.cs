@@ -1,4 +1,6 @@
 using Fendezo.Klevas.Core.Orm;
+using Fendezo.Muitine.Basic.Classification;
+using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Orm;
 using Fendezo.Muitine.Core.Document;
@@ -66,6 +68,46 @@ namespace Fendezo.Muitine.Warehouse
             if (Warehouse == null || !Warehouse.IsGuaranteeCheck.Value)
                 return null;
             return Warehouse.GetGuaranteeInfo().Warning;
+        }
+
+        /// <summary>
+        /// A consignment made by SVS (Dokumentas > Naujas > NewStorageConsignment > PagalSVS) takes
+        /// the SVS lines picked as its goods lines.
+        /// </summary>
+        protected override bool LoadData(MuitineDocumentEditArgs editArgs)
+        {
+            if (!base.LoadData(editArgs))
+                return false;
+            if (editArgs.Identity == null && !IsSilentMode && editArgs.DocumentKind == MuitineDocumentType.StorageControlBD)
+                TakeFromSvs(Warehouse);
+            return true;
+        }
+
+        /// <summary>
+        /// The SVS lines picked from the service of the warehouse become the consignment's goods
+        /// lines; the consignment is stored with them.
+        /// </summary>
+        public void TakeFromSvs(MsWarehouses warehouse)
+        {
+            var picked = this.PickFromSvs(warehouse, "", out var first);
+            if (picked.Count == 0)
+                return;
+            IsMadeSVSSoftware = true;
+            Save();
+            foreach (var line in picked)
+            {
+                var detail = CreateNewDetailRecord();
+                detail.CommodityCode.Value = line.CommodityCode;
+                detail.Description.Value = line.Description;
+                detail.CountryOfOrigin.Value = line.CountryOfOrigin;
+                detail.Amount = line.MainQuantity?.Amount ?? 0;
+                detail.Unit = line.MainQuantity?.Unit;
+                detail.Brutto = line.Brutto;
+                detail.Netto = line.Netto;
+                detail.Total.Value.Value = line.Value;
+                detail.Save();
+            }
+            GoodsCount.Value = picked.Count;
         }
 
         protected override IEnumerable<MsDetail> GetDetails()

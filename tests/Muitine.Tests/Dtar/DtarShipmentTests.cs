@@ -343,7 +343,7 @@ namespace Muitine.Tests.Dtar
         }
 
         [Fact]
-        public void ADeclarationBySvsTakesTheDocumentsAndLinesPickedFromTheSvsServiceOfTheCurrentWarehouse()
+        public void ADeclarationOrStorageConsignmentBySvsTakesTheLinesPickedFromTheSvsServiceOfTheCurrentWarehouse()
         {
             var port = StandIns.FreePort();
             Directory.CreateDirectory(Path.Combine(home, "svs", "svs"));
@@ -374,6 +374,14 @@ namespace Muitine.Tests.Dtar
                     Assert.True(bd.PrepareData(args));
                     Assert.Equal(("8471300000", 7.5m, 1), (bd.Goods.Single().D33.D33.Value, bd.Goods.Single().D35.Value, bd.Goods.Single().D321.Value));
                     Assert.Equal(("LTA002", "DE", true), (bd.Header.D49.D49K.Value, bd.Header.D15.D15A.Value, bd.IsMadeSVSSoftware));
+
+                    // A storage consignment by SVS lists the documents of every kind and keeps the lines picked.
+                    var head = new MsStorageHead();
+                    head.SvsHeadersPickRequest += heads => heads.SvsHead = heads.SvsHead.Where(item => item.SvsDocumentId == 1).ToList();
+                    head.SvsLinesPickRequest += lines => lines.SvsDetail = lines.SvsDetail.Take(1).ToList();
+                    Assert.True(head.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.StorageControlBD, Mode = DocumentEngineMode.Insert }));
+                    var stored = new OrmEntityRow().GetList<MsStorageDetail>(environment, new Expression().Eq(nameof(MsDetail.HeadId), head.Id)).Single();
+                    Assert.Equal(("0101210000", 5m, true), (stored.CommodityCode.Value, stored.Brutto, head.IsMadeSVSSoftware));
                 });
             }
             finally

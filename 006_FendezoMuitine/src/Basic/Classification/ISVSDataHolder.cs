@@ -12,5 +12,9 @@ namespace Fendezo.Muitine.Basic.Classification
         event Action<SvsHeadersDataEventArgs> SvsHeadersPickRequest;
 
         event Action<SvsDetailDataEventArgs> SvsLinesPickRequest;
+
+        void PickSvsHeaders(SvsHeadersDataEventArgs eventArgs);
+
+        void PickSvsLines(SvsDetailDataEventArgs eventArgs);
     }
 }

@@ -9,8 +9,7 @@ using Fendezo.Framework.Core.Documents;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Application;
-using Fendezo.Muitine.Core.Archive;
-using Fendezo.Muitine.SVS.Data;
+using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Customs.BD.Archive;
 using Fendezo.Muitine.Customs.Smgs;
 using Fendezo.Muitine.Core.Document;
@@ -26,7 +25,7 @@ using Newtonsoft.Json.Linq;
 
 namespace Fendezo.Muitine.Customs.BD
 {
-    public class BDDocument : MuitineDocumentHead, IDocumentWithCustomFont
+    public class BDDocument : MuitineDocumentHead, IDocumentWithCustomFont, ISVSDataHolder
     {
         public BDDocument()
         {
@@ -590,47 +589,34 @@ namespace Fendezo.Muitine.Customs.BD
         /// </summary>
         public void TakeFromSvs(MsWarehouses warehouse)
         {
-            if (warehouse?.IsSVSWarehouse.Value != true)
-                throw new SvsOperationException(Fendezo.Klevas.Lang.GetString("BdWarehouseNotSpecified"));
-            var factory = Fendezo.Klevas.FendezoApplication.Services.GetService(typeof(ISvsClientFactory)) as ISvsClientFactory;
-            using (var client = factory.CreateClient(warehouse))
+            var picked = this.PickFromSvs(warehouse, SvsDocumentKind, out var first);
+            if (picked.Count == 0)
+                return;
+            Header.D49.D49K.Value = warehouse.WarehouseCode.Value;
+            Header.D15.D15A.Value = first.Country;
+            Header.D02.CompanyCode.Value = first.Sender?.Code;
+            Header.D02.Title1.Value = first.Sender?.Name;
+            Header.D08.CompanyCode.Value = first.Receiver?.Code;
+            Header.D08.Title1.Value = first.Receiver?.Name;
+            Header.D14.CompanyCode.Value = first.Declarant?.Code;
+            Header.D14.Title1.Value = first.Declarant?.Name;
+            Goods.Clear();
+            foreach (var detail in picked)
             {
-                var heads = new SvsHeadersDataEventArgs { SvsHead = JsonConvert.DeserializeObject<List<SvsDataHead>>(client.DownloadString("documents?kind=" + Uri.EscapeDataString(SvsDocumentKind ?? ""))) };
-                PickSvsHeaders(heads);
-                if (heads.Cancel || heads.SvsHead == null || heads.SvsHead.Count == 0)
-                    return;
-                var all = heads.SvsHead.SelectMany(head => JsonConvert.DeserializeObject<List<SvsDataDetail>>(client.DownloadString($"documents/{head.SvsDocumentId}/lines"))).ToList();
-                var lines = new SvsDetailDataEventArgs { SvsDetail = all };
-                PickSvsLines(lines);
-                if (lines.Cancel || lines.SvsDetail == null || lines.SvsDetail.Count == 0)
-                    return;
-                var first = heads.SvsHead[0];
-                Header.D49.D49K.Value = warehouse.WarehouseCode.Value;
-                Header.D15.D15A.Value = first.Country;
-                Header.D02.CompanyCode.Value = first.Sender?.Code;
-                Header.D02.Title1.Value = first.Sender?.Name;
-                Header.D08.CompanyCode.Value = first.Receiver?.Code;
-                Header.D08.Title1.Value = first.Receiver?.Name;
-                Header.D14.CompanyCode.Value = first.Declarant?.Code;
-                Header.D14.Title1.Value = first.Declarant?.Name;
-                Goods.Clear();
-                foreach (var detail in all.Where(lines.SvsDetail.Contains))
-                {
-                    var good = new BDGood(Goods);
-                    good.D321.Value = Goods.Count + 1;
-                    good.D33.D33.Value = detail.CommodityCode;
-                    good.D31.D312.D312P1.Value = detail.Description;
-                    good.D34.D34A.Value = detail.CountryOfOrigin;
-                    good.D35.Value = detail.Brutto;
-                    good.D38.Value = detail.Netto;
-                    good.D42.D42.Value = detail.Value;
-                    Goods.Add(good);
-                }
-                Header.D05.Value = Goods.Count;
-                Header.D05.SetMustUpdate();
-                IsMadeSVSSoftware = true;
-                IsChanged = true;
+                var good = new BDGood(Goods);
+                good.D321.Value = Goods.Count + 1;
+                good.D33.D33.Value = detail.CommodityCode;
+                good.D31.D312.D312P1.Value = detail.Description;
+                good.D34.D34A.Value = detail.CountryOfOrigin;
+                good.D35.Value = detail.Brutto;
+                good.D38.Value = detail.Netto;
+                good.D42.D42.Value = detail.Value;
+                Goods.Add(good);
             }
+            Header.D05.Value = Goods.Count;
+            Header.D05.SetMustUpdate();
+            IsMadeSVSSoftware = true;
+            IsChanged = true;
         }
 
         public void RequestDocumentItemProperties(KpnReferenceItem item)

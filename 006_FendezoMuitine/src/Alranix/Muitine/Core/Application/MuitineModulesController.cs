@@ -20,10 +20,12 @@ namespace Alranix.Muitine.Core.Application
             MdasModule = Register(new Fendezo.Muitine.Emv.MdasModule(environment, this));
             IMdasModule = Register(new Fendezo.Muitine.IMdas.Module.IMdasModule(environment, this));
             DtarModule = Register(new Fendezo.Muitine.Dtar.DtarModule(environment, this));
-            SVSModule = Register(new Fendezo.Muitine.SVS.SVSModule(environment, this));
             WarehouseModule = Register(new Fendezo.Muitine.Warehouse.WarehouseModule(environment, this));
             TraderModule = Register(new Fendezo.Muitine.TraderRegister.TraderModule(environment, this));
             CleModule = Register(new Fendezo.Muitine.Cle.Module.CleModule(environment, this));
+            // SVS adds its PagalSVS commands to the new-document bars of the warehouse and CLE modules,
+            // so its menu is defined after theirs.
+            SVSModule = Register(new Fendezo.Muitine.SVS.SVSModule(environment, this));
             ExternalOrderModule = Register(new Fendezo.Muitine.ExternalOrder.ExternalOrderModule(environment, this));
         }
 
