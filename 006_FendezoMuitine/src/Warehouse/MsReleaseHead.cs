@@ -1,4 +1,6 @@
 using Fendezo.Klevas.Core.Orm;
+using Fendezo.Muitine.Basic.Classification;
+using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Orm;
@@ -46,6 +48,8 @@ namespace Fendezo.Muitine.Warehouse
         {
             if (!base.LoadData(editArgs))
                 return false;
+            if (editArgs.Identity == null && !IsSilentMode && (editArgs.DocumentKind == MuitineDocumentType.ReleaseControlBD || editArgs.DocumentLocation == MuitineDocumentLocation.svs))
+                TakeFromSvs(Warehouse);
             var source = editArgs.Mode == DocumentEngineMode.New && editArgs.Source?.DocumentLocation == MuitineDocumentLocation.MemorySource
                 ? new OrmEntityRow().GetRecordByIdentity<Storage>(MuitineApplication.Environment, editArgs.Source.Identity)
                 : null;
@@ -56,6 +60,24 @@ namespace Fendezo.Muitine.Warehouse
                 CreateNewDetailRecord(stored).Save();
             GoodsCount.Value = GetDetails().Count();
             return true;
+        }
+
+        /// <summary>
+        /// Each SVS line picked releases its amount of the stored line it names (MstStorageLineId);
+        /// a line naming no confirmed stored line is not taken.
+        /// </summary>
+        public void TakeFromSvs(MsWarehouses warehouse)
+        {
+            foreach (var line in this.PickFromSvs(warehouse, "", out var first))
+            {
+                var stored = new OrmEntityRow().GetRecordByIdentity<MsStorageDetail>(MuitineApplication.Environment, line.MstStorageLineId);
+                if (stored?.IsConfirmed.Value != true)
+                    continue;
+                var detail = CreateNewDetailRecord(stored);
+                detail.Amount = line.MainQuantity?.Amount ?? detail.Amount;
+                detail.Save();
+            }
+            GoodsCount.Value = GetDetails().Count();
         }
 
         protected override IEnumerable<MsDetail> GetDetails()

@@ -19,7 +19,7 @@ namespace Fendezo.Muitine.Warehouse
         {
             base.Factory = new Fendezo.Muitine.TraderRegister.WarehouseModuleFactory(modules);
             MuitineDocumentTypeExtension.Register(typeof(MsStorageHead), typeof(MsStorageHead), MuitineDocumentType.MsStorageHead, MuitineDocumentType.StorageDocument, MuitineDocumentType.StorageControlBD);
-            MuitineDocumentTypeExtension.Register(typeof(MsReleaseHead), typeof(MsReleaseHead), MuitineDocumentType.MsReleaseHead, MuitineDocumentType.ReleaseDocument, MuitineDocumentType.AibesRelease, MuitineDocumentType.VZM);
+            MuitineDocumentTypeExtension.Register(typeof(MsReleaseHead), typeof(MsReleaseHead), MuitineDocumentType.MsReleaseHead, MuitineDocumentType.ReleaseDocument, MuitineDocumentType.AibesRelease, MuitineDocumentType.VZM, MuitineDocumentType.ReleaseControlBD);
             _L311IsMSPK = Parameter(nameof(_L311IsMSPK), 0);
             _LSsameAsWhOwner = Parameter(nameof(_LSsameAsWhOwner), false);
             _MS_ProcDefault = Parameter(nameof(_MS_ProcDefault), 0);

@@ -343,13 +343,14 @@ namespace Muitine.Tests.Dtar
         }
 
         [Fact]
-        public void ADeclarationOrStorageConsignmentBySvsTakesTheLinesPickedFromTheSvsServiceOfTheCurrentWarehouse()
+        public void ADeclarationOrConsignmentBySvsTakesTheLinesPickedFromTheSvsServiceOfTheCurrentWarehouse()
         {
             var port = StandIns.FreePort();
             Directory.CreateDirectory(Path.Combine(home, "svs", "svs"));
             File.WriteAllText(Path.Combine(home, "svs", "svs", "1.json"), "{\"Head\":{\"SvsDocumentId\":1,\"DeclarationKind\":\"Storage\",\"Country\":\"DE\"},"
                 + "\"Details\":[{\"CommodityCode\":\"0101210000\",\"Brutto\":5},{\"CommodityCode\":\"8471300000\",\"Brutto\":7.5}]}");
-            File.WriteAllText(Path.Combine(home, "svs", "svs", "2.json"), "{\"Head\":{\"SvsDocumentId\":2,\"DeclarationKind\":\"Release\"},\"Details\":[]}");
+            File.WriteAllText(Path.Combine(home, "svs", "svs", "2.json"), "{\"Head\":{\"SvsDocumentId\":2,\"DeclarationKind\":\"Release\"},"
+                + "\"Details\":[{\"MstStorageLineId\":\"1\",\"MainQuantity\":{\"Amount\":2}},{\"MstStorageLineId\":\"99\"}]}");
             var service = StandIns.Start("SvsServer", "svsserver.exe", port, "\"" + Path.Combine(home, "svs") + "\"");
             try
             {
@@ -382,6 +383,15 @@ namespace Muitine.Tests.Dtar
                     Assert.True(head.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.StorageControlBD, Mode = DocumentEngineMode.Insert }));
                     var stored = new OrmEntityRow().GetList<MsStorageDetail>(environment, new Expression().Eq(nameof(MsDetail.HeadId), head.Id)).Single();
                     Assert.Equal(("0101210000", 5m, true), (stored.CommodityCode.Value, stored.Brutto, head.IsMadeSVSSoftware));
+
+                    // A release by SVS releases the confirmed stored lines its lines name.
+                    stored.IsConfirmed.Value = true;
+                    stored.Save();
+                    var release = new MsReleaseHead();
+                    release.SvsHeadersPickRequest += heads => heads.SvsHead = heads.SvsHead.Where(item => item.SvsDocumentId == 2).ToList();
+                    Assert.True(release.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.ReleaseControlBD, Mode = DocumentEngineMode.Insert }));
+                    var released = new OrmEntityRow().GetList<MsReleaseDetail>(environment, new Expression().Eq(nameof(MsDetail.HeadId), release.Id)).Single();
+                    Assert.Equal((stored.Id, 2m), (released.StorageId, released.Amount));
                 });
             }
             finally

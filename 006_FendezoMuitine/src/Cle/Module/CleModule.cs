@@ -17,7 +17,7 @@ namespace Fendezo.Muitine.Cle.Module
         public CleModule(MuitineEnvironment environment, MuitineModulesController modules) : base(environment, modules, "Cle")
         {
             Factory = new CleModuleFactory(modules);
-            MuitineDocumentTypeExtension.Register(typeof(BDDocument), typeof(arch_01), MuitineDocumentType.Package, MuitineDocumentType.CleRekvizitas, MuitineDocumentType.Cle, MuitineDocumentType.BDArchive);
+            MuitineDocumentTypeExtension.Register(typeof(BDDocument), typeof(arch_01), MuitineDocumentType.Package, MuitineDocumentType.CleRekvizitas, MuitineDocumentType.Cle, MuitineDocumentType.BDArchive, MuitineDocumentType.ConsolidatedLoadBD);
         }
 
         public override bool IsActive => IsLicensed(Signatures.Cle);

@@ -97,7 +97,7 @@ namespace Fendezo.Muitine.Customs.BD
                     SetBdkType(editArgs);
                     SvsDocumentKind = editArgs.SvsType;
                     AddFirstGood();
-                    if (!IsSilentMode && !string.IsNullOrEmpty(SvsDocumentKind))
+                    if (!IsSilentMode && (!string.IsNullOrEmpty(SvsDocumentKind) || editArgs.DocumentKind == MuitineDocumentType.ConsolidatedLoadBD))
                         TakeFromSvs(MuitineApplication.Environment.WarehouseModule.CurrentWarehouse);
                 }
                 finally
@@ -240,8 +240,8 @@ namespace Fendezo.Muitine.Customs.BD
             Header.D004.Value = module._defa_D004.Value;
             Header.D005.Value = module._defa_D005.Value;
             Header.IsNtks.Value = module._defa_NCTS.Value;
-            // A CLE document is the declaration the CLE archive keeps under ds4 = 9.
-            Header.Ds4.Value = EditArgs?.DocumentKind == MuitineDocumentType.CleRekvizitas ? 9 : module._defa_ds4.Value;
+            // A CLE document (also one by SVS) is the declaration the CLE archive keeps under ds4 = 9.
+            Header.Ds4.Value = EditArgs?.DocumentKind == MuitineDocumentType.CleRekvizitas || EditArgs?.DocumentKind == MuitineDocumentType.ConsolidatedLoadBD ? 9 : module._defa_ds4.Value;
             Header.SimplificationType.Value = module._defa_SUPTIP.Value;
         }
 
