@@ -9,6 +9,7 @@ using Fendezo.Framework.Core.Documents;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Customs.BD.Archive;
 using Fendezo.Muitine.Customs.Smgs;
 using Fendezo.Muitine.Core.Document;
@@ -24,7 +25,7 @@ using Newtonsoft.Json.Linq;
 
 namespace Fendezo.Muitine.Customs.BD
 {
-    public class BDDocument : MuitineDocumentHead, IDocumentWithCustomFont
+    public class BDDocument : MuitineDocumentHead, IDocumentWithCustomFont, ISVSDataHolder
     {
         public BDDocument()
         {
@@ -96,6 +97,8 @@ namespace Fendezo.Muitine.Customs.BD
                     SetBdkType(editArgs);
                     SvsDocumentKind = editArgs.SvsType;
                     AddFirstGood();
+                    if (!IsSilentMode && (!string.IsNullOrEmpty(SvsDocumentKind) || editArgs.DocumentKind == MuitineDocumentType.ConsolidatedLoadBD))
+                        TakeFromSvs(MuitineApplication.Environment.WarehouseModule.CurrentWarehouse);
                 }
                 finally
                 {
@@ -237,8 +240,8 @@ namespace Fendezo.Muitine.Customs.BD
             Header.D004.Value = module._defa_D004.Value;
             Header.D005.Value = module._defa_D005.Value;
             Header.IsNtks.Value = module._defa_NCTS.Value;
-            // A CLE document is the declaration the CLE archive keeps under ds4 = 9.
-            Header.Ds4.Value = EditArgs?.DocumentKind == MuitineDocumentType.CleRekvizitas ? 9 : module._defa_ds4.Value;
+            // A CLE document (also one by SVS) is the declaration the CLE archive keeps under ds4 = 9.
+            Header.Ds4.Value = EditArgs?.DocumentKind == MuitineDocumentType.CleRekvizitas || EditArgs?.DocumentKind == MuitineDocumentType.ConsolidatedLoadBD ? 9 : module._defa_ds4.Value;
             Header.SimplificationType.Value = module._defa_SUPTIP.Value;
         }
 
@@ -578,6 +581,42 @@ namespace Fendezo.Muitine.Customs.BD
         public void PickSvsLines(SvsDetailDataEventArgs eventArgs)
         {
             SvsLinesPickRequest?.Invoke(eventArgs);
+        }
+
+        /// <summary>
+        /// Asks the SVS service of the warehouse for its documents of the declaration's SVS kind; the
+        /// documents picked give the header, their lines picked the goods.
+        /// </summary>
+        public void TakeFromSvs(MsWarehouses warehouse)
+        {
+            var picked = this.PickFromSvs(warehouse, SvsDocumentKind, out var first);
+            if (picked.Count == 0)
+                return;
+            Header.D49.D49K.Value = warehouse.WarehouseCode.Value;
+            Header.D15.D15A.Value = first.Country;
+            Header.D02.CompanyCode.Value = first.Sender?.Code;
+            Header.D02.Title1.Value = first.Sender?.Name;
+            Header.D08.CompanyCode.Value = first.Receiver?.Code;
+            Header.D08.Title1.Value = first.Receiver?.Name;
+            Header.D14.CompanyCode.Value = first.Declarant?.Code;
+            Header.D14.Title1.Value = first.Declarant?.Name;
+            Goods.Clear();
+            foreach (var detail in picked)
+            {
+                var good = new BDGood(Goods);
+                good.D321.Value = Goods.Count + 1;
+                good.D33.D33.Value = detail.CommodityCode;
+                good.D31.D312.D312P1.Value = detail.Description;
+                good.D34.D34A.Value = detail.CountryOfOrigin;
+                good.D35.Value = detail.Brutto;
+                good.D38.Value = detail.Netto;
+                good.D42.D42.Value = detail.Value;
+                Goods.Add(good);
+            }
+            Header.D05.Value = Goods.Count;
+            Header.D05.SetMustUpdate();
+            IsMadeSVSSoftware = true;
+            IsChanged = true;
         }
 
         public void RequestDocumentItemProperties(KpnReferenceItem item)
