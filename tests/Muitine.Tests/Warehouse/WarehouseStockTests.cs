@@ -585,5 +585,33 @@ namespace Muitine.Tests.Warehouse
                 Assert.Equal(new[] { (1d, 10d, 6d), (2d, 3d, 3d) }, rows.Select(row => (Convert.ToDouble(row["SEQUENCENUMBER"]), Convert.ToDouble(row["AMOUNT"]), Convert.ToDouble(row["BALANCEAMOUNT"]))));
             });
         }
+
+        [Fact]
+        public void ALinesEditFormFitsTheScreenWithItsSaveButton()
+        {
+            Connected((environment, warehouse) =>
+            {
+                var head = NewStorage(environment, warehouse, WarehouseProcedure.CustomsStorage);
+                var list = new MsStorageDetailListForPreviewUiModelDescriptor(() => head);
+                list.Initialize(UiSystem.Instance.Factory);
+                list.GetControl();
+                IUiForm form = null;
+                list.EditModeStarted += shown => form = shown;
+                list.OnNewRecord(null, null);
+                try
+                {
+                    // The line's data asks more than the screen's width; the window fits the screen and keeps Save on it.
+                    var native = (System.Windows.Forms.Form)form.NativeControl;
+                    var save = (System.Windows.Forms.Control)((UiModelDataForm)form.Model).SaveButton.NativeControl;
+                    var screen = System.Windows.Forms.Screen.FromControl(native).WorkingArea;
+                    Assert.True(screen.Contains(native.Bounds), native.Bounds.ToString());
+                    Assert.True(screen.Contains(save.RectangleToScreen(save.ClientRectangle)) && save.Visible, save.RectangleToScreen(save.ClientRectangle).ToString());
+                }
+                finally
+                {
+                    form.UiClose();
+                }
+            });
+        }
     }
 }

@@ -52,6 +52,9 @@ namespace Fendezo.Muitine.Core.View
 					form.Size = InitialSize;
 				if ((Model as UiModelForm)?.InitialMaximized == true)
 					form.WindowState = FormWindowState.Maximized;
+				// The model asks its size and place first (UiModelForm.SetStyle), so that the size
+				// asked is then fitted to the contents and the screen.
+				UiLoad?.Invoke(this, e);
 				if (AutoAdjustDimensions)
 					GrowToContents(form);
 				Rectangle saved;
@@ -62,7 +65,6 @@ namespace Fendezo.Muitine.Core.View
 				}
 				else if (AutoCenter && !form.IsMdiChild && form.TopLevel)
 					CenterOn(form.Owner ?? UiSystem.MainForm?.NativeControl as Form);
-				UiLoad?.Invoke(this, e);
 			};
 			form.Shown += (sender, e) =>
 			{
