@@ -606,6 +606,9 @@ namespace Muitine.Tests.Warehouse
                     var screen = System.Windows.Forms.Screen.FromControl(native).WorkingArea;
                     Assert.True(screen.Contains(native.Bounds), native.Bounds.ToString());
                     Assert.True(screen.Contains(save.RectangleToScreen(save.ClientRectangle)) && save.Visible, save.RectangleToScreen(save.ClientRectangle).ToString());
+                    // The owner's box, in the left half of the owner and sender panels, shows its whole height in them.
+                    var owner = (System.Windows.Forms.Control)((MsDetailUiModelController<MsStorageDetail>)((UiModelDataForm)form.Model).Controller).OwnerControls.EoriNoPicker.NativeControl;
+                    Assert.True(owner.Bottom <= owner.Parent.ClientSize.Height && owner.Parent.Bottom <= owner.Parent.Parent.ClientSize.Height, owner.Bounds + " " + owner.Parent.Bounds);
                 }
                 finally
                 {

@@ -30,6 +30,9 @@ namespace Fendezo.Klevas.Core.Controls
 
             int height = Math.Max(left?.Height ?? 0, right?.Height ?? 0);
             int leftWidth = LeftPanelWidth > 0 ? LeftPanelWidth : left?.Width ?? 0;
+            // Sized before the panels come in: the anchored panels would follow a later change of
+            // the container's size (shrunk from its default height, they were cut).
+            container.Size = new Size(leftWidth + (right?.Width ?? 0), height);
             if (left != null)
             {
                 left.Location = new Point(0, 0);
@@ -43,7 +46,6 @@ namespace Fendezo.Klevas.Core.Controls
                 right.UiAnchorStyle = UiAnchorStyle.All;
                 container.AddControl(right);
             }
-            container.Size = new Size(leftWidth + (right?.Width ?? 0), height);
             return container;
         }
     }
