@@ -34,5 +34,13 @@ namespace Fendezo.Muitine.Warehouse
             // The head of each line, whose fields end in "SH" after the line's (REFERENCESDSH).
             Items.Add(new QueryViewTemplate<MsStorageHead>(this, "SH", Klevas.Lang.GetString("IvezimoVaztarastis"), "MsStorageHead<<bg>>.ID = MsStorageDetail<<bc>>.HEADID"));
         }
+
+        protected override void SetOptions()
+        {
+            base.SetOptions();
+            // The balance's link (MsStorageDetailListForPreviewUiModelDescriptor) opens the
+            // releases of the line whose id sits in IDSD.
+            Fields["BALANCEAMOUNTSD"].LinkFieldName = "IDSD";
+        }
     }
 }

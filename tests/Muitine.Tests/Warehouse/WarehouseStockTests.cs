@@ -616,5 +616,41 @@ namespace Muitine.Tests.Warehouse
                 }
             });
         }
+
+        [Fact]
+        public void AStoredLinesBalanceLinkShowsTheReleasesOfTheLine()
+        {
+            Connected((environment, warehouse) =>
+            {
+                var storage = NewStorage(environment, warehouse, WarehouseProcedure.CustomsStorage, 10m, 3m);
+                storage.ConfirmConsignment();
+                Release(environment, warehouse, Lines(environment, storage)[0], 4m);
+                var list = new MsStorageDetailListForPreviewUiModelDescriptor(() => storage);
+                list.Initialize(UiSystem.Instance.Factory);
+                list.GetControl();
+                list.PerformListDataLoad();
+                var grid = (System.Windows.Forms.DataGridView)list.Control.NativeControl;
+                var row = list.GridContents.Rows.FindIndex(item => Convert.ToInt32(((System.Data.DataRow)item.Data)["SEQUENCENUMBERSD"]) == 1);
+                var releases = -1;
+                var timer = new System.Windows.Forms.Timer { Interval = 500 };
+                timer.Tick += (sender, e) =>
+                {
+                    timer.Stop();
+                    var dialog = System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().Last();
+                    var controls = new List<System.Windows.Forms.Control> { dialog };
+                    for (var i = 0; i < controls.Count; i++)
+                        controls.AddRange(controls[i].Controls.Cast<System.Windows.Forms.Control>());
+                    releases = controls.OfType<System.Windows.Forms.DataGridView>().Single().RowCount;
+                    dialog.Close();
+                };
+                timer.Start();
+                // A click on the line's balance, as the grid hands a link's click on.
+                typeof(System.Windows.Forms.DataGridView).GetMethod("OnCellContentClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(grid, new object[] { new System.Windows.Forms.DataGridViewCellEventArgs(grid.Columns["BALANCEAMOUNTSD"].Index, row) });
+                timer.Dispose();
+
+                Assert.Equal(1, releases);
+            });
+        }
     }
 }

@@ -130,13 +130,14 @@ namespace Fendezo.Klevas.Core.Query
         }
 
         /// <summary>
-        /// The field's value in a result row; null when the row has no such column or holds DBNull.
+        /// The field's value in a result row as text, as a link reads the id it opens (a number
+        /// too); null when the row has no such column or holds DBNull.
         /// </summary>
         public object GetValue(DataRow row)
         {
             if (row == null || !row.Table.Columns.Contains(Key)) return null;
             var value = row[Key];
-            return value == DBNull.Value ? null : value;
+            return value == DBNull.Value ? null : Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         /// <summary>
