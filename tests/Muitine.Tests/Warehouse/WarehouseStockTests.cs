@@ -644,8 +644,8 @@ namespace Muitine.Tests.Warehouse
                     dialog.Close();
                 };
                 timer.Start();
-                // A click on the line's balance, as the grid hands a link's click on.
-                typeof(System.Windows.Forms.DataGridView).GetMethod("OnCellContentClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                // A click on the line's balance.
+                typeof(System.Windows.Forms.DataGridView).GetMethod("OnCellClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                     .Invoke(grid, new object[] { new System.Windows.Forms.DataGridViewCellEventArgs(grid.Columns["BALANCEAMOUNTSD"].Index, row) });
                 timer.Dispose();
 

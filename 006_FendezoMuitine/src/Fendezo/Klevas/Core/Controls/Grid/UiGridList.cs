@@ -40,7 +40,9 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 			grid.CellValuePushed += OnCellValuePushed;
 			grid.CellFormatting += OnCellFormatting;
 			grid.CellBeginEdit += OnCellBeginEdit;
-			grid.CellContentClick += OnCellContentClick;
+			// A link is clicked anywhere in its cell: a column made a link after it was built (as
+			// lists do on loading) is a text column, whose clicks Mono hands on as no content click.
+			grid.CellClick += OnCellClick;
 			grid.CellDoubleClick += OnCellDoubleClick;
 			grid.SelectionChanged += OnGridSelectionChanged;
 			grid.CurrentCellChanged += (sender, e) => UpdateSelectedColumn();
@@ -650,7 +652,7 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 				style.ForeColor = format.ForeColor.Value;
 		}
 
-		private void OnCellContentClick(object sender, DataGridViewCellEventArgs e)
+		private void OnCellClick(object sender, DataGridViewCellEventArgs e)
 		{
 			IUiListColumn column = e.ColumnIndex >= 0 ? Control.Columns[e.ColumnIndex].Tag as IUiListColumn : null;
 			if (column == null || !column.IsLink)
