@@ -2,6 +2,7 @@ using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
+using Fendezo.Klevas.Core.Query;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Orm;
 using Fendezo.Muitine.Warehouse.ReleaseHead;
@@ -37,6 +38,9 @@ namespace Fendezo.Muitine.Warehouse
         {
             var descriptor = new WarehouseDetailsListDescriptorBase(new MsReleaseDetailPreviewQuery());
             descriptor.Initialize(Factory);
+            // The release's own lines (it listed every release's lines), as the storage lines' list
+            // shows its head's.
+            descriptor.QueryEngineCore.DefaultFilters.Add(new FilterExpression(null, descriptor.QueryEngineCore.Fields["HEADIDRD"], "=", new FilterValue(msHead.Id, null)));
             return descriptor;
         }
 

@@ -652,5 +652,44 @@ namespace Muitine.Tests.Warehouse
                 Assert.Equal(1, releases);
             });
         }
+
+        [Fact]
+        public void AReleaseOpensWithItsOwnLines()
+        {
+            Connected((environment, warehouse) =>
+            {
+                var storage = NewStorage(environment, warehouse, WarehouseProcedure.CustomsStorage, 10m);
+                storage.ConfirmConsignment();
+                var release = Release(environment, warehouse, Lines(environment, storage)[0], 4m);
+                Release(environment, warehouse, Lines(environment, storage)[0], 1m);
+                // As a picked release of a stored line's balance link opens (WarehouseModuleFactory.ShowReleaseConsignmentByStorageDetailIdForm).
+                var collection = new MuitineDocumentCollectionUiModelForm(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.ReleaseDocument, DocumentLocation = MuitineDocumentLocation.Warehouse, Identity = release.Id, Mode = DocumentEngineMode.Search });
+                UiSystem.ShowForm(() =>
+                {
+                    collection.Initialize(UiSystem.Instance.Factory);
+                    return collection.GetControl();
+                });
+                try
+                {
+                    var grids = new List<System.Windows.Forms.DataGridView>();
+                    for (var i = 0; i < 100 && grids.Count == 0; i++)
+                    {
+                        System.Windows.Forms.Application.DoEvents();
+                        System.Threading.Thread.Sleep(50);
+                        var controls = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Control>().ToList();
+                        for (var j = 0; j < controls.Count; j++)
+                            controls.AddRange(controls[j].Controls.Cast<System.Windows.Forms.Control>());
+                        grids = controls.OfType<System.Windows.Forms.DataGridView>().Where(grid => grid.RowCount > 0).ToList();
+                    }
+                    // The viewing list of the release's lines (its query's fields end in RD).
+                    Assert.Equal(new[] { 1 }, grids.Where(grid => grid.Columns.Contains("SEQUENCENUMBERRD")).Select(grid => grid.RowCount).Distinct());
+                }
+                finally
+                {
+                    foreach (var form in System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().ToList())
+                        form.Dispose();
+                }
+            });
+        }
     }
 }
