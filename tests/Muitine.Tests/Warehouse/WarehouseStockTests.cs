@@ -585,5 +585,111 @@ namespace Muitine.Tests.Warehouse
                 Assert.Equal(new[] { (1d, 10d, 6d), (2d, 3d, 3d) }, rows.Select(row => (Convert.ToDouble(row["SEQUENCENUMBER"]), Convert.ToDouble(row["AMOUNT"]), Convert.ToDouble(row["BALANCEAMOUNT"]))));
             });
         }
+
+        [Fact]
+        public void ALinesEditFormFitsTheScreenWithItsSaveButton()
+        {
+            Connected((environment, warehouse) =>
+            {
+                var head = NewStorage(environment, warehouse, WarehouseProcedure.CustomsStorage);
+                var list = new MsStorageDetailListForPreviewUiModelDescriptor(() => head);
+                list.Initialize(UiSystem.Instance.Factory);
+                list.GetControl();
+                IUiForm form = null;
+                list.EditModeStarted += shown => form = shown;
+                list.OnNewRecord(null, null);
+                try
+                {
+                    // The line's data asks more than the screen's width; the window fits the screen and keeps Save on it.
+                    var native = (System.Windows.Forms.Form)form.NativeControl;
+                    var save = (System.Windows.Forms.Control)((UiModelDataForm)form.Model).SaveButton.NativeControl;
+                    var screen = System.Windows.Forms.Screen.FromControl(native).WorkingArea;
+                    Assert.True(screen.Contains(native.Bounds), native.Bounds.ToString());
+                    Assert.True(screen.Contains(save.RectangleToScreen(save.ClientRectangle)) && save.Visible, save.RectangleToScreen(save.ClientRectangle).ToString());
+                    // The owner's box, in the left half of the owner and sender panels, shows its whole height in them.
+                    var owner = (System.Windows.Forms.Control)((MsDetailUiModelController<MsStorageDetail>)((UiModelDataForm)form.Model).Controller).OwnerControls.EoriNoPicker.NativeControl;
+                    Assert.True(owner.Bottom <= owner.Parent.ClientSize.Height && owner.Parent.Bottom <= owner.Parent.Parent.ClientSize.Height, owner.Bounds + " " + owner.Parent.Bounds);
+                }
+                finally
+                {
+                    form.UiClose();
+                }
+            });
+        }
+
+        [Fact]
+        public void AStoredLinesBalanceLinkShowsTheReleasesOfTheLine()
+        {
+            Connected((environment, warehouse) =>
+            {
+                var storage = NewStorage(environment, warehouse, WarehouseProcedure.CustomsStorage, 10m, 3m);
+                storage.ConfirmConsignment();
+                Release(environment, warehouse, Lines(environment, storage)[0], 4m);
+                var list = new MsStorageDetailListForPreviewUiModelDescriptor(() => storage);
+                list.Initialize(UiSystem.Instance.Factory);
+                list.GetControl();
+                list.PerformListDataLoad();
+                var grid = (System.Windows.Forms.DataGridView)list.Control.NativeControl;
+                var row = list.GridContents.Rows.FindIndex(item => Convert.ToInt32(((System.Data.DataRow)item.Data)["SEQUENCENUMBERSD"]) == 1);
+                var releases = -1;
+                var timer = new System.Windows.Forms.Timer { Interval = 500 };
+                timer.Tick += (sender, e) =>
+                {
+                    timer.Stop();
+                    var dialog = System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().Last();
+                    var controls = new List<System.Windows.Forms.Control> { dialog };
+                    for (var i = 0; i < controls.Count; i++)
+                        controls.AddRange(controls[i].Controls.Cast<System.Windows.Forms.Control>());
+                    releases = controls.OfType<System.Windows.Forms.DataGridView>().Single().RowCount;
+                    dialog.Close();
+                };
+                timer.Start();
+                // A click on the line's balance.
+                typeof(System.Windows.Forms.DataGridView).GetMethod("OnCellClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(grid, new object[] { new System.Windows.Forms.DataGridViewCellEventArgs(grid.Columns["BALANCEAMOUNTSD"].Index, row) });
+                timer.Dispose();
+
+                Assert.Equal(1, releases);
+            });
+        }
+
+        [Fact]
+        public void AReleaseOpensWithItsOwnLines()
+        {
+            Connected((environment, warehouse) =>
+            {
+                var storage = NewStorage(environment, warehouse, WarehouseProcedure.CustomsStorage, 10m);
+                storage.ConfirmConsignment();
+                var release = Release(environment, warehouse, Lines(environment, storage)[0], 4m);
+                Release(environment, warehouse, Lines(environment, storage)[0], 1m);
+                // As a picked release of a stored line's balance link opens (WarehouseModuleFactory.ShowReleaseConsignmentByStorageDetailIdForm).
+                var collection = new MuitineDocumentCollectionUiModelForm(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.ReleaseDocument, DocumentLocation = MuitineDocumentLocation.Warehouse, Identity = release.Id, Mode = DocumentEngineMode.Search });
+                UiSystem.ShowForm(() =>
+                {
+                    collection.Initialize(UiSystem.Instance.Factory);
+                    return collection.GetControl();
+                });
+                try
+                {
+                    var grids = new List<System.Windows.Forms.DataGridView>();
+                    for (var i = 0; i < 100 && grids.Count == 0; i++)
+                    {
+                        System.Windows.Forms.Application.DoEvents();
+                        System.Threading.Thread.Sleep(50);
+                        var controls = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Control>().ToList();
+                        for (var j = 0; j < controls.Count; j++)
+                            controls.AddRange(controls[j].Controls.Cast<System.Windows.Forms.Control>());
+                        grids = controls.OfType<System.Windows.Forms.DataGridView>().Where(grid => grid.RowCount > 0).ToList();
+                    }
+                    // The viewing list of the release's lines (its query's fields end in RD).
+                    Assert.Equal(new[] { 1 }, grids.Where(grid => grid.Columns.Contains("SEQUENCENUMBERRD")).Select(grid => grid.RowCount).Distinct());
+                }
+                finally
+                {
+                    foreach (var form in System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().ToList())
+                        form.Dispose();
+                }
+            });
+        }
     }
 }
