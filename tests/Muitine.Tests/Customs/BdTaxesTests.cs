@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 using Fendezo.Framework.Core.Application;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Orm;
+using Fendezo.Muitine.Basic.Classification.Mokesciai;
 using Fendezo.Muitine.Basic.Classification.Salys;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
@@ -112,6 +113,7 @@ namespace Muitine.Tests.Customs
         [Fact]
         public void AVatRowIsCalculatedInItsManualFormAndTheResultKept()
         {
+            MuitineApplication.Environment.ConnectionData.CreateDatabase().Save(new mokesti { kodas = "B00", pavad = "PVM" }, true);
             UiThread.Run(() =>
             {
                 var good = Open(null).Goods[0];
@@ -330,6 +332,46 @@ namespace Muitine.Tests.Customs
                     return values.ToArray();
                 }
             }
+        }
+            [Fact]
+        public void TheTaxTypePickerOfATaxRowListsTheTaxTypes()
+        {
+            var database = MuitineApplication.Environment.ConnectionData.CreateDatabase();
+            database.Save(new mokesti { kodas = "A00", pavad = "Muitas" }, true);
+            database.Save(new mokesti { kodas = "B00", pavad = "PVM" }, true);
+            UiThread.Run(() =>
+            {
+                var row = (TaxesItem)Open(null).Goods[0].Taxes.CreateAndAddNewRecord();
+                var picker = (global::Fendezo.Klevas.Core.Controls.IUiPickerControl)new BdBisTaxesUiModelController(UiSystem.Instance.Factory, row) { IsEditMode = true }.MTipas;
+                var listed = new List<string>();
+                var timer = new System.Windows.Forms.Timer { Interval = 500 };
+                timer.Tick += (sender, e) =>
+                {
+                    timer.Stop();
+                    var dialog = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Last();
+                    var grid = FindGrid(dialog);
+                    for (int i = 0; grid != null && i < grid.RowCount; i++)
+                        listed.Add(Convert.ToString(grid[0, i].Value));
+                    dialog.Close();
+                };
+                timer.Start();
+                // The row form's "..." beside the tax type opens the tax types (mokesti).
+                picker.PerformShowList();
+                timer.Dispose();
+                Assert.Contains("A00", listed);
+                Assert.Contains("B00", listed);
+            });
+        }
+
+        private static System.Windows.Forms.DataGridView FindGrid(System.Windows.Forms.Control parent)
+        {
+            foreach (System.Windows.Forms.Control child in parent.Controls)
+            {
+                var found = child as System.Windows.Forms.DataGridView ?? FindGrid(child);
+                if (found != null)
+                    return found;
+            }
+            return null;
         }
     }
 }

@@ -21,7 +21,7 @@ namespace Fendezo.Muitine.Customs.BD.Goods
             MPagr = new DocumentItem<decimal>(this, nameof(MPagr));
             MPagrNo = new DocumentItem<bool>(this, nameof(MPagrNo));
             MSuma = new DocumentItem<decimal>(this, nameof(MSuma));
-            MTipas = new DocumentReferenceItem<string>(null, null, this, nameof(MTipas));
+            MTipas = new DocumentReferenceItem<string>(typeof(Basic.Classification.Mokesciai.mokesti), "kodas", this, nameof(MTipas));
             Mokest = new DocumentItem<string>(this, nameof(Mokest));
             INUMER = new DocumentItem<string>(this, nameof(INUMER));
             IDATA = new DocumentItem<DateTime>(this, nameof(IDATA));
