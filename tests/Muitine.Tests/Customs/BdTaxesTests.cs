@@ -22,6 +22,7 @@ using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.Archive;
 using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Muitine.Customs.BD.Taxes;
+using Fendezo.Muitine.Customs.BD.Taxes.MokesciuPavadinimai;
 using Muitine.Tests.Application;
 using MiniExcelLibs;
 using MySqlConnector;
@@ -360,6 +361,48 @@ namespace Muitine.Tests.Customs
                 timer.Dispose();
                 Assert.Contains("A00", listed);
                 Assert.Contains("B00", listed);
+            });
+        }
+
+        [Fact]
+        public void ATaxRowMadeInBox47IsTheGoodsAndIsSavedOnceItsTaxNameIsKnown()
+        {
+            var database = MuitineApplication.Environment.ConnectionData.CreateDatabase();
+            database.Save(new mokesti { kodas = "B00", pavad = "PVM" }, true);
+            UiThread.Run(() =>
+            {
+                var bd = Open(null);
+                var good = bd.Goods[0];
+                var warnings = new List<string>();
+                bd.ShowWarningRequest += (message, caption, icon) => warnings.Add(message);
+                var list = new TaxesUiModelListDescriptor(good, good.Taxes);
+                list.Initialize(UiSystem.Instance.Factory);
+                list.GetControl();
+                System.Windows.Forms.Form form = null;
+                list.EditModeStarted += edit => form = (System.Windows.Forms.Form)edit.NativeControl;
+                list.OnNewRecord(null, null);
+                var row = (TaxesItem)list.CurrentEditRow;
+                var boxes = new List<System.Windows.Forms.TextBox>();
+                Action<System.Windows.Forms.Control> collect = null;
+                collect = parent => { foreach (System.Windows.Forms.Control child in parent.Controls) { if (child is System.Windows.Forms.TextBox box) boxes.Add(box); collect(child); } };
+                collect(form);
+                // Typed into the form: tax type, base and rate.
+                boxes[0].Text = "B00";
+                boxes[1].Text = "1000";
+                boxes[2].Text = "0.21";
+                form.ValidateChildren();
+
+                // Without the tax name (mokpav) of the row's code the row form refuses it, as its check says.
+                Find(form, "Issaugoti").PerformClick();
+                Assert.Equal(new[] { "TaxTypeNotFound" }, warnings);
+                database.Save(new mokpav { kodas = "PVM", mokpavsen = "+PVM" }, true);
+                boxes[5].Text = "PVM";
+                form.ValidateChildren();
+                Find(form, "Issaugoti").PerformClick();
+                Assert.Single(warnings);
+                Assert.Same(row, Assert.Single(good.Taxes));
+                Assert.Equal(new[] { "B00", "PVM" }, new[] { row.MTipas.Value, row.TaxCode.Value });
+                Assert.Equal(210m, row.MSuma.Value);
             });
         }
 

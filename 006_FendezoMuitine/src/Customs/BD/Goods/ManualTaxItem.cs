@@ -1,12 +1,11 @@
 using System.Collections.Generic;
-using Fendezo.Muitine.Customs.BD.Taxes.MokesciuPavadinimai;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD.Header;
 using Fendezo.Muitine.Customs.BD.Taxes;
 
 namespace Fendezo.Muitine.Customs.BD.Goods
 {
-    public class ManualTaxItem : BDGoodListItem
+    public class ManualTaxItem : TaxesItem
     {
         public ManualTaxItem() : this(null)
         {
@@ -35,7 +34,6 @@ namespace Fendezo.Muitine.Customs.BD.Goods
             V31Norma = new DocumentItem<decimal>(this, nameof(V31Norma));
             V32Pagrindas = new DocumentItem<decimal>(this, nameof(V32Pagrindas));
             V33Suma = new DocumentItem<decimal>(this, nameof(V33Suma));
-            TaxCode = new DocumentReferenceItem<string>(typeof(mokpav), "kodas", this, nameof(TaxCode));
         }
 
         public bool ExciseCalculated { get; set; }
@@ -87,9 +85,7 @@ namespace Fendezo.Muitine.Customs.BD.Goods
 
         public DocumentItem<decimal> V33Suma { get; }
 
-        public DocumentReferenceItem<string> TaxCode { get; }
-
-        public ManualTaxType ManualTax { get; set; }
+        public new ManualTaxType ManualTax { get; set; }
 
         public string AdditionalCode { get; set; }
 
