@@ -32,7 +32,7 @@ namespace Fendezo.Muitine.Resources
 
         public static Bitmap Bnd14_im => Blank(380, 306);
 
-        public static Bitmap Bnd21 => Blank(370, 210);
+        public static Bitmap Bnd21 => Blank(34, 193);
 
         public static Bitmap Bnd22 => Blank(340, 50);
 

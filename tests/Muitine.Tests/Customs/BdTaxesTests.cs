@@ -406,6 +406,26 @@ namespace Muitine.Tests.Customs
             });
         }
 
+        [Fact]
+        public void Box47sTaxesListLiesUnderItsCaptionInTheGoodsPart()
+        {
+            UiThread.Run(() =>
+            {
+                var controller = new global::Fendezo.Muitine.Customs.Bd.Bis.BdBisGoodUiModelController(UiSystem.Instance.Factory, Open(null).Goods[0]);
+                var part = new global::Fendezo.Muitine.Customs.Bd.Bis.Bis16UiModelDecriptor(controller);
+                part.Initialize(UiSystem.Instance.Factory);
+                var control = (System.Windows.Forms.Control)part.GetControl().NativeControl;
+                // The list takes the place the part gives it (36 down, 138 high), not the whole part over its caption.
+                var list = (System.Windows.Forms.Control)controller.TaxesListContainer.NativeControl;
+                Assert.Equal(new System.Drawing.Rectangle(0, 36, 367, 138), list.Bounds);
+                // The part left of it (placed at 0, box 47's at 34) does not lie over it.
+                var left = new global::Fendezo.Muitine.Customs.Bd.Bis.Bis15UiModelDecriptor(controller);
+                left.Initialize(UiSystem.Instance.Factory);
+                Assert.True(left.GetControl().Width <= 34);
+                control.Dispose();
+            });
+        }
+
         private static System.Windows.Forms.DataGridView FindGrid(System.Windows.Forms.Control parent)
         {
             foreach (System.Windows.Forms.Control child in parent.Controls)

@@ -46,6 +46,9 @@ namespace Fendezo.Muitine.Core.Document
                 if (uiControl != null)
                 {
                     LastAddedControl = uiControl;
+                    // A control placed in a rectangle takes that place: a list docked to fill its own
+                    // container (box 47's taxes) would fill the whole part over its neighbours.
+                    uiControl.UiDockStyle = Fendezo.Klevas.Core.Controls.UiDockStyle.None;
                     uiControl.Location = rectangle.Location;
                     uiControl.Size = rectangle.Size;
                     base.ControlsList.Add(uiControl);
