@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 using Fendezo.Framework.Core.Application;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Orm;
+using Fendezo.Muitine.Basic.Classification.Mokesciai;
 using Fendezo.Muitine.Basic.Classification.Salys;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
@@ -21,6 +22,7 @@ using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.Archive;
 using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Muitine.Customs.BD.Taxes;
+using Fendezo.Muitine.Customs.BD.Taxes.MokesciuPavadinimai;
 using Muitine.Tests.Application;
 using MiniExcelLibs;
 using MySqlConnector;
@@ -112,6 +114,7 @@ namespace Muitine.Tests.Customs
         [Fact]
         public void AVatRowIsCalculatedInItsManualFormAndTheResultKept()
         {
+            MuitineApplication.Environment.ConnectionData.CreateDatabase().Save(new mokesti { kodas = "B00", pavad = "PVM" }, true);
             UiThread.Run(() =>
             {
                 var good = Open(null).Goods[0];
@@ -330,6 +333,108 @@ namespace Muitine.Tests.Customs
                     return values.ToArray();
                 }
             }
+        }
+            [Fact]
+        public void TheTaxTypePickerOfATaxRowListsTheTaxTypes()
+        {
+            var database = MuitineApplication.Environment.ConnectionData.CreateDatabase();
+            database.Save(new mokesti { kodas = "A00", pavad = "Muitas" }, true);
+            database.Save(new mokesti { kodas = "B00", pavad = "PVM" }, true);
+            UiThread.Run(() =>
+            {
+                var row = (TaxesItem)Open(null).Goods[0].Taxes.CreateAndAddNewRecord();
+                var picker = (global::Fendezo.Klevas.Core.Controls.IUiPickerControl)new BdBisTaxesUiModelController(UiSystem.Instance.Factory, row) { IsEditMode = true }.MTipas;
+                var listed = new List<string>();
+                var timer = new System.Windows.Forms.Timer { Interval = 500 };
+                timer.Tick += (sender, e) =>
+                {
+                    timer.Stop();
+                    var dialog = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Last();
+                    var grid = FindGrid(dialog);
+                    for (int i = 0; grid != null && i < grid.RowCount; i++)
+                        listed.Add(Convert.ToString(grid[0, i].Value));
+                    dialog.Close();
+                };
+                timer.Start();
+                // The row form's "..." beside the tax type opens the tax types (mokesti).
+                picker.PerformShowList();
+                timer.Dispose();
+                Assert.Contains("A00", listed);
+                Assert.Contains("B00", listed);
+            });
+        }
+
+        [Fact]
+        public void ATaxRowMadeInBox47IsTheGoodsAndIsSavedOnceItsTaxNameIsKnown()
+        {
+            var database = MuitineApplication.Environment.ConnectionData.CreateDatabase();
+            database.Save(new mokesti { kodas = "B00", pavad = "PVM" }, true);
+            UiThread.Run(() =>
+            {
+                var bd = Open(null);
+                var good = bd.Goods[0];
+                var warnings = new List<string>();
+                bd.ShowWarningRequest += (message, caption, icon) => warnings.Add(message);
+                var list = new TaxesUiModelListDescriptor(good, good.Taxes);
+                list.Initialize(UiSystem.Instance.Factory);
+                list.GetControl();
+                System.Windows.Forms.Form form = null;
+                list.EditModeStarted += edit => form = (System.Windows.Forms.Form)edit.NativeControl;
+                list.OnNewRecord(null, null);
+                var row = (TaxesItem)list.CurrentEditRow;
+                var boxes = new List<System.Windows.Forms.TextBox>();
+                Action<System.Windows.Forms.Control> collect = null;
+                collect = parent => { foreach (System.Windows.Forms.Control child in parent.Controls) { if (child is System.Windows.Forms.TextBox box) boxes.Add(box); collect(child); } };
+                collect(form);
+                // Typed into the form: tax type, base and rate.
+                boxes[0].Text = "B00";
+                boxes[1].Text = "1000";
+                boxes[2].Text = "0.21";
+                form.ValidateChildren();
+
+                // Without the tax name (mokpav) of the row's code the row form refuses it, as its check says.
+                Find(form, "Issaugoti").PerformClick();
+                Assert.Equal(new[] { "TaxTypeNotFound" }, warnings);
+                database.Save(new mokpav { kodas = "PVM", mokpavsen = "+PVM" }, true);
+                boxes[5].Text = "PVM";
+                form.ValidateChildren();
+                Find(form, "Issaugoti").PerformClick();
+                Assert.Single(warnings);
+                Assert.Same(row, Assert.Single(good.Taxes));
+                Assert.Equal(new[] { "B00", "PVM" }, new[] { row.MTipas.Value, row.TaxCode.Value });
+                Assert.Equal(210m, row.MSuma.Value);
+            });
+        }
+
+        [Fact]
+        public void Box47sTaxesListLiesUnderItsCaptionInTheGoodsPart()
+        {
+            UiThread.Run(() =>
+            {
+                var controller = new global::Fendezo.Muitine.Customs.Bd.Bis.BdBisGoodUiModelController(UiSystem.Instance.Factory, Open(null).Goods[0]);
+                var part = new global::Fendezo.Muitine.Customs.Bd.Bis.Bis16UiModelDecriptor(controller);
+                part.Initialize(UiSystem.Instance.Factory);
+                var control = (System.Windows.Forms.Control)part.GetControl().NativeControl;
+                // The list takes the place the part gives it (36 down, 138 high), not the whole part over its caption.
+                var list = (System.Windows.Forms.Control)controller.TaxesListContainer.NativeControl;
+                Assert.Equal(new System.Drawing.Rectangle(0, 36, 367, 138), list.Bounds);
+                // The part left of it (placed at 0, box 47's at 34) does not lie over it.
+                var left = new global::Fendezo.Muitine.Customs.Bd.Bis.Bis15UiModelDecriptor(controller);
+                left.Initialize(UiSystem.Instance.Factory);
+                Assert.True(left.GetControl().Width <= 34);
+                control.Dispose();
+            });
+        }
+
+        private static System.Windows.Forms.DataGridView FindGrid(System.Windows.Forms.Control parent)
+        {
+            foreach (System.Windows.Forms.Control child in parent.Controls)
+            {
+                var found = child as System.Windows.Forms.DataGridView ?? FindGrid(child);
+                if (found != null)
+                    return found;
+            }
+            return null;
         }
     }
 }
