@@ -23,6 +23,7 @@ using Fendezo.Muitine.Customs.ATR.Print;
 using Fendezo.Muitine.Customs.Bd.Print;
 using Fendezo.Muitine.Customs.Tir;
 using Fendezo.Muitine.Customs.Tir.Print;
+using Fendezo.Framework.Core.Application;
 using Fendezo.Framework.Core.Reports.Office;
 using Fendezo.Klevas.Core.Reports.QueryReport;
 using Fendezo.Muitine.Core.Reports;
@@ -299,6 +300,31 @@ namespace Muitine.Tests.Archive
 
                 Assert.Same(dialog, owner);
             });
+        }
+
+        [Fact]
+        public void AMadeFileIsOpenedByTheDesktopsOpener()
+        {
+            // A stand-in for xdg-open on the PATH notes the file it is given.
+            var bin = Path.Combine(home, "bin");
+            var opened = Path.Combine(home, "opened.txt");
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > '" + opened + ".new' && mv '" + opened + ".new' '" + opened + "'\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
+            var path = System.Environment.GetEnvironmentVariable("PATH");
+            System.Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            try
+            {
+                var opener = new TemporaryFilesOpener(null, "opened-report.txt", () => File.WriteAllText(Path.Combine(TemporaryFilesOpener.TmpFilesPath, "opened-report.txt"), "report"));
+                opener.Run();
+                for (int i = 0; i < 50 && !File.Exists(opened); i++)
+                    System.Threading.Thread.Sleep(100);
+                Assert.Equal(opener.FilePath, File.ReadAllText(opened).Trim());
+            }
+            finally
+            {
+                System.Environment.SetEnvironmentVariable("PATH", path);
+            }
         }
     }
 }

@@ -1,9 +1,9 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using Fendezo.Klevas;
+using Fendezo.Klevas.Core.Application;
 using Fendezo.Muitine.Core.Document;
 
 namespace Fendezo.Muitine.IMdas.Hx
@@ -95,7 +95,7 @@ namespace Fendezo.Muitine.IMdas.Hx
         {
             var fileName = Path.Combine(FendezoApplication.EnvironmentCore.WorkDirectory, Path.ChangeExtension(name.Value ?? "attachment", GetMimeTypeExtension()));
             ExtractTemplate(fileName);
-            Process.Start(fileName);
+            UiSystem.OpenAddress(fileName);
         }
 
         /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Drawing.Printing;
 using System.IO;
 using System.Text;
@@ -384,7 +383,7 @@ namespace Fendezo.Muitine.Mdas.Messages
             openDocumentButton.Visible = false;
             // Opens whatever path the last rendered attachment was written to, with its default
             // application.
-            openDocumentButton.Click += (sender, e) => Process.Start(pathToDocumentForShowing);
+            openDocumentButton.Click += (sender, e) => UiSystem.OpenAddress(pathToDocumentForShowing);
 
             bodyContainer.AddControl(openDocumentButton);
 
@@ -516,7 +515,7 @@ namespace Fendezo.Muitine.Mdas.Messages
                 UiSystem.RunDataTaskForm(taskArgs, true);
                 // ThrowsException is set, so a failed export raises inside the task rather than
                 // opening a missing file.
-                Process.Start(pdfCreator.ResultFile);
+                UiSystem.OpenAddress(pdfCreator.ResultFile);
             }
             else
             {

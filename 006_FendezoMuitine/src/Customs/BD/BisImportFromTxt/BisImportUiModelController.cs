@@ -204,7 +204,7 @@ namespace Fendezo.Muitine.Customs.BD.BisImportFromTxt
                 return;
             }
             else
-                System.Diagnostics.Process.Start(dataSource.FileName);
+                UiSystem.OpenAddress(dataSource.FileName);
         }
     }
 }

@@ -11,7 +11,6 @@ using Ionic.Zip;
 using MiniExcelLibs;
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -205,7 +204,7 @@ namespace Fendezo.Muitine.Warehouse.Print.Circulation
         private void Open(string file)
         {
             LogMessage(file);
-            Process.Start(new ProcessStartInfo(file) { UseShellExecute = true });
+            UiSystem.OpenAddress(file);
         }
     }
 }

@@ -237,7 +237,7 @@ namespace Fendezo.Muitine.Warehouse.Print.Circulation
 
         private void RunTemplatesFolderOpener()
         {
-            System.Diagnostics.Process.Start(WhReportExchangeData.Folder);
+            UiSystem.OpenAddress(WhReportExchangeData.Folder);
         }
 
         private void RunTemplatesJoiner()

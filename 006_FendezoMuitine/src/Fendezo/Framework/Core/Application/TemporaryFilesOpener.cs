@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using Fendezo.Klevas.Core.Application;
 
@@ -36,7 +35,7 @@ namespace Fendezo.Framework.Core.Application
         protected override void RunAction()
         {
             createAction?.Invoke();
-            Process.Start(new ProcessStartInfo(FilePath) { UseShellExecute = true });
+            UiSystem.OpenAddress(FilePath);
         }
 
         /// <summary>

@@ -240,8 +240,8 @@ namespace Fendezo.Klevas.Core.Application
 		}
 
 		/// <summary>
-		/// Opens the address in the desktop's browser; Mono's shell finds no opener for an address,
-		/// so there the desktop's (xdg-open) opens it.
+		/// Opens the address in the desktop's browser, or a file or folder with the desktop's program
+		/// for it; Mono's shell finds no opener for either, so there the desktop's (xdg-open) opens it.
 		/// </summary>
 		public static void OpenAddress(string address)
 		{

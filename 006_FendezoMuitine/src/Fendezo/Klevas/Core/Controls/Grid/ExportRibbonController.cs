@@ -1,8 +1,8 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
+using Fendezo.Klevas.Core.Application;
 
 namespace Fendezo.Klevas.Core.Controls.Grid
 {
@@ -34,7 +34,7 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 				text.AppendLine(string.Join("\t", columns.Select(item => Clean(Convert.ToString(UiGridBaseContents.GetCellValue(row.Data, item.DataSource))))));
 			string fileName = Path.Combine(Path.GetTempPath(), "list_" + DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".txt");
 			File.WriteAllText(fileName, text.ToString(), Encoding.UTF8);
-			Process.Start(new ProcessStartInfo(fileName) { UseShellExecute = true });
+			UiSystem.OpenAddress(fileName);
 		}
 
 		private static string Clean(string value)
