@@ -319,5 +319,43 @@ namespace Muitine.Tests.Basic
                 }
             });
         }
+
+        private static System.Windows.Forms.Control FindByText(System.Windows.Forms.Control parent, string text)
+        {
+            if (parent.Text == text && parent is System.Windows.Forms.TextBoxBase) return parent;
+            return parent.Controls.Cast<System.Windows.Forms.Control>().Select(child => FindByText(child, text)).FirstOrDefault(found => found != null);
+        }
+
+        [Fact]
+        public void TheCompanysAddressLineInItsFormOpensTheAddressEditorOnItsStreet()
+        {
+            UiThread.Run(() =>
+            {
+                var environment = Connect();
+                var row = OrmEntityRowCore.CreateRecordByIdentity<orgalie>(environment, null, DocumentEngineMode.Insert);
+                row.adres1 = "Gedimino pr. 1, Vilnius";
+                row.gatve = "Gedimino pr. 1";
+                var form = new ClassificationEditForm(args => new OrgalieEditUiModelDescriptor(args));
+                form.Initialize(new OrgaUiModelController(UiSystem.Instance.Factory, row) { IsEditMode = true }, false);
+                var uiWindow = (global::Fendezo.Klevas.Core.Controls.IUiForm)form.GetControl();
+                var window = (System.Windows.Forms.Form)uiWindow.NativeControl;
+                window.Show();
+                System.Windows.Forms.Application.DoEvents();
+                System.Windows.Forms.Control street = null;
+                var timer = new System.Windows.Forms.Timer { Interval = 500 };
+                timer.Tick += (sender, e) =>
+                {
+                    timer.Stop();
+                    var editor = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Last();
+                    street = editor == window ? null : FindByText(editor, "Gedimino pr. 1");
+                    ((global::Fendezo.Klevas.Core.Controls.IUiForm)global::Fendezo.Muitine.Core.View.WinFormsWrappers.Get(editor)).UiClose();
+                };
+                timer.Start();
+                FindByText(window, "Gedimino pr. 1, Vilnius").Focus();
+                timer.Dispose();
+                uiWindow.UiClose();
+                Assert.NotNull(street);
+            });
+        }
     }
 }

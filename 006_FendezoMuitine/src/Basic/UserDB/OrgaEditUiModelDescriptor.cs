@@ -19,6 +19,9 @@ namespace Fendezo.Muitine.Basic.UserDB
         {
             Add(new UiModelGroupSeparator(Lang.GetString("Adresas")));
 
+            // The address lines open the address editor when entered.
+            Add(UserDbController.Adresas1EiluteTextBox, 4).Add(new UiModelNextLine());
+            Add(UserDbController.Adresas2EiluteTextBox, 4).Add(new UiModelNextLine());
             // The street box spans 4 layout cells.
             Add(UserDbController.StreetTextBox, 4).Add(new UiModelNextLine());
             // Country, a one-cell "-" label, postal code and city share one row.

@@ -40,6 +40,13 @@ namespace Fendezo.Muitine.Core.View
 				OnEnter();
 				Enter?.Invoke(this, e);
 			};
+			// A control whose Enter, raised by its own click, opened a dialog and moved the focus on
+			// gives the mouse back: Mono would send it every later click.
+			control.MouseDown += (sender, e) =>
+			{
+				if (control.CanSelect && !control.ContainsFocus)
+					control.Capture = false;
+			};
 			control.Leave += (sender, e) =>
 			{
 				if (!WinFormsRibbon.IsSwitchingTab)
