@@ -334,7 +334,7 @@ namespace Muitine.Tests.Customs
                 }
             }
         }
-            [Fact]
+        [Fact]
         public void TheTaxTypePickerOfATaxRowListsTheTaxTypes()
         {
             var database = MuitineApplication.Environment.ConnectionData.CreateDatabase();

@@ -16,7 +16,7 @@ namespace Fendezo.Muitine.Customs.BD.Goods
             IPAVAD = new DocumentItem<string>(this, nameof(IPAVAD));
             Inftip = new DocumentItem<string>(this, nameof(Inftip));
             Langel = new DocumentItem<string>(this, nameof(Langel));
-            MBudas = new DocumentReferenceItem<string>(null, null, this, nameof(MBudas));
+            MBudas = new DocumentReferenceItem<string>(typeof(Basic.Classification.MokejimoBudai.mokbudai), "kodas", this, nameof(MBudas));
             MNorma = new DocumentItem<decimal>(this, nameof(MNorma));
             MPagr = new DocumentItem<decimal>(this, nameof(MPagr));
             MPagrNo = new DocumentItem<bool>(this, nameof(MPagrNo));
