@@ -305,7 +305,7 @@ namespace Muitine.Tests.IMdas
                     list.OnNewRecord(this, null);
                     var edit = System.Windows.Forms.Application.OpenForms.Cast<Form>().Last();
                     Assert.NotSame(form, edit);
-                    AllControls(edit).OfType<TextBox>().ElementAt(1).Text = "XYZ9";
+                    AllControls(edit).OfType<TextBox>().Where(box => !box.ReadOnly).ElementAt(1).Text = "XYZ9";
                     AllControls(edit).OfType<Button>().First(button => button.Text == global::Fendezo.Klevas.Lang.GetString("Issaugoti")).PerformClick();
                     System.Windows.Forms.Application.DoEvents();
                 }
@@ -370,6 +370,135 @@ namespace Muitine.Tests.IMdas
             Directory.CreateDirectory(Path.Combine(home, "inst", "system", "bin"));
             Assert.Equal(Path.Combine(home, "inst"), HomeOf(Path.Combine(home, "inst")));
             Assert.Equal(Path.Combine(home, "other"), HomeOf(Path.Combine(home, "other")));
+        }
+
+        /// <summary>
+        /// The list a good's Sarasas opens for its previous documents, shown in a window of its own.
+        /// </summary>
+        private global::Fendezo.Muitine.IMdas.List.SupportingDocumentUiModelListDescriptor ShowPreviousDocuments(out GoodsItemGroup good)
+        {
+            Connect();
+            var hx = (HxDocument)MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.H7);
+            hx.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.H7, Mode = DocumentEngineMode.New }, true);
+            hx.Declaration.GoodsShipment.GoodsCount.Value = 1;
+            good = hx.Declaration.GoodsShipment.GoodsItem[0];
+            var list = new global::Fendezo.Muitine.IMdas.List.SupportingDocumentUiModelListDescriptor(good, good.PreviousDocument);
+            list.Initialize(UiSystem.Instance.Factory);
+            var form = new Form { Width = 700, Height = 400 };
+            form.Controls.Add((Control)list.GetControl().NativeControl);
+            form.Show();
+            return list;
+        }
+
+        private static void CloseAllForms()
+        {
+            // A row's edit form is left by its Issaugoti: closing it asks whether to save.
+            foreach (var open in System.Windows.Forms.Application.OpenForms.Cast<Form>().Reverse().ToList())
+            {
+                var save = AllControls(open).OfType<Button>().FirstOrDefault(button => button.Text == global::Fendezo.Klevas.Lang.GetString("Issaugoti"));
+                if (save != null)
+                    save.PerformClick();
+                else
+                    open.Close();
+            }
+        }
+
+        [Fact]
+        public void RowFormOfAGoodsDocumentListCaptionsEachBoxWithItsColumn()
+        {
+            UiThread.Run(() =>
+            {
+                try
+                {
+                    ShowPreviousDocuments(out _).OnNewRecord(this, null);
+                    var texts = AllControls(System.Windows.Forms.Application.OpenForms.Cast<Form>().Last()).OfType<TextBox>().Select(box => box.Text).ToList();
+                    Assert.All(new[] { "Tipas", "Numeris", "GaliojimoData", "OtherNumber" }, caption => Assert.Contains(global::Fendezo.Klevas.Lang.GetString(caption), texts));
+                }
+                finally
+                {
+                    CloseAllForms();
+                }
+            });
+        }
+
+        [Fact]
+        public void RowsAddedToAGoodsDocumentListAreNumberedAfterTheLast()
+        {
+            UiThread.Run(() =>
+            {
+                GoodsItemGroup good;
+                try
+                {
+                    var list = ShowPreviousDocuments(out good);
+                    foreach (var number in new[] { "A1", "A2" })
+                    {
+                        list.OnNewRecord(this, null);
+                        var edit = System.Windows.Forms.Application.OpenForms.Cast<Form>().Last();
+                        AllControls(edit).OfType<TextBox>().Where(box => !box.ReadOnly).ElementAt(1).Text = number;
+                        AllControls(edit).OfType<Button>().First(button => button.Text == global::Fendezo.Klevas.Lang.GetString("Issaugoti")).PerformClick();
+                        System.Windows.Forms.Application.DoEvents();
+                    }
+                }
+                finally
+                {
+                    CloseAllForms();
+                }
+
+                Assert.Equal(new[] { 1, 2 }, good.PreviousDocument.Select(document => document.sequenceNumber.Value));
+            });
+        }
+
+        /// <summary>
+        /// F3 in a row's document type box opens the doknumer list once; Escape closes it.
+        /// </summary>
+        [Fact]
+        public void F3InARowsDocumentTypeOpensOneListThatEscapeCloses()
+        {
+            UiThread.Run(() =>
+            {
+                int pickers = -1, left = -1;
+                try
+                {
+                    ShowPreviousDocuments(out _).OnNewRecord(this, null);
+                    var forms = System.Windows.Forms.Application.OpenForms;
+                    int shown = forms.Count;
+                    var type = AllControls(forms.Cast<Form>().Last()).OfType<TextBox>().First(box => !box.ReadOnly);
+                    var steps = new Queue<System.Action>(new System.Action[]
+                    {
+                        () =>
+                        {
+                            pickers = forms.Count - shown;
+                            typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(forms.Cast<Form>().Last(), new object[] { new KeyEventArgs(Keys.Escape) });
+                        },
+                        () => left = forms.Count - shown,
+                    });
+                    var timer = new Timer { Interval = 1000 };
+                    timer.Tick += (sender, e) =>
+                    {
+                        if (steps.Count > 0)
+                            steps.Dequeue()();
+                        else
+                        {
+                            timer.Stop();
+                            while (forms.Count > shown)
+                                forms[forms.Count - 1].Close();
+                        }
+                    };
+                    timer.Start();
+                    typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(type, new object[] { new KeyEventArgs(Keys.F3) });
+                    while (timer.Enabled)
+                    {
+                        System.Windows.Forms.Application.DoEvents();
+                        System.Threading.Thread.Sleep(10);
+                    }
+                }
+                finally
+                {
+                    CloseAllForms();
+                }
+
+                Assert.Equal((1, 0), (pickers, left));
+            });
         }
     }
 }

@@ -107,6 +107,8 @@ namespace Fendezo.Muitine.Core.Controls
             // text when the value is not an exact match.
             if (keyArgs.KeyPressedChar == "F3")
             {
+                // The list opens here only: the picker control leaves a handled F3 alone.
+                keyArgs.Handled = true;
                 PerformIDocumentItemValidation();
                 if (pickerField.ValidationResults.Status == ValidationStatus.PassedWithWarning)
                     KeyValueStart = ((pickerField as IDocumentItem).ValueObject as string)?.Trim();

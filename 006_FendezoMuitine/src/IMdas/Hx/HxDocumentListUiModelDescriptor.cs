@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Document;
@@ -25,6 +26,17 @@ namespace Fendezo.Muitine.IMdas.Hx
         public DocumentGroup Document { get; }
 
         protected Func<IUiModelController, IUiModelDescriptor> DescriptorGetter { get; }
+
+        /// <summary>
+        /// A new row is numbered after the last row of the list.
+        /// </summary>
+        protected override void SetNewRowValues(OrmEntityRowCore newRecord)
+        {
+            base.SetNewRowValues(newRecord);
+            var items = DataSource?.OfType<HxDocumentListItem>().ToList();
+            if (newRecord is HxDocumentListItem item && items != null)
+                item.sequenceNumber.Value = items.Count == 0 ? 1 : items.Max(entry => entry.sequenceNumber.Value) + 1;
+        }
 
         public override IUiModelDescriptor GetEditUiModelDescriptor(IUiModelController controller)
         {

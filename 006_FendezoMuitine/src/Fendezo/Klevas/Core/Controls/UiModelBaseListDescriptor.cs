@@ -705,7 +705,8 @@ namespace Fendezo.Klevas.Core.Controls
 		}
 
 		/// <summary>
-		/// A zoomed row's record: the control of each column's member, one a line.
+		/// A zoomed row's record: the control of each column's member, one a line, captioned with
+		/// its column's caption where its controller gave it none (controls made for the cells).
 		/// </summary>
 		private class ZoomUiModelDescriptor : UiModelDescriptor<IUiModelController>
 		{
@@ -719,7 +720,15 @@ namespace Fendezo.Klevas.Core.Controls
 			protected override void InitializeComponents()
 			{
 				foreach (IUiListColumn column in columns)
-					Add(Controller.GetModelControlByDataSource(column.DataSource)).Add(new UiModelNextLine());
+				{
+					IUiModelControl control = Controller.GetModelControlByDataSource(column.DataSource);
+					if (control != null && !control.HasCaption)
+					{
+						control.Caption = column.Caption;
+						control.HasCaption = true;
+					}
+					Add(control).Add(new UiModelNextLine());
+				}
 			}
 		}
 

@@ -63,7 +63,8 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 			{
 				input.KeyPressed += (sender, e) =>
 				{
-					if (e is KeyPressedEventArgs keyArgs && keyArgs.KeyPressedChar == "F3" && SearchMode != PickerSearchMode.None)
+					// A model that opens its list on F3 itself marks the key handled (one list, not two).
+					if (e is KeyPressedEventArgs keyArgs && keyArgs.KeyPressedChar == "F3" && !keyArgs.Handled && SearchMode != PickerSearchMode.None)
 					{
 						keyArgs.Handled = true;
 						PerformShowList();
