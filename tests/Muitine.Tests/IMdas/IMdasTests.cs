@@ -500,5 +500,46 @@ namespace Muitine.Tests.IMdas
                 Assert.Equal((1, 0), (pickers, left));
             });
         }
+    
+
+        /// <summary>
+        /// The H6/H7 print (Dokumentas > Spausdinimas) makes an Excel file of the declaration, the one output its print page has.
+        /// </summary>
+        [Fact]
+        public void H7PrintMakesAnExcelFileOfItsData()
+        {
+            UiThread.Run(() =>
+            {
+                var environment = Connect();
+                var hx = (HxDocument)MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.H7);
+                hx.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.H7, Mode = DocumentEngineMode.New }, true);
+                hx.Declaration.GoodsShipment.referenceNumberUCR.Value = "UCR-XL";
+                var model = new HxPrintUiModellForm(hx);
+                model.Initialize(UiSystem.Instance.Factory);
+                var form = (Form)model.GetControl().NativeControl;
+                form.Show();
+                // The opener's message (nothing opens an .xlsx here) is closed.
+                var timer = new Timer { Interval = 500 };
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (var open in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(open => open.Modal && !AllControls(open).OfType<ProgressBar>().Any()).ToList())
+                        open.Close();
+                };
+                timer.Start();
+                try
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                    AllControls(form).OfType<Button>().First(button => button.Text == global::Fendezo.Klevas.Lang.GetString("Formuoti")).PerformClick();
+                }
+                finally
+                {
+                    timer.Stop();
+                    form.Close();
+                }
+
+                var rows = MiniExcelLibs.MiniExcel.Query(Directory.GetFiles(environment.PrintDirectory, "*.xlsx").Single()).Cast<IDictionary<string, object>>();
+                Assert.Contains(rows, row => (string)row["A"] == "referenceNumberUCR" && (string)row["B"] == "UCR-XL");
+            });
+        }
     }
 }

@@ -17,8 +17,9 @@ using UglyToad.PdfPig.Writer;
 namespace Fendezo.Muitine.Core.Print
 {
     /// <summary>
-    /// Writes a document's data (its kind and number, then each filled item) into a PDF, and
-    /// prints the same lines; a list is read from the archive of the kind given.
+    /// Writes a document's data (its kind and number, then each filled item) into a PDF (an
+    /// Excel file for an Excel destination, a line a row), and prints the same lines; a list is
+    /// read from the archive of the kind given.
     /// </summary>
     public class MuitineDocumentDataPdfCreator : MuitineDocumentPdfCreator
     {
@@ -32,6 +33,13 @@ namespace Fendezo.Muitine.Core.Print
         protected override void CreatePdf(DocumentPrintArgsBase args, string outputFile)
         {
             var lines = GetLines(args.SourceDocument).ToList();
+            if (args.Destination == Klevas.Core.Controls.GridExportType.Excel || args.Destination == Klevas.Core.Controls.GridExportType.ExcelFile)
+            {
+                // The item and its value in two columns.
+                MiniExcelLibs.MiniExcel.SaveAs(outputFile, lines.Select(line => line.Split(new[] { ": " }, 2, StringSplitOptions.None))
+                    .Select(parts => new Dictionary<string, object> { ["A"] = parts[0], ["B"] = parts.Length > 1 ? parts[1] : "" }), printHeader: false, overwriteFile: true);
+                return;
+            }
             var builder = new PdfDocumentBuilder();
             var fontFile = GetFontFile();
             var font = fontFile == null ? builder.AddStandard14Font(Standard14Font.Helvetica) : builder.AddTrueTypeFont(File.ReadAllBytes(fontFile));

@@ -20,6 +20,7 @@ namespace Fendezo.Muitine.Customs.Print
 
         private Bitmap pdfImage;
         private Bitmap printImage;
+        private Bitmap excelImage;
 
         protected abstract void InitializePrinterDetail(UiModelDescriptor<PrintUiModelController> printerDescriptor);
 
@@ -34,6 +35,7 @@ namespace Fendezo.Muitine.Customs.Print
 
             pdfImage = new Bitmap(BitmapResources.PDF.ToBitmap(), new Size(32, 32));
             printImage = new Bitmap(BitmapResources.Print, new Size(32, 32));
+            excelImage = new Bitmap(BitmapResources.Excel.ToBitmap(), new Size(32, 32));
 
             InitializeHeader();
             Add(new UiModelGroupCustom(GetPrintContainer()));
@@ -50,9 +52,9 @@ namespace Fendezo.Muitine.Customs.Print
             var printerDescriptor = new UiModelDescriptor<PrintUiModelController>(controller);
             printerDescriptor.AdditionalInitializeFunction = () => 
             {
-                // When the destination is fixed to PDF the printer panel stays empty, since it can
-                // never be shown.
-                if (!CanChangeDefaultDestination && DefaultDestination == GridExportType.PDF)
+                // When the destination is fixed to a file (PDF, Excel) the printer panel stays
+                // empty, since it can never be shown.
+                if (!CanChangeDefaultDestination && IsFileDestination(DefaultDestination))
                     return;
 
                 InitializePrinterHeader(printerDescriptor);
@@ -95,18 +97,18 @@ namespace Fendezo.Muitine.Customs.Print
         }
 
         /// <summary>
-        /// Destinations other than PDF or Printer leave the panels, button text and picture
-        /// unchanged.
+        /// A file made (PDF, Excel) or the printer; other destinations leave the panels, button
+        /// text and picture unchanged.
         /// </summary>
         private void UpdateScreenElements()
         {
-            if (controller.DataSource.Destination == GridExportType.PDF)
+            if (IsFileDestination(controller.DataSource.Destination))
             {
                 printerControl.Visible = false;
                 pdfControl.Visible = true;
                 container.Size = pdfControl.MinimumSize;
                 controller.PreviewButton.Text = Lang.GetString("Formuoti");
-                controller.PrintPicture.Image = pdfImage;
+                controller.PrintPicture.Image = controller.DataSource.Destination == GridExportType.PDF ? pdfImage : excelImage;
             }
             else if (controller.DataSource.Destination == GridExportType.Printer)
             {
@@ -126,6 +128,11 @@ namespace Fendezo.Muitine.Customs.Print
         }
 
         protected virtual bool CanChangeDefaultDestination { get => true; }
+
+        private static bool IsFileDestination(GridExportType destination)
+        {
+            return destination == GridExportType.PDF || destination == GridExportType.Excel || destination == GridExportType.ExcelFile;
+        }
 
         private void InitializePrinterHeader(UiModelDescriptor<PrintUiModelController> descriptor)
         {
@@ -153,10 +160,16 @@ namespace Fendezo.Muitine.Customs.Print
             // hidden, so switching destination always swaps panels.
             controller.DestinationComboBox.Control.ValueChangedEvent += value => UpdateScreenElements();
             Add(controller.PrintPicture);
-            // With a fixed destination the selector is not shown and the default destination stays
-            // in effect.
+            // With a fixed destination the selector is not shown and the default destination is
+            // the one in effect (an Excel one writes an .xlsx file).
             if (CanChangeDefaultDestination)
                 Add(controller.DestinationComboBox);
+            else
+            {
+                controller.DataSource.Destination = DefaultDestination;
+                if (DefaultDestination == GridExportType.Excel || DefaultDestination == GridExportType.ExcelFile)
+                    controller.OutputFileName = System.IO.Path.ChangeExtension(controller.OutputFileName, "xlsx");
+            }
             Add(controller.DescriptionTextBox);
             Add(new UiModelGroupSeparator());
         }

@@ -98,8 +98,8 @@ namespace Fendezo.Muitine.Customs.Print
         private bool userSystemReportsExists = false;
 
         /// <summary>
-        /// Prints via a temporary PDF in the work directory, or writes the chosen PDF path and
-        /// opens it with its associated program. Every error is shown in a message box, never
+        /// Prints via a temporary PDF in the work directory, or writes the chosen file (PDF, or an
+        /// Excel one for an Excel destination) and opens it with its associated program. Every error is shown in a message box, never
         /// rethrown.
         /// </summary>
         public override async Task Save()
@@ -141,10 +141,10 @@ namespace Fendezo.Muitine.Customs.Print
                     // printed and no message is shown.
                     creator.PrintDocument?.Print();
                 }
-                else if (this.DataSource.Destination == GridExportType.Pdf)
+                else
                 {
-                    // Starting the PDF path as the file name opens it with the program Windows
-                    // associates with PDF files.
+                    // Starting the file's path as the file name opens it with the program Windows
+                    // associates with its kind (PDF, Excel).
                     System.Diagnostics.Process process = new System.Diagnostics.Process();
                     process.StartInfo.FileName = creator.ResultFile;
                     process.StartInfo.WorkingDirectory = Path.GetDirectoryName(creator.ResultFile);
