@@ -114,13 +114,14 @@ namespace Muitine.Tests.Application
                 AddUser(environment, "01", "slaptas");
                 int tries = 0, refusals = 0;
                 var refusingBoxes = new HashSet<Form>();
+                var leftOpen = System.Windows.Forms.Application.OpenForms.OfType<Form>().ToList();
                 // One step at a time: the wrong password, the box that refuses it, then the right one.
                 var timer = new Timer { Interval = 200 };
                 timers.Add(timer);
                 timer.Tick += (sender, e) =>
                 {
                     // The dialogs only: a window an earlier test left open doesn't count.
-                    var dialogs = System.Windows.Forms.Application.OpenForms.OfType<Form>().Where(item => item.Visible && item.Modal).ToList();
+                    var dialogs = System.Windows.Forms.Application.OpenForms.OfType<Form>().Where(item => item.Visible && item.Modal && !leftOpen.Contains(item)).ToList();
                     var box = dialogs.LastOrDefault(item => !AllControls(item).OfType<TextBox>().Any(text => text.UseSystemPasswordChar));
                     var passwordBox = dialogs.SelectMany(AllControls).OfType<TextBox>().FirstOrDefault(item => item.UseSystemPasswordChar);
                     if (box != null)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Linq;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 
@@ -26,11 +27,11 @@ namespace Muitine.Tests.Application
             thread.Start();
         }
 
-        private static bool hung;
+        private static string hung;
 
         public static void Run(Action test)
         {
-            if (hung) throw new TimeoutException("The user interface thread hangs in an earlier test.");
+            if (hung != null) throw new TimeoutException("The user interface thread hangs in an earlier test, " + hung);
             ExceptionDispatchInfo failure = null;
             var done = new ManualResetEventSlim();
             work.Add(() =>
@@ -51,8 +52,10 @@ namespace Muitine.Tests.Application
             });
             if (!done.Wait(TimeSpan.FromMinutes(10)))
             {
-                hung = true;
-                throw new TimeoutException("The user interface thread hangs: the test's windows never came to their end.");
+                // The windows still open tell where it stopped (read from here: their thread is busy).
+                hung = "with these windows open: " + string.Join(", ", System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>()
+                    .Select(form => form.GetType().Name + " '" + form.Text + "'" + (form.Visible ? "" : " (hidden)"))) + ".";
+                throw new TimeoutException("The user interface thread hangs: the test's windows never came to their end, " + hung);
             }
             failure?.Throw();
         }

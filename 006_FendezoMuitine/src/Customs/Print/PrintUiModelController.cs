@@ -143,12 +143,8 @@ namespace Fendezo.Muitine.Customs.Print
                 }
                 else
                 {
-                    // Starting the file's path as the file name opens it with the program Windows
-                    // associates with its kind (PDF, Excel).
-                    System.Diagnostics.Process process = new System.Diagnostics.Process();
-                    process.StartInfo.FileName = creator.ResultFile;
-                    process.StartInfo.WorkingDirectory = Path.GetDirectoryName(creator.ResultFile);
-                    process.Start();
+                    // The file opens with the desktop's program for its kind (PDF, Excel).
+                    UiSystem.OpenAddress(creator.ResultFile);
                 }
             }
             catch (Exception ex)
