@@ -172,5 +172,36 @@ namespace Muitine.Tests.Application
                 Assert.True(failures.Count == 0, sweep.Clicked + " commands clicked, " + failures.Count + " failed:\n" + string.Join("\n\n", failures));
             });
         }
+
+        [Fact]
+        public void TheDokumentasTabShowsItsPanelsInOneRow()
+        {
+            UiThread.Run(() =>
+            {
+                StartSite(SiteFolder("2.1"));
+                var runner = NewRunner();
+                var environment = Connect(runner);
+                string tab = null;
+                int height = 0, ticks = 0;
+                var timer = new Timer { Interval = 200 };
+                timers.Add(timer);
+                timer.Tick += (sender, e) =>
+                {
+                    if (UiSystem.MainForm == null || !((Form)UiSystem.MainForm.NativeControl).Visible || ++ticks < 3) return;
+                    timer.Stop();
+                    var ribbon = (Control)UiSystem.MainForm.Ribbon.NativeControl;
+                    tab = ribbon.Controls.OfType<TabControl>().First().SelectedTab.Text;
+                    height = ribbon.Height;
+                    ((Form)UiSystem.MainForm.NativeControl).Close();
+                };
+                timer.Start();
+
+                runner.RunConnected(environment);
+
+                Assert.Equal("Dokumentas", tab);
+                // The quick access row and the tab's one row of panels (its panels in three rows took about 400 px).
+                Assert.True(height < 300, height + " px");
+            });
+        }
     }
 }

@@ -37,12 +37,13 @@ namespace Fendezo.Muitine.Core.View
 		public IList<IUiRibbonItem> UiItems { get { return uiItems; } }
 
 		/// <summary>
-		/// Sizes the items to their rows, wrapped where they are wider than the panel's container.
+		/// Sizes the items to their rows, wrapped where they are wider than the panel's container; on a
+		/// container that scrolls (a tab's row of panels) they stay in one row.
 		/// </summary>
 		private void FitItems()
 		{
 			if (Control.Parent != null)
-				items.Size = items.GetPreferredSize(new System.Drawing.Size(Control.Parent.ClientSize.Width - Control.Margin.Horizontal - Control.Padding.Horizontal - items.Left * 2, 0));
+				items.Size = items.GetPreferredSize(new System.Drawing.Size((Control.Parent as ScrollableControl)?.AutoScroll == true ? int.MaxValue : Control.Parent.ClientSize.Width - Control.Margin.Horizontal - Control.Padding.Horizontal - items.Left * 2, 0));
 		}
 	}
 }

@@ -6,13 +6,13 @@ namespace Fendezo.Muitine.Core.View
 {
 	public class WinFormsRibbonTab : WinFormsControl<TabPage>, IUiRibbonTab
 	{
-		private readonly FlowLayoutPanel panels = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
+		private readonly FlowLayoutPanel panels = new FlowLayoutPanel { Dock = DockStyle.Fill, WrapContents = false, AutoScroll = true };
 		private readonly WinFormsItemCollection<IUiRibbonPanel> uiPanels;
 
 		public WinFormsRibbonTab(TabPage control) : base(control)
 		{
 			control.Controls.Add(panels);
-			panels.SizeChanged += (sender, e) => FitHeight();
+			panels.Layout += (sender, e) => FitHeight();
 			control.VisibleChanged += (sender, e) => FitHeight();
 			uiPanels = new WinFormsItemCollection<IUiRibbonPanel>(
 				(index, panel) =>
@@ -26,15 +26,17 @@ namespace Fendezo.Muitine.Core.View
 		public IList<IUiRibbonPanel> UiPanels { get { return uiPanels; } }
 
 		/// <summary>
-		/// Makes the tab control, while this tab shows, as tall as the rows of its panels, once the layout under way is done.
+		/// Makes the tab control, while this tab shows, as tall as its row of panels (and the scroll bar
+		/// under it when the row is wider than the window), once the layout under way is done.
 		/// </summary>
 		private void FitHeight()
 		{
 			if (Control.IsHandleCreated)
 				Control.BeginInvoke((System.Action)(() =>
 				{
+					var row = panels.PreferredSize;
 					if (Control.Visible && Control.Parent != null)
-						Control.Parent.Height += panels.Height - Control.Parent.DisplayRectangle.Height;
+						Control.Parent.Height += row.Height + (row.Width > Control.Parent.DisplayRectangle.Width ? SystemInformation.HorizontalScrollBarHeight : 0) - Control.Parent.DisplayRectangle.Height;
 				}));
 		}
 	}
