@@ -379,6 +379,56 @@ namespace Muitine.Tests.Customs
             });
         }
 
+        [Fact]
+        public void VehiclesTypedIntoBox18ListAreKeptWithTheSavedBd()
+        {
+            var bd = Open(null);
+            UiThread.Run(() =>
+            {
+                // The list as box 18's list button opens it.
+                var descriptor = new global::Fendezo.Muitine.Customs.Bd.D18UiModelListDescriptor(bd.Header, bd.Header.D18.D18List);
+                descriptor.Initialize(UiSystem.Instance.Factory);
+                using (var form = new Form())
+                {
+                    var list = (Control)descriptor.GetControl().NativeControl;
+                    list.Dock = DockStyle.Fill;
+                    form.Controls.Add(list);
+                    form.Show();
+                    var grid = Find<DataGridView>(form);
+                    foreach (var number in new[] { "ABC123", "XYZ789" })
+                    {
+                        grid.CurrentCell = grid[0, grid.RowCount - 1];
+                        grid.BeginEdit(false);
+                        for (var i = 0; i < 20 && grid.Controls.OfType<TextBox>().All(box => box.Parent != grid || !box.Visible); i++)
+                            System.Windows.Forms.Application.DoEvents();
+                        grid.Controls.OfType<TextBox>().Last().Text = number;
+                        grid.EndEdit();
+                        System.Windows.Forms.Application.DoEvents();
+                    }
+                }
+            });
+            // Box 21's list takes box 18's vehicles from its copy button.
+            new global::Fendezo.Muitine.Customs.Bd.Bnd13.D21UiModelListDescriptor(bd.Header, bd.Header.D21.D21List).ActionFrom18or21();
+            bd.ToArchiveAsync().Wait();
+
+            var again = Open(bd.Header.D07.D07.Value);
+            Assert.Equal(new[] { "ABC123", "XYZ789" }, again.Header.D18.D18List.Select(item => item.Name));
+            Assert.Equal(new[] { "ABC123", "XYZ789" }, again.Header.D21.D21List.Select(item => item.Name));
+            Assert.Same(again, again.Header.D18.D18List.Bd);
+        }
+
+        [Fact]
+        public void VehicleTxtImportReadsTheFileNumbersByItsDefaultField()
+        {
+            var file = Path.Combine(home, "transportas.txt");
+            File.WriteAllLines(file, new[] { "LKA111", "", "LKB222" });
+            var engine = new VehicleImportEngine(MuitineApplication.Environment, Open(null));
+            engine.Options.FileName = file;
+            engine.Run();
+            Assert.False(engine.IsError, engine.Exception?.ToString());
+            Assert.Equal(new[] { "LKA111", "LKB222" }, engine.Result.Select(item => item.Name));
+        }
+
         private static T Find<T>(Control parent) where T : Control
         {
             return parent as T ?? parent.Controls.Cast<Control>().Select(Find<T>).FirstOrDefault(found => found != null);

@@ -44,7 +44,7 @@ namespace Fendezo.Muitine.Customs.Bd
             if (((BdHeaderList<IdentityCrossingBorderListItem>)(object)DataSource).Bd != null)
             {
                 result?.AddStripButton(BitmapResources.ImportButton, (sender, e) => ActionFromTxt(), Lang.GetString("FromTxt"));
-                result?.AddStripButton(BitmapResources.DataExchange, (sender, e) => ActionFrom18or21(), FromTxtBtnCaption);
+                result?.AddStripButton(BitmapResources.DataExchange, (sender, e) => { ActionFrom18or21(); PerformRefreshData(); }, FromTxtBtnCaption);
             }
             return result;
         }
@@ -72,6 +72,8 @@ namespace Fendezo.Muitine.Customs.Bd
             if (engine.IsError) return;
 
             AddResultToList(bd, engine.Result);
+            // The grid shows the rows added to its list once it reads the list again.
+            PerformRefreshData();
             UiWarnBox.Show(Lang.GetString("DataSuccessfullyImported"), Lang.GetString("DDS_CMD_OK"), Lang.GetString("Attention"), UiMessageBoxIcon.Warning, false);
         }
 
@@ -92,7 +94,7 @@ namespace Fendezo.Muitine.Customs.Bd
         /// </summary>
         public virtual void ActionFrom18or21()
         {
-            (Document as BDDocument).Header.D21.D21List.ForEach(it => ((IList)DataSource).Add(it));
+            (Document.Document as BDDocument).Header.D21.D21List.ForEach(it => ((IList)DataSource).Add(it));
         }
 
         protected override OrmEntityRowCore GetNewOrmEntityRow()

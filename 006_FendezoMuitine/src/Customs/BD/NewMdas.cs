@@ -39,7 +39,7 @@ namespace Fendezo.Muitine.Customs.BD
             TypeReference = new DocumentReferenceItem<string>(null, null, this, nameof(TypeReference));
             Company = new MdasCompanyData(this, nameof(Company));
             SealsList = new DocumentCollection<SealInfo>(this, nameof(SealsList));
-            TrNrList = new DocumentCollection<IdentityCrossingBorderListItem>(this, nameof(TrNrList));
+            TrNrList = new BdHeaderList<IdentityCrossingBorderListItem>(this, nameof(TrNrList));
             CarrierCompany = new MdasCompanyData(this, nameof(CarrierCompany));
             DeclarantCompany = new MdasCompanyData(this, nameof(DeclarantCompany));
             ImportOperationListFull = new DocumentCollection<ImportOperation>(this, nameof(ImportOperationListFull));
@@ -208,7 +208,7 @@ namespace Fendezo.Muitine.Customs.BD
         /// <summary>
         /// Identity numbers of the means of transport (LSarasas).
         /// </summary>
-        public DocumentCollection<IdentityCrossingBorderListItem> TrNrList { get; }
+        public BdHeaderList<IdentityCrossingBorderListItem> TrNrList { get; }
 
         public DocumentCollection<ImportOperation> ImportOperationListFull { get; }
 

@@ -14,13 +14,14 @@ namespace Fendezo.Muitine.Customs.BD.BisImportFromTxt
     {
         /// <summary>
         /// The import fields an import starts with: the goods' code, description, gross and net
-        /// mass and price; a container's number; a document's kind, number and date.
+        /// mass and price; a container's number; a document's kind, number and date; a vehicle's number.
         /// </summary>
         private static readonly Dictionary<string, string[]> defaultFields = new Dictionary<string, string[]>
         {
             ["BDGood"] = new[] { "D33", "D312P1", "D35", "D38", "D42" },
             ["Container"] = new[] { "ContainerNumber" },
             ["ProducedDocument"] = new[] { "D44IMPicker", "INUMER", "IDATA" },
+            ["IdentityCrossingBorderListItem"] = new[] { "Numeris" },
         };
 
         public int Id { get; set; }

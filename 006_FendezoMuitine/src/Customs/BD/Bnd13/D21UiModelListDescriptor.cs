@@ -29,7 +29,7 @@ namespace Fendezo.Muitine.Customs.Bd.Bnd13
         /// </summary>
         public override void ActionFrom18or21()
         {
-            (Document as BDDocument).Header.D18.D18List.ForEach(it =>  DataSource.Add(it));
+            (Document.Document as BDDocument).Header.D18.D18List.ForEach(it =>  DataSource.Add(it));
         }
 
         protected override void AddResultToList(BDDocument bd, DocumentCollection<IdentityCrossingBorderListItem> result)

@@ -11,7 +11,7 @@ namespace Fendezo.Muitine.Customs.BD.Header
             D18S = new DocumentReferenceItem<string>(null, null, this, nameof(D18S));
             D18T = new DocumentItem<string>(this, nameof(D18T));
             D18Sar = new DocumentItem<bool>(this, nameof(D18Sar));
-            D18List = new DocumentCollection<BDHeaderListItem>(this, nameof(D18List));
+            D18List = new BdHeaderList<IdentityCrossingBorderListItem>(this, nameof(D18List));
         }
 
         public D18Group(IDocument parent) : base(parent)
@@ -19,7 +19,7 @@ namespace Fendezo.Muitine.Customs.BD.Header
             D18S = new DocumentReferenceItem<string>(null, null, this, nameof(D18S));
             D18T = new DocumentItem<string>(this, nameof(D18T));
             D18Sar = new DocumentItem<bool>(this, nameof(D18Sar));
-            D18List = new DocumentCollection<BDHeaderListItem>(this, nameof(D18List));
+            D18List = new BdHeaderList<IdentityCrossingBorderListItem>(this, nameof(D18List));
         }
 
         public DocumentReferenceItem<string> D18S { get; }
@@ -28,6 +28,6 @@ namespace Fendezo.Muitine.Customs.BD.Header
 
         public DocumentItem<bool> D18Sar { get; }
 
-        public DocumentCollection<BDHeaderListItem> D18List { get; }
+        public BdHeaderList<IdentityCrossingBorderListItem> D18List { get; }
     }
 }

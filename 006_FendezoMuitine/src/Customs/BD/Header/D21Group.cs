@@ -11,7 +11,7 @@ namespace Fendezo.Muitine.Customs.BD.Header
             D21S = new DocumentReferenceItem<string>(null, null, this, nameof(D21S));
             D21T = new DocumentItem<string>(this, nameof(D21T));
             D21Sar = new DocumentItem<bool>(this, nameof(D21Sar));
-            D21List = new DocumentCollection<BDHeaderListItem>(this, nameof(D21List));
+            D21List = new BdHeaderList<IdentityCrossingBorderListItem>(this, nameof(D21List));
         }
 
         public D21Group(IDocument parent) : base(parent)
@@ -19,7 +19,7 @@ namespace Fendezo.Muitine.Customs.BD.Header
             D21S = new DocumentReferenceItem<string>(null, null, this, nameof(D21S));
             D21T = new DocumentItem<string>(this, nameof(D21T));
             D21Sar = new DocumentItem<bool>(this, nameof(D21Sar));
-            D21List = new DocumentCollection<BDHeaderListItem>(this, nameof(D21List));
+            D21List = new BdHeaderList<IdentityCrossingBorderListItem>(this, nameof(D21List));
         }
 
         public DocumentReferenceItem<string> D21S { get; }
@@ -28,6 +28,6 @@ namespace Fendezo.Muitine.Customs.BD.Header
 
         public DocumentItem<bool> D21Sar { get; }
 
-        public DocumentCollection<BDHeaderListItem> D21List { get; }
+        public BdHeaderList<IdentityCrossingBorderListItem> D21List { get; }
     }
 }
