@@ -27,9 +27,7 @@ namespace Fendezo.Muitine.Warehouse
             detail.HeadId = Id;
             detail.Storage = stored;
             detail.OwnerCode = stored.OwnerCode;
-            // The number is the part of its stored line: the release-amount list takes part 1 as the
-            // one whose amount gives way when the parts would release more than is left.
-            detail.SequenceNumber.Value = GetDetails().OfType<MsReleaseDetail>().Count(item => item.StorageId == stored.Id) + 1;
+            detail.SequenceNumber.Value = GetDetails().Select(item => item.SequenceNumber.Value).DefaultIfEmpty(0).Max() + 1;
             detail.CommodityCode.Value = stored.CommodityCode.Value;
             detail.Description.Value = stored.Description.Value;
             detail.Total.Unit.Value = stored.Total.Unit.Value;

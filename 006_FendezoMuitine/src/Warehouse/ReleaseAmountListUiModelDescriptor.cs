@@ -171,9 +171,10 @@ namespace Fendezo.Muitine.Warehouse
             {
                 var activeReleaseDetail = amount?.Parent?.Parent as MsReleaseDetail;
                 var otherDetails = this.releaseDetailList.Where(it => it.Storage == activeReleaseDetail?.Storage && it != activeReleaseDetail);
-                // The first split part (sequence 1) acts as the parent whose amount is given up
-                // when the other parts of the same storage line would exceed what is left.
-                var parentDetail = activeReleaseDetail.SequenceNumber.Value == 1 ? activeReleaseDetail : otherDetails.FirstOrDefault(it => it.SequenceNumber.Value == 1);
+                // The first part of the storage line (its lowest line number) acts as the parent whose
+                // amount is given up when the other parts of the same storage line would exceed what
+                // is left.
+                var parentDetail = otherDetails.Append(activeReleaseDetail).OrderBy(it => it.SequenceNumber.Value).First();
                 var amountSum = otherDetails.Sum(it => it.Amount);
                 // Sum of this storage line's other parts plus the new value; it is compared with
                 // what is left in storage for that line.

@@ -691,5 +691,78 @@ namespace Muitine.Tests.Warehouse
                 }
             });
         }
+
+        [Fact]
+        public void TheLedgerKeepsItsOwnColumnsAndItsBalanceLinkShowsTheReleases()
+        {
+            Connected((environment, warehouse) =>
+            {
+                var storage = NewStorage(environment, warehouse, WarehouseProcedure.CustomsStorage, 10m, 3m);
+                storage.ConfirmConsignment();
+                Release(environment, warehouse, Lines(environment, storage)[0], 4m);
+                Release(environment, warehouse, Lines(environment, storage)[1], 1m);
+                // The consignment's goods list saves its columns, as its SaveListSettings button does.
+                var goods = new MsStorageDetailListForPreviewUiModelDescriptor(() => storage);
+                goods.Initialize(UiSystem.Instance.Factory);
+                goods.GetControl();
+                goods.PerformListDataLoad();
+                goods.SaveProfileData();
+                ArchiveLauncher.ShowMdiForm(ArchiveKind.StorageDetail, ArchiveMode.All);
+                try
+                {
+                    System.Windows.Forms.DataGridView grid = null;
+                    for (var i = 0; i < 100 && (grid == null || grid.RowCount < 2); i++)
+                    {
+                        System.Windows.Forms.Application.DoEvents();
+                        System.Threading.Thread.Sleep(50);
+                        var controls = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Control>().ToList();
+                        for (var j = 0; j < controls.Count; j++)
+                            controls.AddRange(controls[j].Controls.Cast<System.Windows.Forms.Control>());
+                        grid = controls.OfType<System.Windows.Forms.DataGridView>().FirstOrDefault(it => it.Columns.Contains("BALANCEAMOUNTPR"));
+                    }
+                    Assert.Equal("BalanceAmount", grid.Columns["BALANCEAMOUNTPR"].HeaderText);
+                    var releases = -1;
+                    var timer = new System.Windows.Forms.Timer { Interval = 500 };
+                    timer.Tick += (sender, e) =>
+                    {
+                        timer.Stop();
+                        var dialog = System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().Last();
+                        var controls = new List<System.Windows.Forms.Control> { dialog };
+                        for (var i = 0; i < controls.Count; i++)
+                            controls.AddRange(controls[i].Controls.Cast<System.Windows.Forms.Control>());
+                        releases = controls.OfType<System.Windows.Forms.DataGridView>().Single().RowCount;
+                        dialog.Close();
+                    };
+                    timer.Start();
+                    typeof(System.Windows.Forms.DataGridView).GetMethod("OnCellClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .Invoke(grid, new object[] { new System.Windows.Forms.DataGridViewCellEventArgs(grid.Columns["BALANCEAMOUNTPR"].Index, 0) });
+                    timer.Dispose();
+                    Assert.Equal(1, releases);
+                }
+                finally
+                {
+                    foreach (var form in System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().ToList())
+                        form.Dispose();
+                }
+            });
+        }
+
+        [Fact]
+        public void AReleasesLinesFromAStorageAreNumberedInTurn()
+        {
+            Connected((environment, warehouse) =>
+            {
+                var storage = NewStorage(environment, warehouse, WarehouseProcedure.CustomsStorage, 10m, 3m);
+                storage.ConfirmConsignment();
+                var release = new MsReleaseHead();
+                Assert.True(release.PrepareData(new MuitineDocumentEditArgs
+                {
+                    DocumentKind = MuitineDocumentType.AibesRelease, DocumentLocation = MuitineDocumentLocation.Database, Mode = DocumentEngineMode.New,
+                    Source = new MuitineDocumentEditArgs { DocumentKind = storage.DocumentKind, Identity = storage.Id, DocumentLocation = MuitineDocumentLocation.MemorySource }
+                }, true));
+                var lines = new OrmEntityRow().GetList<MsReleaseDetail>(environment, new Expression().Eq(nameof(MsDetail.HeadId), release.Id));
+                Assert.Equal(new[] { 1, 2 }, lines.Select(it => it.SequenceNumber.Value).OrderBy(it => it));
+            });
+        }
     }
 }
