@@ -18,7 +18,8 @@ namespace Fendezo.Muitine.Warehouse
         public WarehouseModule(MuitineEnvironment environment, MuitineModulesController modules) : base(environment, modules, "Warehouse")
         {
             base.Factory = new Fendezo.Muitine.TraderRegister.WarehouseModuleFactory(modules);
-            MuitineDocumentTypeExtension.Register(typeof(MsStorageHead), typeof(MsStorageHead), MuitineDocumentType.MsStorageHead, MuitineDocumentType.StorageDocument, MuitineDocumentType.StorageControlBD);
+            // The stock ledger opens a line's consignment by its reference as PurposeReject.
+            MuitineDocumentTypeExtension.Register(typeof(MsStorageHead), typeof(MsStorageHead), MuitineDocumentType.MsStorageHead, MuitineDocumentType.StorageDocument, MuitineDocumentType.StorageControlBD, MuitineDocumentType.PurposeReject);
             MuitineDocumentTypeExtension.Register(typeof(MsReleaseHead), typeof(MsReleaseHead), MuitineDocumentType.MsReleaseHead, MuitineDocumentType.ReleaseDocument, MuitineDocumentType.AibesRelease, MuitineDocumentType.VZM, MuitineDocumentType.ReleaseControlBD);
             _L311IsMSPK = Parameter(nameof(_L311IsMSPK), 0);
             _LSsameAsWhOwner = Parameter(nameof(_LSsameAsWhOwner), false);
