@@ -764,5 +764,53 @@ namespace Muitine.Tests.Warehouse
                 Assert.Equal(new[] { 1, 2 }, lines.Select(it => it.SequenceNumber.Value).OrderBy(it => it));
             });
         }
+
+        [Fact]
+        public void TheLedgersReferenceLinkOpensTheLinesConsignment()
+        {
+            Connected((environment, warehouse) =>
+            {
+                var storage = NewStorage(environment, warehouse, WarehouseProcedure.CustomsStorage, 10m);
+                storage.ConfirmConsignment();
+                ArchiveLauncher.ShowMdiForm(ArchiveKind.StorageDetail, ArchiveMode.All);
+                try
+                {
+                    System.Windows.Forms.DataGridView grid = null;
+                    for (var i = 0; i < 100 && (grid == null || grid.RowCount < 1); i++)
+                    {
+                        System.Windows.Forms.Application.DoEvents();
+                        System.Threading.Thread.Sleep(50);
+                        var controls = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Control>().ToList();
+                        for (var j = 0; j < controls.Count; j++)
+                            controls.AddRange(controls[j].Controls.Cast<System.Windows.Forms.Control>());
+                        grid = controls.OfType<System.Windows.Forms.DataGridView>().FirstOrDefault(it => it.Columns.Contains("REFERENCEPRMSH"));
+                    }
+                    // A box the click shows (as an unknown document kind does) is closed.
+                    var timer = new System.Windows.Forms.Timer { Interval = 3000 };
+                    timer.Tick += (sender, e) => { timer.Stop(); System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().LastOrDefault(it => it.Modal)?.Close(); };
+                    timer.Start();
+                    typeof(System.Windows.Forms.DataGridView).GetMethod("OnCellClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .Invoke(grid, new object[] { new System.Windows.Forms.DataGridViewCellEventArgs(grid.Columns["REFERENCEPRMSH"].Index, 0) });
+                    var goods = new List<System.Windows.Forms.DataGridView>();
+                    for (var i = 0; i < 100 && goods.Count == 0; i++)
+                    {
+                        System.Windows.Forms.Application.DoEvents();
+                        System.Threading.Thread.Sleep(50);
+                        var controls = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Control>().ToList();
+                        for (var j = 0; j < controls.Count; j++)
+                            controls.AddRange(controls[j].Controls.Cast<System.Windows.Forms.Control>());
+                        // The consignment's goods list (its query's fields end in SD).
+                        goods = controls.OfType<System.Windows.Forms.DataGridView>().Where(it => it.Columns.Contains("SEQUENCENUMBERSD") && it.RowCount > 0).ToList();
+                    }
+                    timer.Dispose();
+                    Assert.NotEmpty(goods);
+                }
+                finally
+                {
+                    foreach (var form in System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().ToList())
+                        form.Dispose();
+                }
+            });
+        }
     }
 }
