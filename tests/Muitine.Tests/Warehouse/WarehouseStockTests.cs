@@ -617,6 +617,30 @@ namespace Muitine.Tests.Warehouse
             });
         }
 
+        /// <summary>
+        /// Clicks the cell of a list's link column and gives the rows of the list it opens.
+        /// </summary>
+        private static int ReleasesShownByClicking(System.Windows.Forms.DataGridView grid, string column, int row)
+        {
+            var releases = -1;
+            var timer = new System.Windows.Forms.Timer { Interval = 500 };
+            timer.Tick += (sender, e) =>
+            {
+                timer.Stop();
+                var dialog = System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().Last();
+                var controls = new List<System.Windows.Forms.Control> { dialog };
+                for (var i = 0; i < controls.Count; i++)
+                    controls.AddRange(controls[i].Controls.Cast<System.Windows.Forms.Control>());
+                releases = controls.OfType<System.Windows.Forms.DataGridView>().Single().RowCount;
+                dialog.Close();
+            };
+            timer.Start();
+            typeof(System.Windows.Forms.DataGridView).GetMethod("OnCellClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(grid, new object[] { new System.Windows.Forms.DataGridViewCellEventArgs(grid.Columns[column].Index, row) });
+            timer.Dispose();
+            return releases;
+        }
+
         [Fact]
         public void AStoredLinesBalanceLinkShowsTheReleasesOfTheLine()
         {
@@ -631,25 +655,8 @@ namespace Muitine.Tests.Warehouse
                 list.PerformListDataLoad();
                 var grid = (System.Windows.Forms.DataGridView)list.Control.NativeControl;
                 var row = list.GridContents.Rows.FindIndex(item => Convert.ToInt32(((System.Data.DataRow)item.Data)["SEQUENCENUMBERSD"]) == 1);
-                var releases = -1;
-                var timer = new System.Windows.Forms.Timer { Interval = 500 };
-                timer.Tick += (sender, e) =>
-                {
-                    timer.Stop();
-                    var dialog = System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().Last();
-                    var controls = new List<System.Windows.Forms.Control> { dialog };
-                    for (var i = 0; i < controls.Count; i++)
-                        controls.AddRange(controls[i].Controls.Cast<System.Windows.Forms.Control>());
-                    releases = controls.OfType<System.Windows.Forms.DataGridView>().Single().RowCount;
-                    dialog.Close();
-                };
-                timer.Start();
                 // A click on the line's balance.
-                typeof(System.Windows.Forms.DataGridView).GetMethod("OnCellClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .Invoke(grid, new object[] { new System.Windows.Forms.DataGridViewCellEventArgs(grid.Columns["BALANCEAMOUNTSD"].Index, row) });
-                timer.Dispose();
-
-                Assert.Equal(1, releases);
+                Assert.Equal(1, ReleasesShownByClicking(grid, "BALANCEAMOUNTSD", row));
             });
         }
 
@@ -721,23 +728,7 @@ namespace Muitine.Tests.Warehouse
                         grid = controls.OfType<System.Windows.Forms.DataGridView>().FirstOrDefault(it => it.Columns.Contains("BALANCEAMOUNTPR"));
                     }
                     Assert.Equal("BalanceAmount", grid.Columns["BALANCEAMOUNTPR"].HeaderText);
-                    var releases = -1;
-                    var timer = new System.Windows.Forms.Timer { Interval = 500 };
-                    timer.Tick += (sender, e) =>
-                    {
-                        timer.Stop();
-                        var dialog = System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().Last();
-                        var controls = new List<System.Windows.Forms.Control> { dialog };
-                        for (var i = 0; i < controls.Count; i++)
-                            controls.AddRange(controls[i].Controls.Cast<System.Windows.Forms.Control>());
-                        releases = controls.OfType<System.Windows.Forms.DataGridView>().Single().RowCount;
-                        dialog.Close();
-                    };
-                    timer.Start();
-                    typeof(System.Windows.Forms.DataGridView).GetMethod("OnCellClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                        .Invoke(grid, new object[] { new System.Windows.Forms.DataGridViewCellEventArgs(grid.Columns["BALANCEAMOUNTPR"].Index, 0) });
-                    timer.Dispose();
-                    Assert.Equal(1, releases);
+                    Assert.Equal(1, ReleasesShownByClicking(grid, "BALANCEAMOUNTPR", 0));
                 }
                 finally
                 {
