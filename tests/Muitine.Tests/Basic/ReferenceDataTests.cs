@@ -342,12 +342,15 @@ namespace Muitine.Tests.Basic
                 window.Show();
                 System.Windows.Forms.Application.DoEvents();
                 System.Windows.Forms.Control street = null;
+                var fits = false;
                 var timer = new System.Windows.Forms.Timer { Interval = 500 };
                 timer.Tick += (sender, e) =>
                 {
                     timer.Stop();
                     var editor = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Last();
                     street = editor == window ? null : FindByText(editor, "Gedimino pr. 1");
+                    // The editor opens wide enough to show its boxes (it opened at 110x133, blank).
+                    fits = street != null && editor.ClientRectangle.Contains(editor.RectangleToClient(street.RectangleToScreen(street.ClientRectangle)));
                     ((global::Fendezo.Klevas.Core.Controls.IUiForm)global::Fendezo.Muitine.Core.View.WinFormsWrappers.Get(editor)).UiClose();
                 };
                 timer.Start();
@@ -355,6 +358,7 @@ namespace Muitine.Tests.Basic
                 timer.Dispose();
                 uiWindow.UiClose();
                 Assert.NotNull(street);
+                Assert.True(fits);
             });
         }
     }
