@@ -29,7 +29,11 @@ namespace Fendezo.Muitine.Customs.PPMExchange
         {
         }
 
-        public PPMExchangeEngine(MuitineEnvironment environment) : base(environment, false)
+        /// <summary>
+        /// A failure is thrown on (the default), so the progress window passes it to its caller's
+        /// error box.
+        /// </summary>
+        public PPMExchangeEngine(MuitineEnvironment environment) : base(environment)
         {
             Folder = environment?.CustomsModule?.ExportFolder?.Value;
         }
