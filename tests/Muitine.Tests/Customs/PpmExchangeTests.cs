@@ -284,5 +284,69 @@ namespace Muitine.Tests.Customs
             var row = Assert.Single(MuitineApplication.Environment.Database.Select<global::Fendezo.Muitine.Customs.Tir.tir_arc1>(null));
             Assert.Equal(row.TIR_ID.ToString(), info.DocumentReference);
         }
+
+        /// <summary>
+        /// Runs the program on a new CMR, clicks the commands in turn (a box shown is noted by its
+        /// title and closed) and gives the titles, then the CMR window's caption.
+        /// </summary>
+        private List<string> CopyNewCmr(string exportFolder, params string[] commands)
+        {
+            var shown = new List<string>();
+            string caption = null;
+            UiThread.Run(() =>
+            {
+                var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { ShowSplashScreen = false, DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
+                var environment = (MuitineEnvironment)runner.Prepare();
+                Assert.True(environment.ConnectUser());
+                PassedLicence.Leave(environment);
+                environment.CustomsModule.ExportFolder.Value = exportFolder;
+                var steps = new Queue<Action>(new Action[] { () => Ribbon.Click("Tuscias", "NaujasCMRVazt"), () => { } }
+                    .Concat(commands.Select(command => (Action)(() => Ribbon.Click(command)))));
+                var timer = new System.Windows.Forms.Timer { Interval = 1000 };
+                timer.Tick += (sender, e) =>
+                {
+                    var forms = System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().Where(form => form.Visible).ToList();
+                    var box = forms.LastOrDefault(form => form.Text == "MSG_DEMESIO" || form.Text.EndsWith("Exception", StringComparison.Ordinal));
+                    if (box != null)
+                    {
+                        shown.Add(box.Text);
+                        box.Close();
+                    }
+                    else if (global::Fendezo.Klevas.Core.Application.UiSystem.MainForm == null || forms.Any(form => form.Modal))
+                        return;
+                    else if (steps.Count > 0)
+                        // Posted, so the timer ticks on over the boxes the command shows.
+                        ((System.Windows.Forms.Control)global::Fendezo.Klevas.Core.Application.UiSystem.MainForm.NativeControl).BeginInvoke(steps.Dequeue());
+                    else
+                    {
+                        // The timer goes on, for the boxes closing the program may show.
+                        var main = (System.Windows.Forms.Form)global::Fendezo.Klevas.Core.Application.UiSystem.MainForm.NativeControl;
+                        if (caption == null)
+                            shown.Add(caption = main.ActiveMdiChild?.Text ?? "");
+                        main.Close();
+                    }
+                };
+                timer.Start();
+                runner.RunConnected(environment);
+                timer.Dispose();
+            });
+            Assert.NotNull(caption);
+            return shown;
+        }
+
+        [Fact]
+        public void ACopyToAFolderThatCannotBeMadeShowsItsError()
+        {
+            var shown = CopyNewCmr("/proc/x", "KopijuotiIPPM");
+            Assert.EndsWith("Exception", shown[0]);
+        }
+
+        [Fact]
+        public void ANewCmrSavedByTheCopyShowsItsNumberInItsCaption()
+        {
+            var shown = CopyNewCmr(folder, "KopijuotiIPPM");
+            var row = Assert.Single(MuitineApplication.Environment.Database.Select<global::Fendezo.Muitine.Customs.Cmr.cmr_arc1>(null));
+            Assert.Equal("CMR - " + row.SPEC_KODAS, shown.Last());
+        }
     }
 }

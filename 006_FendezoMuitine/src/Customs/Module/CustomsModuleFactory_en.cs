@@ -1176,6 +1176,8 @@ namespace Fendezo.Muitine.Customs.Module
                 // ForbidCancel stops the user from interrupting the write halfway through.
                 var data = new DataTaskEventArgs(Lang.GetString("BdCopyToPPM"), exporter, true) { ForbidCancel = true };
                 UiSystem.RunDataTaskForm(data, true);
+                // A new document was saved first: its caption shows the number it got.
+                (GetActiveUiModelForm() as MuitineDocumentCollectionUiModelForm)?.SetFormCaption();
 
                 // The success message is shown only when the exporter reports no error.
                 // Backslashes in the folder path are shown as forward slashes.
@@ -1451,6 +1453,8 @@ namespace Fendezo.Muitine.Customs.Module
                 // the catch, and documents already saved stay saved.
                 foreach (var document in documents)
                     await document.ToArchiveAsync();
+                // A new document's caption shows the number it was saved under.
+                (GetActiveUiModelForm() as MuitineDocumentCollectionUiModelForm)?.SetFormCaption();
 
                 UiWarnBox.Show(Lang.GetString("DocumentSavedInStorage"), @"\?\!&Ok", Lang.GetString("Information"), UiMessageBoxIcon.Warning);
             }
