@@ -326,5 +326,16 @@ namespace Muitine.Tests.Archive
                 System.Environment.SetEnvironmentVariable("PATH", path);
             }
         }
+
+        [Fact]
+        public void AReportWhoseTemplateIsMissingLeavesNoEmptyFile()
+        {
+            // As the transit guarantee's report makes its file from SYSTEM/reports.
+            var output = Path.Combine(home, "TransitTemplate 1.xlsx");
+            var report = new TemporaryFilesOpener(null, "TransitTemplate 1.xlsx", () => DocumentGenerator.Generate("excel",
+                new global::Fendezo.Framework.Core.Reports.DataRootReportTemplate(new object()), Path.Combine(home, "SYSTEM", "reports", "TransitTemplate.xlsx"), output));
+            Assert.ThrowsAny<IOException>(() => report.Run());
+            Assert.False(File.Exists(output));
+        }
     }
 }

@@ -42,9 +42,11 @@ namespace Fendezo.Framework.Core.Reports.Office
 			Dictionary<string, object> values = GetValues(template);
 			if (string.Equals(documentType, "excel", StringComparison.OrdinalIgnoreCase))
 			{
+				// The template is read before the output is made, so a missing one leaves no empty file.
+				byte[] templateBytes = File.ReadAllBytes(templateFile);
 				if (File.Exists(outputFile))
 					File.Delete(outputFile);
-				MiniExcelLibs.MiniExcel.SaveAsByTemplate(outputFile, templateFile, ToExcelValues(values));
+				MiniExcelLibs.MiniExcel.SaveAsByTemplate(outputFile, templateBytes, ToExcelValues(values));
 			}
 			else if (string.Equals(documentType, "word", StringComparison.OrdinalIgnoreCase))
 			{
