@@ -153,6 +153,8 @@ namespace Muitine.Tests.Application
                 StartSite(SiteFolder("2.1"));
                 var runner = NewRunner();
                 var environment = Connect(runner);
+                // The PPM folder a copy there needs (unset, the copy refuses with its error box).
+                environment.CustomsModule.ExportFolder.Value = Path.Combine(home, "ppm");
                 var failures = new List<string>();
                 var sweep = new MenuSweep(failures);
                 var timer = new Timer { Interval = 200 };
