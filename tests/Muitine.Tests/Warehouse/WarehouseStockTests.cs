@@ -635,8 +635,7 @@ namespace Muitine.Tests.Warehouse
                 dialog.Close();
             };
             timer.Start();
-            typeof(System.Windows.Forms.DataGridView).GetMethod("OnCellClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .Invoke(grid, new object[] { new System.Windows.Forms.DataGridViewCellEventArgs(grid.Columns[column].Index, row) });
+            ClickCell(grid, column, row);
             timer.Dispose();
             return releases;
         }
@@ -699,6 +698,42 @@ namespace Muitine.Tests.Warehouse
             });
         }
 
+        /// <summary>
+        /// Opens the stock ledger (ApskLapai) and gives its grid once it shows the column and rows.
+        /// </summary>
+        private static System.Windows.Forms.DataGridView OpenLedger(string column, int rows)
+        {
+            ArchiveLauncher.ShowMdiForm(ArchiveKind.StorageDetail, ArchiveMode.All);
+            return WaitForGrid(it => it.Columns.Contains(column) && it.RowCount >= rows);
+        }
+
+        /// <summary>
+        /// The first grid of the open windows that matches, once one does (five seconds at most).
+        /// </summary>
+        private static System.Windows.Forms.DataGridView WaitForGrid(Func<System.Windows.Forms.DataGridView, bool> match)
+        {
+            System.Windows.Forms.DataGridView grid = null;
+            for (var i = 0; i < 100 && grid == null; i++)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+                var controls = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Control>().ToList();
+                for (var j = 0; j < controls.Count; j++)
+                    controls.AddRange(controls[j].Controls.Cast<System.Windows.Forms.Control>());
+                grid = controls.OfType<System.Windows.Forms.DataGridView>().FirstOrDefault(match);
+            }
+            return grid;
+        }
+
+        /// <summary>
+        /// A click on a grid's cell, as the grid raises it.
+        /// </summary>
+        private static void ClickCell(System.Windows.Forms.DataGridView grid, string column, int row)
+        {
+            typeof(System.Windows.Forms.DataGridView).GetMethod("OnCellClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(grid, new object[] { new System.Windows.Forms.DataGridViewCellEventArgs(grid.Columns[column].Index, row) });
+        }
+
         [Fact]
         public void TheLedgerKeepsItsOwnColumnsAndItsBalanceLinkShowsTheReleases()
         {
@@ -714,19 +749,9 @@ namespace Muitine.Tests.Warehouse
                 goods.GetControl();
                 goods.PerformListDataLoad();
                 goods.SaveProfileData();
-                ArchiveLauncher.ShowMdiForm(ArchiveKind.StorageDetail, ArchiveMode.All);
                 try
                 {
-                    System.Windows.Forms.DataGridView grid = null;
-                    for (var i = 0; i < 100 && (grid == null || grid.RowCount < 2); i++)
-                    {
-                        System.Windows.Forms.Application.DoEvents();
-                        System.Threading.Thread.Sleep(50);
-                        var controls = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Control>().ToList();
-                        for (var j = 0; j < controls.Count; j++)
-                            controls.AddRange(controls[j].Controls.Cast<System.Windows.Forms.Control>());
-                        grid = controls.OfType<System.Windows.Forms.DataGridView>().FirstOrDefault(it => it.Columns.Contains("BALANCEAMOUNTPR"));
-                    }
+                    var grid = OpenLedger("BALANCEAMOUNTPR", 2);
                     Assert.Equal("BalanceAmount", grid.Columns["BALANCEAMOUNTPR"].HeaderText);
                     Assert.Equal(1, ReleasesShownByClicking(grid, "BALANCEAMOUNTPR", 0));
                 }
@@ -745,38 +770,18 @@ namespace Muitine.Tests.Warehouse
             {
                 var storage = NewStorage(environment, warehouse, WarehouseProcedure.CustomsStorage, 10m);
                 storage.ConfirmConsignment();
-                ArchiveLauncher.ShowMdiForm(ArchiveKind.StorageDetail, ArchiveMode.All);
                 try
                 {
-                    System.Windows.Forms.DataGridView grid = null;
-                    for (var i = 0; i < 100 && (grid == null || grid.RowCount < 1); i++)
-                    {
-                        System.Windows.Forms.Application.DoEvents();
-                        System.Threading.Thread.Sleep(50);
-                        var controls = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Control>().ToList();
-                        for (var j = 0; j < controls.Count; j++)
-                            controls.AddRange(controls[j].Controls.Cast<System.Windows.Forms.Control>());
-                        grid = controls.OfType<System.Windows.Forms.DataGridView>().FirstOrDefault(it => it.Columns.Contains("REFERENCEPRMSH"));
-                    }
+                    var grid = OpenLedger("REFERENCEPRMSH", 1);
                     // A box the click shows (as an unknown document kind does) is closed.
                     var timer = new System.Windows.Forms.Timer { Interval = 3000 };
                     timer.Tick += (sender, e) => { timer.Stop(); System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().LastOrDefault(it => it.Modal)?.Close(); };
                     timer.Start();
-                    typeof(System.Windows.Forms.DataGridView).GetMethod("OnCellClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                        .Invoke(grid, new object[] { new System.Windows.Forms.DataGridViewCellEventArgs(grid.Columns["REFERENCEPRMSH"].Index, 0) });
-                    var goods = new List<System.Windows.Forms.DataGridView>();
-                    for (var i = 0; i < 100 && goods.Count == 0; i++)
-                    {
-                        System.Windows.Forms.Application.DoEvents();
-                        System.Threading.Thread.Sleep(50);
-                        var controls = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Control>().ToList();
-                        for (var j = 0; j < controls.Count; j++)
-                            controls.AddRange(controls[j].Controls.Cast<System.Windows.Forms.Control>());
-                        // The consignment's goods list (its query's fields end in SD).
-                        goods = controls.OfType<System.Windows.Forms.DataGridView>().Where(it => it.Columns.Contains("SEQUENCENUMBERSD") && it.RowCount > 0).ToList();
-                    }
+                    ClickCell(grid, "REFERENCEPRMSH", 0);
+                    // The consignment's goods list (its query's fields end in SD).
+                    var goods = WaitForGrid(it => it.Columns.Contains("SEQUENCENUMBERSD") && it.RowCount > 0);
                     timer.Dispose();
-                    Assert.NotEmpty(goods);
+                    Assert.NotNull(goods);
                 }
                 finally
                 {
