@@ -106,14 +106,17 @@ namespace Muitine.Tests.IMdas
                 settings.Main.ServiceAddress = $"http://127.0.0.1:{port}/emv";
                 settings.Save();
                 var shown = new List<string>();
-                var steps = new Queue<System.Action>(new System.Action[]
+                // Each step is taken again on the next tick until it is done (30 ticks at most): the H7 opens,
+                // is sent, its log is written and its form shows the reply.
+                var tries = 0;
+                var steps = new Queue<Func<bool>>(new Func<bool>[]
                 {
-                    () => Ribbon.Click("Tuscias", "NaujasH7Dokumentas"),
-                    () => { },
-                    () => Ribbon.Click("SiustiPranesimaMdas"),
-                    () => { },
-                    () => { },
-                    () => shown.AddRange(System.Windows.Forms.Application.OpenForms.Cast<Form>().SelectMany(form => AllControls(form)).OfType<TextBox>().Select(box => box.Text)),
+                    () => { Ribbon.Click("Tuscias", "NaujasH7Dokumentas"); return true; },
+                    () => UiSystem.MainForm.GetActiveChildForm() != null,
+                    () => { Ribbon.Click("SiustiPranesimaMdas"); return true; },
+                    () => { try { return OrmEntityRowCore.CreateList<TraderLog>(environment).Any(); } catch (Exception) { return false; } },
+                    () => true,
+                    () => { shown.AddRange(System.Windows.Forms.Application.OpenForms.Cast<Form>().SelectMany(form => AllControls(form)).OfType<TextBox>().Select(box => box.Text)); return true; },
                 });
                 var timer = new Timer { Interval = 1000 };
                 timer.Tick += (sender, e) =>
@@ -124,7 +127,13 @@ namespace Muitine.Tests.IMdas
                     else if (UiSystem.MainForm == null || form.Modal)
                         return;
                     else if (steps.Count > 0)
-                        steps.Dequeue()();
+                    {
+                        if (steps.Peek()() || ++tries == 30)
+                        {
+                            steps.Dequeue();
+                            tries = 0;
+                        }
+                    }
                     else
                     {
                         timer.Stop();
