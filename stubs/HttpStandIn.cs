@@ -7,13 +7,13 @@ namespace Muitine.Stubs
     public static class HttpStandIn
     {
         /// <summary>
-        /// Listens on http://127.0.0.1:port/ and hands each request to answer, one at a time; an
-        /// exception is written out and answered with status 500.
+        /// Listens on http://host:port/ (127.0.0.1 unless given) and hands each request to answer, one
+        /// at a time; an exception is written out and answered with status 500.
         /// </summary>
-        public static void Serve(int port, string title, Action<HttpListenerContext> answer)
+        public static void Serve(int port, string title, Action<HttpListenerContext> answer, string host = "127.0.0.1")
         {
             var listener = new HttpListener();
-            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
+            listener.Prefixes.Add($"http://{host}:{port}/");
             listener.Start();
             Console.WriteLine(title);
             while (true)

@@ -1,9 +1,13 @@
-// Stand-in for the program's update site (the UpdatesAddress of the settings), listening on 127.0.0.1 only.
-// It serves what its folder holds, as the program's WebUpdateDownloader asks for it:
+// Stand-in for the program's update site (the UpdatesAddress of the settings). It serves what its folder holds, as
+// the program's WebUpdateDownloader asks for it:
 //   updates/clientupdateinfo        <folder>/clientupdateinfo.xml, the program version's description
 //   updates/clientdatainfo          <folder>/clientdatainfo.xml, the classification version's description
 //   updates/downloadinstall         the file that clientupdateinfo.xml names in FileName (in the folder)
 //   updates/downloadclassification  the file that clientdatainfo.xml names in FileName (in the folder)
+//   net/data/<file>                 <folder>/<file>, asked through it as the program's proxy (internet parameters) for
+//                                   http://downloads.example/net/data/<file>, the support tools' downloads
+// Mono's listener answers a proxied request only under a prefix of its host or the wildcard, which listens on every
+// address: so this stand-in alone takes http://*:port/.
 // A description is <UpdateInfo><Version>..</Version><FileName>..</FileName><Date>..</Date><WhatsNew>..</WhatsNew></UpdateInfo>.
 // Anything the folder doesn't hold is answered 404.
 // usage: mono updatesite.exe [port] [folder]   (default 5001, the folder "updates" in the current one)
@@ -22,7 +26,7 @@ namespace Muitine.Stubs.UpdateSite
         {
             int port = args.Length > 0 ? int.Parse(args[0]) : 5001;
             folder = Path.GetFullPath(args.Length > 1 ? args[1] : "updates");
-            HttpStandIn.Serve(port, $"Update site stand-in on http://127.0.0.1:{port}/ serving {folder}", Answer);
+            HttpStandIn.Serve(port, $"Update site stand-in on http://127.0.0.1:{port}/ serving {folder}", Answer, "*");
         }
 
         private static void Answer(HttpListenerContext context)
@@ -42,6 +46,9 @@ namespace Muitine.Stubs.UpdateSite
                     break;
                 case "updates/downloadclassification":
                     fileName = NamedFile("clientdatainfo.xml");
+                    break;
+                default:
+                    if (path.StartsWith("net/data/")) fileName = Path.GetFileName(context.Request.Url.AbsolutePath);
                     break;
             }
             var file = fileName == null ? null : Path.Combine(folder, fileName);

@@ -8,12 +8,14 @@ using System.Net.Http;
 using System.Net.Sockets;
 using System.Text;
 using System.Windows.Forms;
+using Fendezo.Framework.Core.Utilities;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Basic.UserDB.Organizacijos;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Application.Backup;
+using Fendezo.Muitine.Core.Application.External;
 using Fendezo.Muitine.Core.Application.Registration;
 using Fendezo.Muitine.Core.Application.Server;
 using Fendezo.Muitine.Core.Application.Update;
@@ -481,6 +483,36 @@ namespace Muitine.Tests.Administration
             Assert.Equal(new[] { Path.Combine(download, "update.exe"), "", "--user=\"00\"" }, File.ReadAllLines(Path.Combine(download, "updaterun.ini")).Take(3));
             for (int i = 0; i < 50 && !File.Exists(started); i++) System.Threading.Thread.Sleep(100);
             Assert.Equal(Process.GetCurrentProcess().Id.ToString(), File.ReadAllText(started).Trim());
+        }
+
+        [Fact]
+        public void TheTableViewerIsDownloadedThroughTheProxyFromTheUpdateSiteAndExtracted()
+        {
+            var site = StartStub("UpdateSite", "updatesite.exe", sitePort);
+            Directory.CreateDirectory(site);
+            using (var zip = new Ionic.Zip.ZipFile())
+            {
+                zip.AddEntry("heidisql.exe", "viewer");
+                zip.Save(Path.Combine(site, "heidisql.zip"));
+            }
+            UiThread.Run(() =>
+            {
+                var environment = Connect(NewRunner("00"), "00");
+                environment.CoreModule._IT_ProxyUse.Value = true;
+                environment.CoreModule._IT_ProxyAdress.Value = "http://127.0.0.1:" + sitePort;
+                environment.ConfigureHttp();
+                try
+                {
+                    var runner = new DbViewerRunner(environment, null);
+                    runner.Run();
+                    Assert.Null(runner.Exception);
+                    Assert.Equal("viewer", File.ReadAllText(Path.Combine(environment.SystemDirectory, "app", "HeidiSql", "heidisql.exe")));
+                }
+                finally
+                {
+                    ProxyHttpClient.DefaultProxy = null;
+                }
+            });
         }
     }
 }
