@@ -321,5 +321,43 @@ namespace Muitine.Tests.Customs
                 Assert.Single(environment.Database.Select<global::Fendezo.Muitine.Customs.Cmr.cmr_arc1>(null));
             });
         }
+
+        /// <summary>
+        /// A CLE, new or opened from the CLE archive, gets the declaration's print page.
+        /// </summary>
+        [Fact]
+        public void CleDocumentGetsItsPrintPage()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                PassedLicence.Leave((MuitineEnvironment)MuitineApplication.Environment);
+                var shown = new List<bool>();
+                string number = null;
+                foreach (var kind in new[] { MuitineDocumentType.CleRekvizitas, MuitineDocumentType.BDArchive })
+                {
+                    var package = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = kind, Mode = number == null ? DocumentEngineMode.New : DocumentEngineMode.Edit, Identity = number });
+                    Assert.True(package.Documents[0].PrepareData(null));
+                    var cle = (BDDocument)package.Documents[0].DataSource;
+                    cle.ToArchive();
+                    number = cle.Header.D07.D07.Value;
+                    var form = new global::Fendezo.Muitine.Customs.Bd.Print.BdPrintUiModellForm(cle);
+                    form.Initialize(UiSystem.Instance.Factory);
+                    var destination = (System.Windows.Forms.Control)((global::Fendezo.Muitine.Customs.Print.PrintUiModelController)form.Controller).DestinationComboBox.Control.NativeControl;
+                    var timer = new System.Windows.Forms.Timer { Interval = 500 };
+                    timer.Tick += (sender, e) =>
+                    {
+                        timer.Stop();
+                        var dialog = System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().Last();
+                        shown.Add(destination.Visible && destination.FindForm() == dialog);
+                        dialog.Close();
+                    };
+                    timer.Start();
+                    UiSystem.ShowDialog(() => form.GetControl());
+                    timer.Dispose();
+                }
+                Assert.Equal(new[] { true, true }, shown);
+            });
+        }
     }
 }

@@ -389,7 +389,11 @@ namespace Fendezo.Muitine.Customs.Print
                         || this.dataSource.SourceDocument.DocumentKind == MuitineDocumentType.PDKT
                         || this.dataSource.SourceDocument.DocumentKind == MuitineDocumentType.Own
                         || this.dataSource.SourceDocument.DocumentKind == MuitineDocumentType.CROTraffic
-                        || this.dataSource.SourceDocument.DocumentKind == MuitineDocumentType.SubSeq)
+                        || this.dataSource.SourceDocument.DocumentKind == MuitineDocumentType.SubSeq
+                        || this.dataSource.SourceDocument.DocumentKind == MuitineDocumentType.CleRekvizitas
+                        || this.dataSource.SourceDocument.DocumentKind == MuitineDocumentType.Cle
+                        || this.dataSource.SourceDocument.DocumentKind == MuitineDocumentType.BDArchive
+                        || this.dataSource.SourceDocument.DocumentKind == MuitineDocumentType.ConsolidatedLoadBD)
                         return new BdPrintUiModelDescriptor(this);
                     if (this.dataSource.SourceDocument.DocumentKind == MuitineDocumentType.Cmr)
                         return new CmrPrintUiModelDescriptor(this);
