@@ -436,5 +436,50 @@ namespace Muitine.Tests.Customs
             }
             return null;
         }
+
+        [Fact]
+        public void InterestRatesEnteredFromTheCalculationPageAreKept()
+        {
+            UiThread.Run(() =>
+            {
+                // Parametrai > BdParametrai > Skaiciavimas: the button of its last member opens the interest rates (pal_norm).
+                var page = new global::Fendezo.Muitine.Customs.Module.SkaiciavimasParametersPageData(null);
+                var member = page.GetMembers().OfType<global::Fendezo.Klevas.Core.Parameters.ParameterPageCustomControl>().Single();
+                var button = Find((System.Windows.Forms.Control)member.ControlGetter().NativeControl, "PalukanuNormos");
+                var edit = new System.Windows.Forms.Timer { Interval = 500 };
+                edit.Tick += (sender, e) =>
+                {
+                    edit.Stop();
+                    var form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Last();
+                    var boxes = new List<System.Windows.Forms.TextBox>();
+                    Action<System.Windows.Forms.Control> collect = null;
+                    collect = parent => { foreach (System.Windows.Forms.Control child in parent.Controls) { if (child is System.Windows.Forms.TextBox box) boxes.Add(box); collect(child); } };
+                    collect(form);
+                    // From, to and rate (the captions are text boxes too).
+                    boxes[0].Text = "2026-01-01";
+                    boxes[2].Text = "2026-06-30";
+                    boxes[4].Text = "4.5";
+                    form.ValidateChildren();
+                    Find(form, "Issaugoti").PerformClick();
+                };
+                var list = new System.Windows.Forms.Timer { Interval = 500 };
+                list.Tick += (sender, e) =>
+                {
+                    list.Stop();
+                    var dialog = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Last();
+                    Func<System.Windows.Forms.Control, System.Windows.Forms.ToolStrip> strip = null;
+                    strip = parent => parent.Controls.Cast<System.Windows.Forms.Control>().Select(child => child as System.Windows.Forms.ToolStrip ?? strip(child)).FirstOrDefault(found => found != null);
+                    edit.Start();
+                    strip(dialog).Items.Cast<System.Windows.Forms.ToolStripItem>().First(item => item.Text == "Naujas").PerformClick();
+                    dialog.Close();
+                };
+                list.Start();
+                button.PerformClick();
+                edit.Dispose();
+                list.Dispose();
+                var rate = Assert.Single(new OrmEntityRow().GetList<global::Fendezo.Muitine.Customs.KompPalukanuNormos.pal_norm>(MuitineApplication.Environment));
+                Assert.Equal(new object[] { new DateTime(2026, 1, 1), new DateTime(2026, 6, 30), 4.5m }, new object[] { rate.nuo, rate.iki, rate.delsp });
+            });
+        }
     }
 }

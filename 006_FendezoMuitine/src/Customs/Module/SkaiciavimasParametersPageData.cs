@@ -64,11 +64,12 @@ namespace Fendezo.Muitine.Customs.Module
 			page.Add(new ParameterPageSeparator(Lang.GetString("MForma"), 1));
 			// This one binds a Boolean parameter, unlike the Int32 checkboxes above.
 			page.Add(new ParameterValueUiModelControl<Boolean>(Factory, module._KursSkolData, Lang.GetString("PagalSkolosData")));
+
+			page.Add(new ParameterPageCustomControl(() => GetNormaButtonControl()));
 		}
 
 		/// <summary>
-		/// Builds a single button opening the interest-rate list; DefineUserParameters does not add
-		/// it to the page.
+		/// Builds a single button opening the interest-rate list, the last member of the page.
 		/// </summary>
 		private IUiControl GetNormaButtonControl()
 		{

@@ -18,6 +18,13 @@ namespace Fendezo.Muitine.Customs.Bd.Configure
         protected override IUiModelController GetController(IOrmDataRow dataRow) =>
                 new PalNormUiModelController(Factory, dataRow as pal_norm) { IsEditMode = true };
 
+        public override IUiModelDescriptor GetEditUiModelDescriptor(IUiModelController controller)
+        {
+            var descriptor = new PalNormUiModelDescriptor(controller as PalNormUiModelController);
+            descriptor.Initialize(Factory);
+            return descriptor;
+        }
+
         protected override void InitializeComponent()
         {
             base.InitializeComponent();

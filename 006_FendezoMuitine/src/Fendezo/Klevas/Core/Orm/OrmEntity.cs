@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Fendezo.Framework.Core.Application;
 
 namespace Fendezo.Klevas.Core.Orm
 {
@@ -17,6 +18,11 @@ namespace Fendezo.Klevas.Core.Orm
         }
 
         private List<T> loadedRows = new List<T>();
+
+        /// <summary>
+        /// The environment the list was read in; its new rows are written there.
+        /// </summary>
+        public ApplicationEnvironmentCore Environment { get; set; }
 
         /// <summary>
         /// The list as the views edit it.
@@ -43,7 +49,10 @@ namespace Fendezo.Klevas.Core.Orm
                 row.UpdateDatabase();
             }
             foreach (var row in this)
+            {
+                row.EnvironmentCore = row.EnvironmentCore ?? Environment;
                 row.UpdateDatabase();
+            }
             loadedRows = this.Where(item => !item.IsDeleted).ToList();
         }
 
@@ -94,7 +103,7 @@ namespace Fendezo.Klevas.Core.Orm
         /// </summary>
         public object CreateAndAddNewRecord()
         {
-            var row = new T { EnvironmentCore = this.FirstOrDefault()?.EnvironmentCore };
+            var row = new T { EnvironmentCore = this.FirstOrDefault()?.EnvironmentCore ?? Environment };
             Add(row);
             ItemAdded?.Invoke(Count - 1, row);
             return row;

@@ -150,7 +150,7 @@ namespace Fendezo.Klevas.Core.Orm
         public static OrmEntity<T> CreateList<T>(ApplicationEnvironmentCore environment, Expression filter = null,
             DocumentEngineMode engineMode = DocumentEngineMode.Default) where T : OrmEntityRowCore, new()
         {
-            var list = new OrmEntity<T>();
+            var list = new OrmEntity<T> { Environment = environment };
             foreach (var row in GetDatabase(environment).Select<T>(filter))
                 list.Add(Loaded(row, environment, engineMode));
             list.MarkLoaded();
