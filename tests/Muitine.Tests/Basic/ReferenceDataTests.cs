@@ -361,5 +361,45 @@ namespace Muitine.Tests.Basic
                 Assert.True(fits);
             });
         }
+
+        [Fact]
+        public void OneClickOnTheCompanysAddressLineOpensTheAddressEditorOnce()
+        {
+            UiThread.Run(() =>
+            {
+                var row = OrmEntityRowCore.CreateRecordByIdentity<orgalie>(Connect(), null, DocumentEngineMode.Insert);
+                row.adres1 = "Gedimino pr. 1, Vilnius";
+                var form = new ClassificationEditForm(args => new OrgalieEditUiModelDescriptor(args));
+                form.Initialize(new OrgaUiModelController(UiSystem.Instance.Factory, row) { IsEditMode = true }, false);
+                var uiWindow = (global::Fendezo.Klevas.Core.Controls.IUiForm)form.GetControl();
+                var window = (System.Windows.Forms.Form)uiWindow.NativeControl;
+                window.Show();
+                System.Windows.Forms.Application.DoEvents();
+                var line = FindByText(window, "Gedimino pr. 1, Vilnius");
+                var editors = 0;
+                var timer = new System.Windows.Forms.Timer { Interval = 300 };
+                timer.Tick += (sender, e) =>
+                {
+                    var editor = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Last();
+                    if (editor == window) return;
+                    editors++;
+                    ((global::Fendezo.Klevas.Core.Controls.IUiForm)global::Fendezo.Muitine.Core.View.WinFormsWrappers.Get(editor)).UiClose();
+                };
+                timer.Start();
+                // A left click on the line as Mono's X11 driver hands it on: the pointer over it with its
+                // button down, then the line's WM_LBUTTONDOWN.
+                System.Windows.Forms.Cursor.Position = line.PointToScreen(new System.Drawing.Point(5, 5));
+                var buttons = typeof(System.Windows.Forms.Control).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("MouseState", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+                buttons.SetValue(null, System.Windows.Forms.MouseButtons.Left);
+                typeof(System.Windows.Forms.TextBox).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(line, new object[] { System.Windows.Forms.Message.Create(line.Handle, 0x201, (IntPtr)1, (IntPtr)(5 << 16 | 5)) });
+                buttons.SetValue(null, System.Windows.Forms.MouseButtons.None);
+                for (var until = DateTime.Now.AddSeconds(1); DateTime.Now < until; Thread.Sleep(50))
+                    System.Windows.Forms.Application.DoEvents();
+                timer.Dispose();
+                uiWindow.UiClose();
+                Assert.Equal(1, editors);
+            });
+        }
     }
 }

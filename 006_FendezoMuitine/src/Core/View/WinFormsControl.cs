@@ -26,6 +26,7 @@ namespace Fendezo.Muitine.Core.View
 		private bool isDirty;
 		private bool hasError;
 		private bool visible = true;
+		private EventArgs enterOnMouseDown;
 
 		public WinFormsControl(TControl control)
 		{
@@ -37,6 +38,16 @@ namespace Fendezo.Muitine.Core.View
 			{
 				if (WinFormsRibbon.IsSwitchingTab)
 					return;
+				// Mono's text box selects itself on its click, and the click's mouse-down selects it
+				// again: a handler that moved the focus on got it back and ran twice. The click's Enter
+				// is handed on at its MouseDown, once both have selected it (as Windows, before MouseDown).
+				if (control is TextBox && MouseButtons.Left == System.Windows.Forms.Control.MouseButtons
+					&& control.ClientRectangle.Contains(control.PointToClient(System.Windows.Forms.Control.MousePosition)))
+				{
+					enterOnMouseDown = e;
+					control.BeginInvoke(new Action(RaiseEnterOnMouseDown));
+					return;
+				}
 				OnEnter();
 				Enter?.Invoke(this, e);
 			};
@@ -44,6 +55,7 @@ namespace Fendezo.Muitine.Core.View
 			// gives the mouse back: Mono would send it every later click.
 			control.MouseDown += (sender, e) =>
 			{
+				RaiseEnterOnMouseDown();
 				if (control.CanSelect && !control.ContainsFocus)
 					control.Capture = false;
 			};
@@ -596,6 +608,16 @@ namespace Fendezo.Muitine.Core.View
 
 		protected virtual void OnEnter()
 		{
+		}
+
+		private void RaiseEnterOnMouseDown()
+		{
+			var e = enterOnMouseDown;
+			enterOnMouseDown = null;
+			if (e == null)
+				return;
+			OnEnter();
+			Enter?.Invoke(this, e);
 		}
 
 		protected virtual void OnEditModeChanged()
