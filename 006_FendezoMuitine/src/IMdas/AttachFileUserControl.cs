@@ -123,7 +123,16 @@ namespace Fendezo.Muitine.IMdas
 
 			// Starting by file name opens the file with the program the shell associates with its
 			// extension.
-			process.Start();
+			try
+			{
+				process.Start();
+			}
+			// Mono's shell finds no program for a file: the desktop's opener shows it (it ends at
+			// once, so the copy is left for the viewer rather than deleted on its exit).
+			catch (System.ComponentModel.Win32Exception)
+			{
+				Klevas.Core.Application.UiSystem.OpenAddress(currenViewFile);
+			}
 
 			await Task.CompletedTask;
         }

@@ -337,5 +337,38 @@ namespace Muitine.Tests.Archive
             Assert.ThrowsAny<IOException>(() => report.Run());
             Assert.False(File.Exists(output));
         }
+
+        [Fact]
+        public void AnAttachmentsViewLinkOpensItsFileWithTheDesktopsOpener()
+        {
+            // A stand-in for xdg-open on the PATH notes the file it is given.
+            var bin = Path.Combine(home, "bin");
+            var opened = Path.Combine(home, "opened.txt");
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > '" + opened + ".new' && mv '" + opened + ".new' '" + opened + "'\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
+            var path = System.Environment.GetEnvironmentVariable("PATH");
+            System.Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            try
+            {
+                UiThread.Run(() =>
+                {
+                    Connect();
+                    File.WriteAllText(Path.Combine(home, "invoice.pdf"), "%PDF-1.4");
+                    var attachment = new global::Fendezo.Muitine.Customs.BD.Goods.D44.D44Attachment();
+                    attachment.AttachTemplate(Path.Combine(home, "invoice.pdf"));
+                    var control = new AttachFileUserControl(attachment);
+                    control.Initialize(UiSystem.Instance.Factory);
+                    control.OnViewFile(null, EventArgs.Empty);
+                });
+                for (int i = 0; i < 50 && !File.Exists(opened); i++)
+                    System.Threading.Thread.Sleep(100);
+                Assert.Equal("invoice.pdf", Path.GetFileName(File.ReadAllText(opened).Trim()));
+            }
+            finally
+            {
+                System.Environment.SetEnvironmentVariable("PATH", path);
+            }
+        }
     }
 }

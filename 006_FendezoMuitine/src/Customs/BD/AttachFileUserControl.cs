@@ -104,7 +104,16 @@ namespace Fendezo.Muitine.Customs.Bd
             // viewer closes.
             process.EnableRaisingEvents = true;
             process.Exited += OnViewFileExit;
-            process.Start();
+            try
+            {
+                process.Start();
+            }
+            // Mono's shell finds no program for a file: the desktop's opener shows it (it ends at
+            // once, so the copy is left for the viewer rather than deleted on its exit).
+            catch (System.ComponentModel.Win32Exception)
+            {
+                Klevas.Core.Application.UiSystem.OpenAddress(currenViewFile);
+            }
             await Task.CompletedTask;
 
         }
