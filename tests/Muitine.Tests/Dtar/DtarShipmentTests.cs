@@ -1,8 +1,15 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 using System.Data;
 using System.IO;
 using System.Linq;
 using Fendezo.Klevas.Core.Orm;
+using Fendezo.Klevas.Core.Query;
+using Fendezo.Klevas.Core.Reports.QueryReport;
+using Fendezo.Framework.Core.Reports.Office;
+using Fendezo.Muitine.Core.Reports;
+using MiniExcelLibs;
 using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Archive;
@@ -398,6 +405,36 @@ namespace Muitine.Tests.Dtar
             {
                 service.Kill();
             }
+        }
+
+        [Fact]
+        public void TheRegistersReportWritesTheShipmentsIntoItsExcelFile()
+        {
+            Connected(environment =>
+            {
+                var root = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+                while (!File.Exists(Path.Combine(root.FullName, "Muitine.sln"))) root = root.Parent;
+                Directory.CreateDirectory(environment.SystemReportsDirectory);
+                foreach (var file in Directory.GetFiles(Path.Combine(root.FullName, "002_Muitine", "SYSTEM", "reports"), "*.xml"))
+                    File.Copy(file, Path.Combine(environment.SystemReportsDirectory, Path.GetFileName(file)));
+                // Connected before the check's signatures were left, the DTAR queries are made known as a licensed start does.
+                foreach (var query in environment.DtarModule.Factory.GetQueryTemplatesList())
+                    QueryManagerCore.Instance.RegisterTemplate(query);
+                Shipment(environment, "UCR-1");
+                Shipment(environment, "UCR-2");
+
+                // The register's reports menu offers the DTAR reports only; the one shipped is run as its window runs it.
+                var offered = (List<QueryReportEngine>)typeof(DtarDetailListUiModelDescriptor).GetMethod("GetReportsList", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(new DtarDetailListUiModelDescriptor(), null);
+                var form = new QueryReportRunUiModelForm();
+                form.Initialize(UiSystem.Instance.Factory, QueryReportEngine.FromXml(offered.Single().FileName));
+                var template = Path.Combine(home, "siuntos.template.xlsx");
+                var output = Path.Combine(home, "siuntos.xlsx");
+                File.WriteAllBytes(template, Convert.FromBase64String(form.Report.TemplateData));
+                DocumentGenerator.Generate(form.GetReportData(), template, output);
+
+                var rows = MiniExcel.Query(output, useHeaderRow: true).Cast<IDictionary<string, object>>();
+                Assert.Equal(new[] { "UCR-1", "UCR-2" }, rows.Select(row => (string)row["REFERENCEUCR"]).OrderBy(ucr => ucr));
+            });
         }
     }
 }
