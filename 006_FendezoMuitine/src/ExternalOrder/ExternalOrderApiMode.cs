@@ -2,11 +2,11 @@ namespace Fendezo.Muitine.ExternalOrder
 {
     public enum ExternalOrderApiMode
     {
+        Rest,
+        Soap,
         CCaa,
         Cloud,
         Edeclare,
-        Rest,
-        Soap,
         TimberstarApi
     }
 }

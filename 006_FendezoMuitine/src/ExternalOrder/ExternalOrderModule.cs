@@ -27,8 +27,9 @@ namespace Fendezo.Muitine.ExternalOrder
         public ParameterEngineCore<string> CCloudPassword { get; }
 
         /// <summary>
-        /// The order service kind picked in the internet parameters.
+        /// The order service kind picked in the internet parameters, which keep its transport: Soap
+        /// (1) for CCaa, Rest (0, the default) for CCloud.
         /// </summary>
-        public ExternalOrderApiMode ApiMode => (ExternalOrderApiMode)CCloudMode.Value;
+        public ExternalOrderApiMode ApiMode => (ExternalOrderApiMode)CCloudMode.Value == ExternalOrderApiMode.Soap ? ExternalOrderApiMode.CCaa : ExternalOrderApiMode.Cloud;
     }
 }

@@ -298,6 +298,8 @@ namespace Muitine.Tests.Dtar
                 Connected(environment =>
                 {
                     Assert.True(environment.ExternalOrderModule.IsActive);
+                    // The internet page's default, CCloud, lets the user assign a BD's PIN.
+                    Assert.NotNull(global::Fendezo.Muitine.Core.Menu.MenuDescriptor.Create(UiSystem.Instance.Factory).Find("MdfPpm.PriskirtiPin"));
                     environment.CoreModule.PAR_CCLOUDAPIURL.Value = $"http://127.0.0.1:{port}/";
                     var bd = new BDDocument();
                     bd.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.BD, Mode = DocumentEngineMode.New }, true);
