@@ -5,7 +5,8 @@
 //   POST <address>/messages   a declaration's message (<Message kind lrn><Item name>value</Item>...):
 //     400 <Answer status="Malformed"> when it is no such XML or has no LRN; <Answer status="Refused">
 //     when it has neither a declaration type (item D001, or the kind H6/H7 of an IMDAS declaration) nor
-//     an MRN (an arrival of a transit); else it is
+//     an MRN (an arrival of a transit), or is unloading remarks (kind CC044AType) of an MRN whose arrival
+//     (CC007AType) it hasn't registered; else it is
 //     registered under its MRN or a new one, kept while the stand-in runs, and answered
 //     <Answer status="Accepted" lrn mrn/>
 //   POST <address>/certificates   a trader's certificate (DER): Accepted with its thumbprint and kept,
@@ -53,6 +54,8 @@ namespace Muitine.Stubs.EmvGateway
             string kind = (string)message.Attribute("kind");
             if (sentMrn == null && kind != "H6" && kind != "H7" && !message.Elements("Item").Any(item => ((string)item.Attribute("name")).EndsWith("D001")))
                 return new XElement("Answer", new XAttribute("status", "Refused"), new XAttribute("lrn", lrn), "No declaration type (D001) nor MRN");
+            if (kind == "CC044AType" && !registered.ContainsKey(lrn))
+                return new XElement("Answer", new XAttribute("status", "Refused"), new XAttribute("lrn", lrn), "No arrival (CC007A) of this MRN");
             if (!registered.TryGetValue(lrn, out string mrn))
                 registered[lrn] = mrn = sentMrn ?? DateTime.Now.ToString("yy") + "LT" + (registered.Count + 1).ToString("D12");
             return new XElement("Answer", new XAttribute("status", "Accepted"), new XAttribute("lrn", lrn), new XAttribute("mrn", mrn));

@@ -352,6 +352,30 @@ namespace Muitine.Tests.Emv
             }
         }
 
+        [Fact]
+        public void ArrivalsScreenSendsItsArrivalAndUnloadingRemarksUnderItsMrnAndTakesTheirState()
+        {
+            // The MRN as the arrival's screen keeps it, the unloading marked finished.
+            var arrival = new ie07_1 { EnvironmentCore = environment, cmrn = "26LT000000000000456", l44iskrpab = true };
+            arrival.Save();
+            UiThread.Run(() =>
+            {
+                // As the screen's buttons (MdasNtks > AtvykimoPranesimas, IskrovimoRezultatuPranesimas) send them.
+                var controller = new IE07UiModelController(UiSystem.Instance.Factory, arrival);
+                controller.SendIE07Message().Wait();
+                controller.SendIE44Message(true).Wait();
+            });
+            var log = Assert.Single(OrmEntityRowCore.CreateList<TraderLog>(environment).ToList());
+            Assert.Equal("26LT000000000000456", log.MRN);
+            Assert.Equal(new[] { "CC007AType", "CC044AType" }, log.MessagesList.Where(message => message.cmessage == "sent").OrderBy(message => message.imessid)
+                .Select(message => (string)XElement.Load(message.cfile).Attribute("kind")));
+            // The refresh of its state (Atnaujinti) gives the arrival its record's state.
+            log.UpdateAuthorizedTraderDocument();
+            var stored = (ie07_1)arrival.LoadFromDatabaseClean();
+            Assert.True(stored.lsend);
+            Assert.Equal("Accepted", stored.cntksstat);
+        }
+
         private static IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control control)
         {
             return new[] { control }.Concat(control.Controls.Cast<System.Windows.Forms.Control>().SelectMany(Descendants));

@@ -88,10 +88,11 @@ namespace Fendezo.Muitine.Core.Messages
             try
             {
                 var document = Source as MuitineDocumentHead;
-                // A new message (NewMdas) is sent as its own values, as the class TargetType, under its LRN.
+                // A new message (NewMdas) is sent as its own values, as the class TargetType, under its LRN; a
+                // document as TargetType too when one is named (an arrival's CC007A or CC044A).
                 var message = Source as NewMdas;
                 if (Mode == TraderApplicationMode.Saving || Mode == TraderApplicationMode.Send || Mode == TraderApplicationMode.MessageSending)
-                    Result.GeneratedXmlContents = message == null ? BuildMessage(document) : BuildMessage(message, TargetType?.Name ?? "", message.DivLrn);
+                    Result.GeneratedXmlContents = message == null ? BuildMessage(document, TargetType?.Name ?? document.DocumentKind.ToString(), document.RegistrationNumber) : BuildMessage(message, TargetType?.Name ?? "", message.DivLrn);
                 if (Mode == TraderApplicationMode.Saving)
                     File.WriteAllBytes(FileName, Result.GeneratedXmlContents);
                 else if (Mode == TraderApplicationMode.Send || Mode == TraderApplicationMode.MessageSending)

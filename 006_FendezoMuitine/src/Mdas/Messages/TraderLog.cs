@@ -147,6 +147,13 @@ namespace Fendezo.Muitine.Mdas.Messages
         public void UpdateAuthorizedTraderDocument()
         {
             FillStatus();
+            // The arrivals (IE07) sent under the record's MRN take its state.
+            foreach (var arrival in new OrmEntityRow().GetList<TraderRegister.IE07.ie07_1>(MuitineApplication.Environment, new Expression().Eq(nameof(TraderRegister.IE07.ie07_1.cmrn), cmrnnum)).ToList())
+            {
+                arrival.lsend = true;
+                arrival.cntksstat = cstatus;
+                arrival.Save();
+            }
             PerformNotifyBdDocumentUpdated();
         }
     }

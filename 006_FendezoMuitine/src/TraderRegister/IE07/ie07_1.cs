@@ -43,7 +43,11 @@ namespace Fendezo.Muitine.TraderRegister.IE07
 
         public string LRN { get; set; }
 
-        public string MRN { get; set; }
+        /// <summary>
+        /// The transit declaration's MRN, as the arrival's screen keeps it (cmrn).
+        /// </summary>
+        [NotMapped]
+        public string MRN { get => cmrn; set => cmrn = value; }
 
         /// <summary>
         /// The arrival is told to customs under the transit declaration's MRN.
