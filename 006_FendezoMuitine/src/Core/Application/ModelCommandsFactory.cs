@@ -152,8 +152,8 @@ namespace Fendezo.Muitine.Core.Application
     
         /// <summary>
         /// Runs the EMV gateway (send, read, save, ... as mode says) in the progress window, then
-        /// announces the result as a TraderLog data change so the open lists and documents
-        /// refresh; with logInfoControl a failed run shows its log. Gives the run's result.
+        /// announces the result as a TraderLog data change made by the user (interactive) so the
+        /// open lists reload and documents refresh; with logInfoControl a failed run shows its log. Gives the run's result.
         /// </summary>
         public Task<EmvSystemCommunicatorResult> RunEmvSystemCommunicatorTask(EmvSystemCommunicatorCaller caller, TraderApplicationMode mode, object source = null,
             Type targetType = null, TraderMessagesFilter filterMessages = null, string fileName = null, object additionalData = null,
@@ -172,7 +172,7 @@ namespace Fendezo.Muitine.Core.Application
             };
             runner.AttachUiEvents();
             UiSystem.RunDataTaskForm(new DataTaskEventArgs(Lang.GetString("AtnaujintiPranesimuBukle"), runner), true);
-            MuitineApplication.Environment.RegisterDataChange(new DataChangeEventArgs(typeof(Mdas.Messages.TraderLog), null, runner.Result));
+            MuitineApplication.Environment.RegisterDataChange(new DataChangeEventArgs(typeof(Mdas.Messages.TraderLog), null, runner.Result, true));
             if (logInfoControl && runner.Result.IsError)
             {
                 UiSystem.ShowDialog(() =>

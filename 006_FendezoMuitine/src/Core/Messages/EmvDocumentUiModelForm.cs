@@ -10,7 +10,8 @@ namespace Fendezo.Muitine.Core.Messages
 {
     /// <summary>
     /// The document's page of customs messages: its trader log record (the record whose
-    /// cbdidnr is the document's identity) with the messages sent and received.
+    /// cbdidnr is the document's identity, else whose LRN is its registration number) with the
+    /// messages sent and received.
     /// </summary>
     public class EmvDocumentUiModelForm : MuitineDocumentUiModelForm
     {
@@ -25,6 +26,9 @@ namespace Fendezo.Muitine.Core.Messages
             var identity = document?.IdentityString;
             var log = string.IsNullOrEmpty(identity) ? null
                 : OrmEntityRowCore.CreateRecord<TraderLog>(MuitineApplication.Environment, new Expression().Eq(nameof(TraderLog.cbdidnr), identity));
+            // A document sent under its registration number (an arrival under its MRN) has the record of that LRN.
+            if (log == null && !string.IsNullOrEmpty(document?.RegistrationNumber))
+                log = OrmEntityRowCore.CreateRecord<TraderLog>(MuitineApplication.Environment, new Expression().Eq(nameof(TraderLog.LRN), document.RegistrationNumber));
             return new MdasPreviewUiModelController(factory, log ?? new TraderLog());
         }
 

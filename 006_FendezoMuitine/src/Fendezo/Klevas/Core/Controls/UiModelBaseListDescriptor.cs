@@ -593,15 +593,19 @@ namespace Fendezo.Klevas.Core.Controls
 		{
 			if (Control == null || Control.IsDisposed)
 				return;
+			OnDataChange(args);
+		}
+
+		/// <summary>
+		/// Every change reaches the list here; the list reloads for the changes it shows (a list may
+		/// take other changes before it asks the base, as the trader register takes trader log ones).
+		/// </summary>
+		protected virtual void OnDataChange(DataChangeEventArgs args)
+		{
 			OrmEntityRowCore row = args.IdentityObject as OrmEntityRowCore;
 			bool mustExecute = row != null ? MustExecuteDataChangeByRowData(row) : MustExecuteDataChange(args.Type, args.Identity);
 			if (mustExecute)
-				OnDataChange(args);
-		}
-
-		protected virtual void OnDataChange(DataChangeEventArgs args)
-		{
-			PerformRefreshData();
+				PerformRefreshData();
 		}
 
 		public virtual void DefineDefaultFilter(ParametersDictionary queryParameters)
