@@ -37,7 +37,10 @@ namespace Fendezo.Muitine.Mdas.Messages
 
         public string clrnnum { get; set; }
 
-        public string cmrnnum { get; set; }
+        /// <summary>
+        /// The MRN customs gave; trimmed by the lists, so never null, as a new record starts.
+        /// </summary>
+        public string cmrnnum { get; set; } = "";
 
         /// <summary>
         /// Letters of the messages that may be sent next (P, A, S, E).
