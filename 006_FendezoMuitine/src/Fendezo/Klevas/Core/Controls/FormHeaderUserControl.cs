@@ -34,14 +34,15 @@ namespace Fendezo.Klevas.Core.Controls
 		}
 
 		/// <summary>
-		/// A ribbon button running click; its tool tip is toolTip.
+		/// A ribbon button running click; its tool tip is toolTip. Its callers tell whether it is an
+		/// item of a drop-down (true) or a panel's button (false, as the lists' refresh buttons): it
+		/// is enabled either way.
 		/// </summary>
-		public IUiRibbonButton GetEditButton(Image image, EventHandler click, string caption, string toolTip, bool isEnabled = true)
+		public IUiRibbonButton GetEditButton(Image image, EventHandler click, string caption, string toolTip, bool isDropDownItem = false)
 		{
 			IUiRibbonButton button = Factory.UserInterface.Toolbars.RibbonButton;
 			button.Text = caption ?? "";
 			button.ToolTipText = toolTip ?? "";
-			button.Enabled = isEnabled;
 			if (image != null)
 				button.SmallImage = image;
 			UiRibbonElementSizeMode size = AlwaysShowSmallButtons ? UiRibbonElementSizeMode.Medium : UiRibbonElementSizeMode.Large;
@@ -57,7 +58,8 @@ namespace Fendezo.Klevas.Core.Controls
 		/// </summary>
 		public IUiRibbonButton GetDropDownButton(Image image, string caption, string toolTip, bool isEnabled = true)
 		{
-			IUiRibbonButton button = GetEditButton(image, null, caption, toolTip, isEnabled);
+			IUiRibbonButton button = GetEditButton(image, null, caption, toolTip);
+			button.Enabled = isEnabled;
 			button.UiStyle = UiRibbonButtonStyle.DropDown;
 			return button;
 		}
