@@ -25,6 +25,7 @@ using Fendezo.Muitine.Ncts.IELB20LT;
 using Fendezo.Muitine.Warehouse;
 using Fendezo.Muitine.Mdas;
 using Fendezo.Muitine.Mdas.Messages;
+using Fendezo.Muitine.TraderRegister;
 using Fendezo.Muitine.TraderRegister.IE07;
 using Muitine.Tests.Application;
 using Xunit;
@@ -374,6 +375,28 @@ namespace Muitine.Tests.Emv
             var stored = (ie07_1)arrival.LoadFromDatabaseClean();
             Assert.True(stored.lsend);
             Assert.Equal("Accepted", stored.cntksstat);
+        }
+
+        [Fact]
+        public void RegistersListShowsAnArrivalOnceItsScreenHasSentIt()
+        {
+            UiThread.Run(() =>
+            {
+                // The register's list (IgaliotoGavejoRegistras) open while an arrival is sent from its screen.
+                var list = new IE07ListUiModelDescriptor(args => null);
+                list.Initialize(UiSystem.Instance.Factory);
+                list.GetControl();
+                Assert.Empty(list.GridContents.Rows);
+                var arrival = new ie07_1 { EnvironmentCore = environment, cmrn = "26LT000000000000789" };
+                arrival.Save();
+                new IE07UiModelController(UiSystem.Instance.Factory, arrival).SendIE07Message().Wait();
+                for (var i = 0; i < 100 && list.GridContents.Rows.Count == 0; i++)
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                }
+                Assert.Single(list.GridContents.Rows);
+            });
         }
 
         private static IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control control)
