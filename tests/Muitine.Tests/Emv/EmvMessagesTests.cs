@@ -25,6 +25,7 @@ using Fendezo.Muitine.Ncts.IELB20LT;
 using Fendezo.Muitine.Warehouse;
 using Fendezo.Muitine.Mdas;
 using Fendezo.Muitine.Mdas.Messages;
+using Fendezo.Muitine.TraderRegister;
 using Fendezo.Muitine.TraderRegister.IE07;
 using Muitine.Tests.Application;
 using Xunit;
@@ -350,6 +351,52 @@ namespace Muitine.Tests.Emv
                     store.Close();
                 }
             }
+        }
+
+        [Fact]
+        public void ArrivalsScreenSendsItsArrivalAndUnloadingRemarksUnderItsMrnAndTakesTheirState()
+        {
+            // The MRN as the arrival's screen keeps it, the unloading marked finished.
+            var arrival = new ie07_1 { EnvironmentCore = environment, cmrn = "26LT000000000000456", l44iskrpab = true };
+            arrival.Save();
+            UiThread.Run(() =>
+            {
+                // As the screen's buttons (MdasNtks > AtvykimoPranesimas, IskrovimoRezultatuPranesimas) send them.
+                var controller = new IE07UiModelController(UiSystem.Instance.Factory, arrival);
+                controller.SendIE07Message().Wait();
+                controller.SendIE44Message(true).Wait();
+            });
+            var log = Assert.Single(OrmEntityRowCore.CreateList<TraderLog>(environment).ToList());
+            Assert.Equal("26LT000000000000456", log.MRN);
+            Assert.Equal(new[] { "CC007AType", "CC044AType" }, log.MessagesList.Where(message => message.cmessage == "sent").OrderBy(message => message.imessid)
+                .Select(message => (string)XElement.Load(message.cfile).Attribute("kind")));
+            // The refresh of its state (Atnaujinti) gives the arrival its record's state.
+            log.UpdateAuthorizedTraderDocument();
+            var stored = (ie07_1)arrival.LoadFromDatabaseClean();
+            Assert.True(stored.lsend);
+            Assert.Equal("Accepted", stored.cntksstat);
+        }
+
+        [Fact]
+        public void RegistersListShowsAnArrivalOnceItsScreenHasSentIt()
+        {
+            UiThread.Run(() =>
+            {
+                // The register's list (IgaliotoGavejoRegistras) open while an arrival is sent from its screen.
+                var list = new IE07ListUiModelDescriptor(args => null);
+                list.Initialize(UiSystem.Instance.Factory);
+                list.GetControl();
+                Assert.Empty(list.GridContents.Rows);
+                var arrival = new ie07_1 { EnvironmentCore = environment, cmrn = "26LT000000000000789" };
+                arrival.Save();
+                new IE07UiModelController(UiSystem.Instance.Factory, arrival).SendIE07Message().Wait();
+                for (var i = 0; i < 100 && list.GridContents.Rows.Count == 0; i++)
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                }
+                Assert.Single(list.GridContents.Rows);
+            });
         }
 
         private static IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control control)

@@ -37,7 +37,10 @@ namespace Fendezo.Muitine.Mdas.Messages
 
         public string clrnnum { get; set; }
 
-        public string cmrnnum { get; set; }
+        /// <summary>
+        /// The MRN customs gave; trimmed by the lists, so never null, as a new record starts.
+        /// </summary>
+        public string cmrnnum { get; set; } = "";
 
         /// <summary>
         /// Letters of the messages that may be sent next (P, A, S, E).
@@ -147,6 +150,13 @@ namespace Fendezo.Muitine.Mdas.Messages
         public void UpdateAuthorizedTraderDocument()
         {
             FillStatus();
+            // The arrivals (IE07) sent under the record's MRN take its state.
+            foreach (var arrival in new OrmEntityRow().GetList<TraderRegister.IE07.ie07_1>(MuitineApplication.Environment, new Expression().Eq(nameof(TraderRegister.IE07.ie07_1.cmrn), cmrnnum)).ToList())
+            {
+                arrival.lsend = true;
+                arrival.cntksstat = cstatus;
+                arrival.Save();
+            }
             PerformNotifyBdDocumentUpdated();
         }
     }
