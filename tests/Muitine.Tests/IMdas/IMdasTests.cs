@@ -197,6 +197,7 @@ namespace Muitine.Tests.IMdas
             Assert.Equal(("Knygos", "49019900", 2.5m), (goods.descriptionOfGoods, goods.commodityCode, goods.grossMass));
             var shipment = rows.GetList<DtarHead>(environment, new Expression()).Single();
             Assert.Equal(("UCR-1", 3), (shipment.ReferenceUCR.Value, shipment.AmountOfPieces.Value));
+            Assert.Equal(new[] { "H6 LRN-H6-1.pdf", "H7 LRN-H7-1.pdf" }, Directory.GetFiles(environment.PrintDirectory, "*.pdf").Select(Path.GetFileName).OrderBy(name => name));
         }
 
         [Fact]

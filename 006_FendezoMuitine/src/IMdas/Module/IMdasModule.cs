@@ -2,6 +2,7 @@ using Alranix.Muitine.Core.Application;
 using Fendezo.Klevas.Core.Parameters;
 using Fendezo.Muitine.Core;
 using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Core.Print;
 using muitine.server.Shared.Enums.CloudHasp;
 using System;
 using System.IO;
@@ -21,6 +22,7 @@ namespace Fendezo.Muitine.IMdas.Module
         {
             Factory = new IMdasModuleFactory(modules);
             MuitineDocumentTypeExtension.Register(typeof(HxDocument), typeof(hxarch1), MuitineDocumentType.ExportDeclaration, MuitineDocumentType.H6, MuitineDocumentType.H7, MuitineDocumentType.Hx1, MuitineDocumentType.ARCHYVAS6, MuitineDocumentType.ARCHYVAS7);
+            MuitineDocumentPdfCreator.Register(typeof(HxDocumentPrintArgs), environment => new MuitineDocumentDataPdfCreator(environment, MuitineDocumentType.Hx1));
         }
 
         public override bool IsActive => IsLicensed(Signatures.IMdas);
