@@ -285,6 +285,10 @@ namespace Muitine.Tests.IMdas
                     Assert.Equal(2, grid.RowCount);
                     Assert.Contains(AllControls(grid).OfType<TextBox>(), box => box.Text == "2");
                     Assert.True(grid.Rows[1].Height > 50);
+                    // The top row's groups are as wide as their boxes: the number's (a 25 wide box) leaves the code's beside it uncovered.
+                    var captions = AllControls(grid).OfType<TextBox>().ToList();
+                    var (number, code) = (captions.First(box => box.Text == "PrNr").Parent, captions.First(box => box.Text == "PrekesKodas").Parent);
+                    Assert.True(number.PointToScreen(new System.Drawing.Point(number.Width, 0)).X <= code.PointToScreen(System.Drawing.Point.Empty).X + 5);
                 }
                 finally
                 {

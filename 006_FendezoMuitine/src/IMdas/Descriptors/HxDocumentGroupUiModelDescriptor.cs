@@ -56,6 +56,8 @@ namespace Fendezo.Muitine.IMdas.Descriptors
         {
             base.InitializeComponents();
             Add(GetCaptionControl(), new Rectangle(2, 2, 150, 20));
+            // The caption keeps its text's width (150 is its room), so a group is as wide as its boxes.
+            LastAddedControl.AutoSize = true;
         }
 
 
