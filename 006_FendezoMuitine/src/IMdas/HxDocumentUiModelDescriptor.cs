@@ -5,7 +5,7 @@ using Fendezo.Muitine.Core.Document;
 namespace Fendezo.Muitine.IMdas
 {
     /// <summary>
-    /// The declaration's page: its numbers and IMDAS state, the exporter and the importer, then the goods.
+    /// The declaration's page: its numbers and IMDAS state, the exporter and the importer, its groups, then the goods and attachments.
     /// </summary>
     public class HxDocumentUiModelDescriptor : MuitineDocumentUiModelDescriptor<HxDocumentUiModelController>
     {
@@ -29,7 +29,14 @@ namespace Fendezo.Muitine.IMdas
             Add(controller.GoodsCountTextBox, new Rectangle(405, 30, 60, 19));
             AddCompany(Lang.GetString("Eksportuotojas"), controller.ExporterControls, 60);
             AddCompany(Lang.GetString("Importuotojas"), controller.ImporterControls, 135);
-            Add(controller.GoodsContainer, new Rectangle(5, 210, 1200, 500));
+            // The declaration's groups of the first commit: representative, office of import, costs, authorisation, attachments.
+            Add(new Descriptors.HxAtstovasUiModelDescriptor(controller), new Point(615, 55));
+            Add(new Descriptors.HxCustomsUiModelDescriptor(controller), new Point(615, 130));
+            Add(new Descriptors.HxCostsUiModelDescriptor(controller), new Point(835, 130));
+            Add(new Descriptors.HxAuthorisationUiModelDescriptor(controller.AuthorisationController, 0), new Point(5, 185));
+            Add(controller.GoodsContainer, new Rectangle(5, 235, 1200, 500));
+            // The attachments' list grows with its rows: the page keeps it room for a few.
+            Add(new Descriptors.HxAttachmentUiModelDescriptor(controller), new Rectangle(5, 740, 600, 200));
         }
 
         private void AddCompany(string caption, Customs.BD.Header.HxCompanyInputControls company, int top)

@@ -555,5 +555,38 @@ namespace Muitine.Tests.IMdas
                 Assert.Contains(rows, row => (string)row["A"] == "referenceNumberUCR" && (string)row["B"] == "UCR-XL");
             });
         }
+
+        [Fact]
+        public void H7PageShowsItsGroupsAndAnAuthorisationRowIsTypedInItsBoxes()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                var hx = (HxDocument)MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.H7);
+                hx.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.H7, Mode = DocumentEngineMode.New }, true);
+                var page = new global::Fendezo.Muitine.IMdas.HxDocumentUiModelDescriptor(new global::Fendezo.Muitine.IMdas.HxDocumentUiModelController(UiSystem.Instance.Factory, hx));
+                page.Initialize(UiSystem.Instance.Factory);
+                var form = new Form { Width = 1250, Height = 900 };
+                form.Controls.Add((Control)page.GetControl().NativeControl);
+                var list = new global::Fendezo.Muitine.IMdas.List.AuthorisationUiModelListDescriptor(hx.Declaration, hx.Declaration.Authorisation);
+                list.Initialize(UiSystem.Instance.Factory);
+                form.Controls.Add((Control)list.GetControl().NativeControl);
+                form.Show();
+                try
+                {
+                    var texts = AllControls(form).OfType<TextBox>().Select(box => box.Text).ToList();
+                    Assert.All(new[] { "Atstovas", "PaskirtiesIstaiga", "TransportoIslaidos", "Authorisation", "Priedai" }, caption => Assert.Contains(caption, texts));
+                    // A new authorisation's row form: its number and holder typed in.
+                    list.OnNewRecord(this, null);
+                    var boxes = AllControls(System.Windows.Forms.Application.OpenForms.Cast<Form>().Last()).OfType<TextBox>().Where(box => !box.ReadOnly).ToList();
+                    (boxes[1].Text, boxes[2].Text) = ("LTAUT1", "LT123");
+                }
+                finally
+                {
+                    CloseAllForms();
+                }
+                Assert.Contains(hx.Declaration.Authorisation, row => row.referenceNumber.Value == "LTAUT1" && row.holderOfAuthorisation.Value == "LT123");
+            });
+        }
     }
 }

@@ -42,6 +42,17 @@ namespace Fendezo.Muitine.IMdas.List
             holderOfAuthorisationTextBox = new Lazy<IUiBindableControl>(() => GetDocumentTextBox(dataSource.holderOfAuthorisation));
         }
 
+        /// <summary>
+        /// The row form's boxes for the list's columns (AuthorisationUiModelListDescriptor).
+        /// </summary>
+        protected override IUiModelControl GetControlByDataSource(string dataSource)
+        {
+            if (dataSource.Equals("TypeText", StringComparison.OrdinalIgnoreCase)) return GetControl("TypePicker", "", TypePicker, TypePicker);
+            else if (dataSource.Equals("referenceNumber", StringComparison.OrdinalIgnoreCase)) return GetControl("ReferenceTextBox", "", ReferenceTextBox, ReferenceTextBox);
+            else if (dataSource.Equals("holderOfAuthorisation", StringComparison.OrdinalIgnoreCase)) return GetControl("HolderOfAuthorisationTextBox", "", HolderOfAuthorisationTextBox, HolderOfAuthorisationTextBox);
+            else return null;
+        }
+
         protected override IUiModelListDescriptor GetListDescriptor(DocumentGroup document)
         {
             return new AuthorisationUiModelListDescriptor(document, List);
