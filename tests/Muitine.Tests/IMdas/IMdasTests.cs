@@ -557,7 +557,7 @@ namespace Muitine.Tests.IMdas
         }
 
         [Fact]
-        public void H7PageShowsItsGroupsAndAnAuthorisationRowIsTypedInItsBoxes()
+        public void H7PageShowsItsGroupsAndAuthorisationAndDutyRowsAreTypedInTheirBoxes()
         {
             UiThread.Run(() =>
             {
@@ -571,6 +571,11 @@ namespace Muitine.Tests.IMdas
                 var list = new global::Fendezo.Muitine.IMdas.List.AuthorisationUiModelListDescriptor(hx.Declaration, hx.Declaration.Authorisation);
                 list.Initialize(UiSystem.Instance.Factory);
                 form.Controls.Add((Control)list.GetControl().NativeControl);
+                hx.Declaration.GoodsShipment.GoodsCount.Value = 1;
+                var good = hx.Declaration.GoodsShipment.GoodsItem[0];
+                var duties = new global::Fendezo.Muitine.IMdas.List.DutyUiModelListDescriptor(good, good.DutiesAndTaxesInfo);
+                duties.Initialize(UiSystem.Instance.Factory);
+                form.Controls.Add((Control)duties.GetControl().NativeControl);
                 form.Show();
                 try
                 {
@@ -580,12 +585,17 @@ namespace Muitine.Tests.IMdas
                     list.OnNewRecord(this, null);
                     var boxes = AllControls(System.Windows.Forms.Application.OpenForms.Cast<Form>().Last()).OfType<TextBox>().Where(box => !box.ReadOnly).ToList();
                     (boxes[1].Text, boxes[2].Text) = ("LTAUT1", "LT123");
+                    AllControls(System.Windows.Forms.Application.OpenForms.Cast<Form>().Last()).OfType<Button>().First(button => button.Text == global::Fendezo.Klevas.Lang.GetString("Issaugoti")).PerformClick();
+                    // A good's new duty row: its quantity typed in.
+                    duties.OnNewRecord(this, null);
+                    AllControls(System.Windows.Forms.Application.OpenForms.Cast<Form>().Last()).OfType<TextBox>().Where(box => !box.ReadOnly).Last().Text = "5";
                 }
                 finally
                 {
                     CloseAllForms();
                 }
                 Assert.Contains(hx.Declaration.Authorisation, row => row.referenceNumber.Value == "LTAUT1" && row.holderOfAuthorisation.Value == "LT123");
+                Assert.Contains(good.DutiesAndTaxesInfo, row => row.quantity.Value == 5);
             });
         }
     }

@@ -38,6 +38,16 @@ namespace Fendezo.Muitine.IMdas.List
             quantityTextBox = new Lazy<IUiBindableControl>(() => GetDocumentNumberTextBox(dataSource.quantity));
         }
 
+        /// <summary>
+        /// The row form's boxes for the list's columns (DutyUiModelListDescriptor).
+        /// </summary>
+        protected override IUiModelControl GetControlByDataSource(string dataSource)
+        {
+            if (dataSource.Equals("measurementUnitAndQualifier", StringComparison.OrdinalIgnoreCase)) return GetControl("MeasurementUnitAndQualifier", "", MeasurementUnitAndQualifier, MeasurementUnitAndQualifier);
+            else if (dataSource.Equals("quantity", StringComparison.OrdinalIgnoreCase)) return GetControl("QuantityTextBox", "", QuantityTextBox, QuantityTextBox);
+            else return null;
+        }
+
         protected override IUiModelListDescriptor GetListDescriptor(DocumentGroup document)
         {
             return new DutyUiModelListDescriptor(document, List);
