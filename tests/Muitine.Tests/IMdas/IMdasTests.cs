@@ -197,6 +197,7 @@ namespace Muitine.Tests.IMdas
             Assert.Equal(("Knygos", "49019900", 2.5m), (goods.descriptionOfGoods, goods.commodityCode, goods.grossMass));
             var shipment = rows.GetList<DtarHead>(environment, new Expression()).Single();
             Assert.Equal(("UCR-1", 3), (shipment.ReferenceUCR.Value, shipment.AmountOfPieces.Value));
+            Assert.Equal(new[] { "H6 LRN-H6-1.pdf", "H7 LRN-H7-1.pdf" }, Directory.GetFiles(environment.PrintDirectory, "*.pdf").Select(Path.GetFileName).OrderBy(name => name));
         }
 
         [Fact]
@@ -284,6 +285,10 @@ namespace Muitine.Tests.IMdas
                     Assert.Equal(2, grid.RowCount);
                     Assert.Contains(AllControls(grid).OfType<TextBox>(), box => box.Text == "2");
                     Assert.True(grid.Rows[1].Height > 50);
+                    // The top row's groups are as wide as their boxes: the number's (a 25 wide box) leaves the code's beside it uncovered.
+                    var captions = AllControls(grid).OfType<TextBox>().ToList();
+                    var (number, code) = (captions.First(box => box.Text == "PrNr").Parent, captions.First(box => box.Text == "PrekesKodas").Parent);
+                    Assert.True(number.PointToScreen(new System.Drawing.Point(number.Width, 0)).X <= code.PointToScreen(System.Drawing.Point.Empty).X + 5);
                 }
                 finally
                 {
@@ -548,6 +553,49 @@ namespace Muitine.Tests.IMdas
 
                 var rows = MiniExcelLibs.MiniExcel.Query(Directory.GetFiles(environment.PrintDirectory, "*.xlsx").Single()).Cast<IDictionary<string, object>>();
                 Assert.Contains(rows, row => (string)row["A"] == "referenceNumberUCR" && (string)row["B"] == "UCR-XL");
+            });
+        }
+
+        [Fact]
+        public void H7PageShowsItsGroupsAndAuthorisationAndDutyRowsAreTypedInTheirBoxes()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                var hx = (HxDocument)MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.H7);
+                hx.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.H7, Mode = DocumentEngineMode.New }, true);
+                var page = new global::Fendezo.Muitine.IMdas.HxDocumentUiModelDescriptor(new global::Fendezo.Muitine.IMdas.HxDocumentUiModelController(UiSystem.Instance.Factory, hx));
+                page.Initialize(UiSystem.Instance.Factory);
+                var form = new Form { Width = 1250, Height = 900 };
+                form.Controls.Add((Control)page.GetControl().NativeControl);
+                var list = new global::Fendezo.Muitine.IMdas.List.AuthorisationUiModelListDescriptor(hx.Declaration, hx.Declaration.Authorisation);
+                list.Initialize(UiSystem.Instance.Factory);
+                form.Controls.Add((Control)list.GetControl().NativeControl);
+                hx.Declaration.GoodsShipment.GoodsCount.Value = 1;
+                var good = hx.Declaration.GoodsShipment.GoodsItem[0];
+                var duties = new global::Fendezo.Muitine.IMdas.List.DutyUiModelListDescriptor(good, good.DutiesAndTaxesInfo);
+                duties.Initialize(UiSystem.Instance.Factory);
+                form.Controls.Add((Control)duties.GetControl().NativeControl);
+                form.Show();
+                try
+                {
+                    var texts = AllControls(form).OfType<TextBox>().Select(box => box.Text).ToList();
+                    Assert.All(new[] { "Atstovas", "PaskirtiesIstaiga", "TransportoIslaidos", "Authorisation", "Priedai" }, caption => Assert.Contains(caption, texts));
+                    // A new authorisation's row form: its number and holder typed in.
+                    list.OnNewRecord(this, null);
+                    var boxes = AllControls(System.Windows.Forms.Application.OpenForms.Cast<Form>().Last()).OfType<TextBox>().Where(box => !box.ReadOnly).ToList();
+                    (boxes[1].Text, boxes[2].Text) = ("LTAUT1", "LT123");
+                    AllControls(System.Windows.Forms.Application.OpenForms.Cast<Form>().Last()).OfType<Button>().First(button => button.Text == global::Fendezo.Klevas.Lang.GetString("Issaugoti")).PerformClick();
+                    // A good's new duty row: its quantity typed in.
+                    duties.OnNewRecord(this, null);
+                    AllControls(System.Windows.Forms.Application.OpenForms.Cast<Form>().Last()).OfType<TextBox>().Where(box => !box.ReadOnly).Last().Text = "5";
+                }
+                finally
+                {
+                    CloseAllForms();
+                }
+                Assert.Contains(hx.Declaration.Authorisation, row => row.referenceNumber.Value == "LTAUT1" && row.holderOfAuthorisation.Value == "LT123");
+                Assert.Contains(good.DutiesAndTaxesInfo, row => row.quantity.Value == 5);
             });
         }
     }
