@@ -243,6 +243,7 @@ namespace Muitine.Tests.Customs
             File.WriteAllLines(file, new[] { "Spausdintuvas;84433210" });
             var again = new BDGoodImportEngine(MuitineApplication.Environment, bd);
             again.Options.FileName = file;
+            again.Options.CurrentSeperatorSelection.Value = 2;
             again.Options.SeparatorMark = ";";
             again.Options.ShowQuestionRequest += args => args.Cancel = true;
             again.Run();
@@ -432,6 +433,75 @@ namespace Muitine.Tests.Customs
         private static T Find<T>(Control parent) where T : Control
         {
             return parent as T ?? parent.Controls.Cast<Control>().Select(Find<T>).FirstOrDefault(found => found != null);
+        }
+
+        [Fact]
+        public void TxtImportTakesTheSeparatorPickedAndTheColumnsTypedIntoItsFieldList()
+        {
+            var bd = Open(null);
+            var file = Path.Combine(home, "prekes.txt");
+            File.WriteAllLines(file, new[] { "Lygintuvas;85164000", "Trintuvas;85094000", "Dziovintuvas;85163100" });
+            var engine = new BDGoodImportEngine(MuitineApplication.Environment, bd);
+            engine.Options.FileName = file;
+            UiThread.Run(() =>
+            {
+                // The import dialog's separator: TAB first and chosen, then "Other" picked and ";" typed.
+                var controller = new BisImportUiModelController(UiSystem.Instance.Factory, engine.Options) { IsEditMode = true };
+                controller.Initialize(UiSystem.Instance.Factory, engine.Options);
+                using (var form = new Form())
+                {
+                    form.Controls.Add((Control)controller.SeparatorOptionGroup.NativeControl);
+                    form.Show();
+                    var options = Find<FlowLayoutPanel>(form).Controls.OfType<RadioButton>().ToList();
+                    Assert.True(options[0].Checked);
+                    Assert.False(controller.SeparatorTextBox.IsEditMode);
+                    options[1].Checked = true;
+                    Assert.True(controller.SeparatorTextBox.IsEditMode);
+                }
+                engine.Options.SeparatorMark = ";";
+                // Redaguoti's list: the code is read from column 2, the description from column 1.
+                var fields = new ListEditForm { HideCommandsPannel = true };
+                fields.Initialize(new ListEditUiModelController(UiSystem.Instance.Factory, engine.Options.ImportFieldsOrmCollection) { IsEditMode = true });
+                using (var form = (Form)fields.GetControl().NativeControl)
+                {
+                    form.Show();
+                    var grid = Find<DataGridView>(form);
+                    var column = grid.Columns.Cast<DataGridViewColumn>().First(item => item.HeaderText == nameof(ImportField.EilNr)).Index;
+                    foreach (var row in new[] { 0, 1 })
+                    {
+                        grid.CurrentCell = grid[column, row];
+                        Assert.True(grid.BeginEdit(false));
+                        grid.EditingControl.Text = (2 - row).ToString();
+                        grid.EndEdit();
+                    }
+                }
+            });
+            engine.Run();
+            Assert.False(engine.IsError, engine.Exception?.ToString());
+            Assert.Equal(new[] { "85164000", "85094000", "85163100" }, bd.Goods.Select(good => good.D33.D33.Value));
+            Assert.Equal("Dziovintuvas", bd.Goods[2].D31.D312.D312P1.Value);
+        }
+
+        [Fact]
+        public void TxtImportDialogShowsItsOptionsOnTheFirstClickOfItsButton()
+        {
+            var options = new BDGoodImportEngine(MuitineApplication.Environment, Open(null)).Options;
+            UiThread.Run(() =>
+            {
+                var controller = new BisImportUiModelController(UiSystem.Instance.Factory, options) { IsEditMode = true };
+                var dialog = new BisImportUiModelForm();
+                dialog.Initialize(controller, false);
+                using (var form = (Form)dialog.GetControl().NativeControl)
+                {
+                    form.Show();
+                    ((Button)controller.ShowHideOptionsButton.NativeControl).PerformClick();
+                    Assert.True(controller.OptionsContainer.Visible);
+                    Assert.Equal(402, form.ClientSize.Height);
+                    ((Button)controller.ShowHideOptionsButton.NativeControl).PerformClick();
+                    Assert.False(controller.OptionsContainer.Visible);
+                    Assert.Equal(194, form.ClientSize.Height);
+                }
+            });
         }
     }
 }

@@ -358,6 +358,9 @@ namespace Fendezo.Muitine.Core.Controls
             var control = GetDocumentControl(dataSource, () =>
             {
                 var optionGroup = Factory.UserInterface.OptionGroups.OptionGroup;
+                // A document's option is numbered from 1: the first caption is 1 (the import's TAB,
+                // box 44's unused line, the security flag's default).
+                optionGroup.SelectionStart = 1;
                 if (captions != null)
                     foreach (var caption in captions)
                         optionGroup.Add(caption);

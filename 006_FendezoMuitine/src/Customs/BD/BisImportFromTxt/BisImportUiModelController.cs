@@ -144,8 +144,8 @@ namespace Fendezo.Muitine.Customs.BD.BisImportFromTxt
             showHideOptionsButton = new Lazy<IUiControl>(() => GetButton(Lang.GetString(Msg.ShowHideAdditionalOptions),
                 () =>
                 {
-                    // AdditionalOptionsButtonClick fires before the visibility toggle. The form's
-                    // ResizeForm reads the client height at that point, not the new visibility.
+                    // AdditionalOptionsButtonClick fires before the visibility toggle, so the form's
+                    // ResizeForm reads the visibility the options are leaving.
                     if (OptionsContainer != null)
                     {
                         AdditionalOptionsButtonClick(this, new EventArgs());

@@ -43,10 +43,10 @@ namespace Fendezo.Muitine.Customs.BD.BisImportFromTxt
 
         private void ResizeForm(object sender, EventArgs e)
         {
-            // Heights below 378 count as collapsed and expand to 402; anything else shrinks to
-            // 194. Since the form opens at 402 with the options hidden, the first click shrinks
-            // it.
-            if (Control.ClientSize.Height < 378)
+            // Raised before the options change their visibility: hidden options are about to show,
+            // so the form expands to 402; shown ones are about to hide, so it shrinks to 194. (The
+            // form opens at 402 with the options hidden, so its height can't tell which.)
+            if (!((BisImportUiModelController)sender).OptionsContainer.Visible)
                 Control.ClientSize = new Size(372, 402);
             else
                 Control.ClientSize = new Size(372, 194);

@@ -12,7 +12,7 @@ namespace Fendezo.Muitine.Customs.BD.BisImportFromTxt
             SeparatorMarkField = new DocumentItem<string>(this, nameof(SeparatorMarkField));
             IsItemNameTo2RowsField = new DocumentItem<bool>(this, nameof(IsItemNameTo2RowsField));
             IsItemPlacesDescriptionTo2RowsField = new DocumentItem<bool>(this, nameof(IsItemPlacesDescriptionTo2RowsField));
-            CurrentSeperatorSelection = new DocumentItem<int>(this, nameof(CurrentSeperatorSelection));
+            CurrentSeperatorSelection = new DocumentItem<int>(this, nameof(CurrentSeperatorSelection)) { Value = 1 };
         }
 
         public ImportOptions(IDocument parent) : base(parent)
@@ -20,7 +20,7 @@ namespace Fendezo.Muitine.Customs.BD.BisImportFromTxt
             SeparatorMarkField = new DocumentItem<string>(this, nameof(SeparatorMarkField));
             IsItemNameTo2RowsField = new DocumentItem<bool>(this, nameof(IsItemNameTo2RowsField));
             IsItemPlacesDescriptionTo2RowsField = new DocumentItem<bool>(this, nameof(IsItemPlacesDescriptionTo2RowsField));
-            CurrentSeperatorSelection = new DocumentItem<int>(this, nameof(CurrentSeperatorSelection));
+            CurrentSeperatorSelection = new DocumentItem<int>(this, nameof(CurrentSeperatorSelection)) { Value = 1 };
         }
 
         public DocumentItem<string> SeparatorMarkField { get; }
@@ -30,7 +30,7 @@ namespace Fendezo.Muitine.Customs.BD.BisImportFromTxt
         public DocumentItem<bool> IsItemPlacesDescriptionTo2RowsField { get; }
 
         /// <summary>
-        /// 1 is TAB, any other value the character in SeparatorMarkField.
+        /// 1 (the first) is TAB, any other value the character in SeparatorMarkField.
         /// </summary>
         public DocumentItem<int> CurrentSeperatorSelection { get; }
 

@@ -30,7 +30,7 @@ namespace Fendezo.Muitine.Customs.BD.BisImportFromTxt
             if (rowType == null)
                 return;
             foreach (var property in rowType.GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(IsValueProperty))
-                Columns.Add(new UiListColumn(property.Name, property.Name, GetFieldType(property.PropertyType), 100, !isEditMode || !property.CanWrite));
+                Columns.Add(new UiListColumn(property.Name, property.Name, GetFieldType(property.PropertyType), 100, !isEditMode || !property.CanWrite) { IsEditable = isEditMode && property.CanWrite });
         }
 
         private static bool IsValueProperty(PropertyInfo property)
