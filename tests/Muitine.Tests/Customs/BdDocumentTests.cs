@@ -503,5 +503,37 @@ namespace Muitine.Tests.Customs
                 }
             });
         }
+
+        [Fact]
+        public void AGoodsContainersListOpensFromItsBoxWithTheGoodsContainers()
+        {
+            var good = Open(null).Goods[0];
+            ((Container)good.D31.ContainersList.CreateAndAddNewRecord()).ContainerNumber.Value = "MSCU1234567";
+            good.D31.D311SAR.Value = true;
+            UiThread.Run(() =>
+            {
+                // Box 31's containers check box and button, as the goods part places them.
+                var controller = new global::Fendezo.Muitine.Customs.Bd.Bis.BdBisGoodUiModelController(UiSystem.Instance.Factory, good);
+                using (var form = new Form())
+                {
+                    form.Controls.Add((Control)controller.D311sar.NativeControl);
+                    form.Show();
+                    var shown = false;
+                    var timer = new Timer { Interval = 500 };
+                    timer.Tick += (sender, e) =>
+                    {
+                        timer.Stop();
+                        var dialog = System.Windows.Forms.Application.OpenForms.OfType<Form>().Last();
+                        var grid = Find<DataGridView>(dialog);
+                        shown = Enumerable.Range(0, grid.ColumnCount).Any(column => Equals(grid[column, 0].FormattedValue, "MSCU1234567"));
+                        dialog.Close();
+                    };
+                    timer.Start();
+                    Find<Button>(form).PerformClick();
+                    timer.Dispose();
+                    Assert.True(shown);
+                }
+            });
+        }
     }
 }

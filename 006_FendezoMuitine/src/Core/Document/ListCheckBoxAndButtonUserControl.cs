@@ -17,7 +17,7 @@ namespace Fendezo.Muitine.Core.Document
         private readonly Func<DocumentItemBase<bool>> flagGetter;
         private readonly Func<IList> listGetter;
         private readonly string caption;
-        private readonly Func<T, UiModelBaseListDescriptor> descriptorGetter;
+        private readonly Func<DocumentGroup, UiModelBaseListDescriptor> descriptorGetter;
         private readonly IUiModelController controller;
         private readonly bool isTooltipVisible;
         private readonly Action action;
@@ -26,7 +26,7 @@ namespace Fendezo.Muitine.Core.Document
         private IUiButtonControl button;
 
         public ListCheckBoxAndButtonUserControl(Func<DocumentItemBase<bool>> flagGetter, Func<IList> listGetter, string caption,
-            Func<T, UiModelBaseListDescriptor> descriptorGetter, IUiModelController controller, bool isTooltipVisible = false,
+            Func<DocumentGroup, UiModelBaseListDescriptor> descriptorGetter, IUiModelController controller, bool isTooltipVisible = false,
             Action action = null, string buttonCaption = null)
         {
             this.flagGetter = flagGetter;
@@ -52,7 +52,7 @@ namespace Fendezo.Muitine.Core.Document
         /// Makes the control and gives its user interface control (whose Model is the control).
         /// </summary>
         public static IUiControl GetPreparedControl(Factory factory, Func<DocumentItemBase<bool>> flagGetter, Func<IList> listGetter, string caption,
-            Func<T, UiModelBaseListDescriptor> descriptorGetter, IUiModelController controller, bool isTooltipVisible = false,
+            Func<DocumentGroup, UiModelBaseListDescriptor> descriptorGetter, IUiModelController controller, bool isTooltipVisible = false,
             Action action = null, string buttonCaption = null)
         {
             return Prepare(factory, new ListCheckBoxAndButtonUserControl<T>(flagGetter, listGetter, caption, descriptorGetter, controller, isTooltipVisible, action, buttonCaption));
@@ -102,19 +102,19 @@ namespace Fendezo.Muitine.Core.Document
         }
 
         /// <summary>
-        /// The document the flag belongs to: the first T among the item's parents, else the
-        /// controller's row.
+        /// The document the flag belongs to: the first T among the item's parents, else the part
+        /// that holds the flag (a good's lists name their rows by T: their part of the good).
         /// </summary>
-        private T GetDocument()
+        private DocumentGroup GetDocument()
         {
             IDocument node = flagGetter();
             while (node != null)
             {
-                if (node is T document)
-                    return document;
+                if (node is T)
+                    return node as DocumentGroup;
                 node = node.Parent;
             }
-            return controller?.OrmDataRow as T;
+            return flagGetter()?.Parent as DocumentGroup;
         }
 
         private void ShowList()
@@ -166,14 +166,14 @@ namespace Fendezo.Muitine.Core.Document
     public class TemporaryListCheckBoxAndButtonUserControl<T> : ListCheckBoxAndButtonUserControl<T> where T : class
     {
         public TemporaryListCheckBoxAndButtonUserControl(Func<DocumentItemBase<bool>> flagGetter, Func<IList> listGetter, string caption,
-            Func<T, UiModelBaseListDescriptor> descriptorGetter, IUiModelController controller, bool isTooltipVisible = false,
+            Func<DocumentGroup, UiModelBaseListDescriptor> descriptorGetter, IUiModelController controller, bool isTooltipVisible = false,
             Action action = null, string buttonCaption = null)
             : base(flagGetter, listGetter, caption, descriptorGetter, controller, isTooltipVisible, action, buttonCaption)
         {
         }
 
         public static new IUiControl GetPreparedControl(Factory factory, Func<DocumentItemBase<bool>> flagGetter, Func<IList> listGetter, string caption,
-            Func<T, UiModelBaseListDescriptor> descriptorGetter, IUiModelController controller, bool isTooltipVisible = false,
+            Func<DocumentGroup, UiModelBaseListDescriptor> descriptorGetter, IUiModelController controller, bool isTooltipVisible = false,
             Action action = null, string buttonCaption = null)
         {
             return Prepare(factory, new TemporaryListCheckBoxAndButtonUserControl<T>(flagGetter, listGetter, caption, descriptorGetter, controller, isTooltipVisible, action, buttonCaption));
@@ -186,14 +186,14 @@ namespace Fendezo.Muitine.Core.Document
     public class GoodListCheckBoxAndButtonUserControl<T> : ListCheckBoxAndButtonUserControl<T> where T : class
     {
         public GoodListCheckBoxAndButtonUserControl(Func<DocumentItemBase<bool>> flagGetter, Func<IList> listGetter, string caption,
-            Func<T, UiModelBaseListDescriptor> descriptorGetter, IUiModelController controller, bool isTooltipVisible = false,
+            Func<DocumentGroup, UiModelBaseListDescriptor> descriptorGetter, IUiModelController controller, bool isTooltipVisible = false,
             Action action = null, string buttonCaption = null)
             : base(flagGetter, listGetter, caption, descriptorGetter, controller, isTooltipVisible, action, buttonCaption)
         {
         }
 
         public static new IUiControl GetPreparedControl(Factory factory, Func<DocumentItemBase<bool>> flagGetter, Func<IList> listGetter, string caption,
-            Func<T, UiModelBaseListDescriptor> descriptorGetter, IUiModelController controller, bool isTooltipVisible = false,
+            Func<DocumentGroup, UiModelBaseListDescriptor> descriptorGetter, IUiModelController controller, bool isTooltipVisible = false,
             Action action = null, string buttonCaption = null)
         {
             return Prepare(factory, new GoodListCheckBoxAndButtonUserControl<T>(flagGetter, listGetter, caption, descriptorGetter, controller, isTooltipVisible, action, buttonCaption));

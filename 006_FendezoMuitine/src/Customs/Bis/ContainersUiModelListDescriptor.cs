@@ -84,6 +84,8 @@ namespace Fendezo.Muitine.Customs.Bis
                 return;
 
             AddResultToList(group, engine.Result);
+            // The grid shows the rows added to its list once it reads the list again.
+            PerformRefreshData();
             UiWarnBox.Show(Lang.GetString("DataSuccessfullyImported"), Lang.GetString("DDS_CMD_OK"), Lang.GetString("Attention"), UiMessageBoxIcon.Warning);
 
 

@@ -157,6 +157,8 @@ namespace Fendezo.Muitine.Customs.Bis
                 return;
 
             AddResultToList(good, engine.Result);
+            // The grid shows the rows added to its list once it reads the list again.
+            PerformRefreshData();
             // informuoti vartotoja apie sekminga operacija
             UiWarnBox.Show(Klevas.Lang.GetString("DataSuccessfullyImported"), Klevas.Lang.GetString("DDS_CMD_OK"), Fendezo.Klevas.Lang.GetString("Attention"), UiMessageBoxIcon.Warning, false);
         }
