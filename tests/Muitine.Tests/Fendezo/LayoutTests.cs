@@ -178,6 +178,26 @@ namespace Muitine.Tests.Fendezo
             });
         }
 
+        [Fact]
+        public void AListClosedAfterItsToolbarsOverflowWasShownLeavesNoCaptureOnIt()
+        {
+            UiThread.Run(() =>
+            {
+                // Mono's message loop hands the next click to the capture, which ended the program once it was disposed.
+                var header = new UiGridHeaderStrip { ToolbarControls = (QueryToolbarControls)(-1) };
+                var form = new Form { Width = 120 };
+                form.Controls.Add((Control)header.NativeControl);
+                form.Show();
+                var strip = All(form).OfType<ToolStrip>().Single();
+                strip.OverflowButton.ShowDropDown();
+                strip.OverflowButton.HideDropDown();
+                form.Close();
+                System.Windows.Forms.Application.DoEvents();
+                var capture = typeof(System.Windows.Forms.Application).GetField("keyboard_capture", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+                Assert.Null(capture.GetValue(null));
+            });
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> All(Control parent)
         {
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));

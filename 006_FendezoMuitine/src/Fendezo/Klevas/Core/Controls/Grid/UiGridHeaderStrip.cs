@@ -25,6 +25,14 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 			strip = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.Top, CanOverflow = true };
 			captionLabel = new ToolStripLabel { Font = new Font(SystemFonts.DefaultFont, FontStyle.Bold) };
 			strip.Items.Add(captionLabel);
+			// Mono keeps its keyboard capture on the overflow drop-down once shown, and its message loop
+			// ends the program on the next click after the strip is gone: the capture goes with the strip.
+			strip.HandleDestroyed += (sender, e) =>
+			{
+				var capture = typeof(System.Windows.Forms.Application).GetField("keyboard_capture", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+				if (capture != null && capture.GetValue(null) == strip.OverflowButton.DropDown)
+					capture.SetValue(null, null);
+			};
 			Control.Controls.Add(strip);
 			Control.TextChanged += (sender, e) => captionLabel.Text = Control.Text;
 		}
