@@ -209,6 +209,13 @@ namespace Muitine.Tests.IMdas
             hx.Declaration.GoodsShipment.referenceNumberUCR.Value = "UCR-7";
             hx.Declaration.GoodsShipment.GoodsCount.Value = 2;
             hx.Declaration.GoodsShipment.GoodsItem[1].descriptionOfGoods.Value = "Knygos";
+            // The page groups' values, the authorisations and a good's value and duty row come back too.
+            var declaration = hx.Declaration;
+            (declaration.Representative.EoriNo.Value, declaration.CustomsOfficeOfImportReference.Value, declaration.GoodsShipment.TransportCostsToDestination.amount.Value) = ("LTREP1", "LTVR1000", 12.5m);
+            declaration.Authorisation.AddNew().referenceNumber.Value = "AUT1";
+            declaration.Authorisation.AddNew().referenceNumber.Value = "AUT2";
+            (declaration.GoodsShipment.GoodsItem[1].IntrinsicValue.amount.Value, declaration.GoodsShipment.GoodsItem[1].netMass.Value) = (99.9m, 3.5m);
+            declaration.GoodsShipment.GoodsItem[1].DutiesAndTaxesInfo.AddNew().quantity.Value = 5;
             hx.ToArchive();
 
             // As the H7 archive opens its row.
@@ -217,6 +224,10 @@ namespace Muitine.Tests.IMdas
             Assert.Equal(MuitineDocumentType.H7, opened.DocumentKind);
             var goods = opened.Declaration.GoodsShipment.GoodsItem;
             Assert.Equal(("UCR-7", 2, "Knygos"), (opened.Declaration.GoodsShipment.referenceNumberUCR.Value, goods.Count, goods[1].descriptionOfGoods.Value));
+            declaration = opened.Declaration;
+            Assert.Equal(("LTREP1", "LTVR1000", 12.5m), (declaration.Representative.EoriNo.Value, declaration.CustomsOfficeOfImportReference.Value, declaration.GoodsShipment.TransportCostsToDestination.amount.Value));
+            Assert.Equal(new[] { "AUT1", "AUT2" }, declaration.Authorisation.Select(row => row.referenceNumber.Value));
+            Assert.Equal((99.9m, 3.5m, 5m), (goods[1].IntrinsicValue.amount.Value, goods[1].netMass.Value, goods[1].DutiesAndTaxesInfo.Single().quantity.Value));
             // The H7 summary of the goods (Pildymas > PrekiuSuvestine).
             var summary = new global::Fendezo.Muitine.IMdas.Summary.H7SummaryViewRenderer(opened);
             summary.Run();

@@ -310,7 +310,7 @@ namespace Fendezo.Muitine.Customs.BD
             return values;
         }
 
-        private static void SetValues(DocumentGroup group, string json)
+        internal static void SetValues(DocumentGroup group, string json)
         {
             if (!string.IsNullOrEmpty(json))
                 SetValues(group, JsonConvert.DeserializeObject<JObject>(json, new JsonSerializerSettings { FloatParseHandling = FloatParseHandling.Decimal, DateParseHandling = DateParseHandling.None }));

@@ -157,7 +157,6 @@ namespace Fendezo.Muitine.IMdas.Hx
             // The IMDAS state is the one of its trader log record (sent under its LRN, else its archive number).
             EmvRecord = new OrmEntityRow().GetRecord<TraderLog>(EnvironmentCore, new Expression()
                 .In(nameof(TraderLog.clrnnum), new[] { row.lrn, row.id.ToString() }).Order(nameof(TraderLog.ilogid), false));
-            IMdasState.Value = EmvRecord?.cstatus;
             Declaration.GoodsShipment.referenceNumberUCR.Value = row.referenceNumberUCR;
             preparationDateAndTime.Value = row.preparationDateAndTime;
             ReadCompany(Declaration.GoodsShipment.Exporter, row.exporter_identificationNumber, row.exporter_name, row.exporter_streetAndNumber, row.exporter_city);
@@ -178,6 +177,9 @@ namespace Fendezo.Muitine.IMdas.Hx
                 good.Exporter.Title1.Value = goodRow.exporter_name;
                 good.IsNew = false;
             }
+            // The rest of its boxes, lists and goods (kept whole, as its PPM file keeps them).
+            BDDocument.SetValues(this, row.duomenys);
+            IMdasState.Value = EmvRecord?.cstatus;
             Declaration.GoodsShipment.GoodsCount.Value = goods.Count;
             IsNew = false;
             ResetIsChanged();
@@ -218,6 +220,7 @@ namespace Fendezo.Muitine.IMdas.Hx
                 row.importer_name = importer.Title1.Value;
                 row.importer_streetAndNumber = importer.Street.Value;
                 row.importer_city = importer.City.Value;
+                row.duomenys = BDDocument.GetValues(this).ToString(Newtonsoft.Json.Formatting.None);
                 row.Save();
                 ArchiveId = row.id;
 

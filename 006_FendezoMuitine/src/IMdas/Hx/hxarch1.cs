@@ -48,5 +48,10 @@ namespace Fendezo.Muitine.IMdas.Hx
         public string importer_city { get; set; }
 
         public string importer_country { get; set; }
+
+        /// <summary>
+        /// Every stored box of the declaration and the rows of its lists (JSON), as it reads them back.
+        /// </summary>
+        public string duomenys { get; set; }
     }
 }
