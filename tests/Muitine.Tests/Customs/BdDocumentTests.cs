@@ -433,5 +433,33 @@ namespace Muitine.Tests.Customs
         {
             return parent as T ?? parent.Controls.Cast<Control>().Select(Find<T>).FirstOrDefault(found => found != null);
         }
+
+        [Fact]
+        public void FilesAttachedToABdComeBackWithTheSavedBd()
+        {
+            var file = Path.Combine(home, "invoice.pdf");
+            File.WriteAllText(file, "%PDF-1.4");
+            var bd = Open(null);
+            UiThread.Run(() =>
+            {
+                // The list as the good's "Files" button opens it; Naujas, the file taken (as the
+                // attach link does with the picked file) and the edit form's Issaugoti.
+                var descriptor = new global::Fendezo.Muitine.Customs.Bd.D44AttachmentsUiModelListDescriptor(bd.Goods[0], bd.Header.AttachmentsList);
+                descriptor.Initialize(UiSystem.Instance.Factory);
+                descriptor.GetControl();
+                Form form = null;
+                descriptor.EditModeStarted += edit => form = (Form)edit.NativeControl;
+                descriptor.OnNewRecord(null, null);
+                ((global::Fendezo.Muitine.Customs.BD.Goods.D44.D44Attachment)descriptor.CurrentEditRow).AttachTemplate(file);
+                Func<Control, Button> save = null;
+                save = parent => parent is Button button && button.Text == "Issaugoti" ? button : parent.Controls.Cast<Control>().Select(save).FirstOrDefault(found => found != null);
+                save(form).PerformClick();
+            });
+            bd.ToArchiveAsync().Wait();
+
+            var attachment = Assert.Single(Open(bd.Header.D07.D07.Value).Header.AttachmentsList);
+            Assert.Equal("invoice.pdf", attachment.FileName.Value);
+            Assert.Equal("%PDF-1.4", System.Text.Encoding.ASCII.GetString(attachment.Content));
+        }
     }
 }

@@ -18,7 +18,7 @@ namespace Fendezo.Muitine.Customs.BD.Header
         public BDHeader(IDocument parent) : base(parent)
         {
             D45 = new D45Group(this);
-            AttachmentsList = new DocumentCollection<D44Attachment>(this, nameof(AttachmentsList));
+            AttachmentsList = new BdHeaderList<D44Attachment>(this, nameof(AttachmentsList));
             TaxesSummary = new Taxes.TaxesSummaryList(this);
             D001 = new DocumentReferenceItem<string>(null, null, this, nameof(D001));
             D003 = new DocumentItem<bool>(this, nameof(D003));
@@ -231,7 +231,7 @@ namespace Fendezo.Muitine.Customs.BD.Header
         /// </summary>
         public Fendezo.Muitine.Dtar.DtarBdMap DtarMap { get; set; }
 
-        public DocumentCollection<D44Attachment> AttachmentsList { get; }
+        public BdHeaderList<D44Attachment> AttachmentsList { get; }
 
         /// <summary>
         /// The declaration's tax totals by type and payment method.

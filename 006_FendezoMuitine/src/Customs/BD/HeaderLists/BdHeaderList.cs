@@ -1,9 +1,10 @@
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
+using Fendezo.Muitine.Customs.BD.BdBisListForm;
 
 namespace Fendezo.Muitine.Customs.BD.HeaderLists
 {
-    public class BdHeaderList<T> : DocumentCollection<T> where T : BDHeaderListItem, new()
+    public class BdHeaderList<T> : DocumentCollection<T>, IDocumentListMember where T : BDHeaderListItem, new()
     {
         public BdHeaderList()
         {
@@ -14,5 +15,14 @@ namespace Fendezo.Muitine.Customs.BD.HeaderLists
         }
 
         public BDDocument Bd => (Parent as DocumentGroup)?.Document as BDDocument;
+
+        public string ListInfoType { get; set; }
+
+        public string ListInfoLangel { get; set; }
+
+        /// <summary>
+        /// A list of the header belongs to no goods item.
+        /// </summary>
+        public int ListInfoItemId => 0;
     }
 }

@@ -3,7 +3,10 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Customs.BD.Archive;
+using Fendezo.Muitine.Customs.Smgs;
 using Fendezo.Muitine.Customs.BD.TemporaryData;
 
 namespace Fendezo.Muitine.Customs.BD.Goods.D44
@@ -15,6 +18,8 @@ namespace Fendezo.Muitine.Customs.BD.Goods.D44
             FileName = new DocumentItem<string>(this, nameof(FileName));
             Description = new DocumentItem<string>(this, nameof(Description));
             Type = new DocumentItem<string>(this, nameof(Type));
+            MimeType = new DocumentItem<string>(this, nameof(MimeType));
+            StorageId = new DocumentItem<string>(this, nameof(StorageId));
         }
 
         public D44Attachment(IDocument parent) : base(parent)
@@ -22,9 +27,11 @@ namespace Fendezo.Muitine.Customs.BD.Goods.D44
             FileName = new DocumentItem<string>(this, nameof(FileName));
             Description = new DocumentItem<string>(this, nameof(Description));
             Type = new DocumentItem<string>(this, nameof(Type));
+            MimeType = new DocumentItem<string>(this, nameof(MimeType));
+            StorageId = new DocumentItem<string>(this, nameof(StorageId));
         }
 
-        public bool IsFileAttached { get; set; }
+        public bool IsFileAttached => Content != null;
 
         public DocumentItem<string> FileName { get; }
 
@@ -33,11 +40,22 @@ namespace Fendezo.Muitine.Customs.BD.Goods.D44
         public DocumentItem<string> Type { get; }
 
         /// <summary>
-        /// The attached file's bytes.
+        /// The attached file's bytes; those of a saved attachment are read from its stored file.
         /// </summary>
-        public byte[] Content { get; set; }
+        public byte[] Content
+        {
+            get => content ?? (content = string.IsNullOrEmpty(StorageId.Value) ? null : DocumentRowMapper.Read<arch_priedai>(EnvironmentCore ?? MuitineApplication.Environment, StorageId.Value)?.turinys);
+            set => content = value;
+        }
 
-        public string MimeType { get; set; }
+        private byte[] content;
+
+        public DocumentItem<string> MimeType { get; }
+
+        /// <summary>
+        /// The key of the attachment's stored file (arch_priedai).
+        /// </summary>
+        public DocumentItem<string> StorageId { get; }
 
         private static readonly Dictionary<string, string> MimeTypes = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
         {
@@ -56,8 +74,7 @@ namespace Fendezo.Muitine.Customs.BD.Goods.D44
             Content = File.ReadAllBytes(fileName);
             FileName.Value = Path.GetFileName(fileName);
             string mimeType;
-            MimeType = MimeTypes.TryGetValue(Path.GetExtension(fileName), out mimeType) ? mimeType : null;
-            IsFileAttached = true;
+            MimeType.Value = MimeTypes.TryGetValue(Path.GetExtension(fileName), out mimeType) ? mimeType : null;
         }
 
         /// <summary>
@@ -73,7 +90,7 @@ namespace Fendezo.Muitine.Customs.BD.Goods.D44
         /// </summary>
         public string GetMimeTypeExtension()
         {
-            var extension = MimeTypes.FirstOrDefault(item => item.Value == MimeType).Key;
+            var extension = MimeTypes.FirstOrDefault(item => item.Value == MimeType.Value).Key;
             return extension ?? Path.GetExtension(FileName.Value ?? string.Empty);
         }
 
@@ -82,18 +99,31 @@ namespace Fendezo.Muitine.Customs.BD.Goods.D44
         /// </summary>
         public Image GetMimeTypeImage()
         {
-            if (Content == null || MimeType == null || !MimeType.StartsWith("image/"))
+            if (Content == null || MimeType.Value == null || !MimeType.Value.StartsWith("image/"))
                 return null;
             using (var stream = new MemoryStream(Content))
                 return new Bitmap(Image.FromStream(stream));
         }
 
         /// <summary>
-        /// Writes the attachment's stored file; the storage the file goes to is not in the
-        /// repository, so the bytes stay with the row.
+        /// Writes the attachment's stored file (arch_priedai), or deletes it once the attachment
+        /// is deleted.
         /// </summary>
         public void SaveStorageItem()
         {
+            var environment = EnvironmentCore ?? MuitineApplication.Environment;
+            var row = string.IsNullOrEmpty(StorageId.Value) ? null : DocumentRowMapper.Read<arch_priedai>(environment, StorageId.Value);
+            if (IsDeleted)
+                row?.Delete();
+            if (IsDeleted || content == null)
+                return;
+            if (row == null)
+            {
+                StorageId.Value = Guid.NewGuid().ToString("N");
+                row = new arch_priedai { EnvironmentCore = environment, IsNew = true, id = StorageId.Value };
+            }
+            row.turinys = content;
+            row.Save();
         }
     }
 }
