@@ -1,4 +1,5 @@
 using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Customs.BD.BdBisListForm;
 
 namespace Fendezo.Muitine.Customs.BD.TemporaryData
 {
@@ -6,7 +7,7 @@ namespace Fendezo.Muitine.Customs.BD.TemporaryData
     /// The supplementary units of a goods item. Two of its rows may be the item's main units:
     /// the unit of box 41 and the unit of box 31.3.
     /// </summary>
-    public class AdditionalUnitsList : DocumentCollection<SupplementaryUnit>
+    public class AdditionalUnitsList : DocumentCollection<SupplementaryUnit>, IDocumentListMember
     {
         public AdditionalUnitsList()
         {
@@ -36,5 +37,17 @@ namespace Fendezo.Muitine.Customs.BD.TemporaryData
         /// The row of the unit of box 31.3.
         /// </summary>
         public SupplementaryUnit D313AdditionalUnit { get; set; }
+
+        /// <summary>
+        /// The kind of the unit rows, as the first commit's units lists are made ("VNT").
+        /// </summary>
+        public string ListInfoType => "VNT";
+
+        public string ListInfoLangel => null;
+
+        /// <summary>
+        /// The number (D321) of the goods item the list belongs to.
+        /// </summary>
+        public int ListInfoItemId => (Parent as BdGoodGroup)?.Good?.D321.Value ?? 0;
     }
 }
