@@ -461,5 +461,33 @@ namespace Muitine.Tests.Customs
             Assert.Equal("invoice.pdf", attachment.FileName.Value);
             Assert.Equal("%PDF-1.4", System.Text.Encoding.ASCII.GetString(attachment.Content));
         }
+
+        [Fact]
+        public void AdditionalUnitsTypedIntoTheUnitsListComeBackWithTheSavedBd()
+        {
+            var bd = Open(null);
+            UiThread.Run(() =>
+            {
+                // The list as the good's Sarasas button opens it; Naujas, amount and unit typed, Issaugoti.
+                var descriptor = new global::Fendezo.Muitine.Customs.BD.TemporaryData.AdditionalUnitsUiModelListDescriptor(bd.Goods[0], bd.Goods[0].D41.AdditionalUnits, false);
+                descriptor.Initialize(UiSystem.Instance.Factory);
+                descriptor.GetControl();
+                Form form = null;
+                descriptor.EditModeStarted += edit => form = (Form)edit.NativeControl;
+                descriptor.OnNewRecord(null, null);
+                Func<Control, System.Collections.Generic.IEnumerable<Control>> all = null;
+                all = parent => parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(all(child)));
+                var boxes = all(form).OfType<TextBox>().ToList();
+                boxes.First(box => box.Text == "0.00").Text = "12.5";
+                boxes.First(box => box.Text == "").Text = "KGM";
+                form.ValidateChildren();
+                all(form).OfType<Button>().First(button => button.Text == "Issaugoti").PerformClick();
+            });
+            bd.ToArchiveAsync().Wait();
+
+            var unit = Assert.Single(Open(bd.Header.D07.D07.Value).Goods[0].D41.AdditionalUnits);
+            Assert.Equal(12.5m, unit.Amount.Value);
+            Assert.Equal("KGM", unit.Units);
+        }
     }
 }

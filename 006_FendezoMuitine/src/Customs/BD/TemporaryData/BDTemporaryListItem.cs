@@ -19,7 +19,6 @@ namespace Fendezo.Muitine.Customs.BD.TemporaryData
             UnitCode = new DocumentReferenceItem<string>(null, null, this, nameof(UnitCode));
             IPakr = new DocumentReferenceItem<string>(null, null, this, nameof(IPakr));
             MData = new DocumentItem<DateTime>(this, nameof(MData));
-            Amount = new DocumentItem<decimal>(this, nameof(Amount));
             InfoType = new DocumentItem<string>(this, nameof(InfoType));
             Langel = new DocumentItem<string>(this, nameof(Langel));
             TotalCompensationQuantity = new DocumentItem<decimal>(this, nameof(TotalCompensationQuantity));
@@ -89,7 +88,11 @@ namespace Fendezo.Muitine.Customs.BD.TemporaryData
 
         public DocumentItem<DateTime> MData { get; }
 
-        public DocumentItem<decimal> Amount { get; }
+        /// <summary>
+        /// The amount of the units lists: the row's quantity (their row controller edits the
+        /// Amount column in the Quantity box).
+        /// </summary>
+        public DocumentItem<decimal> Amount => Quantity;
 
         public DocumentItem<string> InfoType { get; }
 
@@ -114,9 +117,10 @@ namespace Fendezo.Muitine.Customs.BD.TemporaryData
         public AdditionalUnitsList AdditionalUnits { get; }
 
         /// <summary>
-        /// Units of the row's goods code, as the tariff gives them.
+        /// Units of the row's goods code, as the tariff gives them: the row's unit code (their
+        /// row controller edits the Units column in the UnitCode picker).
         /// </summary>
-        public string Units { get; set; }
+        public string Units { get => UnitCode.Value; set => UnitCode.Value = value; }
 
         /// <summary>
         /// The row is used (chosen) in the list it is picked from.

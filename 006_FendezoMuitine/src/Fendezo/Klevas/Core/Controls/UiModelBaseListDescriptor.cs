@@ -692,7 +692,8 @@ namespace Fendezo.Klevas.Core.Controls
 		protected virtual UiModelForm GetUiModelForm(IUiModelController controller, Rectangle rectangle, IList<IUiListColumn> columns)
 		{
 			IUiModelDescriptor descriptor = GetEditUiModelDescriptor(controller);
-			if (descriptor == null && EditType == ListEditType.Zoom)
+			// A list edited by its columns (On_Coulumn_Click) edits a record in its columns' controls too.
+			if (descriptor == null && (EditType == ListEditType.Zoom || EditType == ListEditType.On_Coulumn_Click))
 			{
 				descriptor = new ZoomUiModelDescriptor(controller, columns);
 				descriptor.Initialize(Factory);
