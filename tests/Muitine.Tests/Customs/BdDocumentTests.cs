@@ -535,5 +535,61 @@ namespace Muitine.Tests.Customs
                 }
             });
         }
+
+        [Fact]
+        public void FilesAttachedToABdComeBackWithTheSavedBd()
+        {
+            var file = Path.Combine(home, "invoice.pdf");
+            File.WriteAllText(file, "%PDF-1.4");
+            var bd = Open(null);
+            UiThread.Run(() =>
+            {
+                // The list as the good's "Files" button opens it; Naujas, the file taken (as the
+                // attach link does with the picked file) and the edit form's Issaugoti.
+                var descriptor = new global::Fendezo.Muitine.Customs.Bd.D44AttachmentsUiModelListDescriptor(bd.Goods[0], bd.Header.AttachmentsList);
+                descriptor.Initialize(UiSystem.Instance.Factory);
+                descriptor.GetControl();
+                Form form = null;
+                descriptor.EditModeStarted += edit => form = (Form)edit.NativeControl;
+                descriptor.OnNewRecord(null, null);
+                ((global::Fendezo.Muitine.Customs.BD.Goods.D44.D44Attachment)descriptor.CurrentEditRow).AttachTemplate(file);
+                Func<Control, Button> save = null;
+                save = parent => parent is Button button && button.Text == "Issaugoti" ? button : parent.Controls.Cast<Control>().Select(save).FirstOrDefault(found => found != null);
+                save(form).PerformClick();
+            });
+            bd.ToArchiveAsync().Wait();
+
+            var attachment = Assert.Single(Open(bd.Header.D07.D07.Value).Header.AttachmentsList);
+            Assert.Equal("invoice.pdf", attachment.FileName.Value);
+            Assert.Equal("%PDF-1.4", System.Text.Encoding.ASCII.GetString(attachment.Content));
+        }
+
+        [Fact]
+        public void AdditionalUnitsTypedIntoTheUnitsListComeBackWithTheSavedBd()
+        {
+            var bd = Open(null);
+            UiThread.Run(() =>
+            {
+                // The list as the good's Sarasas button opens it; Naujas, amount and unit typed, Issaugoti.
+                var descriptor = new global::Fendezo.Muitine.Customs.BD.TemporaryData.AdditionalUnitsUiModelListDescriptor(bd.Goods[0], bd.Goods[0].D41.AdditionalUnits, false);
+                descriptor.Initialize(UiSystem.Instance.Factory);
+                descriptor.GetControl();
+                Form form = null;
+                descriptor.EditModeStarted += edit => form = (Form)edit.NativeControl;
+                descriptor.OnNewRecord(null, null);
+                Func<Control, System.Collections.Generic.IEnumerable<Control>> all = null;
+                all = parent => parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(all(child)));
+                var boxes = all(form).OfType<TextBox>().ToList();
+                boxes.First(box => box.Text == "0.00").Text = "12.5";
+                boxes.First(box => box.Text == "").Text = "KGM";
+                form.ValidateChildren();
+                all(form).OfType<Button>().First(button => button.Text == "Issaugoti").PerformClick();
+            });
+            bd.ToArchiveAsync().Wait();
+
+            var unit = Assert.Single(Open(bd.Header.D07.D07.Value).Goods[0].D41.AdditionalUnits);
+            Assert.Equal(12.5m, unit.Amount.Value);
+            Assert.Equal("KGM", unit.Units);
+        }
     }
 }
