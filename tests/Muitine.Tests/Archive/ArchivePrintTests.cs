@@ -305,7 +305,15 @@ namespace Muitine.Tests.Archive
         [Fact]
         public void AMadeFileIsOpenedByTheDesktopsOpener()
         {
-            // A stand-in for xdg-open on the PATH notes the file it is given.
+            var opener = new TemporaryFilesOpener(null, "opened-report.txt", () => File.WriteAllText(Path.Combine(TemporaryFilesOpener.TmpFilesPath, "opened-report.txt"), "report"));
+            Assert.Equal(opener.FilePath, OpenedByTheDesktop(opener.Run));
+        }
+
+        /// <summary>
+        /// Runs open with a stand-in for xdg-open on the PATH and gives the file it was handed.
+        /// </summary>
+        private string OpenedByTheDesktop(Action open)
+        {
             var bin = Path.Combine(home, "bin");
             var opened = Path.Combine(home, "opened.txt");
             Directory.CreateDirectory(bin);
@@ -315,11 +323,10 @@ namespace Muitine.Tests.Archive
             System.Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
             try
             {
-                var opener = new TemporaryFilesOpener(null, "opened-report.txt", () => File.WriteAllText(Path.Combine(TemporaryFilesOpener.TmpFilesPath, "opened-report.txt"), "report"));
-                opener.Run();
+                open();
                 for (int i = 0; i < 50 && !File.Exists(opened); i++)
                     System.Threading.Thread.Sleep(100);
-                Assert.Equal(opener.FilePath, File.ReadAllText(opened).Trim());
+                return File.ReadAllText(opened).Trim();
             }
             finally
             {
@@ -341,34 +348,16 @@ namespace Muitine.Tests.Archive
         [Fact]
         public void AnAttachmentsViewLinkOpensItsFileWithTheDesktopsOpener()
         {
-            // A stand-in for xdg-open on the PATH notes the file it is given.
-            var bin = Path.Combine(home, "bin");
-            var opened = Path.Combine(home, "opened.txt");
-            Directory.CreateDirectory(bin);
-            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > '" + opened + ".new' && mv '" + opened + ".new' '" + opened + "'\n");
-            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
-            var path = System.Environment.GetEnvironmentVariable("PATH");
-            System.Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
-            try
+            Assert.Equal("invoice.pdf", Path.GetFileName(OpenedByTheDesktop(() => UiThread.Run(() =>
             {
-                UiThread.Run(() =>
-                {
-                    Connect();
-                    File.WriteAllText(Path.Combine(home, "invoice.pdf"), "%PDF-1.4");
-                    var attachment = new global::Fendezo.Muitine.Customs.BD.Goods.D44.D44Attachment();
-                    attachment.AttachTemplate(Path.Combine(home, "invoice.pdf"));
-                    var control = new AttachFileUserControl(attachment);
-                    control.Initialize(UiSystem.Instance.Factory);
-                    control.OnViewFile(null, EventArgs.Empty);
-                });
-                for (int i = 0; i < 50 && !File.Exists(opened); i++)
-                    System.Threading.Thread.Sleep(100);
-                Assert.Equal("invoice.pdf", Path.GetFileName(File.ReadAllText(opened).Trim()));
-            }
-            finally
-            {
-                System.Environment.SetEnvironmentVariable("PATH", path);
-            }
+                Connect();
+                File.WriteAllText(Path.Combine(home, "invoice.pdf"), "%PDF-1.4");
+                var attachment = new global::Fendezo.Muitine.Customs.BD.Goods.D44.D44Attachment();
+                attachment.AttachTemplate(Path.Combine(home, "invoice.pdf"));
+                var control = new AttachFileUserControl(attachment);
+                control.Initialize(UiSystem.Instance.Factory);
+                control.OnViewFile(null, EventArgs.Empty);
+            }))));
         }
     }
 }
