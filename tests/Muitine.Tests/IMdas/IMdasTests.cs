@@ -209,6 +209,7 @@ namespace Muitine.Tests.IMdas
             hx.Declaration.GoodsShipment.referenceNumberUCR.Value = "UCR-7";
             hx.Declaration.GoodsShipment.GoodsCount.Value = 2;
             hx.Declaration.GoodsShipment.GoodsItem[1].descriptionOfGoods.Value = "Knygos";
+            hx.Declaration.GoodsShipment.GoodsItem[1].CommodityCode.calculateKpnCode.Value = "4901.99";
             // The page groups' values, the authorisations and a good's value and duty row come back too.
             var declaration = hx.Declaration;
             (declaration.Representative.EoriNo.Value, declaration.CustomsOfficeOfImportReference.Value, declaration.GoodsShipment.TransportCostsToDestination.amount.Value) = ("LTREP1", "LTVR1000", 12.5m);
@@ -232,6 +233,7 @@ namespace Muitine.Tests.IMdas
             var summary = new global::Fendezo.Muitine.IMdas.Summary.H7SummaryViewRenderer(opened);
             summary.Run();
             Assert.Contains("UCR-7", summary.Result);
+            Assert.Contains("490199", summary.Result);
             Assert.Contains("Knygos", summary.Result);
             // Its print holds its goods too.
             Assert.Contains(global::Fendezo.Muitine.Core.Print.MuitineDocumentDataPdfCreator.GetLines(opened), line => line.EndsWith("[2].descriptionOfGoods: Knygos"));

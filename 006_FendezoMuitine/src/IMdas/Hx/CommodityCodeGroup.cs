@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Fendezo.Muitine.Core.Document;
 
 namespace Fendezo.Muitine.IMdas.Hx
@@ -20,6 +21,14 @@ namespace Fendezo.Muitine.IMdas.Hx
             calculateKpnCode = new HxKpnCodeItem(this, nameof(calculateKpnCode));
             harmonisedSystemSubHeadingCode = new DocumentItem<string>(this, nameof(harmonisedSystemSubHeadingCode));
             combinedNomenclatureCode = new DocumentItem<string>(this, nameof(combinedNomenclatureCode));
+            // The code typed (9999.99, or 9999.99.99 in transit) gives the declaration's parts: its first six
+            // digits the HS subheading, the next two the combined nomenclature code.
+            calculateKpnCode.ValueChanged += (sender, e) =>
+            {
+                var digits = new string((calculateKpnCode.Value ?? "").Where(char.IsDigit).ToArray());
+                harmonisedSystemSubHeadingCode.Value = digits.Length > 6 ? digits.Substring(0, 6) : digits;
+                combinedNomenclatureCode.Value = digits.Length > 6 ? digits.Substring(6) : null;
+            };
         }
 
         public HxKpnCodeItem calculateKpnCode { get; private set; }
