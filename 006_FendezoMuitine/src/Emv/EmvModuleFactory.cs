@@ -109,6 +109,7 @@ namespace Fendezo.Muitine.Emv
             menu.AddCommand("MdfPpm", MdfPpmBarSiustiPranesima, Lang.GetString("SiustiPranesimaMdas"), () => this.SendEmvMessage(), BitmapResources.emvsend,
                 isActiveMethod: IsBdDocumentActive);
             menu.AddCommand("MdfPpm", MdfPpmBarMdasPranesimai, Lang.GetString("MdasPranesimai"), () => ShowMdiForm(() => new MdasListUiModelForm<TraderLog>()), BitmapResources.emvartai1);
+            menu.AddCommand("MdfPpm", "MdasAtstovai", Lang.GetString("MdasAtstovai"), () => ShowRepresentatives());
 
         }
 

@@ -10,6 +10,7 @@ using Fendezo.Klevas.Core.Application;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Security;
 using Fendezo.Muitine.Core.View;
+using Fendezo.Muitine.Mdas.Messages;
 using Xunit;
 
 namespace Muitine.Tests.Application
@@ -155,6 +156,12 @@ namespace Muitine.Tests.Application
                 var environment = Connect(runner);
                 // The PPM folder a copy there needs (unset, the copy refuses with its error box).
                 environment.CustomsModule.ExportFolder.Value = Path.Combine(home, "ppm");
+                // The MDAS parameters active (inactive, MdasAtstovai refuses with its error box); its
+                // certificate choice is closed unchosen, so the representatives stay closed.
+                var mdas = new MdasParameters();
+                mdas.Initialize();
+                mdas.IsActive = true;
+                mdas.SaveParameters();
                 var failures = new List<string>();
                 var sweep = new MenuSweep(failures);
                 var timer = new Timer { Interval = 200 };
