@@ -399,6 +399,62 @@ namespace Muitine.Tests.Emv
             });
         }
 
+        [Fact]
+        public void RepresentativesOpenWithAnAdministratorCertificateAndKeepTheirAddress()
+        {
+            // An administrator's certificate, made by the service as the EMV settings page makes it (GeneruotiNauja).
+            var parameters = new MdasParameters();
+            parameters.Initialize();
+            parameters.IsActive = true;
+            parameters.ServiceAddress = $"http://127.0.0.1:{port}/mdas";
+            parameters.Tin = "LT100001234568";
+            parameters.SaveParameters();
+            new MdasCertificateChecker { Mode = MdasCertificateCheckerMode.Register }.Run();
+            parameters.Initialize();
+            var shown = MDASCertificate.ShowCertificateStoreAction;
+            X509Certificate2 chosen = null;
+            try
+            {
+                UiThread.Run(() =>
+                {
+                    var factory = (global::Fendezo.Muitine.Emv.EmvModuleFactory)environment.EmvModule.Factory;
+                    Func<System.Windows.Forms.Form> list = () => System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().SingleOrDefault(form => form.Text == "Atstovai");
+                    // A cancelled choice opens nothing (MdfPpm > MdasAtstovai).
+                    MDASCertificate.ShowCertificateStoreAction = (args, certificates, certificate, caption) => chosen = certificates.Cast<X509Certificate2>().Single(item => item.Thumbprint == parameters.SignCert);
+                    factory.ShowRepresentatives();
+                    Assert.Null(list());
+                    MDASCertificate.ShowCertificateStoreAction = (args, certificates, certificate, caption) => args.SourceObject = chosen;
+                    factory.ShowRepresentatives();
+                    // Naujas in the list, the form filled and saved (Issaugoti).
+                    var descriptor = (global::Fendezo.Klevas.Core.Controls.UiModelBaseListDescriptor)typeof(global::Fendezo.Muitine.Core.Controls.DataListUiModelForm<MdasRepresentativeData>)
+                        .GetProperty("ListDescriptor", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(((global::Fendezo.Klevas.Core.Controls.IUiForm)WinFormsWrappers.Get(list())).Model);
+                    descriptor.OnNewRecord(null, null);
+                    var edit = System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().Last();
+                    var representative = ((RepresentativeUiModelController)((global::Fendezo.Klevas.Core.Controls.UiModelForm)((global::Fendezo.Klevas.Core.Controls.IUiForm)WinFormsWrappers.Get(edit)).Model).Controller).DataSource;
+                    representative.Rin.Value = "39001010001";
+                    representative.Name.Value = "Jonas";
+                    representative.Address.City.Value = "Vilnius";
+                    Descendants(edit).OfType<System.Windows.Forms.Button>().Single(button => button.Text == "Issaugoti").PerformClick();
+                    for (var i = 0; i < 100 && !edit.IsDisposed; i++)
+                    {
+                        System.Windows.Forms.Application.DoEvents();
+                        System.Threading.Thread.Sleep(50);
+                    }
+                    list().Close();
+                });
+            }
+            finally
+            {
+                MDASCertificate.ShowCertificateStoreAction = shown;
+                var store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
+                store.Open(OpenFlags.ReadWrite);
+                store.Remove(chosen);
+                store.Close();
+            }
+            var stored = Assert.Single(OrmEntityRowCore.CreateList<MdasRepresentativeData>(environment).ToList());
+            Assert.Equal(new[] { "39001010001", "Jonas", "Vilnius" }, new[] { stored.Rin.Value, stored.Name.Value, stored.Address.City.Value });
+        }
+
         private static IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control control)
         {
             return new[] { control }.Concat(control.Controls.Cast<System.Windows.Forms.Control>().SelectMany(Descendants));

@@ -43,6 +43,11 @@ namespace Fendezo.Muitine.Mdas.Messages
             Address = new CompanyData(this);
         }
 
+        /// <summary>
+        /// The representative's row in its table.
+        /// </summary>
+        public int Id { get; set; }
+
         public bool IsExternal { get; set; }
 
         [NotMapped]
@@ -89,6 +94,17 @@ namespace Fendezo.Muitine.Mdas.Messages
         public DocumentItem<string> CertificateText { get; private set; }
 
         public CompanyData Address { get; private set; }
+
+        /// <summary>
+        /// The address's parts the form edits, kept in the representative's row.
+        /// </summary>
+        public DocumentItem<string> Street => Address.Street;
+
+        public DocumentItem<string> City => Address.City;
+
+        public DocumentItem<string> Zip => Address.Zip;
+
+        public DocumentReferenceItem<string> Country => Address.Country;
 
         /// <summary>
         /// A certificate file (.crt/.cer) picked to be registered.

@@ -33,6 +33,13 @@ namespace Fendezo.Muitine.Customs.BD.Header
             Columns.Add(new UiListColumn(Lang.GetString("TRN_GRD_TRNPRODSAR_ACTIVYT"), "IsActive.Value", QueryFieldType.Boolean, 60, true));
         }
 
+        protected override void SetNewRowValues(OrmEntityRowCore newRecord)
+        {
+            base.SetNewRowValues(newRecord);
+            // A new representative is stored in the list's database.
+            newRecord.EnvironmentCore = MuitineApplication.Environment;
+        }
+
         protected override IUiModelController GetController(IOrmDataRow dataEngine)
         {
             return new RepresentativeUiModelController(Factory, dataEngine) { IsEditMode = true };
