@@ -20,7 +20,7 @@ namespace Fendezo.Muitine.Customs.BD.Header
             D45 = new D45Group(this);
             AttachmentsList = new BdHeaderList<D44Attachment>(this, nameof(AttachmentsList));
             TaxesSummary = new Taxes.TaxesSummaryList(this);
-            D001 = new DocumentReferenceItem<string>(typeof(Basic.Classification.DeklaracijuTipai.dekltip), nameof(Basic.Classification.DeklaracijuTipai.dekltip.kodas), this, nameof(D001));
+            D001 = new DocumentReferenceItem<string>(null, null, this, nameof(D001));
             D003 = new DocumentItem<bool>(this, nameof(D003));
             Ds4 = new DocumentItem<int>(this, nameof(Ds4));
             D3711Field = new DocumentReferenceItem<string>(null, null, this, nameof(D3711Field));
