@@ -202,5 +202,35 @@ namespace Muitine.Tests.Fendezo
         {
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }
+    
+
+        [Fact]
+        public void AButtonOfAWindowLeftWithoutTheFocusByAClosedDialogTakesItsClick()
+        {
+            UiThread.Run(() =>
+            {
+                // After the certificate choice (a dialog) the representative's window is left without the focus.
+                var form = new WinFormsForm { Caption = "Atstovas" };
+                var save = factory.UserInterface.Buttons.Button;
+                save.Text = "Issaugoti";
+                var clicks = 0;
+                save.Click += (sender, e) => clicks++;
+                form.AddControl(save);
+                Show(form);
+                var other = new Form();
+                other.Controls.Add(new TextBox());
+                other.Show();
+                other.Controls[0].Focus();
+                System.Windows.Forms.Application.DoEvents();
+                // The mouse's press and release on the button, as Mono's message loop hands them on.
+                var button = (Control)save.NativeControl;
+                var wndProc = typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                foreach (var message in new[] { 0x201, 0x202 })
+                    wndProc.Invoke(button, new object[] { Message.Create(button.Handle, message, (System.IntPtr)(message == 0x201 ? 1 : 0), (System.IntPtr)(5 << 16 | 5)) });
+                other.Close();
+                form.UiClose();
+                Assert.Equal(1, clicks);
+            });
+        }
     }
 }

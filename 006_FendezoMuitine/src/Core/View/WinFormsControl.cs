@@ -52,11 +52,13 @@ namespace Fendezo.Muitine.Core.View
 				Enter?.Invoke(this, e);
 			};
 			// A control whose Enter, raised by its own click, opened a dialog and moved the focus on
-			// gives the mouse back: Mono would send it every later click.
+			// gives the mouse back: Mono would send it every later click. A button gives it back
+			// itself at its MouseUp, and clicks only while it holds it: in a form left without the
+			// focus by a closed dialog (a certificate choice) its click was lost.
 			control.MouseDown += (sender, e) =>
 			{
 				RaiseEnterOnMouseDown();
-				if (control.CanSelect && !control.ContainsFocus)
+				if (control.CanSelect && !control.ContainsFocus && !(control is ButtonBase))
 					control.Capture = false;
 			};
 			control.Leave += (sender, e) =>
