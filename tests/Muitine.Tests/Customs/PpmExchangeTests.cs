@@ -306,7 +306,7 @@ namespace Muitine.Tests.Customs
                 timer.Tick += (sender, e) =>
                 {
                     var forms = System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().Where(form => form.Visible).ToList();
-                    var box = forms.LastOrDefault(form => form.Text == "MSG_DEMESIO" || form.Text.EndsWith("Exception", StringComparison.Ordinal));
+                    var box = forms.LastOrDefault(form => form.Text == "MSG_DEMESIO" || form.Text == "Information" || form.Text.EndsWith("Exception", StringComparison.Ordinal));
                     if (box != null)
                     {
                         shown.Add(box.Text);
@@ -322,7 +322,14 @@ namespace Muitine.Tests.Customs
                         // The timer goes on, for the boxes closing the program may show.
                         var main = (System.Windows.Forms.Form)global::Fendezo.Klevas.Core.Application.UiSystem.MainForm.NativeControl;
                         if (caption == null)
+                        {
                             shown.Add(caption = main.ActiveMdiChild?.Text ?? "");
+                            // Then the caption box of the package strip above the document's form.
+                            var controls = new List<System.Windows.Forms.Control> { main };
+                            for (var i = 0; i < controls.Count; i++)
+                                controls.AddRange(controls[i].Controls.Cast<System.Windows.Forms.Control>());
+                            shown.Add(controls.OfType<System.Windows.Forms.TextBox>().FirstOrDefault(text => text.Text.StartsWith("CMR - "))?.Text);
+                        }
                         main.Close();
                     }
                 };
@@ -341,12 +348,15 @@ namespace Muitine.Tests.Customs
             Assert.EndsWith("Exception", shown[0]);
         }
 
-        [Fact]
-        public void ANewCmrSavedByTheCopyShowsItsNumberInItsCaption()
+        [Theory]
+        [InlineData("KopijuotiIPPM")]
+        [InlineData("IssaugotiIArchyva")]
+        public void ANewCmrSavedByTheCopyOrToTheArchiveShowsItsNumberInItsCaption(string command)
         {
-            var shown = CopyNewCmr(folder, "KopijuotiIPPM");
+            var shown = CopyNewCmr(folder, command);
             var row = Assert.Single(MuitineApplication.Environment.Database.Select<global::Fendezo.Muitine.Customs.Cmr.cmr_arc1>(null));
-            Assert.Equal("CMR - " + row.SPEC_KODAS, shown.Last());
+            // The window's caption and its package strip's caption box.
+            Assert.Equal(new[] { "CMR - " + row.SPEC_KODAS, "CMR - " + row.SPEC_KODAS }, shown.Skip(shown.Count - 2));
         }
     }
 }

@@ -127,6 +127,8 @@ namespace Fendezo.Muitine.Core.Document
                 return;
             Text = uiDispatcher.Caption;
             UiForm.Text = Text;
+            // The strip's caption boxes follow the title (a saved document's number).
+            uiDispatcher.Documents?.ForEach(item => item.UpdateCaption());
         }
 
         /// <summary>

@@ -346,6 +346,17 @@ namespace Fendezo.Muitine.Core.Document
 			base.Refresh();
 		}
 		
+		/// <summary>
+		/// The caption box shows the document's caption again, e.g. the number a new document got
+		/// when it was saved.
+		/// </summary>
+		public void UpdateCaption()
+		{
+			if (this.captionTextBox == null) return;
+			this.captionTextBox.Text = this.Caption;
+			this.Refresh();
+		}
+
 		public PackegeManagerDispatcherItemButton RegisterForm(MuitineDocumentUiModelForm form, Func<bool> isFormAvailable)
 		{
 			var container = this.Control as IUiContainer;
