@@ -188,7 +188,7 @@ namespace Fendezo.Muitine.ExternalOrder
         {
             try
             {
-                Process.Start(uri);
+                Fendezo.Klevas.Core.Application.UiSystem.OpenAddress(uri);
             }
             catch (System.ComponentModel.Win32Exception ex)
             {

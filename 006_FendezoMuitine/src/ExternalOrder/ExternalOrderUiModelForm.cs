@@ -594,7 +594,7 @@ namespace Fendezo.Muitine.ExternalOrder
 		{
 			try
 			{
-				Process.Start(uri);
+				Fendezo.Klevas.Core.Application.UiSystem.OpenAddress(uri);
 			}
 			catch (Win32Exception ex)
 			{

@@ -346,6 +346,20 @@ namespace Muitine.Tests.Archive
         }
 
         [Fact]
+        public void AGoodsTaricLookUpOpensItsPageWithTheDesktopsOpener()
+        {
+            // As a good's tax list asks for its TARIC measures.
+            Assert.Contains("Taric=0101210000", OpenedByTheDesktop(() => UiThread.Run(() =>
+            {
+                Connect();
+                var bd = new BDDocument();
+                bd.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.BD, Mode = DocumentEngineMode.New }, true);
+                bd.Goods[0].D33.D33.Value = "0101210000";
+                TaricForm.Show(new DataSourceEventArgs(bd.Goods[0], default(System.Drawing.Rectangle)) { SearchText = "TARIC" });
+            })));
+        }
+
+        [Fact]
         public void AnAttachmentsViewLinkOpensItsFileWithTheDesktopsOpener()
         {
             Assert.Equal("invoice.pdf", Path.GetFileName(OpenedByTheDesktop(() => UiThread.Run(() =>

@@ -506,7 +506,7 @@ namespace Fendezo.Muitine.Customs.Bd {
 					return result;
 				}, eventArgs);
 				bdSource.ShowRegitraFormRequest += (bodyNo) => {
-					Process.Start(MuitineApplication.Environment.AppSettings?.VehicleRegisterAddress + "/services/vehicle-registration/data-search");
+					Fendezo.Klevas.Core.Application.UiSystem.OpenAddress(MuitineApplication.Environment.AppSettings?.VehicleRegisterAddress + "/services/vehicle-registration/data-search");
 				};
 
 				bdSource.GunFormRequest += (eventArgs) => ShowRequestForm(() => {

@@ -108,7 +108,7 @@ namespace Fendezo.Muitine.Customs.Bd
         {
             try
             {
-                System.Diagnostics.Process.Start(uri);
+                Fendezo.Klevas.Core.Application.UiSystem.OpenAddress(uri);
             }
             catch (System.ComponentModel.Win32Exception noBrowser)
             {

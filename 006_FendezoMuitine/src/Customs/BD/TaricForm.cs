@@ -100,7 +100,7 @@ namespace Fendezo.Muitine.Customs.Bd
         {
             try
             {
-                Process.Start(link);
+                Fendezo.Klevas.Core.Application.UiSystem.OpenAddress(link);
             }
             catch (Win32Exception ex)
             {
