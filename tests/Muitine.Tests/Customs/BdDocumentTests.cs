@@ -591,5 +591,36 @@ namespace Muitine.Tests.Customs
             Assert.Equal(12.5m, unit.Amount.Value);
             Assert.Equal("KGM", unit.Units);
         }
+
+        [Fact]
+        public void CancelledNewCompanyOfBox2ListStartsNoFurtherAdd()
+        {
+            var bd = Open(null);
+            var opened = 0;
+            UiThread.Run(() =>
+            {
+                // The list as box 2's list button opens it; Naujas, then the edit form's Cancel.
+                var descriptor = new global::Fendezo.Muitine.Customs.Bd.BdHeaderCompanyUiModelListDescriptor(bd.Header, bd.Header.D02.List);
+                descriptor.Initialize(UiSystem.Instance.Factory);
+                descriptor.GetControl();
+                descriptor.EditModeStarted += edit =>
+                {
+                    if (++opened > 1) descriptor.CanCreateNewRecord = false;
+                    var form = (Form)edit.NativeControl;
+                    var timer = new Timer { Interval = 300 };
+                    timer.Tick += (sender, e) =>
+                    {
+                        timer.Dispose();
+                        Func<Control, Button> cancel = null;
+                        cancel = parent => parent is Button button && button.Text == "Cancel" ? button : parent.Controls.Cast<Control>().Select(cancel).FirstOrDefault(found => found != null);
+                        cancel(form).PerformClick();
+                    };
+                    timer.Start();
+                };
+                descriptor.OnNewRecord(null, new global::Fendezo.Klevas.Core.Controls.Grid.UiGridEditEventArgs(global::Fendezo.Klevas.Core.Controls.Grid.UiGridEditOperationType.Add, descriptor.GridContents, null, null));
+                for (var i = 0; i < 20; i++) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+            });
+            Assert.Equal(1, opened);
+        }
     }
 }

@@ -785,7 +785,9 @@ namespace Fendezo.Klevas.Core.Controls
 		{
 			OrmEntityRowCore row = CurrentEditRow;
 			OnEditEnd(row);
-			OnEditEnd();
+			// OnEditEnd() tells the lists an edit ended with a save (they chain the next add on it).
+			if (IsCurrentEditSaved)
+				OnEditEnd();
 			if (CurrentController?.IsSaveActionSuccess == true)
 				SaveEvent?.Invoke(row);
 			if (sender is IUiForm form)
