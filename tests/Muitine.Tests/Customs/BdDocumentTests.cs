@@ -622,5 +622,43 @@ namespace Muitine.Tests.Customs
             });
             Assert.Equal(1, opened);
         }
+
+        [Fact]
+        public void CompanyTypedIntoBox2ListShowsInItsColumnsAndComesBackWithTheSavedBd()
+        {
+            var bd = Open(null);
+            UiThread.Run(() =>
+            {
+                // The list as box 2's list button opens it; Naujas, EORI typed, Issaugoti.
+                var descriptor = new global::Fendezo.Muitine.Customs.Bd.BdHeaderCompanyUiModelListDescriptor(bd.Header, bd.Header.D02.List);
+                descriptor.Initialize(UiSystem.Instance.Factory);
+                descriptor.GetControl();
+                descriptor.EditModeStarted += edit =>
+                {
+                    descriptor.CanCreateNewRecord = false;
+                    var form = (Form)edit.NativeControl;
+                    var timer = new Timer { Interval = 300 };
+                    timer.Tick += (sender, e) =>
+                    {
+                        timer.Dispose();
+                        Func<Control, System.Collections.Generic.IEnumerable<Control>> all = null;
+                        all = parent => parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(all(child)));
+                        var boxes = all(form).OfType<TextBox>().Where(box => box.Visible).ToList();
+                        // The EORI box follows its caption's box.
+                        boxes[1].Text = "LT111111111";
+                        form.ValidateChildren();
+                        all(form).OfType<Button>().First(button => button.Text == "Issaugoti").PerformClick();
+                    };
+                    timer.Start();
+                };
+                descriptor.OnNewRecord(null, new global::Fendezo.Klevas.Core.Controls.Grid.UiGridEditEventArgs(global::Fendezo.Klevas.Core.Controls.Grid.UiGridEditOperationType.Add, descriptor.GridContents, null, null));
+            });
+            Assert.Equal("LT111111111", Assert.Single(bd.Header.D02.List).FImek_Kod.Value);
+            bd.ToArchiveAsync().Wait();
+
+            var company = Assert.Single(Open(bd.Header.D07.D07.Value).Header.D02.List);
+            Assert.Equal("LT111111111", company.FImek_Kod.Value);
+            Assert.Equal("LT111111111", company.Company.EoriNo.Value);
+        }
     }
 }

@@ -59,13 +59,14 @@ namespace Fendezo.Muitine.Customs.Bd
 
         protected override void ConfigureEditForm(IUiForm editForm, Rectangle rectangle)
         {
-            // On save, the edited copy's company is copied into the row being edited, and the row
-            // is validated again.
+            // On save, the edited copy's company is copied into the row being edited, its own
+            // boxes (the list's columns) are filled from it, and the row is validated again.
             base.ConfigureEditForm(editForm, rectangle);
             ((IUiEditContainer)editForm).SaveEvent += () =>
             {
                 (CurrentEditRow as BDHeaderListItem).Company
                     .Fill((((UiModelDataForm)(((IUiControl)editForm).Model as BdHeaderItemUiModelForm)).DataSource as BDHeaderListItem).Company);
+                (CurrentEditRow as BDHeaderListItem).UpdateFields();
 
                 (CurrentEditRow as BDHeaderListItem).ValidateRecord();
             };
