@@ -481,5 +481,14 @@ namespace Muitine.Tests.Customs
                 Assert.Equal(new object[] { new DateTime(2026, 1, 1), new DateTime(2026, 6, 30), 4.5m }, new object[] { rate.nuo, rate.iki, rate.delsp });
             });
         }
+
+        [Fact]
+        public void ABdkOpensFromItsArchive()
+        {
+            var import = Open(null, kind: MuitineDocumentType.DKR, bdkType: "IM");
+            import.ToArchiveAsync().Wait();
+            // The BDK archive (BdkArchiveListUiModelDescriptor) opens its rows as BDD.
+            Assert.Equal("IM", Open(import.Header.D07.D07.Value, kind: MuitineDocumentType.BDD).Header.D001.Value);
+        }
     }
 }

@@ -31,7 +31,7 @@ namespace Fendezo.Muitine.Customs.Module
         public CustomsModule(MuitineEnvironment environment, MuitineModulesController modules) : base(environment, modules, "Customs")
         {
             Factory = new CustomsModuleFactory(modules);
-            MuitineDocumentTypeExtension.Register(typeof(BDDocument), typeof(arch_01), MuitineDocumentType.Package, MuitineDocumentType.BD, MuitineDocumentType.DKR, MuitineDocumentType.PDKT, MuitineDocumentType.Bd);
+            MuitineDocumentTypeExtension.Register(typeof(BDDocument), typeof(arch_01), MuitineDocumentType.Package, MuitineDocumentType.BD, MuitineDocumentType.DKR, MuitineDocumentType.PDKT, MuitineDocumentType.Bd, MuitineDocumentType.BDD);
             MuitineDocumentTypeExtension.Register(typeof(TirDocument), typeof(tir_arc1), MuitineDocumentType.Tir, MuitineDocumentType.TRN);
             MuitineDocumentTypeExtension.Register(typeof(CmrDocument), typeof(cmr_arc1), MuitineDocumentType.Cmr, MuitineDocumentType.CRN);
             MuitineDocumentTypeExtension.Register(typeof(Eur1Document), typeof(eur_arc1), MuitineDocumentType.Eur1Declaration, MuitineDocumentType.EUR1, MuitineDocumentType.Eur2);
