@@ -611,5 +611,41 @@ namespace Muitine.Tests.IMdas
                 Assert.Contains(good.DutiesAndTaxesInfo, row => row.quantity.Value == 5);
             });
         }
+    
+        [Fact]
+        public void H7GoodsBoxesAndListButtonsAreNotCoveredByTheirNeighbours()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                var hx = (HxDocument)MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.H7);
+                hx.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.H7, Mode = DocumentEngineMode.New }, true);
+                var page = new global::Fendezo.Muitine.IMdas.HxDocumentUiModelDescriptor(new global::Fendezo.Muitine.IMdas.HxDocumentUiModelController(UiSystem.Instance.Factory, hx));
+                page.Initialize(UiSystem.Instance.Factory);
+                var form = new Form { Width = 1250, Height = 1000 };
+                form.Controls.Add((Control)page.GetControl().NativeControl);
+                hx.Declaration.GoodsShipment.GoodsCount.Value = 1;
+                form.Show();
+                var covered = new List<string>();
+                try
+                {
+                    // The packaging list's button, its count and the procedure boxes lay under the hidden
+                    // "various" box that widened the duty and packaging groups.
+                    foreach (var control in AllControls(form).Where(c => c.Visible && (c is Button || (c is TextBox box && !box.ReadOnly))))
+                    {
+                        var point = control.PointToScreen(new System.Drawing.Point(control.Width / 2, control.Height / 2));
+                        Control top = form;
+                        for (Control child; (child = top.GetChildAtPoint(top.PointToClient(point), GetChildAtPointSkip.Invisible)) != null; top = child) { }
+                        if (top != control && !AllControls(control).Contains(top))
+                            covered.Add(control.Text + " at " + form.PointToClient(point));
+                    }
+                }
+                finally
+                {
+                    CloseAllForms();
+                }
+                Assert.Empty(covered);
+            });
+        }
     }
 }

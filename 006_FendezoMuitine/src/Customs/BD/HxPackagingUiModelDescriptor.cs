@@ -23,8 +23,12 @@ namespace Fendezo.Muitine.Customs.BD
         protected override void InitializeComponents()
         {
             Caption = controller.GetFormCaption();
-            base.InitializeComponents();
+            // The list button is added first, so it lies over the caption, which keeps the group's
+            // 75 of the row (the procedure group begins there).
             Add(controller.ListButton, new Rectangle(13, 1, 60, 19));
+            base.InitializeComponents();
+            LastAddedControl.AutoSize = false;
+            LastAddedControl.Width = 71;
             // DocVarious lies under the fields; it shows when the list has more than one entry.
             Add(controller.DocVarious, new Rectangle(2, 22, 71, 21));
             Add(controller.NumberOfPackagesTextBox, new Rectangle(2, 22, 71, 19));

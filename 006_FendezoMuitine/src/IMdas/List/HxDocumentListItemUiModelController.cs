@@ -79,8 +79,9 @@ namespace Fendezo.Muitine.IMdas.List
                 // Created hidden; UpdateScreenElements shows it only when the list has more than
                 // one entry.
                 IUiControl result = GetDocumentCaption(Lang.GetString("VARIOUS"), 8);
+                // It takes the width its group gives it: hidden, it widened the packaging and duty
+                // groups of a good over their neighbours (procedure, the packaging list's button).
                 result.Visible = false;
-                result.MinimumSize = new Size(210, 21);
                 return result;
             });
         }
