@@ -647,5 +647,22 @@ namespace Muitine.Tests.IMdas
                 Assert.Empty(covered);
             });
         }
+
+        [Fact]
+        public void H7AttachmentListButtonsLieSideBySide()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                var hx = (HxDocument)MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.H7);
+                hx.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.H7, Mode = DocumentEngineMode.New }, true);
+                var page = new global::Fendezo.Muitine.IMdas.HxDocumentUiModelDescriptor(new global::Fendezo.Muitine.IMdas.HxDocumentUiModelController(UiSystem.Instance.Factory, hx));
+                page.Initialize(UiSystem.Instance.Factory);
+                // Mono kept the places the strip gave its buttons while it was narrow: Pasalinti lay over Naujas.
+                var buttons = AllControls((Control)page.GetControl().NativeControl).OfType<ToolStrip>().Single().Items.OfType<ToolStripButton>().ToList();
+                Assert.Equal(new[] { "Naujas", "Redaguoti", "Pasalinti" }, buttons.Take(3).Select(button => button.Text));
+                Assert.All(buttons.Skip(1), button => Assert.Equal(buttons[buttons.IndexOf(button) - 1].Bounds.Right, button.Bounds.Left));
+            });
+        }
     }
 }

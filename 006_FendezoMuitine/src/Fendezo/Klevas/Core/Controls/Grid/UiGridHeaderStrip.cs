@@ -33,6 +33,9 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 				if (capture != null && capture.GetValue(null) == strip.OverflowButton.DropDown)
 					capture.SetValue(null, null);
 			};
+			// Mono keeps the places it gave the buttons while the strip was narrow (the overflow's), so
+			// a list's Pasalinti lay over its Naujas: the strip lays them out again at its width.
+			strip.SizeChanged += (sender, e) => strip.PerformLayout();
 			Control.Controls.Add(strip);
 			Control.TextChanged += (sender, e) => captionLabel.Text = Control.Text;
 		}
