@@ -574,11 +574,7 @@ namespace Muitine.Tests.IMdas
         {
             UiThread.Run(() =>
             {
-                Connect();
-                var hx = (HxDocument)MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.H7);
-                hx.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.H7, Mode = DocumentEngineMode.New }, true);
-                var page = new global::Fendezo.Muitine.IMdas.HxDocumentUiModelDescriptor(new global::Fendezo.Muitine.IMdas.HxDocumentUiModelController(UiSystem.Instance.Factory, hx));
-                page.Initialize(UiSystem.Instance.Factory);
+                var hx = NewH7Page(out var page);
                 var form = new Form { Width = 1250, Height = 900 };
                 form.Controls.Add((Control)page.GetControl().NativeControl);
                 var list = new global::Fendezo.Muitine.IMdas.List.AuthorisationUiModelListDescriptor(hx.Declaration, hx.Declaration.Authorisation);
@@ -617,11 +613,7 @@ namespace Muitine.Tests.IMdas
         {
             UiThread.Run(() =>
             {
-                Connect();
-                var hx = (HxDocument)MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.H7);
-                hx.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.H7, Mode = DocumentEngineMode.New }, true);
-                var page = new global::Fendezo.Muitine.IMdas.HxDocumentUiModelDescriptor(new global::Fendezo.Muitine.IMdas.HxDocumentUiModelController(UiSystem.Instance.Factory, hx));
-                page.Initialize(UiSystem.Instance.Factory);
+                var hx = NewH7Page(out var page);
                 var form = new Form { Width = 1250, Height = 1000 };
                 form.Controls.Add((Control)page.GetControl().NativeControl);
                 hx.Declaration.GoodsShipment.GoodsCount.Value = 1;
@@ -653,16 +645,25 @@ namespace Muitine.Tests.IMdas
         {
             UiThread.Run(() =>
             {
-                Connect();
-                var hx = (HxDocument)MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.H7);
-                hx.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.H7, Mode = DocumentEngineMode.New }, true);
-                var page = new global::Fendezo.Muitine.IMdas.HxDocumentUiModelDescriptor(new global::Fendezo.Muitine.IMdas.HxDocumentUiModelController(UiSystem.Instance.Factory, hx));
-                page.Initialize(UiSystem.Instance.Factory);
+                var hx = NewH7Page(out var page);
                 // Mono kept the places the strip gave its buttons while it was narrow: Pasalinti lay over Naujas.
                 var buttons = AllControls((Control)page.GetControl().NativeControl).OfType<ToolStrip>().Single().Items.OfType<ToolStripButton>().ToList();
                 Assert.Equal(new[] { "Naujas", "Redaguoti", "Pasalinti" }, buttons.Take(3).Select(button => button.Text));
                 Assert.All(buttons.Skip(1), button => Assert.Equal(buttons[buttons.IndexOf(button) - 1].Bounds.Right, button.Bounds.Left));
             });
+        }
+
+        /// <summary>
+        /// A new H7 and its page, as Naujas > H7 opens it.
+        /// </summary>
+        private HxDocument NewH7Page(out global::Fendezo.Muitine.IMdas.HxDocumentUiModelDescriptor page)
+        {
+            Connect();
+            var hx = (HxDocument)MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.H7);
+            hx.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.H7, Mode = DocumentEngineMode.New }, true);
+            page = new global::Fendezo.Muitine.IMdas.HxDocumentUiModelDescriptor(new global::Fendezo.Muitine.IMdas.HxDocumentUiModelController(UiSystem.Instance.Factory, hx));
+            page.Initialize(UiSystem.Instance.Factory);
+            return hx;
         }
     }
 }
