@@ -435,6 +435,11 @@ namespace Muitine.Tests.Customs
             return parent as T ?? parent.Controls.Cast<Control>().Select(Find<T>).FirstOrDefault(found => found != null);
         }
 
+        private static System.Collections.Generic.IEnumerable<Control> All(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(All(child)));
+        }
+
         [Fact]
         public void TxtImportTakesTheSeparatorPickedAndTheColumnsTypedIntoItsFieldList()
         {
@@ -553,9 +558,7 @@ namespace Muitine.Tests.Customs
                 descriptor.EditModeStarted += edit => form = (Form)edit.NativeControl;
                 descriptor.OnNewRecord(null, null);
                 ((global::Fendezo.Muitine.Customs.BD.Goods.D44.D44Attachment)descriptor.CurrentEditRow).AttachTemplate(file);
-                Func<Control, Button> save = null;
-                save = parent => parent is Button button && button.Text == "Issaugoti" ? button : parent.Controls.Cast<Control>().Select(save).FirstOrDefault(found => found != null);
-                save(form).PerformClick();
+                All(form).OfType<Button>().First(button => button.Text == "Issaugoti").PerformClick();
             });
             bd.ToArchiveAsync().Wait();
 
@@ -577,13 +580,11 @@ namespace Muitine.Tests.Customs
                 Form form = null;
                 descriptor.EditModeStarted += edit => form = (Form)edit.NativeControl;
                 descriptor.OnNewRecord(null, null);
-                Func<Control, System.Collections.Generic.IEnumerable<Control>> all = null;
-                all = parent => parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(all(child)));
-                var boxes = all(form).OfType<TextBox>().ToList();
+                var boxes = All(form).OfType<TextBox>().ToList();
                 boxes.First(box => box.Text == "0.00").Text = "12.5";
                 boxes.First(box => box.Text == "").Text = "KGM";
                 form.ValidateChildren();
-                all(form).OfType<Button>().First(button => button.Text == "Issaugoti").PerformClick();
+                All(form).OfType<Button>().First(button => button.Text == "Issaugoti").PerformClick();
             });
             bd.ToArchiveAsync().Wait();
 
@@ -611,9 +612,7 @@ namespace Muitine.Tests.Customs
                     timer.Tick += (sender, e) =>
                     {
                         timer.Dispose();
-                        Func<Control, Button> cancel = null;
-                        cancel = parent => parent is Button button && button.Text == "Cancel" ? button : parent.Controls.Cast<Control>().Select(cancel).FirstOrDefault(found => found != null);
-                        cancel(form).PerformClick();
+                        All(form).OfType<Button>().First(button => button.Text == "Cancel").PerformClick();
                     };
                     timer.Start();
                 };
@@ -641,13 +640,11 @@ namespace Muitine.Tests.Customs
                     timer.Tick += (sender, e) =>
                     {
                         timer.Dispose();
-                        Func<Control, System.Collections.Generic.IEnumerable<Control>> all = null;
-                        all = parent => parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(all(child)));
-                        var boxes = all(form).OfType<TextBox>().Where(box => box.Visible).ToList();
+                        var boxes = All(form).OfType<TextBox>().Where(box => box.Visible).ToList();
                         // The EORI box follows its caption's box.
                         boxes[1].Text = "LT111111111";
                         form.ValidateChildren();
-                        all(form).OfType<Button>().First(button => button.Text == "Issaugoti").PerformClick();
+                        All(form).OfType<Button>().First(button => button.Text == "Issaugoti").PerformClick();
                     };
                     timer.Start();
                 };
