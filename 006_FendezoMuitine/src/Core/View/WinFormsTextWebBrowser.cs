@@ -1,4 +1,6 @@
 using System;
+using System.Drawing;
+using System.Drawing.Printing;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -40,8 +42,30 @@ namespace Fendezo.Muitine.Core.View
 
 		public bool ShortcutsEnabled { get; set; }
 
+		/// <summary>
+		/// Prints the page's text, a line for each of its lines, to the printer chosen in the print
+		/// dialog (Mono's print preview has no working print button).
+		/// </summary>
 		public void ShowPrintPreviewDialog()
 		{
+			var lines = Control.Lines;
+			var next = 0;
+			using (var document = new PrintDocument())
+			using (var dialog = new PrintDialog { Document = document })
+			{
+				document.PrintPage += (sender, e) =>
+				{
+					float top = e.MarginBounds.Top;
+					for (; next < lines.Length && top + Control.Font.GetHeight(e.Graphics) < e.MarginBounds.Bottom; next++)
+					{
+						e.Graphics.DrawString(lines[next], Control.Font, Brushes.Black, e.MarginBounds.Left, top);
+						top += Control.Font.GetHeight(e.Graphics);
+					}
+					e.HasMorePages = next < lines.Length;
+				};
+				if (dialog.ShowDialog() == DialogResult.OK)
+					document.Print();
+			}
 		}
 
 		public event EventHandler CsharpEventRaised
