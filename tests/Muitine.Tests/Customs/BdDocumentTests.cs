@@ -657,5 +657,26 @@ namespace Muitine.Tests.Customs
             Assert.Equal("LT111111111", company.FImek_Kod.Value);
             Assert.Equal("LT111111111", company.Company.EoriNo.Value);
         }
+
+        [Fact]
+        public void Box1TakesTheDeclarationTypesAndItsListlessPickersOpenNoList()
+        {
+            var database = MuitineApplication.Environment.ConnectionData.CreateDatabase();
+            database.EnsureTable(typeof(global::Fendezo.Muitine.Basic.Classification.DeklaracijuTipai.dekltip));
+            database.Save(new global::Fendezo.Muitine.Basic.Classification.DeklaracijuTipai.dekltip { kodas = "Z" }, true);
+            var bd = Open(null);
+            Assert.NotNull(bd.Header.D01.D012.GetRecordByKey("Z"));
+            UiThread.Run(() =>
+            {
+                // D001's list button in the BD type dialog: it has no list, so nothing opens.
+                var controller = new global::Fendezo.Muitine.Customs.Bd.BdTypeUiModelController(UiSystem.Instance.Factory, bd.Header) { IsEditMode = true };
+                using (var form = new Form())
+                {
+                    form.Controls.Add((Control)controller.D001Picker.Edit.NativeControl);
+                    form.Show();
+                    Find<Button>(form).PerformClick();
+                }
+            });
+        }
     }
 }

@@ -28,6 +28,8 @@ namespace Fendezo.Muitine.Core.Document
             Owner = owner;
             DisplayProperty = displayProperty;
             DefaultFilterGetter = defaultFilterGetter;
+            // An item without a reference list has no list to open: its code is only typed.
+            IgnoreListShow = referenceListType == null;
         }
 
         public Type ReferenceListType => referenceListType;

@@ -8,14 +8,14 @@ namespace Fendezo.Muitine.Customs.BD.Header
         public D01Group()
         {
             D011 = new DocumentReferenceItem<string>(null, null, this, nameof(D011));
-            D012 = new DocumentReferenceItem<string>(null, null, this, nameof(D012));
+            D012 = new DocumentReferenceItem<string>(typeof(Fendezo.Muitine.Basic.Classification.DeklaracijuTipai.dekltip), "kodas", this, nameof(D012));
             D013 = new DocumentReferenceItem<string>(null, null, this, nameof(D013));
         }
 
         public D01Group(IDocument parent) : base(parent)
         {
             D011 = new DocumentReferenceItem<string>(null, null, this, nameof(D011));
-            D012 = new DocumentReferenceItem<string>(null, null, this, nameof(D012));
+            D012 = new DocumentReferenceItem<string>(typeof(Fendezo.Muitine.Basic.Classification.DeklaracijuTipai.dekltip), "kodas", this, nameof(D012));
             D013 = new DocumentReferenceItem<string>(null, null, this, nameof(D013));
         }
 
