@@ -678,5 +678,30 @@ namespace Muitine.Tests.Customs
                 }
             });
         }
-    }
+
+        [Fact]
+        public void NewBdAsksForItsTypeWhenTheTypeSettingsSaySo()
+        {
+            MuitineApplication.Environment.CustomsModule._AllwaysAskBDtype.Value = 1;
+            string asked = null;
+            UiThread.Run(() =>
+            {
+                var package = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.BD, Mode = DocumentEngineMode.New });
+                var item = new global::Fendezo.Muitine.Customs.Bd.BdPackageManagerUiDispatcherItem(package.Documents[0], null);
+                var timer = new Timer { Interval = 500 };
+                timer.Tick += (sender, e) =>
+                {
+                    timer.Stop();
+                    var dialog = System.Windows.Forms.Application.OpenForms.OfType<Form>().Last();
+                    asked = dialog.Text;
+                    dialog.Close();
+                };
+                timer.Start();
+                // As the package's window loads it: the document's requests are wired before it loads.
+                Assert.True(package.Documents[0].PrepareData(item.AttachDocumentEvents));
+                timer.Dispose();
+            });
+            Assert.Equal("BdRinkinioTipas", asked);
+        }
+}
 }

@@ -68,11 +68,13 @@ namespace Fendezo.Muitine.Core.Document
         public bool NotMoveToArchive { get; set; }
 
         /// <summary>
-        /// Loads the document; documentCreated gets it before loading starts, so requests raised
-        /// while loading reach the forms. False when the document could not be opened.
+        /// Loads the document; documentCreated gets it, with its arguments (its kind), before loading
+        /// starts, so requests raised while loading reach the forms. False when the document could
+        /// not be opened.
         /// </summary>
         public bool PrepareData(Action<MuitineDocumentHead> documentCreated)
         {
+            dataSource.EditArgs = EditArgs;
             documentCreated?.Invoke(dataSource);
             return dataSource.PrepareData(EditArgs);
         }

@@ -27,6 +27,7 @@ namespace Fendezo.Muitine.Customs.Module
 		private CustomsModule module;
 
 		private BDHeader dataSource = null;
+		private BdTypeUiModelController typeController = null;
 		public MuitineControlsDispatcher controlsDispatcher = null;
 
 		public TipasParametersPageData() { }
@@ -67,6 +68,7 @@ namespace Fendezo.Muitine.Customs.Module
 			page.Add(new ParameterPageCustomControl(() =>
 			{
 				BdTypeUiModelController controller = new BdTypeUiModelController(Factory, dataSource) { IsEditMode = true };
+				typeController = controller;
 				controller.IsEditMode = true;
 				controller.IsValidationEnabled = true;
 
@@ -114,6 +116,12 @@ namespace Fendezo.Muitine.Customs.Module
 
 			module._defa_ds4.Value = dataSource.Ds4.Value;
 			module._defa_SUPTIP.Value = dataSource.SimplificationType.Value;
+			// The page's "ask on a new document" box, kept as the BD type dialog keeps it.
+			if (typeController != null)
+			{
+				typeController.AskBdTypeCheckBox.WriteBinding();
+				module._AllwaysAskBDtype.Value = typeController.AskBdType ? 1 : 0;
+			}
 		}
 
 		protected override void DefineServerParameters(ParametersPageMemberCollection page) { }
