@@ -657,5 +657,33 @@ namespace Muitine.Tests.Customs
             Assert.Equal("LT111111111", company.FImek_Kod.Value);
             Assert.Equal("LT111111111", company.Company.EoriNo.Value);
         }
+
+        [Fact]
+        public void DeliveryTermsPickerOfBox20ListsTheDeliveryTerms()
+        {
+            var database = MuitineApplication.Environment.ConnectionData.CreateDatabase();
+            database.EnsureTable(typeof(global::Fendezo.Muitine.Basic.Classification.PristatymoSalygos.pristsal));
+            database.Save(new global::Fendezo.Muitine.Basic.Classification.PristatymoSalygos.pristsal { kodas = "FCA", pavad = "Franco vezejas" }, true);
+            var bd = Open(null);
+            UiThread.Run(() =>
+            {
+                // Box 20's list button, as the BD form's page places it.
+                var picker = (IUiPickerControl)new global::Fendezo.Muitine.Customs.Bd.BdDocumentUiModelController(UiSystem.Instance.Factory, bd).Bnd14UiModelController.D20KPicker;
+                var listed = false;
+                var timer = new Timer { Interval = 500 };
+                timer.Tick += (sender, e) =>
+                {
+                    timer.Stop();
+                    var dialog = System.Windows.Forms.Application.OpenForms.OfType<Form>().Last();
+                    var grid = Find<DataGridView>(dialog);
+                    listed = grid != null && Enumerable.Range(0, grid.RowCount).Any(row => Equals(grid[0, row].Value, "FCA"));
+                    dialog.Close();
+                };
+                timer.Start();
+                picker.PerformShowList();
+                timer.Dispose();
+                Assert.True(listed);
+            });
+        }
     }
 }

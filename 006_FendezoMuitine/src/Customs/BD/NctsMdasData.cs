@@ -1,6 +1,7 @@
 using Fendezo.Muitine.Customs.BD.HeaderLists;
 using Fendezo.Muitine.Customs.BD.Header;
 using System;
+using Fendezo.Muitine.Basic.Classification.MuitinesIstaigos;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
 
@@ -21,12 +22,12 @@ namespace Fendezo.Muitine.Customs.Bd
             Carrier = new BdCompany(this, nameof(Carrier), null, false);
             Security = new DocumentItem<int>(this, nameof(Security));
             YPAT_APL = new DocumentReferenceItem<string>(null, null, this, nameof(YPAT_APL));
-            CustomsOffice = new DocumentReferenceItem<string>(null, null, this, nameof(CustomsOffice));
+            CustomsOffice = new DocumentReferenceItem<string>(typeof(postaio), "kodas", this, nameof(CustomsOffice));
             PerStartD = new DocumentItem<DateTime>(this, nameof(PerStartD));
             PerEndD = new DocumentItem<DateTime>(this, nameof(PerEndD));
             PerLastPar = new DocumentItem<int>(this, nameof(PerLastPar));
-            PerPrizIst = new DocumentReferenceItem<string>(null, null, this, nameof(PerPrizIst));
-            SupervisingCustomsOffice = new DocumentReferenceItem<string>(null, null, this, nameof(SupervisingCustomsOffice));
+            PerPrizIst = new DocumentReferenceItem<string>(typeof(postaio), "kodas", this, nameof(PerPrizIst));
+            SupervisingCustomsOffice = new DocumentReferenceItem<string>(typeof(postaio), "kodas", this, nameof(SupervisingCustomsOffice));
             Seals = new DocumentCollection<SealInfo>(this, nameof(Seals));
             GabRegNr = new DocumentItem<string>(this, nameof(GabRegNr));
             Iskr_Vie = new DocumentItem<string>(this, nameof(Iskr_Vie));

@@ -1,4 +1,7 @@
 using Fendezo.Muitine.Customs.BD.Goods.D44;
+using Fendezo.Muitine.Basic.Classification.Proceduros;
+using Fendezo.Muitine.Basic.Classification.Sandoriai;
+using Fendezo.Muitine.Basic.Classification.TransportoRusys;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Muitine.Customs.BD.HeaderLists;
@@ -23,14 +26,14 @@ namespace Fendezo.Muitine.Customs.BD.Header
             D001 = new DocumentReferenceItem<string>(null, null, this, nameof(D001));
             D003 = new DocumentItem<bool>(this, nameof(D003));
             Ds4 = new DocumentItem<int>(this, nameof(Ds4));
-            D3711Field = new DocumentReferenceItem<string>(null, null, this, nameof(D3711Field));
-            D3712Field = new DocumentReferenceItem<string>(null, null, this, nameof(D3712Field));
+            D3711Field = new DocumentReferenceItem<string>(typeof(procedu), "kodas", this, nameof(D3711Field));
+            D3712Field = new DocumentReferenceItem<string>(typeof(procedu), "kodas", this, nameof(D3712Field));
             SimplificationType = new DocumentReferenceItem<string>(null, null, this, nameof(SimplificationType));
             CCCloudPin = new DocumentItem<string>(this, nameof(CCCloudPin));
             Description = new DocumentItem<string>(this, nameof(Description));
-            D24 = new DocumentReferenceItem<string>(null, null, this, nameof(D24));
-            D25 = new DocumentReferenceItem<string>(null, null, this, nameof(D25));
-            D26 = new DocumentReferenceItem<string>(null, null, this, nameof(D26));
+            D24 = new DocumentReferenceItem<string>(typeof(sandor), "kodas", this, nameof(D24));
+            D25 = new DocumentReferenceItem<string>(typeof(transpor), "kodas", this, nameof(D25));
+            D26 = new DocumentReferenceItem<string>(typeof(transpor), "kodas", this, nameof(D26));
             IsNtks = new DocumentItem<bool>(this, nameof(IsNtks));
             IsMuitSand = new DocumentItem<bool>(this, nameof(IsMuitSand));
             IsBis = new DocumentItem<bool>(this, nameof(IsBis));

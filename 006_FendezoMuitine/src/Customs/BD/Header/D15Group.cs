@@ -1,3 +1,4 @@
+using Fendezo.Muitine.Basic.Classification.Salys;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
 
@@ -7,13 +8,13 @@ namespace Fendezo.Muitine.Customs.BD.Header
     {
         public D15Group()
         {
-            D15A = new DocumentReferenceItem<string>(null, null, this, nameof(D15A));
+            D15A = new DocumentReferenceItem<string>(typeof(salys), "kodas", this, nameof(D15A));
             D15P = new DocumentItem<string>(this, nameof(D15P));
         }
 
         public D15Group(IDocument parent) : base(parent)
         {
-            D15A = new DocumentReferenceItem<string>(null, null, this, nameof(D15A));
+            D15A = new DocumentReferenceItem<string>(typeof(salys), "kodas", this, nameof(D15A));
             D15P = new DocumentItem<string>(this, nameof(D15P));
         }
 

@@ -1,3 +1,4 @@
+using Fendezo.Muitine.Basic.Classification.Salys;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
 
@@ -7,13 +8,13 @@ namespace Fendezo.Muitine.Customs.BD.Header
     {
         public D16Group()
         {
-            D16K = new DocumentReferenceItem<string>(null, null, this, nameof(D16K));
+            D16K = new DocumentReferenceItem<string>(typeof(salys), "kodas", this, nameof(D16K));
             D16P = new DocumentItem<string>(this, nameof(D16P));
         }
 
         public D16Group(IDocument parent) : base(parent)
         {
-            D16K = new DocumentReferenceItem<string>(null, null, this, nameof(D16K));
+            D16K = new DocumentReferenceItem<string>(typeof(salys), "kodas", this, nameof(D16K));
             D16P = new DocumentItem<string>(this, nameof(D16P));
         }
 

@@ -1,3 +1,4 @@
+using Fendezo.Muitine.Basic.Classification.Salys;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.HeaderLists;
@@ -8,7 +9,7 @@ namespace Fendezo.Muitine.Customs.BD.Header
     {
         public D18Group()
         {
-            D18S = new DocumentReferenceItem<string>(null, null, this, nameof(D18S));
+            D18S = new DocumentReferenceItem<string>(typeof(salys), "kodas", this, nameof(D18S));
             D18T = new DocumentItem<string>(this, nameof(D18T));
             D18Sar = new DocumentItem<bool>(this, nameof(D18Sar));
             D18List = new BdHeaderList<IdentityCrossingBorderListItem>(this, nameof(D18List));
@@ -16,7 +17,7 @@ namespace Fendezo.Muitine.Customs.BD.Header
 
         public D18Group(IDocument parent) : base(parent)
         {
-            D18S = new DocumentReferenceItem<string>(null, null, this, nameof(D18S));
+            D18S = new DocumentReferenceItem<string>(typeof(salys), "kodas", this, nameof(D18S));
             D18T = new DocumentItem<string>(this, nameof(D18T));
             D18Sar = new DocumentItem<bool>(this, nameof(D18Sar));
             D18List = new BdHeaderList<IdentityCrossingBorderListItem>(this, nameof(D18List));

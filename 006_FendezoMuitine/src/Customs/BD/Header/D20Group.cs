@@ -1,3 +1,4 @@
+using Fendezo.Muitine.Basic.Classification.PristatymoSalygos;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
 
@@ -7,14 +8,14 @@ namespace Fendezo.Muitine.Customs.BD.Header
     {
         public D20Group()
         {
-            D20K = new DocumentReferenceItem<string>(null, null, this, nameof(D20K));
+            D20K = new DocumentReferenceItem<string>(typeof(pristsal), "kodas", this, nameof(D20K));
             D20P = new DocumentItem<string>(this, nameof(D20P));
             D20V = new DocumentItem<string>(this, nameof(D20V));
         }
 
         public D20Group(IDocument parent) : base(parent)
         {
-            D20K = new DocumentReferenceItem<string>(null, null, this, nameof(D20K));
+            D20K = new DocumentReferenceItem<string>(typeof(pristsal), "kodas", this, nameof(D20K));
             D20P = new DocumentItem<string>(this, nameof(D20P));
             D20V = new DocumentItem<string>(this, nameof(D20V));
         }

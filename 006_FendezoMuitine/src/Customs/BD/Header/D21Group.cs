@@ -1,3 +1,4 @@
+using Fendezo.Muitine.Basic.Classification.Salys;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.HeaderLists;
@@ -8,7 +9,7 @@ namespace Fendezo.Muitine.Customs.BD.Header
     {
         public D21Group()
         {
-            D21S = new DocumentReferenceItem<string>(null, null, this, nameof(D21S));
+            D21S = new DocumentReferenceItem<string>(typeof(salys), "kodas", this, nameof(D21S));
             D21T = new DocumentItem<string>(this, nameof(D21T));
             D21Sar = new DocumentItem<bool>(this, nameof(D21Sar));
             D21List = new BdHeaderList<IdentityCrossingBorderListItem>(this, nameof(D21List));
@@ -16,7 +17,7 @@ namespace Fendezo.Muitine.Customs.BD.Header
 
         public D21Group(IDocument parent) : base(parent)
         {
-            D21S = new DocumentReferenceItem<string>(null, null, this, nameof(D21S));
+            D21S = new DocumentReferenceItem<string>(typeof(salys), "kodas", this, nameof(D21S));
             D21T = new DocumentItem<string>(this, nameof(D21T));
             D21Sar = new DocumentItem<bool>(this, nameof(D21Sar));
             D21List = new BdHeaderList<IdentityCrossingBorderListItem>(this, nameof(D21List));

@@ -1,3 +1,4 @@
+using Fendezo.Muitine.Basic.Classification.ValiutuKursai;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
 
@@ -7,13 +8,13 @@ namespace Fendezo.Muitine.Customs.BD.Header
     {
         public D22Group()
         {
-            D22V = new DocumentReferenceItem<string>(null, null, this, nameof(D22V));
+            D22V = new DocumentReferenceItem<string>(typeof(valiuta), "kodas", this, nameof(D22V));
             D22B = new DocumentItem<decimal>(this, nameof(D22B));
         }
 
         public D22Group(IDocument parent) : base(parent)
         {
-            D22V = new DocumentReferenceItem<string>(null, null, this, nameof(D22V));
+            D22V = new DocumentReferenceItem<string>(typeof(valiuta), "kodas", this, nameof(D22V));
             D22B = new DocumentItem<decimal>(this, nameof(D22B));
         }
 

@@ -1,3 +1,4 @@
+using Fendezo.Muitine.Basic.Classification.MuitinesIstaigos;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.HeaderLists;
@@ -8,14 +9,14 @@ namespace Fendezo.Muitine.Customs.BD.Header
     {
         public D29Group()
         {
-            D29K = new DocumentReferenceItem<string>(null, null, this, nameof(D29K));
+            D29K = new DocumentReferenceItem<string>(typeof(postaio), "kodas", this, nameof(D29K));
             D29Sar = new DocumentItem<bool>(this, nameof(D29Sar));
             D29List = new DocumentCollection<BDHeaderListItem>(this, nameof(D29List));
         }
 
         public D29Group(IDocument parent) : base(parent)
         {
-            D29K = new DocumentReferenceItem<string>(null, null, this, nameof(D29K));
+            D29K = new DocumentReferenceItem<string>(typeof(postaio), "kodas", this, nameof(D29K));
             D29Sar = new DocumentItem<bool>(this, nameof(D29Sar));
             D29List = new DocumentCollection<BDHeaderListItem>(this, nameof(D29List));
         }

@@ -1,3 +1,4 @@
+using Fendezo.Muitine.Basic.Classification.PrekiuBuvimoVietos;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
 
@@ -8,7 +9,7 @@ namespace Fendezo.Muitine.Customs.BD.Header
         public D30Group()
         {
             IsAgreedLocation = new DocumentItem<bool>(this, nameof(IsAgreedLocation));
-            D30 = new DocumentReferenceItem<string>(null, null, this, nameof(D30));
+            D30 = new DocumentReferenceItem<string>(typeof(prbuvvt), "kodas", this, nameof(D30));
             D30S = new DocumentItem<string>(this, nameof(D30S));
             D30Sar = new DocumentItem<bool>(this, nameof(D30Sar));
             D30List = new DocumentCollection<AuthorizedLocationOfGoods>(this, nameof(D30List));
@@ -17,7 +18,7 @@ namespace Fendezo.Muitine.Customs.BD.Header
         public D30Group(IDocument parent) : base(parent)
         {
             IsAgreedLocation = new DocumentItem<bool>(this, nameof(IsAgreedLocation));
-            D30 = new DocumentReferenceItem<string>(null, null, this, nameof(D30));
+            D30 = new DocumentReferenceItem<string>(typeof(prbuvvt), "kodas", this, nameof(D30));
             D30S = new DocumentItem<string>(this, nameof(D30S));
             D30Sar = new DocumentItem<bool>(this, nameof(D30Sar));
             D30List = new DocumentCollection<AuthorizedLocationOfGoods>(this, nameof(D30List));

@@ -1,3 +1,4 @@
+using Fendezo.Muitine.Basic.Classification.GarantijuTipai;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
 
@@ -9,7 +10,7 @@ namespace Fendezo.Muitine.Customs.BD.Header
         {
             AccessCode = new DocumentItem<string>(this, nameof(AccessCode));
             D48N = new DocumentItem<string>(this, nameof(D48N));
-            D48P = new DocumentReferenceItem<string>(null, null, this, nameof(D48P));
+            D48P = new DocumentReferenceItem<string>(typeof(mokgaran), "kodas", this, nameof(D48P));
             D48S = new DocumentItem<decimal>(this, nameof(D48S));
             D48SAR = new DocumentItem<bool>(this, nameof(D48SAR));
             D48GuaranteeList = new DocumentCollection<Guarantee>(this, nameof(D48GuaranteeList));
@@ -19,7 +20,7 @@ namespace Fendezo.Muitine.Customs.BD.Header
         {
             AccessCode = new DocumentItem<string>(this, nameof(AccessCode));
             D48N = new DocumentItem<string>(this, nameof(D48N));
-            D48P = new DocumentReferenceItem<string>(null, null, this, nameof(D48P));
+            D48P = new DocumentReferenceItem<string>(typeof(mokgaran), "kodas", this, nameof(D48P));
             D48S = new DocumentItem<decimal>(this, nameof(D48S));
             D48SAR = new DocumentItem<bool>(this, nameof(D48SAR));
             D48GuaranteeList = new DocumentCollection<Guarantee>(this, nameof(D48GuaranteeList));

@@ -1,3 +1,4 @@
+using Fendezo.Muitine.Basic.Classification.GarantijuTipai;
 using Fendezo.Muitine.Core.Document;
 
 namespace Fendezo.Muitine.Customs.BD.Header
@@ -15,7 +16,7 @@ namespace Fendezo.Muitine.Customs.BD.Header
             D52N = new DocumentItem<string>(this, nameof(D52N));
             D52NC_PK = new DocumentItem<string>(this, nameof(D52NC_PK));
             D52NC_RN = new DocumentItem<string>(this, nameof(D52NC_RN));
-            D52P = new DocumentReferenceItem<string>(null, null, this, nameof(D52P));
+            D52P = new DocumentReferenceItem<string>(typeof(mokgaran), "kodas", this, nameof(D52P));
             D52S = new DocumentReferenceItem<string>(null, null, this, nameof(D52S));
             D52GuaranteeList = new DocumentCollection<Guarantee>(this, nameof(D52GuaranteeList));
         }

@@ -1,3 +1,4 @@
+using Fendezo.Muitine.Basic.Classification.MuitinesIstaigos;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
 
@@ -7,12 +8,12 @@ namespace Fendezo.Muitine.Customs.BD.Header
     {
         public D53Group()
         {
-            D53K = new DocumentReferenceItem<string>(null, null, this, nameof(D53K));
+            D53K = new DocumentReferenceItem<string>(typeof(postai), "kodas", this, nameof(D53K));
         }
 
         public D53Group(IDocument parent) : base(parent)
         {
-            D53K = new DocumentReferenceItem<string>(null, null, this, nameof(D53K));
+            D53K = new DocumentReferenceItem<string>(typeof(postai), "kodas", this, nameof(D53K));
         }
 
         public DocumentReferenceItem<string> D53K { get; }

@@ -1,3 +1,4 @@
+using Fendezo.Muitine.Basic.Classification.MuitinesIstaigos;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
 using System;
@@ -12,7 +13,7 @@ namespace Fendezo.Muitine.Customs.BD.Header
 
         public L0Group(IDocument parent) : base(parent)
         {
-            L0AM = new DocumentReferenceItem<string>(null, null, this, nameof(L0AM));
+            L0AM = new DocumentReferenceItem<string>(typeof(postaio), "kodas", this, nameof(L0AM));
             CustomsBDNumber = new DocumentItem<string>(this, nameof(CustomsBDNumber));
             L0AN = new DocumentItem<string>(this, nameof(L0AN));
             L0DAT = new DocumentItem<string>(this, nameof(L0DAT));

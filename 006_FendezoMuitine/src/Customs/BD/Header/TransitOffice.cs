@@ -1,3 +1,5 @@
+using Fendezo.Muitine.Basic.Classification.MuitinesIstaigos;
+using Fendezo.Muitine.Basic.Classification.Salys;
 using Fendezo.Muitine.Core.Document;
 
 namespace Fendezo.Muitine.Customs.BD.Header
@@ -6,8 +8,8 @@ namespace Fendezo.Muitine.Customs.BD.Header
     {
         public TransitOffice()
         {
-            Code = new DocumentReferenceItem<string>(null, null, this, nameof(Code));
-            Country = new DocumentReferenceItem<string>(null, null, this, nameof(Country));
+            Code = new DocumentReferenceItem<string>(typeof(postai), "kodas", this, nameof(Code));
+            Country = new DocumentReferenceItem<string>(typeof(salys), "kodas", this, nameof(Country));
             Title = new DocumentItem<string>(this, nameof(Title));
         }
 
@@ -17,8 +19,8 @@ namespace Fendezo.Muitine.Customs.BD.Header
 
         public TransitOffice(IDocument parent, string name) : base(parent, name)
         {
-            Code = new DocumentReferenceItem<string>(null, null, this, nameof(Code));
-            Country = new DocumentReferenceItem<string>(null, null, this, nameof(Country));
+            Code = new DocumentReferenceItem<string>(typeof(postai), "kodas", this, nameof(Code));
+            Country = new DocumentReferenceItem<string>(typeof(salys), "kodas", this, nameof(Country));
             Title = new DocumentItem<string>(this, nameof(Title));
         }
 

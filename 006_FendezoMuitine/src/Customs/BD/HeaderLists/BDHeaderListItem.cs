@@ -1,3 +1,6 @@
+using Fendezo.Muitine.Basic.Classification.GarantijuTipai;
+using Fendezo.Muitine.Basic.Classification.MuitinesIstaigos;
+using Fendezo.Muitine.Basic.Classification.PrekiuBuvimoVietos;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.Header;
@@ -13,9 +16,9 @@ namespace Fendezo.Muitine.Customs.BD.HeaderLists
         public BDHeaderListItem(IDocument parent) : base(parent)
         {
             Company = new CompanyData(this, nameof(Company));
-            LocationOfGoods = new DocumentReferenceItem<string>(null, null, this, nameof(LocationOfGoods));
-            GKODASREF = new DocumentReferenceItem<string>(null, null, this, nameof(GKODASREF));
-            CustomsOffice = new DocumentReferenceItem<string>(null, null, this, nameof(CustomsOffice));
+            LocationOfGoods = new DocumentReferenceItem<string>(typeof(prbuvvt), "kodas", this, nameof(LocationOfGoods));
+            GKODASREF = new DocumentReferenceItem<string>(typeof(mokgaran), "kodas", this, nameof(GKODASREF));
+            CustomsOffice = new DocumentReferenceItem<string>(typeof(postai), "kodas", this, nameof(CustomsOffice));
             DeklPaz = new DocumentReferenceItem<string>(null, null, this, nameof(DeklPaz));
             FaeostatPicker = new DocumentReferenceItem<string>(null, null, this, nameof(FaeostatPicker));
             FAdres = new DocumentItem<string>(this, nameof(FAdres));
