@@ -25,11 +25,11 @@ namespace Fendezo.Muitine.Warehouse
             SequenceNumber = new DocumentItem<int>(this, nameof(SequenceNumber));
             CommodityCode = new WarehouseCommodityItem(this, nameof(CommodityCode));
             Description = new DocumentItem<string>(this, nameof(Description));
-            AdditionalProcedure = new DocumentReferenceItem<string>(null, null, this, nameof(AdditionalProcedure));
+            AdditionalProcedure = new DocumentReferenceItem<string>(typeof(Basic.Classification.ProceduruPozymiai.proced1), "kodas", this, nameof(AdditionalProcedure));
             CountryOfOrigin = new DocumentReferenceItem<string>(typeof(salys), "kodas", this, nameof(CountryOfOrigin));
             CountryOfExport = new DocumentReferenceItem<string>(typeof(salys), "kodas", this, nameof(CountryOfExport));
             CountryOfDestination = new DocumentReferenceItem<string>(typeof(salys), "kodas", this, nameof(CountryOfDestination));
-            Preference = new DocumentReferenceItem<string>(null, null, this, nameof(Preference));
+            Preference = new DocumentReferenceItem<string>(typeof(Basic.Classification.Preferencijos.prefere), "kodas", this, nameof(Preference));
             AdditionalGoodsCode = new DocumentItem<string>(this, nameof(AdditionalGoodsCode));
             NationalAdditionalCode = new DocumentReferenceItem<string>(null, null, this, nameof(NationalAdditionalCode));
             IsEuGood = new DocumentItem<bool>(this, nameof(IsEuGood));

@@ -657,5 +657,31 @@ namespace Muitine.Tests.Customs
             Assert.Equal("LT111111111", company.FImek_Kod.Value);
             Assert.Equal("LT111111111", company.Company.EoriNo.Value);
         }
+
+        [Fact]
+        public void TheListButtonOfBox36ListsThePreferences()
+        {
+            MuitineApplication.Environment.ConnectionData.CreateDatabase().Save(new global::Fendezo.Muitine.Basic.Classification.Preferencijos.prefere { kodas = "300", pavad = "Tarifine preferencija" }, true);
+            var good = Open(null).Goods[0];
+            UiThread.Run(() =>
+            {
+                // Box 36 of the goods part, its list button pressed.
+                var controller = new global::Fendezo.Muitine.Customs.Bd.Bis.BdBisGoodUiModelController(UiSystem.Instance.Factory, good) { IsEditMode = true };
+                var listed = false;
+                var timer = new Timer { Interval = 500 };
+                timer.Tick += (sender, e) =>
+                {
+                    timer.Stop();
+                    var dialog = System.Windows.Forms.Application.OpenForms.OfType<Form>().Last();
+                    var grid = Find<DataGridView>(dialog);
+                    listed = grid != null && Enumerable.Range(0, grid.ColumnCount).Any(column => Equals(grid[column, 0].FormattedValue, "300"));
+                    dialog.Close();
+                };
+                timer.Start();
+                ((IUiPickerControl)controller.D36).PerformShowList();
+                timer.Dispose();
+                Assert.True(listed);
+            });
+        }
     }
 }

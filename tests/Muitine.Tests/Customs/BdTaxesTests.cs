@@ -230,7 +230,7 @@ namespace Muitine.Tests.Customs
 
             // A box with no classifier behind it has nothing to be looked up in.
             bd.Goods[0].D15A.Value = "DE";
-            bd.Goods[0].D36.Value = "100";
+            bd.Goods[0].UNDG.Value = "1203";
             bd.GetLogicValidateRunner().Run();
             Assert.Empty(bd.ValidationResults.Messages);
         }

@@ -24,18 +24,18 @@ namespace Fendezo.Muitine.Customs.BD
 
         public NewMdas()
         {
-            BuvimoVietaReference = new DocumentReferenceItem<string>(null, null, this, nameof(BuvimoVietaReference));
+            BuvimoVietaReference = new DocumentReferenceItem<string>(typeof(Basic.Classification.PrekiuBuvimoVietos.prbuvvt), "kodas", this, nameof(BuvimoVietaReference));
             CodeReference = new DocumentReferenceItem<string>(null, null, this, nameof(CodeReference));
-            CountryReference = new DocumentReferenceItem<string>(null, null, this, nameof(CountryReference));
+            CountryReference = new DocumentReferenceItem<string>(typeof(Basic.Classification.Salys.salys), "kodas", this, nameof(CountryReference));
             DocTypeReference = new DocumentReferenceItem<string>(null, null, this, nameof(DocTypeReference));
-            FirstCountryReference = new DocumentReferenceItem<string>(null, null, this, nameof(FirstCountryReference));
+            FirstCountryReference = new DocumentReferenceItem<string>(typeof(Basic.Classification.Salys.salys), "kodas", this, nameof(FirstCountryReference));
             KodasReference = new DocumentReferenceItem<string>(null, null, this, nameof(KodasReference));
-            MSandelisReference = new DocumentReferenceItem<string>(null, null, this, nameof(MSandelisReference));
-            MuitIstLTReference = new DocumentReferenceItem<string>(null, null, this, nameof(MuitIstLTReference));
-            MuitIstReference = new DocumentReferenceItem<string>(null, null, this, nameof(MuitIstReference));
+            MSandelisReference = new DocumentReferenceItem<string>(typeof(Basic.Classification.MuitinesSandeliai.sandel), "kodas", this, nameof(MSandelisReference));
+            MuitIstLTReference = new DocumentReferenceItem<string>(typeof(Basic.Classification.MuitinesIstaigos.postaio), "kodas", this, nameof(MuitIstLTReference));
+            MuitIstReference = new DocumentReferenceItem<string>(typeof(Basic.Classification.MuitinesIstaigos.postai), "kodas", this, nameof(MuitIstReference));
             SudVietaReference = new DocumentReferenceItem<string>(null, null, this, nameof(SudVietaReference));
-            TipDeklReference = new DocumentReferenceItem<string>(null, null, this, nameof(TipDeklReference));
-            TransportasReference = new DocumentReferenceItem<string>(null, null, this, nameof(TransportasReference));
+            TipDeklReference = new DocumentReferenceItem<string>(typeof(Basic.Classification.DeklaracijuTipai.dekltip), "kodas", this, nameof(TipDeklReference));
+            TransportasReference = new DocumentReferenceItem<string>(typeof(Basic.Classification.TransportoRusys.transpor), "kodas", this, nameof(TransportasReference));
             TypeReference = new DocumentReferenceItem<string>(null, null, this, nameof(TypeReference));
             Company = new MdasCompanyData(this, nameof(Company));
             SealsList = new DocumentCollection<SealInfo>(this, nameof(SealsList));

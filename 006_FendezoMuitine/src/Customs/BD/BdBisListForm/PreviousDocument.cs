@@ -20,7 +20,7 @@ namespace Fendezo.Muitine.Customs.BD.BdBisListForm
             POriginPicker = new DocumentReferenceItem<string>(null, null, this, nameof(POriginPicker));
             KodasOriginPicker = new DocumentReferenceItem<string>(null, null, this, nameof(KodasOriginPicker));
             D40NPicker = new DocumentReferenceItem<string>(null, null, this, nameof(D40NPicker));
-            typeOfPackages = new DocumentReferenceItem<string>(null, null, this, nameof(typeOfPackages));
+            typeOfPackages = new DocumentReferenceItem<string>(typeof(Basic.Classification.Pakuotes.pakuot), "kodas", this, nameof(typeOfPackages));
         }
 
         public DocumentReferenceItem<string> D40PRKNR { get; }

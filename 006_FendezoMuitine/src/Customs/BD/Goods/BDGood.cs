@@ -31,14 +31,14 @@ namespace Fendezo.Muitine.Customs.BD.Goods
             D33 = new D33Group(this);
             D34 = new D34Group(this);
             D35 = new DocumentItem<decimal>(this, nameof(D35));
-            D36 = new DocumentReferenceItem<string>(null, null, this, nameof(D36));
+            D36 = new DocumentReferenceItem<string>(typeof(Basic.Classification.Preferencijos.prefere), "kodas", this, nameof(D36));
             D37 = new D37Group(this);
             D38 = new DocumentItem<decimal>(this, nameof(D38));
             D39 = new D39Group(this);
             D40 = new D40Group(this);
             D41 = new D41Group(this);
             D42 = new D42Group(this);
-            D43 = new DocumentReferenceItem<string>(null, null, this, nameof(D43));
+            D43 = new DocumentReferenceItem<string>(typeof(Basic.Classification.VertesNustatymoMetodai.vertmet), "kodas", this, nameof(D43));
             D44 = new D44Group(this);
             D45 = new DocumentItem<decimal>(this, nameof(D45));
             D46 = new DocumentItem<decimal>(this, nameof(D46));
@@ -48,7 +48,7 @@ namespace Fendezo.Muitine.Customs.BD.Goods
             D17A = new DocumentReferenceItem<string>(typeof(salys), "kodas", this, nameof(D17A));
             // Required until their pickers are built (BdBisAdditionalDataUiModelController lets them empty).
             D013.LetEmptyValue = D15A.LetEmptyValue = D17A.LetEmptyValue = false;
-            RegionOfDestination = new DocumentReferenceItem<string>(null, null, this, nameof(RegionOfDestination));
+            RegionOfDestination = new DocumentReferenceItem<string>(typeof(Basic.Classification.apskritys.apskrit), "kodas", this, nameof(RegionOfDestination));
             Transp_MB = new DocumentReferenceItem<string>(null, null, this, nameof(Transp_MB));
             UNDG = new DocumentReferenceItem<string>(null, null, this, nameof(UNDG));
             Pakr_Vie = new DocumentItem<string>(this, nameof(Pakr_Vie));

@@ -7,8 +7,8 @@ namespace Fendezo.Muitine.Customs.BD.Goods
         public D311Group()
         {
             D311KN = new DocumentItem<string>(this, nameof(D311KN));
-            D311R = new DocumentReferenceItem<string>(null, null, this, nameof(D311R));
-            D311R2 = new DocumentReferenceItem<string>(null, null, this, nameof(D311R2));
+            D311R = new DocumentReferenceItem<string>(typeof(Basic.Classification.Pakuotes.pakuot), "kodas", this, nameof(D311R));
+            D311R2 = new DocumentReferenceItem<string>(typeof(Basic.Classification.Pakuotes.pakuot), "kodas", this, nameof(D311R2));
             D311RA = new DocumentItem<string>(this, nameof(D311RA));
             D311VS = new DocumentItem<int>(this, nameof(D311VS));
             D311VS2 = new DocumentItem<int>(this, nameof(D311VS2));
@@ -18,8 +18,8 @@ namespace Fendezo.Muitine.Customs.BD.Goods
         public D311Group(IDocument parent) : base(parent)
         {
             D311KN = new DocumentItem<string>(this, nameof(D311KN));
-            D311R = new DocumentReferenceItem<string>(null, null, this, nameof(D311R));
-            D311R2 = new DocumentReferenceItem<string>(null, null, this, nameof(D311R2));
+            D311R = new DocumentReferenceItem<string>(typeof(Basic.Classification.Pakuotes.pakuot), "kodas", this, nameof(D311R));
+            D311R2 = new DocumentReferenceItem<string>(typeof(Basic.Classification.Pakuotes.pakuot), "kodas", this, nameof(D311R2));
             D311RA = new DocumentItem<string>(this, nameof(D311RA));
             D311VS = new DocumentItem<int>(this, nameof(D311VS));
             D311VS2 = new DocumentItem<int>(this, nameof(D311VS2));

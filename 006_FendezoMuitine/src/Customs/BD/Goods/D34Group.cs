@@ -8,13 +8,13 @@ namespace Fendezo.Muitine.Customs.BD.Goods
         public D34Group()
         {
             D34A = new DocumentReferenceItem<string>(typeof(salys), "kodas", this, nameof(D34A));
-            D34B = new DocumentReferenceItem<string>(null, null, this, nameof(D34B));
+            D34B = new DocumentReferenceItem<string>(typeof(Basic.Classification.apskritys.apskrit), "kodas", this, nameof(D34B));
         }
 
         public D34Group(IDocument parent) : base(parent)
         {
             D34A = new DocumentReferenceItem<string>(typeof(salys), "kodas", this, nameof(D34A));
-            D34B = new DocumentReferenceItem<string>(null, null, this, nameof(D34B));
+            D34B = new DocumentReferenceItem<string>(typeof(Basic.Classification.apskritys.apskrit), "kodas", this, nameof(D34B));
         }
 
         public DocumentReferenceItem<string> D34A { get; }

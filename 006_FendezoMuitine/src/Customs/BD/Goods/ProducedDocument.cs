@@ -9,15 +9,15 @@ namespace Fendezo.Muitine.Customs.BD.Goods
     {
         public ProducedDocument()
         {
-            D44TRPicker = new DocumentReferenceItem<string>(null, null, this, nameof(D44TRPicker));
-            D44IMPicker = new DocumentReferenceItem<string>(null, null, this, nameof(D44IMPicker));
+            D44TRPicker = new DocumentReferenceItem<string>(typeof(Basic.Classification.Dokumentai.tranzdok), "kodas", this, nameof(D44TRPicker));
+            D44IMPicker = new DocumentReferenceItem<string>(typeof(Basic.Classification.Dokumentai.dokpavad), "kodas", this, nameof(D44IMPicker));
             D44IMDASPicker = new D44IMDASReferenceItem(this);
         }
 
         public ProducedDocument(IDocument parent) : base(parent)
         {
-            D44TRPicker = new DocumentReferenceItem<string>(null, null, this, nameof(D44TRPicker));
-            D44IMPicker = new DocumentReferenceItem<string>(null, null, this, nameof(D44IMPicker));
+            D44TRPicker = new DocumentReferenceItem<string>(typeof(Basic.Classification.Dokumentai.tranzdok), "kodas", this, nameof(D44TRPicker));
+            D44IMPicker = new DocumentReferenceItem<string>(typeof(Basic.Classification.Dokumentai.dokpavad), "kodas", this, nameof(D44IMPicker));
             D44IMDASPicker = new D44IMDASReferenceItem(this);
         }
 
