@@ -73,7 +73,13 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 				input.ValueChanged += (sender, e) => OnValueChange();
 			}
 			if (pickerButton != null)
+			{
 				pickerButton.Click += (sender, e) => PerformShowList();
+				// A box too narrow for its input and button (box 1's 26 pixels) shows the input alone;
+				// F3 or a code not in the list opens the list.
+				var button = (Control)pickerButton.NativeControl;
+				Control.SizeChanged += (sender, e) => button.Visible = Control.Width >= 2 * button.Width;
+			}
 		}
 
 		public override bool ReadOnly
