@@ -7,9 +7,11 @@ using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Core.Query;
 using Fendezo.Muitine.Core.Security;
 using Fendezo.Muitine.Core.View;
 using Fendezo.Muitine.Customs;
+using Fendezo.Muitine.Customs.Bd.Archive;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.BisImportFromTxt;
 using Fendezo.Muitine.Customs.BD.Goods;
@@ -656,6 +658,23 @@ namespace Muitine.Tests.Customs
             var company = Assert.Single(Open(bd.Header.D07.D07.Value).Header.D02.List);
             Assert.Equal("LT111111111", company.FImek_Kod.Value);
             Assert.Equal("LT111111111", company.Company.EoriNo.Value);
+        }
+
+        [Fact]
+        public void TemporaryBdkIsListedInItsArchiveWithItsColumnsAfterTheBdArchiveWasOpened()
+        {
+            var package = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.PDKT, Mode = DocumentEngineMode.New });
+            Assert.True(package.Documents[0].PrepareData(null));
+            var bdk = (BDDocument)package.Documents[0].DataSource;
+            bdk.Header.D02.Title1.Value = "UAB Laikinas";
+            bdk.ToArchiveAsync().Wait();
+
+            // The BD archive keeps the view it opened with where the temporary BDK archive (arch_01 too) looks for its own.
+            new QueryEngine(MuitineApplication.Environment, new BDArchiveQuery()).Initialize();
+            var engine = new QueryEngine(MuitineApplication.Environment, new LaikinaArchiveQuery());
+            engine.Initialize();
+            Assert.NotEmpty(engine.CurrentSetting.Columns);
+            Assert.Equal("UAB Laikinas", Assert.Single(engine.Execute().Rows.Cast<System.Data.DataRow>())["D02PFULLBD"]);
         }
     }
 }

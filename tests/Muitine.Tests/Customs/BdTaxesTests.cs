@@ -490,5 +490,13 @@ namespace Muitine.Tests.Customs
             // The BDK archive (BdkArchiveListUiModelDescriptor) opens its rows as BDD.
             Assert.Equal("IM", Open(import.Header.D07.D07.Value, kind: MuitineDocumentType.BDD).Header.D001.Value);
         }
+
+        [Fact]
+        public void ABdkMadeByTheNaujasOfItsArchiveIsKeptInIt()
+        {
+            // The BDK archive's Naujas (BdkArchiveListUiModelDescriptor) makes its documents as BDD.
+            Open(null, kind: MuitineDocumentType.BDD, bdkType: "EK").ToArchiveAsync().Wait();
+            Assert.Equal(new[] { "EK" }, Query("SELECT d001 FROM arch_01 WHERE bdk_poz"));
+        }
     }
 }

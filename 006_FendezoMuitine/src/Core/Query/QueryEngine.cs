@@ -115,10 +115,10 @@ namespace Fendezo.Muitine.Core.Query
             var setting = Settings.FirstOrDefault(item => item.SystemGuid == loadFromId || item.Guid == loadFromId);
             if (setting == null)
             {
-                // The remembered setting no longer exists, so the default is rebuilt and selected
-                // instead.
+                // The remembered setting is not one of this query's (it no longer exists, or it is
+                // another archive's of the same table, which share the file): chosen as with none.
                 PrepareDefaultSetting();
-                SetCurrentSetting(DefaultSetting);
+                SetCurrentSetting(!DefaultSetting.IsNew ? DefaultSetting : Settings[0]);
             }
             else
             {

@@ -210,14 +210,17 @@ namespace Fendezo.Muitine.Customs.BD
         }
 
         /// <summary>
-        /// An import/export BDK (DKR) is kept in the BDK archive with its direction (IM, EK) as its
-        /// kind and in box 1; a temporary BDK (PDKT) is of kind 6.
+        /// An import/export BDK (DKR, or BDD from the BDK archive's Naujas) is kept in the BDK archive
+        /// with its direction (IM, EK), when given (a copy keeps its own), as its kind and in box 1;
+        /// a temporary BDK (PDKT) is of kind 6.
         /// </summary>
         private void SetBdkType(MuitineDocumentEditArgs editArgs)
         {
-            if (editArgs.DocumentKind == MuitineDocumentType.DKR)
+            if (editArgs.DocumentKind == MuitineDocumentType.DKR || editArgs.DocumentKind == MuitineDocumentType.BDD)
             {
                 Header.IsBdk.Value = true;
+                if (string.IsNullOrEmpty(editArgs.BdkType))
+                    return;
                 Header.D001.Value = editArgs.BdkType;
                 Header.D01.D011.Value = editArgs.BdkType;
             }
@@ -247,7 +250,8 @@ namespace Fendezo.Muitine.Customs.BD
 
         /// <summary>
         /// Writes the header into the declaration's arch_01 row (keyed by D07; a declaration
-        /// without a number gets one) and its goods into arch_02, a row a good.
+        /// without a number gets one; the lists' full names and addresses of boxes 2, 8 and 50) and its
+        /// goods into arch_02, a row a good.
         /// </summary>
         public override Task ToArchiveAsync()
         {
@@ -270,6 +274,12 @@ namespace Fendezo.Muitine.Customs.BD
                 row.regnum = Header.D07.RegistrationNumber.Value;
                 row.pastab = Header.Pastab.Value;
                 row.bdk_poz = Header.IsBdk.Value;
+                row.d02pfull = DocumentRowMapper.JoinText(Header.D02.Title1.Value, Header.D02.Title2.Value);
+                row.d02afull = DocumentRowMapper.JoinText(Header.D02.Address1.Value, Header.D02.Address2.Value);
+                row.d08pfull = DocumentRowMapper.JoinText(Header.D08.Title1.Value, Header.D08.Title2.Value);
+                row.d08afull = DocumentRowMapper.JoinText(Header.D08.Address1.Value, Header.D08.Address2.Value);
+                row.d50pfull = DocumentRowMapper.JoinText(Header.D50.Title1.Value, Header.D50.Title2.Value);
+                row.d50afull = DocumentRowMapper.JoinText(Header.D50.Address1.Value, Header.D50.Address2.Value);
                 var values = GetValues(Header);
                 values[nameof(VDHeader)] = GetValues(VDHeader);
                 row.duomenys = values.ToString(Formatting.None);
