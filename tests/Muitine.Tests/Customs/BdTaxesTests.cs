@@ -490,5 +490,118 @@ namespace Muitine.Tests.Customs
             // The BDK archive (BdkArchiveListUiModelDescriptor) opens its rows as BDD.
             Assert.Equal("IM", Open(import.Header.D07.D07.Value, kind: MuitineDocumentType.BDD).Header.D001.Value);
         }
+
+        [Fact]
+        public void PasalintiMokesciusEmptiesTheTaxesListOfBox47()
+        {
+            UiThread.Run(() =>
+            {
+                var bd = Open(null);
+                AddTax(bd.Goods[0], "A00", 0.1m);
+                AddTax(bd.Goods[0], "B00", 0.21m);
+                var list = new TaxesUiModelListDescriptor(bd.Goods[0], bd.Goods[0].Taxes);
+                list.Initialize(UiSystem.Instance.Factory);
+                var control = list.GetControl();
+                var grid = (System.Windows.Forms.DataGridView)list.Control.NativeControl;
+                bd.GoodFunctionRun(bd.Goods[0], BdGoodOperationMode.DeleteTaxes);
+                // The list shows no tax left (it kept showing the rows removed).
+                Assert.All(grid.Rows.Cast<System.Windows.Forms.DataGridViewRow>(), row => Assert.Equal("", Convert.ToString(row.Cells[0].Value)));
+                ((System.Windows.Forms.Control)control.NativeControl).Dispose();
+            });
+        }
+
+        [Fact]
+        public void LogicalControlListsAFaultOnce()
+        {
+            MuitineApplication.Environment.ConnectionData.CreateDatabase().Save(new salys { kodas = "DE", pavad = "Vokietija" }, true);
+            UiThread.Run(() =>
+            {
+                var bd = Open(null);
+                bd.Goods[0].D013.Value = "IM";
+                bd.Goods[0].D17A.Value = "DE";
+                bd.Goods[0].D15A.Value = "ZZ";
+                bd.GetLogicValidateRunner().Run();
+                var window = new MuitineDocumentCollectionUiModelForm(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Bd, Mode = DocumentEngineMode.New });
+                window.Initialize(UiSystem.Instance.Factory);
+                var control = window.GetControl();
+                window.PerformLogicValidateFinished(bd);
+                // The window's error list holds the one fault (the document's results and its box's both listed it).
+                Assert.Equal(1, ((global::Fendezo.Muitine.Core.Document.MuitineDocumentErrorGroupsList)window.NotificationBarDescriptor.ErrorsListDescriptor.DataSource).ErrorCount);
+                ((System.Windows.Forms.Control)control.NativeControl).Dispose();
+            });
+        }
+
+        [Fact]
+        public void PakeistiBdShowsTheDateItGivesTheMrn()
+        {
+            UiThread.Run(() =>
+            {
+                var window = new MuitineDocumentCollectionUiModelForm(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Bd, Mode = DocumentEngineMode.New });
+                UiSystem.ShowForm(() =>
+                {
+                    window.Initialize(UiSystem.Instance.Factory);
+                    return window.GetControl();
+                });
+                try
+                {
+                    Func<BdDocumentUiModelForm> form = () => window.UiDispatcher?.Documents.SelectMany(it => it.Buttons).Select(it => it.Form).OfType<BdDocumentUiModelForm>().FirstOrDefault(it => it.UiForm != null);
+                    for (var i = 0; i < 100 && form() == null; i++)
+                    {
+                        System.Windows.Forms.Application.DoEvents();
+                        System.Threading.Thread.Sleep(50);
+                    }
+                    var bd = (BDDocument)window.GetActiveDataSource();
+                    form().MrnChange();
+                    // The MRN's date box shows the date given (it showed 0001-01-01).
+                    var box = (System.Windows.Forms.Control)form().GetControlByDocumentItem(bd.Header.L0.L0AD).NativeControl;
+                    Assert.StartsWith(bd.Header.L0.L0AD.Value.ToString("yyyy-MM-dd"), box.Text);
+                    Assert.Equal(DateTime.Today, bd.Header.L0.L0AD.Value.Date);
+                }
+                finally
+                {
+                    foreach (var open in System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().ToList())
+                        open.Dispose();
+                }
+            });
+        }
+
+        [Fact]
+        public void GuaranteeCalculateTakesTheValueStillBeingTyped()
+        {
+            UiThread.Run(() =>
+            {
+                var bd = Open(null);
+                var goods = new TransitGoodsList(bd.Goods);
+                // As MokesciaiGarantija opens it.
+                var form = new TransitTaxesListUiModelForm<TransitGoodItem>(bd, "MokesciaiGarantija", document => new TransitTaxesUiModelListDescriptor(document, goods), null, goods);
+                UiSystem.ShowForm(() =>
+                {
+                    form.Initialize(UiSystem.Instance.Factory);
+                    return form.GetControl();
+                });
+                try
+                {
+                    var window = (System.Windows.Forms.Form)form.UiForm.NativeControl;
+                    var grid = FindGrid(window);
+                    var column = grid.Columns.Cast<System.Windows.Forms.DataGridViewColumn>().First(it => it.HeaderText == "GoodValue");
+                    System.Windows.Forms.Application.DoEvents();
+                    // The value is typed into its cell (the column's own box, placed over it).
+                    grid.CurrentCell = grid[column.Index, 0];
+                    grid.BeginEdit(true);
+                    var box = grid.Controls.OfType<System.Windows.Forms.TextBoxBase>().First();
+                    box.Focus();
+                    box.Text = "500";
+                    // The ribbon's Calculate takes no focus: the value typed is taken as it is pressed (it was left out).
+                    typeof(System.Windows.Forms.Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(Find(window, "Calculate"), new object[] { new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, 5, 5, 0) });
+                    Assert.Equal(500m, goods[0].ItemValueDecimal.Value);
+                }
+                finally
+                {
+                    foreach (var open in System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().ToList())
+                        open.Dispose();
+                }
+            });
+        }
     }
 }

@@ -165,9 +165,9 @@ namespace Fendezo.Muitine.Core.Document
             if (document != null)
             {
                 var groups = new Dictionary<string, MuitineDocumentErrorGroup>();
-                AddErrors(groups, document.Name, document.ValidationResults.Messages, document, messages);
                 foreach (var item in document.GetDocumentItems().OfType<IDocument>())
                     AddErrors(groups, item.Parent?.Name ?? document.Name, item.ValidationResults.Messages, item, messages);
+                AddErrors(groups, document.Name, document.ValidationResults.Messages, document, messages);
                 errorsList.AddRange(groups.Values);
             }
             uiDispatcher?.FullUpdate();
@@ -187,6 +187,9 @@ namespace Fendezo.Muitine.Core.Document
         {
             foreach (var message in source)
             {
+                // The document's results hold its items' messages too: each is listed once, with its part.
+                if (messages.Contains(message))
+                    continue;
                 if (message.DataSource == null)
                     message.DataSource = node;
                 var key = groupName ?? "";

@@ -700,7 +700,8 @@ namespace Fendezo.Muitine.Customs.BD
                 case BdGoodOperationMode.DeleteTaxes:
                     foreach (var item in Goods)
                     {
-                        item.Taxes.Clear();
+                        // FillFrom tells the taxes list of box 47 (Clear does not), so it shows them gone.
+                        item.Taxes.FillFrom(null);
                         item.Taxes.CalculateTotals();
                     }
                     break;

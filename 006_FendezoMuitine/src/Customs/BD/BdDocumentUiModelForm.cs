@@ -174,6 +174,8 @@ namespace Fendezo.Muitine.Customs.Bd
                 // An unset date (minimum value or empty) defaults to now so the changed number
                 // always carries a date.
                 if (controller.DataSource.Header.L0.L0AD.Value == DateTime.MinValue || controller.DataSource.Header.L0.L0AD.Value.IsEmpty())    controller.DataSource.Header.L0.L0AD.Value = DateTime.Now;
+                // The box was bound before the date was given: it shows the date now.
+                control.UpdateBinding();
 
                 controller.DataSource.Header.L0.L0AD.IsVisible = true;
                 control.BringToFront();
