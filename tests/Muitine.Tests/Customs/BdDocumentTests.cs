@@ -731,5 +731,23 @@ namespace Muitine.Tests.Customs
                 Assert.True(listed);
             });
         }
+
+        [Fact]
+        public void ImportBdkCopiedFromTheBdkArchiveKeepsItsKind()
+        {
+            // A BDK made by Naujas > NaujaBendrojiDeklaracija > IvezimoBD > Tuscias, saved.
+            var package = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.DKR, BdkType = "IM", Mode = DocumentEngineMode.New });
+            Assert.True(package.Documents[0].PrepareData(null));
+            var bdk = (BDDocument)package.Documents[0].DataSource;
+            bdk.ToArchiveAsync().Wait();
+
+            // PagalArchyva: the BDK archive's Sukurti asks for a DKR made from the row picked.
+            var copy = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.DKR, Mode = DocumentEngineMode.Clone, IsFromArchive = true,
+                Source = new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.DKR, BdkType = "", Identity = bdk.Header.D07.D07.Value, Mode = DocumentEngineMode.Read } });
+            Assert.True(copy.Documents[0].PrepareData(null));
+            var header = ((BDDocument)copy.Documents[0].DataSource).Header;
+            Assert.Equal("IM", header.D001.Value);
+            Assert.Equal("IM", header.D01.D011.Value);
+        }
     }
 }

@@ -211,13 +211,15 @@ namespace Fendezo.Muitine.Customs.BD
 
         /// <summary>
         /// An import/export BDK (DKR) is kept in the BDK archive with its direction (IM, EK) as its
-        /// kind and in box 1; a temporary BDK (PDKT) is of kind 6.
+        /// kind and in box 1 (a copy from the archive, given none, keeps its source's); a temporary BDK (PDKT) is of kind 6.
         /// </summary>
         private void SetBdkType(MuitineDocumentEditArgs editArgs)
         {
             if (editArgs.DocumentKind == MuitineDocumentType.DKR)
             {
                 Header.IsBdk.Value = true;
+                if (editArgs.BdkType == null)
+                    return;
                 Header.D001.Value = editArgs.BdkType;
                 Header.D01.D011.Value = editArgs.BdkType;
             }
