@@ -110,14 +110,24 @@ namespace Fendezo.Muitine.Core.Print
 
         private static PrintDocument GetPrintDocument(DocumentPrintArgsBase args, List<string> lines)
         {
-            var printDocument = new PrintDocument { DocumentName = lines.FirstOrDefault() };
+            var printDocument = GetLinesPrintDocument(lines, FontFamily.GenericSansSerif, 9);
             if (!string.IsNullOrEmpty(args.Printer))
                 printDocument.PrinterSettings.PrinterName = args.Printer;
             printDocument.PrinterSettings.Copies = (short)Math.Max(1, args.CopiesToPrint);
+            return printDocument;
+        }
+
+        /// <summary>
+        /// A print document of the lines, one under another in the font of the family and size,
+        /// page after page.
+        /// </summary>
+        internal static PrintDocument GetLinesPrintDocument(IList<string> lines, FontFamily family, float size)
+        {
+            var printDocument = new PrintDocument { DocumentName = lines.FirstOrDefault() };
             var next = 0;
             printDocument.PrintPage += (sender, e) =>
             {
-                using (var font = new Font(FontFamily.GenericSansSerif, 9))
+                using (var font = new Font(family, size))
                 {
                     float top = e.MarginBounds.Top;
                     for (; next < lines.Count && top + font.GetHeight(e.Graphics) < e.MarginBounds.Bottom; next++)

@@ -1,6 +1,4 @@
 using System;
-using System.Drawing;
-using System.Drawing.Printing;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -48,21 +46,9 @@ namespace Fendezo.Muitine.Core.View
 		/// </summary>
 		public void ShowPrintPreviewDialog()
 		{
-			var lines = Control.Lines;
-			var next = 0;
-			using (var document = new PrintDocument())
+			using (var document = Print.MuitineDocumentDataPdfCreator.GetLinesPrintDocument(Control.Lines, Control.Font.FontFamily, Control.Font.Size))
 			using (var dialog = new PrintDialog { Document = document })
 			{
-				document.PrintPage += (sender, e) =>
-				{
-					float top = e.MarginBounds.Top;
-					for (; next < lines.Length && top + Control.Font.GetHeight(e.Graphics) < e.MarginBounds.Bottom; next++)
-					{
-						e.Graphics.DrawString(lines[next], Control.Font, Brushes.Black, e.MarginBounds.Left, top);
-						top += Control.Font.GetHeight(e.Graphics);
-					}
-					e.HasMorePages = next < lines.Length;
-				};
 				if (dialog.ShowDialog() == DialogResult.OK)
 					document.Print();
 			}
