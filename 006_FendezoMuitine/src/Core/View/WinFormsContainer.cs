@@ -176,9 +176,7 @@ namespace Fendezo.Muitine.Core.View
 		{
 			get
 			{
-				Control focused = Control;
-				while (focused is ContainerControl && ((ContainerControl)focused).ActiveControl != null)
-					focused = ((ContainerControl)focused).ActiveControl;
+				Control focused = WinFormsWrappers.GetActiveControl(Control);
 				if (focused == Control)
 					focused = Control.Controls.Cast<Control>().FirstOrDefault(item => item.ContainsFocus);
 				return GetWrapper(focused);

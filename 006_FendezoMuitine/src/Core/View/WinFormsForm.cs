@@ -323,9 +323,7 @@ namespace Fendezo.Muitine.Core.View
 		/// </summary>
 		private static Control FocusedControl(Form form)
 		{
-			Control control = form;
-			while (control is ContainerControl container && container.ActiveControl != null)
-				control = container.ActiveControl;
+			Control control = WinFormsWrappers.GetActiveControl(form);
 			return control.Focused ? control : null;
 		}
 

@@ -23,12 +23,7 @@ namespace Fendezo.Muitine.Core.View
 			// A click takes no focus (TakeNoFocus): what was typed in the box that keeps it on the button's own
 			// window (a dialog's list cell) is taken before the command runs.
 			control.MouseDown += (sender, e) =>
-			{
-				Control focused = control.FindForm();
-				while (focused is ContainerControl container && container.ActiveControl != null)
-					focused = container.ActiveControl;
-				(WinFormsWrappers.Get(focused) as IUiBindableControl)?.Validate();
-			};
+				(WinFormsWrappers.Get(WinFormsWrappers.GetActiveControl(control.FindForm())) as IUiBindableControl)?.Validate();
 			control.Click += (sender, e) =>
 			{
 				if (dropDownItems.Count > 0)

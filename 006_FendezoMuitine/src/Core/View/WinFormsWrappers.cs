@@ -35,10 +35,17 @@ namespace Fendezo.Muitine.Core.View
 		/// </summary>
 		internal static Control GetFocusedDocumentControl(Control control)
 		{
-			Control focused = control.FindForm()?.ActiveMdiChild;
-			while (focused is ContainerControl container && container.ActiveControl != null)
-				focused = container.ActiveControl;
-			return focused;
+			return GetActiveControl(control.FindForm()?.ActiveMdiChild);
+		}
+
+		/// <summary>
+		/// The innermost active control of the control (itself when it has none active), or null.
+		/// </summary>
+		internal static Control GetActiveControl(Control control)
+		{
+			while (control is ContainerControl container && container.ActiveControl != null)
+				control = container.ActiveControl;
+			return control;
 		}
 	}
 }
