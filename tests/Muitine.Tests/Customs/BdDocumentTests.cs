@@ -707,7 +707,7 @@ namespace Muitine.Tests.Customs
         }
 
         [Fact]
-        public void DeliveryTermsPickerOfBox20ListsTheDeliveryTerms()
+        public void Box20ListsTheDeliveryTermsAndTakesThePlaceFromBox2()
         {
             var database = MuitineApplication.Environment.ConnectionData.CreateDatabase();
             database.EnsureTable(typeof(global::Fendezo.Muitine.Basic.Classification.PristatymoSalygos.pristsal));
@@ -716,7 +716,8 @@ namespace Muitine.Tests.Customs
             UiThread.Run(() =>
             {
                 // Box 20's list button, as the BD form's page places it.
-                var picker = (IUiPickerControl)new global::Fendezo.Muitine.Customs.Bd.BdDocumentUiModelController(UiSystem.Instance.Factory, bd).Bnd14UiModelController.D20KPicker;
+                var page = new global::Fendezo.Muitine.Customs.Bd.BdDocumentUiModelController(UiSystem.Instance.Factory, bd).Bnd14UiModelController;
+                var picker = (IUiPickerControl)page.D20KPicker;
                 var listed = false;
                 var timer = new Timer { Interval = 500 };
                 timer.Tick += (sender, e) =>
@@ -731,6 +732,14 @@ namespace Muitine.Tests.Customs
                 picker.PerformShowList();
                 timer.Dispose();
                 Assert.True(listed);
+
+                // Its "from box 2" button takes the consignor's city as the place and keeps the terms.
+                bd.Header.D20.D20K.Value = "FCA";
+                bd.Header.D02.Country.Value = "LT";
+                bd.Header.D02.City.Value = "Vilnius";
+                ((Button)page.CopyD20FromD2Button.NativeControl).PerformClick();
+                Assert.Equal("FCA", bd.Header.D20.D20K.Value);
+                Assert.Equal("Vilnius", bd.Header.D20.D20P.Value);
             });
         }
 

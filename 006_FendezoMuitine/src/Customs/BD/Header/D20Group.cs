@@ -27,12 +27,11 @@ namespace Fendezo.Muitine.Customs.BD.Header
         public DocumentItem<string> D20V { get; }
 
         /// <summary>
-        /// Takes the country and name of the given company.
+        /// Takes the place of delivery (the city) of the given company; the delivery terms code is kept.
         /// </summary>
         public void FromCompany(CompanyData company)
         {
-            D20K.Value = company.Country.Value;
-            D20P.Value = company.Title1.Value;
+            D20P.Value = company.City.Value;
         }
     }
 }
