@@ -12,6 +12,7 @@ using Fendezo.Muitine.Core.Security;
 using Fendezo.Muitine.Core.View;
 using Fendezo.Muitine.Customs;
 using Fendezo.Muitine.Customs.Bd.Archive;
+using Fendezo.Muitine.Customs.Bd.Configure;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.BisImportFromTxt;
 using Fendezo.Muitine.Customs.BD.Goods;
@@ -767,6 +768,38 @@ namespace Muitine.Tests.Customs
             var header = ((BDDocument)copy.Documents[0].DataSource).Header;
             Assert.Equal("IM", header.D001.Value);
             Assert.Equal("IM", header.D01.D011.Value);
+        }
+
+        [Fact]
+        public void TemplateCommandsCopyTheBoxesTheTemplateEditorKept()
+        {
+            // Pildymas > Funkcijos > SablonoNustatymai: box 33 checked, the page saved.
+            UiThread.Run(() =>
+            {
+                var editor = new SablonEditor(MuitineApplication.Environment);
+                editor.Initialize();
+                editor.BeginEdit();
+                var controller = new SablonasListUiModelController(UiSystem.Instance.Factory, editor);
+                controller.UpdateScreenElements();
+                controller.BoxControls.Single(control => control.Name == nameof(BDGood.D33)).Value = true;
+                editor.Save();
+            });
+
+            var bd = Open(null);
+            bd.Goods[0].D33.D33.Value = "84713000";
+            bd.Goods[0].D35.Value = 12.5m;
+            bd.GoodFunctionRun(bd.Goods[0], BdGoodOperationMode.Insert);
+            bd.GoodFunctionRun(bd.Goods[1], BdGoodOperationMode.Insert);
+            bd.GoodFunctionRun(bd.Goods[2], BdGoodOperationMode.ImportFirstTemplate);
+            Assert.Equal("84713000", bd.Goods[2].D33.D33.Value);
+            Assert.Equal(0m, bd.Goods[2].D35.Value);
+            bd.Goods[1].D33.D33.Value = "01012100";
+            bd.GoodFunctionRun(bd.Goods[2], BdGoodOperationMode.ImportLastTemplate);
+            Assert.Equal("01012100", bd.Goods[2].D33.D33.Value);
+            bd.GoodFunctionRun(bd.Goods[2], BdGoodOperationMode.ImportTemplateForAll);
+            Assert.Equal(new[] { "01012100", "01012100", "01012100" }, bd.Goods.Select(good => good.D33.D33.Value));
+            Assert.Equal(new[] { 12.5m, 0m, 0m }, bd.Goods.Select(good => good.D35.Value));
+            Assert.Equal(new[] { 1, 2, 3 }, bd.Goods.Select(good => good.D321.Value));
         }
     }
 }

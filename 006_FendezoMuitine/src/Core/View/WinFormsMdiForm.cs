@@ -84,9 +84,13 @@ namespace Fendezo.Muitine.Core.View
 			return Control.MdiChildren.Select(child => GetWrapper(child) as IUiForm).Where(child => child != null).ToList();
 		}
 
+		/// <summary>
+		/// The child window with that caption, inside the main window or floating above it.
+		/// </summary>
 		public IUiForm GetChildFormByCaption(string caption)
 		{
-			return GetMdiChildren().FirstOrDefault(child => child.Text == caption);
+			var floating = Control.OwnedForms.Select(child => GetWrapper(child) as IUiForm).Where(child => child != null);
+			return GetMdiChildren().Concat(floating).FirstOrDefault(child => child.Text == caption);
 		}
 
 		/// <summary>

@@ -696,6 +696,19 @@ namespace Fendezo.Muitine.Customs.BD
                     if (index > 0)
                         CopyGood(Goods[index - 1], good);
                     break;
+                case BdGoodOperationMode.ImportFirstTemplate:
+                    if (index > 0)
+                        CopyGood(Goods[0], good, GetSablon());
+                    break;
+                case BdGoodOperationMode.ImportLastTemplate:
+                    if (index > 0)
+                        CopyGood(Goods[index - 1], good, GetSablon());
+                    break;
+                case BdGoodOperationMode.ImportTemplateForAll:
+                    var sablon = GetSablon();
+                    foreach (var item in Goods.Where(item => item != good).ToList())
+                        CopyGood(good, item, sablon);
+                    break;
                 case BdGoodOperationMode.Insert:
                     Goods.Insert(index < 0 ? Goods.Count : index + 1, new BDGood(Goods));
                     break;
@@ -736,6 +749,50 @@ namespace Fendezo.Muitine.Customs.BD
             values.Remove(nameof(BDGood.D321));
             values.Remove(nameof(BDGood.D07));
             SetValues(good, values);
+        }
+
+        /// <summary>
+        /// The good takes the source's boxes that the template names.
+        /// </summary>
+        private static void CopyGood(BDGood source, BDGood good, IEnumerable<string> boxes)
+        {
+            var values = GetValues(source);
+            foreach (var box in boxes.Intersect(GetSablonBoxes()))
+            {
+                var part = typeof(BDGood).GetProperty(box).GetValue(source, null) as DocumentGroup;
+                if (part != null)
+                    SetValues((DocumentGroup)typeof(BDGood).GetProperty(box).GetValue(good, null), GetValues(part));
+                else if (values[box] != null)
+                    SetValues(good, new JObject { [box] = values[box] });
+            }
+        }
+
+        /// <summary>
+        /// The boxes of a good a template can copy: its items, parts and lists, all but its number
+        /// and declaration.
+        /// </summary>
+        public static List<string> GetSablonBoxes()
+        {
+            var good = new BDGood();
+            return typeof(BDGood).GetProperties(BindingFlags.Public | BindingFlags.Instance)
+                .Where(property => property.GetIndexParameters().Length == 0 && property.Name != nameof(BDGood.D321) && property.Name != nameof(BDGood.D07)
+                    && property.Name != nameof(DocumentGroup.Parent) && property.Name != nameof(DocumentGroup.Document))
+                .Where(property =>
+                {
+                    var value = property.GetValue(good, null);
+                    return value is IDocumentItem || (value is DocumentGroup part && part.Parent == good) || (value is IList && value is IDocument list && list.Parent == good);
+                })
+                .Select(property => property.Name).ToList();
+        }
+
+        /// <summary>
+        /// The boxes the user's template copies (Pildymas > SablonoNustatymai).
+        /// </summary>
+        private static EditorList<string> GetSablon()
+        {
+            var editor = new SablonEditor(MuitineApplication.Environment);
+            editor.Initialize();
+            return editor.SablonList;
         }
 
         public override Task GoodFunctionRunAsync(IDocument document, BdGoodOperationMode mode, IDocument documentAct)

@@ -12,5 +12,18 @@ namespace Fendezo.Muitine.Customs.Bd.Configure
             : base(controller)
         {
         }
+
+        protected override void InitializeComponents()
+        {
+            base.InitializeComponents();
+
+            // Four boxes a line.
+            for (int i = 0; i < Controller.BoxControls.Count; i++)
+            {
+                if (i > 0 && i % 4 == 0)
+                    Add(new UiModelNextLine(), false);
+                Add(Controller.BoxControls[i]);
+            }
+        }
     }
 }

@@ -3,8 +3,9 @@ using Fendezo.Framework.Core.Application;
 namespace Fendezo.Muitine.Customs.Bd.Configure
 {
     /// <summary>
-    /// Editor behind a settings page: Initialize resets the entries, BeginEdit opens them for editing,
-    /// Save ends the edit. Where the entries are stored is not known here, so they are kept in memory.
+    /// Editor behind a settings page: Initialize reads the kept entries again (Load), BeginEdit opens
+    /// them for editing, Save keeps them (Store) and ends the edit. An editor that overrides neither
+    /// keeps its entries in memory only.
     /// </summary>
     public abstract class SettingsEditor<T>
     {
@@ -23,6 +24,7 @@ namespace Fendezo.Muitine.Customs.Bd.Configure
         public void Initialize()
         {
             Entries.Clear();
+            Load();
             Entries.IsChanged = false;
             IsEditMode = false;
         }
@@ -34,8 +36,17 @@ namespace Fendezo.Muitine.Customs.Bd.Configure
 
         public void Save()
         {
+            Store();
             Entries.IsChanged = false;
             IsEditMode = false;
+        }
+
+        protected virtual void Load()
+        {
+        }
+
+        protected virtual void Store()
+        {
         }
     }
 }
