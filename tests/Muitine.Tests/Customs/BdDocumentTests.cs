@@ -768,5 +768,47 @@ namespace Muitine.Tests.Customs
             Assert.Equal("IM", header.D001.Value);
             Assert.Equal("IM", header.D01.D011.Value);
         }
+
+        [Fact]
+        public void SealsTypedIntoTheSealsListComeBackWithTheSavedBd()
+        {
+            var bd = Open(null);
+            UiThread.Run(() =>
+            {
+                // The list as box 44's AddedSeals button opens it; Naujas, then the number and the note typed in their cells.
+                var descriptor = new global::Fendezo.Muitine.Customs.Bd.BdSealsUiModelListDescriptor(bd.Header, bd.Header.NctsMdasData.Seals);
+                descriptor.Initialize(UiSystem.Instance.Factory);
+                using (var form = new Form())
+                {
+                    var list = (Control)descriptor.GetControl().NativeControl;
+                    list.Dock = DockStyle.Fill;
+                    form.Controls.Add(list);
+                    form.Show();
+                    var grid = Find<DataGridView>(form);
+                    Action<string> type = text =>
+                    {
+                        grid.BeginEdit(false);
+                        for (var i = 0; i < 20 && grid.Controls.OfType<TextBox>().All(box => !box.Visible); i++)
+                            System.Windows.Forms.Application.DoEvents();
+                        grid.Controls.OfType<TextBox>().Last().Text = text;
+                        grid.EndEdit();
+                        System.Windows.Forms.Application.DoEvents();
+                    };
+                    foreach (var seal in new[] { "LT0001", "LT0002" })
+                    {
+                        descriptor.OnNewRecord(null, null);
+                        var row = grid.CurrentCell.RowIndex;
+                        type(seal);
+                        grid.CurrentCell = grid[1, row];
+                        type("n" + seal);
+                    }
+                }
+            });
+            bd.ToArchiveAsync().Wait();
+
+            var seals = Open(bd.Header.D07.D07.Value).Header.NctsMdasData.Seals;
+            Assert.Equal(new[] { "LT0001", "LT0002" }, seals.Select(item => item.SealNumber.Value));
+            Assert.Equal(new[] { "nLT0001", "nLT0002" }, seals.Select(item => item.SealNote.Value));
+        }
     }
 }

@@ -66,5 +66,14 @@ namespace Fendezo.Muitine.Core.Controls
         }
 
         protected virtual void SetActiveRow() { }
+
+        /// <summary>
+        /// The list is told its form closed (a BD list drops the rows left blank).
+        /// </summary>
+        public override void OnFormClosed(object sender, EventArgs args)
+        {
+            base.OnFormClosed(sender, args);
+            descriptor?.OnCloseAction();
+        }
     }
 }

@@ -180,25 +180,20 @@ namespace Fendezo.Muitine.Core.Document
         /// </summary>
         public virtual bool IsEmpty
         {
-            get
-            {
-                foreach (var item in GetDocumentItems())
-                {
-                    var value = item.ValueObject;
-                    if (value == null)
-                        continue;
-                    if (value is string text)
-                    {
-                        if (!string.IsNullOrWhiteSpace(text))
-                            return false;
-                        continue;
-                    }
-                    var type = value.GetType();
-                    if (!type.IsValueType || !value.Equals(System.Activator.CreateInstance(type)))
-                        return false;
-                }
+            get { return GetDocumentItems().All(item => IsBlank(item.ValueObject)); }
+        }
+
+        /// <summary>
+        /// The value of a blank item: none, white space or its type's default.
+        /// </summary>
+        protected static bool IsBlank(object value)
+        {
+            if (value == null)
                 return true;
-            }
+            if (value is string text)
+                return string.IsNullOrWhiteSpace(text);
+            var type = value.GetType();
+            return type.IsValueType && value.Equals(System.Activator.CreateInstance(type));
         }
 
         /// <summary>

@@ -24,8 +24,8 @@ namespace Fendezo.Muitine.Customs.Bd
 		{
 			this.EditType = ListEditType.None;
 
-			this.Columns.Add(new UiListColumn(Lang.GetString("PlombosNr"), nameof(SealInfo.SealNumber), QueryFieldType.Default, 150, true) { IsEditable = true});
-			this.Columns.Add(new UiListColumn(Lang.GetString("Pastabos"), nameof(SealInfo.SealNote), QueryFieldType.Default, 150, true) { IsEditable = true, IsFullWidthColumn = true});
+			this.Columns.Add(new UiListColumn(Lang.GetString("PlombosNr"), nameof(SealInfo.SealNumber), QueryFieldType.Default, 150, false) { IsEditable = true});
+			this.Columns.Add(new UiListColumn(Lang.GetString("Pastabos"), nameof(SealInfo.SealNote), QueryFieldType.Default, 150, false) { IsEditable = true, IsFullWidthColumn = true});
 		}
 
 		protected override OrmEntityRowCore GetNewOrmEntityRow()

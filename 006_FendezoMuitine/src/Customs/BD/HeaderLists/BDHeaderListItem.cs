@@ -4,6 +4,7 @@ using Fendezo.Muitine.Basic.Classification.PrekiuBuvimoVietos;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.Header;
+using System.Linq;
 
 namespace Fendezo.Muitine.Customs.BD.HeaderLists
 {
@@ -100,6 +101,15 @@ namespace Fendezo.Muitine.Customs.BD.HeaderLists
         {
             if (!source.IsEmpty())
                 target.Value = source.Value;
+        }
+
+        /// <summary>
+        /// Blank but for its sequence number, which its list gives it (a row the user added and left
+        /// blank, which the list drops when its form closes).
+        /// </summary>
+        public override bool IsEmpty
+        {
+            get { return GetDocumentItems().All(item => item == EilNr || IsBlank(item.ValueObject)); }
         }
 
         /// <summary>

@@ -851,7 +851,12 @@ namespace Fendezo.Klevas.Core.Controls
 			Rectangle rectangle = e?.Rectangle ?? GridContents.SelectedRowRectangle;
 			UiModelForm uiModelForm = GetUiModelForm(controller, rectangle, Columns);
 			if (uiModelForm == null)
+			{
+				// A list edited in its cells without a record form takes a new record in its empty row.
+				if (IsNewOperation(uiGridEditOperationType))
+					SelectNewRecordRow();
 				return;
+			}
 			IUiForm editForm = GetEditFormControl(uiModelForm, controller);
 			if (editForm == null)
 				return;
@@ -862,6 +867,18 @@ namespace Fendezo.Klevas.Core.Controls
 				editForm.UiShowDialog();
 			else
 				editForm.UiShow();
+		}
+
+		/// <summary>
+		/// Makes the first editable cell of the list's empty row current, where typing makes a new record.
+		/// </summary>
+		private void SelectNewRecordRow()
+		{
+			int column = Columns.IndexOf(Columns.FirstOrDefault(item => item.IsEditable && !item.IsReadOnly));
+			if (Control == null || GridContents.TemporaryRowDataGetter == null || column < 0)
+				return;
+			Control.ActiveCell = new Point(column, GridContents.Rows.Count);
+			Control.Focus();
 		}
 
 		public virtual void OnNewRecord(object sender, UiGridEditEventArgs e)

@@ -107,6 +107,13 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 			if (!Has(controls))
 				return;
 			ToolStripButton button = new ToolStripButton(LangSys.GetString(captionKey)) { Tag = controls, DisplayStyle = ToolStripItemDisplayStyle.Text };
+			// A strip button takes no focus: a cell still being edited in the list ends before the command
+			// (once a row is removed its typed value would go to the record below).
+			button.Click += (sender, e) =>
+			{
+				Control active = WinFormsWrappers.GetActiveControl(Control.FindForm());
+				((active as IDataGridViewEditingControl)?.EditingControlDataGridView ?? active as DataGridView)?.EndEdit();
+			};
 			button.Click += click;
 			strip.Items.Add(button);
 		}

@@ -336,6 +336,9 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 				return;
 			if (!HasSameColumns())
 				BuildColumns();
+			// The current cell keeps its column when the rows are shown again (a value typed into the
+			// empty row and Tab go on in the record's next column).
+			int currentColumn = Control.CurrentCell?.ColumnIndex ?? -1;
 			isSyncingSelection = true;
 			try
 			{
@@ -356,6 +359,8 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 			}
 			Control.Invalidate();
 			CheckSelectedRows();
+			if (currentColumn >= 0 && currentColumn < Control.ColumnCount && Control.Columns[currentColumn].Visible && Control.CurrentCell != null)
+				Control.CurrentCell = Control[currentColumn, Control.CurrentCell.RowIndex];
 			ClearCellControls();
 			LayoutCellControls();
 		}
