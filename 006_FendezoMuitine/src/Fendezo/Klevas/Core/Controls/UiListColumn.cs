@@ -9,6 +9,10 @@ namespace Fendezo.Klevas.Core.Controls
 	/// </summary>
 	public class UiListColumn : IUiListColumn
 	{
+		/// <summary>
+		/// isReadOnly makes no column read only: the descriptors that pass it set IsReadOnly and IsEditable
+		/// themselves beside it (box 44's seals pass true for their editable cells).
+		/// </summary>
 		public UiListColumn(string caption, string dataSource, QueryFieldType fieldType = QueryFieldType.String, int width = 100, bool isReadOnly = false,
 			IUiBindableControl viewControl = null, Func<UiGridCell, IUiBindableControl> editControlGetter = null, bool selectable = false,
 			Func<UiGridCell, IUiBindableControl> bindableControlGetter = null)
@@ -18,7 +22,6 @@ namespace Fendezo.Klevas.Core.Controls
 			DataSource = dataSource;
 			FieldType = fieldType;
 			Width = width;
-			IsReadOnly = isReadOnly;
 			ViewControl = viewControl;
 			EditControlGetter = editControlGetter ?? bindableControlGetter;
 			IsSortable = true;
