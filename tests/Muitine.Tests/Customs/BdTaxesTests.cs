@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 using Fendezo.Framework.Core.Application;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Orm;
+using Fendezo.Muitine.Basic.Classification.Akcizai;
 using Fendezo.Muitine.Basic.Classification.Mokesciai;
 using Fendezo.Muitine.Basic.Classification.Salys;
 using Fendezo.Muitine.Core.Application;
@@ -610,6 +611,63 @@ namespace Muitine.Tests.Customs
                         open.Dispose();
                 }
             });
+        }
+
+        [Fact]
+        public void AnExciseRowIsSummedInTheExciseFormByTheTariffOfItsAdditionalCode()
+        {
+            MuitineApplication.Environment.ConnectionData.CreateDatabase().Save(new akcizai3 { kodas = "X001", norma_c = 1500m, tartyp = "", klaus_cn = "Koncentracija", klaus_c = "Kiekis", vnt_cn = "%", vnt_c = "hl" }, true);
+            UiThread.Run(() =>
+            {
+                var good = Open(null).Goods[0];
+                good.D33.D334.Value = "X001";
+                var excise = AddTax(good, "101", 1m);
+                excise.Parent = good.Taxes;
+                // As the row form's Calculate opens the manual form (BdBisTaxesUiModelController.CalculateTaxes).
+                var manual = new ManualTaxUiModelForm(excise.ManualTax);
+                var item = ManualTaxItem.FromTaxItem(excise);
+                UiSystem.ShowForm(() =>
+                {
+                    manual.Initialize(UiSystem.Instance.Factory, item);
+                    return manual.GetControl();
+                });
+                try
+                {
+                    var window = (System.Windows.Forms.Form)manual.UiForm.NativeControl;
+                    // Suma opens the excise form with the tariff's rate: the quantities typed, its Pasirinkta takes the sum.
+                    var timer = new System.Windows.Forms.Timer { Interval = 500 };
+                    timer.Tick += (sender, e) =>
+                    {
+                        timer.Stop();
+                        item.C11Norma2.Value = 0.4m;
+                        item.C13Pagrindas.Value = 2m;
+                        Find(System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Last(), "Pasirinkta").PerformClick();
+                    };
+                    timer.Start();
+                    Find(window, "Suma").PerformClick();
+                    timer.Dispose();
+                    Find(window, "Pasirinkta").PerformClick();
+                    Find(window, "Suskaiciuota").PerformClick();
+                    Assert.Equal(new[] { 0.8m, 1500m, 1200m }, new[] { excise.MPagr.Value, excise.MNorma.Value, excise.MSuma.Value });
+                }
+                finally
+                {
+                    foreach (var open in System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().ToList())
+                        open.Dispose();
+                }
+            });
+        }
+
+        [Fact]
+        public void TheGuaranteeShowsEachItemsGoodsCode()
+        {
+            var bd = Open(null);
+            bd.GoodFunctionRun(bd.Goods[0], BdGoodOperationMode.Insert);
+            bd.Goods[0].D33.D33.Value = "22084000";
+            bd.Goods[1].D33.D33.Value = "8471.30.00";
+            // As MokesciaiGarantija makes its rows: the Kodas column shows ShortCode.
+            var goods = new TransitGoodsList(bd.Goods);
+            Assert.Equal(new[] { "22084000", "84713000" }, goods.Select(it => it.ShortCode));
         }
     }
 }

@@ -35,13 +35,17 @@ namespace Fendezo.Muitine.Customs.Bd
         }
 
         /// <summary>
-        /// The row of a goods item: its number is the item's number (D321).
+        /// The row of a goods item: its number is the item's number (D321), its code the item's
+        /// goods code (box 33).
         /// </summary>
         public TransitGoodItem(BDGood good) : this((IDocument)good)
         {
             Good = good;
             if (good != null)
+            {
                 EilNr.Value = good.D321.Value;
+                Code.Value = good.D33.D33.KpnCode;
+            }
         }
 
         public BDGood Good { get; }

@@ -1,6 +1,9 @@
 using System.Collections.Generic;
+using System.Linq;
+using Fendezo.Muitine.Basic.Classification.Akcizai;
+using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
-using Fendezo.Muitine.Customs.BD.Header;
+using Fendezo.Muitine.Core.Orm;
 using Fendezo.Muitine.Customs.BD.Taxes;
 
 namespace Fendezo.Muitine.Customs.BD.Goods
@@ -34,6 +37,16 @@ namespace Fendezo.Muitine.Customs.BD.Goods
             V31Norma = new DocumentItem<decimal>(this, nameof(V31Norma));
             V32Pagrindas = new DocumentItem<decimal>(this, nameof(V32Pagrindas));
             V33Suma = new DocumentItem<decimal>(this, nameof(V33Suma));
+            // Each method's tax sum is its base times its rate (the c method's base is
+            // C13Pagrindas times C11Norma2), as the excise form takes them over.
+            foreach (var item in new[] { C11Norma2, C12Norma, C13Pagrindas })
+                item.ValueChanged += (sender, e) => C14Suma.Value = C13Pagrindas.Value * C11Norma2.Value * C12Norma.Value;
+            foreach (var item in new[] { S21Norma, S22Pagrindas })
+                item.ValueChanged += (sender, e) => S23Suma.Value = S22Pagrindas.Value * S21Norma.Value;
+            foreach (var item in new[] { V31Norma, V32Pagrindas })
+                item.ValueChanged += (sender, e) => V33Suma.Value = V32Pagrindas.Value * V31Norma.Value;
+            foreach (var item in new[] { K41MaxKiekis, K44MaxNorma })
+                item.ValueChanged += (sender, e) => K45TaxSum.Value = K41MaxKiekis.Value * K44MaxNorma.Value;
         }
 
         public bool ExciseCalculated { get; set; }
@@ -109,13 +122,19 @@ namespace Fendezo.Muitine.Customs.BD.Goods
         public decimal MinSum => Akcizas == null ? 0 : Akcizas.norma_min * K42MaxPagrindas.Value;
 
         /// <summary>
-        /// Takes the excise tariff of the additional code.
+        /// Takes the excise tariff of the additional code, and its rates as the methods' rates.
         /// </summary>
         public void LoadAkcizasDefaults()
         {
             akcizai3 akcizas;
             if (AdditionalCode != null && Akcizai3List.TryGetValue(AdditionalCode, out akcizas))
+            {
                 Akcizas = akcizas;
+                C12Norma.Value = akcizas.norma_c;
+                S21Norma.Value = akcizas.norma_s;
+                V31Norma.Value = akcizas.norma_v;
+                K44MaxNorma.Value = akcizas.norma_k;
+            }
         }
 
         /// <summary>
@@ -124,6 +143,7 @@ namespace Fendezo.Muitine.Customs.BD.Goods
         public static ManualTaxItem FromTaxItem(TaxesItem source)
         {
             var result = new ManualTaxItem(source.Parent);
+            result.EnvironmentCore = MuitineApplication.Environment;
             result.Source = source;
             result.ManualTax = source.ManualTax;
             result.TaxCode.Value = source.TaxCode.Value;
@@ -139,12 +159,19 @@ namespace Fendezo.Muitine.Customs.BD.Goods
             result.OriginalTaxPagrindas.Value = source.MPagr.Value;
             result.OriginalTaxSum.Value = source.MSuma.Value;
             result.SourceList = (List<TaxesItem>)source.Good?.Taxes ?? new List<TaxesItem>();
+            // The excise additional code of the goods item (box 33), and the excise tariffs.
+            result.AdditionalCode = source.Good?.D33.D334.Value ?? string.Empty;
+            result.Akcizai3List = new OrmEntityRow().GetList<akcizai3>(MuitineApplication.Environment).ToDictionary(it => it.kodas);
+            result.LoadAkcizasDefaults();
             return result;
         }
 
         public override void CommitEdit()
         {
+            // The excise form marks the row itself, not its edit copy: the mark outlasts the commit.
+            var exciseCalculated = ExciseCalculated;
             base.CommitEdit();
+            ExciseCalculated = exciseCalculated;
             if (Source == null)
                 return;
             Source.MTipas.Value = MTipas.Value;
@@ -160,6 +187,7 @@ namespace Fendezo.Muitine.Customs.BD.Goods
         public TaxesItem CloneAsTaxesItem()
         {
             var result = new TaxesItem(Parent);
+            result.EnvironmentCore = EnvironmentCore;
             result.TaxCode.Value = TaxCode.Value;
             result.EilNr.Value = EilNr.Value;
             result.MTipas.Value = MTipas.Value;

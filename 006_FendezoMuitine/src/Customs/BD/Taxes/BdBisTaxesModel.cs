@@ -115,13 +115,13 @@ namespace Fendezo.Muitine.Customs.BD.Taxes
         }
 
         /// <summary>
-        /// The total label shows D47S from the parent goods item, or 0 when the row has no parent.
+        /// The total label shows D47S from the row's goods item, or 0 when the row has none.
         /// </summary>
         private string totalTextText()
         {
             var resultText = Lang.GetString("TotalAndNumber", 0);
-            if (dataSource.Parent != null)
-                resultText = Lang.GetString("TotalAndNumber", ((BDGood)(dataSource.Parent as BDGood)).D47.D47S.Value);
+            if (dataSource.Good != null)
+                resultText = Lang.GetString("TotalAndNumber", dataSource.Good.D47.D47S.Value);
             return resultText;
         }
 

@@ -5,10 +5,11 @@ namespace Fendezo.Muitine.Customs.BD.Taxes
         Akcizas,
         AkcizasSumosNustatymas,
         Duty,
-        MokestisAkcizu,
         PVM,
-        // The row forms call the excise and VAT kinds so, the manual calculation form Akcizas and PVM.
+        // The row forms call the excise and VAT kinds so, the manual calculation form Akcizas and PVM,
+        // its controller the excise kind MokestisAkcizu.
         Excise = Akcizas,
+        MokestisAkcizu = Akcizas,
         Pvm = PVM
     }
 }

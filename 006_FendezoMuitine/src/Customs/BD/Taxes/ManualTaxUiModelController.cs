@@ -2,6 +2,7 @@ using Fendezo.Klevas;
 using Fendezo.Klevas.Core;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
+using Fendezo.Muitine.Basic.Classification.Akcizai;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;

@@ -1,14 +1,18 @@
+using System.ComponentModel.DataAnnotations;
 using Fendezo.Muitine.Core.Orm;
 
-namespace Fendezo.Muitine.Customs.BD.Header
+namespace Fendezo.Muitine.Basic.Classification.Akcizai
 {
     /// <summary>
-    /// An excise tariff: the rate of each calculation method (k, c, s, v), the minimum rate,
-    /// the tariff type ("and" adds two methods) and the questions and units the excise form
-    /// shows for each method.
+    /// An excise tariff of an additional code (kodas): the rate of each calculation method
+    /// (k, c, s, v), the minimum rate, the tariff type ("and" adds two methods) and the
+    /// questions and units the excise form shows for each method.
     /// </summary>
     public class akcizai3 : OrmEntityRow
     {
+        [Key]
+        public string kodas { get; set; }
+
         public decimal norma_k { get; set; }
 
         public decimal norma_c { get; set; }
