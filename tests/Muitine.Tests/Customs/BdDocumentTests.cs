@@ -768,5 +768,43 @@ namespace Muitine.Tests.Customs
             Assert.Equal("IM", header.D001.Value);
             Assert.Equal("IM", header.D01.D011.Value);
         }
+
+        [Fact]
+        public void ValuationRowsAddedInTheMifWindowComeBackWithTheSavedBd()
+        {
+            var database = MuitineApplication.Environment.ConnectionData.CreateDatabase();
+            database.EnsureTable(typeof(global::Fendezo.Muitine.Basic.Classification.ValiutuKursai.valiuta));
+            database.Save(new global::Fendezo.Muitine.Basic.Classification.ValiutuKursai.valiuta { kodas = "USD", pavad = "JAV doleris", kursaseur = 1.25m }, true);
+            var bd = Open(null);
+            bd.Header.D001.Value = "IM";
+            bd.Header.MifRows.DistributeToGoods = true;
+            UiThread.Run(() =>
+            {
+                // The window as the BD form's Mif button opens it; Naujas, sum and currency typed, Issaugoti in both.
+                var mif = new global::Fendezo.Muitine.Customs.Bd.MIF.MIFUiModelForm();
+                mif.Initialize(UiSystem.Instance.Factory, bd);
+                var window = (Form)((IUiForm)mif.GetControl()).NativeControl;
+                window.Show();
+                var list = ((global::Fendezo.Muitine.Customs.Bd.MIF.MIFUiModelController)mif.Controller).MifListDescriptor;
+                Form form = null;
+                list.EditModeStarted += edit => form = (Form)edit.NativeControl;
+                list.OnNewRecord(null, null);
+                Func<Control, System.Collections.Generic.IEnumerable<Control>> all = null;
+                all = parent => parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(all(child)));
+                var boxes = all(form).OfType<TextBox>().ToList();
+                boxes.First(box => box.Text == "0.00").Text = "150";
+                boxes.First(box => box.Text == "").Text = "USD";
+                form.ValidateChildren();
+                all(form).OfType<Button>().First(button => button.Text == "Issaugoti").PerformClick();
+                all(window).OfType<Button>().First(button => button.Text == "Issaugoti").PerformClick();
+            });
+            bd.ToArchiveAsync().Wait();
+
+            var again = Open(bd.Header.D07.D07.Value);
+            var row = Assert.Single(again.Header.MifRows);
+            Assert.Equal(150m, row.TotalInCurrency.Value);
+            Assert.Equal(120m, row.Total);
+            Assert.True(again.Header.MifRows.DistributeToGoods);
+        }
     }
 }

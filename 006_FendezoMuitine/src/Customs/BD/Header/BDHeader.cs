@@ -83,7 +83,12 @@ namespace Fendezo.Muitine.Customs.BD.Header
             D54 = new D54Group(this);
             L0 = new L0Group(this);
             NctsMdasData = new NctsMdasData(this);
-            MifRows = new MIFRowsList();
+            MifRows = new MIFRowsList(this, nameof(MifRows));
+            // Whether the valuation rows are distributed to the goods is kept with the header, as its
+            // rows are (the list holds only the rows).
+            MifDistributeToGoods = new DocumentItem<bool>(this, nameof(MifDistributeToGoods));
+            MifRows.DistributeToGoodsChangedEvent += (sender, e) => MifDistributeToGoods.Value = MifRows.DistributeToGoods;
+            MifDistributeToGoods.ValueChanged += (sender, e) => MifRows.DistributeToGoods = MifDistributeToGoods.Value;
         }
 
         public DocumentReferenceItem<string> D001 { get; }
@@ -207,6 +212,8 @@ namespace Fendezo.Muitine.Customs.BD.Header
         public NctsMdasData NctsMdasData { get; }
 
         public MIFRowsList MifRows { get; }
+
+        public DocumentItem<bool> MifDistributeToGoods { get; }
 
         public DocumentItem<bool> IsUsedIE07 { get; }
 

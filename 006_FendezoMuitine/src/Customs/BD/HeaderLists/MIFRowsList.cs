@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.Bd.MIF;
+using Fendezo.Muitine.Customs.BD.BdBisListForm;
 using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Muitine.Customs.BD.TemporaryData;
 
@@ -11,9 +12,13 @@ namespace Fendezo.Muitine.Customs.BD.HeaderLists
     /// The valuation (MIF) rows of a declaration or of a goods item, with the sums the MIF form
     /// takes from the goods items.
     /// </summary>
-    public class MIFRowsList : DocumentCollection<MIFRow>
+    public class MIFRowsList : DocumentCollection<MIFRow>, IDocumentListMember
     {
         public MIFRowsList()
+        {
+        }
+
+        public MIFRowsList(IDocument parent, string name) : base(parent, name)
         {
         }
 
@@ -60,6 +65,18 @@ namespace Fendezo.Muitine.Customs.BD.HeaderLists
             }
             return null;
         }
+
+        /// <summary>
+        /// The kind of the rows: valuation (MIF) rows.
+        /// </summary>
+        public string ListInfoType => "MIF";
+
+        public string ListInfoLangel => null;
+
+        /// <summary>
+        /// The number (D321) of the goods item the rows belong to; 0 for the declaration's rows.
+        /// </summary>
+        public int ListInfoItemId => Good?.D321.Value ?? 0;
 
         public bool IsIMDAS()
         {
@@ -118,11 +135,13 @@ namespace Fendezo.Muitine.Customs.BD.HeaderLists
         }
 
         /// <summary>
-        /// Recalculates the summary sums from the rows; which MIF codes are expenses is not in the
-        /// repository, so the sums are left as they are.
+        /// The expenses sum is the rows' sums in euro. How the other summary sums (CIF, statistical
+        /// value, VAT) follow from the rows is not in the repository, so they are left as they are.
         /// </summary>
         public void RefreshExpenses()
         {
+            if (Data != null)
+                Data.ExpensesSum.Value = this.Where(row => !row.IsDeleted).Sum(row => row.Total);
         }
     }
 }

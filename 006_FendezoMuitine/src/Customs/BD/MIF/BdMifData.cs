@@ -1,3 +1,4 @@
+using System.Linq;
 using Fendezo.Muitine.Customs.BD;
 
 namespace Fendezo.Muitine.Customs.Bd.MIF
@@ -17,20 +18,21 @@ namespace Fendezo.Muitine.Customs.Bd.MIF
             var source = bd?.Header?.MifRows;
             if (source != null)
             {
-                Rows.AddRange(source);
+                Rows.AddRange(source.Where(row => row.D321.Value == 0));
                 DistributeToGoods = source.DistributeToGoods;
             }
         }
 
         /// <summary>
-        /// The rows and the distribution flag go to the declaration's header list.
+        /// The rows (good number 0) and the distribution flag go to the declaration's header list,
+        /// which keeps the goods items' rows too.
         /// </summary>
         public override void CommitToBd()
         {
             var target = BD?.Header?.MifRows;
             if (target == null)
                 return;
-            target.Clear();
+            target.RemoveAll(row => row.D321.Value == 0);
             target.AddRange(Rows);
             target.DistributeToGoods = DistributeToGoods;
         }

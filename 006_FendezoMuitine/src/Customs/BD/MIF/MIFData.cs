@@ -83,6 +83,16 @@ namespace Fendezo.Muitine.Customs.Bd.MIF
         public DocumentItem<decimal> VatSum { get; }
 
         /// <summary>
+        /// The valuation form's controls are bound to the data itself, not to its edit copy, so the
+        /// edit ends keeping the values the form set (the copy's would take back the distribution
+        /// and contract goods flags).
+        /// </summary>
+        public override void CommitEdit()
+        {
+            CancelEdit();
+        }
+
+        /// <summary>
         /// Writes the edited valuation rows back to the declaration they were taken from.
         /// </summary>
         public virtual void CommitToBd()

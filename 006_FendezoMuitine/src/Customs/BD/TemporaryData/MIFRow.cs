@@ -1,3 +1,4 @@
+using System;
 using Fendezo.Muitine.Basic.Classification.ValiutuKursai;
 using Fendezo.Muitine.Core.Document;
 
@@ -13,6 +14,7 @@ namespace Fendezo.Muitine.Customs.BD.TemporaryData
             MifCode = new DocumentReferenceItem<string>(null, null, this, nameof(MifCode));
             IMDASCode = new DocumentReferenceItem<string>(null, null, this, nameof(IMDASCode));
             CurrencyCodeReference = new DocumentReferenceItem<string>(typeof(valiuta), "kodas", this, nameof(CurrencyCodeReference));
+            CurrencyCodeReference.ValueChanged += (sender, e) => TakeCurrencyRate();
         }
 
         public MIFRow(IDocument parent) : base(parent)
@@ -23,6 +25,18 @@ namespace Fendezo.Muitine.Customs.BD.TemporaryData
             MifCode = new DocumentReferenceItem<string>(null, null, this, nameof(MifCode));
             IMDASCode = new DocumentReferenceItem<string>(null, null, this, nameof(IMDASCode));
             CurrencyCodeReference = new DocumentReferenceItem<string>(typeof(valiuta), "kodas", this, nameof(CurrencyCodeReference));
+            CurrencyCodeReference.ValueChanged += (sender, e) => TakeCurrencyRate();
+        }
+
+        /// <summary>
+        /// A currency picked gives the row its rate (units for one euro) from the currency rates; a row
+        /// read from the archive keeps the rate it was saved with.
+        /// </summary>
+        private void TakeCurrencyRate()
+        {
+            if (Bd?.IsPrepareDataExecuting == true)
+                return;
+            CurrencyRate.Value = (CurrencyCodeReference.GetRecordByKey(CurrencyCodeReference.Value) as valiuta)?.kursaseur ?? 0;
         }
 
         public bool AlwaysPerformValidation { get; set; }
@@ -42,5 +56,15 @@ namespace Fendezo.Muitine.Customs.BD.TemporaryData
         public DocumentReferenceItem<string> CurrencyCodeReference { get; }
 
         public string Name => MifName.Value;
+
+        /// <summary>
+        /// The rate of the row's currency, as the list shows it.
+        /// </summary>
+        public decimal CurrencyRateDecimal => CurrencyRate.Value;
+
+        /// <summary>
+        /// The row's sum in euro: its sum in its currency at its rate; without a rate, the sum as given.
+        /// </summary>
+        public decimal Total => CurrencyRate.Value == 0 ? TotalInCurrency.Value : Math.Round(TotalInCurrency.Value / CurrencyRate.Value, 2);
     }
 }
