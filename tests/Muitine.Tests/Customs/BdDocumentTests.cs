@@ -768,5 +768,93 @@ namespace Muitine.Tests.Customs
             Assert.Equal("IM", header.D001.Value);
             Assert.Equal("IM", header.D01.D011.Value);
         }
+
+        [Fact]
+        public void PrintDialogShowsItsControlsWithinItsWindow()
+        {
+            var bd = Open(null);
+            UiThread.Run(() =>
+            {
+                var form = new global::Fendezo.Muitine.Customs.Bd.Print.BdPrintUiModellForm(bd);
+                form.Initialize(UiSystem.Instance.Factory);
+                // The description beside the destination ends the print page's widest row.
+                var description = (Control)((global::Fendezo.Muitine.Customs.Print.PrintUiModelController)form.Controller).DescriptionTextBox.NativeControl;
+                var inside = false;
+                var timer = new Timer { Interval = 500 };
+                timer.Tick += (sender, e) =>
+                {
+                    timer.Stop();
+                    var dialog = System.Windows.Forms.Application.OpenForms.OfType<Form>().Last();
+                    inside = dialog.RectangleToScreen(dialog.ClientRectangle).Contains(description.RectangleToScreen(description.ClientRectangle));
+                    dialog.Close();
+                };
+                timer.Start();
+                UiSystem.ShowDialog(() => form.GetControl());
+                timer.Dispose();
+                Assert.True(inside);
+            });
+        }
+
+        /// <summary>
+        /// Runs the program, takes the steps a second apart in its main window, then closes it.
+        /// </summary>
+        private void RunMainWindow(params Action[] steps)
+        {
+            UiThread.Run(() =>
+            {
+                var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { ShowSplashScreen = false, DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
+                var environment = (MuitineEnvironment)runner.Prepare();
+                Assert.True(environment.ConnectUser());
+                PassedLicence.Leave(environment);
+                var queue = new System.Collections.Generic.Queue<Action>(steps);
+                var timer = new Timer { Interval = 1000 };
+                timer.Tick += (sender, e) =>
+                {
+                    if (UiSystem.MainForm == null)
+                        return;
+                    if (queue.Count > 0)
+                        queue.Dequeue()();
+                    else
+                    {
+                        timer.Stop();
+                        ((Form)UiSystem.MainForm.NativeControl).Close();
+                    }
+                };
+                timer.Start();
+                runner.RunConnected(environment);
+                timer.Dispose();
+            });
+        }
+
+        private static global::Fendezo.Muitine.Customs.Module.CustomsModuleFactory Customs => (global::Fendezo.Muitine.Customs.Module.CustomsModuleFactory)MuitineApplication.Environment.CustomsModule.Factory;
+
+        [Fact]
+        public void RemovingTheVdShowsTheBdFormInsteadOfTheVd()
+        {
+            BDDocument bd = null;
+            object shown = null;
+            RunMainWindow(() => Ribbon.Click("Tuscias", "NaujasBendrasisDokumentas"),
+                () =>
+                {
+                    // What IsNaujoVd leaves: the good in the VD, its form shown.
+                    bd = (BDDocument)Customs.GetActiveMuitineDocument();
+                    bd.Goods[0].VDWAS.Value = true;
+                    bd.ShowVdForm(bd.Goods[0], EventArgs.Empty);
+                },
+                () => bd.VdDeleteAll(),
+                () => shown = Customs.GetActiveDocumentUiModelForm());
+            Assert.IsType<global::Fendezo.Muitine.Customs.Bd.BdDocumentUiModelForm>(shown);
+        }
+
+        [Fact]
+        public void ImportBdkMadeFromTheOpenBdBecomesTheActiveDocument()
+        {
+            MuitineDocumentType? active = null;
+            RunMainWindow(() => Ribbon.Click("Tuscias", "NaujasBendrasisDokumentas"),
+                () => Ribbon.Click("PagalEinamaji", "IvezimoBD"),
+                () => { },
+                () => active = Customs.GetActiveMuitineDocument()?.DocumentKind);
+            Assert.Equal(MuitineDocumentType.DKR, active);
+        }
     }
 }

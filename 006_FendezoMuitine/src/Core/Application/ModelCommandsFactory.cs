@@ -82,6 +82,10 @@ namespace Fendezo.Muitine.Core.Application
                 }
 
                 await dispatcher.SynchronizeDocuments(new[] { args });
+                // The document joined becomes the active one: its first form is shown.
+                var button = dispatcher.Documents.FirstOrDefault(item => item.EditArgs == args)?.Buttons?.FirstOrDefault();
+                if (button != null)
+                    await button.ActivateFormAsync(this);
             }
             catch (Exception ex)
             {

@@ -715,9 +715,9 @@ namespace Fendezo.Muitine.Core.Document
             //Ieškanti papildomo dokumento ir jeigu nėra, nustatoma į pradinį dokumento tipą..
             var docs = DispacherItem?.UiDispatcher?.Documents;
 
-            // The current document is matched by its identity string first; otherwise the first
-            // document of the requested kind is taken.
-            var item = docs?.FirstOrDefault(it => it?.EditArgs?.Identity?.ToString() == dataSource?.IdentityString) 
+            // The current document is matched by its identity string first (one not saved yet, with
+            // no identity, by itself); otherwise the first document of the requested kind is taken.
+            var item = docs?.FirstOrDefault(it => it?.EditArgs?.Identity == null ? it == DispacherItem : it.EditArgs.Identity.ToString() == dataSource?.IdentityString) 
                 ?? docs?.FirstOrDefault(it => it.EditArgs.DocumentKind == activeDocument);
 
             //2017-04-26 - Tikroji grupė visad yra 0...

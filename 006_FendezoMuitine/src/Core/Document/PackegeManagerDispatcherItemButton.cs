@@ -125,6 +125,10 @@ namespace Fendezo.Muitine.Core.Document
         {
             if (control != null)
                 control.Visible = IsVisible;
+            // A form no longer available (the VD once removed) is not left shown: the document's
+            // first form takes its place.
+            if (isActive && !IsVisible)
+                item.GetActiveButton()?.InitializeAndShowForm(this);
         }
 
         public void Dispose()

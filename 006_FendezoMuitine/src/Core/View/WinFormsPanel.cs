@@ -74,8 +74,10 @@ namespace Fendezo.Muitine.Core.View
 						height = Math.Max(height, top + size.Height);
 						break;
 					default:
-						width = Math.Max(width, child.Right + child.Margin.Right);
-						height = Math.Max(height, child.Bottom + child.Margin.Bottom);
+						// Tab pages anchored in place count by what their pages need.
+						size = child is TabControl ? OuterSize(child) : child.Size;
+						width = Math.Max(width, child.Left + size.Width + child.Margin.Right);
+						height = Math.Max(height, child.Top + size.Height + child.Margin.Bottom);
 						break;
 				}
 			}

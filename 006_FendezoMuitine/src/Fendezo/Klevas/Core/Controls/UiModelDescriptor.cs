@@ -405,6 +405,9 @@ namespace Fendezo.Klevas.Core.Controls
                     AddGridLines(container, group.Separator.GridLinesNoMargins, rowTops, rowCellColumns, y, columnLefts);
             }
 
+            // The container takes its size before the members are anchored to it, so that they
+            // keep their widths inside it.
+            container.Size = new Size(width + Margin, y - VerticalSpacing + Margin);
             foreach (var control in fullWidthControls)
             {
                 control.Width = Math.Max(control.Width, width - Margin);
@@ -423,7 +426,6 @@ namespace Fendezo.Klevas.Core.Controls
                     container.UiDockStyle = UiDockStyle.Fill;
             }
 
-            container.Size = new Size(width + Margin, y - VerticalSpacing + Margin);
             container.ResumeLayout();
             Control = container;
             return container;
