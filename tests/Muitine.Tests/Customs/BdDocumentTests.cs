@@ -614,8 +614,6 @@ namespace Muitine.Tests.Customs
                     var timer = new Timer { Interval = 300 };
                     timer.Tick += (sender, e) =>
                     {
-                        // A click on a form not shown yet is lost (the list waits on it for ever).
-                        if (!form.Visible) return;
                         timer.Dispose();
                         All(form).OfType<Button>().First(button => button.Text == "Cancel").PerformClick();
                     };

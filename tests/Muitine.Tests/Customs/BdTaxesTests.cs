@@ -616,6 +616,8 @@ namespace Muitine.Tests.Customs
         [Fact]
         public void AnExciseRowIsSummedInTheExciseFormByTheTariffOfItsAdditionalCode()
         {
+            // The excise tax type is known (else its picker opens its list once the form has gone).
+            MuitineApplication.Environment.ConnectionData.CreateDatabase().Save(new mokesti { kodas = "101", pavad = "Akcizai" }, true);
             MuitineApplication.Environment.ConnectionData.CreateDatabase().Save(new akcizai3 { kodas = "X001", norma_c = 1500m, tartyp = "", klaus_cn = "Koncentracija", klaus_c = "Kiekis", vnt_cn = "%", vnt_c = "hl" }, true);
             UiThread.Run(() =>
             {
