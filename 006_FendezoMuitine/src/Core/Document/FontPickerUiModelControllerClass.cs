@@ -46,8 +46,10 @@ namespace Fendezo.Muitine.Core.Document
         {
             using (var fonts = new InstalledFontCollection())
             {
+                // Mono's font collection can name a family more than once.
                 return fonts.Families
                     .Select(family => family.Name)
+                    .Distinct()
                     .OrderBy(name => name)
                     .Select(name => new EnumerationItem(name, sender => name))
                     .ToList();
