@@ -1,4 +1,3 @@
-using System.Linq;
 using Fendezo.Muitine.Customs.BD;
 
 namespace Fendezo.Muitine.Customs.Bd.MIF
@@ -15,26 +14,17 @@ namespace Fendezo.Muitine.Customs.Bd.MIF
         public BdMifData(BDDocument bd) : base(bd)
         {
             BD = bd;
-            var source = bd?.Header?.MifRows;
-            if (source != null)
-            {
-                Rows.AddRange(source.Where(row => row.D321.Value == 0));
-                DistributeToGoods = source.DistributeToGoods;
-            }
+            TakeRows();
         }
 
         /// <summary>
-        /// The rows (good number 0) and the distribution flag go to the declaration's header list,
-        /// which keeps the goods items' rows too.
+        /// The rows go back as every data's do; the distribution flag, the declaration's, with them.
         /// </summary>
         public override void CommitToBd()
         {
-            var target = BD?.Header?.MifRows;
-            if (target == null)
-                return;
-            target.RemoveAll(row => row.D321.Value == 0);
-            target.AddRange(Rows);
-            target.DistributeToGoods = DistributeToGoods;
+            base.CommitToBd();
+            if (BD?.Header?.MifRows != null)
+                BD.Header.MifRows.DistributeToGoods = DistributeToGoods;
         }
     }
 }

@@ -1,4 +1,3 @@
-using System.Linq;
 using Fendezo.Muitine.Customs.BD.Goods;
 
 namespace Fendezo.Muitine.Customs.Bd.MIF
@@ -18,24 +17,7 @@ namespace Fendezo.Muitine.Customs.Bd.MIF
             IsGoodData = true;
             Good = good;
             BD = good?.Bd;
-            var source = BD?.Header?.MifRows;
-            if (source != null && good != null)
-            {
-                Rows.AddRange(source.Where(row => row.D321.Value == good.D321.Value));
-                DistributeToGoods = source.DistributeToGoods;
-            }
-        }
-
-        /// <summary>
-        /// The item's rows are kept in the declaration's list under the item's number (D321).
-        /// </summary>
-        public override void CommitToBd()
-        {
-            var target = BD?.Header?.MifRows;
-            if (target == null || Good == null)
-                return;
-            target.RemoveAll(row => row.D321.Value == Good.D321.Value);
-            target.AddRange(Rows);
+            TakeRows();
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using Fendezo.Muitine.Basic.Classification.ValiutuKursai;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
@@ -93,10 +94,29 @@ namespace Fendezo.Muitine.Customs.Bd.MIF
         }
 
         /// <summary>
-        /// Writes the edited valuation rows back to the declaration they were taken from.
+        /// Takes the declaration's rows that are this data's (under its goods item's number, D321; 0 for
+        /// the declaration's own) and the distribution flag.
+        /// </summary>
+        protected void TakeRows()
+        {
+            var source = BD?.Header?.MifRows;
+            if (source == null)
+                return;
+            Rows.AddRange(source.Where(row => row.D321.Value == Rows.ListInfoItemId));
+            DistributeToGoods = source.DistributeToGoods;
+        }
+
+        /// <summary>
+        /// Writes the edited valuation rows back to the declaration they were taken from, in place of
+        /// its rows under the same number.
         /// </summary>
         public virtual void CommitToBd()
         {
+            var target = BD?.Header?.MifRows;
+            if (target == null)
+                return;
+            target.RemoveAll(row => row.D321.Value == Rows.ListInfoItemId);
+            target.AddRange(Rows);
         }
 
         /// <summary>
