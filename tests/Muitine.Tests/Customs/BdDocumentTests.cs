@@ -197,19 +197,12 @@ namespace Muitine.Tests.Customs
             {
                 var descriptor = new global::Fendezo.Muitine.Customs.Bis.ProducedDocumentsUiModelListDescriptor(good, good.D44.DocumentList);
                 descriptor.Initialize(UiSystem.Instance.Factory);
-                using (var form = new Form())
+                using (var form = ShowList(descriptor.GetControl()))
                 {
-                    var list = (Control)descriptor.GetControl().NativeControl;
-                    list.Dock = DockStyle.Fill;
-                    form.Controls.Add(list);
-                    form.Show();
                     var grid = Find<DataGridView>(form);
                     var column = grid.Columns.Cast<DataGridViewColumn>().First(item => item.HeaderText == global::Fendezo.Klevas.Lang.GetString("Numeris")).Index;
                     grid.CurrentCell = grid[column, grid.RowCount - 1];
-                    grid.BeginEdit(false);
-                    for (var i = 0; i < 20 && grid.Controls.OfType<TextBox>().All(box => box.Parent != grid || !box.Visible); i++)
-                        System.Windows.Forms.Application.DoEvents();
-                    var editor = grid.Controls.OfType<TextBox>().Last();
+                    var editor = BeginCellEdit(grid);
                     editor.Text = "SF-7";
                     editor.Focus();
                     grid.Focus();
@@ -392,20 +385,13 @@ namespace Muitine.Tests.Customs
                 // The list as box 18's list button opens it.
                 var descriptor = new global::Fendezo.Muitine.Customs.Bd.D18UiModelListDescriptor(bd.Header, bd.Header.D18.D18List);
                 descriptor.Initialize(UiSystem.Instance.Factory);
-                using (var form = new Form())
+                using (var form = ShowList(descriptor.GetControl()))
                 {
-                    var list = (Control)descriptor.GetControl().NativeControl;
-                    list.Dock = DockStyle.Fill;
-                    form.Controls.Add(list);
-                    form.Show();
                     var grid = Find<DataGridView>(form);
                     foreach (var number in new[] { "ABC123", "XYZ789" })
                     {
                         grid.CurrentCell = grid[0, grid.RowCount - 1];
-                        grid.BeginEdit(false);
-                        for (var i = 0; i < 20 && grid.Controls.OfType<TextBox>().All(box => box.Parent != grid || !box.Visible); i++)
-                            System.Windows.Forms.Application.DoEvents();
-                        grid.Controls.OfType<TextBox>().Last().Text = number;
+                        BeginCellEdit(grid).Text = number;
                         grid.EndEdit();
                         System.Windows.Forms.Application.DoEvents();
                     }
@@ -441,6 +427,30 @@ namespace Muitine.Tests.Customs
         private static System.Collections.Generic.IEnumerable<Control> All(Control parent)
         {
             return parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(All(child)));
+        }
+
+        /// <summary>
+        /// A list's control shown filling a window of its own.
+        /// </summary>
+        private static Form ShowList(IUiControl list)
+        {
+            var form = new Form();
+            var control = (Control)list.NativeControl;
+            control.Dock = DockStyle.Fill;
+            form.Controls.Add(control);
+            form.Show();
+            return form;
+        }
+
+        /// <summary>
+        /// Starts the edit of the grid's current cell; the text box that edits it, once the grid shows it.
+        /// </summary>
+        private static TextBox BeginCellEdit(DataGridView grid)
+        {
+            grid.BeginEdit(false);
+            for (var i = 0; i < 20 && grid.Controls.OfType<TextBox>().All(box => box.Parent != grid || !box.Visible); i++)
+                System.Windows.Forms.Application.DoEvents();
+            return grid.Controls.OfType<TextBox>().Last();
         }
 
         [Fact]
@@ -820,19 +830,12 @@ namespace Muitine.Tests.Customs
                 // The list as box 44's AddedSeals button opens it; Naujas, then the number and the note typed in their cells.
                 var descriptor = new global::Fendezo.Muitine.Customs.Bd.BdSealsUiModelListDescriptor(bd.Header, bd.Header.NctsMdasData.Seals);
                 descriptor.Initialize(UiSystem.Instance.Factory);
-                using (var form = new Form())
+                using (var form = ShowList(descriptor.GetControl()))
                 {
-                    var list = (Control)descriptor.GetControl().NativeControl;
-                    list.Dock = DockStyle.Fill;
-                    form.Controls.Add(list);
-                    form.Show();
                     var grid = Find<DataGridView>(form);
                     Action<string> type = text =>
                     {
-                        grid.BeginEdit(false);
-                        for (var i = 0; i < 20 && grid.Controls.OfType<TextBox>().All(box => !box.Visible); i++)
-                            System.Windows.Forms.Application.DoEvents();
-                        grid.Controls.OfType<TextBox>().Last().Text = text;
+                        BeginCellEdit(grid).Text = text;
                         grid.EndEdit();
                         System.Windows.Forms.Application.DoEvents();
                     };
