@@ -972,6 +972,21 @@ namespace Muitine.Tests.Customs
         }
 
         [Fact]
+        public void TransitBdFormShowsBeforeBox1sTransitCodeIsTyped()
+        {
+            Exception fault = null;
+            RunMainWindow(() => Ribbon.Click("Tuscias", "NaujasBendrasisDokumentas"),
+                () =>
+                {
+                    // What choosing TR in the BD type form leaves: the form's boxes updated.
+                    ((BDDocument)Customs.GetActiveMuitineDocument()).Header.D001.Value = "TR";
+                    try { Customs.GetActiveDocumentUiModelForm().ControlsDispatcher.UpdateFields(true); }
+                    catch (Exception ex) { fault = ex; }
+                });
+            Assert.Null(fault);
+        }
+
+        [Fact]
         public void ImportBdkMadeFromTheOpenBdBecomesTheActiveDocument()
         {
             MuitineDocumentType? active = null;

@@ -9,14 +9,15 @@ namespace Fendezo.Muitine.Customs.BD.Header
         {
             D011 = new DocumentReferenceItem<string>(null, null, this, nameof(D011));
             D012 = new DocumentReferenceItem<string>(typeof(Fendezo.Muitine.Basic.Classification.DeklaracijuTipai.dekltip), "kodas", this, nameof(D012));
-            D013 = new DocumentReferenceItem<string>(null, null, this, nameof(D013));
+            // Box 1's transit code is a text from the start, as D001 (its callers trim it).
+            D013 = new DocumentReferenceItem<string>(null, null, this, nameof(D013)) { Value = "" };
         }
 
         public D01Group(IDocument parent) : base(parent)
         {
             D011 = new DocumentReferenceItem<string>(null, null, this, nameof(D011));
             D012 = new DocumentReferenceItem<string>(typeof(Fendezo.Muitine.Basic.Classification.DeklaracijuTipai.dekltip), "kodas", this, nameof(D012));
-            D013 = new DocumentReferenceItem<string>(null, null, this, nameof(D013));
+            D013 = new DocumentReferenceItem<string>(null, null, this, nameof(D013)) { Value = "" };
         }
 
         public DocumentReferenceItem<string> D011 { get; }
