@@ -166,26 +166,30 @@ namespace Muitine.Tests.Customs
         }
 
         [Fact]
-        public void LogicControlReportsTheGoodsRequiredBoxesLeftEmpty()
+        public void LogicControlListsAMessageUnderItsBoxAndItsDoubleClickGoesToTheBox()
         {
-            var bd = Open(null);
-            bd.GoodFunctionRun(bd.Goods[0], BdGoodOperationMode.Insert);
-            bd.Goods[0].D15A.Value = "DE";
-            bd.Goods[0].D17A.Value = "LT";
-            bd.Goods[0].D013.Value = "A";
-            var finished = false;
-            bd.LogicValidateFinished += document => finished = true;
-
-            var runner = bd.GetLogicValidateRunner();
-            runner.Run();
-
-            Assert.False(runner.IsError);
-            Assert.True(finished);
-            var required = bd.ValidationResults.ErrorMessages.Where(message => message.Text == global::Fendezo.Klevas.Lang.GetString("LaukasPrivalomas")).Select(message => message.DataSource).ToList();
-            Assert.Contains(bd.Goods[1].D013, required);
-            Assert.Contains(bd.Goods[1].D15A, required);
-            Assert.Contains(bd.Goods[1].D17A, required);
-            Assert.DoesNotContain(required, item => item.Parent == bd.Goods[0]);
+            BDDocument bd = null;
+            string[] rows = null;
+            bool focused = false;
+            RunMainWindow(() => Ribbon.Click("Tuscias", "NaujasBendrasisDokumentas"),
+                () =>
+                {
+                    // A currency not in the rates list, on a new BD with its one good.
+                    bd = (BDDocument)Customs.GetActiveMuitineDocument();
+                    bd.Header.D22.D22V.Value = "ZZZ";
+                    Ribbon.Click("LogineKontrole");
+                },
+                () =>
+                {
+                    var grid = All((Form)UiSystem.MainForm.NativeControl).OfType<DataGridView>().Last(item => item.Visible && item.Columns.Count == 1);
+                    rows = grid.Rows.Cast<DataGridViewRow>().Select(row => Convert.ToString(row.Cells[0].Value)).ToArray();
+                    var index = Array.FindIndex(rows, text => text.StartsWith("D22V"));
+                    typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(grid, new object[] { new DataGridViewCellEventArgs(0, index) });
+                },
+                () => focused = ((Control)Customs.GetActiveDocumentUiModelForm().GetControlByDocumentItemAndTabIndex(bd.Header.D22.D22V, 0).NativeControl).ContainsFocus);
+            // The good's boxes its MDASA form doesn't show (D013, D15A, D17A) are not asked for.
+            Assert.Equal(new[] { "D22V: " + global::Fendezo.Klevas.Lang.GetString("ReiksmesNeraKlasifikatoriuje") }, rows.Where(text => text.Contains(":")));
+            Assert.True(focused);
         }
 
         [Fact]

@@ -15,7 +15,9 @@ namespace Fendezo.Muitine.Core.Document
         public BdErrorItem(MuitineMessage errorMessage)
         {
             ErrorMessage = errorMessage;
-            Message = errorMessage?.Text;
+            // The row names the box the message is about.
+            var box = errorMessage?.DataSource?.Name;
+            Message = string.IsNullOrEmpty(box) ? errorMessage?.Text : box + ": " + errorMessage.Text;
         }
 
         public string Message { get; set; }

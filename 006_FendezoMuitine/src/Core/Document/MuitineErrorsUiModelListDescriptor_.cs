@@ -46,6 +46,8 @@ namespace Fendezo.Muitine.Core.Document
         {
             
             base.HasTemporaryItem = false;
+            // A row's double-click (its view) reaches EditData, which asks to focus the row's box.
+            CanViewRecord = true;
 
             Columns.Add(new UiListColumn(Lang.GetString("LogineKontrole"), "Message") { WordWrap = true, IsFullWidthColumn = true });
         }

@@ -68,7 +68,8 @@ namespace Fendezo.Muitine.Core.Document
             if (form == null || !IsVisible)
                 return;
             var collectionForm = item.UiDispatcher.MainForm;
-            if (form.UiForm == null)
+            var isShown = form.UiForm != null;
+            if (!isShown)
             {
                 var uiForm = form.GetControl() as IUiForm;
                 if (uiForm == null)
@@ -80,6 +81,10 @@ namespace Fendezo.Muitine.Core.Document
             form.UiForm.Visible = true;
             form.UiForm.BringToFront();
             form.UiForm.Activate();
+            // A form already shown runs its one-time focus action (a box asked for) now; a new one
+            // runs it once its controls are loaded.
+            if (isShown)
+                form.OnFocusOnce();
             collectionForm.SetFormCaption();
             item.UiDispatcher.EnsureActiveDocumentIsVisible();
         }

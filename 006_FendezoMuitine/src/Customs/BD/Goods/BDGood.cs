@@ -46,8 +46,6 @@ namespace Fendezo.Muitine.Customs.BD.Goods
             D013 = new DocumentReferenceItem<string>(null, null, this, nameof(D013));
             D15A = new DocumentReferenceItem<string>(typeof(salys), "kodas", this, nameof(D15A));
             D17A = new DocumentReferenceItem<string>(typeof(salys), "kodas", this, nameof(D17A));
-            // Required until their pickers are built (BdBisAdditionalDataUiModelController lets them empty).
-            D013.LetEmptyValue = D15A.LetEmptyValue = D17A.LetEmptyValue = false;
             RegionOfDestination = new DocumentReferenceItem<string>(typeof(Basic.Classification.apskritys.apskrit), "kodas", this, nameof(RegionOfDestination));
             Transp_MB = new DocumentReferenceItem<string>(null, null, this, nameof(Transp_MB));
             UNDG = new DocumentReferenceItem<string>(null, null, this, nameof(UNDG));
