@@ -400,7 +400,7 @@ namespace Muitine.Tests.Emv
         }
 
         [Fact]
-        public void RepresentativesOpenWithAnAdministratorCertificateAndKeepTheirAddress()
+        public void RepresentativesOpenWithAnAdministratorCertificateKeepTheirAddressAndAreDeletedFromTheList()
         {
             // An administrator's certificate, made by the service as the EMV settings page makes it (GeneruotiNauja).
             var parameters = new MdasParameters();
@@ -440,6 +440,20 @@ namespace Muitine.Tests.Emv
                         System.Windows.Forms.Application.DoEvents();
                         System.Threading.Thread.Sleep(50);
                     }
+                    var stored = Assert.Single(OrmEntityRowCore.CreateList<MdasRepresentativeData>(environment).ToList());
+                    Assert.Equal(new[] { "39001010001", "Jonas", "Vilnius" }, new[] { stored.Rin.Value, stored.Name.Value, stored.Address.City.Value });
+
+                    // Pasalinti of the row, answered Taip, deletes it from the table too.
+                    var timer = new System.Windows.Forms.Timer { Interval = 300 };
+                    timer.Tick += (sender, e) =>
+                    {
+                        timer.Stop();
+                        Descendants(System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().Last()).OfType<System.Windows.Forms.Button>().Single(button => button.Text == "&Taip").PerformClick();
+                    };
+                    timer.Start();
+                    Descendants(list()).OfType<System.Windows.Forms.ToolStrip>().SelectMany(strip => strip.Items.OfType<System.Windows.Forms.ToolStripItem>()).Single(item => item.Text == "Pasalinti").PerformClick();
+                    timer.Dispose();
+                    Assert.Empty(descriptor.GridContents.Rows);
                     list().Close();
                 });
             }
@@ -451,8 +465,7 @@ namespace Muitine.Tests.Emv
                 store.Remove(chosen);
                 store.Close();
             }
-            var stored = Assert.Single(OrmEntityRowCore.CreateList<MdasRepresentativeData>(environment).ToList());
-            Assert.Equal(new[] { "39001010001", "Jonas", "Vilnius" }, new[] { stored.Rin.Value, stored.Name.Value, stored.Address.City.Value });
+            Assert.Empty(OrmEntityRowCore.CreateList<MdasRepresentativeData>(environment).ToList());
         }
 
         private static IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control control)

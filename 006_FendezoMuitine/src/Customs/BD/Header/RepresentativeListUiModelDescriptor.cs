@@ -40,6 +40,16 @@ namespace Fendezo.Muitine.Customs.BD.Header
             newRecord.EnvironmentCore = MuitineApplication.Environment;
         }
 
+        /// <summary>
+        /// The list's rows are the table's own (each form saves its row), so a row taken out of the
+        /// list is deleted from the table too.
+        /// </summary>
+        protected override void PerformDeleteData(OrmEntityRowCore item)
+        {
+            item.Delete();
+            base.PerformDeleteData(item);
+        }
+
         protected override IUiModelController GetController(IOrmDataRow dataEngine)
         {
             return new RepresentativeUiModelController(Factory, dataEngine) { IsEditMode = true };
