@@ -12,6 +12,8 @@ using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.MDAS;
 using Fendezo.Muitine.Bap;
+using Fendezo.Muitine.Basic.Classification;
+using Fendezo.Muitine.Basic.Classification.MuitinesIstaigos;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Messages;
@@ -351,6 +353,42 @@ namespace Muitine.Tests.Emv
                     store.Close();
                 }
             }
+        }
+
+        [Fact]
+        public void CertificateViewHasACloseButtonAndEscapeClosesIt()
+        {
+            var generator = new X509CertificateGenerator { Source = new MdasRepresentativeData(), TargetFileName = Path.Combine(home, "view.cer") };
+            generator.Source.Name.Value = "Jonas";
+            generator.Source.Password.Value = "slaptas";
+            generator.Run();
+            var buttons = new List<string>();
+            var closedByEscape = true;
+            UiThread.Run(() =>
+            {
+                // As Perziureti of the EMV settings page shows it.
+                var timer = new System.Windows.Forms.Timer { Interval = 300 };
+                System.Windows.Forms.Form view = null;
+                timer.Tick += (sender, e) =>
+                {
+                    if (view == null)
+                    {
+                        view = System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().Last();
+                        buttons.AddRange(Descendants(view).OfType<System.Windows.Forms.Button>().Select(button => button.Text));
+                        typeof(System.Windows.Forms.Form).GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                            .Invoke(view, new object[] { System.Windows.Forms.Keys.Escape });
+                        return;
+                    }
+                    timer.Stop();
+                    closedByEscape = false;
+                    view.Close();
+                };
+                timer.Start();
+                new MDASCertificate { m_certificate = new X509Certificate2(generator.TargetFileName) }.ShowCertificate(IntPtr.Zero);
+                timer.Dispose();
+            });
+            Assert.Equal(new[] { "Close" }, buttons);
+            Assert.True(closedByEscape);
         }
 
         [Fact]

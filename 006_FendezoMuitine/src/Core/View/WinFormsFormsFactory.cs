@@ -61,7 +61,7 @@ namespace Fendezo.Muitine.Core.View
 		}
 
 		/// <summary>
-		/// Shows the certificate's fields.
+		/// Shows the certificate's fields; Close (or Escape) closes it.
 		/// </summary>
 		public override void ShowCertificate(IntPtr parentHandle, X509Certificate2 certificate)
 		{
@@ -77,6 +77,11 @@ namespace Fendezo.Muitine.Core.View
 			using (var form = new Form { Text = certificate.GetNameInfo(X509NameType.SimpleName, false), Width = 600, Height = 260, StartPosition = FormStartPosition.CenterScreen, MinimizeBox = false, MaximizeBox = false })
 			{
 				form.Controls.Add(new TextBox { Multiline = true, ReadOnly = true, Dock = DockStyle.Fill, Text = text, ScrollBars = ScrollBars.Vertical });
+				var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, FlowDirection = FlowDirection.RightToLeft };
+				var close = new Button { Text = "Close", DialogResult = DialogResult.Cancel };
+				buttons.Controls.Add(close);
+				form.Controls.Add(buttons);
+				form.CancelButton = close;
 				var owner = parentHandle != IntPtr.Zero ? System.Windows.Forms.Control.FromHandle(parentHandle) : null;
 				if (owner != null)
 					form.ShowDialog(owner);
