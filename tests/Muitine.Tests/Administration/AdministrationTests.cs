@@ -96,6 +96,9 @@ namespace Muitine.Tests.Administration
         private static List<string> UserCodes(MuitineEnvironment environment) =>
             environment.Database.Select<muitvart>(null).Select(user => user.user_kod.Trim()).OrderBy(code => code).ToList();
 
+        private static IEnumerable<Control> AllControls(Control control) =>
+            new[] { control }.Concat(control.Controls.Cast<Control>().SelectMany(AllControls));
+
         [Fact]
         public void RestoredBackupTakesBackTheDatabaseAndFilesAndGoesAfterDownloadDeleteUpload()
         {
@@ -284,6 +287,57 @@ namespace Muitine.Tests.Administration
             });
         }
     
+
+        [Fact]
+        public void UsersListShowsAnEditedUserAndLosesADeletedOneWithHisParameters()
+        {
+            UiThread.Run(() =>
+            {
+                var environment = Connect(NewRunner("00"), "00");
+                AddUser(environment, "01");
+                environment.CoreModule.BackupLocation.Value = home;
+                new UserParametersCopyRunner(environment, "00", "01").Run();
+                // The users window's list (Parametrai > Vartotojai), user 01 selected.
+                var users = new UsersUiModelListWithPreviewDescriptor(new muitvart().GetList<muitvart>(environment, new Expression()));
+                users.Initialize(UiSystem.Instance.Factory);
+                users.GetControl();
+                var list = users.ListDescriptor;
+                var header = (IUiGridHeaderControl)typeof(UiModelBaseListDescriptor).GetField("headerControl", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(list);
+                Func<string[]> names = () => list.GridContents.Rows.Select(row => ((muitvart)row.Data).user_name).ToArray();
+                list.GridContents.SelectDataRow(list.GridContents.Rows.Single(row => ((muitvart)row.Data).user_kod == "01").Data);
+
+                // Redaguoti, the name changed and saved (Issaugoti).
+                header.PerformEditRecord();
+                var edit = System.Windows.Forms.Application.OpenForms.OfType<Form>().Last();
+                ((UserUiModelController)((UiModelForm)((IUiForm)WinFormsWrappers.Get(edit)).Model).Controller).UserNameTextBox.Value = "Pakeistas";
+                AllControls(edit).OfType<Button>().Single(button => button.Text == "Issaugoti").PerformClick();
+                for (var i = 0; i < 100 && !edit.IsDisposed; i++)
+                {
+                    System.Windows.Forms.Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                }
+                Assert.Equal(new[] { "Test 00", "Pakeistas" }, names());
+
+                // Pasalinti, answered Taip.
+                var timer = new Timer { Interval = 300 };
+                timer.Tick += (sender, e) =>
+                {
+                    timer.Stop();
+                    AllControls(System.Windows.Forms.Application.OpenForms.OfType<Form>().Last()).OfType<Button>().Single(button => button.Text == "&Taip").PerformClick();
+                };
+                timer.Start();
+                header.PerformDeleteRecord();
+                timer.Dispose();
+                Assert.Equal(new[] { "Test 00" }, names());
+                Assert.Equal(new[] { "00" }, UserCodes(environment));
+                using (var connection = environment.Database.OpenConnection())
+                using (var command = connection.CreateCommand())
+                {
+                    command.CommandText = "SELECT COUNT(*) FROM klevas_parameters WHERE user_code = '01'";
+                    Assert.Equal(0L, Convert.ToInt64(command.ExecuteScalar()));
+                }
+            });
+        }
 
         [Fact]
         public void UserWithoutCodeOrWithAnUnrepeatedPasswordIsRefusedAndANewAdministratorLogsIn()

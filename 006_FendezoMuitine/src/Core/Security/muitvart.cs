@@ -116,6 +116,17 @@ namespace Fendezo.Muitine.Core.Security
         }
 
         /// <summary>
+        /// A deleted user's parameters are deleted with him.
+        /// </summary>
+        public override void UpdateDatabase()
+        {
+            bool isDeleted = IsDeleted && !IsNew;
+            base.UpdateDatabase();
+            if (isDeleted)
+                ParametersStorage.DeleteUser(MuitineApplication.Environment, user_kod.Trim());
+        }
+
+        /// <summary>
         /// A user is kept only under a code, and a new password only as its confirmation repeats it.
         /// </summary>
         public override void DefaultValidate()

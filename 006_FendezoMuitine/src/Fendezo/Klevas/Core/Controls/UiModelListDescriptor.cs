@@ -136,7 +136,8 @@ namespace Fendezo.Klevas.Core.Controls
 		}
 
 		/// <summary>
-		/// A saved new record is added to the collection.
+		/// A saved new record is added to the collection; the values of a saved record read again
+		/// from its table (IsDatabaseRowEditMode) are given to the collection's record.
 		/// </summary>
 		protected override void OnEditEnd(OrmEntityRowCore row)
 		{
@@ -144,6 +145,23 @@ namespace Fendezo.Klevas.Core.Controls
 			bool isNew = IsNewOperation(CurrentOperationType) || CurrentOperationType == UiGridEditOperationType.Clone;
 			if (isNew && row != null && IsCurrentEditSaved && DataSource != null && !DataSource.Contains(row))
 				DataSource.Add(row);
+			else if (!isNew && IsCurrentEditSaved && KeptRecord(row) is OrmEntityRowCore kept && kept != row)
+				kept.FillFrom(row);
+		}
+
+		/// <summary>
+		/// The collection's record of the row: the row itself, or, in a list whose records are read
+		/// again from their table to be edited or deleted (IsDatabaseRowEditMode), the one of the
+		/// same identity.
+		/// </summary>
+		private object KeptRecord(OrmEntityRowCore row)
+		{
+			if (DataSource == null || row == null)
+				return null;
+			if (DataSource.Contains(row))
+				return row;
+			return IsDatabaseRowEditMode && row.Identity != null
+				? DataSource.OfType<OrmEntityRowCore>().FirstOrDefault(item => Equals(item.Identity, row.Identity)) : null;
 		}
 
 		/// <summary>
@@ -182,8 +200,9 @@ namespace Fendezo.Klevas.Core.Controls
 
 		protected override void PerformDeleteData(OrmEntityRowCore item)
 		{
-			if (DataSource != null && DataSource.Contains(item))
-				DataSource.Remove(item);
+			object kept = KeptRecord(item);
+			if (kept != null)
+				DataSource.Remove(kept);
 		}
 	}
 }

@@ -69,6 +69,26 @@ namespace Fendezo.Klevas.Core.Parameters
             }
         }
 
+        /// <summary>
+        /// Deletes every parameter kept for the user.
+        /// </summary>
+        public static void DeleteUser(ApplicationEnvironmentCore environment, string userCode)
+        {
+            var database = environment?.Database;
+            if (database == null) return;
+
+            using (var connection = database.OpenConnection())
+            {
+                EnsureTable(database, connection);
+                using (var command = connection.CreateCommand())
+                {
+                    command.CommandText = $"DELETE FROM {TableName} WHERE user_code = @user";
+                    command.Parameters.Add(database.GetDbParameter("@user", userCode ?? ""));
+                    command.ExecuteNonQuery();
+                }
+            }
+        }
+
         private static void AddParameters(Orm.DatabaseCore database, DbCommand command, string userCode, string group, string name)
         {
             command.Parameters.Add(database.GetDbParameter("@user", userCode ?? ""));
