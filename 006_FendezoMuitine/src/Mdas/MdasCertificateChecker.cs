@@ -12,8 +12,6 @@ using Fendezo.Muitine.Mdas.Messages;
 using Org.BouncyCastle.Asn1.X509;
 using Org.BouncyCastle.Pkcs;
 using Org.BouncyCastle.Security;
-using Org.BouncyCastle.Utilities.Encoders;
-using Org.BouncyCastle.X509;
 
 namespace Fendezo.Muitine.Mdas
 {
@@ -134,21 +132,8 @@ namespace Fendezo.Muitine.Mdas
                     throw new InvalidOperationException(answer.Value);
                 certificate = new X509Certificate2(Convert.FromBase64String(answer.Value));
             }
-            var storedKey = new RSACryptoServiceProvider(new CspParameters { KeyContainerName = KeyContainerName(certificate) }) { PersistKeyInCsp = true };
-            storedKey.ImportParameters(key.ExportParameters(true));
-            new Fendezo.MDAS.MDASCertificate { m_certificate = certificate.CopyWithPrivateKey(storedKey) }.AddCertificateToStore();
+            new Fendezo.MDAS.MDASCertificate { m_certificate = certificate.CopyWithPrivateKey(key) }.AddCertificateToStore();
             Attach(certificate.Thumbprint);
-        }
-
-        /// <summary>
-        /// The key container a store certificate's key is kept in: the hash of the certificate's signed
-        /// part, by which Mono's store finds the key again (the store itself keeps the certificate only).
-        /// </summary>
-        private static string KeyContainerName(X509Certificate2 certificate)
-        {
-            var parsed = new X509CertificateParser().ReadCertificate(certificate.RawData);
-            var digest = parsed.SigAlgName.Substring(0, parsed.SigAlgName.IndexOf("WITH", StringComparison.OrdinalIgnoreCase));
-            return Hex.ToHexString(DigestUtilities.CalculateDigest(digest, parsed.GetTbsCertificate())).ToUpperInvariant();
         }
 
         private void Attach(string thumbprint)

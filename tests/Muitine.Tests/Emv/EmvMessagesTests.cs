@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Xml.Linq;
@@ -224,7 +225,8 @@ namespace Muitine.Tests.Emv
             try
             {
                 Assert.Equal("CN=LT100001234567", certificate.m_certificate.Subject);
-                Assert.True(certificate.m_certificate.HasPrivateKey);
+                var signature = certificate.m_certificate.GetRSAPrivateKey().SignData(new byte[] { 1 }, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+                Assert.True(certificate.m_certificate.GetRSAPublicKey().VerifyData(new byte[] { 1 }, signature, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1));
                 var check = new MdasCertificateChecker { Mode = MdasCertificateCheckerMode.Check };
                 check.Run();
                 Assert.False(check.IsError, check.Exception?.Message);
@@ -341,6 +343,14 @@ namespace Muitine.Tests.Emv
                 var parameters = new EmvParameters();
                 parameters.Initialize();
                 Assert.Equal(issued.Thumbprint, parameters.SignCert);
+                // It holds the key its request kept (certreq -new): the EMV page lists it and it signs; the request is gone.
+                var listed = new CertificatesUiModelPicker().Certificates.Single(item => item.Thumbprint == issued.Thumbprint);
+                var signature = listed.GetRSAPrivateKey().SignData(new byte[] { 1, 2 }, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+                Assert.True(issued.GetRSAPublicKey().VerifyData(new byte[] { 1, 2 }, signature, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1));
+                var requests = new X509Store("REQUEST", StoreLocation.CurrentUser);
+                requests.Open(OpenFlags.ReadOnly);
+                Assert.DoesNotContain(requests.Certificates.Cast<X509Certificate2>(), item => item.GetPublicKeyString() == issued.GetPublicKeyString());
+                requests.Close();
             }
             finally
             {

@@ -1,8 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using Fendezo.Framework.Core.Application;
+using Org.BouncyCastle.Security;
+using Org.BouncyCastle.Utilities.Encoders;
+using Org.BouncyCastle.X509;
 
 namespace Fendezo.MDAS
 {
@@ -107,10 +112,22 @@ namespace Fendezo.MDAS
         }
 
         /// <summary>
-        /// Puts the certificate into the user's store.
+        /// Puts the certificate into the user's store with its private key; one without its key
+        /// takes the key its request keeps in the user's request store (certreq -new), when it is there.
         /// </summary>
         public void AddCertificateToStore()
         {
+            var key = m_certificate.HasPrivateKey ? m_certificate.GetRSAPrivateKey() : FindRequestCertificates().FirstOrDefault(item => item.HasPrivateKey)?.GetRSAPrivateKey();
+            if (key != null)
+            {
+                // Mono's store keeps the certificate only: it finds the key in the key container of
+                // the certificate's hash (of its signed part). The container is written when
+                // PersistKeyInCsp is set, so only after the key is imported.
+                var stored = new RSACryptoServiceProvider(new CspParameters { KeyContainerName = KeyContainerName(m_certificate) });
+                stored.ImportParameters(key.ExportParameters(true));
+                stored.PersistKeyInCsp = true;
+                m_certificate = new X509Certificate2(m_certificate.RawData).CopyWithPrivateKey(stored);
+            }
             var store = OpenStore(OpenFlags.ReadWrite);
             try
             {
@@ -123,30 +140,60 @@ namespace Fendezo.MDAS
         }
 
         /// <summary>
-        /// Removes the certificate's pending request from the user's request store, if it is
-        /// there; a store that cannot be opened is left alone.
+        /// Removes the certificate's pending request (made with its key) from the user's request
+        /// store, if it is there; a store that cannot be opened is left alone.
         /// </summary>
         public void TryRemoveRequestCertificate()
         {
-            var thumb = GetThumbPrint();
-            if (string.IsNullOrWhiteSpace(thumb))
+            var requests = FindRequestCertificates();
+            if (requests.Count == 0)
                 return;
+            var store = OpenStore(OpenFlags.ReadWrite, "REQUEST");
             try
             {
-                var store = OpenStore(OpenFlags.ReadWrite, "REQUEST");
+                requests.ForEach(store.Remove);
+            }
+            finally
+            {
+                store.Close();
+            }
+        }
+
+        /// <summary>
+        /// The requests of the user's request store made with the certificate's key; none when the
+        /// store cannot be opened.
+        /// </summary>
+        private List<X509Certificate2> FindRequestCertificates()
+        {
+            if (m_certificate == null)
+                return new List<X509Certificate2>();
+            try
+            {
+                var store = OpenStore(OpenFlags.ReadOnly, "REQUEST");
                 try
                 {
-                    foreach (var item in store.Certificates.Find(X509FindType.FindByThumbprint, thumb, false))
-                        store.Remove(item);
+                    return store.Certificates.Cast<X509Certificate2>().Where(item => item.GetPublicKeyString() == m_certificate.GetPublicKeyString()).ToList();
                 }
                 finally
                 {
                     store.Close();
                 }
             }
-            catch (System.Security.Cryptography.CryptographicException)
+            catch (CryptographicException)
             {
+                return new List<X509Certificate2>();
             }
+        }
+
+        /// <summary>
+        /// The key container a store certificate's key is kept in: the hash of the certificate's signed
+        /// part, by which Mono's store finds the key again (the store itself keeps the certificate only).
+        /// </summary>
+        private static string KeyContainerName(X509Certificate2 certificate)
+        {
+            var parsed = new X509CertificateParser().ReadCertificate(certificate.RawData);
+            var digest = parsed.SigAlgName.Substring(0, parsed.SigAlgName.IndexOf("WITH", StringComparison.OrdinalIgnoreCase));
+            return Hex.ToHexString(DigestUtilities.CalculateDigest(digest, parsed.GetTbsCertificate())).ToUpperInvariant();
         }
 
         public void ShowCertificate(IntPtr parentHandle)
