@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Xml.Linq;
@@ -12,6 +13,8 @@ using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.MDAS;
 using Fendezo.Muitine.Bap;
+using Fendezo.Muitine.Basic.Classification;
+using Fendezo.Muitine.Basic.Classification.MuitinesIstaigos;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Messages;
@@ -222,7 +225,8 @@ namespace Muitine.Tests.Emv
             try
             {
                 Assert.Equal("CN=LT100001234567", certificate.m_certificate.Subject);
-                Assert.True(certificate.m_certificate.HasPrivateKey);
+                var signature = certificate.m_certificate.GetRSAPrivateKey().SignData(new byte[] { 1 }, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+                Assert.True(certificate.m_certificate.GetRSAPublicKey().VerifyData(new byte[] { 1 }, signature, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1));
                 var check = new MdasCertificateChecker { Mode = MdasCertificateCheckerMode.Check };
                 check.Run();
                 Assert.False(check.IsError, check.Exception?.Message);
@@ -339,6 +343,14 @@ namespace Muitine.Tests.Emv
                 var parameters = new EmvParameters();
                 parameters.Initialize();
                 Assert.Equal(issued.Thumbprint, parameters.SignCert);
+                // It holds the key its request kept (certreq -new): the EMV page lists it and it signs; the request is gone.
+                var listed = new CertificatesUiModelPicker().Certificates.Single(item => item.Thumbprint == issued.Thumbprint);
+                var signature = listed.GetRSAPrivateKey().SignData(new byte[] { 1, 2 }, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+                Assert.True(issued.GetRSAPublicKey().VerifyData(new byte[] { 1, 2 }, signature, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1));
+                var requests = new X509Store("REQUEST", StoreLocation.CurrentUser);
+                requests.Open(OpenFlags.ReadOnly);
+                Assert.DoesNotContain(requests.Certificates.Cast<X509Certificate2>(), item => item.GetPublicKeyString() == issued.GetPublicKeyString());
+                requests.Close();
             }
             finally
             {
@@ -351,6 +363,42 @@ namespace Muitine.Tests.Emv
                     store.Close();
                 }
             }
+        }
+
+        [Fact]
+        public void CertificateViewHasACloseButtonAndEscapeClosesIt()
+        {
+            var generator = new X509CertificateGenerator { Source = new MdasRepresentativeData(), TargetFileName = Path.Combine(home, "view.cer") };
+            generator.Source.Name.Value = "Jonas";
+            generator.Source.Password.Value = "slaptas";
+            generator.Run();
+            var buttons = new List<string>();
+            var closedByEscape = true;
+            UiThread.Run(() =>
+            {
+                // As Perziureti of the EMV settings page shows it.
+                var timer = new System.Windows.Forms.Timer { Interval = 300 };
+                System.Windows.Forms.Form view = null;
+                timer.Tick += (sender, e) =>
+                {
+                    if (view == null)
+                    {
+                        view = System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().Last();
+                        buttons.AddRange(Descendants(view).OfType<System.Windows.Forms.Button>().Select(button => button.Text));
+                        typeof(System.Windows.Forms.Form).GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                            .Invoke(view, new object[] { System.Windows.Forms.Keys.Escape });
+                        return;
+                    }
+                    timer.Stop();
+                    closedByEscape = false;
+                    view.Close();
+                };
+                timer.Start();
+                new MDASCertificate { m_certificate = new X509Certificate2(generator.TargetFileName) }.ShowCertificate(IntPtr.Zero);
+                timer.Dispose();
+            });
+            Assert.Equal(new[] { "Close" }, buttons);
+            Assert.True(closedByEscape);
         }
 
         [Fact]
@@ -400,7 +448,7 @@ namespace Muitine.Tests.Emv
         }
 
         [Fact]
-        public void RepresentativesOpenWithAnAdministratorCertificateAndKeepTheirAddress()
+        public void RepresentativesOpenWithAnAdministratorCertificateKeepTheirAddressAndAreDeletedFromTheList()
         {
             // An administrator's certificate, made by the service as the EMV settings page makes it (GeneruotiNauja).
             var parameters = new MdasParameters();
@@ -440,6 +488,20 @@ namespace Muitine.Tests.Emv
                         System.Windows.Forms.Application.DoEvents();
                         System.Threading.Thread.Sleep(50);
                     }
+                    var stored = Assert.Single(OrmEntityRowCore.CreateList<MdasRepresentativeData>(environment).ToList());
+                    Assert.Equal(new[] { "39001010001", "Jonas", "Vilnius" }, new[] { stored.Rin.Value, stored.Name.Value, stored.Address.City.Value });
+
+                    // Pasalinti of the row, answered Taip, deletes it from the table too.
+                    var timer = new System.Windows.Forms.Timer { Interval = 300 };
+                    timer.Tick += (sender, e) =>
+                    {
+                        timer.Stop();
+                        Descendants(System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().Last()).OfType<System.Windows.Forms.Button>().Single(button => button.Text == "&Taip").PerformClick();
+                    };
+                    timer.Start();
+                    Descendants(list()).OfType<System.Windows.Forms.ToolStrip>().SelectMany(strip => strip.Items.OfType<System.Windows.Forms.ToolStripItem>()).Single(item => item.Text == "Pasalinti").PerformClick();
+                    timer.Dispose();
+                    Assert.Empty(descriptor.GridContents.Rows);
                     list().Close();
                 });
             }
@@ -451,8 +513,7 @@ namespace Muitine.Tests.Emv
                 store.Remove(chosen);
                 store.Close();
             }
-            var stored = Assert.Single(OrmEntityRowCore.CreateList<MdasRepresentativeData>(environment).ToList());
-            Assert.Equal(new[] { "39001010001", "Jonas", "Vilnius" }, new[] { stored.Rin.Value, stored.Name.Value, stored.Address.City.Value });
+            Assert.Empty(OrmEntityRowCore.CreateList<MdasRepresentativeData>(environment).ToList());
         }
 
         private static IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control control)
