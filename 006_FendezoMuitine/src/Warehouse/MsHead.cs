@@ -192,6 +192,21 @@ namespace Fendezo.Muitine.Warehouse
         }
 
         /// <summary>
+        /// Writes the head with the count of its goods lines; a head given no number takes the
+        /// number it is stored under.
+        /// </summary>
+        public override void UpdateDatabase()
+        {
+            if (!IsDeleted)
+                GoodsCount.Value = GetDetails().Count();
+            base.UpdateDatabase();
+            if (IsDeleted || !string.IsNullOrWhiteSpace(Reference.Value))
+                return;
+            Reference.Value = Id.ToString();
+            base.UpdateDatabase();
+        }
+
+        /// <summary>
         /// A new consignment is made in the current warehouse, under its procedure.
         /// </summary>
         protected override void SetNewDocumentValues()

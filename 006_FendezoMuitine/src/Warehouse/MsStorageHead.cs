@@ -28,7 +28,14 @@ namespace Fendezo.Muitine.Warehouse
 
         public bool IsMadeSVSSoftware { get; set; }
 
-        public string OwnerName { get; set; }
+        /// <summary>
+        /// Name of the owner of the consignment, as its owner's company holds it.
+        /// </summary>
+        public string OwnerName
+        {
+            get { return OwnerOfConsignment.Title1.Value; }
+            set { OwnerOfConsignment.Title1.Value = value; }
+        }
 
         /// <summary>
         /// Every good of the consignment has been released.

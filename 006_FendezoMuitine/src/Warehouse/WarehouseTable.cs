@@ -21,15 +21,14 @@ namespace Fendezo.Muitine.Warehouse
 
         public WarehouseCompany OwnerOfConsignment { get; }
 
-        private string ownerCode = "";
-
         /// <summary>
-        /// Code (EORI) of the owner of the consignment; empty when there is none.
+        /// Code (EORI) of the owner of the consignment, as its EORI picker edits it; empty when
+        /// there is none.
         /// </summary>
         public string OwnerCode
         {
-            get { return ownerCode; }
-            set { ownerCode = value ?? ""; }
+            get { return OwnerOfConsignment.EoriNoReference.Value ?? ""; }
+            set { OwnerOfConsignment.EoriNoReference.Value = OwnerOfConsignment.EoriNo.Value = value ?? ""; }
         }
 
         public DocumentItem<bool> IsConfirmed { get; }

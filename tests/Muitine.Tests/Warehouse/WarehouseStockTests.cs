@@ -128,6 +128,20 @@ namespace Muitine.Tests.Warehouse
         }
 
         [Fact]
+        public void AStorageHeadKeepsItsOwnersEoriCountsItsLinesAndTakesItsNumber()
+        {
+            Connected((environment, warehouse) =>
+            {
+                var head = NewStorage(environment, warehouse, WarehouseProcedure.CustomsStorage, 10m, 3m);
+                // As the head's EORI picker takes it.
+                head.OwnerOfConsignment.EoriNoReference.Value = "LT123456789";
+                head.Save();
+                var stored = new OrmEntityRow().GetRecordByIdentity<MsStorageHead>(environment, head.Id);
+                Assert.Equal(("LT123456789", 2, head.Id.ToString()), (stored.OwnerCode, stored.GoodsCount.Value, stored.Reference.Value));
+            });
+        }
+
+        [Fact]
         public void ALineAddedInTheConsignmentsListIsItsNextLineAndGoesIntoStock()
         {
             Connected((environment, warehouse) =>
