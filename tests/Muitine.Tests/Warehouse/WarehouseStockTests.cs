@@ -382,6 +382,9 @@ namespace Muitine.Tests.Warehouse
                 Assert.Equal(new object[] { 10m, 3m }, stored.Select(it => it["KIEKIS"]));
                 Assert.Equal(new object[] { 10m, 2m }, stored.Select(it => it["LIKUTIS"]));
                 Assert.Equal(("IV-1", new DateTime(2026, 11, 2), "8471300000"), ((string)stored[0]["NR"], (DateTime)stored[0]["DATA"], (string)stored[0]["KODAS"]));
+                // Its records hold no NUL bytes (the stored consignment has no MRN, unit or currency).
+                var bytes = File.ReadAllBytes(Path.Combine(output, "sand_ivez.dbf"));
+                Assert.DoesNotContain((byte)0, bytes.Skip(BitConverter.ToInt16(bytes, 8)));
                 var released = new OldMuitineDbfTable(Path.Combine(output, "sand_isvez.dbf")).ReadRecords().Single();
                 Assert.Equal((1m, 2m, "IV-1"), ((decimal)released["KIEKIS"], (decimal)released["LIKUTIS"], (string)released["SAND_NR"]));
 

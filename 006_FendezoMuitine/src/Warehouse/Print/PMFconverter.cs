@@ -77,11 +77,15 @@ namespace Fendezo.Muitine.Warehouse.Print
             LogMessage(OutputDirectory);
         }
 
+        /// <summary>
+        /// Writes the records; a text left empty is written blank (the writer fills a null with
+        /// NUL bytes).
+        /// </summary>
         private static void WriteDbf(string fileName, IReadOnlyList<DbfField> fields, IEnumerable<object[]> records)
         {
             using (var writer = new DbfWriter(fileName, fields, Encoding.GetEncoding(1257)))
                 foreach (var record in records)
-                    writer.Write(fields.Select((field, i) => new { field.Name, Value = record[i] }).ToDictionary(item => item.Name, item => item.Value));
+                    writer.Write(fields.Select((field, i) => new { field.Name, Value = record[i] ?? (field is DbfCharacterField ? "" : null) }).ToDictionary(item => item.Name, item => item.Value));
         }
     }
 }
