@@ -127,6 +127,25 @@ namespace Muitine.Tests.Dtar
         }
 
         [Fact]
+        public void TheRegisterOffersNoNewRowItCannotMake()
+        {
+            Connected(environment =>
+            {
+                var list = new DtarDetailListUiModelDescriptor();
+                list.Initialize(UiSystem.Instance.Factory);
+                using ((IDisposable)list.GetControl())
+                {
+                    var controls = new List<System.Windows.Forms.Control> { (System.Windows.Forms.Control)list.GetControl().NativeControl };
+                    for (var i = 0; i < controls.Count; i++)
+                        controls.AddRange(controls[i].Controls.Cast<System.Windows.Forms.Control>());
+                    var buttons = controls.OfType<System.Windows.Forms.Button>().Select(button => button.Text).ToList();
+                    Assert.Contains("Veiksmai", buttons);
+                    Assert.DoesNotContain("Naujas", buttons);
+                }
+            });
+        }
+
+        [Fact]
         public void ANewShipmentSavedInItsHeaderIsSavedToItsArchiveOnce()
         {
             Connected(environment =>

@@ -48,7 +48,9 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 			MainTab.UiPanels.Add(EditPanel);
 
 			CreateButton = GetEditButton(null, (sender, e) => HeaderControl.PerformNewRecord(), Lang.GetString("Naujas"), Lang.GetString("Naujas"));
-			EditPanel.UiItems.Add(CreateButton);
+			// A list that makes no records of its own (a read-only register) offers no Naujas.
+			if (Contents?.CanCreateNewRecord != false)
+				EditPanel.UiItems.Add(CreateButton);
 			EditButton = GetEditButton(null, (sender, e) => HeaderControl.PerformEditRecord(), Lang.GetString("Redaguoti"), Lang.GetString("Redaguoti"));
 			EditButton.IsEnabledGetter = () => Contents?.SelectedRow != null;
 			DeleteButton = GetEditButton(null, (sender, e) => HeaderControl.PerformDeleteRecord(), Lang.GetString("Pasalinti"), Lang.GetString("Pasalinti"));
