@@ -15,6 +15,7 @@ using Fendezo.Muitine.Bap;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Messages;
+using Fendezo.Muitine.Core.Reports.QueryReport;
 using Fendezo.Muitine.Core.Security;
 using Fendezo.Muitine.Core.View;
 using Fendezo.Muitine.Customs;
@@ -181,6 +182,52 @@ namespace Muitine.Tests.Emv
             var log = Assert.Single(OrmEntityRowCore.CreateList<TraderLog>(environment).ToList());
             Assert.Equal(("LRN-REL-1", "26LT000000000000777"), (log.LRN, log.MRN));
             Assert.Contains("VZ-1", Encoding.UTF8.GetString(sent.Result.GeneratedXmlContents));
+        }
+
+        [Fact]
+        public void Lb20OfAReleaseHoldsItsLinesOnItsFormAndIsSentWithThem()
+        {
+            UiThread.Run(() =>
+            {
+                var storage = OrmEntityRowCore.CreateRecordByIdentity<MsStorageHead>(environment, null);
+                storage.DeclarationMrn.Value = "26LT000000000000547";
+                storage.Save();
+                var release = OrmEntityRowCore.CreateRecordByIdentity<MsReleaseHead>(environment, null);
+                release.DeclarationLrn.Value = "LRN-REL-2";
+                release.DeclarationMrn.Value = "26LT000000000000778";
+                release.Save();
+                foreach (var mass in new[] { 60m, 100m })
+                {
+                    var stored = storage.CreateNewDetailRecord();
+                    stored.CommodityCode.Value = "8471300000";
+                    stored.Save();
+                    var line = release.CreateNewDetailRecord(stored);
+                    line.Brutto = mass;
+                    line.Save();
+                }
+                var batch = new NewMdas(typeof(IELB20LT)) { IsNew = true };
+                batch.FillLb20ByWarehouseRelease(release);
+                Assert.Equal(new[] { (1, 60m, "847130"), (2, 100m, "847130") }, batch.ManifestList.Select(item => (item.Documents.Single().GoodsItemNumber, item.GrossMass, item.HarmonisedSystemSubheadingCode)));
+                Assert.All(batch.ManifestList, item => Assert.Equal("26LT000000000000547", item.Documents.Single().Mrn));
+
+                // The form composes the message (saving no row of its own) and shows the goods under the fields, the totals below them.
+                var form = new LB20UiModelForm(batch);
+                form.Initialize(UiSystem.Instance.Factory);
+                using ((IDisposable)form.GetControl())
+                {
+                    var controller = (NewMdasMessagesUiModelController)form.Controller;
+                    var goods = (System.Windows.Forms.SplitContainer)controller.GoodsListSplitter.NativeControl;
+                    var total = (System.Windows.Forms.Control)controller.AllBrutoTextBox.View.NativeControl;
+                    Assert.False(controller.IsDatabaseRowEditMode);
+                    Assert.True(goods.Dock == System.Windows.Forms.DockStyle.None && goods.Height == 300 && total.Top >= goods.Bottom, goods.Bounds + " " + total.Bounds);
+                    Assert.Equal("160.000", total.Text);
+                }
+
+                var sent = new EmvSystemCommunicator { Mode = TraderApplicationMode.MessageSending, Source = batch, TargetType = batch.MessagesType };
+                sent.Run();
+                Assert.False(sent.Result.IsError, sent.Result.ExecuteLog);
+                Assert.Contains("<Item name=\"ManifestList.2.Documents.1.GoodsItemNumber\">2</Item>", Encoding.UTF8.GetString(sent.Result.GeneratedXmlContents));
+            });
         }
 
         [Fact]

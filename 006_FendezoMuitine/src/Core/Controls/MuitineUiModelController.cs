@@ -37,8 +37,10 @@ namespace Fendezo.Muitine.Core.Controls
 
         public MuitineUiModelController(Factory factory, IOrmDataRow dataSource) : base(factory, dataSource)
         {
-            // A part of a declaration is kept when the declaration is saved, not as a row of its own.
-            IsDatabaseRowEditMode = !(dataSource is DocumentGroup part && part.Bd != null && part.Bd != part);
+            // A part of a declaration is kept when the declaration is saved, not as a row of its own;
+            // a controller whose controls turned row saving off (a message being composed) keeps it off.
+            if (dataSource is DocumentGroup part && part.Bd != null && part.Bd != part)
+                IsDatabaseRowEditMode = false;
         }
 
         /// <summary>

@@ -138,16 +138,34 @@ namespace Fendezo.Muitine.Core.Messages
                         path = parent.Name + "." + path;
                 root.Add(new XElement("Item", new XAttribute("name", path), value.Trim()));
             }
-            // A document without items (a register row) is sent as its own values.
+            // A document without items (a register row, a new message) is sent as its own values.
             if (!root.HasElements)
-                foreach (var property in document.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
-                {
-                    var valueObject = property.CanRead && property.CanWrite && (property.PropertyType.IsPrimitive || property.PropertyType == typeof(string) || property.PropertyType == typeof(DateTime) || property.PropertyType == typeof(decimal))
-                        ? property.GetValue(document, null) : null;
-                    if (valueObject != null && !string.IsNullOrWhiteSpace(valueObject.ToString()) && !(valueObject is ValueType && valueObject.Equals(Activator.CreateInstance(valueObject.GetType()))))
-                        root.Add(new XElement("Item", new XAttribute("name", property.Name), Convert.ToString(valueObject, CultureInfo.InvariantCulture).Trim()));
-                }
+                AddValues(root, document, "");
             return Encoding.UTF8.GetBytes(root.ToString());
+        }
+
+        /// <summary>
+        /// The row's own values, named after prefix, and those of the rows of its lists (a new
+        /// message's goods rows and their documents), numbered from 1 under the list's name.
+        /// </summary>
+        private static void AddValues(XElement root, object row, string prefix)
+        {
+            foreach (var property in row.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+            {
+                if (property.CanRead && property.GetIndexParameters().Length == 0 && typeof(IEnumerable<OrmEntityRowCore>).IsAssignableFrom(property.PropertyType))
+                {
+                    var number = 0;
+                    foreach (var item in (IEnumerable<OrmEntityRowCore>)property.GetValue(row, null) ?? Enumerable.Empty<OrmEntityRowCore>())
+                        if (!item.IsDeleted)
+                            AddValues(root, item, prefix + property.Name + "." + ++number + ".");
+                    continue;
+                }
+                var type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
+                var valueObject = property.CanRead && property.CanWrite && (type.IsPrimitive || type == typeof(string) || type == typeof(DateTime) || type == typeof(decimal))
+                    ? property.GetValue(row, null) : null;
+                if (valueObject != null && !string.IsNullOrWhiteSpace(valueObject.ToString()) && !(valueObject is ValueType && valueObject.Equals(Activator.CreateInstance(valueObject.GetType()))))
+                    root.Add(new XElement("Item", new XAttribute("name", prefix + property.Name), Convert.ToString(valueObject, CultureInfo.InvariantCulture).Trim()));
+            }
         }
 
         private void Send(string lrn, string number)

@@ -4,7 +4,10 @@ using System.IO;
 using System.Linq;
 using System.Xml;
 using System.Xml.Serialization;
+using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Basic.UserDB.Organizacijos;
+using Fendezo.Muitine.Core.Application;
+using Fendezo.Muitine.Core.Orm;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD.Header;
 using Fendezo.Muitine.Customs.BD.HeaderLists;
@@ -251,7 +254,9 @@ namespace Fendezo.Muitine.Customs.BD
 
         /// <summary>
         /// Fills the message from a release of goods from the warehouse: the release's
-        /// declaration (LRN, MRN, date) and its reference as the document number.
+        /// declaration (LRN, MRN, date), its reference as the document number, and a goods row for
+        /// each of its lines with the 547 document it balances (the declaration of the stored line's
+        /// consignment and the stored line's number).
         /// </summary>
         public void FillLb20ByWarehouseRelease(MsReleaseHead record)
         {
@@ -259,6 +264,23 @@ namespace Fendezo.Muitine.Customs.BD
             Mrn = record.DeclarationMrn.Value;
             DocNr = record.Reference.Value;
             DocDate = record.DeclarationDate.Value;
+            if (record.Id == 0 || MuitineApplication.Environment?.Database == null)
+                return;
+            foreach (var line in new OrmEntityRow().GetList<MsReleaseDetail>(MuitineApplication.Environment, new Expression().Eq(nameof(MsDetail.HeadId), record.Id)).OrderBy(item => item.Id))
+            {
+                var code = line.CommodityCode.Value ?? "";
+                var item = new ManifestItem
+                {
+                    TransportDocumentReference = line.TransportDocumentReference.Value, GrossMass = line.Brutto, DescriptionOfGoods = line.Description.Value,
+                    NumberOfPackages = line.NumberOfPlaces, HarmonisedSystemSubheadingCode = code.Length > 6 ? code.Substring(0, 6) : code
+                };
+                item.Documents.Add(new Balance547Record
+                {
+                    Mrn = line.Storage?.HeadDocument?.DeclarationMrn.Value, GoodsItemNumber = line.Storage?.SequenceNumber.Value ?? 0,
+                    GrossMass = line.Brutto, NetMass = line.Netto, NumberOfPackages = line.NumberOfPlaces
+                });
+                ManifestList.Add(item);
+            }
         }
     }
 }

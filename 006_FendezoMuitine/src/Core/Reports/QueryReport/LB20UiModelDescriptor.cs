@@ -1,3 +1,5 @@
+using System.Drawing;
+using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Muitine.Mdas.Messages;
 
@@ -20,11 +22,17 @@ namespace Fendezo.Muitine.Core.Reports.QueryReport
         protected override void InitializeComponents()
         {
             base.InitializeComponents();
-            Add(controller.LrnTextBox).Add(controller.MrnTextBox).Add(new UiModelNextLine());
+            Add(controller.LrnTextBox).Add(Lang.GetString("MRN"), 1, false).Add(controller.MrnTextBox).Add(new UiModelNextLine());
             Add(controller.DocNrTextBox).Add(controller.DocDateTextBox).Add(new UiModelNextLine());
-            Add(controller.GoodsListSplitter, true);
+            // The goods rows above their 547 documents, in a group of their own below the fields
+            // (filling the form, it covered them and left the goods rows about 50 pixels).
+            var goods = controller.GoodsListSplitter;
+            goods.UiDockStyle = UiDockStyle.None;
+            goods.Size = new Size(650, 300);
+            goods.TrySetSplitterDistance(150);
+            Add(new UiModelGroupCustom(goods) { Resizable = true });
             Add(controller.LBrutoCheckBox).Add(controller.BrutoTextBox).Add(new UiModelNextLine());
-            Add(controller.AllBrutoTextBox).Add(controller.AllNumberOfPiecesTextBox).Add(new UiModelNextLine());
+            Add(Lang.GetString("BrutoKg"), 1, false).Add(controller.AllBrutoTextBox).Add(Lang.GetString("PakKiekis"), 1, false).Add(controller.AllNumberOfPiecesTextBox);
         }
     }
 }
