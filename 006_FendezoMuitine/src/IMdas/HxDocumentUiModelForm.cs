@@ -15,6 +15,15 @@ namespace Fendezo.Muitine.IMdas
 
         public override string Title => (Controller?.OrmDataRow as HxDocument)?.DocumentKind.ToString() ?? "";
 
+        /// <summary>
+        /// The logic check's results are shown when it ends.
+        /// </summary>
+        public override void AttachFormEvents(MuitineDocumentHead sender)
+        {
+            sender.LogicValidateFinished += (item) => UiSystem.StartNew(() => OnLogicValidateFinished(item));
+            base.AttachFormEvents(sender);
+        }
+
         protected override IUiModelController GetController(Factory factory, MuitineDocumentHead document)
         {
             var controller = new HxDocumentUiModelController(factory, document);

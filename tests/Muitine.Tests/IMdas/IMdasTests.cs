@@ -148,7 +148,43 @@ namespace Muitine.Tests.IMdas
                 Assert.Contains("Accepted", shown);
                 // Sent under its archive number, it takes that as its LRN, by which the archive lists join the log.
                 Assert.Contains(log.LRN, shown);
+                // Its archive keeps them, the window closed without saving.
+                var row = new global::Fendezo.Muitine.Core.Orm.OrmEntityRow().GetList<hxarch1>(environment, new Expression()).Single();
+                Assert.Equal((log.clrnnum.Trim(), log.cmrnnum), (row.lrn, row.mrn));
             });
+        }
+
+        /// <summary>
+        /// F3 / F4 in an H7 party's boxes ask its document for the home companies; the one picked fills the party.
+        /// </summary>
+        [Fact]
+        public void H7PartyTakesTheCompanyPickedFromTheHomeCompanies()
+        {
+            var hx = new HxDocument();
+            hx.ChooseHomeCompanyFormRequest += (args) => args.DataSource = new global::Fendezo.Muitine.Basic.UserDB.Organizacijos.orgalie { kodas = "P1", pavad1 = "UAB Siuntejas", imek_kod = "LT111" };
+            var exporter = hx.Declaration.GoodsShipment.Exporter;
+            exporter.MustShowForm = true;
+            exporter.EoriCodeChanged();
+            Assert.Equal(("LT111", "UAB Siuntejas"), (exporter.EoriNo.Value, exporter.Title1.Value));
+        }
+
+        /// <summary>
+        /// The logic check (LogineKontrole) of an H7 totals its goods' gross mass and finds a destination office not
+        /// in its list.
+        /// </summary>
+        [Fact]
+        public void H7LogicCheckTotalsTheGrossMassOfItsGoods()
+        {
+            Connect();
+            var hx = (HxDocument)MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.H7);
+            hx.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.H7, Mode = DocumentEngineMode.New }, true);
+            var shipment = hx.Declaration.GoodsShipment;
+            shipment.GoodsCount.Value = 2;
+            (shipment.GoodsItem[0].grossMass.Value, shipment.GoodsItem[1].grossMass.Value) = (2.5m, 1.2m);
+            hx.Declaration.CustomsOfficeOfImportReference.Value = "XX999";
+            hx.Validate();
+            Assert.Equal(3.7m, shipment.grossMass.Value);
+            Assert.Contains(hx.ValidationResults.Messages, message => message.DataSource == hx.Declaration.CustomsOfficeOfImportReference);
         }
 
         private static IEnumerable<Control> AllControls(Control control)

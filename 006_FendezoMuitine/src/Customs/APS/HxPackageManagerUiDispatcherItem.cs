@@ -2,9 +2,12 @@ using System.Collections.Generic;
 using System.Linq;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
+using Fendezo.Muitine.Basic.UserDB;
+using Fendezo.Muitine.Basic.UserDB.Organizacijos;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Messages;
+using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.IMdas.Hx;
 using Fendezo.Muitine.Mdas.Messages;
 
@@ -69,6 +72,9 @@ namespace Fendezo.Muitine.Customs.APS
             hx.Declaration.lrn.Value = log.clrnnum.Trim();
             hx.Declaration.mrn.Value = log.cmrnnum;
             hx.IMdasState.Value = log.cstatus;
+            // The archived declaration keeps them too.
+            if (hx.ArchiveId != 0)
+                hx.ToArchive();
             // The form's boxes of these are read-only text boxes, which the controls dispatcher leaves
             // out as edit controls: they re-read their values here.
             UiSystem.Context.Post((state) =>
@@ -79,6 +85,26 @@ namespace Fendezo.Muitine.Customs.APS
                             control.UpdateBinding();
                 FullUpdate(false);
             }, null);
+        }
+
+        /// <summary>
+        /// The parties' look-ups (F3 / F4) pick from the home and foreign companies of the user's database.
+        /// </summary>
+        public override void AttachDocumentEvents(MuitineDocumentHead sender)
+        {
+            base.AttachDocumentEvents(sender);
+            sender.ChooseHomeCompanyFormRequest += (eventArgs) => ShowRequestForm(() =>
+            {
+                var form = new OrgaListPickerUiModeForm<orgalie>((args) => new OrgalieEditUiModelDescriptor(args));
+                form.Initialize(UiSystem.Instance.Factory, eventArgs);
+                return form;
+            }, eventArgs);
+            sender.ChooseForeignCompanyFormRequest += (eventArgs) => ShowRequestForm(() =>
+            {
+                var form = new OrgaListPickerUiModeForm<orgauzs>((args) => new OrgauzsEditUiModelDescriptor(args));
+                form.Initialize(UiSystem.Instance.Factory, eventArgs);
+                return form;
+            }, eventArgs);
         }
 
         public override void DefineDocumentForms()

@@ -264,7 +264,8 @@ namespace Fendezo.Muitine.IMdas.Hx
         }
 
         /// <summary>
-        /// Numbers the goods items and counts them before the declaration is checked.
+        /// Numbers the goods items, counts them and totals their gross mass before the declaration
+        /// is checked.
         /// </summary>
         public void BeforeLogicValidate()
         {
@@ -273,6 +274,16 @@ namespace Fendezo.Muitine.IMdas.Hx
                 item.goodsItemNumber.Value = (++number).ToString();
             if (Declaration.GoodsShipment.GoodsCount.Value != number)
                 Declaration.GoodsShipment.GoodsCount.Value = number;
+            Declaration.GoodsShipment.grossMass.Value = Declaration.GoodsShipment.GoodsItem.Sum(item => item.grossMass.Value);
+        }
+
+        /// <summary>
+        /// The logic check (LogineKontrole) prepares the goods as a message's check does.
+        /// </summary>
+        public override DocumentValidationResults Validate()
+        {
+            BeforeLogicValidate();
+            return base.Validate();
         }
 
         /// <summary>

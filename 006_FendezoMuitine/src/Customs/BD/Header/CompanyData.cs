@@ -166,24 +166,24 @@ namespace Fendezo.Muitine.Customs.BD.Header
         }
 
         /// <summary>
-        /// Shows the register chosen by UserDbType through the declaration's requests; false when
-        /// there is no declaration to ask.
+        /// Shows the register chosen by UserDbType through the document's requests (the declarants'
+        /// register only a BD has); false when there is no document to ask.
         /// </summary>
         protected virtual bool ChooseCompany(DataSourceEventArgs eventArgs)
         {
-            var bd = Bd;
-            if (bd == null)
+            var document = Document as MuitineDocumentHead;
+            if (document == null)
                 return false;
             switch (UserDbType)
             {
                 case "UZ":
-                    bd.ChooseForeignCompany(eventArgs);
+                    document.ChooseForeignCompany(eventArgs);
                     break;
                 case "DE":
-                    bd.ChooseDecCompany(eventArgs);
+                    Bd?.ChooseDecCompany(eventArgs);
                     break;
                 default:
-                    bd.ChooseHomeCompany(eventArgs);
+                    document.ChooseHomeCompany(eventArgs);
                     break;
             }
             return true;
