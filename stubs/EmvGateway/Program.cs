@@ -6,23 +6,26 @@
 //     400 <Answer status="Malformed"> when it is no such XML or has no LRN; <Answer status="Refused">
 //     when it has neither a declaration type (item D001, or the kind H6/H7 of an IMDAS declaration) nor
 //     an MRN (an arrival of a transit), or is unloading remarks (kind CC044AType) of an MRN whose arrival
-//     (CC007AType) it hasn't registered; else it is
-//     registered under its MRN or a new one, kept while the stand-in runs, and answered
-//     <Answer status="Accepted" lrn mrn/>
+//     (CC007AType) it hasn't registered, or carries an XML signature (enveloped, the certificate in its KeyInfo)
+//     that does not verify; else it is registered under its MRN or a new one, kept while the stand-in runs with
+//     the subject of the certificate that signed it, if signed, and answered <Answer status="Accepted" lrn mrn signer/>
 //   POST <address>/certificates   a trader's certificate (DER): Accepted with its thumbprint and kept,
 //     Refused when it is not valid now, 400 Malformed when it is no certificate
 //   POST <address>/certificates/request   the certificate authority: a trader's certificate request (PKCS#10,
 //     DER) is signed by the stand-in's own authority (a key made at its start) for two years and kept, answered
 //     Accepted with its thumbprint and the certificate (DER, base64); Refused when it names no holder (CN),
 //     400 Malformed when it is no request or its signature does not match its key
-//   GET <address>/messages/<lrn>   the state of a registered declaration, 404 Refused when unknown
+//   GET <address>/messages/<lrn>   the state of a registered declaration (its signer too), 404 Refused when unknown
 // Anything else is answered 404.
 // usage: mono emvgateway.exe [port]   (default 5015)
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
+using System.Security.Cryptography.Xml;
+using System.Xml;
 using System.Xml.Linq;
 using System.Net;
 using System.Text;
@@ -32,6 +35,7 @@ namespace Muitine.Stubs.EmvGateway
     public static class Program
     {
         private static readonly Dictionary<string, string> registered = new Dictionary<string, string>();
+        private static readonly Dictionary<string, string> signers = new Dictionary<string, string>();
         private static readonly Dictionary<string, string> certificates = new Dictionary<string, string>();
         private static readonly CertificateAuthority authority = new CertificateAuthority("CN=EMV gateway stand-in authority");
 
@@ -56,9 +60,43 @@ namespace Muitine.Stubs.EmvGateway
                 return new XElement("Answer", new XAttribute("status", "Refused"), new XAttribute("lrn", lrn), "No declaration type (D001) nor MRN");
             if (kind == "CC044AType" && !registered.ContainsKey(lrn))
                 return new XElement("Answer", new XAttribute("status", "Refused"), new XAttribute("lrn", lrn), "No arrival (CC007A) of this MRN");
+            string signer = Signer(text);
+            if (signer == null)
+                return new XElement("Answer", new XAttribute("status", "Refused"), new XAttribute("lrn", lrn), "The signature does not verify");
             if (!registered.TryGetValue(lrn, out string mrn))
                 registered[lrn] = mrn = sentMrn ?? DateTime.Now.ToString("yy") + "LT" + (registered.Count + 1).ToString("D12");
-            return new XElement("Answer", new XAttribute("status", "Accepted"), new XAttribute("lrn", lrn), new XAttribute("mrn", mrn));
+            signers[lrn] = signer;
+            return Accepted(lrn, mrn);
+        }
+
+        private static XElement Accepted(string lrn, string mrn)
+        {
+            return new XElement("Answer", new XAttribute("status", "Accepted"), new XAttribute("lrn", lrn), new XAttribute("mrn", mrn),
+                signers.TryGetValue(lrn, out string signer) && signer != "" ? new XAttribute("signer", signer) : null);
+        }
+
+        /// <summary>
+        /// The subject of the certificate (of its KeyInfo) a message's XML signature was made with; "" when it
+        /// carries no signature, null when the signature does not verify.
+        /// </summary>
+        private static string Signer(string text)
+        {
+            var document = new XmlDocument { PreserveWhitespace = true };
+            document.LoadXml(text);
+            var signature = document.GetElementsByTagName("Signature", SignedXml.XmlDsigNamespaceUrl).OfType<XmlElement>().FirstOrDefault();
+            if (signature == null)
+                return "";
+            try
+            {
+                var signed = new SignedXml(document);
+                signed.LoadXml(signature);
+                var certificate = signed.KeyInfo.OfType<KeyInfoX509Data>().SelectMany(data => data.Certificates.Cast<X509Certificate2>()).FirstOrDefault();
+                return certificate != null && signed.CheckSignature(certificate, true) ? certificate.Subject : null;
+            }
+            catch (CryptographicException)
+            {
+                return null;
+            }
         }
 
         private static XElement RegisterCertificate(Stream body, HttpListenerResponse response)
@@ -131,7 +169,7 @@ namespace Muitine.Stubs.EmvGateway
             {
                 string lrn = Uri.UnescapeDataString(path.Substring(path.LastIndexOf('/') + 1));
                 if (registered.TryGetValue(lrn, out string mrn))
-                    Answer(context, new XElement("Answer", new XAttribute("status", "Accepted"), new XAttribute("lrn", lrn), new XAttribute("mrn", mrn)));
+                    Answer(context, Accepted(lrn, mrn));
                 else
                 {
                     context.Response.StatusCode = 404;

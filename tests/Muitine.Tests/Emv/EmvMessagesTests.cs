@@ -351,6 +351,11 @@ namespace Muitine.Tests.Emv
                 requests.Open(OpenFlags.ReadOnly);
                 Assert.DoesNotContain(requests.Certificates.Cast<X509Certificate2>(), item => item.GetPublicKeyString() == issued.GetPublicKeyString());
                 requests.Close();
+                // A BD sent from then on reaches the gateway signed by it.
+                var sent = Run(TraderApplicationMode.Send, NewBd("IM"));
+                Assert.False(sent.Result.IsError, sent.Result.ExecuteLog);
+                var answer = XElement.Load(Assert.Single(OrmEntityRowCore.CreateList<TraderLog>(environment).ToList()).MessagesList.Single(message => message.cmessage == "Accepted").cfile);
+                Assert.Equal(issued.Subject, (string)answer.Attribute("signer"));
             }
             finally
             {

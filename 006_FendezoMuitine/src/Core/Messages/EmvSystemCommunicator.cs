@@ -5,8 +5,12 @@ using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Reflection;
+using System.Security.Cryptography.X509Certificates;
+using System.Security.Cryptography.Xml;
 using System.Text;
+using System.Xml;
 using System.Xml.Linq;
+using Fendezo.MDAS;
 using Fendezo.Framework.Core;
 using Fendezo.Framework.Core.Documents;
 using Fendezo.Klevas.Core.Orm;
@@ -77,7 +81,7 @@ namespace Fendezo.Muitine.Core.Messages
         }
 
         /// <summary>
-        /// Saving writes the document's message to FileName; Send posts it to the gateway
+        /// Saving writes the document's message to FileName; Send posts it (signed, see Sign) to the gateway
         /// (PAR_EMVADDRESS/messages) and keeps it and the answer in the trader log; Synchronize
         /// asks the gateway the state of each record still awaiting messages.
         /// </summary>
@@ -154,8 +158,35 @@ namespace Fendezo.Muitine.Core.Messages
         {
             var log = OrmEntityRowCore.CreateList<TraderLog>(Environment, new Expression().Eq(nameof(TraderLog.LRN), lrn)).FirstOrDefault()
                 ?? new TraderLog { EnvironmentCore = Environment, LRN = lrn, cbdidnr = number ?? lrn, clrnnum = lrn, ddekl = DateTime.Now, ExternalSystem = CustomsSystemName.MDAS };
+            Result.GeneratedXmlContents = Sign(Result.GeneratedXmlContents);
             var answer = Exchange(HttpMethod.Post, "messages", Result.GeneratedXmlContents);
             Apply(log, Result.GeneratedXmlContents, answer);
+        }
+
+        /// <summary>
+        /// The message signed with the certificate of the EMV settings (EmvParameters.SignCert), when one is
+        /// set: an enveloped XML signature with the certificate in its KeyInfo.
+        /// </summary>
+        private static byte[] Sign(byte[] message)
+        {
+            var parameters = new EmvParameters();
+            parameters.Initialize();
+            if (string.IsNullOrWhiteSpace(parameters.SignCert))
+                return message;
+            var certificate = new MDASCertificate();
+            certificate.SetThumbPrint(parameters.SignCert);
+            if (!certificate.FindCertificateInStore() || !certificate.m_certificate.HasPrivateKey)
+                throw new InvalidOperationException(Lang.GetString("MdasSertifikatasNerastas"));
+            var document = new XmlDocument { PreserveWhitespace = true };
+            document.Load(new MemoryStream(message));
+            var signed = new SignedXml(document) { SigningKey = certificate.m_certificate.GetRSAPrivateKey() };
+            var reference = new Reference("");
+            reference.AddTransform(new XmlDsigEnvelopedSignatureTransform());
+            signed.AddReference(reference);
+            signed.KeyInfo.AddClause(new KeyInfoX509Data(certificate.m_certificate));
+            signed.ComputeSignature();
+            document.DocumentElement.AppendChild(document.ImportNode(signed.GetXml(), true));
+            return Encoding.UTF8.GetBytes(document.OuterXml);
         }
 
         /// <summary>
