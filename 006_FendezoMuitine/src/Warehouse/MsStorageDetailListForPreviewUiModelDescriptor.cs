@@ -141,6 +141,8 @@ namespace Fendezo.Muitine.Warehouse
 		{
 			IUiGridHeaderControl control = Factory.UserInterface.Lists.GridHeaderControl;
 			control.ToolbarControls = QueryToolbarControls.Refresh | QueryToolbarControls.SetSearchPanelButton | QueryToolbarControls.ShowAllOrOnlyLoadedPositions;
+			// The goods' commands the list allows, beside the Insert key.
+			control.ToolbarControls |= RecordCommands;
 			SyncWithBDbutton = control.AddStripButton(Fendezo.Framework.Resources.BitmapResources.LoadMore, (sender, e) => SyncWithBd(), GetString("SyncWithBd"));
 			CalculateAllTaxesButton = control.AddStripButton(Resources.BitmapResources.gryni, (sender, e) => CalculateTaxesForAllDetails(), GetString("CalcTaxesForAllGoods"));
 			changeColumnsButton = control.AddStripButton(Resources.BitmapResources.table, (sender, e) => AddColumnsButtonClick(), GetString("Addcolumns"));

@@ -146,6 +146,9 @@ namespace Fendezo.Muitine.Basic.Classification
         protected override IUiGridHeaderControl GetGridHeaderControl()
         {
             IUiGridHeaderControl control = base.GetGridHeaderControl();
+            // The module's header asks only for its view and settings buttons: the commands the
+            // list allows are offered beside them (not only by the Insert key).
+            control.ToolbarControls |= RecordCommands;
 
             // Clearing the filter also reloads the data and redraws the header; without that the
             // grid would still show filtered rows.

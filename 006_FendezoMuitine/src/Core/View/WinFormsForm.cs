@@ -267,7 +267,8 @@ namespace Fendezo.Muitine.Core.View
 
 		private string LocationKey
 		{
-			get { return Model?.GetType().FullName ?? Control.Text; }
+			// One edit form serves the rows of many tables: each kind of row keeps its own place.
+			get { return Model == null ? Control.Text : Model.GetType().FullName + (Model as UiModelForm)?.Controller?.OrmDataRow?.GetType().FullName; }
 		}
 
 		private void CenterOn(Form owner)

@@ -403,19 +403,30 @@ namespace Fendezo.Klevas.Core.Controls
 		protected virtual IUiGridHeaderControl GetGridHeaderControl()
 		{
 			IUiGridHeaderControl result = Factory.UserInterface.Lists.GridHeaderControl;
-			QueryToolbarControls controls = QueryToolbarControls.Caption | QueryToolbarControls.Refresh;
-			if (CanCreateNewRecord)
-				controls |= QueryToolbarControls.New;
-			if (CanCloneRecord)
-				controls |= QueryToolbarControls.Clone;
-			if (CanEditRecord)
-				controls |= QueryToolbarControls.Edit;
-			if (CanDeleteRecord)
-				controls |= QueryToolbarControls.Delete;
-			result.ToolbarControls = controls;
+			result.ToolbarControls = QueryToolbarControls.Caption | QueryToolbarControls.Refresh | RecordCommands;
 			if (AlwaysSmallRibbonButtons && result is FormHeaderUserControl header)
 				header.AlwaysShowSmallButtons = true;
 			return result;
+		}
+
+		/// <summary>
+		/// The header's buttons of the commands the list allows: new, clone, edit and delete.
+		/// </summary>
+		protected QueryToolbarControls RecordCommands
+		{
+			get
+			{
+				QueryToolbarControls controls = QueryToolbarControls.None;
+				if (CanCreateNewRecord)
+					controls |= QueryToolbarControls.New;
+				if (CanCloneRecord)
+					controls |= QueryToolbarControls.Clone;
+				if (CanEditRecord)
+					controls |= QueryToolbarControls.Edit;
+				if (CanDeleteRecord)
+					controls |= QueryToolbarControls.Delete;
+				return controls;
+			}
 		}
 
 		protected virtual IUiGridHeaderControl GetGridFooterControl()
