@@ -1,13 +1,14 @@
 using System.ComponentModel.DataAnnotations;
-using Fendezo.Muitine.Core.Orm;
+using Fendezo.Muitine.Basic.Classification;
 
 namespace Fendezo.Muitine.Basic.Kpn
 {
     /// <summary>
     /// A row of the combined nomenclature. ident2 is the record's place in the hierarchy: every
     /// record under it has an ident2 that begins with it; lygis is its level, 1 at the top.
+    /// Its tables come with the classification, as the classifiers' do.
     /// </summary>
-    public class KpnBase : OrmEntityRow
+    public class KpnBase : ClassificationOrmEntityRow
     {
         public bool IsGood { get; set; }
 
