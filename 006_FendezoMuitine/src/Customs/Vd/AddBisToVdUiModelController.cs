@@ -20,6 +20,8 @@ namespace Fendezo.Muitine.Customs.Vd
         public AddBisToVdUiModelController(Factory factory, BDDocument bd)
             : base(factory, bd)
         {
+            // The marks stay in the open declaration's goods; the declaration is no table row.
+            IsDatabaseRowEditMode = false;
         }
 
         public IList<UiModelControl> GoodControls
