@@ -10,6 +10,7 @@ using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Muitine.Basic.Classification;
 using Fendezo.Muitine.Basic.Classification.Dokumentai;
+using Fendezo.Muitine.Basic.Classification.MuitinesIstaigos;
 using Fendezo.Muitine.Basic.Classification.MuitinesSandeliai;
 using Fendezo.Muitine.Basic.UserDB.Organizacijos;
 using Fendezo.Muitine.Basic.Classification.Salys;
@@ -400,6 +401,90 @@ namespace Muitine.Tests.Basic
                 uiWindow.UiClose();
                 Assert.Equal(1, editors);
             });
+        }
+
+        [Fact]
+        public void TheNomenclatureComesWithTheClassificationAndIsFoundByItsCode()
+        {
+            UiThread.Run(() =>
+            {
+                var environment = Connect();
+                var columns = new[] { "ident", "ident2", "kodas", "pavfu" };
+                StartSite(SiteFolder("3.2", Tuple.Create("pkodai8.dbf", Dbf(columns, new[] { 10, 10, 12, 60 },
+                    new[] { "8471", "P11", "8471", "Automatiniai duomenu apdorojimo irenginiai" }, new[] { "84713000", "P111", "8471 30 00", "Nesiojamosios masinos" }))));
+
+                new ClassificationUpdatesRunner(environment).Run();
+
+                Assert.Equal(new[] { "8471", "84713000" }, new KpnManager<pkodai8>().Find("8471").Select(row => row.ident));
+            });
+        }
+
+        [Fact]
+        public void ADeclarantsRepresentativeCertificateAndPositionAreKeptAndShownAgain()
+        {
+            UiThread.Run(() =>
+            {
+                var environment = Connect();
+                var row = OrmEntityRowCore.CreateRecordByIdentity<orgadek>(environment, null, DocumentEngineMode.Insert);
+                row.kodas = "300000001";
+                // As the form's certificate and position boxes leave them (by their names).
+                row.GetType().GetProperty("liudn")?.SetValue(row, "LP-1234");
+                row.GetType().GetProperty("atstopar")?.SetValue(row, "Vadybininkas");
+                row.Save();
+
+                var saved = OrmEntityRowCore.CreateRecordByIdentity<orgadek>(environment, "300000001", DocumentEngineMode.Update);
+                var form = new ClassificationEditForm(args => new OrgadekEditUiModelDescriptor(args));
+                form.Initialize(new OrgaUiModelController(UiSystem.Instance.Factory, saved) { IsEditMode = true }, false);
+                var window = (global::Fendezo.Klevas.Core.Controls.IUiForm)form.GetControl();
+                window.UiShow();
+                for (var until = DateTime.Now.AddSeconds(1); DateTime.Now < until; Thread.Sleep(20))
+                    System.Windows.Forms.Application.DoEvents();
+                var shown = FindByText((System.Windows.Forms.Control)window.NativeControl, "LP-1234") != null && FindByText((System.Windows.Forms.Control)window.NativeControl, "Vadybininkas") != null;
+                window.UiClose();
+                Assert.True(shown);
+            });
+        }
+
+        [Fact]
+        public void AClassifierListOffersNaujasAndAnotherTablesEditFormLeavesItsSizeAlone()
+        {
+            UiThread.Run(() =>
+            {
+                var environment = Connect();
+                var list = new ClassificationListUiModelForm<postaio>(args => new PostaioEditUiModelDescriptor(args));
+                list.Initialize(UiSystem.Instance.Factory);
+                var listWindow = (global::Fendezo.Klevas.Core.Controls.IUiForm)list.GetControl();
+                listWindow.UiShow();
+                System.Windows.Forms.Application.DoEvents();
+                var commands = All((System.Windows.Forms.Control)listWindow.NativeControl).OfType<System.Windows.Forms.ToolStrip>().SelectMany(strip => strip.Items.Cast<System.Windows.Forms.ToolStripItem>()).Select(item => item.Text).ToList();
+                listWindow.UiClose();
+                Assert.Contains("Naujas", commands);
+
+                // A customs office's small form, closed; then a declarant's shows its address line.
+                var office = new ClassificationEditForm(args => new PostaioEditUiModelDescriptor(args));
+                office.Initialize(new ClassificationUiModelController(UiSystem.Instance.Factory, OrmEntityRowCore.CreateRecordByIdentity<postaio>(environment, null, DocumentEngineMode.Insert)) { IsEditMode = true }, false);
+                var officeWindow = (global::Fendezo.Klevas.Core.Controls.IUiForm)office.GetControl();
+                ((System.Windows.Forms.Form)officeWindow.NativeControl).Show();
+                System.Windows.Forms.Application.DoEvents();
+                officeWindow.UiClose();
+                var row = OrmEntityRowCore.CreateRecordByIdentity<orgadek>(environment, null, DocumentEngineMode.Insert);
+                row.adres1 = "Gedimino pr. 1, Vilnius";
+                var declarant = new ClassificationEditForm(args => new OrgadekEditUiModelDescriptor(args));
+                declarant.Initialize(new OrgaUiModelController(UiSystem.Instance.Factory, row) { IsEditMode = true }, false);
+                var uiWindow = (global::Fendezo.Klevas.Core.Controls.IUiForm)declarant.GetControl();
+                var window = (System.Windows.Forms.Form)uiWindow.NativeControl;
+                window.Show();
+                System.Windows.Forms.Application.DoEvents();
+                var line = FindByText(window, "Gedimino pr. 1, Vilnius");
+                var shows = window.ClientRectangle.Contains(window.RectangleToClient(line.RectangleToScreen(line.ClientRectangle)));
+                uiWindow.UiClose();
+                Assert.True(shows, window.ClientSize.ToString());
+            });
+        }
+
+        private static System.Collections.Generic.IEnumerable<System.Windows.Forms.Control> All(System.Windows.Forms.Control parent)
+        {
+            return new[] { parent }.Concat(parent.Controls.Cast<System.Windows.Forms.Control>().SelectMany(All));
         }
     }
 }

@@ -981,5 +981,55 @@ namespace Muitine.Tests.Customs
                 () => active = Customs.GetActiveMuitineDocument()?.DocumentKind);
             Assert.Equal(MuitineDocumentType.DKR, active);
         }
+
+        [Fact]
+        public void IsNaujoVdPutsTheTickedGoodInTheVdAndOpensIt()
+        {
+            BDDocument bd = null;
+            string box = null;
+            object shown = null;
+            RunMainWindow(() => Ribbon.Click("Tuscias", "NaujasBendrasisDokumentas"),
+                () =>
+                {
+                    bd = (BDDocument)Customs.GetActiveMuitineDocument();
+                    bd.Goods[0].VDWAS.Value = true;
+                    // The goods dialog's OK once; an exception box is noted and closed, then the dialog.
+                    var clicked = false;
+                    var dialog = new Timer { Interval = 500 };
+                    dialog.Tick += (sender, e) =>
+                    {
+                        var last = System.Windows.Forms.Application.OpenForms.Cast<Form>().Last();
+                        if (last.Text.EndsWith("Exception", StringComparison.Ordinal))
+                        {
+                            box = string.Join(" ", All(last).OfType<Label>().Select(label => label.Text));
+                            last.Close();
+                        }
+                        else if (last.Text == "Itraukti/pasalintiPrekesVD" && clicked)
+                            last.Close();
+                        else if (last.Text == "Itraukti/pasalintiPrekesVD")
+                        {
+                            clicked = true;
+                            All(last).OfType<Button>().Single(button => button.Text == "OK").PerformClick();
+                        }
+                    };
+                    dialog.Start();
+                    // Clicked after this step, so that the steps go on while its dialog is open.
+                    ((Form)UiSystem.MainForm.NativeControl).BeginInvoke(new Action(() =>
+                    {
+                        Ribbon.Click("IsNaujoVd");
+                        dialog.Dispose();
+                    }));
+                },
+                () => { },
+                () => shown = Customs.GetActiveDocumentUiModelForm());
+            Assert.Null(box);
+            Assert.IsType<global::Fendezo.Muitine.Customs.Vd.VdDocumentUiModelForm>(shown);
+            Assert.Equal(1, bd.VDHeader.V10A1.Value);
+            using (var connection = new MySqlConnector.MySqlConnection(Server + ";Database=" + Database))
+            {
+                connection.Open();
+                Assert.Null(new MySqlConnector.MySqlCommand("SHOW TABLES LIKE 'BDDocument'", connection).ExecuteScalar());
+            }
+        }
     }
 }
