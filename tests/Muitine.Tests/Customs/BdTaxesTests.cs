@@ -67,7 +67,7 @@ namespace Muitine.Tests.Customs
             var package = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Bd, Mode = DocumentEngineMode.New });
             Assert.True(package.Documents[0].PrepareData(null));
             var bd = (BDDocument)package.Documents[0].DataSource;
-            bd.Header.D23.D23.Value = 2m;
+            bd.Header.D23.D23.Value = 0.5m;
             bd.Goods[0].D42.D42.Value = 1000m;
             AddTax(bd.Goods[0], "A00", 0.12m);
             AddTax(bd.Goods[0], "B00", 0.21m);
@@ -91,6 +91,33 @@ namespace Muitine.Tests.Customs
             kept.GoodFunctionRun(kept.Goods[0], BdGoodOperationMode.DeleteTaxes);
             Assert.Empty(kept.Goods[0].Taxes);
             Assert.Equal(0m, kept.Goods[0].D47.D47S.Value);
+        }
+
+        [Fact]
+        public void TaxesAndGuaranteeAreWorkedOutFromTheBdsPricesCurrencyAndRate()
+        {
+            MuitineApplication.Environment.ConnectionData.CreateDatabase().Save(new global::Fendezo.Muitine.Basic.Classification.ValiutuKursai.valiuta { kodas = "USD", pavad = "JAV doleris", kursaseur = 1.10m }, true);
+            var bd = Open(null);
+            bd.GoodFunctionRun(bd.Goods[0], BdGoodOperationMode.Insert);
+            bd.Header.D22.D22V.Value = "USD";
+            bd.Goods[0].D42.D42.Value = 1000m;
+            bd.Goods[1].D42.D42.Value = 2500m;
+            foreach (var good in bd.Goods)
+                AddTax(good, "A00", 0.1m);
+
+            // SumuPerskaiciavimas: box 23 is USD's rate, box 22 the prices' sum, each value in euro at that rate.
+            new TaxesCalculator(bd, TaxesCalculatorMode.Post) { ThrowsException = true }.Run();
+            Assert.Equal(new[] { 1.10m, 3500m }, new[] { bd.Header.D23.D23.Value, bd.Header.D22.D22B.Value });
+            Assert.Equal(new[] { 909.09m, 2272.73m }, bd.Goods.Select(good => good.Taxes[0].MPagr.Value));
+            Assert.Equal(new[] { 91m, 227m }, bd.Goods.Select(good => good.D47.D47S.Value));
+            bd.ToArchiveAsync().Wait();
+
+            // MokesciaiGarantija lists box 42 in box 22's currency; its Calculate writes the duties.
+            var transit = new TransitGoodsList(bd.Goods);
+            Assert.Equal(new[] { "1000 USD", "2500 USD" }, transit.Select(item => item.ItemValueDecimalPlain.ToString("0") + " " + item.CurrencyPlain));
+            new TransitTaxesCalculatorRunner(MuitineApplication.Environment, transit) { MustOpenReportAfterCalculation = false }.Run();
+            var summary = new OrmEntityRow().GetRecord<arch_01summary>(MuitineApplication.Environment, new Expression().Eq("d07", bd.Header.D07.D07.Value));
+            Assert.Equal(318m, summary.CustomsDutyValue);
         }
 
         [Fact]
@@ -163,6 +190,11 @@ namespace Muitine.Tests.Customs
                 list.Initialize(UiSystem.Instance.Factory);
                 var control = list.GetControl();
                 var grid = (System.Windows.Forms.DataGridView)list.Control.NativeControl;
+                // The row's cells take input.
+                grid.CurrentCell = grid[0, 0];
+                Assert.True(grid.BeginEdit(false));
+                grid.CancelEdit();
+                grid.EndEdit();
                 grid[0, 0].Value = "A00";
                 grid[1, 0].Value = 1000m;
                 grid[2, 0].Value = 0.1m;
@@ -192,7 +224,7 @@ namespace Muitine.Tests.Customs
         public void GuaranteeIsChargedOnTheTransitValueAndSummedByKind()
         {
             var bd = Open(null);
-            bd.Header.D23.D23.Value = 2m;
+            bd.Header.D23.D23.Value = 0.5m;
             bd.Goods[0].D42.D42.Value = 1000m;
             AddTax(bd.Goods[0], "A00", 0.1m);
             AddTax(bd.Goods[0], "B00", 0.2m);
@@ -200,7 +232,7 @@ namespace Muitine.Tests.Customs
             var transit = new TransitGoodsList(bd.Goods);
             transit[0].ItemValueDecimal.Value = 500m;
 
-            // MokesciaiGarantija > Calculate: 500 at rate 2 gives duty 100 and VAT 220 on 1100, written into the report
+            // MokesciaiGarantija > Calculate: 500 at rate 0.5 (units for one euro) gives duty 100 and VAT 220 on 1100, written into the report
             // from the program's template (opening it fails here: no program for it on this machine).
             var reports = Directory.CreateDirectory(Path.Combine(home, "SYSTEM", "reports")).FullName;
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SYSTEM", "reports", "TransitTemplate.xlsx"), Path.Combine(reports, "TransitTemplate.xlsx"));

@@ -809,10 +809,11 @@ namespace Fendezo.Muitine.Customs.BD
         }
 
         /// <summary>
-        /// Counts the header sums from the goods.
+        /// Counts the header sums from the goods: box 22's amount is the goods' prices (box 42).
         /// </summary>
         public void CalculateSums()
         {
+            Header.D22.D22B.Value = Goods.Sum(good => good.D42.D42.Value);
         }
 
         /// <summary>

@@ -36,7 +36,7 @@ namespace Fendezo.Muitine.Customs.Bd
 
         /// <summary>
         /// The row of a goods item: its number is the item's number (D321), its code the item's
-        /// goods code (box 33).
+        /// goods code (box 33), its value the item's price (box 42) in the currency of box 22.
         /// </summary>
         public TransitGoodItem(BDGood good) : this((IDocument)good)
         {
@@ -45,6 +45,8 @@ namespace Fendezo.Muitine.Customs.Bd
             {
                 EilNr.Value = good.D321.Value;
                 Code.Value = good.D33.D33.KpnCode;
+                ItemValueDecimal.Value = good.D42.D42.Value;
+                Currency.Value = good.Bd?.Header.D22.D22V.Value;
             }
         }
 

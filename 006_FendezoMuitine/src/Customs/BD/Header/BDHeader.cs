@@ -2,6 +2,7 @@ using Fendezo.Muitine.Customs.BD.Goods.D44;
 using Fendezo.Muitine.Basic.Classification.Proceduros;
 using Fendezo.Muitine.Basic.Classification.Sandoriai;
 using Fendezo.Muitine.Basic.Classification.TransportoRusys;
+using Fendezo.Muitine.Basic.Classification.ValiutuKursai;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD.Goods;
 using Fendezo.Muitine.Customs.BD.HeaderLists;
@@ -89,6 +90,13 @@ namespace Fendezo.Muitine.Customs.BD.Header
             MifDistributeToGoods = new DocumentItem<bool>(this, nameof(MifDistributeToGoods));
             MifRows.DistributeToGoodsChangedEvent += (sender, e) => MifDistributeToGoods.Value = MifRows.DistributeToGoods;
             MifDistributeToGoods.ValueChanged += (sender, e) => MifRows.DistributeToGoods = MifDistributeToGoods.Value;
+            // Box 23 is the rate of box 22's currency in the currency rates (a rate unlike it is
+            // Window23CurrencyRateNotEqualToClassificationRate); a BD read keeps its rate.
+            D22.D22V.ValueChanged += (sender, e) =>
+            {
+                if (Bd?.IsPrepareDataExecuting != true)
+                    D23.D23.Value = (D22.D22V.GetRecordByKey(D22.D22V.Value) as valiuta)?.kursaseur ?? 0m;
+            };
         }
 
         public DocumentReferenceItem<string> D001 { get; }

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Fendezo.Klevas.Core.Application;
+using Fendezo.Muitine.Basic.Classification.ValiutuKursai;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Customs.Bd;
 using Fendezo.Muitine.Customs.BD.Goods;
@@ -49,11 +50,13 @@ namespace Fendezo.Muitine.Customs.BD.Taxes
 
         /// <summary>
         /// The rows' rates are the measures entered on the goods item (MTipas A.. duty, 1.. excise,
-        /// B.. VAT); duty is charged on the customs value (box 42 times the box 23 rate), excise on
-        /// its entered base and VAT on the customs value with duty and excise. Rows entered by
-        /// hand (MPagrNo) keep their sums. For a whole declaration every item's rows are replaced.
+        /// B.. VAT); duty is charged on the customs value (box 42 in euro at the box 23 rate, units
+        /// of the currency for one euro), excise on its entered base and VAT on the customs value
+        /// with duty and excise. Rows entered by hand (MPagrNo) keep their sums. For a whole
+        /// declaration every item's rows are replaced and the header sums counted again.
         /// A transit goods item (the guarantee) is charged on copies of its item's rows, its own
-        /// value standing for box 42. Each row is named by its kind (Mokest +Muitas, +Akc, +PVM).
+        /// value standing for box 42 at its currency's rate in the currency rates. Each row is
+        /// named by its kind (Mokest +Muitas, +Akc, +PVM).
         /// </summary>
         protected override void RunAction()
         {
@@ -69,15 +72,17 @@ namespace Fendezo.Muitine.Customs.BD.Taxes
                 good.Taxes.AddRange(rows);
                 good.Taxes.CalculateTotals();
             }
+            Document.CalculateSums();
             Document.IsChanged = true;
         }
 
         private System.Collections.Generic.List<TaxesItem> Calculate(BDGood good)
         {
             var rows = TransitGood == null ? good.Taxes.ToList() : good.Taxes.Select(row => Copy(good, row)).ToList();
-            var rate = Document?.Header.D23.D23.Value ?? 0m;
+            var rate = string.IsNullOrEmpty(TransitGood?.Currency.Value) ? Document?.Header.D23.D23.Value ?? 0m
+                : (TransitGood.Currency.GetRecordByKey(TransitGood.Currency.Value) as valiuta)?.kursaseur ?? 0m;
             var amount = TransitGood == null ? good.D42.D42.Value : TransitGood.ItemValueDecimal.Value;
-            var value = Math.Round(amount * (rate == 0m ? 1m : rate), 2, MidpointRounding.AwayFromZero);
+            var value = Math.Round(rate == 0m ? amount : amount / rate, 2, MidpointRounding.AwayFromZero);
             var added = 0m;
             foreach (var row in rows.Where(row => string.IsNullOrEmpty(row.Mokest.Value)))
                 row.Mokest.Value = IsVat(row) ? "+PVM" : (row.MTipas.Value ?? "").StartsWith("1") ? "+Akc" : "+Muitas";

@@ -321,6 +321,10 @@ namespace Fendezo.Klevas.Core.Controls
 			if (!CanResizeColumns)
 				Control.CanResizeColumns = false;
 			Control.WordWrap = WordWrap;
+			// A list edited in its cells takes input in each of its columns not marked read only.
+			if (EditType == ListEditType.EditableCells)
+				foreach (var column in Columns.Where(item => !item.IsReadOnly))
+					column.IsEditable = true;
 			Control.ReadOnly = IsListReadOnly || !IsEditableInCells;
 			Control.UiDockStyle = UiDockStyle.DockFill;
 			Control.Pick += OnPick;
