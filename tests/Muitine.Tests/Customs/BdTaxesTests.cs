@@ -121,6 +121,29 @@ namespace Muitine.Tests.Customs
         }
 
         [Fact]
+        public void CarsAndWeaponsHoldTheirRecordsByTheirCodesHeading()
+        {
+            var bd = Open(null);
+            bd.GoodFunctionRun(bd.Goods[0], BdGoodOperationMode.Insert);
+            bd.GoodFunctionRun(bd.Goods[0], BdGoodOperationMode.Insert);
+            bd.Goods[0].D33.D33.Value = "8703 23 19 10";
+            bd.Goods[1].D33.D33.Value = "9302000000";
+            bd.Goods[2].D33.D33.Value = "8471300000";
+            Assert.Equal(new[] { true, false, false }, bd.Goods.Select(good => good.D31.CarRecord != null));
+            Assert.Equal(new[] { false, true, false }, bd.Goods.Select(good => good.D31.GunRecord != null));
+            bd.Goods[0].D31.CarRecord.BodyNumber.Value = "WVWZZZ1JZXW000001";
+            ((SerialNumber)bd.Goods[1].D31.GunRecord.Serials.CreateAndAddNewRecord()).PrPav1.Value = "SN-1";
+            bd.ToArchiveAsync().Wait();
+
+            // Saved with the BD and back on reopening; dropped when the code leaves the heading.
+            var kept = Open(bd.Header.D07.D07.Value);
+            Assert.Equal("WVWZZZ1JZXW000001", kept.Goods[0].D31.CarRecord.BodyNumber.Value);
+            Assert.Equal("SN-1", Assert.Single(kept.Goods[1].D31.GunRecord.Serials).PrPav1.Value);
+            kept.Goods[0].D33.D33.Value = "8471300000";
+            Assert.Null(kept.Goods[0].D31.CarRecord);
+        }
+
+        [Fact]
         public void ExciseKeepsItsBaseHandSumsStayAndVatTakesThemIn()
         {
             var bd = Open(null);

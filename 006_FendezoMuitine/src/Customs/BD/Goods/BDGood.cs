@@ -63,6 +63,24 @@ namespace Fendezo.Muitine.Customs.BD.Goods
             ReimportedCompensationProductsList = new BdTemporaryList<BDTemporaryListItem>(this, "KP8", null, 0);
             D15A.ValueChanged += (sender, e) => OnCountryChanged();
             D17A.ValueChanged += (sender, e) => OnCountryChanged();
+            D33.D33.ValueChanged += (sender, e) => OnCodeChanged();
+        }
+
+        /// <summary>
+        /// A good whose code (box 33) is of heading 8703 (motor cars) holds a car record, one of 9301
+        /// to 9304 (arms) a weapon record: made when the code is set, dropped when it leaves them.
+        /// </summary>
+        private void OnCodeChanged()
+        {
+            var code = D33.D33.KpnCode;
+            if (!code.StartsWith("8703"))
+                D31.CarRecord = null;
+            else if (D31.CarRecord == null)
+                D31.CarRecord = new Car(D31);
+            if (!new[] { "9301", "9302", "9303", "9304" }.Any(code.StartsWith))
+                D31.GunRecord = null;
+            else if (D31.GunRecord == null)
+                D31.GunRecord = new Gun(D31);
         }
 
         public override BDDocument Bd => Document as BDDocument;
