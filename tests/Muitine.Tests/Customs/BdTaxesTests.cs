@@ -144,6 +144,38 @@ namespace Muitine.Tests.Customs
         }
 
         [Fact]
+        public void ARowOfTheCarFormAddsNothingWithoutATemplate()
+        {
+            UiThread.Run(() =>
+            {
+                var good = Open(null).Goods[0];
+                good.D33.D33.Value = "8703231910";
+                good.D31.CarRecord.ModelOfCar.Value = "Golf";
+                // The button beside the model (L02): with no template it adds nothing (it failed on the empty template).
+                var controller = new global::Fendezo.Muitine.Customs.Bd.Car.CarUiModelController(UiSystem.Instance.Factory, good.D31.CarRecord) { IsEditMode = true };
+                ((System.Windows.Forms.Button)controller.L2Button.NativeControl).PerformClick();
+                Assert.Null(good.D31.CarRecord.CarTextOutput.Value);
+            });
+        }
+
+        [Fact]
+        public void TheWeaponFormsSerialNumbersListMakesANewNumber()
+        {
+            UiThread.Run(() =>
+            {
+                var good = Open(null).Goods[0];
+                good.D33.D33.Value = "9302000000";
+                // As the weapon form shows its serial numbers: Naujas gives the row its list's data (the list had none).
+                var list = new global::Fendezo.Muitine.Customs.Bd.Gun.SerialNumbersUiModelListDescriptor(good, good.D31.GunRecord.Serials);
+                list.Initialize(UiSystem.Instance.Factory);
+                var control = list.GetControl();
+                list.OnNewRecord(null, null);
+                Assert.IsType<SerialNumber>(list.CurrentEditRow);
+                ((System.Windows.Forms.Control)control.NativeControl).Dispose();
+            });
+        }
+
+        [Fact]
         public void ExciseKeepsItsBaseHandSumsStayAndVatTakesThemIn()
         {
             var bd = Open(null);

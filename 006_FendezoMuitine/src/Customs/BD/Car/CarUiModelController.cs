@@ -492,7 +492,7 @@ namespace Fendezo.Muitine.Customs.Bd.Car
                     // Takes the first comma-separated template segment that holds this row's
                     // marker, e.g. row 7 looks for "[L07]". If the template has no such segment,
                     // nothing is appended but the bindings are still refreshed.
-                    var templ = dataSource.CarTextTemplate?.Value.Split(',').FirstOrDefault(it => it.Contains($"[L{templateNo:00}]")) ?? "";
+                    var templ = dataSource.CarTextTemplate?.Value?.Split(',').FirstOrDefault(it => it.Contains($"[L{templateNo:00}]")) ?? "";
                     if (!string.IsNullOrEmpty(templ))
                     { 
                         

@@ -1,5 +1,6 @@
 using Fendezo.Muitine.Customs.BD.Taxes;
 using Fendezo.Muitine.Core.Document;
+using Fendezo.Muitine.Customs.BD.HeaderLists;
 
 namespace Fendezo.Muitine.Customs.BD.Goods
 {
@@ -13,7 +14,7 @@ namespace Fendezo.Muitine.Customs.BD.Goods
             Model = new DocumentItem<string>(this, nameof(Model));
             Type = new DocumentItem<string>(this, nameof(Type));
             GoodName = new DocumentItem<string>(this, nameof(GoodName));
-            Serials = new DocumentCollection<SerialNumber>(this, nameof(Serials));
+            Serials = new BdHeaderList<SerialNumber>(this, nameof(Serials));
         }
 
         public Gun(IDocument parent) : base(parent)
@@ -24,7 +25,7 @@ namespace Fendezo.Muitine.Customs.BD.Goods
             Model = new DocumentItem<string>(this, nameof(Model));
             Type = new DocumentItem<string>(this, nameof(Type));
             GoodName = new DocumentItem<string>(this, nameof(GoodName));
-            Serials = new DocumentCollection<SerialNumber>(this, nameof(Serials));
+            Serials = new BdHeaderList<SerialNumber>(this, nameof(Serials));
         }
 
         public DocumentItem<string> Calibre { get; }
@@ -39,6 +40,6 @@ namespace Fendezo.Muitine.Customs.BD.Goods
 
         public DocumentItem<string> GoodName { get; }
 
-        public DocumentCollection<SerialNumber> Serials { get; }
+        public BdHeaderList<SerialNumber> Serials { get; }
     }
 }
