@@ -159,20 +159,27 @@ namespace Muitine.Tests.Customs
         }
 
         [Fact]
-        public void TheWeaponFormsSerialNumbersListMakesANewNumber()
+        public void ASerialNumberTypedInTheWeaponFormsListIsKeptWithTheBd()
         {
+            var bd = Open(null);
+            var good = bd.Goods[0];
+            good.D33.D33.Value = "9302000000";
             UiThread.Run(() =>
             {
-                var good = Open(null).Goods[0];
-                good.D33.D33.Value = "9302000000";
-                // As the weapon form shows its serial numbers: Naujas gives the row its list's data (the list had none).
+                // As the weapon form shows its serial numbers: Naujas opens the number's form (none opened, no cell took it), typed, Issaugoti.
                 var list = new global::Fendezo.Muitine.Customs.Bd.Gun.SerialNumbersUiModelListDescriptor(good, good.D31.GunRecord.Serials);
                 list.Initialize(UiSystem.Instance.Factory);
                 var control = list.GetControl();
+                System.Windows.Forms.Form form = null;
+                list.EditModeStarted += edit => form = (System.Windows.Forms.Form)edit.NativeControl;
                 list.OnNewRecord(null, null);
-                Assert.IsType<SerialNumber>(list.CurrentEditRow);
+                All(form).OfType<System.Windows.Forms.TextBox>().Single(box => !box.ReadOnly).Text = "SN-1";
+                form.ValidateChildren();
+                Find(form, "Issaugoti").PerformClick();
                 ((System.Windows.Forms.Control)control.NativeControl).Dispose();
             });
+            bd.ToArchiveAsync().Wait();
+            Assert.Equal("SN-1", Assert.Single(Open(bd.Header.D07.D07.Value).Goods[0].D31.GunRecord.Serials).PrPav1.Value);
         }
 
         [Fact]
@@ -262,6 +269,11 @@ namespace Muitine.Tests.Customs
                 Assert.Equal(100m, row.MSuma.Value);
                 ((System.Windows.Forms.Control)control.NativeControl).Dispose();
             });
+        }
+
+        private static IEnumerable<System.Windows.Forms.Control> All(System.Windows.Forms.Control parent)
+        {
+            return parent.Controls.Cast<System.Windows.Forms.Control>().SelectMany(child => new[] { child }.Concat(All(child)));
         }
 
         private static System.Windows.Forms.Button Find(System.Windows.Forms.Control parent, string text)

@@ -110,9 +110,9 @@ namespace Fendezo.Muitine.Customs.Bd.Gun
             var result = GetControl("Number", textControl: NumberTextBox, containerControl: NumberTextBox);
             result.MaxLength = 35;
 
-            // Only the "Number" field has a control; any other name, in any letter case, gives
-            // null.
-            if (dataSource.Equals("Number", StringComparison.OrdinalIgnoreCase))
+            // Only the list's serial number column (NumberText) has a control; any other name, in
+            // any letter case, gives null.
+            if (dataSource.Equals(nameof(SerialNumber.NumberText), StringComparison.OrdinalIgnoreCase))
                 return result;
 
             return null;

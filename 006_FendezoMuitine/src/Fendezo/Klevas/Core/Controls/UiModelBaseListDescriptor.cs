@@ -700,8 +700,8 @@ namespace Fendezo.Klevas.Core.Controls
 		protected virtual UiModelForm GetUiModelForm(IUiModelController controller, Rectangle rectangle, IList<IUiListColumn> columns)
 		{
 			IUiModelDescriptor descriptor = GetEditUiModelDescriptor(controller);
-			// A list edited by its columns (On_Coulumn_Click, EditAndView) edits a record in its columns' controls too.
-			if (descriptor == null && (EditType == ListEditType.Zoom || EditType == ListEditType.On_Coulumn_Click || EditType == ListEditType.EditAndView))
+			// A list edited by its columns (On_Coulumn_Click, EditAndView, FormAndFastEdit) edits a record in its columns' controls too.
+			if (descriptor == null && (EditType == ListEditType.Zoom || EditType == ListEditType.On_Coulumn_Click || EditType == ListEditType.EditAndView || EditType == ListEditType.FormAndFastEdit))
 			{
 				descriptor = new ZoomUiModelDescriptor(controller, columns);
 				descriptor.Initialize(Factory);
