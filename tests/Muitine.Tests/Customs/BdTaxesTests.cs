@@ -183,6 +183,27 @@ namespace Muitine.Tests.Customs
         }
 
         [Fact]
+        public void TheCarFormsCheckButtonAsksTheRegisterForTheBodyNumber()
+        {
+            var bd = Open(null);
+            bd.Goods[0].D33.D33.Value = "8703231910";
+            bd.Goods[0].D31.CarRecord.BodyNumber.Value = "WVWZZZ1JZXW000001";
+            string asked = null;
+            bd.ShowRegitraFormRequest += body => asked = body;
+            UiThread.Run(() =>
+            {
+                // The button beside the body number's caption (made, but laid out nowhere).
+                var form = new global::Fendezo.Muitine.Customs.Bd.Car.CarUiModelForm();
+                form.Initialize(UiSystem.Instance.Factory, bd.Goods[0].D31.CarRecord);
+                var window = (System.Windows.Forms.Control)form.GetControl().NativeControl;
+                window.Show();
+                Find(window, "Check").PerformClick();
+                window.Dispose();
+            });
+            Assert.Equal("WVWZZZ1JZXW000001", asked);
+        }
+
+        [Fact]
         public void ExciseKeepsItsBaseHandSumsStayAndVatTakesThemIn()
         {
             var bd = Open(null);

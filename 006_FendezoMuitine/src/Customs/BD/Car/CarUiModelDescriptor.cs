@@ -93,7 +93,7 @@ namespace Fendezo.Muitine.Customs.Bd.Car
                 .Add("[L04]", 1)
                 .Add(new UiModelNextLine());
 
-            Add(controller.GetLabelControl(Lang.GetString("BodyNo_")))
+            Add(controller.BodyWithButtonContainer)
                  .Add(controller.BodyTextAndCount, 2)
                  .Add(controller.L5Button)
                  .Add("[L05]", 1)
