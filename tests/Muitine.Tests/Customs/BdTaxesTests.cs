@@ -67,7 +67,7 @@ namespace Muitine.Tests.Customs
             var package = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.Bd, Mode = DocumentEngineMode.New });
             Assert.True(package.Documents[0].PrepareData(null));
             var bd = (BDDocument)package.Documents[0].DataSource;
-            bd.Header.D23.D23.Value = 2m;
+            bd.Header.D23.D23.Value = 0.5m;
             bd.Goods[0].D42.D42.Value = 1000m;
             AddTax(bd.Goods[0], "A00", 0.12m);
             AddTax(bd.Goods[0], "B00", 0.21m);
@@ -91,6 +91,116 @@ namespace Muitine.Tests.Customs
             kept.GoodFunctionRun(kept.Goods[0], BdGoodOperationMode.DeleteTaxes);
             Assert.Empty(kept.Goods[0].Taxes);
             Assert.Equal(0m, kept.Goods[0].D47.D47S.Value);
+        }
+
+        [Fact]
+        public void TaxesAndGuaranteeAreWorkedOutFromTheBdsPricesCurrencyAndRate()
+        {
+            MuitineApplication.Environment.ConnectionData.CreateDatabase().Save(new global::Fendezo.Muitine.Basic.Classification.ValiutuKursai.valiuta { kodas = "USD", pavad = "JAV doleris", kursaseur = 1.10m }, true);
+            var bd = Open(null);
+            bd.GoodFunctionRun(bd.Goods[0], BdGoodOperationMode.Insert);
+            bd.Header.D22.D22V.Value = "USD";
+            bd.Goods[0].D42.D42.Value = 1000m;
+            bd.Goods[1].D42.D42.Value = 2500m;
+            foreach (var good in bd.Goods)
+                AddTax(good, "A00", 0.1m);
+
+            // SumuPerskaiciavimas: box 23 is USD's rate, box 22 the prices' sum, each value in euro at that rate.
+            new TaxesCalculator(bd, TaxesCalculatorMode.Post) { ThrowsException = true }.Run();
+            Assert.Equal(new[] { 1.10m, 3500m }, new[] { bd.Header.D23.D23.Value, bd.Header.D22.D22B.Value });
+            Assert.Equal(new[] { 909.09m, 2272.73m }, bd.Goods.Select(good => good.Taxes[0].MPagr.Value));
+            Assert.Equal(new[] { 91m, 227m }, bd.Goods.Select(good => good.D47.D47S.Value));
+            bd.ToArchiveAsync().Wait();
+
+            // MokesciaiGarantija lists box 42 in box 22's currency; its Calculate writes the duties.
+            var transit = new TransitGoodsList(bd.Goods);
+            Assert.Equal(new[] { "1000 USD", "2500 USD" }, transit.Select(item => item.ItemValueDecimalPlain.ToString("0") + " " + item.CurrencyPlain));
+            new TransitTaxesCalculatorRunner(MuitineApplication.Environment, transit) { MustOpenReportAfterCalculation = false }.Run();
+            var summary = new OrmEntityRow().GetRecord<arch_01summary>(MuitineApplication.Environment, new Expression().Eq("d07", bd.Header.D07.D07.Value));
+            Assert.Equal(318m, summary.CustomsDutyValue);
+        }
+
+        [Fact]
+        public void CarsAndWeaponsHoldTheirRecordsByTheirCodesHeading()
+        {
+            var bd = Open(null);
+            bd.GoodFunctionRun(bd.Goods[0], BdGoodOperationMode.Insert);
+            bd.GoodFunctionRun(bd.Goods[0], BdGoodOperationMode.Insert);
+            bd.Goods[0].D33.D33.Value = "8703 23 19 10";
+            bd.Goods[1].D33.D33.Value = "9302000000";
+            bd.Goods[2].D33.D33.Value = "8471300000";
+            Assert.Equal(new[] { true, false, false }, bd.Goods.Select(good => good.D31.CarRecord != null));
+            Assert.Equal(new[] { false, true, false }, bd.Goods.Select(good => good.D31.GunRecord != null));
+            bd.Goods[0].D31.CarRecord.BodyNumber.Value = "WVWZZZ1JZXW000001";
+            ((SerialNumber)bd.Goods[1].D31.GunRecord.Serials.CreateAndAddNewRecord()).PrPav1.Value = "SN-1";
+            bd.ToArchiveAsync().Wait();
+
+            // Saved with the BD and back on reopening; dropped when the code leaves the heading.
+            var kept = Open(bd.Header.D07.D07.Value);
+            Assert.Equal("WVWZZZ1JZXW000001", kept.Goods[0].D31.CarRecord.BodyNumber.Value);
+            Assert.Equal("SN-1", Assert.Single(kept.Goods[1].D31.GunRecord.Serials).PrPav1.Value);
+            kept.Goods[0].D33.D33.Value = "8471300000";
+            Assert.Null(kept.Goods[0].D31.CarRecord);
+        }
+
+        [Fact]
+        public void ARowOfTheCarFormAddsNothingWithoutATemplate()
+        {
+            UiThread.Run(() =>
+            {
+                var good = Open(null).Goods[0];
+                good.D33.D33.Value = "8703231910";
+                good.D31.CarRecord.ModelOfCar.Value = "Golf";
+                // The button beside the model (L02): with no template it adds nothing (it failed on the empty template).
+                var controller = new global::Fendezo.Muitine.Customs.Bd.Car.CarUiModelController(UiSystem.Instance.Factory, good.D31.CarRecord) { IsEditMode = true };
+                ((System.Windows.Forms.Button)controller.L2Button.NativeControl).PerformClick();
+                Assert.Null(good.D31.CarRecord.CarTextOutput.Value);
+            });
+        }
+
+        [Fact]
+        public void ASerialNumberTypedInTheWeaponFormsListIsKeptWithTheBd()
+        {
+            var bd = Open(null);
+            var good = bd.Goods[0];
+            good.D33.D33.Value = "9302000000";
+            UiThread.Run(() =>
+            {
+                // As the weapon form shows its serial numbers: Naujas opens the number's form (none opened, no cell took it), typed, Issaugoti.
+                var list = new global::Fendezo.Muitine.Customs.Bd.Gun.SerialNumbersUiModelListDescriptor(good, good.D31.GunRecord.Serials);
+                list.Initialize(UiSystem.Instance.Factory);
+                var control = list.GetControl();
+                System.Windows.Forms.Form form = null;
+                list.EditModeStarted += edit => form = (System.Windows.Forms.Form)edit.NativeControl;
+                list.OnNewRecord(null, null);
+                All(form).OfType<System.Windows.Forms.TextBox>().Single(box => !box.ReadOnly).Text = "SN-1";
+                form.ValidateChildren();
+                Find(form, "Issaugoti").PerformClick();
+                ((System.Windows.Forms.Control)control.NativeControl).Dispose();
+            });
+            bd.ToArchiveAsync().Wait();
+            Assert.Equal("SN-1", Assert.Single(Open(bd.Header.D07.D07.Value).Goods[0].D31.GunRecord.Serials).PrPav1.Value);
+        }
+
+        [Fact]
+        public void TheCarFormsCheckButtonAsksTheRegisterForTheBodyNumber()
+        {
+            var bd = Open(null);
+            bd.Goods[0].D33.D33.Value = "8703231910";
+            bd.Goods[0].D31.CarRecord.BodyNumber.Value = "WVWZZZ1JZXW000001";
+            string asked = null;
+            bd.ShowRegitraFormRequest += body => asked = body;
+            UiThread.Run(() =>
+            {
+                // The button beside the body number's caption (made, but laid out nowhere).
+                var form = new global::Fendezo.Muitine.Customs.Bd.Car.CarUiModelForm();
+                form.Initialize(UiSystem.Instance.Factory, bd.Goods[0].D31.CarRecord);
+                var window = (System.Windows.Forms.Control)form.GetControl().NativeControl;
+                window.Show();
+                Find(window, "Check").PerformClick();
+                window.Dispose();
+            });
+            Assert.Equal("WVWZZZ1JZXW000001", asked);
         }
 
         [Fact]
@@ -163,6 +273,11 @@ namespace Muitine.Tests.Customs
                 list.Initialize(UiSystem.Instance.Factory);
                 var control = list.GetControl();
                 var grid = (System.Windows.Forms.DataGridView)list.Control.NativeControl;
+                // The row's cells take input.
+                grid.CurrentCell = grid[0, 0];
+                Assert.True(grid.BeginEdit(false));
+                grid.CancelEdit();
+                grid.EndEdit();
                 grid[0, 0].Value = "A00";
                 grid[1, 0].Value = 1000m;
                 grid[2, 0].Value = 0.1m;
@@ -175,6 +290,11 @@ namespace Muitine.Tests.Customs
                 Assert.Equal(100m, row.MSuma.Value);
                 ((System.Windows.Forms.Control)control.NativeControl).Dispose();
             });
+        }
+
+        private static IEnumerable<System.Windows.Forms.Control> All(System.Windows.Forms.Control parent)
+        {
+            return parent.Controls.Cast<System.Windows.Forms.Control>().SelectMany(child => new[] { child }.Concat(All(child)));
         }
 
         private static System.Windows.Forms.Button Find(System.Windows.Forms.Control parent, string text)
@@ -192,7 +312,7 @@ namespace Muitine.Tests.Customs
         public void GuaranteeIsChargedOnTheTransitValueAndSummedByKind()
         {
             var bd = Open(null);
-            bd.Header.D23.D23.Value = 2m;
+            bd.Header.D23.D23.Value = 0.5m;
             bd.Goods[0].D42.D42.Value = 1000m;
             AddTax(bd.Goods[0], "A00", 0.1m);
             AddTax(bd.Goods[0], "B00", 0.2m);
@@ -200,7 +320,7 @@ namespace Muitine.Tests.Customs
             var transit = new TransitGoodsList(bd.Goods);
             transit[0].ItemValueDecimal.Value = 500m;
 
-            // MokesciaiGarantija > Calculate: 500 at rate 2 gives duty 100 and VAT 220 on 1100, written into the report
+            // MokesciaiGarantija > Calculate: 500 at rate 0.5 (units for one euro) gives duty 100 and VAT 220 on 1100, written into the report
             // from the program's template (opening it fails here: no program for it on this machine).
             var reports = Directory.CreateDirectory(Path.Combine(home, "SYSTEM", "reports")).FullName;
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SYSTEM", "reports", "TransitTemplate.xlsx"), Path.Combine(reports, "TransitTemplate.xlsx"));

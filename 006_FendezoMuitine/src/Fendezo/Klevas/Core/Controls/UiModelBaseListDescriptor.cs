@@ -321,6 +321,10 @@ namespace Fendezo.Klevas.Core.Controls
 			if (!CanResizeColumns)
 				Control.CanResizeColumns = false;
 			Control.WordWrap = WordWrap;
+			// A list edited in its cells takes input in each of its columns not marked read only.
+			if (EditType == ListEditType.EditableCells)
+				foreach (var column in Columns.Where(item => !item.IsReadOnly))
+					column.IsEditable = true;
 			Control.ReadOnly = IsListReadOnly || !IsEditableInCells;
 			Control.UiDockStyle = UiDockStyle.DockFill;
 			Control.Pick += OnPick;
@@ -707,8 +711,8 @@ namespace Fendezo.Klevas.Core.Controls
 		protected virtual UiModelForm GetUiModelForm(IUiModelController controller, Rectangle rectangle, IList<IUiListColumn> columns)
 		{
 			IUiModelDescriptor descriptor = GetEditUiModelDescriptor(controller);
-			// A list edited by its columns (On_Coulumn_Click, EditAndView) edits a record in its columns' controls too.
-			if (descriptor == null && (EditType == ListEditType.Zoom || EditType == ListEditType.On_Coulumn_Click || EditType == ListEditType.EditAndView))
+			// A list edited by its columns (On_Coulumn_Click, EditAndView, FormAndFastEdit) edits a record in its columns' controls too.
+			if (descriptor == null && (EditType == ListEditType.Zoom || EditType == ListEditType.On_Coulumn_Click || EditType == ListEditType.EditAndView || EditType == ListEditType.FormAndFastEdit))
 			{
 				descriptor = new ZoomUiModelDescriptor(controller, columns);
 				descriptor.Initialize(Factory);
