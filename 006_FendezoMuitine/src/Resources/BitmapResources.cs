@@ -50,7 +50,7 @@ namespace Fendezo.Muitine.Resources
 
         public static Bitmap CmrPart01c => Blank(395, 118);
 
-        public static Bitmap CmrPart02a => Blank(16, 16);
+        public static Bitmap CmrPart02a => Blank(770, 351);
 
         public static Bitmap CmrPart02b => Blank(390, 190);
 
@@ -68,7 +68,7 @@ namespace Fendezo.Muitine.Resources
 
         public static Bitmap CmrPart11c => Blank(490, 60);
 
-        public static Bitmap CmrPart12a => Blank(16, 16);
+        public static Bitmap CmrPart12a => Blank(770, 345);
 
         public static Bitmap CmrPart12b => Blank(760, 170);
 
@@ -80,7 +80,7 @@ namespace Fendezo.Muitine.Resources
 
         public static Bitmap CmrPart21c => Blank(890, 120);
 
-        public static Bitmap CmrPart22a => Blank(16, 16);
+        public static Bitmap CmrPart22a => Blank(770, 346);
 
         public static Bitmap CmrPart23a => Blank(770, 100);
 
@@ -144,15 +144,15 @@ namespace Fendezo.Muitine.Resources
 
         public static Bitmap TirPart1 => Blank(780, 380);
 
-        public static Bitmap airw_11 => Blank(770, 410);
+        public static Bitmap airw_11 => Blank(770, 407);
 
-        public static Bitmap airw_12 => Blank(770, 410);
+        public static Bitmap airw_12 => Blank(770, 160);
 
-        public static Bitmap airw_20 => Blank(770, 410);
+        public static Bitmap airw_20 => Blank(770, 289);
 
-        public static Bitmap airw_31 => Blank(770, 410);
+        public static Bitmap airw_31 => Blank(270, 310);
 
-        public static Bitmap airw_32 => Blank(770, 410);
+        public static Bitmap airw_32 => Blank(510, 310);
 
         public static Bitmap atrdoc11 => Blank(770, 393);
 
@@ -256,9 +256,9 @@ namespace Fendezo.Muitine.Resources
 
         public static Bitmap smgs11b => Blank(370, 460);
 
-        public static Bitmap smgs12a => Blank(110, 60);
+        public static Bitmap smgs12a => Blank(110, 56);
 
-        public static Bitmap smgs12b => Blank(16, 16);
+        public static Bitmap smgs12b => Blank(770, 268);
 
         public static Bitmap smgs13a => Blank(770, 90);
 

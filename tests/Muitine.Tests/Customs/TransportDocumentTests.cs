@@ -296,18 +296,27 @@ namespace Muitine.Tests.Customs
         [Fact]
         public void DocumentClosedWithCtrlWGoesToItsArchive()
         {
+            RunMainWindow(() => Ribbon.Click("Tuscias", "NaujasCMRVazt"), () => Ribbon.Click("UzdarytiDokumenta"));
+            Assert.Single(MuitineApplication.Environment.Database.Select<global::Fendezo.Muitine.Customs.Cmr.cmr_arc1>(null));
+        }
+
+        /// <summary>
+        /// Runs the program, takes the steps a second apart in its main window, then closes it.
+        /// </summary>
+        private void RunMainWindow(params Action[] steps)
+        {
             UiThread.Run(() =>
             {
                 var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { ShowSplashScreen = false, DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
                 var environment = ConnectUser(runner);
-                var steps = new Queue<Action>(new Action[] { () => Ribbon.Click("Tuscias", "NaujasCMRVazt"), () => Ribbon.Click("UzdarytiDokumenta") });
+                var queue = new Queue<Action>(steps);
                 var timer = new System.Windows.Forms.Timer { Interval = 1000 };
                 timer.Tick += (sender, e) =>
                 {
                     if (UiSystem.MainForm == null)
                         return;
-                    if (steps.Count > 0)
-                        steps.Dequeue()();
+                    if (queue.Count > 0)
+                        queue.Dequeue()();
                     else
                     {
                         timer.Stop();
@@ -317,9 +326,62 @@ namespace Muitine.Tests.Customs
                 timer.Start();
                 runner.RunConnected(environment);
                 timer.Dispose();
-
-                Assert.Single(environment.Database.Select<global::Fendezo.Muitine.Customs.Cmr.cmr_arc1>(null));
             });
+        }
+
+        private static global::Fendezo.Muitine.Customs.Module.CustomsModuleFactory Customs => (global::Fendezo.Muitine.Customs.Module.CustomsModuleFactory)MuitineApplication.Environment.CustomsModule.Factory;
+
+        /// <summary>
+        /// The control lies inside the parts holding it, and no part above it covers it.
+        /// </summary>
+        private static bool Shown(System.Windows.Forms.Control control)
+        {
+            var place = control.RectangleToScreen(control.ClientRectangle);
+            for (var child = control; !(child is System.Windows.Forms.Form); child = child.Parent)
+                if (!child.Parent.RectangleToScreen(child.Parent.DisplayRectangle).Contains(place)
+                    || child.Parent.Controls.Cast<System.Windows.Forms.Control>().TakeWhile(sibling => sibling != child).Any(sibling => sibling.Visible && sibling.RectangleToScreen(sibling.ClientRectangle).IntersectsWith(place)))
+                    return false;
+            return true;
+        }
+
+        /// <summary>
+        /// A new CMR, air waybill and SMGS (Naujas > ... > Tuscias) show goods rows on their form;
+        /// two rows typed into them go to the goods table of the archive and come back from it.
+        /// </summary>
+        [Theory]
+        [InlineData("NaujasCMRVazt", "cmr_arc2")]
+        [InlineData("NaujasOrlaivio", "air_arc2")]
+        [InlineData("NaujasSMGS", "smgsarc2")]
+        public void GoodsRowsTypedIntoTheFormAreSavedAndReopened(string menu, string goodsTable)
+        {
+            Func<MuitineDocumentHead, int, DocumentItem<string>> goodsText = (document, row) =>
+                document is global::Fendezo.Muitine.Customs.Cmr.CmrDocument cmr ? cmr.GoodsForForm[row].C06.C06K
+                : document is global::Fendezo.Muitine.Customs.AirWay.AirDocument air ? air.Goods[row].PraPras.PraPras
+                : ((SmgsDocument)document).Goods[row].S12.S12;
+            MuitineDocumentHead typed = null;
+            var shown = new List<bool>();
+            RunMainWindow(() => Ribbon.Click("Tuscias", menu), () =>
+            {
+                typed = Customs.GetActiveMuitineDocument();
+                foreach (var row in new[] { 0, 1 })
+                {
+                    var box = (System.Windows.Forms.Control)Customs.GetActiveDocumentUiModelForm().GetControlByDocumentItem(goodsText(typed, row)).NativeControl;
+                    shown.Add(Shown(box));
+                    box.Text = "Preke " + row;
+                    box.FindForm().ValidateChildren();
+                }
+                typed.ToArchive();
+            });
+            Assert.Equal(new[] { true, true }, shown);
+
+            var reopened = (MuitineDocumentHead)Activator.CreateInstance(typed.GetType());
+            Assert.True(reopened.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.Edit, Identity = typed.IdentityString }, true));
+            Assert.Equal(("Preke 0", "Preke 1", null), (goodsText(reopened, 0).Value, goodsText(reopened, 1).Value, goodsText(reopened, 2).Value));
+            using (var connection = new MySqlConnector.MySqlConnection(Server + ";Database=" + Database))
+            {
+                connection.Open();
+                Assert.Equal(2L, new MySqlConnector.MySqlCommand("SELECT COUNT(*) FROM " + goodsTable, connection).ExecuteScalar());
+            }
         }
 
         /// <summary>

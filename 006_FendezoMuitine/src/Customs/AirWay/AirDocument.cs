@@ -1,6 +1,7 @@
 using Fendezo.Muitine.Customs.Smgs;
 using Fendezo.Framework.Core.Application;
 using System;
+using System.Linq;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
@@ -14,11 +15,22 @@ namespace Fendezo.Muitine.Customs.AirWay
             SetDocumentKind(MuitineDocumentType.Air);
             Header = new AirHeader(this);
             Goods = new AirGoods(this, nameof(Goods));
+            while (Goods.Count < MAX_GOODS_IN_FORM)
+                Goods.Add(new AirGood(Goods));
             Parts.Add(Header);
         }
 
+        /// <summary>
+        /// Goods rows the form has: as many 21 px rows as fit between y 43 of the goods part and
+        /// its totals (267).
+        /// </summary>
+        public int MAX_GOODS_IN_FORM => 10;
+
         public AirHeader Header { get; }
 
+        /// <summary>
+        /// The goods rows of the waybill; the form always has MAX_GOODS_IN_FORM of them.
+        /// </summary>
         public AirGoods Goods { get; }
 
         protected override object GetRowKey(object identity) => Convert.ToInt32(identity);
@@ -43,6 +55,8 @@ namespace Fendezo.Muitine.Customs.AirWay
             Header.Air_id.Value = row.AIR_ID;
             ReadGoods<air_arc2, AirGood>(Goods, nameof(air_arc2.AIR_ID), row.AIR_ID, nameof(air_arc2.EIL_NR), () => new AirGood(Goods),
                 (goodRow, good) => good.PrNr.PrNr.Value = goodRow.PR_NR);
+            while (Goods.Count < MAX_GOODS_IN_FORM)
+                Goods.Add(new AirGood(Goods));
         }
 
         /// <summary>
@@ -60,7 +74,8 @@ namespace Fendezo.Muitine.Customs.AirWay
             row.VEZPAVFULL = DocumentRowMapper.JoinText(Header.VezPav.VezPav1.Value, Header.VezPav.VezPav2.Value);
             row.Save();
             Header.Air_id.Value = row.AIR_ID;
-            WriteGoods(environment, Goods, nameof(air_arc2.AIR_ID), row.AIR_ID, nameof(air_arc2.EIL_NR),
+            // The form's blank rows after the last filled one are not goods.
+            WriteGoods(environment, Goods.AsEnumerable().Reverse().SkipWhile(good => good.IsEmpty).Reverse(), nameof(air_arc2.AIR_ID), row.AIR_ID, nameof(air_arc2.EIL_NR),
                 lineNo => new air_arc2 { EnvironmentCore = environment, IsNew = true, AIR_ID = row.AIR_ID, EIL_NR = lineNo },
                 (good, goodRow) => goodRow.PR_NR = good.PrNr.PrNr.Value);
         }

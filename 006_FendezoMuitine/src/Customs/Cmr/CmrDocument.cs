@@ -55,13 +55,17 @@ namespace Fendezo.Muitine.Customs.Cmr
         public DocumentCollection<CmrGood> AllGoods { get; }
 
         /// <summary>
-        /// The goods as the form of the chosen blank shows them: at most as many rows as the blank has.
+        /// The goods as the form of the chosen blank shows them: as many rows as the blank has,
+        /// blank rows after the goods.
         /// </summary>
         public CmrGoodsForForm GoodsForForm
         {
             get
             {
-                goodsForForm.Fill(Goods.Take(Header.CmrType.GetBlankInfo().GoodsCount));
+                var count = Header.CmrType.GetBlankInfo().GoodsCount;
+                while (Goods.Count < count)
+                    Goods.Add(new CmrGood(Goods));
+                goodsForForm.Fill(Goods.Take(count));
                 return goodsForForm;
             }
         }
@@ -139,7 +143,8 @@ namespace Fendezo.Muitine.Customs.Cmr
             row.C05P_D7 = AddDocument[6].C05P_D.Value;
             row.C05P_D8 = AddDocument[7].C05P_D.Value;
             row.Save();
-            WriteGoods(environment, Goods, nameof(cmr_arc2.SPEC_KODAS), row.SPEC_KODAS, nameof(cmr_arc2.SEQNUMBER),
+            // The form's blank rows after the last filled one are not goods.
+            WriteGoods(environment, Goods.AsEnumerable().Reverse().SkipWhile(good => good.IsEmpty).Reverse(), nameof(cmr_arc2.SPEC_KODAS), row.SPEC_KODAS, nameof(cmr_arc2.SEQNUMBER),
                 lineNo => new cmr_arc2 { EnvironmentCore = environment, IsNew = true, SPEC_KODAS = row.SPEC_KODAS, SEQNUMBER = lineNo });
         }
     }

@@ -1,5 +1,6 @@
 using Fendezo.Framework.Core.Application;
 using System;
+using System.Linq;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
 
@@ -12,26 +13,27 @@ namespace Fendezo.Muitine.Customs.Smgs
             SetDocumentKind(MuitineDocumentType.Smgs);
             Header = new SmgsHeader(this);
             Goods = new DocumentCollection<SmgsGood>(this, nameof(Goods));
+            while (Goods.Count < MAX_GOODS_IN_FORM)
+                Goods.Add(new SmgsGood(Goods));
             Parts.Add(Header);
         }
 
+        /// <summary>
+        /// Goods rows the form has: as many 19 px rows as fit between y 56 of the goods part and
+        /// the next part (510 to 722).
+        /// </summary>
+        public int MAX_GOODS_IN_FORM => 11;
+
         public SmgsHeader Header { get; }
 
+        /// <summary>
+        /// The goods rows of the note; the form always has MAX_GOODS_IN_FORM of them.
+        /// </summary>
         public DocumentCollection<SmgsGood> Goods { get; }
 
         protected override object GetRowKey(object identity) => Convert.ToInt32(identity);
 
         protected override object RowKey => Header.Smgs_id.Value != 0 ? (object)Header.Smgs_id.Value : null;
-
-        /// <summary>
-        /// The goods page needs at least one row to lay out (its tab list drops the first and the
-        /// last control).
-        /// </summary>
-        protected override void OnNewDocument()
-        {
-            if (Goods.Count == 0)
-                Goods.Add(new SmgsGood(Goods));
-        }
 
         /// <summary>
         /// Reads the note from smgsarc1 and its goods from smgsarc2.
@@ -41,7 +43,7 @@ namespace Fendezo.Muitine.Customs.Smgs
             DocumentRowMapper.CopyFromRow(row, Header);
             Header.Smgs_id.Value = row.SMGS_ID;
             ReadGoods<smgsarc2, SmgsGood>(Goods, nameof(smgsarc2.SMGS_ID), row.SMGS_ID, nameof(smgsarc2.EIL_NR), () => new SmgsGood(Goods));
-            if (Goods.Count == 0)
+            while (Goods.Count < MAX_GOODS_IN_FORM)
                 Goods.Add(new SmgsGood(Goods));
         }
 
@@ -61,7 +63,8 @@ namespace Fendezo.Muitine.Customs.Smgs
             row.S05K = Header.S05P.CompanyCode.Value;
             row.Save();
             Header.Smgs_id.Value = row.SMGS_ID;
-            WriteGoods(environment, Goods, nameof(smgsarc2.SMGS_ID), row.SMGS_ID, nameof(smgsarc2.EIL_NR),
+            // The form's blank rows after the last filled one are not goods.
+            WriteGoods(environment, Goods.AsEnumerable().Reverse().SkipWhile(good => good.IsEmpty).Reverse(), nameof(smgsarc2.SMGS_ID), row.SMGS_ID, nameof(smgsarc2.EIL_NR),
                 lineNo => new smgsarc2 { EnvironmentCore = environment, IsNew = true, SMGS_ID = row.SMGS_ID, EIL_NR = lineNo });
         }
     }
