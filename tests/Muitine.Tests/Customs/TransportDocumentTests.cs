@@ -164,12 +164,15 @@ namespace Muitine.Tests.Customs
                 Assert.True(package.Documents[0].PrepareData(null));
                 var cle = (BDDocument)package.Documents[0].DataSource;
                 cle.Header.Pastab.Value = "Konsoliduotas";
+                cle.Header.D02.Street.Value = "Gedimino pr. 1";
                 cle.ToArchive();
                 Assert.Equal(9, Assert.Single(MuitineApplication.Environment.Database.Select<global::Fendezo.Muitine.Customs.BD.Archive.arch_01>(null)).ds4);
                 // The CLE archive opens its rows as CLE documents.
                 package = new PackageManager(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.BDArchive, Mode = DocumentEngineMode.Edit, Identity = cle.Header.D07.D07.Value });
                 Assert.True(package.Documents[0].PrepareData(null));
                 Assert.Equal("Konsoliduotas", ((BDDocument)package.Documents[0].DataSource).Header.Pastab.Value);
+                // The sender's address line the form shows holds the street typed in its editor.
+                Assert.Equal("Gedimino pr. 1", ((BDDocument)package.Documents[0].DataSource).Header.D02.Address1.Value);
             });
         }
 
@@ -382,6 +385,25 @@ namespace Muitine.Tests.Customs
                 connection.Open();
                 Assert.Equal(2L, new MySqlConnector.MySqlCommand("SELECT COUNT(*) FROM " + goodsTable, connection).ExecuteScalar());
             }
+        }
+
+        /// <summary>
+        /// LogineKontrole on a carnet whose box 12 total is not the sum of its packages lists the
+        /// fault in the window's error list (the box only turned pink).
+        /// </summary>
+        [Fact]
+        public void LogicCheckOfTirListsTheBox12Fault()
+        {
+            var errors = -1;
+            RunMainWindow(() => Ribbon.Click("Tuscias", "NaujasCARNET"), () =>
+            {
+                var tir = (TirDocument)Customs.GetActiveMuitineDocument();
+                tir.Header.T12.T12V1.Value = 3;
+                tir.Header.T12.T12V2.Value = 2;
+                tir.Header.T12.T12VB.Value = 7;
+                Ribbon.Click("LogineKontrole");
+            }, () => errors = ((MuitineDocumentErrorGroupsList)((MuitineDocumentCollectionUiModelForm)UiSystem.Instance.WindowsManager.ActiveWindow.Model).NotificationBarDescriptor.ErrorsListDescriptor.DataSource).ErrorCount);
+            Assert.Equal(1, errors);
         }
 
         /// <summary>

@@ -17,6 +17,16 @@ namespace Fendezo.Muitine.Customs.Tir
 
         public override string Title => Klevas.Lang.GetString("CARNET");
 
+        /// <summary>
+        /// The errors of a logic check (box 12's total) go to the package's error list, as the
+        /// declaration's form sends them.
+        /// </summary>
+        public override void AttachFormEvents(MuitineDocumentHead sender)
+        {
+            sender.LogicValidateFinished += (item) => UiSystem.StartNew(() => OnLogicValidateFinished(item));
+            base.AttachFormEvents(sender);
+        }
+
         protected override void SetFormCaption()
         {
             base.SetFormCaption();

@@ -46,6 +46,14 @@ namespace Fendezo.Muitine.Customs.BD.Header
             EoriNoReference = new DocumentReferenceItem<string>(null, null, this, nameof(EoriNoReference));
             IsList = new DocumentItem<bool>(this, nameof(IsList));
             List = new DocumentCollection<BDHeaderListItem>(this, nameof(List));
+            // The address's two preview lines show what its editor's two rows hold: the street,
+            // then the country, post code and city.
+            foreach (var item in new DocumentItemBase<string>[] { Street, Country, Zip, City })
+                item.ValueChanged += (sender, e) =>
+                {
+                    Address1.Value = Street.Value;
+                    Address2.Value = Smgs.DocumentRowMapper.JoinText(Country.Value, Zip.Value, City.Value);
+                };
         }
 
         public bool IsF4 { get; set; }
