@@ -47,12 +47,15 @@ namespace Fendezo.Muitine.Customs.BD.Header
             IsList = new DocumentItem<bool>(this, nameof(IsList));
             List = new DocumentCollection<BDHeaderListItem>(this, nameof(List));
             // The address's two preview lines show what its editor's two rows hold: the street,
-            // then the country, post code and city.
+            // then the country, post code and city; a line of its own (a register's) is kept.
+            string line1 = null, line2 = null;
             foreach (var item in new DocumentItemBase<string>[] { Street, Country, Zip, City })
                 item.ValueChanged += (sender, e) =>
                 {
-                    Address1.Value = Street.Value;
-                    Address2.Value = Smgs.DocumentRowMapper.JoinText(Country.Value, Zip.Value, City.Value);
+                    if (string.IsNullOrEmpty(Address1.Value) || Address1.Value == line1)
+                        Address1.Value = line1 = Street.Value;
+                    if (string.IsNullOrEmpty(Address2.Value) || Address2.Value == line2)
+                        Address2.Value = line2 = Smgs.DocumentRowMapper.JoinText(Country.Value, Zip.Value, City.Value);
                 };
         }
 
