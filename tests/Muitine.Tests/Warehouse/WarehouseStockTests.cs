@@ -172,6 +172,35 @@ namespace Muitine.Tests.Warehouse
         }
 
         [Fact]
+        public void InsertOpensALineAgainAfterTheLinesFormCloses()
+        {
+            Connected((environment, warehouse) =>
+            {
+                var head = NewStorage(environment, warehouse, WarehouseProcedure.CustomsStorage, 4m);
+                var list = new MsStorageDetailListForPreviewUiModelDescriptor(() => head);
+                list.Initialize(UiSystem.Instance.Factory);
+                var forms = new List<IUiForm>();
+                list.EditModeStarted += shown => forms.Add(shown);
+                using (var form = new System.Windows.Forms.Form())
+                {
+                    form.Controls.Add((System.Windows.Forms.Control)list.GetControl().NativeControl);
+                    form.Show();
+                    var grid = WaitForGrid(it => it.FindForm() == form);
+                    grid.Focus();
+                    for (var i = 0; i < 2 && grid.Focused; i++)
+                    {
+                        // Insert, as the grid has it while it has the keyboard.
+                        typeof(System.Windows.Forms.Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                            .Invoke(grid, new object[] { new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.Insert) });
+                        forms.Last().UiClose();
+                        System.Windows.Forms.Application.DoEvents();
+                    }
+                    Assert.Equal(2, forms.Count);
+                }
+            });
+        }
+
+        [Fact]
         public void StoredLinesPickedForAReleaseLeaveTheStockWhenItIsConfirmed()
         {
             Connected((environment, first) =>
@@ -231,6 +260,48 @@ namespace Muitine.Tests.Warehouse
                 Assert.Equal(6m, line.Amount);
                 line.Total.Amount.Value = 5m;
                 Assert.Equal(5m, line.Amount);
+            });
+        }
+
+        /// <summary>
+        /// Types into a clicked cell as the grid gets keys: the first key as its key and character
+        /// messages, the others into the edit box it opened; leaving the box ends the edit.
+        /// </summary>
+        private static void TypeInCell(System.Windows.Forms.DataGridView grid, string column, int row, string text)
+        {
+            grid.Focus();
+            grid.CurrentCell = grid[column, row];
+            var process = typeof(System.Windows.Forms.Control).GetMethod("ProcessKeyEventArgs", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            foreach (var message in new[] { 0x100, 0x102 })
+                process.Invoke(grid, new object[] { System.Windows.Forms.Message.Create(grid.Handle, message, (IntPtr)char.ToUpper(text[0]), IntPtr.Zero) });
+            var box = grid.Controls.OfType<System.Windows.Forms.TextBox>().Single(it => it.Visible && it.Focused);
+            box.AppendText(text.Substring(1));
+            grid.Focus();
+        }
+
+        [Fact]
+        public void AnAmountTypedOnAClickedCellIsTakenOrCutAndANonNumberRefused()
+        {
+            Connected((environment, warehouse) =>
+            {
+                var storage = NewStorage(environment, warehouse, WarehouseProcedure.CustomsStorage, 100m, 50m);
+                storage.ConfirmConsignment();
+                var release = OrmEntityRowCore.CreateRecordByIdentity<MsReleaseHead>(environment, null);
+                release.Save();
+                var lines = new OrmEntity<MsReleaseDetail>();
+                lines.AddRange(Lines(environment, storage).Select(it => release.CreateNewDetailRecord(it)));
+                var list = new ReleaseAmountListUiModelDescriptor(release, lines);
+                list.Initialize(UiSystem.Instance.Factory);
+                using (var form = new System.Windows.Forms.Form())
+                {
+                    form.Controls.Add((System.Windows.Forms.Control)list.GetControl().NativeControl);
+                    form.Show();
+                    var grid = WaitForGrid(it => it.Columns.Contains("Amount"));
+                    TypeInCell(grid, "Amount", 0, "150");
+                    TypeInCell(grid, "Amount", 1, "30");
+                    TypeInCell(grid, "Amount", 1, "x");
+                    Assert.Equal(new[] { 100m, 30m }, lines.Select(it => it.Amount));
+                }
             });
         }
 

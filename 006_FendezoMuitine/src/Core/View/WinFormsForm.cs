@@ -288,11 +288,15 @@ namespace Fendezo.Muitine.Core.View
 		}
 
 		/// <summary>
-		/// Shows the form without waiting; a top-level form is owned by the main window.
+		/// Shows the form without waiting; a top-level form is owned by the main window. The control
+		/// that had the keyboard gets it back when the form closes, as after UiShowDialog.
 		/// </summary>
 		public void UiShow()
 		{
 			var owner = UiSystem.MainForm?.NativeControl as Form;
+			var focused = System.Windows.Forms.Application.OpenForms.Cast<Form>().Select(FocusedControl).FirstOrDefault(item => item != null);
+			if (focused != null)
+				Control.FormClosed += (sender, e) => { if (!focused.IsDisposed) focused.Focus(); };
 			if (Control.MdiParent == null && Control.TopLevel && owner != null && owner != Control && owner.Visible)
 				Control.Show(owner);
 			else

@@ -16,6 +16,7 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 		private UiGridBaseContents contents;
 		private bool isSyncingSelection;
 		private Font groupFont;
+		private Control editControl;
 		private readonly System.Collections.Generic.Dictionary<Tuple<UiGridDataRow, DataGridViewColumn>, Control> cellControls =
 			new System.Collections.Generic.Dictionary<Tuple<UiGridDataRow, DataGridViewColumn>, Control>();
 
@@ -52,6 +53,7 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 					grid.CommitEdit(DataGridViewDataErrorContexts.Commit);
 			};
 			grid.KeyDown += OnGridKeyDown;
+			grid.KeyPress += OnGridKeyPress;
 			grid.ColumnHeaderMouseClick += OnColumnHeaderMouseClick;
 			grid.Scroll += (sender, e) => LayoutCellControls();
 			grid.SizeChanged += (sender, e) => LayoutCellControls();
@@ -545,6 +547,13 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 
 		private void OnCellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
 		{
+			// An open edit control is the cell's editor: the character of the key that opened it comes
+			// on to the grid after it, and goes into the control (OnGridKeyPress).
+			if (editControl != null)
+			{
+				e.Cancel = true;
+				return;
+			}
 			if (IsTemporaryRow(e.RowIndex))
 			{
 				IUiListColumn column = Control.Columns[e.ColumnIndex].Tag as IUiListColumn;
@@ -593,6 +602,7 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 			if (native == null)
 				return;
 			native.Bounds = Control.GetCellDisplayRectangle(columnIndex, rowIndex, false);
+			editControl = native;
 			Control.Controls.Add(native);
 			native.BringToFront();
 			bool isClosed = false;
@@ -602,10 +612,18 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 				if (isClosed)
 					return;
 				isClosed = true;
-				editor.WriteBinding();
+				editControl = null;
 				Control.Controls.Remove(native);
-				CellEdited?.Invoke(new UiGridCell(cell.Row, cell.Column, editor.Value));
-				UiGridBaseContents.SetCellValue((cell.Row as UiGridDataRow)?.Data, cell.Column.DataSource, editor.Value);
+				try
+				{
+					editor.WriteBinding();
+					CellEdited?.Invoke(new UiGridCell(cell.Row, cell.Column, editor.Value));
+					UiGridBaseContents.SetCellValue((cell.Row as UiGridDataRow)?.Data, cell.Column.DataSource, editor.Value);
+				}
+				catch (FormatException)
+				{
+					// A value the cell cannot take is refused, as the grid's DataError refuses its own cells'.
+				}
 				contents?.UpdateRow(cell.Row);
 				Control.Focus();
 			};
@@ -699,6 +717,19 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 				RaisePick(contents.SelectedRow);
 				e.Handled = e.SuppressKeyPress = true;
 			}
+		}
+
+		/// <summary>
+		/// A key typed on a cell whose column's edit control it opened goes into the control, as the
+		/// grid hands it on to its own editing control.
+		/// </summary>
+		private void OnGridKeyPress(object sender, KeyPressEventArgs e)
+		{
+			if (editControl == null || char.IsControl(e.KeyChar))
+				return;
+			Message message = Message.Create(editControl.Handle, 0x102 /* WM_CHAR */, (IntPtr)e.KeyChar, IntPtr.Zero);
+			typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(editControl, new object[] { message });
+			e.Handled = true;
 		}
 
 		private void RaisePick(UiGridDataRow row)
