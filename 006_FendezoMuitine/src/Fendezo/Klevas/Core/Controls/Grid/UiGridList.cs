@@ -720,13 +720,14 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 		}
 
 		/// <summary>
-		/// A key typed on a cell whose column's edit control it opened goes into the control, as the
-		/// grid hands it on to its own editing control.
+		/// A key typed on a cell whose column's edit control it opened goes into the control in place
+		/// of the text the control shows, as the grid hands it on to its own editing control.
 		/// </summary>
 		private void OnGridKeyPress(object sender, KeyPressEventArgs e)
 		{
 			if (editControl == null || char.IsControl(e.KeyChar))
 				return;
+			(editControl as TextBoxBase)?.SelectAll();
 			Message message = Message.Create(editControl.Handle, 0x102 /* WM_CHAR */, (IntPtr)e.KeyChar, IntPtr.Zero);
 			typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(editControl, new object[] { message });
 			e.Handled = true;
