@@ -15,7 +15,9 @@ using Fendezo.Muitine.Customs.Bd.Archive;
 using Fendezo.Muitine.Customs.Bd.Configure;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.BisImportFromTxt;
+using Fendezo.Muitine.Customs.BD.Archive;
 using Fendezo.Muitine.Customs.BD.Goods;
+using Fendezo.Muitine.Customs.Smgs;
 using Muitine.Tests.Application;
 using Xunit;
 
@@ -49,6 +51,8 @@ namespace Muitine.Tests.Customs
             var bd = Open(null);
             Assert.True(bd.IsNew);
             Assert.Equal(1, Assert.Single(bd.Goods).D321.Value);
+            bd.ToArchiveAsync().Wait();
+            Assert.Equal("1", DocumentRowMapper.Read<arch_01>(MuitineApplication.Environment, bd.Header.D07.D07.Value).d05);
         }
 
         [Fact]
@@ -74,6 +78,11 @@ namespace Muitine.Tests.Customs
             // The first good has no first or previous good to copy from.
             bd.GoodFunctionRun(bd.Goods[0], BdGoodOperationMode.ImportLast);
             Assert.Equal(12.5m, bd.Goods[0].D35.Value);
+            var third = bd.Goods[2];
+            bd.GoodFunctionRun(bd.Goods[1], BdGoodOperationMode.DeletePacking);
+            Assert.Equal(new[] { 1, 2 }, bd.Goods.Select(good => good.D321.Value));
+            Assert.Same(third, bd.Goods[1]);
+            Assert.Equal(2, bd.Header.D05.Value);
 
             bd.GoodFunctionRun(bd.Goods[1], BdGoodOperationMode.DeleteAll);
             var left = Assert.Single(bd.Goods);
@@ -163,6 +172,11 @@ namespace Muitine.Tests.Customs
             again.GoodFunctionRun(again.Goods[0], BdGoodOperationMode.DeleteAll);
             again.ToArchiveAsync().Wait();
             Assert.Single(Open(identity).Goods);
+
+            // Deleted from the archive, a declaration takes its goods rows with it, and only its own.
+            DocumentRowMapper.Read<arch_01>(MuitineApplication.Environment, identity).Delete();
+            Assert.Empty(DocumentRowMapper.ReadGoods<arch_02>(MuitineApplication.Environment, nameof(arch_02.d07), identity, nameof(arch_02.id)));
+            Assert.Equal(2, DocumentRowMapper.ReadGoods<arch_02>(MuitineApplication.Environment, nameof(arch_02.d07), fromCurrent.Header.D07.D07.Value, nameof(arch_02.id)).Count);
         }
 
         [Fact]

@@ -198,7 +198,7 @@ namespace Fendezo.Muitine.Customs.BD
         }
 
         /// <summary>
-        /// A declaration without goods gets its first one (number 1).
+        /// A declaration without goods gets its first one (number 1), and box 5 counts it.
         /// </summary>
         private void AddFirstGood()
         {
@@ -207,6 +207,7 @@ namespace Fendezo.Muitine.Customs.BD
             var good = new BDGood(Goods);
             good.D321.Value = 1;
             Goods.Add(good);
+            Header.D05.Value = Goods.Count;
         }
 
         /// <summary>
@@ -711,6 +712,12 @@ namespace Fendezo.Muitine.Customs.BD
                     break;
                 case BdGoodOperationMode.Insert:
                     Goods.Insert(index < 0 ? Goods.Count : index + 1, new BDGood(Goods));
+                    break;
+                case BdGoodOperationMode.DeletePacking:
+                    if (good == null)
+                        return;
+                    Goods.Remove(good);
+                    AddFirstGood();
                     break;
                 case BdGoodOperationMode.DeleteAll:
                     Goods.Clear();

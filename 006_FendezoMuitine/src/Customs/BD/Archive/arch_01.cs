@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using Fendezo.Muitine.Core.Orm;
 using Fendezo.Klevas.Core.Attributes;
+using Fendezo.Muitine.Customs.Smgs;
 
 namespace Fendezo.Muitine.Customs.BD.Archive
 {
@@ -122,5 +123,16 @@ namespace Fendezo.Muitine.Customs.BD.Archive
         /// reads them back.
         /// </summary>
         public string duomenys { get; set; }
+
+        /// <summary>
+        /// The declaration goes with its goods rows (arch_02).
+        /// </summary>
+        public override void Delete()
+        {
+            base.Delete();
+            var goods = DocumentRowMapper.ReadGoods<arch_02>(EnvironmentCore, nameof(arch_02.d07), d07, nameof(arch_02.id));
+            goods.Clear();
+            goods.Save();
+        }
     }
 }
