@@ -986,6 +986,40 @@ namespace Muitine.Tests.Customs
         }
 
         [Fact]
+        public void BdPageScrolledDownAndShownAgainAfterAnotherKeepsItsScrollBar()
+        {
+            Form page = null;
+            global::Fendezo.Muitine.Core.Document.PackageManagerUiDispacherItem item = null;
+            RunMainWindow(() => Ribbon.Click("Tuscias", "NaujasBendrasisDokumentas"),
+                () =>
+                {
+                    item = ((global::Fendezo.Muitine.Core.Document.MuitineDocumentUiModelForm)Customs.GetActiveDocumentUiModelForm()).DispacherItem;
+                    page = (Form)item.Buttons[0].Form.UiForm.NativeControl;
+                    page.VerticalScroll.Value = page.VerticalScroll.Maximum - page.VerticalScroll.LargeChange + 1;
+                    item.Buttons.First(button => button.IsVisible && !button.IsActive).InitializeAndShowForm(null);
+                },
+                () => item.Buttons[0].InitializeAndShowForm(null),
+                () => { });
+            // Its scroll bar is back and reaches all of it.
+            Assert.True(page.VerticalScroll.Visible);
+            Assert.True(page.DisplayRectangle.Height > page.ClientSize.Height);
+        }
+
+        [Fact]
+        public void NaujasOfTheBdArchiveOnlyOpensItsMenu()
+        {
+            object active = "none looked for";
+            RunMainWindow(() => Ribbon.Click("BdArchyvas"),
+                () =>
+                {
+                    var naujas = All((Form)UiSystem.MainForm.NativeControl).OfType<Button>().First(button => button.Text == "Naujas" && button.Visible);
+                    typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(naujas, new object[] { EventArgs.Empty });
+                },
+                () => active = Customs.GetActiveMuitineDocument());
+            Assert.Null(active);
+        }
+
+        [Fact]
         public void ImportBdkMadeFromTheOpenBdBecomesTheActiveDocument()
         {
             MuitineDocumentType? active = null;

@@ -94,7 +94,12 @@ namespace Fendezo.Muitine.Core.Document
             foreach (var other in item.UiDispatcher.Documents)
                 foreach (var button in other.Buttons)
                     if (button != this && button.Form?.UiForm != null)
+                    {
+                        // Back at its top first: Mono resets a hidden form's scroll bar but leaves its
+                        // controls scrolled, so shown again it scrolled no more.
+                        button.Form.UiForm.AutoScrollPosition = Point.Empty;
                         button.Form.UiForm.Visible = false;
+                    }
         }
 
         public void ResetActive()

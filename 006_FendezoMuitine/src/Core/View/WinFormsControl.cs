@@ -32,7 +32,7 @@ namespace Fendezo.Muitine.Core.View
 		{
 			Control = control;
 			WinFormsWrappers.Register(control, this);
-			control.Click += (sender, e) => Click?.Invoke(this, e);
+			control.Click += (sender, e) => OnClick(e);
 			control.DoubleClick += (sender, e) => DoubleClick?.Invoke(this, e);
 			control.Enter += (sender, e) =>
 			{
@@ -290,6 +290,12 @@ namespace Fendezo.Muitine.Core.View
 		public virtual bool IsUpperCase { get; set; }
 
 		public event EventHandler Click;
+
+		protected virtual void OnClick(EventArgs e)
+		{
+			Click?.Invoke(this, e);
+		}
+
 		public event EventHandler DoubleClick;
 		public event EventHandler Enter;
 		public event EventHandler Leave;

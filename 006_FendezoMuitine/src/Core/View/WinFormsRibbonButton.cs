@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
@@ -24,12 +25,22 @@ namespace Fendezo.Muitine.Core.View
 			// window (a dialog's list cell) is taken before the command runs.
 			control.MouseDown += (sender, e) =>
 				(WinFormsWrappers.Get(WinFormsWrappers.GetActiveControl(control.FindForm())) as IUiBindableControl)?.Validate();
-			control.Click += (sender, e) =>
-			{
-				if (dropDownItems.Count > 0)
-					BuildMenu().Show(control, new Point(0, control.Height));
-			};
 			OnSizeModeChanged();
+		}
+
+		/// <summary>
+		/// A button with drop-down items opens them; a drop-down one (Naujas of an archive) does
+		/// nothing else, its items being its commands.
+		/// </summary>
+		protected override void OnClick(EventArgs e)
+		{
+			if (dropDownItems.Count > 0)
+			{
+				BuildMenu().Show(Control, new Point(0, Control.Height));
+				if (UiStyle == UiRibbonButtonStyle.Dropdown || UiStyle == UiRibbonButtonStyle.DropDown)
+					return;
+			}
+			base.OnClick(e);
 		}
 
 		public UiRibbonButtonStyle UiStyle { get; set; }
