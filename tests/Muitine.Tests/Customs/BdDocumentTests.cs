@@ -180,26 +180,30 @@ namespace Muitine.Tests.Customs
         }
 
         [Fact]
-        public void LogicControlReportsTheGoodsRequiredBoxesLeftEmpty()
+        public void LogicControlListsAMessageUnderItsBoxAndItsDoubleClickGoesToTheBox()
         {
-            var bd = Open(null);
-            bd.GoodFunctionRun(bd.Goods[0], BdGoodOperationMode.Insert);
-            bd.Goods[0].D15A.Value = "DE";
-            bd.Goods[0].D17A.Value = "LT";
-            bd.Goods[0].D013.Value = "A";
-            var finished = false;
-            bd.LogicValidateFinished += document => finished = true;
-
-            var runner = bd.GetLogicValidateRunner();
-            runner.Run();
-
-            Assert.False(runner.IsError);
-            Assert.True(finished);
-            var required = bd.ValidationResults.ErrorMessages.Where(message => message.Text == global::Fendezo.Klevas.Lang.GetString("LaukasPrivalomas")).Select(message => message.DataSource).ToList();
-            Assert.Contains(bd.Goods[1].D013, required);
-            Assert.Contains(bd.Goods[1].D15A, required);
-            Assert.Contains(bd.Goods[1].D17A, required);
-            Assert.DoesNotContain(required, item => item.Parent == bd.Goods[0]);
+            BDDocument bd = null;
+            string[] rows = null;
+            bool focused = false;
+            RunMainWindow(() => Ribbon.Click("Tuscias", "NaujasBendrasisDokumentas"),
+                () =>
+                {
+                    // A currency not in the rates list, on a new BD with its one good.
+                    bd = (BDDocument)Customs.GetActiveMuitineDocument();
+                    bd.Header.D22.D22V.Value = "ZZZ";
+                    Ribbon.Click("LogineKontrole");
+                },
+                () =>
+                {
+                    var grid = All((Form)UiSystem.MainForm.NativeControl).OfType<DataGridView>().Last(item => item.Visible && item.Columns.Count == 1);
+                    rows = grid.Rows.Cast<DataGridViewRow>().Select(row => Convert.ToString(row.Cells[0].Value)).ToArray();
+                    var index = Array.FindIndex(rows, text => text.StartsWith("D22V"));
+                    typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(grid, new object[] { new DataGridViewCellEventArgs(0, index) });
+                },
+                () => focused = ((Control)Customs.GetActiveDocumentUiModelForm().GetControlByDocumentItemAndTabIndex(bd.Header.D22.D22V, 0).NativeControl).ContainsFocus);
+            // The good's boxes its MDASA form doesn't show (D013, D15A, D17A) are not asked for.
+            Assert.Equal(new[] { "D22V: " + global::Fendezo.Klevas.Lang.GetString("ReiksmesNeraKlasifikatoriuje") }, rows.Where(text => text.Contains(":")));
+            Assert.True(focused);
         }
 
         [Fact]
@@ -986,6 +990,21 @@ namespace Muitine.Tests.Customs
         }
 
         [Fact]
+        public void TransitBdFormShowsBeforeBox1sTransitCodeIsTyped()
+        {
+            Exception fault = null;
+            RunMainWindow(() => Ribbon.Click("Tuscias", "NaujasBendrasisDokumentas"),
+                () =>
+                {
+                    // What choosing TR in the BD type form leaves: the form's boxes updated.
+                    ((BDDocument)Customs.GetActiveMuitineDocument()).Header.D001.Value = "TR";
+                    try { Customs.GetActiveDocumentUiModelForm().ControlsDispatcher.UpdateFields(true); }
+                    catch (Exception ex) { fault = ex; }
+                });
+            Assert.Null(fault);
+        }
+
+        [Fact]
         public void BdPageScrolledDownAndShownAgainAfterAnotherKeepsItsScrollBar()
         {
             Form page = null;
@@ -1028,6 +1047,56 @@ namespace Muitine.Tests.Customs
                 () => { },
                 () => active = Customs.GetActiveMuitineDocument()?.DocumentKind);
             Assert.Equal(MuitineDocumentType.DKR, active);
+        }
+
+        [Fact]
+        public void IsNaujoVdPutsTheTickedGoodInTheVdAndOpensIt()
+        {
+            BDDocument bd = null;
+            string box = null;
+            object shown = null;
+            RunMainWindow(() => Ribbon.Click("Tuscias", "NaujasBendrasisDokumentas"),
+                () =>
+                {
+                    bd = (BDDocument)Customs.GetActiveMuitineDocument();
+                    bd.Goods[0].VDWAS.Value = true;
+                    // The goods dialog's OK once; an exception box is noted and closed, then the dialog.
+                    var clicked = false;
+                    var dialog = new Timer { Interval = 500 };
+                    dialog.Tick += (sender, e) =>
+                    {
+                        var last = System.Windows.Forms.Application.OpenForms.Cast<Form>().Last();
+                        if (last.Text.EndsWith("Exception", StringComparison.Ordinal))
+                        {
+                            box = string.Join(" ", All(last).OfType<Label>().Select(label => label.Text));
+                            last.Close();
+                        }
+                        else if (last.Text == "Itraukti/pasalintiPrekesVD" && clicked)
+                            last.Close();
+                        else if (last.Text == "Itraukti/pasalintiPrekesVD")
+                        {
+                            clicked = true;
+                            All(last).OfType<Button>().Single(button => button.Text == "OK").PerformClick();
+                        }
+                    };
+                    dialog.Start();
+                    // Clicked after this step, so that the steps go on while its dialog is open.
+                    ((Form)UiSystem.MainForm.NativeControl).BeginInvoke(new Action(() =>
+                    {
+                        Ribbon.Click("IsNaujoVd");
+                        dialog.Dispose();
+                    }));
+                },
+                () => { },
+                () => shown = Customs.GetActiveDocumentUiModelForm());
+            Assert.Null(box);
+            Assert.IsType<global::Fendezo.Muitine.Customs.Vd.VdDocumentUiModelForm>(shown);
+            Assert.Equal(1, bd.VDHeader.V10A1.Value);
+            using (var connection = new MySqlConnector.MySqlConnection(Server + ";Database=" + Database))
+            {
+                connection.Open();
+                Assert.Null(new MySqlConnector.MySqlCommand("SHOW TABLES LIKE 'BDDocument'", connection).ExecuteScalar());
+            }
         }
     }
 }

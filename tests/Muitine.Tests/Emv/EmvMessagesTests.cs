@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Xml.Linq;
@@ -12,9 +13,12 @@ using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.MDAS;
 using Fendezo.Muitine.Bap;
+using Fendezo.Muitine.Basic.Classification;
+using Fendezo.Muitine.Basic.Classification.MuitinesIstaigos;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Messages;
+using Fendezo.Muitine.Core.Reports.QueryReport;
 using Fendezo.Muitine.Core.Security;
 using Fendezo.Muitine.Core.View;
 using Fendezo.Muitine.Customs;
@@ -184,6 +188,52 @@ namespace Muitine.Tests.Emv
         }
 
         [Fact]
+        public void Lb20OfAReleaseHoldsItsLinesOnItsFormAndIsSentWithThem()
+        {
+            UiThread.Run(() =>
+            {
+                var storage = OrmEntityRowCore.CreateRecordByIdentity<MsStorageHead>(environment, null);
+                storage.DeclarationMrn.Value = "26LT000000000000547";
+                storage.Save();
+                var release = OrmEntityRowCore.CreateRecordByIdentity<MsReleaseHead>(environment, null);
+                release.DeclarationLrn.Value = "LRN-REL-2";
+                release.DeclarationMrn.Value = "26LT000000000000778";
+                release.Save();
+                foreach (var mass in new[] { 60m, 100m })
+                {
+                    var stored = storage.CreateNewDetailRecord();
+                    stored.CommodityCode.Value = "8471300000";
+                    stored.Save();
+                    var line = release.CreateNewDetailRecord(stored);
+                    line.Brutto = mass;
+                    line.Save();
+                }
+                var batch = new NewMdas(typeof(IELB20LT)) { IsNew = true };
+                batch.FillLb20ByWarehouseRelease(release);
+                Assert.Equal(new[] { (1, 60m, "847130"), (2, 100m, "847130") }, batch.ManifestList.Select(item => (item.Documents.Single().GoodsItemNumber, item.GrossMass, item.HarmonisedSystemSubheadingCode)));
+                Assert.All(batch.ManifestList, item => Assert.Equal("26LT000000000000547", item.Documents.Single().Mrn));
+
+                // The form composes the message (saving no row of its own) and shows the goods under the fields, the totals below them.
+                var form = new LB20UiModelForm(batch);
+                form.Initialize(UiSystem.Instance.Factory);
+                using ((IDisposable)form.GetControl())
+                {
+                    var controller = (NewMdasMessagesUiModelController)form.Controller;
+                    var goods = (System.Windows.Forms.SplitContainer)controller.GoodsListSplitter.NativeControl;
+                    var total = (System.Windows.Forms.Control)controller.AllBrutoTextBox.View.NativeControl;
+                    Assert.False(controller.IsDatabaseRowEditMode);
+                    Assert.True(goods.Dock == System.Windows.Forms.DockStyle.None && goods.Height == 300 && total.Top >= goods.Bottom, goods.Bounds + " " + total.Bounds);
+                    Assert.Equal("160.000", total.Text);
+                }
+
+                var sent = new EmvSystemCommunicator { Mode = TraderApplicationMode.MessageSending, Source = batch, TargetType = batch.MessagesType };
+                sent.Run();
+                Assert.False(sent.Result.IsError, sent.Result.ExecuteLog);
+                Assert.Contains("<Item name=\"ManifestList.2.Documents.1.GoodsItemNumber\">2</Item>", Encoding.UTF8.GetString(sent.Result.GeneratedXmlContents));
+            });
+        }
+
+        [Fact]
         public void CertificateCheckRefusesAMissingOrUnknownSigningCertificate()
         {
             var check = new MdasCertificateChecker { Mode = MdasCertificateCheckerMode.Check };
@@ -222,7 +272,8 @@ namespace Muitine.Tests.Emv
             try
             {
                 Assert.Equal("CN=LT100001234567", certificate.m_certificate.Subject);
-                Assert.True(certificate.m_certificate.HasPrivateKey);
+                var signature = certificate.m_certificate.GetRSAPrivateKey().SignData(new byte[] { 1 }, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+                Assert.True(certificate.m_certificate.GetRSAPublicKey().VerifyData(new byte[] { 1 }, signature, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1));
                 var check = new MdasCertificateChecker { Mode = MdasCertificateCheckerMode.Check };
                 check.Run();
                 Assert.False(check.IsError, check.Exception?.Message);
@@ -339,6 +390,19 @@ namespace Muitine.Tests.Emv
                 var parameters = new EmvParameters();
                 parameters.Initialize();
                 Assert.Equal(issued.Thumbprint, parameters.SignCert);
+                // It holds the key its request kept (certreq -new): the EMV page lists it and it signs; the request is gone.
+                var listed = new CertificatesUiModelPicker().Certificates.Single(item => item.Thumbprint == issued.Thumbprint);
+                var signature = listed.GetRSAPrivateKey().SignData(new byte[] { 1, 2 }, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+                Assert.True(issued.GetRSAPublicKey().VerifyData(new byte[] { 1, 2 }, signature, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1));
+                var requests = new X509Store("REQUEST", StoreLocation.CurrentUser);
+                requests.Open(OpenFlags.ReadOnly);
+                Assert.DoesNotContain(requests.Certificates.Cast<X509Certificate2>(), item => item.GetPublicKeyString() == issued.GetPublicKeyString());
+                requests.Close();
+                // A BD sent from then on reaches the gateway signed by it.
+                var sent = Run(TraderApplicationMode.Send, NewBd("IM"));
+                Assert.False(sent.Result.IsError, sent.Result.ExecuteLog);
+                var answer = XElement.Load(Assert.Single(OrmEntityRowCore.CreateList<TraderLog>(environment).ToList()).MessagesList.Single(message => message.cmessage == "Accepted").cfile);
+                Assert.Equal(issued.Subject, (string)answer.Attribute("signer"));
             }
             finally
             {
@@ -351,6 +415,42 @@ namespace Muitine.Tests.Emv
                     store.Close();
                 }
             }
+        }
+
+        [Fact]
+        public void CertificateViewHasACloseButtonAndEscapeClosesIt()
+        {
+            var generator = new X509CertificateGenerator { Source = new MdasRepresentativeData(), TargetFileName = Path.Combine(home, "view.cer") };
+            generator.Source.Name.Value = "Jonas";
+            generator.Source.Password.Value = "slaptas";
+            generator.Run();
+            var buttons = new List<string>();
+            var closedByEscape = true;
+            UiThread.Run(() =>
+            {
+                // As Perziureti of the EMV settings page shows it.
+                var timer = new System.Windows.Forms.Timer { Interval = 300 };
+                System.Windows.Forms.Form view = null;
+                timer.Tick += (sender, e) =>
+                {
+                    if (view == null)
+                    {
+                        view = System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().Last();
+                        buttons.AddRange(Descendants(view).OfType<System.Windows.Forms.Button>().Select(button => button.Text));
+                        typeof(System.Windows.Forms.Form).GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                            .Invoke(view, new object[] { System.Windows.Forms.Keys.Escape });
+                        return;
+                    }
+                    timer.Stop();
+                    closedByEscape = false;
+                    view.Close();
+                };
+                timer.Start();
+                new MDASCertificate { m_certificate = new X509Certificate2(generator.TargetFileName) }.ShowCertificate(IntPtr.Zero);
+                timer.Dispose();
+            });
+            Assert.Equal(new[] { "Close" }, buttons);
+            Assert.True(closedByEscape);
         }
 
         [Fact]
@@ -400,7 +500,7 @@ namespace Muitine.Tests.Emv
         }
 
         [Fact]
-        public void RepresentativesOpenWithAnAdministratorCertificateAndKeepTheirAddress()
+        public void RepresentativesOpenWithAnAdministratorCertificateKeepTheirAddressAndAreDeletedFromTheList()
         {
             // An administrator's certificate, made by the service as the EMV settings page makes it (GeneruotiNauja).
             var parameters = new MdasParameters();
@@ -440,6 +540,20 @@ namespace Muitine.Tests.Emv
                         System.Windows.Forms.Application.DoEvents();
                         System.Threading.Thread.Sleep(50);
                     }
+                    var stored = Assert.Single(OrmEntityRowCore.CreateList<MdasRepresentativeData>(environment).ToList());
+                    Assert.Equal(new[] { "39001010001", "Jonas", "Vilnius" }, new[] { stored.Rin.Value, stored.Name.Value, stored.Address.City.Value });
+
+                    // Pasalinti of the row, answered Taip, deletes it from the table too.
+                    var timer = new System.Windows.Forms.Timer { Interval = 300 };
+                    timer.Tick += (sender, e) =>
+                    {
+                        timer.Stop();
+                        Descendants(System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().Last()).OfType<System.Windows.Forms.Button>().Single(button => button.Text == "&Taip").PerformClick();
+                    };
+                    timer.Start();
+                    Descendants(list()).OfType<System.Windows.Forms.ToolStrip>().SelectMany(strip => strip.Items.OfType<System.Windows.Forms.ToolStripItem>()).Single(item => item.Text == "Pasalinti").PerformClick();
+                    timer.Dispose();
+                    Assert.Empty(descriptor.GridContents.Rows);
                     list().Close();
                 });
             }
@@ -451,8 +565,7 @@ namespace Muitine.Tests.Emv
                 store.Remove(chosen);
                 store.Close();
             }
-            var stored = Assert.Single(OrmEntityRowCore.CreateList<MdasRepresentativeData>(environment).ToList());
-            Assert.Equal(new[] { "39001010001", "Jonas", "Vilnius" }, new[] { stored.Rin.Value, stored.Name.Value, stored.Address.City.Value });
+            Assert.Empty(OrmEntityRowCore.CreateList<MdasRepresentativeData>(environment).ToList());
         }
 
         private static IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control control)

@@ -5,8 +5,12 @@ using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Reflection;
+using System.Security.Cryptography.X509Certificates;
+using System.Security.Cryptography.Xml;
 using System.Text;
+using System.Xml;
 using System.Xml.Linq;
+using Fendezo.MDAS;
 using Fendezo.Framework.Core;
 using Fendezo.Framework.Core.Documents;
 using Fendezo.Klevas.Core.Orm;
@@ -77,7 +81,7 @@ namespace Fendezo.Muitine.Core.Messages
         }
 
         /// <summary>
-        /// Saving writes the document's message to FileName; Send posts it to the gateway
+        /// Saving writes the document's message to FileName; Send posts it (signed, see Sign) to the gateway
         /// (PAR_EMVADDRESS/messages) and keeps it and the answer in the trader log; Synchronize
         /// asks the gateway the state of each record still awaiting messages.
         /// </summary>
@@ -138,24 +142,69 @@ namespace Fendezo.Muitine.Core.Messages
                         path = parent.Name + "." + path;
                 root.Add(new XElement("Item", new XAttribute("name", path), value.Trim()));
             }
-            // A document without items (a register row) is sent as its own values.
+            // A document without items (a register row, a new message) is sent as its own values.
             if (!root.HasElements)
-                foreach (var property in document.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
-                {
-                    var valueObject = property.CanRead && property.CanWrite && (property.PropertyType.IsPrimitive || property.PropertyType == typeof(string) || property.PropertyType == typeof(DateTime) || property.PropertyType == typeof(decimal))
-                        ? property.GetValue(document, null) : null;
-                    if (valueObject != null && !string.IsNullOrWhiteSpace(valueObject.ToString()) && !(valueObject is ValueType && valueObject.Equals(Activator.CreateInstance(valueObject.GetType()))))
-                        root.Add(new XElement("Item", new XAttribute("name", property.Name), Convert.ToString(valueObject, CultureInfo.InvariantCulture).Trim()));
-                }
+                AddValues(root, document, "");
             return Encoding.UTF8.GetBytes(root.ToString());
+        }
+
+        /// <summary>
+        /// The row's own values, named after prefix, and those of the rows of its lists (a new
+        /// message's goods rows and their documents), numbered from 1 under the list's name.
+        /// </summary>
+        private static void AddValues(XElement root, object row, string prefix)
+        {
+            foreach (var property in row.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+            {
+                if (property.CanRead && property.GetIndexParameters().Length == 0 && typeof(IEnumerable<OrmEntityRowCore>).IsAssignableFrom(property.PropertyType))
+                {
+                    var number = 0;
+                    foreach (var item in (IEnumerable<OrmEntityRowCore>)property.GetValue(row, null) ?? Enumerable.Empty<OrmEntityRowCore>())
+                        if (!item.IsDeleted)
+                            AddValues(root, item, prefix + property.Name + "." + ++number + ".");
+                    continue;
+                }
+                var type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
+                var valueObject = property.CanRead && property.CanWrite && (type.IsPrimitive || type == typeof(string) || type == typeof(DateTime) || type == typeof(decimal))
+                    ? property.GetValue(row, null) : null;
+                if (valueObject != null && !string.IsNullOrWhiteSpace(valueObject.ToString()) && !(valueObject is ValueType && valueObject.Equals(Activator.CreateInstance(valueObject.GetType()))))
+                    root.Add(new XElement("Item", new XAttribute("name", prefix + property.Name), Convert.ToString(valueObject, CultureInfo.InvariantCulture).Trim()));
+            }
         }
 
         private void Send(string lrn, string number)
         {
             var log = OrmEntityRowCore.CreateList<TraderLog>(Environment, new Expression().Eq(nameof(TraderLog.LRN), lrn)).FirstOrDefault()
                 ?? new TraderLog { EnvironmentCore = Environment, LRN = lrn, cbdidnr = number ?? lrn, clrnnum = lrn, ddekl = DateTime.Now, ExternalSystem = CustomsSystemName.MDAS };
+            Result.GeneratedXmlContents = Sign(Result.GeneratedXmlContents);
             var answer = Exchange(HttpMethod.Post, "messages", Result.GeneratedXmlContents);
             Apply(log, Result.GeneratedXmlContents, answer);
+        }
+
+        /// <summary>
+        /// The message signed with the certificate of the EMV settings (EmvParameters.SignCert), when one is
+        /// set: an enveloped XML signature with the certificate in its KeyInfo.
+        /// </summary>
+        private static byte[] Sign(byte[] message)
+        {
+            var parameters = new EmvParameters();
+            parameters.Initialize();
+            if (string.IsNullOrWhiteSpace(parameters.SignCert))
+                return message;
+            var certificate = new MDASCertificate();
+            certificate.SetThumbPrint(parameters.SignCert);
+            if (!certificate.FindCertificateInStore() || !certificate.m_certificate.HasPrivateKey)
+                throw new InvalidOperationException(Lang.GetString("MdasSertifikatasNerastas"));
+            var document = new XmlDocument { PreserveWhitespace = true };
+            document.Load(new MemoryStream(message));
+            var signed = new SignedXml(document) { SigningKey = certificate.m_certificate.GetRSAPrivateKey() };
+            var reference = new Reference("");
+            reference.AddTransform(new XmlDsigEnvelopedSignatureTransform());
+            signed.AddReference(reference);
+            signed.KeyInfo.AddClause(new KeyInfoX509Data(certificate.m_certificate));
+            signed.ComputeSignature();
+            document.DocumentElement.AppendChild(document.ImportNode(signed.GetXml(), true));
+            return Encoding.UTF8.GetBytes(document.OuterXml);
         }
 
         /// <summary>
