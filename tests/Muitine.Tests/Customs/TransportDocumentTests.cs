@@ -388,6 +388,42 @@ namespace Muitine.Tests.Customs
         }
 
         /// <summary>
+        /// A CMR made from a BD of two goods (PagalEinamaji) offers them in the BD's goods list and
+        /// takes the picked one as its goods row (box 32 its number, 31 box 6, 33 box 10, 35 box
+        /// 11), saved to cmr_arc2.
+        /// </summary>
+        [Fact]
+        public void CmrMadeFromBdTakesThePickedGoods()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                var bd = new BDDocument();
+                bd.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.BD, Mode = DocumentEngineMode.New }, true);
+                var second = new global::Fendezo.Muitine.Customs.BD.Goods.BDGood(bd.Goods);
+                bd.Goods.Add(second);
+                second.D321.Value = 2;
+                second.D31.D312.D312P1.Value = "Spausdintuvas";
+                second.D33.D33.Value = "8443321000";
+                second.D35.Value = 12.5m;
+                MuitineApplication.Environment.CustomsModule.CMR_PrSarKaiVirsSk.Value = 1;
+                var cmr = new global::Fendezo.Muitine.Customs.Cmr.CmrDocument();
+                var offered = 0;
+                cmr.PresentGoodsListFormRequest += (sender, e) =>
+                {
+                    offered = ((BDDocument)e.DataSource).Goods.Count;
+                    e.SelectedGoods = new List<OrmEntityRowCore> { second };
+                };
+                cmr.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.CloneRecord, Source = new MuitineDocumentEditArgs { DocumentKind = bd.DocumentKind, DataSource = bd } }, false);
+                cmr.ToArchive();
+                var reopened = new global::Fendezo.Muitine.Customs.Cmr.CmrDocument();
+                reopened.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.Edit, Identity = cmr.IdentityString }, true);
+                var good = reopened.GoodsForForm[0];
+                Assert.Equal((2, "2", "Spausdintuvas", "8443321000", 12.5m, null), (offered, good.EilNr.Value, good.C06.C06K.Value, good.C10.C10S.Value, good.C11.C11BR.Value, reopened.GoodsForForm[1].C06.C06K.Value));
+            });
+        }
+
+        /// <summary>
         /// LogineKontrole on a carnet whose box 12 total is not the sum of its packages lists the
         /// fault in the window's error list (the box only turned pink).
         /// </summary>

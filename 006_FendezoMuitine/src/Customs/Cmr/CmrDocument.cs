@@ -9,6 +9,8 @@ using System.Linq;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
+using Fendezo.Muitine.Customs.BD.Goods;
+using Fendezo.Klevas.Core.Orm;
 
 namespace Fendezo.Muitine.Customs.Cmr
 {
@@ -94,6 +96,42 @@ namespace Fendezo.Muitine.Customs.Cmr
                 Header.C21.C21S.Value = MuitineApplication.Environment.CustomsModule.CMR_C21Txt.Value;
             if (!IsSilentMode)
                 CmrTypeFormRequest?.Invoke(this, new DataSourceEventArgs(this));
+        }
+
+        /// <summary>
+        /// A note made from a BD (PagalEinamaji) takes, with CMR_6_12_YES, the BD's goods: those
+        /// picked in the list the BD presents when it has more goods than CMR_PrSarKaiVirsSk, else
+        /// all. Box 31's description goes to box 6, box 33's code to box 10 (with CMR_10_YES), box
+        /// 35's gross mass to box 11, box 32's number to the row's number. When they are more than
+        /// the blank's rows, the user chooses the ones the note includes.
+        /// </summary>
+        protected override bool LoadData(MuitineDocumentEditArgs editArgs)
+        {
+            if (!base.LoadData(editArgs))
+                return false;
+            if (!IsNew || !MuitineApplication.Environment.CustomsModule.CMR_6_12_YES || !(editArgs.Source?.DataSource is BDDocument bd))
+                return true;
+            var picked = new BdGoodsPickerEventArgs { DataSource = bd, SelectedGoods = bd.Goods.Cast<OrmEntityRowCore>().ToList() };
+            if (!IsSilentMode && bd.Goods.Count > MuitineApplication.Environment.CustomsModule.CMR_PrSarKaiVirsSk.Value)
+                PresentGoodsListFormRequest?.Invoke(this, picked);
+            foreach (BDGood bdGood in picked.SelectedGoods ?? new List<OrmEntityRowCore>())
+            {
+                var good = new CmrGood(AllGoods);
+                good.EilNr.Value = bdGood.D321.Value.ToString();
+                good.C06.C06K.Value = bdGood.Title;
+                if (MuitineApplication.Environment.CustomsModule.CMR_10_YES)
+                    good.C10.C10S.Value = bdGood.D33.D33.Value;
+                good.C11.C11BR.Value = bdGood.D35.Value;
+                AllGoods.Add(good);
+            }
+            var count = Header.CmrType.GetBlankInfo().GoodsCount;
+            Goods.Clear();
+            foreach (var good in AllGoods.Take(count))
+                good.IncludedCMR = true;
+            Goods.AddRange(AllGoods.Take(count));
+            if (!IsSilentMode && AllGoods.Count > count)
+                PresentCmrGoodsListFormRequest?.Invoke(this, new DataSourceEventArgs(this));
+            return true;
         }
 
         /// <summary>

@@ -26,5 +26,14 @@ namespace Fendezo.Muitine.Customs.Cmr
         public C11Group C11 { get; }
 
         public C12Group C12 { get; }
+
+        /// <summary>
+        /// Whether the row is one of the note's goods (the Itraukti column of the goods picker).
+        /// </summary>
+        public bool IncludedCMR { get; set; }
+
+        public string C09 => EilNr.Value;
+
+        public string Title => C06.C06K.Value;
     }
 }

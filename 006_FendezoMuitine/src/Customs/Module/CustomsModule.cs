@@ -130,11 +130,11 @@ namespace Fendezo.Muitine.Customs.Module
             Chk_bd = Parameter(nameof(Chk_bd), 0);
             Chk_bdk = Parameter(nameof(Chk_bdk), 0);
             Chk_t5 = Parameter(nameof(Chk_t5), 0);
-            CMR_10_YES = Parameter(nameof(CMR_10_YES), false);
+            CMR_10_YES = Parameter(nameof(CMR_10_YES), true);
             CMR_11_2sk = Parameter(nameof(CMR_11_2sk), false);
             CMR_11_Float = Parameter(nameof(CMR_11_Float), false);
             CMR_5_YES = Parameter(nameof(CMR_5_YES), false);
-            CMR_6_12_YES = Parameter(nameof(CMR_6_12_YES), false);
+            CMR_6_12_YES = Parameter(nameof(CMR_6_12_YES), true);
             CMR_C13 = Parameter(nameof(CMR_C13), false);
             CMR_C21Flg = Parameter(nameof(CMR_C21Flg), false);
             CMR_C21Txt = Parameter(nameof(CMR_C21Txt), "");

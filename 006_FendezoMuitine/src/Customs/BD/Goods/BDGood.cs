@@ -102,6 +102,11 @@ namespace Fendezo.Muitine.Customs.BD.Goods
         public DocumentItem<int> D321 { get; }
 
         /// <summary>
+        /// The goods' description (box 31).
+        /// </summary>
+        public string Title => string.Join(" ", new[] { D31.D312.D312P1.Value, D31.D312.D312P2.Value, D31.D312.D312P3.Value }.Where(text => !string.IsNullOrEmpty(text)));
+
+        /// <summary>
         /// Number (D07) of the declaration the goods item belongs to.
         /// </summary>
         public DocumentItem<string> D07 { get; }
