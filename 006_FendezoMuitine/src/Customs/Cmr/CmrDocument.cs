@@ -111,9 +111,11 @@ namespace Fendezo.Muitine.Customs.Cmr
                 return false;
             if (!IsNew || !MuitineApplication.Environment.CustomsModule.CMR_6_12_YES || !(editArgs.Source?.DataSource is BDDocument bd))
                 return true;
-            var picked = new BdGoodsPickerEventArgs { DataSource = bd, SelectedGoods = bd.Goods.Cast<OrmEntityRowCore>().ToList() };
+            var picked = new BdGoodsPickerEventArgs { DataSource = bd };
             if (!IsSilentMode && bd.Goods.Count > MuitineApplication.Environment.CustomsModule.CMR_PrSarKaiVirsSk.Value)
                 PresentGoodsListFormRequest?.Invoke(this, picked);
+            else
+                picked.SelectedGoods = bd.Goods.Cast<OrmEntityRowCore>().ToList();
             foreach (BDGood bdGood in picked.SelectedGoods ?? new List<OrmEntityRowCore>())
             {
                 var good = new CmrGood(AllGoods);

@@ -305,6 +305,8 @@ namespace Fendezo.Klevas.Core.Controls
 			ApplySettingsToContents();
 
 			container = getUiContainer();
+			// The list's control answers to its descriptor (Model), as a picker's and a form's do.
+			container.Model = this;
 			if (UiDockStyle != UiDockStyle.None)
 				container.UiDockStyle = UiDockStyle;
 			container.AutoSize = false;
