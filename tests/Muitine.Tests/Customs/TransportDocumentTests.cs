@@ -388,9 +388,9 @@ namespace Muitine.Tests.Customs
         }
 
         /// <summary>
-        /// A CMR made from a BD of two goods (PagalEinamaji) offers them in the BD's goods list and
-        /// takes the picked one as its goods row (box 32 its number, 31 box 6, 33 box 10, 35 box
-        /// 11), saved to cmr_arc2.
+        /// A CMR made from a BD of two goods (PagalEinamaji) offers them in the BD's goods list,
+        /// which checks the first CMR_PrSarKaiVirsSk; Testi makes the checked one its goods row
+        /// (box 32 its number, 31 box 6, 33 box 10, 35 box 11), saved to cmr_arc2.
         /// </summary>
         [Fact]
         public void CmrMadeFromBdTakesThePickedGoods()
@@ -400,26 +400,37 @@ namespace Muitine.Tests.Customs
                 Connect();
                 var bd = new BDDocument();
                 bd.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.BD, Mode = DocumentEngineMode.New }, true);
-                var second = new global::Fendezo.Muitine.Customs.BD.Goods.BDGood(bd.Goods);
-                bd.Goods.Add(second);
-                second.D321.Value = 2;
-                second.D31.D312.D312P1.Value = "Spausdintuvas";
-                second.D33.D33.Value = "8443321000";
-                second.D35.Value = 12.5m;
+                bd.Goods.Add(new global::Fendezo.Muitine.Customs.BD.Goods.BDGood(bd.Goods));
+                var first = bd.Goods[0];
+                first.D321.Value = 1;
+                first.D31.D312.D312P1.Value = "Spausdintuvas";
+                first.D33.D33.Value = "8443321000";
+                first.D35.Value = 12.5m;
                 MuitineApplication.Environment.CustomsModule.CMR_PrSarKaiVirsSk.Value = 1;
                 var cmr = new global::Fendezo.Muitine.Customs.Cmr.CmrDocument();
                 var offered = 0;
+                // As the CMR's dispatcher shows the list; Testi is clicked once it is shown, then
+                // whatever stays open (an error box, the list) is closed.
                 cmr.PresentGoodsListFormRequest += (sender, e) =>
                 {
                     offered = ((BDDocument)e.DataSource).Goods.Count;
-                    e.SelectedGoods = new List<OrmEntityRowCore> { second };
+                    var form = new global::Fendezo.Muitine.Customs.Cmr.PresentGoodsListUiModelForm(e);
+                    form.Initialize(UiSystem.Instance.Factory, e.DataSource);
+                    var timer = new System.Windows.Forms.Timer { Interval = 500 };
+                    var closer = new System.Windows.Forms.Timer { Interval = 1000 };
+                    closer.Tick += (s, a) => System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList().ForEach(open => open.Close());
+                    timer.Tick += (s, a) => { timer.Stop(); closer.Start(); form.OnAcceptClick(null, new AcceptEventArgs()); };
+                    timer.Start();
+                    UiSystem.ShowDialog(() => (IUiForm)form.GetControl());
+                    timer.Dispose();
+                    closer.Dispose();
                 };
                 cmr.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.CloneRecord, Source = new MuitineDocumentEditArgs { DocumentKind = bd.DocumentKind, DataSource = bd } }, false);
                 cmr.ToArchive();
                 var reopened = new global::Fendezo.Muitine.Customs.Cmr.CmrDocument();
                 reopened.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.Edit, Identity = cmr.IdentityString }, true);
                 var good = reopened.GoodsForForm[0];
-                Assert.Equal((2, "2", "Spausdintuvas", "8443321000", 12.5m, null), (offered, good.EilNr.Value, good.C06.C06K.Value, good.C10.C10S.Value, good.C11.C11BR.Value, reopened.GoodsForForm[1].C06.C06K.Value));
+                Assert.Equal((2, "1", "Spausdintuvas", "8443321000", 12.5m, null), (offered, good.EilNr.Value, good.C06.C06K.Value, good.C10.C10S.Value, good.C11.C11BR.Value, reopened.GoodsForForm[1].C06.C06K.Value));
             });
         }
 
