@@ -32,14 +32,6 @@ namespace Fendezo.Muitine.Core.Document
 
         public IDocument Parent { get; set; }
 
-        /// <summary>
-        /// A document and its parts are no rows of a table of their own (the document writes them
-        /// to its archive), so the save of a form showing one (a picker's Testi) writes nothing.
-        /// </summary>
-        public override void UpdateDatabase()
-        {
-        }
-
         public string Name { get; protected set; }
 
         [NotMapped]

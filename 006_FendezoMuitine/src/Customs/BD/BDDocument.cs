@@ -362,6 +362,14 @@ namespace Fendezo.Muitine.Customs.BD
 
         public bool IsMadeSVSSoftware { get; set; }
 
+        /// <summary>
+        /// The declaration is no row of a table of its own (it writes itself to its archive), so
+        /// the save of a form showing it (the CMR's goods list's Testi) writes nothing.
+        /// </summary>
+        public override void UpdateDatabase()
+        {
+        }
+
         public bool IsPrepareDataExecuting { get; set; }
 
         public bool OnlySave2Xml { get; set; }
