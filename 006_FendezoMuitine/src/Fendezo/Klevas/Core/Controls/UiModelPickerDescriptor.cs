@@ -16,6 +16,7 @@ namespace Fendezo.Klevas.Core.Controls
 		private object bindingObject;
 		private string bindingMember;
 		private object pickedRow;
+		private bool isListShown;
 
 		protected UiModelPickerDescriptor()
 		{
@@ -231,7 +232,8 @@ namespace Fendezo.Klevas.Core.Controls
 		/// </summary>
 		public void ShowList()
 		{
-			if (IgnoreListShow || Control == null || Control.ReadOnly)
+			// One list at a time: a leave of the input queued as the list opens would open a second.
+			if (IgnoreListShow || Control == null || Control.ReadOnly || isListShown)
 				return;
 			BeforePickerFormShow();
 			DataSourceEventArgs eventArgs = new DataSourceEventArgs(pickedRow as OrmEntityRowCore, Control.ScreenRectangle);
@@ -239,10 +241,22 @@ namespace Fendezo.Klevas.Core.Controls
 			if (pickerForm != null)
 			{
 				IUiForm form = pickerForm.GetControl() as IUiForm;
-				int result = form == null ? UiDialogResult.Cancel : form.UiShowDialog();
-				// The form accepts a pick by closing with OK and leaving the record in DataSource.
+				isListShown = true;
+				int result;
+				try
+				{
+					result = form == null ? UiDialogResult.Cancel : form.UiShowDialog();
+				}
+				finally
+				{
+					isListShown = false;
+				}
+				// The form accepts a pick by closing with OK and leaving the record in DataSource; closed
+				// unpicked, the next leave keeps the typed value (its check warns) and opens no list.
 				if (result == UiDialogResult.OK && !eventArgs.Cancel && eventArgs.DataSource != null)
 					LoadSelectedObject(eventArgs.DataSource);
+				else
+					SkipShowList = true;
 				return;
 			}
 
