@@ -193,6 +193,50 @@ namespace Muitine.Tests.Customs
         }
 
         [Fact]
+        public void AnUnknownCurrencyOpensItsListOnceAndClosedUnpickedTheBoxKeepsItAndIsLeft()
+        {
+            BDDocument bd = null;
+            TextBox input = null;
+            int lists = 0, opened = 0;
+            bool left = false;
+            string kept = null;
+            Timer closer = null;
+            RunMainWindow(() => Ribbon.Click("Tuscias", "NaujasBendrasisDokumentas"),
+                () =>
+                {
+                    // Box 22's currency typed as ZZZ, not in the classifier, and the box left.
+                    bd = (BDDocument)Customs.GetActiveMuitineDocument();
+                    input = Find<TextBox>((Control)Customs.GetActiveDocumentUiModelForm().GetControlByDocumentItemAndTabIndex(bd.Header.D22.D22V, 0).NativeControl);
+                    input.Focus();
+                    input.Text = "ZZZ";
+                    // Each list the picker opens is closed unpicked, as by Escape.
+                    closer = new Timer { Interval = 300 };
+                    closer.Tick += (sender, e) =>
+                    {
+                        foreach (var list in System.Windows.Forms.Application.OpenForms.OfType<Form>().Where(form => form.Visible && form.Modal).ToArray())
+                        {
+                            lists++;
+                            list.Close();
+                        }
+                    };
+                    closer.Start();
+                    input.FindForm().SelectNextControl(input, true, true, true, true);
+                },
+                () => input.FindForm().SelectNextControl(input, true, true, true, true),
+                () =>
+                {
+                    left = !input.Focused;
+                    opened = lists;
+                    kept = bd.Header.D22.D22V.Value;
+                    input.Text = "";
+                });
+            closer.Dispose();
+            Assert.Equal(1, opened);
+            Assert.True(left);
+            Assert.Equal("ZZZ", kept);
+        }
+
+        [Fact]
         public void Box44GridTakesADocumentTypedIntoItsEmptyRow()
         {
             var bd = Open(null);
