@@ -2,7 +2,6 @@ using Fendezo.Muitine.Customs.Smgs;
 using Fendezo.Muitine.Customs.ATR.Print;
 using Fendezo.Framework.Core.Application;
 using System;
-using System.Linq;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
@@ -76,8 +75,7 @@ namespace Fendezo.Muitine.Customs.ATR
             row.SYS_DAT = DateTime.Now;
             row.Save();
             Header.Atr_id.Value = row.ATR_ID;
-            // The form's blank rows after the last filled one are not goods.
-            WriteGoods(environment, Goods.AsEnumerable().Reverse().SkipWhile(good => good.IsEmpty).Reverse(), nameof(atr_arc2.ATR_ID), row.ATR_ID, nameof(atr_arc2.EIL_NR),
+            WriteGoods(environment, Goods, nameof(atr_arc2.ATR_ID), row.ATR_ID, nameof(atr_arc2.EIL_NR),
                 lineNo => new atr_arc2 { EnvironmentCore = environment, IsNew = true, ATR_ID = row.ATR_ID, EIL_NR = lineNo });
         }
     }

@@ -1,7 +1,6 @@
 using Fendezo.Muitine.Customs.Smgs;
 using Fendezo.Framework.Core.Application;
 using System;
-using System.Linq;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
@@ -74,8 +73,7 @@ namespace Fendezo.Muitine.Customs.AirWay
             row.VEZPAVFULL = DocumentRowMapper.JoinText(Header.VezPav.VezPav1.Value, Header.VezPav.VezPav2.Value);
             row.Save();
             Header.Air_id.Value = row.AIR_ID;
-            // The form's blank rows after the last filled one are not goods.
-            WriteGoods(environment, Goods.AsEnumerable().Reverse().SkipWhile(good => good.IsEmpty).Reverse(), nameof(air_arc2.AIR_ID), row.AIR_ID, nameof(air_arc2.EIL_NR),
+            WriteGoods(environment, Goods, nameof(air_arc2.AIR_ID), row.AIR_ID, nameof(air_arc2.EIL_NR),
                 lineNo => new air_arc2 { EnvironmentCore = environment, IsNew = true, AIR_ID = row.AIR_ID, EIL_NR = lineNo },
                 (good, goodRow) => goodRow.PR_NR = good.PrNr.PrNr.Value);
         }

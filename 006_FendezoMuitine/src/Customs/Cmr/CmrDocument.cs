@@ -183,8 +183,7 @@ namespace Fendezo.Muitine.Customs.Cmr
             row.C05P_D7 = AddDocument[6].C05P_D.Value;
             row.C05P_D8 = AddDocument[7].C05P_D.Value;
             row.Save();
-            // The form's blank rows after the last filled one are not goods.
-            WriteGoods(environment, Goods.AsEnumerable().Reverse().SkipWhile(good => good.IsEmpty).Reverse(), nameof(cmr_arc2.SPEC_KODAS), row.SPEC_KODAS, nameof(cmr_arc2.SEQNUMBER),
+            WriteGoods(environment, Goods, nameof(cmr_arc2.SPEC_KODAS), row.SPEC_KODAS, nameof(cmr_arc2.SEQNUMBER),
                 lineNo => new cmr_arc2 { EnvironmentCore = environment, IsNew = true, SPEC_KODAS = row.SPEC_KODAS, SEQNUMBER = lineNo });
         }
     }

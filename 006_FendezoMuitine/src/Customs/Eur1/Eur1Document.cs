@@ -1,7 +1,6 @@
 using Fendezo.Muitine.Customs.Smgs;
 using Fendezo.Framework.Core.Application;
 using System;
-using System.Linq;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
@@ -89,8 +88,7 @@ namespace Fendezo.Muitine.Customs.EUR1
             row.T06TFULL = DocumentRowMapper.JoinText(Header.E06.E06T1.Value, Header.E06.E06T2.Value, Header.E06.E06T3.Value, Header.E06.E06T4.Value, Header.E06.E06T5.Value, Header.E06.E06T6.Value);
             row.Save();
             Header.Eur1_id.Value = row.EUR1_ID;
-            // The form's blank rows after the last filled one are not goods.
-            WriteGoods(environment, Goods.AsEnumerable().Reverse().SkipWhile(good => good.IsEmpty).Reverse(), nameof(eur_arc2.EUR1_ID), row.EUR1_ID, nameof(eur_arc2.EIL_NR),
+            WriteGoods(environment, Goods, nameof(eur_arc2.EUR1_ID), row.EUR1_ID, nameof(eur_arc2.EIL_NR),
                 lineNo => new eur_arc2 { EnvironmentCore = environment, IsNew = true, EUR1_ID = row.EUR1_ID, EIL_NR = lineNo });
         }
     }

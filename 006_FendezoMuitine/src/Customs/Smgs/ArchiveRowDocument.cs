@@ -179,7 +179,8 @@ namespace Fendezo.Muitine.Customs.Smgs
 
         /// <summary>
         /// Replaces the archive's goods rows (keyColumn = key) by one row a good, numbered from 1;
-        /// write, when given, copies what the column names do not.
+        /// write, when given, copies what the column names do not. The form's blank rows after the
+        /// last filled one are not goods.
         /// </summary>
         protected static void WriteGoods<TGoodRow, TGood>(ApplicationEnvironmentCore environment, IEnumerable<TGood> goods, string keyColumn, object key, string lineColumn, Func<int, TGoodRow> newGoodRow, Action<TGood, TGoodRow> write = null)
             where TGoodRow : OrmEntityRowCore, new() where TGood : DocumentGroup
@@ -187,7 +188,7 @@ namespace Fendezo.Muitine.Customs.Smgs
             var goodRows = DocumentRowMapper.ReadGoods<TGoodRow>(environment, keyColumn, key, lineColumn);
             goodRows.Clear();
             int lineNo = 0;
-            foreach (var good in goods)
+            foreach (var good in goods.Reverse().SkipWhile(good => good.IsEmpty).Reverse())
             {
                 var goodRow = newGoodRow(++lineNo);
                 DocumentRowMapper.CopyToRow(good, goodRow);

@@ -1,6 +1,5 @@
 using Fendezo.Framework.Core.Application;
 using System;
-using System.Linq;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
 
@@ -63,8 +62,7 @@ namespace Fendezo.Muitine.Customs.Smgs
             row.S05K = Header.S05P.CompanyCode.Value;
             row.Save();
             Header.Smgs_id.Value = row.SMGS_ID;
-            // The form's blank rows after the last filled one are not goods.
-            WriteGoods(environment, Goods.AsEnumerable().Reverse().SkipWhile(good => good.IsEmpty).Reverse(), nameof(smgsarc2.SMGS_ID), row.SMGS_ID, nameof(smgsarc2.EIL_NR),
+            WriteGoods(environment, Goods, nameof(smgsarc2.SMGS_ID), row.SMGS_ID, nameof(smgsarc2.EIL_NR),
                 lineNo => new smgsarc2 { EnvironmentCore = environment, IsNew = true, SMGS_ID = row.SMGS_ID, EIL_NR = lineNo });
         }
     }

@@ -5,7 +5,6 @@ using Fendezo.Muitine.Customs.Tir.Print;
 using Fendezo.Muitine.Customs.Bd;
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
@@ -113,8 +112,7 @@ namespace Fendezo.Muitine.Customs.Tir
             row.T08D5 = Header.AddDocument[4].T08D.Value;
             row.Save();
             Header.Tir_id.Value = row.TIR_ID;
-            // The form's blank rows after the last filled one are not goods.
-            WriteGoods(environment, Goods.AsEnumerable().Reverse().SkipWhile(good => good.IsEmpty).Reverse(), nameof(tir_arc2.TIR_ID), row.TIR_ID, nameof(tir_arc2.EIL_NR),
+            WriteGoods(environment, Goods, nameof(tir_arc2.TIR_ID), row.TIR_ID, nameof(tir_arc2.EIL_NR),
                 lineNo => new tir_arc2 { EnvironmentCore = environment, IsNew = true, TIR_ID = row.TIR_ID, EIL_NR = lineNo });
         }
     }
