@@ -11,6 +11,7 @@ using System.Text;
 using System.Xml.Linq;
 using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Orm;
+using Fendezo.Klevas.Core.Query;
 using Fendezo.MDAS;
 using Fendezo.Muitine.Bap;
 using Fendezo.Muitine.Basic.Classification;
@@ -18,6 +19,8 @@ using Fendezo.Muitine.Basic.Classification.MuitinesIstaigos;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Core.Messages;
+using Fendezo.Muitine.Core.Query;
+using Fendezo.Muitine.Customs.Bd.Archive;
 using Fendezo.Muitine.Core.Reports.QueryReport;
 using Fendezo.Muitine.Core.Security;
 using Fendezo.Muitine.Core.View;
@@ -123,6 +126,25 @@ namespace Muitine.Tests.Emv
             var message = XElement.Load(file);
             Assert.Equal(bd.RegistrationNumber, (string)message.Attribute("lrn"));
             Assert.Contains(message.Elements("Item"), item => item.Value == "IM" && ((string)item.Attribute("name")).EndsWith("D001"));
+        }
+
+        [Fact]
+        public void SentTrBdIsListedInTheBdArchiveWithItsGatewayMessage()
+        {
+            UiThread.Run(() =>
+            {
+                var bd = NewBd("TR");
+                Assert.False(Run(TraderApplicationMode.Send, bd).Result.IsError);
+                var log = Assert.Single(OrmEntityRowCore.CreateList<TraderLog>(environment).ToList());
+                // The BD's dispatcher hands the answer to the open BD, which is saved then.
+                bd.UpdateByEmvInfo(log);
+                bd.ToArchive();
+
+                var engine = new QueryEngine(MuitineApplication.Environment, new BDArchiveQuery());
+                engine.Initialize();
+                engine.CurrentSetting.Columns.Add(new ColumnItem(engine.CurrentSetting, engine.Fields["MRNBDEM"], 100));
+                Assert.Equal(log.MRN, Assert.Single(engine.Execute().Rows.Cast<System.Data.DataRow>())["MRNBDEM"]);
+            });
         }
 
         [Fact]

@@ -273,6 +273,8 @@ namespace Fendezo.Muitine.Customs.BD
                 row.drn1 = Header.D07.Drn1.Value;
                 row.drn2 = Header.D07.Drn2.Value;
                 row.regnum = Header.D07.RegistrationNumber.Value;
+                // The gateway's number (tradlog1.clrnnum), which the archive's EmVartai columns join and a TR BD shows.
+                row.nctsrn = Header.D07.RegistrationNumber.Value;
                 row.pastab = Header.Pastab.Value;
                 row.bdk_poz = Header.IsBdk.Value;
                 row.d02pfull = DocumentRowMapper.JoinText(Header.D02.Title1.Value, Header.D02.Title2.Value);
