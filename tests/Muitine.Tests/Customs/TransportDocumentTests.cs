@@ -435,6 +435,94 @@ namespace Muitine.Tests.Customs
         }
 
         /// <summary>
+        /// A CMR made from a BD takes the BD's sender (box 2) into its box 1 and its receiver (box
+        /// 8) into its box 2, kept in cmr_arc1.
+        /// </summary>
+        [Fact]
+        public void CmrMadeFromBdTakesItsSenderAndReceiver()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                var bd = new BDDocument();
+                bd.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.BD, Mode = DocumentEngineMode.New }, true);
+                bd.Header.D02.Title1.Value = "UAB Siuntejas";
+                bd.Header.D08.Title1.Value = "Gavejas GmbH";
+                var cmr = new global::Fendezo.Muitine.Customs.Cmr.CmrDocument();
+                cmr.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.CloneRecord, Source = new MuitineDocumentEditArgs { DocumentKind = bd.DocumentKind, DataSource = bd } }, true);
+                cmr.ToArchive();
+                var reopened = new global::Fendezo.Muitine.Customs.Cmr.CmrDocument();
+                reopened.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.Edit, Identity = cmr.IdentityString }, true);
+                Assert.Equal(("UAB Siuntejas", "Gavejas GmbH"), (reopened.Header.C01.Title1.Value, reopened.Header.C02.Title1.Value));
+            });
+        }
+
+        /// <summary>
+        /// A BD whose box 2 lists two companies gives a CMR made from it the one picked in the list
+        /// its dispatcher shows (SenderReceiverListUiModelForm); with CMR_SG_IV, the Ivairus00200
+        /// text without a list.
+        /// </summary>
+        [Fact]
+        public void CmrMadeFromBdOfASendersListTakesThePickedSender()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                var bd = new BDDocument();
+                bd.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.BD, Mode = DocumentEngineMode.New }, true);
+                bd.Header.D02.IsList.Value = true;
+                foreach (var title in new[] { "UAB Pirmas", "UAB Antras" })
+                {
+                    var company = new global::Fendezo.Muitine.Customs.BD.HeaderLists.BDHeaderListItem(bd.Header.D02.List);
+                    company.Company.Title1.Value = title;
+                    company.UpdateFields();
+                    bd.Header.D02.List.Add(company);
+                }
+                var args = new MuitineDocumentEditArgs { Mode = DocumentEngineMode.CloneRecord, Source = new MuitineDocumentEditArgs { DocumentKind = bd.DocumentKind, DataSource = bd } };
+                var cmr = new global::Fendezo.Muitine.Customs.Cmr.CmrDocument();
+                var shown = 0;
+                cmr.SendRecListFormRequest += (sender, e, isL2) =>
+                {
+                    shown++;
+                    var form = new global::Fendezo.Muitine.Customs.Cmr.SenderReceiverListUiModelForm(e, isL2);
+                    form.Initialize(UiSystem.Instance.Factory);
+                    var timer = new System.Windows.Forms.Timer { Interval = 500 };
+                    timer.Tick += (s, a) => { timer.Stop(); form.OnRecordPick(null, new PickEventArgs(bd.Header.D02.List[1])); };
+                    timer.Start();
+                    UiSystem.ShowDialog(() => (IUiForm)form.GetControl());
+                    timer.Dispose();
+                };
+                cmr.PrepareData(args, false);
+                MuitineApplication.Environment.CustomsModule.CMR_SG_IV.Value = true;
+                var various = new global::Fendezo.Muitine.Customs.Cmr.CmrDocument();
+                various.SendRecListFormRequest += (sender, e, isL2) => shown++;
+                various.PrepareData(args, false);
+                Assert.Equal((1, "UAB Antras", "Ivairus00200"), (shown, cmr.Header.C01.Title1.Value, various.Header.C01.Title1.Value));
+            });
+        }
+
+        /// <summary>
+        /// With CMR_5_YES a CMR made from a BD takes the box 44 documents of the goods it takes into
+        /// its box 5.
+        /// </summary>
+        [Fact]
+        public void CmrMadeFromBdTakesTheGoodsDocumentsIntoBox5()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                var bd = new BDDocument();
+                bd.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.BD, Mode = DocumentEngineMode.New }, true);
+                var document = new global::Fendezo.Muitine.Customs.BD.Goods.ProducedDocument(bd.Goods[0].D44.DocumentList) { IPAVADText = "N380", ReferencePlain = "SF-1" };
+                bd.Goods[0].D44.DocumentList.Add(document);
+                MuitineApplication.Environment.CustomsModule.CMR_5_YES.Value = true;
+                var cmr = new global::Fendezo.Muitine.Customs.Cmr.CmrDocument();
+                cmr.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.CloneRecord, Source = new MuitineDocumentEditArgs { DocumentKind = bd.DocumentKind, DataSource = bd } }, true);
+                Assert.Equal(("N380 SF-1", null), (cmr.AddDocument[0].C05P_D.Value, cmr.AddDocument[1].C05P_D.Value));
+            });
+        }
+
+        /// <summary>
         /// LogineKontrole on a carnet whose box 12 total is not the sum of its packages lists the
         /// fault in the window's error list (the box only turned pink).
         /// </summary>

@@ -10,6 +10,7 @@ using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Document;
 using Fendezo.Muitine.Customs.BD;
 using Fendezo.Muitine.Customs.BD.Goods;
+using Fendezo.Muitine.Customs.BD.Header;
 using Fendezo.Klevas.Core.Orm;
 
 namespace Fendezo.Muitine.Customs.Cmr
@@ -99,17 +100,23 @@ namespace Fendezo.Muitine.Customs.Cmr
         }
 
         /// <summary>
-        /// A note made from a BD (PagalEinamaji) takes, with CMR_6_12_YES, the BD's goods: those
+        /// A note made from a BD (PagalEinamaji) takes the BD's sender (box 2) into box 1 and its
+        /// receiver (box 8) into box 2, and, with CMR_6_12_YES, the BD's goods: those
         /// picked in the list the BD presents when it has more goods than CMR_PrSarKaiVirsSk, else
         /// all. Box 31's description goes to box 6, box 33's code to box 10 (with CMR_10_YES), box
-        /// 35's gross mass to box 11, box 32's number to the row's number. When they are more than
-        /// the blank's rows, the user chooses the ones the note includes.
+        /// 35's gross mass to box 11, box 32's number to the row's number; with CMR_5_YES their box
+        /// 44 documents go to box 5. When they are more than the blank's rows, the user chooses the
+        /// ones the note includes.
         /// </summary>
         protected override bool LoadData(MuitineDocumentEditArgs editArgs)
         {
             if (!base.LoadData(editArgs))
                 return false;
-            if (!IsNew || !MuitineApplication.Environment.CustomsModule.CMR_6_12_YES || !(editArgs.Source?.DataSource is BDDocument bd))
+            if (!IsNew || !(editArgs.Source?.DataSource is BDDocument bd))
+                return true;
+            TakeCompany(Header.C01, bd.Header.D02, bd, true);
+            TakeCompany(Header.C02, bd.Header.D08, bd, false);
+            if (!MuitineApplication.Environment.CustomsModule.CMR_6_12_YES)
                 return true;
             var picked = new BdGoodsPickerEventArgs { DataSource = bd };
             if (!IsSilentMode && bd.Goods.Count > MuitineApplication.Environment.CustomsModule.CMR_PrSarKaiVirsSk.Value)
@@ -126,6 +133,13 @@ namespace Fendezo.Muitine.Customs.Cmr
                 good.C11.C11BR.Value = bdGood.D35.Value;
                 AllGoods.Add(good);
             }
+            if (MuitineApplication.Environment.CustomsModule.CMR_5_YES)
+            {
+                var documents = (picked.SelectedGoods ?? new List<OrmEntityRowCore>()).Cast<BDGood>().SelectMany(bdGood => bdGood.D44.DocumentList)
+                    .Select(document => DocumentRowMapper.JoinText(document.IPAVADText, document.ReferencePlain)).Where(text => text != "").Distinct().ToList();
+                for (int index = 0; index < AddDocumentCount && index < documents.Count; index++)
+                    AddDocument[index].C05P_D.Value = documents[index];
+            }
             var count = Header.CmrType.GetBlankInfo().GoodsCount;
             Goods.Clear();
             foreach (var good in AllGoods.Take(count))
@@ -134,6 +148,26 @@ namespace Fendezo.Muitine.Customs.Cmr
             if (!IsSilentMode && AllGoods.Count > count)
                 PresentCmrGoodsListFormRequest?.Invoke(this, new DataSourceEventArgs(this));
             return true;
+        }
+
+        /// <summary>
+        /// Fills a company box of the note from the BD's box. A box of the BD that lists several
+        /// companies gives the Ivairus00200 text with the CMR_SG_IV setting; else the user picks
+        /// one of the list (the BD's box 2 list when isL2, else box 8's), which fills the BD's box
+        /// first; closed unpicked, the note's box stays empty.
+        /// </summary>
+        private void TakeCompany(CompanyData target, CompanyData source, BDDocument bd, bool isL2)
+        {
+            if (source.IsList.Value && MuitineApplication.Environment.CustomsModule.CMR_SG_IV)
+            {
+                target.Title1.Value = Klevas.Lang.GetString("Ivairus00200");
+                return;
+            }
+            var eventArgs = new DataSourceEventArgs(bd);
+            if (source.IsList.Value && !IsSilentMode)
+                SendRecListFormRequest?.Invoke(this, eventArgs, isL2);
+            if (!eventArgs.Cancel)
+                target.Fill(source);
         }
 
         /// <summary>
