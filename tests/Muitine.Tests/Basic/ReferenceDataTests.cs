@@ -420,16 +420,19 @@ namespace Muitine.Tests.Basic
         }
 
         [Fact]
-        public void ADeclarantsRepresentativeCertificateAndPositionAreKeptAndShownAgain()
+        public void ADeclarantsRepresentativeIsKeptAndShownAgain()
         {
             UiThread.Run(() =>
             {
                 var environment = Connect();
                 var row = OrmEntityRowCore.CreateRecordByIdentity<orgadek>(environment, null, DocumentEngineMode.Insert);
                 row.kodas = "300000001";
-                // As the form's certificate and position boxes leave them (by their names).
+                // As the form's boxes leave them (by their names), the user code as its picker does.
                 row.GetType().GetProperty("liudn")?.SetValue(row, "LP-1234");
                 row.GetType().GetProperty("atstopar")?.SetValue(row, "Vadybininkas");
+                row.GetType().GetProperty("attel")?.SetValue(row, "+37060000001");
+                row.GetType().GetProperty("atemail")?.SetValue(row, "deklarantas@imone.lt");
+                row.Company.UserCode.Value = "01";
                 row.Save();
 
                 var saved = OrmEntityRowCore.CreateRecordByIdentity<orgadek>(environment, "300000001", DocumentEngineMode.Update);
@@ -439,9 +442,48 @@ namespace Muitine.Tests.Basic
                 window.UiShow();
                 for (var until = DateTime.Now.AddSeconds(1); DateTime.Now < until; Thread.Sleep(20))
                     System.Windows.Forms.Application.DoEvents();
-                var shown = FindByText((System.Windows.Forms.Control)window.NativeControl, "LP-1234") != null && FindByText((System.Windows.Forms.Control)window.NativeControl, "Vadybininkas") != null;
+                var missing = new[] { "LP-1234", "Vadybininkas", "+37060000001", "deklarantas@imone.lt", "01" }.Where(text => FindByText((System.Windows.Forms.Control)window.NativeControl, text) == null).ToList();
                 window.UiClose();
-                Assert.True(shown);
+                Assert.Empty(missing);
+            });
+        }
+
+        [Fact]
+        public void AnUnknownUserCodeInADeclarantsFormOpensTheListOfUsers()
+        {
+            UiThread.Run(() =>
+            {
+                var environment = Connect();
+                var controller = new OrgaUiModelController(UiSystem.Instance.Factory, OrmEntityRowCore.CreateRecordByIdentity<orgadek>(environment, null, DocumentEngineMode.Insert)) { IsEditMode = true };
+                var form = new ClassificationEditForm(args => new OrgadekEditUiModelDescriptor(args));
+                form.Initialize(controller, false);
+                var uiWindow = (global::Fendezo.Klevas.Core.Controls.IUiForm)form.GetControl();
+                var window = (System.Windows.Forms.Form)uiWindow.NativeControl;
+                window.Show();
+                System.Windows.Forms.Application.DoEvents();
+                var input = All((System.Windows.Forms.Control)controller.MuitVartPicker.Control.NativeControl).OfType<System.Windows.Forms.TextBox>().First();
+                var shown = new System.Collections.Generic.List<string>();
+                var timer = new System.Windows.Forms.Timer { Interval = 300 };
+                timer.Tick += (sender, e) =>
+                {
+                    // Each form opened over the declarant's is closed once its list has rows (a message box at once).
+                    foreach (var opened in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(item => item != window && item.Visible && item.Modal).ToArray())
+                    {
+                        var rows = All(opened).OfType<System.Windows.Forms.DataGridView>().SelectMany(grid => grid.Rows.Cast<System.Windows.Forms.DataGridViewRow>()).ToList();
+                        shown.AddRange(rows.SelectMany(row => row.Cells.Cast<System.Windows.Forms.DataGridViewCell>()).Select(cell => Convert.ToString(cell.Value)));
+                        if (rows.Count > 0 || !All(opened).OfType<System.Windows.Forms.DataGridView>().Any())
+                            opened.Close();
+                    }
+                };
+                timer.Start();
+                input.Focus();
+                input.Text = "99";
+                window.SelectNextControl(input, true, true, true, true);
+                for (var until = DateTime.Now.AddSeconds(2); DateTime.Now < until; Thread.Sleep(20))
+                    System.Windows.Forms.Application.DoEvents();
+                timer.Dispose();
+                uiWindow.UiClose();
+                Assert.Contains("Test 01", shown.Select(text => text.Trim()));
             });
         }
 

@@ -81,11 +81,12 @@ namespace Fendezo.Muitine.Basic.UserDB
             (data => data.AeoCode, nameof(aeo_stat)),
             (data => data.PhoneNumber, nameof(telef)),
             (data => data.EMailAddress, nameof(email)),
+            (data => data.UserCode, nameof(orgadek.vart_kod)),
         };
 
         /// <summary>
-        /// The row as a declaration's company: made from the row's columns on first read, and each
-        /// change of an item is written back into its column.
+        /// The row as a declaration's company: made from the row's columns on first read (those the
+        /// row's class has), and each change of an item is written back into its column.
         /// </summary>
         [NotMapped]
         public CompanyData Company
@@ -98,7 +99,9 @@ namespace Fendezo.Muitine.Basic.UserDB
                     foreach (var (itemGetter, column) in CompanyColumns)
                     {
                         // A row class may declare a column again; the most derived one is the column.
-                        var property = GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance).First(item => item.Name == column);
+                        var property = GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance).FirstOrDefault(item => item.Name == column);
+                        if (property == null)
+                            continue;
                         var item = itemGetter(data);
                         item.Value = (string)property.GetValue(this, null);
                         item.ValueChanged += (sender, e) => property.SetValue(this, item.Value, null);

@@ -5,12 +5,11 @@ using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Orm;
 using Fendezo.Klevas.Core.Parameters;
 using Fendezo.Muitine.Core.Application;
-using Fendezo.Muitine.Core.Orm;
 using muitine.server.Shared.Core.Utilities;
 
 namespace Fendezo.Muitine.Core.Security
 {
-    public class muitvart : OrmEntityRow
+    public class muitvart : Basic.Classification.ClassificationOrmEntityRow
     {
         public bool IsConnected { get; set; }
 
