@@ -197,10 +197,11 @@ namespace Muitine.Tests.Customs
                 {
                     var grid = All((Form)UiSystem.MainForm.NativeControl).OfType<DataGridView>().Last(item => item.Visible && item.Columns.Count == 1);
                     rows = grid.Rows.Cast<DataGridViewRow>().Select(row => Convert.ToString(row.Cells[0].Value)).ToArray();
-                    var index = Array.FindIndex(rows, text => text.StartsWith("D22V"));
-                    typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(grid, new object[] { new DataGridViewCellEventArgs(0, index) });
+                    var cell = grid.GetCellDisplayRectangle(0, Array.FindIndex(rows, text => text.StartsWith("D22V")), false);
+                    DoubleClick(grid, new System.Drawing.Point(cell.X + 20, cell.Y + cell.Height / 2));
                 },
-                () => focused = ((Control)Customs.GetActiveDocumentUiModelForm().GetControlByDocumentItemAndTabIndex(bd.Header.D22.D22V, 0).NativeControl).ContainsFocus);
+                // The keys typed next go into the box's input.
+                () => focused = Find<TextBox>((Control)Customs.GetActiveDocumentUiModelForm().GetControlByDocumentItemAndTabIndex(bd.Header.D22.D22V, 0).NativeControl).Focused);
             // The good's boxes its MDASA form doesn't show (D013, D15A, D17A) are not asked for.
             Assert.Equal(new[] { "D22V: " + global::Fendezo.Klevas.Lang.GetString("ReiksmesNeraKlasifikatoriuje") }, rows.Where(text => text.Contains(":")));
             Assert.True(focused);
@@ -223,20 +224,11 @@ namespace Muitine.Tests.Customs
                     input = Find<TextBox>((Control)Customs.GetActiveDocumentUiModelForm().GetControlByDocumentItemAndTabIndex(bd.Header.D22.D22V, 0).NativeControl);
                     input.Focus();
                     input.Text = "ZZZ";
-                    // Each list the picker opens is closed unpicked, as by Escape.
-                    closer = new Timer { Interval = 300 };
-                    closer.Tick += (sender, e) =>
-                    {
-                        foreach (var list in System.Windows.Forms.Application.OpenForms.OfType<Form>().Where(form => form.Visible && form.Modal).ToArray())
-                        {
-                            lists++;
-                            list.Close();
-                        }
-                    };
-                    closer.Start();
-                    input.FindForm().SelectNextControl(input, true, true, true, true);
+                    closer = CloseLists(() => lists++);
+                    // Tab, as the message loop hands it to the box.
+                    var tab = Message.Create(input.Handle, 0x100 /* WM_KEYDOWN */, (IntPtr)Keys.Tab, IntPtr.Zero);
+                    input.PreProcessMessage(ref tab);
                 },
-                () => input.FindForm().SelectNextControl(input, true, true, true, true),
                 () =>
                 {
                     left = !input.Focused;
@@ -248,6 +240,30 @@ namespace Muitine.Tests.Customs
             Assert.Equal(1, opened);
             Assert.True(left);
             Assert.Equal("ZZZ", kept);
+        }
+
+        [Fact]
+        public void ABdWindowClosedWithAnUnknownCurrencyInBox22Closes()
+        {
+            Form window = null;
+            int lists = 0;
+            Timer closer = null;
+            RunMainWindow(() => Ribbon.Click("Tuscias", "NaujasBendrasisDokumentas"),
+                () =>
+                {
+                    var bd = (BDDocument)Customs.GetActiveMuitineDocument();
+                    var input = Find<TextBox>((Control)Customs.GetActiveDocumentUiModelForm().GetControlByDocumentItemAndTabIndex(bd.Header.D22.D22V, 0).NativeControl);
+                    input.Focus();
+                    input.Text = "ZZZ";
+                    closer = CloseLists(() => lists++);
+                    // The BD's window closed as by its close box.
+                    window = ((Form)UiSystem.MainForm.NativeControl).ActiveMdiChild;
+                    window.Close();
+                },
+                () => { });
+            closer.Dispose();
+            Assert.Equal(0, lists);
+            Assert.True(window.IsDisposed);
         }
 
         [Fact]
@@ -489,6 +505,36 @@ namespace Muitine.Tests.Customs
         private static System.Collections.Generic.IEnumerable<Control> All(Control parent)
         {
             return parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(All(child)));
+        }
+
+        /// <summary>
+        /// Closes each list a picker opens unpicked, as by Escape, telling of each.
+        /// </summary>
+        private static Timer CloseLists(Action opened)
+        {
+            var closer = new Timer { Interval = 300 };
+            closer.Tick += (sender, e) =>
+            {
+                foreach (var list in System.Windows.Forms.Application.OpenForms.OfType<Form>().Where(form => form.Visible && form.Modal).ToArray())
+                {
+                    opened();
+                    list.Close();
+                }
+            };
+            closer.Start();
+            return closer;
+        }
+
+        /// <summary>
+        /// A double-click at the point as the X11 driver hands it to the control: the pointer there,
+        /// then button down, up, double-click, up.
+        /// </summary>
+        private static void DoubleClick(Control control, System.Drawing.Point point)
+        {
+            Cursor.Position = control.PointToScreen(point);
+            var wndProc = typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            foreach (var message in new[] { 0x201, 0x202, 0x203, 0x202 })
+                wndProc.Invoke(control, new object[] { Message.Create(control.Handle, message, (IntPtr)(message == 0x202 ? 0 : 1), (IntPtr)((point.Y << 16) | point.X)) });
         }
 
         /// <summary>

@@ -172,11 +172,13 @@ namespace Fendezo.Muitine.Core.Controls
                             // The control can be disposed before the queued call runs, and that
                             // case is ignored.
                             Control.PerformShowList();
+                            // The list runs a loop of its own, which ran a move queued beside it while
+                            // the list held the focus: the box is left once the list has closed.
+                            Factory.Functions.SelectNextControlIfFocused(Control);
                         }
                         catch (ObjectDisposedException)
                         { }
                     });
-                    UiSystem.StartNew(() => Factory.Functions.SelectNextControlIfFocused(Control));
                 }
             }
         }

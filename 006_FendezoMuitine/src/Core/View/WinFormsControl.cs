@@ -308,7 +308,7 @@ namespace Fendezo.Muitine.Core.View
 		public event EventHandler KeyPressed;
 		public event EventHandler KeyUpped;
 
-		public bool Focus()
+		public virtual bool Focus()
 		{
 			// A control kept hidden by a focus container is shown before it takes the focus.
 			for (var parent = Control.Parent; parent != null; parent = parent.Parent)
@@ -319,8 +319,11 @@ namespace Fendezo.Muitine.Core.View
 		public void SelectNext()
 		{
 			var form = Control.FindForm();
+			// A container holding the focus goes on from its focused box, as Tab does (from the
+			// container itself its own first box came next: a picker's input kept the focus).
+			var active = WinFormsWrappers.GetActiveControl(form);
 			if (form != null)
-				form.SelectNextControl(Control, true, true, true, true);
+				form.SelectNextControl(active != null && Control.Contains(active) ? active : Control, true, true, true, true);
 		}
 
 		public void BringToFront()

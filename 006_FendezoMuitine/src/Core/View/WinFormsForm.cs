@@ -35,7 +35,9 @@ namespace Fendezo.Muitine.Core.View
 			{
 				IsClosedByUser = e.CloseReason == CloseReason.UserClosing && !isClosingByProgram;
 				IsMdiFormClosing = e.CloseReason == CloseReason.MdiFormClosing;
-				var args = new CancelEventArgs(e.Cancel);
+				// A box's check holds no window: Mono checks every box of a closing window and starts
+				// its closing cancelled when one fails (a code not in its list kept a BD open).
+				var args = new CancelEventArgs();
 				UiClosing?.Invoke(this, args);
 				e.Cancel = args.Cancel;
 			};

@@ -233,7 +233,8 @@ namespace Fendezo.Klevas.Core.Controls
 		public void ShowList()
 		{
 			// One list at a time: a leave of the input queued as the list opens would open a second.
-			if (IgnoreListShow || Control == null || Control.ReadOnly || isListShown)
+			// None for a picker closed with its window (a check queued it as the window closed).
+			if (IgnoreListShow || Control == null || Control.IsDisposed || Control.ReadOnly || isListShown)
 				return;
 			BeforePickerFormShow();
 			DataSourceEventArgs eventArgs = new DataSourceEventArgs(pickedRow as OrmEntityRowCore, Control.ScreenRectangle);

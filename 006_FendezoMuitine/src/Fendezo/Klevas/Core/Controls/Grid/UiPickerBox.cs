@@ -93,6 +93,15 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 			}
 		}
 
+		/// <summary>
+		/// The input takes the keyboard: the panel holding it takes none (Mono gives it the focus,
+		/// and keys typed then went nowhere).
+		/// </summary>
+		public override bool Focus()
+		{
+			return input?.Focus() ?? base.Focus();
+		}
+
 		public void PerformShowList()
 		{
 			ShowListRequest?.Invoke(this, EventArgs.Empty);
