@@ -1083,6 +1083,51 @@ namespace Muitine.Tests.Customs
         }
 
         [Fact]
+        public void ACarGoodsDescriptionClickedOpensItsCarFormOnceWhichCancelledUnchangedAsksNothing()
+        {
+            var seen = new System.Collections.Generic.HashSet<Form>();
+            int forms = 0, questions = 0;
+            Timer closer = null;
+            RunMainWindow(() => Ribbon.Click("Tuscias", "NaujasBendrasisDokumentas"),
+                () =>
+                {
+                    var bd = (BDDocument)Customs.GetActiveMuitineDocument();
+                    bd.Goods[0].D33.D33.Value = "8703231910";
+                    var box = Find<TextBox>((Control)Customs.GetActiveDocumentUiModelForm().GetControlByDocumentItemAndTabIndex(bd.Goods[0].D31.D312.D312P1, 0).NativeControl);
+                    var buttons = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("MouseState", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+                    // Each car form is left by Cancel, nothing changed in it (the click's button is up by
+                    // then); a question is answered No.
+                    closer = new Timer { Interval = 100 };
+                    closer.Tick += (sender, e) =>
+                    {
+                        buttons.SetValue(null, MouseButtons.None);
+                        var form = System.Windows.Forms.Application.OpenForms.OfType<Form>().LastOrDefault(item => item.Visible && item.Modal);
+                        if (form == null || !seen.Add(form))
+                            return;
+                        var no = All(form).OfType<Button>().FirstOrDefault(button => button.Text == "&No");
+                        if (no != null)
+                            questions++;
+                        else
+                            forms++;
+                        var cancel = no ?? All(form).OfType<Button>().First(button => button.Text == global::Fendezo.Klevas.LangSys.GetString("Cancel"));
+                        // Clicked from the window's queue: a question it opens is met by the next tick.
+                        form.BeginInvoke(new Action(() => { cancel.Focus(); cancel.PerformClick(); }));
+                    };
+                    closer.Start();
+                    // A left click on the description as Mono's X11 driver hands it on: the pointer over it
+                    // with its button down, then its WM_LBUTTONDOWN.
+                    Cursor.Position = box.PointToScreen(new System.Drawing.Point(5, 5));
+                    buttons.SetValue(null, MouseButtons.Left);
+                    typeof(TextBox).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .Invoke(box, new object[] { Message.Create(box.Handle, 0x201, (IntPtr)1, (IntPtr)(5 << 16 | 5)) });
+                    buttons.SetValue(null, MouseButtons.None);
+                },
+                () => { });
+            closer.Dispose();
+            Assert.Equal(new[] { 1, 0 }, new[] { forms, questions });
+        }
+
+        [Fact]
         public void ImportBdkMadeFromTheOpenBdBecomesTheActiveDocument()
         {
             MuitineDocumentType? active = null;

@@ -204,6 +204,62 @@ namespace Muitine.Tests.Customs
         }
 
         [Fact]
+        public void AWeaponFormStartsFromTheGoodsDescriptionAndItsSaveKeepsIt()
+        {
+            var bd = Open(null);
+            var good = bd.Goods[0];
+            good.D31.D312.D312P1.Value = "Pistoletai";
+            good.D33.D33.Value = "9302000000";
+            bool shown = false;
+            UiThread.Run(() =>
+            {
+                // The weapon form box 31's description opens: its short name, a model, Issaugoti.
+                var form = new global::Fendezo.Muitine.Customs.Bd.Gun.GunUiModelForm();
+                form.Initialize(UiSystem.Instance.Factory, good.D31.GunRecord);
+                var window = (System.Windows.Forms.Form)form.GetControl().NativeControl;
+                window.Show();
+                shown = All(window).OfType<System.Windows.Forms.TextBoxBase>().Any(box => box.Text == "Pistoletai");
+                good.D31.GunRecord.Model.Value = "Glock 17";
+                Find(window, "Issaugoti").PerformClick();
+                window.Dispose();
+            });
+            bd.ToArchiveAsync().Wait();
+            Assert.True(shown);
+            Assert.Equal("Pistoletai", Open(bd.Header.D07.D07.Value).Goods[0].D31.D312.D312P1.Value);
+        }
+
+        [Fact]
+        public void TheCarFormsComposedTextBecomesTheGoodsDescriptionATypedOneStaysWhenNoneIs()
+        {
+            var bd = Open(null);
+            bd.GoodFunctionRun(bd.Goods[0], BdGoodOperationMode.Insert);
+            foreach (var good in bd.Goods)
+            {
+                good.D31.D312.D312P1.Value = "Automobilis";
+                good.D33.D33.Value = "8703231910";
+                good.D31.CarRecord.ModelOfCar.Value = "Golf";
+            }
+            // The first car's text is composed from its rows by its template (AutoCompleteGoodNameWithThisData).
+            bd.Goods[0].D31.CarRecord.CarTextTemplate.Value = "[L02],[L03]";
+            bd.Goods[0].D31.CarRecord.Colour.Value = "Juoda";
+            bd.Goods[0].D31.CarRecord.AutoFillCaption.Value = true;
+            UiThread.Run(() =>
+            {
+                foreach (var good in bd.Goods)
+                {
+                    var form = new global::Fendezo.Muitine.Customs.Bd.Car.CarUiModelForm();
+                    form.Initialize(UiSystem.Instance.Factory, good.D31.CarRecord);
+                    var window = (System.Windows.Forms.Form)form.GetControl().NativeControl;
+                    window.Show();
+                    Find(window, "Issaugoti").PerformClick();
+                    window.Dispose();
+                }
+            });
+            bd.ToArchiveAsync().Wait();
+            Assert.Equal(new[] { "Golf, Juoda", "Automobilis" }, Open(bd.Header.D07.D07.Value).Goods.Select(good => good.D31.D312.D312P1.Value));
+        }
+
+        [Fact]
         public void ExciseKeepsItsBaseHandSumsStayAndVatTakesThemIn()
         {
             var bd = Open(null);

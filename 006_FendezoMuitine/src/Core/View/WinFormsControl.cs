@@ -27,6 +27,7 @@ namespace Fendezo.Muitine.Core.View
 		private bool hasError;
 		private bool visible = true;
 		private EventArgs enterOnMouseDown;
+		private EventArgs gotFocusOnMouseDown;
 
 		public WinFormsControl(TControl control)
 		{
@@ -40,9 +41,9 @@ namespace Fendezo.Muitine.Core.View
 					return;
 				// Mono's text box selects itself on its click, and the click's mouse-down selects it
 				// again: a handler that moved the focus on got it back and ran twice. The click's Enter
-				// is handed on at its MouseDown, once both have selected it (as Windows, before MouseDown).
-				if (control is TextBox && MouseButtons.Left == System.Windows.Forms.Control.MouseButtons
-					&& control.ClientRectangle.Contains(control.PointToClient(System.Windows.Forms.Control.MousePosition)))
+				// and GotFocus are handed on at its MouseDown, once both have selected it (as Windows,
+				// before MouseDown).
+				if (IsClickedTextBox)
 				{
 					enterOnMouseDown = e;
 					control.BeginInvoke(new Action(RaiseEnterOnMouseDown));
@@ -70,7 +71,16 @@ namespace Fendezo.Muitine.Core.View
 			control.SizeChanged += (sender, e) => SizeChanged?.Invoke(this, e);
 			control.EnabledChanged += (sender, e) => EnabledChanged?.Invoke(this, e);
 			control.Disposed += (sender, e) => Disposed?.Invoke(this, e);
-			control.GotFocus += (sender, e) => GotFocus?.Invoke(this, e);
+			control.GotFocus += (sender, e) =>
+			{
+				if (IsClickedTextBox)
+				{
+					gotFocusOnMouseDown = e;
+					control.BeginInvoke(new Action(RaiseEnterOnMouseDown));
+					return;
+				}
+				GotFocus?.Invoke(this, e);
+			};
 			control.HandleCreated += (sender, e) => HandleCreated?.Invoke(this, e);
 			control.KeyDown += (sender, e) =>
 			{
@@ -547,12 +557,25 @@ namespace Fendezo.Muitine.Core.View
 
 		public void WriteBinding()
 		{
+			WriteBinding(false);
+		}
+
+		/// <summary>
+		/// Writes the shown value into the bound member; the value change events follow a change (a
+		/// picker left as it was writes its value, or its empty text over none, again), or any write
+		/// when announced (a picked record, written before).
+		/// </summary>
+		protected void WriteBinding(bool announce)
+		{
 			var member = GetBoundProperty();
 			if (member == null || !member.CanWrite)
 				return;
 			object value = ConvertValue(ReadValue(), member.PropertyType);
+			announce = announce || !Equals(member.GetValue(BindingObject, null) ?? "", value ?? "");
 			member.SetValue(BindingObject, value, null);
 			isDirty = false;
+			if (!announce)
+				return;
 			ValueChanged?.Invoke(this, EventArgs.Empty);
 			ValueChangedEvent?.Invoke(this);
 		}
@@ -618,14 +641,22 @@ namespace Fendezo.Muitine.Core.View
 		{
 		}
 
+		private bool IsClickedTextBox => Control is TextBox && MouseButtons.Left == System.Windows.Forms.Control.MouseButtons
+			&& Control.ClientRectangle.Contains(Control.PointToClient(System.Windows.Forms.Control.MousePosition));
+
 		private void RaiseEnterOnMouseDown()
 		{
 			var e = enterOnMouseDown;
+			var focus = gotFocusOnMouseDown;
 			enterOnMouseDown = null;
-			if (e == null)
-				return;
-			OnEnter();
-			Enter?.Invoke(this, e);
+			gotFocusOnMouseDown = null;
+			if (e != null)
+			{
+				OnEnter();
+				Enter?.Invoke(this, e);
+			}
+			if (focus != null)
+				GotFocus?.Invoke(this, focus);
 		}
 
 		protected virtual void OnEditModeChanged()

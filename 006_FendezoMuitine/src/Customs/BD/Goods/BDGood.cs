@@ -66,7 +66,8 @@ namespace Fendezo.Muitine.Customs.BD.Goods
 
         /// <summary>
         /// A good whose code (box 33) is of heading 8703 (motor cars) holds a car record, one of 9301
-        /// to 9304 (arms) a weapon record: made when the code is set, dropped when it leaves them.
+        /// to 9304 (arms) a weapon record: made when the code is set, dropped when it leaves them. A
+        /// weapon record's short name, which its form's save puts in box 31, starts as the good's description.
         /// </summary>
         private void OnCodeChanged()
         {
@@ -78,7 +79,10 @@ namespace Fendezo.Muitine.Customs.BD.Goods
             if (!new[] { "9301", "9302", "9303", "9304" }.Any(code.StartsWith))
                 D31.GunRecord = null;
             else if (D31.GunRecord == null)
+            {
                 D31.GunRecord = new Gun(D31);
+                D31.GunRecord.GoodName.Value = Title;
+            }
         }
 
         public override BDDocument Bd => Document as BDDocument;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Fendezo.Klevas;
 using Fendezo.Muitine.Core.Document;
 
 namespace Fendezo.Muitine.Customs.BD.Goods
@@ -96,6 +97,27 @@ namespace Fendezo.Muitine.Customs.BD.Goods
                 parts.Add(marker.Replace(segment.Replace($"[L{row:00}]", rows[row]), ""));
             }
             CarTextOutput.Value = string.Join(", ", parts);
+        }
+
+        /// <summary>
+        /// The car form's save: the text composed from the car's data (CarTextOutput, the good's name
+        /// its buttons or AutoFillCaption build) becomes the good's description (box 31), as the weapon
+        /// form's save puts its short name there; with nothing composed the description stays as typed.
+        /// </summary>
+        public override void CommitEdit()
+        {
+            base.CommitEdit();
+            if (string.IsNullOrEmpty(CarTextOutput.Value) || Good == null)
+                return;
+            var parser = new MuitineDocumentItemTextParser
+            {
+                Mode = DocumentItemTextParserMode.ParseForText,
+                SourceStringList = new List<string> { CarTextOutput.Value },
+                TextLines = new List<DocumentItemBase<string>> { Good.D31.D312.D312P1, Good.D31.D312.D312P2, Good.D31.D312.D312P3 }
+            };
+            parser.Run();
+            if (!parser.IsTextFit)
+                Bd?.ShowWarning(Lang.GetString("NotAllDataFitsToGoodDescription"));
         }
     }
 }

@@ -104,7 +104,7 @@ namespace Fendezo.Klevas.Core.Controls.Grid
 		public void OnValueChange()
 		{
 			input?.UpdateBinding();
-			WriteBinding();
+			WriteBinding(true);
 		}
 
 		public void PerformPick(object selectedRow)
