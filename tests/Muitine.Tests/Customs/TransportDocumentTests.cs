@@ -42,6 +42,18 @@ namespace Muitine.Tests.Customs
 
         private static DocumentGroup HeaderOf(MuitineDocumentHead document) => (DocumentGroup)document.GetType().GetProperty("Header").GetValue(document);
 
+        private static BDDocument NewBd()
+        {
+            var bd = new BDDocument();
+            bd.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.BD, Mode = DocumentEngineMode.New }, true);
+            return bd;
+        }
+
+        /// <summary>
+        /// The edit arguments of a CMR made from the BD (PagalEinamaji).
+        /// </summary>
+        private static MuitineDocumentEditArgs FromBd(BDDocument bd) => new MuitineDocumentEditArgs { Mode = DocumentEngineMode.CloneRecord, Source = new MuitineDocumentEditArgs { DocumentKind = bd.DocumentKind, DataSource = bd } };
+
         /// <summary>
         /// Every text box of the header (company boxes included) comes back from the archive as
         /// it was typed.
@@ -398,8 +410,7 @@ namespace Muitine.Tests.Customs
             UiThread.Run(() =>
             {
                 Connect();
-                var bd = new BDDocument();
-                bd.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.BD, Mode = DocumentEngineMode.New }, true);
+                var bd = NewBd();
                 bd.Goods.Add(new global::Fendezo.Muitine.Customs.BD.Goods.BDGood(bd.Goods));
                 var first = bd.Goods[0];
                 first.D321.Value = 1;
@@ -425,7 +436,7 @@ namespace Muitine.Tests.Customs
                     timer.Dispose();
                     closer.Dispose();
                 };
-                cmr.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.CloneRecord, Source = new MuitineDocumentEditArgs { DocumentKind = bd.DocumentKind, DataSource = bd } }, false);
+                cmr.PrepareData(FromBd(bd), false);
                 cmr.ToArchive();
                 var reopened = new global::Fendezo.Muitine.Customs.Cmr.CmrDocument();
                 reopened.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.Edit, Identity = cmr.IdentityString }, true);
@@ -444,12 +455,11 @@ namespace Muitine.Tests.Customs
             UiThread.Run(() =>
             {
                 Connect();
-                var bd = new BDDocument();
-                bd.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.BD, Mode = DocumentEngineMode.New }, true);
+                var bd = NewBd();
                 bd.Header.D02.Title1.Value = "UAB Siuntejas";
                 bd.Header.D08.Title1.Value = "Gavejas GmbH";
                 var cmr = new global::Fendezo.Muitine.Customs.Cmr.CmrDocument();
-                cmr.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.CloneRecord, Source = new MuitineDocumentEditArgs { DocumentKind = bd.DocumentKind, DataSource = bd } }, true);
+                cmr.PrepareData(FromBd(bd), true);
                 cmr.ToArchive();
                 var reopened = new global::Fendezo.Muitine.Customs.Cmr.CmrDocument();
                 reopened.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.Edit, Identity = cmr.IdentityString }, true);
@@ -468,8 +478,7 @@ namespace Muitine.Tests.Customs
             UiThread.Run(() =>
             {
                 Connect();
-                var bd = new BDDocument();
-                bd.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.BD, Mode = DocumentEngineMode.New }, true);
+                var bd = NewBd();
                 bd.Header.D02.IsList.Value = true;
                 foreach (var title in new[] { "UAB Pirmas", "UAB Antras" })
                 {
@@ -478,7 +487,7 @@ namespace Muitine.Tests.Customs
                     company.UpdateFields();
                     bd.Header.D02.List.Add(company);
                 }
-                var args = new MuitineDocumentEditArgs { Mode = DocumentEngineMode.CloneRecord, Source = new MuitineDocumentEditArgs { DocumentKind = bd.DocumentKind, DataSource = bd } };
+                var args = FromBd(bd);
                 var cmr = new global::Fendezo.Muitine.Customs.Cmr.CmrDocument();
                 var shown = 0;
                 cmr.SendRecListFormRequest += (sender, e, isL2) =>
@@ -511,13 +520,12 @@ namespace Muitine.Tests.Customs
             UiThread.Run(() =>
             {
                 Connect();
-                var bd = new BDDocument();
-                bd.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.BD, Mode = DocumentEngineMode.New }, true);
+                var bd = NewBd();
                 var document = new global::Fendezo.Muitine.Customs.BD.Goods.ProducedDocument(bd.Goods[0].D44.DocumentList) { IPAVADText = "N380", ReferencePlain = "SF-1" };
                 bd.Goods[0].D44.DocumentList.Add(document);
                 MuitineApplication.Environment.CustomsModule.CMR_5_YES.Value = true;
                 var cmr = new global::Fendezo.Muitine.Customs.Cmr.CmrDocument();
-                cmr.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.CloneRecord, Source = new MuitineDocumentEditArgs { DocumentKind = bd.DocumentKind, DataSource = bd } }, true);
+                cmr.PrepareData(FromBd(bd), true);
                 Assert.Equal(("N380 SF-1", null), (cmr.AddDocument[0].C05P_D.Value, cmr.AddDocument[1].C05P_D.Value));
             });
         }

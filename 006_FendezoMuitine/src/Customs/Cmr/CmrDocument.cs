@@ -123,7 +123,8 @@ namespace Fendezo.Muitine.Customs.Cmr
                 PresentGoodsListFormRequest?.Invoke(this, picked);
             else
                 picked.SelectedGoods = bd.Goods.Cast<OrmEntityRowCore>().ToList();
-            foreach (BDGood bdGood in picked.SelectedGoods ?? new List<OrmEntityRowCore>())
+            var selected = (picked.SelectedGoods ?? new List<OrmEntityRowCore>()).Cast<BDGood>().ToList();
+            foreach (var bdGood in selected)
             {
                 var good = new CmrGood(AllGoods);
                 good.EilNr.Value = bdGood.D321.Value.ToString();
@@ -135,7 +136,7 @@ namespace Fendezo.Muitine.Customs.Cmr
             }
             if (MuitineApplication.Environment.CustomsModule.CMR_5_YES)
             {
-                var documents = (picked.SelectedGoods ?? new List<OrmEntityRowCore>()).Cast<BDGood>().SelectMany(bdGood => bdGood.D44.DocumentList)
+                var documents = selected.SelectMany(bdGood => bdGood.D44.DocumentList)
                     .Select(document => DocumentRowMapper.JoinText(document.IPAVADText, document.ReferencePlain)).Where(text => text != "").Distinct().ToList();
                 for (int index = 0; index < AddDocumentCount && index < documents.Count; index++)
                     AddDocument[index].C05P_D.Value = documents[index];
