@@ -135,7 +135,10 @@ namespace Muitine.Tests.Application
                     {
                         tries++;
                         passwordBox.Text = tries == 1 ? "neteisingas" : "slaptas";
-                        ((Button)passwordBox.FindForm().AcceptButton).PerformClick();
+                        // Clicked from the message loop, as a user clicks: Mono fires no timer whose Tick still
+                        // runs, so a refusal box opened inside this Tick (the save done before its await) stayed open.
+                        var accept = (Button)passwordBox.FindForm().AcceptButton;
+                        accept.BeginInvoke(new Action(accept.PerformClick));
                     }
                 };
                 timer.Start();
