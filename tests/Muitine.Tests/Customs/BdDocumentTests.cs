@@ -1174,6 +1174,45 @@ namespace Muitine.Tests.Customs
         }
 
         [Fact]
+        public void ACarAddedOnTheBisPageShowsItsComposedTextInBox31OnceItsFormIsSaved()
+        {
+            BDDocument bd = null;
+            TextBox box = null;
+            // The box a good's item shows in, on the page that shows the good.
+            Func<object, TextBoxBase> boxOf = item => System.Windows.Forms.Application.OpenForms.Cast<Form>().SelectMany(All)
+                .OfType<TextBoxBase>().First(control => (WinFormsControl<TextBoxBase>.GetWrapper(control) as IUiBindableControl)?.BindingObject == item);
+            var saver = new Timer { Interval = 200 };
+            saver.Tick += (sender, e) =>
+            {
+                var form = System.Windows.Forms.Application.OpenForms.OfType<Form>().LastOrDefault(item => item.Visible && item.Modal);
+                var save = form == null ? null : All(form).OfType<Button>().FirstOrDefault(button => button.Text == "Issaugoti");
+                save?.BeginInvoke(new Action(save.PerformClick));
+            };
+            RunMainWindow(() => Ribbon.Click("Tuscias", "NaujasBendrasisDokumentas"),
+                () => { bd = (BDDocument)Customs.GetActiveMuitineDocument(); boxOf(bd.Goods[0].D33.D33).Focus(); },
+                () => Ribbon.Click("IterptiPreke"),
+                () => bd.ShowBdBisForm(null, EventArgs.Empty),
+                () => boxOf(bd.Goods[1].D33.D33).Focus(),
+                // Ctrl+Insert on the BIS page, which rebuilds it.
+                () => Ribbon.Click("IterptiPreke"),
+                () =>
+                {
+                    var good = bd.Goods[2];
+                    good.D33.D33.Value = "8703231910";
+                    good.D31.CarRecord.ModelOfCar.Value = "Golf 7";
+                    good.D31.CarRecord.CarTextTemplate.Value = "VW [L02]";
+                    good.D31.CarRecord.AutoFillCaption.Value = true;
+                    box = (TextBox)boxOf(good.D31.D312.D312P1);
+                    // Entered, the description opens the car form, left by Issaugoti.
+                    saver.Start();
+                    box.Focus();
+                    saver.Stop();
+                });
+            saver.Dispose();
+            Assert.Equal(new[] { "VW Golf 7", "VW Golf 7" }, new[] { bd.Goods[2].D31.D312.D312P1.Value, box.Text });
+        }
+
+        [Fact]
         public void ImportBdkMadeFromTheOpenBdBecomesTheActiveDocument()
         {
             MuitineDocumentType? active = null;

@@ -190,10 +190,12 @@ namespace Fendezo.Muitine.Customs.Bd.Bis
 		internal void OnPageCountChange()
 		{
 			// Focus moves to the navigator before the sheet and navigator reset, so the focused
-			// control is not one being rebuilt; focus returns to the active item afterwards.
+			// control is not one being rebuilt; focus returns to the active item afterwards. The
+			// dispatcher then takes the rebuilt sheet's controls, which it refreshes on a change.
 			navigator?.Control?.Focus();
 			bisContainerModel?.Reset();
 			navigator?.Reset();
+			ControlsDispatcher?.ResetControlsList();
 			SetFocusOnceAction(form => bisContainerModel.FocusActiveGood());
 		}
 
