@@ -44,7 +44,13 @@ namespace Muitine.Stubs.CertReq
             var length = Regex.Match(inf, @"^\s*KeyLength\s*=\s*(\d+)", RegexOptions.Multiline | RegexOptions.IgnoreCase);
             var keys = new RsaKeyPairGenerator();
             keys.Init(new KeyGenerationParameters(new SecureRandom(), length.Success ? int.Parse(length.Groups[1].Value) : 2048));
-            var key = keys.GenerateKeyPair();
+            // Mono's store hands a kept key back to its certificate only when each private part fills its length: it
+            // writes them padded, and its (BoringSSL) certificate refuses a number with a leading zero, so about one
+            // key in twelve showed no private key. Such a key is made again.
+            AsymmetricCipherKeyPair key;
+            do
+                key = keys.GenerateKeyPair();
+            while (!FillsItsLengths(DotNetUtilities.ToRSAParameters((RsaPrivateCrtKeyParameters)key.Private)));
             var request = new Pkcs10CertificationRequest("SHA256WITHRSA", new X509Name(subject.Groups[1].Value), key.Public, null, key.Private);
             KeepKey(new X509Name(subject.Groups[1].Value), key);
             File.WriteAllText(args[4], "-----BEGIN NEW CERTIFICATE REQUEST-----\r\n"
@@ -52,6 +58,11 @@ namespace Muitine.Stubs.CertReq
                 + "\r\n-----END NEW CERTIFICATE REQUEST-----\r\n");
             Console.WriteLine("CertReq: Request Created");
             return 0;
+        }
+
+        private static bool FillsItsLengths(RSAParameters key)
+        {
+            return key.D[0] != 0 && key.P[0] != 0 && key.Q[0] != 0 && key.DP[0] != 0 && key.DQ[0] != 0 && key.InverseQ[0] != 0;
         }
 
         /// <summary>
