@@ -1046,7 +1046,13 @@ namespace Muitine.Tests.Customs
                     if (UiSystem.MainForm == null)
                         return;
                     if (queue.Count > 0)
+                    {
+                        // The next step waits a second after this one ends, so the work this one posted goes first
+                        // (a step that outlasted the second ran the next before its new window was there).
+                        timer.Stop();
                         queue.Dequeue()();
+                        timer.Start();
+                    }
                     else
                     {
                         timer.Stop();
