@@ -179,6 +179,24 @@ namespace Muitine.Tests.Fendezo
         }
 
         [Fact]
+        public void AWarningBoxLeavesNoCoreBusyOnceItIsClosed()
+        {
+            UiThread.Run(() =>
+            {
+                // Its sound, on a machine without a sound device, kept a core busy for ever (the tests after it then timed out).
+                var box = new WinFormsWarnBox();
+                box.Initialize("NeteisingasSlaptazodis", "\\?\\!&Ok", "", UiMessageBoxIcon.Exclamation);
+                Show(box);
+                box.UiClose();
+                var process = System.Diagnostics.Process.GetCurrentProcess();
+                var before = process.TotalProcessorTime;
+                System.Threading.Thread.Sleep(2000);
+                process.Refresh();
+                Assert.True(process.TotalProcessorTime - before < System.TimeSpan.FromSeconds(1));
+            });
+        }
+
+        [Fact]
         public void AListClosedAfterItsToolbarsOverflowWasShownLeavesNoCaptureOnIt()
         {
             UiThread.Run(() =>

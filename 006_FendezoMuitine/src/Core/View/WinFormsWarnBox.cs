@@ -114,7 +114,7 @@ namespace Fendezo.Muitine.Core.View
 			form.Controls.Add(layout);
 			form.Shown += (sender, e) =>
 			{
-				if (PlaySound)
+				if (PlaySound && HasSoundDevice)
 					GetSound(this.icon)?.Play();
 				((Control)form.AcceptButton ?? last)?.Focus();
 			};
@@ -135,6 +135,12 @@ namespace Fendezo.Muitine.Core.View
 				default: return null;
 			}
 		}
+
+		/// <summary>
+		/// Mono on a machine without a sound device plays a system sound for ever on a pool thread (its
+		/// stand-in device takes no sample), so there the box shows without it.
+		/// </summary>
+		private static readonly bool HasSoundDevice = Environment.OSVersion.Platform != PlatformID.Unix || System.IO.Directory.Exists("/dev/snd");
 
 		private static SystemSound GetSound(UiMessageBoxIcon icon)
 		{
