@@ -112,7 +112,8 @@ namespace Muitine.Tests.IMdas
                 var steps = new Queue<Func<bool>>(new Func<bool>[]
                 {
                     () => { Ribbon.Click("Tuscias", "NaujasH7Dokumentas"); return true; },
-                    () => UiSystem.MainForm.GetActiveChildForm() != null,
+                    // Its window shows before its document has loaded, and sends only then.
+                    () => ((global::Fendezo.Muitine.Core.Application.ModelCommandsFactory)environment.CustomsModule.Factory).GetActiveMuitineDocument() != null,
                     () => { Ribbon.Click("SiustiPranesimaMdas"); return true; },
                     () => { try { return OrmEntityRowCore.CreateList<TraderLog>(environment).Any(); } catch (Exception) { return false; } },
                     () => true,
