@@ -119,7 +119,7 @@ namespace Fendezo.Muitine.Mdas
                 return;
             var parameters = new MdasParameters();
             parameters.Initialize();
-            var key = new RSACryptoServiceProvider(2048);
+            var key = Fendezo.MDAS.MDASCertificate.NewKey(2048);
             var keys = DotNetUtilities.GetRsaKeyPair(key);
             var request = new Pkcs10CertificationRequest("SHA256WITHRSA", new X509Name("CN=" + parameters.Tin), keys.Public, null, keys.Private);
             X509Certificate2 certificate;

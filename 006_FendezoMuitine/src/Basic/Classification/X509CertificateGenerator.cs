@@ -56,7 +56,7 @@ namespace Fendezo.Muitine.Basic.Classification
                 subject.Add(NameAttribute(EmailAddressOid, 0x16, Source.Email.Value.Trim()));
             byte[] name = Sequence(subject.ToArray());
 
-            using (var key = new RSACryptoServiceProvider(2048))
+            using (var key = Fendezo.MDAS.MDASCertificate.NewKey(2048))
             {
                 RSAParameters publicKey = key.ExportParameters(false);
                 byte[] algorithm = Sequence(ObjectIdentifier(Sha256WithRsaOid), Null());

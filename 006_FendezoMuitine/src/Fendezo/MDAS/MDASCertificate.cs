@@ -112,6 +112,24 @@ namespace Fendezo.MDAS
         }
 
         /// <summary>
+        /// A new RSA key of the length that a certificate can hold. Mono's certificates take a key only
+        /// when its private numbers are written in their full lengths (it writes them padded, and its
+        /// BoringSSL certificate refuses a number with a leading zero), so a certificate copied with a
+        /// key of a shorter number (about one key in sixty) had no private key. Such a key is made again.
+        /// </summary>
+        public static RSACryptoServiceProvider NewKey(int length)
+        {
+            while (true)
+            {
+                var key = new RSACryptoServiceProvider(length);
+                var parameters = key.ExportParameters(true);
+                if (new[] { parameters.D, parameters.P, parameters.Q, parameters.DP, parameters.DQ, parameters.InverseQ }.All(part => part[0] != 0))
+                    return key;
+                key.Dispose();
+            }
+        }
+
+        /// <summary>
         /// Puts the certificate into the user's store with its private key; one without its key
         /// takes the key its request keeps in the user's request store (certreq -new), when it is there.
         /// </summary>
