@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Net.Http;
 using System.Xml.Linq;
-using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using Fendezo.Klevas;
 using Fendezo.Klevas.Core.Application;
