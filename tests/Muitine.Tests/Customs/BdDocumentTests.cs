@@ -1039,29 +1039,7 @@ namespace Muitine.Tests.Customs
                 var environment = (MuitineEnvironment)runner.Prepare();
                 Assert.True(environment.ConnectUser());
                 PassedLicence.Leave(environment);
-                var queue = new System.Collections.Generic.Queue<Action>(steps);
-                var timer = new Timer { Interval = 1000 };
-                timer.Tick += (sender, e) =>
-                {
-                    if (UiSystem.MainForm == null)
-                        return;
-                    if (queue.Count > 0)
-                    {
-                        // The next step waits a second after this one ends, so the work this one posted goes first
-                        // (a step that outlasted the second ran the next before its new window was there).
-                        timer.Stop();
-                        queue.Dequeue()();
-                        timer.Start();
-                    }
-                    else
-                    {
-                        timer.Stop();
-                        ((Form)UiSystem.MainForm.NativeControl).Close();
-                    }
-                };
-                timer.Start();
-                runner.RunConnected(environment);
-                timer.Dispose();
+                MainWindowSteps.Run(runner, environment, steps);
             });
         }
 

@@ -323,30 +323,7 @@ namespace Muitine.Tests.Customs
             UiThread.Run(() =>
             {
                 var runner = new MuitineApplicationRunner(new WinFormsFactory(), home, home, true) { ShowSplashScreen = false, DefaultApplicationUser = "01", DefaultApplicationPassword = "slaptas" };
-                var environment = ConnectUser(runner);
-                var queue = new Queue<Action>(steps);
-                var timer = new System.Windows.Forms.Timer { Interval = 1000 };
-                timer.Tick += (sender, e) =>
-                {
-                    if (UiSystem.MainForm == null)
-                        return;
-                    if (queue.Count > 0)
-                    {
-                        // The next step waits a second after this one ends, so the work this one posted goes first
-                        // (a step that outlasted the second ran the next before its new window was there).
-                        timer.Stop();
-                        queue.Dequeue()();
-                        timer.Start();
-                    }
-                    else
-                    {
-                        timer.Stop();
-                        ((System.Windows.Forms.Form)UiSystem.MainForm.NativeControl).Close();
-                    }
-                };
-                timer.Start();
-                runner.RunConnected(environment);
-                timer.Dispose();
+                MainWindowSteps.Run(runner, ConnectUser(runner), steps);
             });
         }
 
