@@ -43,7 +43,7 @@ namespace muitine.server.Shared.Services
 
         public async Task SaveCertInfo(string certInfo)
         {
-            await client.ExecuteGet<string>("api/muitinelan/imdas/savecertinfo?certinfo="+certInfo);
+            await client.ExecuteGet<string>("api/muitinelan/imdas/savecertinfo?certinfo="+Uri.EscapeDataString(certInfo ?? string.Empty));
         }
     }
 }
