@@ -306,10 +306,12 @@ namespace Fendezo.Muitine.Bap
             try
             {
 
-                // In EMV mode the picked file is never loaded or installed; only the thumbprint
-                // the new MDASCertificate already holds is stored.
+                // In EMV mode the picked file is loaded and installed, and only the EMV settings
+                // are updated with its thumbprint.
                 if (system == CustomsSystemName.EMV)
                 {
+                    cert.SetCertificateFromCrtFile(CertificatePicker.Text, "");
+                    cert.AddCertificateToStore();
                     SaveCertificateToEMVparameters(cert.GetThumbPrint());
                     UiWarnBox.Show(Lang.GetString("CertificateWasRegisteredSuccessfully"), Lang.GetString("DDS_CMD_OK"),
                     Lang.GetString("Pranesimas"), UiMessageBoxIcon.None);
