@@ -71,9 +71,9 @@ namespace Fendezo.Muitine.Basic.Classification
                 QueryToolbarControls.AdditionalButton;
 
             // The delete button is added to the toolbar only when
-            // CanDeleteByAdministratorParameter is false. When that flag is true, OnDeleteRecord
+            // CanDeleteByAdministratorParameter is true. When that flag is true, OnDeleteRecord
             // lets the delete through.
-            if (!CanDeleteByAdministratorParameter) model.ToolbarControls = model.ToolbarControls | QueryToolbarControls.DeleteButton;
+            if (CanDeleteByAdministratorParameter) model.ToolbarControls = model.ToolbarControls | QueryToolbarControls.DeleteButton;
 
             model.AdditionalRibbonInitialize = RunRibbonInitialization;
             model.Initialize(Factory);
@@ -299,7 +299,7 @@ namespace Fendezo.Muitine.Basic.Classification
         {
             // A set is started from the current row only; the first identity becomes the package's
             // source.
-            var identities = GetIdentities(UiGridEditOperationType.Clone, GridContents.SelectedRow.Data);
+            var identities = GetIdentities(UiGridEditOperationType.Clone, GridContents.SelectedRow?.Data);
             var args = new MuitineDocumentEditArgs
             {
                 DocumentKind = DocumentType,
