@@ -121,10 +121,11 @@ namespace Fendezo.Muitine.Basic.Classification
             base.OnFormLoad();
             SetFormCaption();
             UiForm.Text = Text;
-            // The close handler is subscribed without a null check, so loading requires an
+            // The close handler is subscribed only when the descriptor is an
             // ArchiveListUiModelDescriptor<T>; the clone request check runs with true on load and
             // with false on each activation.
-            archiveListDescriptor.CloseFormEvent += (sender, e) => Close();
+            if (archiveListDescriptor != null)
+                archiveListDescriptor.CloseFormEvent += (sender, e) => Close();
             archiveListDescriptor?.CheckCloneRequest(true);
         }
 
