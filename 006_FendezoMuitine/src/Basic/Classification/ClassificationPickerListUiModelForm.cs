@@ -124,7 +124,7 @@ namespace Fendezo.Muitine.Basic.Classification
         /// </summary>
         void DefineQuickFilter(UiModelBaseListDescriptor descriptor, MuitineUiModelPickerDescriptor pickerDescriptor)
         {
-            if (!descriptor.HasQuickFilter || !(pickerDescriptor.PickerField is IDocumentItem item))  return;
+            if (!descriptor.HasQuickFilter || pickerDescriptor == null || !(pickerDescriptor.PickerField is IDocumentItem item))  return;
 
             // An empty or whitespace value clears the previous pick, so no row is preselected.
             if (item.ValueObject == null || string.IsNullOrWhiteSpace(item.ValueObject.ToString()))
