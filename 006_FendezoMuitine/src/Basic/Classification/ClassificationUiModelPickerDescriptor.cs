@@ -88,7 +88,7 @@ namespace Fendezo.Muitine.Basic.Classification
         public override IUiPickerContainer GetFilteredListControl()
         {
             var control = base.GetFilteredListControl();
-            if (CanEditRecordInList != null && ListDescriptor != null) ListDescriptor.CanEditRecord = true;
+            if (CanEditRecordInList != null && ListDescriptor != null) ListDescriptor.CanEditRecord = CanEditRecordInList.Value;
             return control;
         }
 
