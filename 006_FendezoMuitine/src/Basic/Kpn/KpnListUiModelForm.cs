@@ -305,6 +305,9 @@ namespace Fendezo.Muitine.Basic.Kpn
         {
             T td = null;
 
+            if (string.IsNullOrEmpty(code))
+                return null;
+
             Expression expression = new Expression().Like("ident", $"{code}%");
             var records = new OrmEntityRow().GetList<T>(MuitineApplication.Environment, expression);
             td = records.FirstOrDefault();
