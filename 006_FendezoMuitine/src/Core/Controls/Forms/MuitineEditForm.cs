@@ -31,10 +31,9 @@ namespace Fendezo.Muitine.Core.Controls.Forms
         }
         protected override IUiModelDescriptor GetDataDescriptor()
         {
-            // The getter is optional in the constructor, but this call throws when it was not
-            // supplied.
-            var result = descriptorGetter(Controller);
-            result.Initialize(Factory);
+            // The getter is optional in the constructor; without it no descriptor is built.
+            var result = descriptorGetter?.Invoke(Controller);
+            result?.Initialize(Factory);
             return result;
         }
     }
