@@ -377,9 +377,9 @@ namespace Fendezo.Muitine.Core.Document
                 // does not change when scrolling.
                 bottom = documents.Max(item => item.Control.Bottom);
             }
-            // Compares the pixel width with a tab count; with two tabs of 80 pixels that fit, last
-            // is 162 and the width becomes 2.
-            this.Control.Size = new Size(last > MaxDocumentsForPreview ? MaxDocumentsForPreview : last, bottom);
+            // Width is the laid out width of the visible tabs; with two tabs of 80 pixels that fit,
+            // last is 162.
+            this.Control.Size = new Size(last, bottom);
             // The tabs lie in the inner panel, which the (auto-sized) strip follows.
             if ((this.Control as IUiContainer)?.UiControls?.FirstOrDefault() is IUiContainer inner)
                 inner.Size = new Size(last, bottom);
