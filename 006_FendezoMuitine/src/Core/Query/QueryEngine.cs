@@ -254,10 +254,9 @@ namespace Fendezo.Muitine.Core.Query
 
                     var ss = (QuerySetting)strSerializer.SettingsList.FirstOrDefault();
                     
-                    // A file with no setting ends the whole load, and settings already read from
-                    // earlier files are not merged.
+                    // A file with no setting is skipped and the remaining files are still read.
                     if (ss == null)
-                        return;
+                        continue;
                     ss.Engine = this;
 
                     setting.FillFrom(ss);
@@ -385,7 +384,7 @@ namespace Fendezo.Muitine.Core.Query
                 // The '?' in a parameter name is escaped because the name is used as a regex
                 // pattern, where '?' is a quantifier.
                 parameter.ParameterName = parameter.ParameterName.Replace("?", @"\?");
-                Regex regex = new Regex(parameter.ParameterName, RegexOptions.Multiline | RegexOptions.IgnoreCase);
+                Regex regex = new Regex(parameter.ParameterName + @"(?!\w)", RegexOptions.Multiline | RegexOptions.IgnoreCase);
 
                 // Parameters with a null value are left as they are in the SQL text.
                 if (parameter.Value != null)
