@@ -41,9 +41,8 @@ namespace Fendezo.Muitine.Core.Security
             {
                 IUiBindableControl ctl = GetUserListPicker().GetControl() as IUiBindableControl;
                 ctl.Width = 200;
-                // The source picker writes straight into the row's user_kod, unlike the target
-                // which binds to UserTo.
-                ctl.SetBinding(dataSource, nameof(muitvart.user_kod));
+                // The source picker binds to UserFrom, like the target which binds to UserTo.
+                ctl.SetBinding(this, nameof(UserFrom));
                 return ctl;
             });
             copyToUserPicker = new Lazy<IUiBindableControl>(() =>
@@ -63,8 +62,8 @@ namespace Fendezo.Muitine.Core.Security
             usersEnumeration = new muitvart().GetList<muitvart>(MuitineApplication.Environment, new Klevas.Core.Orm.Expression())
                 .OrderBy(item => item.user_kod)
                 .Select(item => new EnumerationItem(item.user_kod, sender => item.user_kod + " - " + item.user_name.Trim())).ToList();
-            // UserFrom starts as the row's own code; it is set once here, not from the source
-            // picker's binding.
+            // UserFrom starts as the row's own code; the source picker's binding updates it
+            // afterwards.
             UserFrom = dataSource.user_kod;
             // Default target is the first user that is neither "00" nor the source; if none
             // exists, the first user at all, and null for an empty list.
