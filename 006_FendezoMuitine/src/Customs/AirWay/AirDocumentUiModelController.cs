@@ -629,7 +629,7 @@ namespace Fendezo.Muitine.Customs.AirWay
 
         /// <summary>
         /// Runs after any prepaid-side charge field changes. It recomputes through SumAllPreCol and
-        /// then refreshes the total-collect control, not the total-prepaid one. It also writes the
+        /// then refreshes the total-collect and total-prepaid controls. It also writes the
         /// weight-charge fields back into their text boxes, because the recompute can change
         /// Pre_Wei and Col_Wei.
         /// </summary>
@@ -637,6 +637,7 @@ namespace Fendezo.Muitine.Customs.AirWay
         {
             this.DataSource.Header.SumAllPreCol();
             this.TotColTextBox.UpdateControl();
+            this.TotPrecTextBox.UpdateControl();
             // Touching PreWeiTextBox and ColWeiTextBox here forces both lazy controls to be
             // created, so their handlers are wired even if the screen has not shown them yet.
             this.PreWeiTextBox.Text = this.dataSource.Header.Pre_Wei;
@@ -716,13 +717,15 @@ namespace Fendezo.Muitine.Customs.AirWay
         }
 
         /// <summary>
-        /// After the base refresh, only the AwiPav party group is updated explicitly. The SntPav
-        /// and GavPav party groups are not updated here.
+        /// After the base refresh, the AwiPav, SntPav and GavPav party groups are updated
+        /// explicitly.
         /// </summary>
         public override void UpdateScreenElements()
         {
             base.UpdateScreenElements();
             this.AwiPavControls.UpdateScreenElements();
+            this.SntPavControls.UpdateScreenElements();
+            this.OrgPavControls.UpdateScreenElements();
 
         }
     }
