@@ -98,10 +98,10 @@ namespace Fendezo.Muitine.Customs.Bd.Archive
             Fields["D07BD"].Options = QueryFieldOptions.AcceptOrder;
             Fields["BDK_POZBD"].Options = QueryFieldOptions.DefaultHide;
 
-            if (MuitineApplication.Environment.WarehouseModule.IsActive)
+            if (!MuitineApplication.Environment.WarehouseModule.IsActive)
             {
-                // These fields are marked Removed only when the module is active, the same case in
-                // which the default columns and formatters use them.
+                // These fields are marked Removed only when the module is inactive, the case in
+                // which the default columns and formatters do not use them.
                 SetFieldOptions("STATEBDMSH", field => field.Options = QueryFieldOptions.Removed);
                 SetFieldOptions("STATEBDRH", field => field.Options = QueryFieldOptions.Removed);
 
