@@ -62,14 +62,13 @@ namespace Fendezo.Muitine.Customs.Bd
             linksContainer.AddControl(attachTemplateLink);
             linksContainer.AddControl(editTemplateLink);
             linksContainer.AutoSize = false;
-            // The links panel is one link tall. Both links dock to the top, so the second link is
-            // cut off unless the height is changed.
-            linksContainer.Size = new Size(150, attachTemplateLink.Height);
+            // The links panel is two links tall, so both links docked to the top fit in it.
+            linksContainer.Size = new Size(150, attachTemplateLink.Height + editTemplateLink.Height);
             linksContainer.UiAnchorStyle = UiAnchorStyle.Bottom | UiAnchorStyle.Top | UiAnchorStyle.Left;
 
             mainContainer.AutoSize = false;
-            // The panel is 2 pixels taller than the 16x16 icon, which gives a height of 18.
-            mainContainer.Size = new Size(linksContainer.Width, fileTypePicture.Height + 2);
+            // The panel is 2 pixels taller than the 16x16 icon, or as tall as the links panel if that is taller.
+            mainContainer.Size = new Size(linksContainer.Width, Math.Max(fileTypePicture.Height + 2, linksContainer.Height));
             mainContainer.MinimumSize = mainContainer.Size;
             mainContainer.AddControl(linksContainer);
             mainContainer.AddControl(fileTypePicture);
@@ -144,18 +143,18 @@ namespace Fendezo.Muitine.Customs.Bd
 
                 // With the icon visible, the links start 5 pixels to the right of it and are
                 // centred vertically on it. The vertical offset is 16/2 minus the links panel
-                // height divided by 2.
-                linksContainer.Location = new Point(fileTypePicture.Width + 5, fileTypePicture.Height / 2 - linksContainer.Height / 2);
+                // height divided by 2, but never less than 0.
+                linksContainer.Location = new Point(fileTypePicture.Width + 5, Math.Max(0, fileTypePicture.Height / 2 - linksContainer.Height / 2));
             }
             else
             {
                 fileTypePicture.Visible = false;
                 editTemplateLink.Visible = false;
-                linksContainer.Location = new Point(0, fileTypePicture.Height / 2 - linksContainer.Height / 2);
+                linksContainer.Location = new Point(0, Math.Max(0, fileTypePicture.Height / 2 - linksContainer.Height / 2));
             }
             // The width follows the right edge of the links panel, so the panel shrinks when the
             // icon is hidden.
-            mainContainer.Size = new Size(linksContainer.Right, fileTypePicture.Height + 2);
+            mainContainer.Size = new Size(linksContainer.Right, Math.Max(fileTypePicture.Height + 2, linksContainer.Height));
         }
 
 
