@@ -46,7 +46,7 @@ namespace Fendezo.Muitine.Customs.BD.BdBisListForm
                 {
                     editForm.KeyUpped += (sender, e) => {
                         var keyEvent = e as KeyPressedEventArgs;
-                        if ((keyEvent?.Shift ?? false) && (keyEvent?.KeyPressedChar?.StartsWith("F") ?? false))
+                        if ((keyEvent?.Shift ?? false) && Array.IndexOf(new[] { "F5", "F6", "F7", "F8", "F9" }, keyEvent?.KeyPressedChar) >= 0)
                         {
                             // Both actions are posted so they run after the key event finishes;
                             // the edit form closes first, then the operation runs on the list.
