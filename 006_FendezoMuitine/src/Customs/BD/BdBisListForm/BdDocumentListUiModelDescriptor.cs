@@ -344,7 +344,7 @@ namespace Fendezo.Muitine.Customs.BD.BdBisListForm
             {
                 try
                 {
-                    foreach (DocumentGroup it in DataSource?.Cast<DocumentGroup>().Where((it) => it.IsEmpty))
+                    foreach (DocumentGroup it in DataSource?.Cast<DocumentGroup>().Where((it) => it.IsEmpty).ToList())
                         PerformDeleteData(it);
                 }
                 catch { }
