@@ -139,12 +139,12 @@ namespace Fendezo.Muitine.Customs.Bd
             // D33 item.
             var stacas = good?.OneTimeFocusDocumentItem ?? good?.D33?.D33 as Framework.Core.Documents.IDocumentItem;
             var goodControl = GetControlByDocumentItem(stacas as IDocument);
-            // good is dereferenced below without a null check, so a header with no first good
-            // throws at the next assignment.
+            // A header may have no first good yet, so the reset below runs only when there is
+            // one.
             if (goodControl != null) goodControl?.Focus();
             // The one-time target is cleared after use so the next navigation uses the default
             // field.
-            good.OneTimeFocusDocumentItem = null;
+            if (good != null) good.OneTimeFocusDocumentItem = null;
             // Turning on validation mode after focusing, then refreshing the main menu on the UI
             // system, so menu state matches.
             controller.DataSource.IsValidationMode = true;
