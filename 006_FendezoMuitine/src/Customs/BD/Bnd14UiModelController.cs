@@ -252,9 +252,9 @@ namespace Fendezo.Muitine.Customs.Bd {
             CopyD20FromD2Button.Visible = dataSource.CanSave && dataSource.Bd.Header.D20.D20K.IsEditable;
             CopyD20FromD8Button.Visible = dataSource.CanSave && dataSource.Bd.Header.D20.D20K.IsEditable;
 
-            // The "From28" button copies bank details from D02, yet it is tied to D02 or D08 being
+            // The "From28" button copies bank details from D02, so it is tied to D02 being
             // filled in. It is hidden whenever the D28 bank account cannot be edited.
-            CopyD28FromD28Button.IsEditMode = !dataSource.Bd.Header.D02.IsEmpty || !dataSource.Bd.Header.D08.IsEmpty;
+            CopyD28FromD28Button.IsEditMode = !dataSource.Bd.Header.D02.IsEmpty;
             CopyD28FromD14Button.IsEditMode = !dataSource.Bd.Header.D14.IsEmpty;
 
             CopyD28FromD28Button.Visible = dataSource.Bd.Header.D28.BankAccount.IsEditable;
@@ -276,6 +276,9 @@ namespace Fendezo.Muitine.Customs.Bd {
         /// not raise OnDocumentStateChanged.
         /// </summary>
         private void CallD28FromD14Copy() {
+            // Nothing is copied from an empty D14, so bank details already entered in D28 stay.
+            if (dataSource.Bd.Header.D14.IsEmpty)
+                return;
             dataSource.Bd.Header.D28.BankAccount.Value = dataSource.Bd.Header.D14.BankAccount.Value;
             dataSource.Bd.Header.D28.BankCode.Value = dataSource.Bd.Header.D14.BankCode.Value;
             dataSource.Bd.Header.D28.BankTitle1.Value = dataSource.Bd.Header.D14.BankTitle1.Value;
@@ -283,6 +286,9 @@ namespace Fendezo.Muitine.Customs.Bd {
         }
 
         private void CallD28FromD28Copy() {
+            // Nothing is copied from an empty D02, so bank details already entered in D28 stay.
+            if (dataSource.Bd.Header.D02.IsEmpty)
+                return;
             dataSource.Bd.Header.D28.BankAccount.Value = dataSource.Bd.Header.D02.BankAccount.Value;
             dataSource.Bd.Header.D28.BankCode.Value = dataSource.Bd.Header.D02.BankCode.Value;
             dataSource.Bd.Header.D28.BankTitle1.Value = dataSource.Bd.Header.D02.BankTitle1.Value;
