@@ -384,13 +384,13 @@ namespace Fendezo.Muitine.Customs.Bd.MIF {
         /// Expenses rows are regenerated only for goods-level data with distribution on, and only
         /// when D45_SND is CarriageIncreasesPrice, or CarriageAsSeparateDeclaration for a
         /// transaction-value-method good. In every other case the existing rows are just
-        /// re-totalled. MifListDescriptor is used here without a null check, so this branch relies
-        /// on the expenses list having been built.
+        /// re-totalled. The expenses list is refreshed only if it has already been built.
         /// </summary>
         private void UpdateSummaryFields() {
             if (dataSource.IsGoodData && dataSource.DistributeToGoods && (dataSource.BD.Header.D45.D45_SND.Value == (int) ESND.CarriageIncreasesPrice || (dataSource.BD.Header.D45.D45_SND.Value == (int) ESND.CarriageAsSeparateDeclaration && dataSource.Good.IsTransactionValueMethod))) {
                 dataSource.CalculateExpensesRows();
-                MifListDescriptor.PerformRefreshData();
+                if (MifListDescriptor != null)
+                    MifListDescriptor.PerformRefreshData();
             }
             // The expenses are refreshed before the four summary bindings are updated, so those
             // bindings read the new totals.
