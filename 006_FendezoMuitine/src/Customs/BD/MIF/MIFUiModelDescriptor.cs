@@ -48,14 +48,13 @@ namespace Fendezo.Muitine.Customs.Bd.MIF
         }
 
         /// <summary>
-        /// The grid starts at 2 rows. The good branch fills rows 0 and 1, and the declaration
-        /// branch uses rows 1 and 2, leaving row 0 empty. For "IM" the grid is re-initialized to 3
-        /// rows before the VAT row is set at index 3.
+        /// The grid has 2 rows, or 3 for "IM". Both the good branch and the declaration
+        /// branch fill rows 0 and 1. For "IM" the VAT row is set at index 2.
         /// </summary>
         protected IUiInputContainer GetSummaryContainer()
         {
             var inputContainer = Factory.UserInterface.Containers.InputContainer;
-            inputContainer.Initialize(2, 2);
+            inputContainer.Initialize(2, this.controller.DataSource.BD.Header.D001.Value == "IM" ? 3 : 2);
             inputContainer.UiDockStyle = UiDockStyle.Top;
 
             if (this.controller.DataSource.IsGoodData)
@@ -67,17 +66,16 @@ namespace Fendezo.Muitine.Customs.Bd.MIF
             }
             else
             {
-                inputContainer.Set(this.controller.ExpensesSumInput.CaptionControl, 0, 1);
-                inputContainer.Set(this.controller.ExpensesSumInput.View, 1, 1);
-                inputContainer.Set(this.controller.CifWorthInput.CaptionControl, 0, 2);
-                inputContainer.Set(this.controller.CifWorthInput.View, 1, 2);
+                inputContainer.Set(this.controller.ExpensesSumInput.CaptionControl, 0, 0);
+                inputContainer.Set(this.controller.ExpensesSumInput.View, 1, 0);
+                inputContainer.Set(this.controller.CifWorthInput.CaptionControl, 0, 1);
+                inputContainer.Set(this.controller.CifWorthInput.View, 1, 1);
             }
 
             if (this.controller.DataSource.BD.Header.D001.Value == "IM")
             {
-                inputContainer.Initialize(3, 2);
-                inputContainer.Set(this.controller.VatSumInput.CaptionControl, 0, 3);
-                inputContainer.Set(this.controller.VatSumInput.View, 1, 3);
+                inputContainer.Set(this.controller.VatSumInput.CaptionControl, 0, 2);
+                inputContainer.Set(this.controller.VatSumInput.View, 1, 2);
             }
 
             return inputContainer;
