@@ -63,13 +63,13 @@ namespace Fendezo.Muitine.Customs.Bd
         {
             await base.AcceptAction();
 
-            // For each goods item, every unused entry of the combined list is removed and the
-            // item's payment method is cleared.
+            // For each goods item, every unused entry of the combined list that the item holds is
+            // removed and the item's payment method is cleared.
             foreach (var item in dataSource.Goods)
             {
                 foreach (var ind in (Controller as PapInfoListUiModelController).ExtList)
                 {
-                    if (!ind.Naud)
+                    if (!ind.Naud && item.ExternalInformationList.Contains(ind))
                     {
                         item.ExternalInformationList.Remove(ind);
                         item.D47.PaymentMethod.Value = "";
