@@ -41,11 +41,12 @@ namespace Fendezo.Muitine.Customs.Bd.Taxes
                 var good = transitGood.GetGoodByTransitGoodRecord();
                 LogBegin(Lang.GetString("CountingTaxesForGoodNo_", good.D321.Value), Decimal.Zero);
 
-                // An item with zero value is logged and skipped. Its CalculatedTaxes is left as it
-                // was, and the summaries fall back to 0m if that is null.
+                // An item with zero value is logged and skipped. Its CalculatedTaxes is set to an
+                // empty list, so the summaries record zeros for it.
                 if ((decimal)transitGood.ItemValueDecimal == Decimal.Zero)
                 {
                     LogMessage(Lang.GetString("GoodsPriceNotSpecified"), false);
+                    transitGood.CalculatedTaxes = new TaxesOrmEntityList(new TaxesList());
                 }
                 else
                 {
