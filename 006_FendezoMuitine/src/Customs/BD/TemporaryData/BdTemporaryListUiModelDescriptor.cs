@@ -57,7 +57,11 @@ namespace Fendezo.Muitine.Customs.BD.TemporaryData
 
 		protected override void SortList()
 		{
-			this.temporaryList.ToList().Sort((a, b) => a.EilNr.Value.CompareTo(b.EilNr.Value));
+			var items = this.temporaryList as List<T>;
+			if (items != null)
+			{
+				items.Sort((a, b) => a.EilNr.Value.CompareTo(b.EilNr.Value));
+			}
 		}
 
 		protected override void SetNewRowValues(OrmEntityRowCore newRecord)
