@@ -214,7 +214,7 @@ namespace Fendezo.Muitine.Customs.Bis
             // D40PRKNR gets a control only when IE07 is in use; otherwise the method returns null
             // for it.
             if (dataSource.Equals("D40PRKNR", StringComparison.OrdinalIgnoreCase) && (bool)DataSource.Bd.Header.IsUsedIE07)
-                control = GetControl("ReferencePrek", "", D40PRKNR, D40PRKNR);
+                control = GetControl("ReferencePrek", "", D40PRKNRContainer, D40PRKNRContainer);
 
             return control;
         }
