@@ -71,7 +71,7 @@ namespace Fendezo.Muitine.Customs.Bis
             // The extra column is added only when D321 of the goods item equals 1, and the cast
             // assumes the group is a BDGood.
             if (((BDGood)document).D321.Value == 1)
-                Columns.Add(new UiListColumn(Lang.GetString("Visoms"), "MPagrNo", QueryFieldType.Integer, 50, false) { IsEditable = true, IsSortable = false });
+                Columns.Add(new UiListColumn(Lang.GetString("Visoms"), "MPagrNo", QueryFieldType.Boolean, 50, false) { IsEditable = true, IsSortable = false });
 
         }
 
