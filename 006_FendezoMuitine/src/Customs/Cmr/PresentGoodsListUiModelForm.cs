@@ -45,7 +45,7 @@ namespace Fendezo.Muitine.Customs.Cmr
 		{
 			base.OnCancelClick(sender, e);
 			await Task.CompletedTask;
-			eventArgs.Cancel = false;
+			eventArgs.Cancel = true;
 		}
 
 		public override IUiControl GetControl()
