@@ -1253,6 +1253,10 @@ namespace Fendezo.Muitine.Customs.Module
                 UiWarnBox.Show(Lang.GetString("SekmingaiIssaugota"), Lang.GetString("DDS_CMD_TESTI"),
                         Lang.GetString("MSG_DEMESIO"), UiMessageBoxIcon.Warning);
             }
+            catch (Exception ex)
+            {
+                UiExceptionBox.Show(ex);
+            }
             finally
             {
                 if (document is BDDocument)
