@@ -418,10 +418,9 @@ namespace Fendezo.Muitine.Customs.Module
         protected void ShowNumber(string kodas, string data, string eilnr)
         {
 
-            // Returns with no change when every argument is null or empty, or when the day
-            // argument is only "0".
+            // Returns with no change when every argument is null or empty.
             if (string.IsNullOrEmpty(kodas)
-                && (string.IsNullOrEmpty(data) || data.ToString() == "0")
+                && string.IsNullOrEmpty(data)
                 && string.IsNullOrEmpty(eilnr)) return;
             if (kodas != null)
             {
