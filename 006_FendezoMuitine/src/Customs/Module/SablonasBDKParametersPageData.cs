@@ -99,11 +99,13 @@ namespace Fendezo.Muitine.Customs.Module
 			uiModelDescriptor.Initialize(Factory);
 			IUiContainer result = (IUiContainer)uiModelDescriptor.GetControl();
 
-			// Drawing stays suspended here; nothing in this class resumes it.
+			// Drawing is suspended while the size is set and resumed afterwards.
 			result.SuspendDrawing();
 
 			result.AutoSize = false;
 			result.Size = new System.Drawing.Size(100, 350);
+
+			result.ResumeDrawing();
 
 			return result;
 		}
