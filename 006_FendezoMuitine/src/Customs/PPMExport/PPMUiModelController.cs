@@ -73,7 +73,7 @@ namespace Fendezo.Muitine.Customs.PPMExport
 				this.documentListDescriptor.UiDockStyle = UiDockStyle.Fill;
 				// Forwards the list's FormClosed to this controller's CloseForm, so subscribers of
 				// CloseForm hear about it without reaching into the list.
-				this.documentListDescriptor.FormClosed += CloseForm;
+				this.documentListDescriptor.FormClosed += (s, e) => this.CloseForm(s, e);
 				var container = this.documentListDescriptor.GetControl();
 				container.Resizable = true;
 				return container;
