@@ -187,6 +187,8 @@ namespace Fendezo.Muitine.Customs.Vd.Bis
 			// dataSource field when first evaluated, so controls created here are built against
 			// the new map. After this line, newMap and dataSource are the same object.
 			dataSource = newMap;
+			dataSource.V11AV.IsEnabled = false;
+			dataSource.GoodSeries.IsEnabled = false;
 			// Reading V11AVTextBox for the first time runs its factory, which disables the field
 			// and refreshes the binding.
 			V11AVTextBox.SetBinding(dataSource.V11AV, nameof(dataSource.V11AV.Value));
@@ -234,11 +236,11 @@ namespace Fendezo.Muitine.Customs.Vd.Bis
 		/// </summary>
 		public void SetItemImage()
 		{
-			// The page is CurrentItem / 3 rounded half away from zero, so it is not the ceiling of
-			// item / 3. Items 1, 2, 3, 4 and 5 give pages 0, 1, 1, 1 and 2 before the clamp below.
-			MainController.CurrentPage = Convert.ToInt32(Math.Round((decimal)MainController.CurrentItem / 3, 0,MidpointRounding.AwayFromZero));
+			// The page is the ceiling of CurrentItem / 3. Items 1, 2, 3, 4 and 5 give pages 1, 1, 1,
+			// 2 and 2.
+			MainController.CurrentPage = Convert.ToInt32(Math.Ceiling((decimal)MainController.CurrentItem / 3));
 
-			// Item 1, and item 0 or any negative item, rounds to page 0 or lower, so the page is
+			// Item 0 or any negative item gives page 0 or lower, so the page is
 			// clamped to 1.
 			if (MainController.CurrentPage < 1)
 				MainController.CurrentPage = 1;
