@@ -266,14 +266,21 @@ namespace Fendezo.Muitine.Dtar
         }
         private async void RegisterArrival(object sender, EventArgs e)
         {
-            // The header, toolbar and lines are refreshed only when registration reports success.
-            if (await (MuitineApplication.Environment.DtarModule.Factory as DtarModuleFactory)?.RegisterArrival(dtarHead.ReferenceUCR))
+            try
             {
-                await Task.CompletedTask;
-                dtarHead.Reload();
-                await UpdateHeader();
-                await UpdateToolbar();
-                detailDescriptor.PerformRefreshData();
+                // The header, toolbar and lines are refreshed only when registration reports success.
+                if (await (MuitineApplication.Environment.DtarModule.Factory as DtarModuleFactory)?.RegisterArrival(dtarHead.ReferenceUCR))
+                {
+                    await Task.CompletedTask;
+                    dtarHead.Reload();
+                    await UpdateHeader();
+                    await UpdateToolbar();
+                    detailDescriptor.PerformRefreshData();
+                }
+            }
+            catch (Exception ex)
+            {
+                UiExceptionBox.Show(ex);
             }
         }
         private async void CreateBd(object sender, EventArgs e)
