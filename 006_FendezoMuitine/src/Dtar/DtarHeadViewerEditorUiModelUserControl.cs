@@ -47,8 +47,8 @@ namespace Fendezo.Muitine.Dtar
 
             mainController.DataSource.ReloadReferences();
 
-            if (mainController.DataSource.IsRegistered)
-              await (parentForm as DtarHeadPreviewUiModelForm).UpdateDependentDocuments();
+            if (mainController.DataSource.IsRegistered && parentForm is DtarHeadPreviewUiModelForm previewForm)
+              await previewForm.UpdateDependentDocuments();
         } 
 
         protected override async Task SetRecomendedHeight()
