@@ -222,7 +222,7 @@ namespace Fendezo.Muitine.Dtar
                 caption,
                 newBar,
                 () => OpenOrAttachDocument(documentType, svsType, DocumentEngineMode.Insert),
-                () => OpenOrAttachDocument(documentType, svsType, DocumentEngineMode.Insert, true),
+                () => OpenOrAttachDocument(documentType, svsType, DocumentEngineMode.Update, true),
                 isEnabledGetter: () => CurrentWarehouse?.IsActive == true);
         }
 
