@@ -115,8 +115,10 @@ namespace Fendezo.Muitine.Emv
                 if (dataSource.XmlCompareInfo != null)
                     controls.Add(GetCompareInfoContainer());
             }
-            // Panes are nested into split containers for one to four parts. With none, dataControl
-            // stays null and the docking line below throws.
+            // Panes are nested into split containers for one to four parts. With none, an empty
+            // panel is shown.
+            if (controls.Count == 0)
+                controls.Add(this.Factory.UserInterface.Containers.Panel);
             if (controls.Count == 1)
                 this.dataControl = controls[0];
             else if (controls.Count == 2)
