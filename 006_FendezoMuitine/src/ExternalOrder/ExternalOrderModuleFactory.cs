@@ -112,7 +112,7 @@ namespace Fendezo.Muitine.ExternalOrder
 
         /// <summary>
         /// As async void, exceptions can't reach the caller. They are caught here and reported
-        /// through args when given; without args they are dropped.
+        /// through args when given; without args they are shown to the user.
         /// </summary>
         public async void SendExternalOrder(DataSourceEventArgs args = null)
         {
@@ -157,6 +157,7 @@ namespace Fendezo.Muitine.ExternalOrder
                     args.Cancel = true;
                     args.Exception = ex;
                 }
+                else UiSystem.ShowWarning(ex.Message, Klevas.Lang.GetString("Testi"), Klevas.Lang.GetString("MSG_DEMESIO"), Klevas.Core.Controls.UiMessageBoxIcon.Warning);
             }
 
 
@@ -218,6 +219,7 @@ namespace Fendezo.Muitine.ExternalOrder
                     args.Cancel = true;
                     args.Exception = ex;
                 }
+                else UiSystem.ShowWarning(ex.Message, Klevas.Lang.GetString("Testi"), Klevas.Lang.GetString("MSG_DEMESIO"), Klevas.Core.Controls.UiMessageBoxIcon.Warning);
             }
 
 
