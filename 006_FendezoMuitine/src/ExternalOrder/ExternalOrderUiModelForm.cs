@@ -529,10 +529,17 @@ namespace Fendezo.Muitine.ExternalOrder
 
 		private async void CreateNewByOldBd()
 		{
-			var selectedDocuments = descriptor?.GetSelectedRows()?.Cast<ExternalOrderDocument>();
-			if (selectedDocuments == null)
-				throw new ExternalOrderException(Lang.GetString("NeraPazymetuIrasu"));
-			await RunNewOrClonedBdDocumentForm(selectedDocuments);
+			try
+			{
+				var selectedDocuments = descriptor?.GetSelectedRows()?.Cast<ExternalOrderDocument>();
+				if (selectedDocuments == null)
+					throw new ExternalOrderException(Lang.GetString("NeraPazymetuIrasu"));
+				await RunNewOrClonedBdDocumentForm(selectedDocuments);
+			}
+			catch (Exception exp)
+			{
+				UiExceptionBox.Show(exp);
+			}
 		}
 
 		private async void OnAtnaujintiClick()
@@ -560,8 +567,8 @@ namespace Fendezo.Muitine.ExternalOrder
 			UiSystem.RunDataTaskForm(args, true);
 			await Task.CompletedTask;
 
-			if (DataSource.LoadException != null)
-				UiExceptionBox.Show(DataSource.LoadException);
+			if (externalRunner.Source.LoadException != null)
+				UiExceptionBox.Show(externalRunner.Source.LoadException);
 			try
 			{
 				// Grid population is suspended while the descriptor is refilled, and the finally
