@@ -43,9 +43,8 @@ namespace Fendezo.Muitine.ExternalOrder
             form.UiAcceptButton = this.Factory.UserInterface.Buttons.Button;
             form.UiAcceptButton.Location = new Point(50, 50);
             form.UiAcceptButton.Text = Klevas.Lang.GetString("Prisijungti");
-            // Bound to Enter, which fires when the button receives focus, so login can start
-            // without a click.
-            form.UiAcceptButton.Enter += (sender, e) => JungtisPrieSandel();
+            // Bound to Click, so login starts only when the user presses the button.
+            form.UiAcceptButton.Click += (sender, e) => JungtisPrieSandel();
             control = this.Factory.UserInterface.TextBoxes.DigitTextBox;
             control.UiAnchorStyle = UiAnchorStyle.Left | UiAnchorStyle.Top | UiAnchorStyle.Right;
             control.Location = new Point(100, 10);
