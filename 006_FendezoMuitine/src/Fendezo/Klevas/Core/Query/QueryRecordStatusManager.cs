@@ -58,9 +58,9 @@ namespace Fendezo.Klevas.Core.Query
 
             if (row == null) return;
 
-            var rowKeyValue = row[template.KeyField].ToString();
+            var rowKeyValue = row[template.KeyField].ToString().Trim();
 
-            // The key is stored untrimmed here, while reading compares trimmed keys.
+            // The key is stored trimmed here, as reading compares trimmed keys.
             Favorites.Set(rowKeyValue, isTrue);
             // The favourites SQL expression is rebuilt so the result column reflects the change.
             template.UpdateFavoritesExpression();
