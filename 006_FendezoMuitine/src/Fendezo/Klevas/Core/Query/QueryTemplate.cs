@@ -46,13 +46,13 @@ namespace Fendezo.Klevas.Core.Query
         }
 
         /// <summary>
-        /// This constructor does not load the record attribute, so IsRecordStatusHolder
-        /// dereferences null for such templates once the base check passes.
+        /// This constructor loads the record attribute from the ORM type like the others.
         /// </summary>
         public QueryTemplate(QueryTemplateCore parent, string prefix, string caption, string joinExpression, QueryJoinType joinType)
             : base(parent, prefix, caption, joinExpression, joinType)
         {
-
+            var type = this.GetOrmType();
+            recordAttribute = OrmUtilities.GetRecordAttribute(type);
         }
 
         public override bool IsReportTemplate
