@@ -66,15 +66,14 @@ namespace Fendezo.Muitine.IMdas
 			linksContainer.AddControl(editTemplateLink);
 
 			linksContainer.AutoSize = false;
-			// The links panel is one link high, so at first only the attach link fits;
-			// RefreshControls centres it vertically on the 16 pixel icon.
-			linksContainer.Size = new Size(150, attachTemplateLink.Height);
+			// The links panel is two links high, so both links docked to the top fit in it.
+			linksContainer.Size = new Size(150, attachTemplateLink.Height + editTemplateLink.Height);
 			linksContainer.UiAnchorStyle = UiAnchorStyle.Left | UiAnchorStyle.Top | UiAnchorStyle.Bottom;
 
 			mainContainer.AutoSize = false;
-			// Height is the icon height plus 2, so 18 pixels; the minimum size keeps the row from
-			// shrinking below that.
-			mainContainer.Size = new Size(linksContainer.Width, fileTypePicture.Height + 2);
+			// Height is the icon height plus 2, or the links panel's if that is taller; the minimum
+			// size keeps the row from shrinking below that.
+			mainContainer.Size = new Size(linksContainer.Width, Math.Max(fileTypePicture.Height + 2, linksContainer.Height));
 			mainContainer.MinimumSize = mainContainer.Size;
 
 			mainContainer.AddControl(linksContainer);
@@ -162,19 +161,19 @@ namespace Fendezo.Muitine.IMdas
 
 				// With a file attached the links sit 5 pixels right of the icon; without one they
 				// start at the left edge.
-				linksContainer.Location = new Point(fileTypePicture.Width + 5, fileTypePicture.Height /2 - linksContainer.Height/2);
+				linksContainer.Location = new Point(fileTypePicture.Width + 5, Math.Max(0, fileTypePicture.Height /2 - linksContainer.Height/2));
 			}
 			else
 			{
 				fileTypePicture.Visible = false;
                 editTemplateLink.Visible = false;
 
-                linksContainer.Location = new Point(0, fileTypePicture.Height / 2 - linksContainer.Height / 2);
+                linksContainer.Location = new Point(0, Math.Max(0, fileTypePicture.Height / 2 - linksContainer.Height / 2));
             }
 
 			// Width follows the links panel's right edge, so the row widens when the icon is
 			// shown.
-			mainContainer.Size = new Size(linksContainer.Right, fileTypePicture.Height + 2);
+			mainContainer.Size = new Size(linksContainer.Right, Math.Max(fileTypePicture.Height + 2, linksContainer.Height));
 
 
 		}
