@@ -690,8 +690,8 @@ namespace Fendezo.Muitine.IMdas
                 control.Size = new Size(500, 250);
                 return control;
             });
-            shipmentsConsignmentsStoringLocationControls = new Lazy<HxCompanyInputControls>(() => new HxCompanyInputControls(hx.Declaration.GoodsShipment.Consignment.LocationOfGoods, this));
-            shipmentsConsignmentsLocationOfGoodsControls = new Lazy<HxCompanyInputControls>(() => new HxCompanyInputControls(hx.Declaration.GoodsShipment.Consignment.StoringLocation, this));
+            shipmentsConsignmentsStoringLocationControls = new Lazy<HxCompanyInputControls>(() => new HxCompanyInputControls(hx.Declaration.GoodsShipment.Consignment.StoringLocation, this));
+            shipmentsConsignmentsLocationOfGoodsControls = new Lazy<HxCompanyInputControls>(() => new HxCompanyInputControls(hx.Declaration.GoodsShipment.Consignment.LocationOfGoods, this));
             storingLocationCustomsOfficePicker = new Lazy<IUiBindableControl>(() => GetDocumentPicker(hx.Declaration.GoodsShipment.Consignment.StoringLocation.CustomsOfficeReference, listWidth: 170, isRequired: true));
             consignmentLocationOfGoodsCustomsOfficePicker = new Lazy<IUiBindableControl>(() => GetDocumentPicker(hx.Declaration.GoodsShipment.Consignment.LocationOfGoods.CustomsOfficeReference, listWidth: 170, isRequired: true));
             storingLocationAuthorizationNumberPicker = new Lazy<IUiBindableControl>(() => GetDocumentPicker(hx.Declaration.GoodsShipment.Consignment.StoringLocation.authorisationNumber, listWidth: 170, isRequired: true));
