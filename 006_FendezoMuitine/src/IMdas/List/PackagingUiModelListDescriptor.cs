@@ -22,7 +22,7 @@ namespace Fendezo.Muitine.IMdas.List
         protected override void InitializeComponent()
         {
             Columns.Add(new UiListColumn(Lang.GetString("EilNr"), "sequenceNumber", QueryFieldType.String, 40));
-            Columns.Add(new UiListColumn(Lang.GetString("PakuociuSk"), "numberOfPackages", QueryFieldType.Bool, 260));
+            Columns.Add(new UiListColumn(Lang.GetString("PakuociuSk"), "numberOfPackages", QueryFieldType.Integer, 260));
         }
 
         protected override IUiGridHeaderControl GetGridHeaderControl()
