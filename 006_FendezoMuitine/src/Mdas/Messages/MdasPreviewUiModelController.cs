@@ -54,6 +54,7 @@ namespace Fendezo.Muitine.Mdas.Messages
         private string pathToDocumentForShowing = "";
         private IUiBindableControl buttonSupa;
         private IUiInputContainer buttonsContainer;
+        private bool bodyRendered = false;
 
         private ParameterEngineCore<Int32> verticalSplitterDistance;
         private ParameterEngineCore<Int32> horizontalSplitterDistance;
@@ -216,7 +217,7 @@ namespace Fendezo.Muitine.Mdas.Messages
 
             // The attachment is looked up in the document of the renderer that GetHeadHtml created
             // most recently, so it matches whichever message was rendered last.
-            HxDocument hxDocument = htmlFromMdtGenerator.DataSource as HxDocument;
+            HxDocument hxDocument = htmlFromMdtGenerator?.DataSource as HxDocument;
             AttachmentGroup attachment = GetAttachmentByTagAndSequenceNumber(hxDocument, tagName, attachmentNumberInt);
             if (attachment == null)
                 throw new Exception(Lang.GetString("FileDoesNotExists"));
@@ -663,7 +664,7 @@ namespace Fendezo.Muitine.Mdas.Messages
             bool refreshBody = true;
             if (mess != null)
             {
-                if(SelectedMessage != null)
+                if(SelectedMessage != null && bodyRendered)
                 {
                     if (SelectedMessage.imessid == mess.imessid)
                         refreshBody = false;
@@ -679,6 +680,7 @@ namespace Fendezo.Muitine.Mdas.Messages
                 if (SelectedMessage != null)
                     bodyStr = GetHeadHtml(SelectedMessage);
                 DocumentBodyPreview.DocumentText = bodyStr;
+                bodyRendered = true;
             }
             catch
             {
