@@ -782,7 +782,7 @@ namespace Fendezo.Muitine.TraderRegister.IE07
                 // The route event tab is enabled only when the row has an event; without one the
                 // frame is forced off that tab so a disabled page is never left showing.
                 pageFrameDescriptor?.Control?.SetTabEnabled("RouteEvent", dataSource.hasevent);
-                if (!dataSource.hasevent) pageFrameDescriptor?.Control?.ForceSelectTab("SubSection");
+                if (!dataSource.hasevent) pageFrameDescriptor?.Control?.ForceSelectTab("ArrivalDetails");
             }
             finally
             {
