@@ -294,9 +294,9 @@ namespace Fendezo.Muitine.TraderRegister
             // This must run before the document is opened or attached, so the arguments already
             // reflect the active document.
             PrepareEditArgsByActiveDocument(arg);
-            // Attaching to the current package happens only for clones. A "new blank" request in
-            // package mode still opens a standalone document.
-            if (isPackageMode && mode == DocumentEngineMode.CloneRecord)
+            // In package mode the document is attached to the current package. Otherwise it is
+            // opened as a standalone document.
+            if (isPackageMode)
                 AttachToCurrentPackage(arg);
             else
                 MuitineDocumentCollectionUiModelForm.OpenOrActivate(arg);
