@@ -22,7 +22,7 @@ namespace Fendezo.Muitine.Warehouse
             sb.AppendLine(string.Format(@"
 # Garantijos naudojimo ataskaita 
 ## Nuo: {0} iki: {1}
-## {2} ( {3} )", data.DateFrom.ToShortDateString(), data.DateTo.ToShortDateString(), data.Warehouse.Code, data.Warehouse.Name));
+## {2} ( {3} )", data?.DateFrom.ToShortDateString(), data?.DateTo.ToShortDateString(), data?.Warehouse?.Code, data?.Warehouse?.Name));
 
             // Jei nėra duomenų grąžinama tuščia ataskaita
             if (data?.Report == null)
