@@ -12,7 +12,7 @@ namespace Fendezo.Muitine.Warehouse
     {
         /// <summary>
         /// Defaults to the current warehouse of the running environment; this can be null, and
-        /// Title and the renderer then throw.
+        /// the report then shows no data.
         /// </summary>
         public GuaranteeReportProperties(): this(MuitineApplication.Environment?.WarehouseModule?.CurrentWarehouse)
         {
@@ -40,7 +40,7 @@ namespace Fendezo.Muitine.Warehouse
         /// <summary>
         /// Formos antraštė
         /// </summary>
-        public string Title => $"Garantijos naudojimo ataskaita ({Warehouse.Code} {Warehouse.Name})";
+        public string Title => $"Garantijos naudojimo ataskaita ({Warehouse?.Code} {Warehouse?.Name})";
         
         /// <summary>
         /// Sandėlis, kurio ataskaita atliekama
