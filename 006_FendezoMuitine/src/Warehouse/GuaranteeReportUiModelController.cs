@@ -130,9 +130,9 @@ namespace Fendezo.Muitine.Warehouse
             // Šablonas paremtas DataRootReportTemplate - projektavimas hardkodintas
             var template = new DataRootReportTemplate(report);
 
-            // Colons from the UTC timestamp become underscores because they are not valid in
-            // Windows file names.
-            var fileName = $"GuaranteeTemplate {DateTime.Now.ToUniversalTime()}.xlsx".Replace(':', '_');
+            // Colons and the date's slashes from the UTC timestamp become underscores because
+            // they are not valid in file names.
+            var fileName = $"GuaranteeTemplate {DateTime.Now.ToUniversalTime()}.xlsx".Replace(':', '_').Replace('/', '_');
             void FileCreateAction() => DocumentGenerator
                 .Generate("excel", template,
                     Path.Combine(MuitineApplication.Environment.SystemReportsDirectory, "GuaranteeTemplate.xlsx"),
