@@ -129,9 +129,10 @@ namespace Fendezo.Muitine.Warehouse
             // The form always opens in view mode; edit mode is entered only through
             // PerformOperation.
             controller.IsEditMode = false;
-            // Subscribes to global data changes; nothing shown here unsubscribes, so the handler
-            // stays attached after the form closes.
+            // Subscribes to global data changes; the handler is removed when this container is
+            // disposed (a rebuild of the controls or the window's close).
             MuitineApplication.Environment.DataChangeRegistrator.DataChanged += OnDataChange;
+            mainContainer.Disposed += (sender, e) => MuitineApplication.Environment.DataChangeRegistrator.DataChanged -= OnDataChange;
 
             return mainContainer;
         }
