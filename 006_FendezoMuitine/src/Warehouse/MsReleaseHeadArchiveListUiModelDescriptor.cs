@@ -80,9 +80,9 @@ namespace Fendezo.Muitine.Warehouse
 
         protected override List<QueryReportEngine> GetReportsList()
         {
-            // The report list is filtered by the storage-head template type, not the release head;
+            // The report list is filtered by the release-head template type;
             // returns null when the report manager or its list is missing.
-            return ((MuitineApplication.Environment.ReportSystemManager as MuitineReportSystemManager)?.ReportsList?.Values?.Where(engine => engine.TemplateType.InList(typeof(MsStorageHead).FullName)))
+            return ((MuitineApplication.Environment.ReportSystemManager as MuitineReportSystemManager)?.ReportsList?.Values?.Where(engine => engine.TemplateType.InList(typeof(MsReleaseHead).FullName)))
                 ?.OrderBy(item => item.Title)
                 .ToList()
                 ;
