@@ -118,7 +118,7 @@ namespace Fendezo.Muitine.Warehouse
             var data = ((item as UiGridCell)?.Row as UiGridDataRow)?.Data as MsReleaseDetail;
             // Rows whose detail is released more than once in the same head are drawn red, and red
             // takes priority over gray.
-            return data.MoreThatOneReleaseOfDetailInSameHead;
+            return data?.MoreThatOneReleaseOfDetailInSameHead ?? false;
         }
 
         private bool CellHasAdditionalUnits(object item)
