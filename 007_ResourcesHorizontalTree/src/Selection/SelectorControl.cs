@@ -119,6 +119,10 @@ namespace Resources.HorizontalTree.Selection {
         protected override void OnDrawItem(DrawItemEventArgs e) {
             e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
 
+            if (e.Index < 0) {
+                return;
+            }
+
             if (Items[e.Index] is NodeSeperator) {
                 DrawSeperator(e.Bounds, e.Graphics, (NodeSeperator)Items[e.Index]);
                 return;
@@ -130,7 +134,7 @@ namespace Resources.HorizontalTree.Selection {
             // item.
             bounds.Width -= 1;
             bounds.Height -= 1;
-            if (e.State == DrawItemState.Selected) {
+            if ((e.State & DrawItemState.Selected) == DrawItemState.Selected) {
                 using (LinearGradientBrush lgb = new LinearGradientBrush(e.Bounds, horizontalTree.HotColorMinOpacity, horizontalTree.HotColorMaxOpacity, 90, false)) {
                     e.Graphics.FillRectangle(lgb, e.Bounds);
                 }
