@@ -126,9 +126,9 @@ namespace Fendezo.Muitine.Core.Document
             var record = new MuitineErrorRecord(base.DataSource as MuitineDocumentErrorGroupsList);
 
             var template = new Fendezo.Framework.Core.Reports.DataRootReportTemplate(record);
-            // Colons from the time are replaced because they are not allowed in Windows file
-            // names.
-            string fileName = string.Format("Logines klaidos {0}.docx", DateTime.Now.ToUniversalTime()).Replace(':', '_');
+            // Colons of the time and slashes of the date are replaced because they are not
+            // allowed in file names.
+            string fileName = string.Format("Logines klaidos {0}.docx", DateTime.Now.ToUniversalTime()).Replace(':', '_').Replace('/', '_');
 
             var generateReport = new Action(() => Fendezo.Framework.Core.Reports.Office.DocumentGenerator.Generate(("word"), template, Path.Combine(MuitineApplication.Environment.SystemReportsDirectory, "LogicValidateErrors.docx"), Path.Combine(Fendezo.Framework.Core.Application.TemporaryFilesOpener.TmpFilesPath, fileName)));
 
