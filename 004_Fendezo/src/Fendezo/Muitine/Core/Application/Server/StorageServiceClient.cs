@@ -20,13 +20,13 @@ namespace Fendezo.Muitine.Core.Application.Server
 
         public async Task Delete(string fileName)
         {
-            // Delete goes over GET with the file name unencoded in the query string.
-            await client.ExecuteGet<OkPostResult>("api/muitinelan/storage/delete?file=" + fileName);
+            // Delete goes over GET with the file name URL-encoded in the query string.
+            await client.ExecuteGet<OkPostResult>("api/muitinelan/storage/delete?file=" + Uri.EscapeDataString(fileName ?? string.Empty));
         }
 
         public async Task<byte[]> Download(string fileName)
         {
-            return await client.DownloadFile("api/muitinelan/storage/download?file=" + fileName);
+            return await client.DownloadFile("api/muitinelan/storage/download?file=" + Uri.EscapeDataString(fileName ?? string.Empty));
         }
 
         public async Task Save(string fileName, byte[] contents)
@@ -40,7 +40,7 @@ namespace Fendezo.Muitine.Core.Application.Server
         /// </summary>
         public bool Exists(string fileName)
         {
-            var response = client.Client.GetAsync("api/muitinelan/storage/exists?file=" + fileName).Result;
+            var response = client.Client.GetAsync("api/muitinelan/storage/exists?file=" + Uri.EscapeDataString(fileName ?? string.Empty)).Result;
             if (!response.IsSuccessStatusCode)
                 return false;
 
