@@ -37,9 +37,8 @@ namespace Fendezo.Muitine.Core.Application.Server
 
         public async Task<byte[]> Download(BackupFileInfo backup)
         {
-            // The file name is added to the query string without URL encoding, so names with
-            // reserved characters such as & or # change the query.
-            return await client.DownloadFile("api/muitinelan/backups/download?file=" + backup.Name);
+            // The file name is URL-encoded, so names with & or # reach the server whole.
+            return await client.DownloadFile("api/muitinelan/backups/download?file=" + Uri.EscapeDataString(backup.Name ?? string.Empty));
         }
 
         public async Task Upload(string fileName, byte[] contents)
