@@ -86,10 +86,10 @@ namespace Fendezo.Muitine.Customs
          var manager = (Fendezo.Klevas.Core.Controls.IUiContainer)this.descriptor.GetControl();
          manager.Size = new Size(500, 280);
 
-         // Drawing stays suspended on the returned container, and nothing in this class resumes
-         // it.
+         // Drawing is suspended while auto sizing is turned off and resumed afterwards.
          manager.SuspendDrawing();
          manager.AutoSize = false;
+         manager.ResumeDrawing();
 
          return manager;
       }
