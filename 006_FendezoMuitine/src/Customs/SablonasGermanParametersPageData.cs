@@ -116,11 +116,12 @@ namespace Fendezo.Muitine.Customs
 
             var panel = (IUiContainer)sablonasDeDescriptor.GetControl();
 
-            // Drawing is suspended and the method never resumes it.
+            // Drawing is suspended while the size is set and resumed afterwards.
             panel.SuspendDrawing();
             panel.AutoSize = false;
             // Fixed height of 420 so the editor does not size itself to its content.
             panel.Size = new Size(100, 420);            
+            panel.ResumeDrawing();
             return panel;
         }
 
