@@ -152,9 +152,10 @@ namespace Fendezo.Muitine.Customs.Module
             // A fixed 600 by 1800 size with auto sizing off keeps the list from growing the page
             // beyond this area.
             container.Size = new Size(600, 1800);
-            // Drawing stays suspended on the returned container; this method never resumes it.
+            // Drawing is suspended while auto sizing is turned off and resumed afterwards.
             container.SuspendDrawing();
             container.AutoSize = false;
+            container.ResumeDrawing();
 
             return container;
         }
