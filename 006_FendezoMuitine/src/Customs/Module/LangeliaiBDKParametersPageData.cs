@@ -89,6 +89,7 @@ namespace Fendezo.Muitine.Customs.Module
             // A fixed height of 950 keeps the long list of fields at full size instead of letting
             // it shrink to fit its content.
             control.Size = new Size(100, 950);
+            control.ResumeDrawing();
             return control;
         }
 
