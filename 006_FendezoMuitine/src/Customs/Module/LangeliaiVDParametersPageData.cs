@@ -108,10 +108,11 @@ namespace Fendezo.Muitine.Customs.Module
             descriptor.Initialize(this.Factory);
             container = descriptor.GetControl() as IUiContainer;
 
-            // Height is capped at 1020, and auto sizing is turned off after drawing is suspended.
+            // Height is capped at 1020, and auto sizing is turned off while drawing is suspended.
             container.MaximumSize = new Size(600, 1020);
             container.SuspendDrawing();
             container.AutoSize = false;
+            container.ResumeDrawing();
 
             return container;
         }
