@@ -389,6 +389,13 @@ namespace Muitine.Tests.Customs
             var rows = MiniExcel.Query(report).Cast<IDictionary<string, object>>().ToList();
             Assert.Equal("500", Convert.ToString(rows[1]["H"], CultureInfo.InvariantCulture));
             Assert.Equal(new[] { "1", "100", "0", "220", "320" }, "ABCDE".Select(c => Convert.ToString(rows[4][c.ToString()], CultureInfo.InvariantCulture)));
+
+            // Calculate again on the same list with the value cleared: the item's earlier taxes go and the totals fall to 0.
+            transit[0].ItemValueDecimal.Value = 0m;
+            new TransitTaxesCalculatorRunner(MuitineApplication.Environment, transit) { ThrowsException = false }.Run();
+            Assert.Empty(transit[0].CalculatedTaxes);
+            summary = new OrmEntityRow().GetRecord<arch_01summary>(MuitineApplication.Environment, new Expression().Eq("d07", bd.Header.D07.D07.Value));
+            Assert.Equal(new[] { 0m, 0m, 0m, 0m }, new[] { summary.CustomsDutyValue, summary.ExciseDutyValue, summary.VatDutyValue, summary.AllDutyValue });
         }
 
         [Fact]

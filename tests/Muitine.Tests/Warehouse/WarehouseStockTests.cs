@@ -7,6 +7,7 @@ using Fendezo.Klevas.Core.Application;
 using Fendezo.Klevas.Core.Controls;
 using Fendezo.Klevas.Core.Controls.Grid;
 using Fendezo.Klevas.Core.Orm;
+using Fendezo.Framework.Core.Application;
 using Fendezo.Framework.Core.Application.DataDispatcher;
 using Fendezo.Muitine.Core.Application;
 using Fendezo.Muitine.Core.Archive;
@@ -643,6 +644,36 @@ namespace Muitine.Tests.Warehouse
 
                 Assert.Equal(new System.Drawing.Size(1000, 600), size);
                 Assert.Equal(new[] { "Generate", "Spausdinti" }, reachable);
+            });
+        }
+
+        [Fact]
+        public void PrintingTheGuaranteeReportWritesItsSpreadsheet()
+        {
+            Connected((environment, warehouse) =>
+            {
+                Directory.CreateDirectory(environment.SystemReportsDirectory);
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SYSTEM", "reports", "GuaranteeTemplate.xlsx"), Path.Combine(environment.SystemReportsDirectory, "GuaranteeTemplate.xlsx"));
+                var before = Directory.GetFiles(TemporaryFilesOpener.TmpFilesPath, "GuaranteeTemplate *.xlsx").Length;
+                var form = new GuaranteeReportUiModelForm();
+                var timer = new System.Windows.Forms.Timer { Interval = 500 };
+                timer.Tick += (sender, e) =>
+                {
+                    timer.Stop();
+                    ((System.Windows.Forms.Button)((GuaranteeReportUiModelController)form.Controller).PrintButton.NativeControl).PerformClick();
+                    System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().Last().Close();
+                };
+                timer.Start();
+                UiSystem.ShowDialog(() =>
+                {
+                    var properties = new GuaranteeReportProperties(warehouse);
+                    properties.MakeNew();
+                    form.Initialize(UiSystem.Instance.Factory, properties);
+                    return form.GetControl() as IUiForm;
+                });
+                timer.Dispose();
+
+                Assert.Equal(before + 1, Directory.GetFiles(TemporaryFilesOpener.TmpFilesPath, "GuaranteeTemplate *.xlsx").Length);
             });
         }
 
