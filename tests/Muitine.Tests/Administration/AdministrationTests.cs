@@ -339,6 +339,64 @@ namespace Muitine.Tests.Administration
             });
         }
 
+        /// <summary>
+        /// The users list's parameter copy takes the parameters of the user picked as the source,
+        /// not of the listed user, whose code stays.
+        /// </summary>
+        [Fact]
+        public void ParameterCopyTakesThePickedSourceUsersParametersAndLeavesTheListedUsersCode()
+        {
+            UiThread.Run(() =>
+            {
+                var location = Path.Combine(home, "kopijos");
+                var environment = Connect(NewRunner("01"), "01");
+                environment.CoreModule.BackupLocation.Value = location;
+                environment = Connect(NewRunner("00"), "00");
+                AddUser(environment, "02");
+                // The users window's list (Parametrai > Vartotojai), user 00 selected.
+                var users = new UsersUiModelListWithPreviewDescriptor(new muitvart().GetList<muitvart>(environment, new Expression()));
+                users.Initialize(UiSystem.Instance.Factory);
+                users.GetControl();
+                var list = (UsersUiModelOrmListDescriptor)users.ListDescriptor;
+                var row = (muitvart)list.GridContents.Rows.Single(item => ((muitvart)item.Data).user_kod == "00").Data;
+                list.GridContents.SelectDataRow(row);
+
+                // In its dialog 01 picked from the list of the copied user, 02 from the other (each
+                // committed as Mono's drop-down commits a pick), then Kopijuoti; the message that
+                // tells of the copy is left by Testi.
+                var picked = false;
+                var timer = new Timer { Interval = 300 };
+                timer.Tick += (sender, e) =>
+                {
+                    var form = System.Windows.Forms.Application.OpenForms.OfType<Form>().Last();
+                    if ((WinFormsWrappers.Get(form) as IUiForm)?.Model is ParameterCopyToUiModelForm dialog)
+                    {
+                        if (picked) return;
+                        picked = true;
+                        var controller = (ParameterCopyToUiModelController)dialog.Controller;
+                        foreach (var (picker, text) in new[] { (controller.CopyFromUserPicker, "01 - Test 01"), (controller.CopyToUserPicker, "02 - Test 02") })
+                        {
+                            var combo = (ComboBox)picker.NativeControl;
+                            combo.SelectedIndex = combo.FindStringExact(text);
+                            typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(combo, new object[] { EventArgs.Empty });
+                        }
+                        var copy = (Button)dialog.SaveButton.NativeControl;
+                        form.BeginInvoke(new Action(copy.PerformClick));
+                    }
+                    else if (picked)
+                        AllControls(form).OfType<Button>().FirstOrDefault(button => button.Text == "Testi")?.PerformClick();
+                };
+                timer.Start();
+                list.CopyParameter();
+                timer.Dispose();
+                Assert.Equal("00", row.user_kod);
+
+                environment = (MuitineEnvironment)NewRunner("02").Prepare();
+                Assert.True(environment.ConnectUser());
+                Assert.Equal(location, environment.CoreModule.BackupLocation.Value);
+            });
+        }
+
         [Fact]
         public void UserWithoutCodeOrWithAnUnrepeatedPasswordIsRefusedAndANewAdministratorLogsIn()
         {
