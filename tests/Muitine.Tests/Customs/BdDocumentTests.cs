@@ -875,12 +875,12 @@ namespace Muitine.Tests.Customs
                 var page = new global::Fendezo.Muitine.Customs.Bd.BdDocumentUiModelController(UiSystem.Instance.Factory, bd).Bnd14UiModelController;
                 bd.Header.D08.D08P1.Value = "UAB Gavejas";
                 bd.Header.D28.BankAccount.Value = "LT280000000000000028";
-                ((Button)page.CopyD28FromD28Button.NativeControl).PerformClick();
+                ((Button)page.CopyD28FromD02Button.NativeControl).PerformClick();
                 Assert.Equal("LT280000000000000028", bd.Header.D28.BankAccount.Value);
 
                 bd.Header.D02.D02P1.Value = "UAB Siuntejas";
                 bd.Header.D02.BankAccount.Value = "LT020000000000000002";
-                ((Button)page.CopyD28FromD28Button.NativeControl).PerformClick();
+                ((Button)page.CopyD28FromD02Button.NativeControl).PerformClick();
                 Assert.Equal("LT020000000000000002", bd.Header.D28.BankAccount.Value);
             });
         }

@@ -47,7 +47,7 @@ namespace Fendezo.Muitine.Customs.Bd {
         private Lazy<ResponsiblePersonInputControls> responsibleControls;
         private Lazy<IUiControl> copyD20FromD2Button;
         private Lazy<IUiControl> copyD20FromD8Button;
-        private Lazy<IUiControl> copyD28FromD28Button;
+        private Lazy<IUiControl> copyD28FromD02Button;
         private Lazy<IUiControl> copyD28FromD14Button;
         private Lazy<IUiControl> skaiciusCaptionBox;
         private Lazy<IUiControl> actualSumCountButton;
@@ -118,7 +118,7 @@ namespace Fendezo.Muitine.Customs.Bd {
 
         public IUiControl CopyD20FromD8Button => copyD20FromD8Button.Value;
 
-        public IUiControl CopyD28FromD28Button => copyD28FromD28Button.Value;
+        public IUiControl CopyD28FromD02Button => copyD28FromD02Button.Value;
 
         public IUiControl CopyD28FromD14Button => copyD28FromD14Button.Value;
 
@@ -218,7 +218,7 @@ namespace Fendezo.Muitine.Customs.Bd {
 
             copyD20FromD8Button = new Lazy<IUiControl>(() => GetDocumentButton(Lang.GetString("From8"), CallD20FromD8Copy));
 
-            copyD28FromD28Button = new Lazy<IUiControl>(() => GetDocumentButton(Lang.GetString("From28"), CallD28FromD28Copy));
+            copyD28FromD02Button = new Lazy<IUiControl>(() => GetDocumentButton(Lang.GetString("From28"), CallD28FromD02Copy));
 
             copyD28FromD14Button = new Lazy<IUiControl>(() => GetDocumentButton(Lang.GetString("FromL14"), CallD28FromD14Copy));
 
@@ -254,10 +254,10 @@ namespace Fendezo.Muitine.Customs.Bd {
 
             // The "From28" button copies bank details from D02, so it is tied to D02 being
             // filled in. It is hidden whenever the D28 bank account cannot be edited.
-            CopyD28FromD28Button.IsEditMode = !dataSource.Bd.Header.D02.IsEmpty;
+            CopyD28FromD02Button.IsEditMode = !dataSource.Bd.Header.D02.IsEmpty;
             CopyD28FromD14Button.IsEditMode = !dataSource.Bd.Header.D14.IsEmpty;
 
-            CopyD28FromD28Button.Visible = dataSource.Bd.Header.D28.BankAccount.IsEditable;
+            CopyD28FromD02Button.Visible = dataSource.Bd.Header.D28.BankAccount.IsEditable;
             CopyD28FromD14Button.Visible = dataSource.Bd.Header.D28.BankAccount.IsEditable;
 
             // MIF can be used for every document kind except Bc and B.
@@ -285,7 +285,7 @@ namespace Fendezo.Muitine.Customs.Bd {
             dataSource.Bd.Header.D28.BankTitle2.Value = dataSource.Bd.Header.D14.BankTitle2.Value;
         }
 
-        private void CallD28FromD28Copy() {
+        private void CallD28FromD02Copy() {
             // Nothing is copied from an empty D02, so bank details already entered in D28 stay.
             if (dataSource.Bd.Header.D02.IsEmpty)
                 return;

@@ -91,7 +91,7 @@ namespace Fendezo.Muitine.Customs.Bd
             Add(controller.D23TextBox, new Rectangle(185, 216, 145, 21));
             Add(controller.D24Picker, new Rectangle(335, 216, 38, 21));
 
-            Add(controller.CopyD28FromD28Button, new Rectangle(6, 249, 50, 15));
+            Add(controller.CopyD28FromD02Button, new Rectangle(6, 249, 50, 15));
             Add(controller.CopyD28FromD14Button, new Rectangle(56, 249, 50, 15));
             Add(controller.D28STextBox, new Rectangle(192, 241, 174, 21));
             Add(controller.D28B1TextBox, new Rectangle(45, 264, 321, 21));
