@@ -610,11 +610,8 @@ namespace Muitine.Tests.Warehouse
             {
                 var size = System.Drawing.Size.Empty;
                 var reachable = new List<string>();
-                var timer = new System.Windows.Forms.Timer { Interval = 500 };
-                timer.Tick += (sender, e) =>
+                ShowGuaranteeReport(warehouse, (dialog, form) =>
                 {
-                    timer.Stop();
-                    var dialog = System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().Last();
                     size = dialog.Size;
                     var controls = new List<System.Windows.Forms.Control> { dialog };
                     for (var i = 0; i < controls.Count; i++)
@@ -629,22 +626,37 @@ namespace Muitine.Tests.Warehouse
                         return button.Visible;
                     };
                     reachable.AddRange(controls.OfType<System.Windows.Forms.Button>().Where(shown).Select(button => button.Text));
-                    dialog.Close();
-                };
-                timer.Start();
-                UiSystem.ShowDialog(() =>
-                {
-                    var form = new GuaranteeReportUiModelForm();
-                    var properties = new GuaranteeReportProperties(warehouse);
-                    properties.MakeNew();
-                    form.Initialize(UiSystem.Instance.Factory, properties);
-                    return form.GetControl() as IUiForm;
                 });
-                timer.Dispose();
 
                 Assert.Equal(new System.Drawing.Size(1000, 600), size);
                 Assert.Equal(new[] { "Generate", "Spausdinti" }, reachable);
             });
+        }
+
+        /// <summary>
+        /// Opens the warehouse's guarantee report window for a new period, hands it to the action
+        /// once it shows, then closes it.
+        /// </summary>
+        private static void ShowGuaranteeReport(MsWarehouses warehouse, Action<System.Windows.Forms.Form, GuaranteeReportUiModelForm> whileShown)
+        {
+            var form = new GuaranteeReportUiModelForm();
+            var timer = new System.Windows.Forms.Timer { Interval = 500 };
+            timer.Tick += (sender, e) =>
+            {
+                timer.Stop();
+                var dialog = System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().Last();
+                whileShown(dialog, form);
+                dialog.Close();
+            };
+            timer.Start();
+            UiSystem.ShowDialog(() =>
+            {
+                var properties = new GuaranteeReportProperties(warehouse);
+                properties.MakeNew();
+                form.Initialize(UiSystem.Instance.Factory, properties);
+                return form.GetControl() as IUiForm;
+            });
+            timer.Dispose();
         }
 
         [Fact]
@@ -655,23 +667,8 @@ namespace Muitine.Tests.Warehouse
                 Directory.CreateDirectory(environment.SystemReportsDirectory);
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SYSTEM", "reports", "GuaranteeTemplate.xlsx"), Path.Combine(environment.SystemReportsDirectory, "GuaranteeTemplate.xlsx"));
                 var before = Directory.GetFiles(TemporaryFilesOpener.TmpFilesPath, "GuaranteeTemplate *.xlsx").Length;
-                var form = new GuaranteeReportUiModelForm();
-                var timer = new System.Windows.Forms.Timer { Interval = 500 };
-                timer.Tick += (sender, e) =>
-                {
-                    timer.Stop();
-                    ((System.Windows.Forms.Button)((GuaranteeReportUiModelController)form.Controller).PrintButton.NativeControl).PerformClick();
-                    System.Windows.Forms.Application.OpenForms.OfType<System.Windows.Forms.Form>().Last().Close();
-                };
-                timer.Start();
-                UiSystem.ShowDialog(() =>
-                {
-                    var properties = new GuaranteeReportProperties(warehouse);
-                    properties.MakeNew();
-                    form.Initialize(UiSystem.Instance.Factory, properties);
-                    return form.GetControl() as IUiForm;
-                });
-                timer.Dispose();
+                ShowGuaranteeReport(warehouse, (dialog, form) =>
+                    ((System.Windows.Forms.Button)((GuaranteeReportUiModelController)form.Controller).PrintButton.NativeControl).PerformClick());
 
                 Assert.Equal(before + 1, Directory.GetFiles(TemporaryFilesOpener.TmpFilesPath, "GuaranteeTemplate *.xlsx").Length);
             });
