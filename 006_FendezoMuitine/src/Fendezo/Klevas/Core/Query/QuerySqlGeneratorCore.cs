@@ -147,6 +147,7 @@ namespace Fendezo.Klevas.Core.Query
         public string GenerateFullSql(DbParametersList parameters, LimitExecuteMode mode, DataRow header = null)
         {
             string limit = mode == LimitExecuteMode.AddToLimitString ? GenerateLimit() : "";
+            (Engine.QueryTemplateCore as QueryTemplate)?.AddFavoritesParameters(parameters, CreateParameter);
             return GenerateSqlSentence(GenerateSelect(), GenerateFrom(), GenerateWhere(parameters, header), GenerateGroup(),
                 Generate(Engine.DefaultSort, Engine.Groups, Engine.Sort), limit);
         }
@@ -157,6 +158,7 @@ namespace Fendezo.Klevas.Core.Query
         public string GenerateGroupSummarySql(DbParametersList parameters)
         {
             var groups = Engine.Groups.Where(item => item.Field != null).Select(item => item.Field).ToList();
+            (Engine.QueryTemplateCore as QueryTemplate)?.AddFavoritesParameters(parameters, CreateParameter);
             if (groups.Count == 0)
                 return "SELECT COUNT(*) AS " + Quote("COUNT") + " " + GenerateFrom() + GenerateWhere(parameters);
             var expressions = groups.Select(item => Adjust(item.GetSqlExpression())).ToList();

@@ -110,24 +110,36 @@ namespace Fendezo.Klevas.Core.Query
 
         public override FavoritesDescriptor Favorites => (StatusManager as QueryRecordStatusManager)?.Favorites;
 
+        private List<string> favoritesKeys = new List<string>();
+
         private string GetFavoritesKeys()
         {
             // A single quoted blank keeps the IN list non-empty when there are no favourites.
             var nullResult = "\" \"";
+            favoritesKeys = new List<string>();
 
             if (Favorites == null) return nullResult;
 
-            // Blank Ids are skipped and others trimmed and quoted, e.g. ids "A " and "B" give "A",
-            // "B" in double quotes.
-            var resultSet = Favorites.List
+            // Blank Ids are skipped and others trimmed and passed as parameters, e.g. ids "A " and
+            // "B" give @fav0, @fav1 with the values "A" and "B".
+            favoritesKeys = Favorites.List
                 .Where(item => !string.IsNullOrWhiteSpace(item.Id))
-                .Select(item => $"\"{item.Id.Trim()}\"");
+                .Select(item => item.Id.Trim()).ToList();
 
-            if (resultSet.Count() == 0) return nullResult;
+            if (favoritesKeys.Count == 0) return nullResult;
 
-            var result = string.Join(", ", resultSet);
+            var result = string.Join(", ", favoritesKeys.Select((key, index) => "@fav" + index));
 
             return result;
+        }
+
+        /// <summary>
+        /// Adds the values of the favourites' keys that the last FavoritesExpression names.
+        /// </summary>
+        public void AddFavoritesParameters(List<System.Data.Common.DbParameter> parameters, Func<string, object, System.Data.Common.DbParameter> parameterFactory)
+        {
+            for (int index = 0; index < favoritesKeys.Count; index++)
+                parameters.Add(parameterFactory("@fav" + index, favoritesKeys[index]));
         }
 
         public void UpdateFavoritesExpression()
