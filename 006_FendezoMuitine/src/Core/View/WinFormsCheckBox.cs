@@ -7,7 +7,7 @@ namespace Fendezo.Muitine.Core.View
 	/// <summary>
 	/// A check box bound to a bool (or a number, 1 for checked).
 	/// </summary>
-	public class WinFormsCheckBox : WinFormsControl<CheckBox>, IUiBindableEditControl
+	public class WinFormsCheckBox : WinFormsControl<CheckBox>
 	{
 		public WinFormsCheckBox(CheckBox control) : base(control)
 		{
