@@ -1102,6 +1102,38 @@ namespace Muitine.Tests.Customs
         }
 
         [Fact]
+        public void ABdBoxTheProgramTicksShowsTickedOnTheBdForm()
+        {
+            string box = null;
+            bool? ticked = null;
+            RunMainWindow(() => Ribbon.Click("Tuscias", "NaujasBendrasisDokumentas"),
+                () =>
+                {
+                    var form = Customs.GetActiveDocumentUiModelForm();
+                    var checkBox = form.UiForm.GetIUiControls(true).OfType<WinFormsCheckBox>().First(control => control.BindingObject is DocumentItem<bool>);
+                    var item = (DocumentItem<bool>)checkBox.BindingObject;
+                    box = item.Name;
+                    item.Value = !item.Value;
+                    form.ControlsDispatcher.UpdateFields(false);
+                    ticked = ((CheckBox)checkBox.NativeControl).Checked == item.Value;
+                });
+            Assert.True(ticked, box);
+        }
+
+        [Fact]
+        public void ABdWhoseBox7HoldsAQuoteIsListedAsAFavouriteInTheBdArchive()
+        {
+            var bd = Open(null);
+            bd.Header.D07.D07.Value = "LT\"07";
+            bd.ToArchiveAsync().Wait();
+            var engine = new QueryEngine(MuitineApplication.Environment, new BDArchiveQuery());
+            engine.Initialize();
+            ((global::Fendezo.Klevas.Core.Query.QueryTemplate)engine.QueryTemplateCore).Favorites.Set("LT\"07", true);
+            var row = Assert.Single(engine.Execute().Rows.Cast<System.Data.DataRow>());
+            Assert.Equal(1L, Convert.ToInt64(row["ISFAVORITE"]));
+        }
+
+        [Fact]
         public void BdPageScrolledDownAndShownAgainAfterAnotherKeepsItsScrollBar()
         {
             Form page = null;
