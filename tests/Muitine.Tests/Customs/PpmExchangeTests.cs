@@ -18,6 +18,7 @@ using Fendezo.Muitine.Customs.BD.Archive;
 using Fendezo.Muitine.Customs.EUR1;
 using Fendezo.Muitine.Customs.Messages;
 using Fendezo.Muitine.Customs.PPMExchange;
+using Fendezo.Muitine.Customs.PPMExport;
 using Fendezo.Muitine.Customs.Smgs;
 using Fendezo.Muitine.Customs.Cmr;
 using Muitine.Tests.Application;
@@ -86,6 +87,23 @@ namespace Muitine.Tests.Customs
             engine.Run();
             Assert.Null(engine.Exception);
             return engine;
+        }
+
+        [Fact]
+        public void AnExportRunOfAPpmTabTakesAnExporterOfItsOwnAndTheTabKeepsCheckingInItsMode()
+        {
+            UiThread.Run(() =>
+            {
+                var controller = new TabbedPPMsUiModelController(global::Fendezo.Klevas.Core.Application.UiSystem.Instance.Factory, new FolderDataSource(), new List<PPMExporter> { new BdPPMExporter() });
+                Assert.NotNull(controller.PageFrame);
+                var tabs = (System.Collections.IDictionary)typeof(TabbedPPMsUiModelController).GetField("descriptors", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(controller);
+                var source = (PpmDataSource)tabs.Values.Cast<PPMUiModelDescriptor>().Single().Controller.OrmDataRow;
+                // As the tab's export button asks for one.
+                var run = source.GetNewPPMExporter(new List<MuitineDocumentHead>(), PPMExporterMode.ExportToPpm);
+                Assert.IsType<BdPPMExporter>(run);
+                Assert.NotSame(source.Exporter, run);
+                Assert.Equal(PPMExporterMode.Check, source.Exporter.Mode);
+            });
         }
 
         [Fact]

@@ -95,9 +95,9 @@ namespace Fendezo.Muitine.Customs.PPMExport
 
         private PPMUiModelDescriptor GetPPMDescriptor(PPMExporter exporter)
         {
-            // The exporter is captured in the closure, so each tab's data source always refers to
-            // its own exporter.
-            var dataSource = new PpmDataSource(() => exporter);
+            // Each call makes a new exporter of the tab's kind, so the data source's checking
+            // exporter and the ones it gives for a run are separate.
+            var dataSource = new PpmDataSource(() => (PPMExporter)Activator.CreateInstance(exporter.GetType()));
             dataSource.Load();
             return new PPMUiModelDescriptor(new PPMUiModelController(Factory, dataSource));
         }
