@@ -38,8 +38,8 @@ namespace Fendezo.Muitine.Customs.Print
 		private MuitineEnvironmentParameter<bool> print2ndSide;
 		private MuitineEnvironmentParameter<bool> isBdkPartVisible;
 		/// <summary>
-		/// Filled from the saved destination on open and from the args on close; AcceptAction reads
-		/// it to pick printer or PDF.
+		/// Filled from the saved destination on open, from the chosen one on accept and from the
+		/// args on close.
 		/// </summary>
 		private bool sendToPrinter = false;
 
@@ -135,8 +135,8 @@ namespace Fendezo.Muitine.Customs.Print
 		{
 			var controller = Controller as PrintUiModelController;
 
-			// sendToPrinter reflects the saved choice or the last close, not edits made in this
-			// session before accept.
+			// The output the user chose in the dialog decides, and is saved for the next opening.
+			sendToPrinter = controller.DataSource.Destination == GridExportType.Printer;
 			if (sendToPrinter)
 			{
 				controller.DataSource.Destination = GridExportType.Printer;
