@@ -76,7 +76,7 @@ namespace Fendezo.Muitine.IMdas
 		private void FileLinkAction(IUiListColumn cell, object data)
 		{
 			// OpenDocument
-            if (data is AttachmentGroup temp)
+            if (data is RequestedDocumentGroup temp)
                 OpenDocument(temp);
 
             
@@ -100,7 +100,7 @@ namespace Fendezo.Muitine.IMdas
 			return null;
 		}
 
-        private void OpenDocument(AttachmentGroup record)
+        private void OpenDocument(RequestedDocumentGroup record)
 		{
 			var controller = GetController(record) as RequestedDocumentUiModelController;
 

@@ -130,6 +130,38 @@ namespace Muitine.Tests.Archive
         }
 
         [Fact]
+        public void PrintDialogAcceptedWithThePdfPickedMakesThePdfThoughThePrinterWasPickedLastTime()
+        {
+            Assert.EndsWith(".pdf", OpenedByTheDesktop(() => UiThread.Run(() =>
+            {
+                Connect();
+                new global::Fendezo.Muitine.Core.Parameters.MuitineEnvironmentParameter<string>(MuitineApplication.Environment, "Destination", "PrintPreview", "", nameof(PrintUiModelFormBase)).Value = "Printer";
+                var document = MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.BD);
+                Assert.True(document.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.BD, DocumentLocation = MuitineDocumentLocation.archive, Mode = DocumentEngineMode.New }, true));
+                var form = new BdPrintUiModellForm((BDDocument)document);
+                form.Initialize(UiSystem.Instance.Factory);
+                var controller = (PrintUiModelController)form.Controller;
+                var timer = new Timer { Interval = 500 };
+                timer.Tick += (sender, e) =>
+                {
+                    timer.Stop();
+                    // As picking PdfFailas in the destination box leaves it.
+                    controller.DataSource.Destination = GridExportType.Pdf;
+                    // A message shown on the way (this machine has no printer) is closed.
+                    var message = new Timer { Interval = 5000 };
+                    message.Tick += (_, __) => { message.Stop(); System.Windows.Forms.Application.OpenForms.OfType<Form>().Last().Close(); };
+                    message.Start();
+                    form.OnAcceptClick(null, EventArgs.Empty);
+                    message.Dispose();
+                    form.UiForm.UiClose();
+                };
+                timer.Start();
+                UiSystem.ShowDialog(() => form.GetControl());
+                timer.Dispose();
+            })));
+        }
+
+        [Fact]
         public void PrintDialogListsTheUserTemplatesAndTheProgramOnesOfTheKind()
         {
             UiThread.Run(() =>
@@ -371,6 +403,25 @@ namespace Muitine.Tests.Archive
                 var control = new AttachFileUserControl(attachment);
                 control.Initialize(UiSystem.Instance.Factory);
                 control.OnViewFile(null, EventArgs.Empty);
+            }))));
+        }
+
+        [Fact]
+        public void ARequestedDocumentsAnswerLinkOpensItsFileWithTheDesktopsOpener()
+        {
+            Assert.Equal("answer.pdf", Path.GetFileName(OpenedByTheDesktop(() => UiThread.Run(() =>
+            {
+                Connect();
+                File.WriteAllText(Path.Combine(home, "answer.pdf"), "%PDF-1.4");
+                var hx = (global::Fendezo.Muitine.IMdas.Hx.HxDocument)MuitineDocumentHead.GetEmptyDocumentByType(MuitineDocumentType.H7);
+                hx.PrepareData(new MuitineDocumentEditArgs { DocumentKind = MuitineDocumentType.H7, Mode = DocumentEngineMode.New }, true);
+                var requested = (global::Fendezo.Muitine.IMdas.Hx.RequestedDocumentGroup)hx.Declaration.RequestedDocument.CreateAndAddNewRecord();
+                requested.MainAnswerAttachment.AttachTemplate(Path.Combine(home, "answer.pdf"));
+                var list = new global::Fendezo.Muitine.IMdas.RequestedDocumentsUiModelListDescriptor(hx, hx.Declaration.RequestedDocument);
+                list.Initialize(UiSystem.Instance.Factory);
+                // As the list's grid hands a click on the answer's name to its column.
+                var name = list.Columns.Single(column => column.IsLink);
+                name.LinkAction(name, requested);
             }))));
         }
     }
