@@ -17,15 +17,15 @@ namespace Fendezo.Muitine.Customs.APS.Descriptors
         public Part6UiModelDescriptor() : base() { }
 
         /// <summary>
-        /// The signing section holds only two captions, both starting at y 5. The second one is
-        /// indented to x 25, so the two overlap unless the extra numbers move its text.
+        /// The signing section holds only two captions: the heading at y 5 and, on the row below it,
+        /// the smaller text indented to x 25.
         /// </summary>
         protected override void InitializeComponents()
         {
             base.InitializeComponents();
 
             Add(controller.GetDocumentCaption(Lang.GetString("IsipareigojimaiPasirasant")), new Rectangle(5, 5, 550, 20));
-            Add(controller.GetDocumentCaption(Lang.GetString("PardavejasPatvirtina"), 8, 0), new Rectangle(25, 5, 550, 20));
+            Add(controller.GetDocumentCaption(Lang.GetString("PardavejasPatvirtina"), 8, 0), new Rectangle(25, 25, 550, 20));
         }
     }
 }
