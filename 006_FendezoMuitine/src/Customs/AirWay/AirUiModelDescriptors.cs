@@ -279,9 +279,8 @@ namespace Fendezo.Muitine.Customs.AirWay
 			this.Add(this.controller.SigShipTextBox, new Rectangle(32, 169, 477, 21));
 
 			this.Add(this.controller.DtCarrTextBox, new Rectangle(11, 236, 81, 21));
-			this.Add(this.controller.PlCarrTextBox, new Rectangle(133, 236, 177, 21));
-			// The carrier signature starts at 260, which is inside the place box that runs from
-			// 133 to 310.
+			this.Add(this.controller.PlCarrTextBox, new Rectangle(133, 236, 127, 21));
+			// The carrier signature starts at 260, where the place box that runs from 133 ends.
 			this.Add(this.controller.SigCarrTextBox, new Rectangle(260, 236, 233, 21));
 
 			this.Add(this.controller.TotClchTextBox, new Rectangle(5, 288, 126, 21));
