@@ -125,9 +125,6 @@ namespace Fendezo.Muitine.Warehouse
 				{
 					var control = GetDocumentTextBox(DataSource.DeclarationMrn);
 					control.Width = 200;
-					// Text is cleared after the control is built, so the box starts empty whatever
-					// the bound MRN value is.
-					control.Text = "";
 					return control;
 				});
 
