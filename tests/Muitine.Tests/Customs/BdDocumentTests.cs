@@ -862,6 +862,24 @@ namespace Muitine.Tests.Customs
             });
         }
 
+        [Fact]
+        public void TransitBdsTirDateStandsBesideBox1sAdditionalDataButton()
+        {
+            var bd = Open(null);
+            bd.Header.D001.Value = "TR";
+            UiThread.Run(() =>
+            {
+                // Box 1's part, as the BD form's page places it.
+                var page = new global::Fendezo.Muitine.Customs.Bd.BdDocumentUiModelController(UiSystem.Instance.Factory, bd).Bnd12UiModelController;
+                var part = new global::Fendezo.Muitine.Customs.Bd.Bnd12UiModelDecriptor(page);
+                part.Initialize(UiSystem.Instance.Factory);
+                part.GetControl();
+                var date = ((Control)page.DTIRDate.NativeControl).Bounds;
+                var button = ((Control)page.AdditionalDataButton.NativeControl).Bounds;
+                Assert.False(date.IntersectsWith(button), date + " " + button);
+            });
+        }
+
         /// <summary>
         /// Box 28's "from box 2" button takes box 2's bank details, and with box 2 empty leaves the
         /// ones typed in box 28.

@@ -27,11 +27,12 @@ namespace Fendezo.Muitine.Customs.Bd
                 .Add(controller.D012Picker, new Rectangle(42, 24, 26, 21))
                 .Add(controller.D013Picker, new Rectangle(69, 24, 58, 21));
 
-            // The TIR date caption and field are placed only when the procedure code D001 is "TR".
+            // The TIR date caption and field are placed only when the procedure code D001 is "TR",
+            // the field right after its caption and left of the additional-data button at x 300.
             if (controller.DataSource.Header.D001.Value == "TR")
             {
                 Add(controller.TIRDateCaption, new Rectangle(134, 64, 77, 21));
-                Add(controller.DTIRDate, new Rectangle(285, 64, 80, 20)); 
+                Add(controller.DTIRDate, new Rectangle(212, 64, 80, 20)); 
             }            
 
             Add(controller.D031TextBox, new Rectangle(1, 67, 29, 21))
