@@ -86,7 +86,26 @@ namespace Muitine.Tests.Customs
                 Assert.Empty(texts.Where(pair => !Equals(values[pair.Key], pair.Value.ValueObject)).Select(pair => pair.Key));
             });
         }
-    
+
+        [Fact]
+        public void AirWaybillsCarrierPlaceBoxEndsWhereItsSignatureBoxStarts()
+        {
+            UiThread.Run(() =>
+            {
+                Connect();
+                var air = new global::Fendezo.Muitine.Customs.AirWay.AirDocument();
+                Assert.True(air.PrepareData(new MuitineDocumentEditArgs { Mode = DocumentEngineMode.New }, true));
+                // The other charges' and signatures' part, as the air waybill's form places it.
+                var controller = new global::Fendezo.Muitine.Customs.AirWay.AirDocumentUiModelController(UiSystem.Instance.Factory, air);
+                var part = new global::Fendezo.Muitine.Customs.AirWay.Air32UiModelDecriptor(controller);
+                part.Initialize(UiSystem.Instance.Factory);
+                part.GetControl();
+                var place = ((System.Windows.Forms.Control)controller.PlCarrTextBox.NativeControl).Bounds;
+                var signature = ((System.Windows.Forms.Control)controller.SigCarrTextBox.NativeControl).Bounds;
+                Assert.False(place.IntersectsWith(signature), place + " " + signature);
+            });
+        }
+
         /// <summary>
         /// A new carnet from the active one (as the menu's PagalEinamaji asks) and from the
         /// archive (as the archive's clone asks) takes its values, and is saved as a carnet of
