@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Fendezo.Klevas.Core.Controls;
 
 namespace Fendezo.Muitine.Core.View
 {
